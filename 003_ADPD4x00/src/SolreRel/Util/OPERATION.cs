@@ -1,0 +1,11 @@
+namespace SolreRel.Util
+{
+    /// <summary>
+    /// Says whether an item is added or removed.
+    /// </summary>
+    public enum OPERATION
+    {
+        ADD = 0,
+        REMOVE = 1,
+    }
+}

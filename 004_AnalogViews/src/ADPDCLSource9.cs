@@ -1,0 +1,9 @@
+namespace Analog.Views
+{
+    /// <summary>
+    /// Empty internal class with no members.
+    /// </summary>
+    internal class ADPDCLSource9
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace ADXL367
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class DefaultHolder
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using M2M2toJSONconvertion;
+
+namespace HR_Applications.PPG
+{
+    /// <summary>
+    /// Holds no state; constructing it does nothing beyond allocation.
+    /// </summary>
+    internal class ADPDSource15
+    {
+        public ADPDSource15()
+        {
+        }
+    }
+}

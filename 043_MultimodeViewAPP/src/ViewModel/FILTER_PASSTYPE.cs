@@ -1,0 +1,15 @@
+namespace MultimodeView_APP.ViewModel
+{
+    //FILTER PASS TYPE
+    public enum FILTER_PASSTYPE
+    {
+        MOVING_AVG,
+        DELAY,
+        BPF,
+        LPF,
+        BSF,
+        HPF,
+        BIQUAD,
+        NONE
+    }
+}

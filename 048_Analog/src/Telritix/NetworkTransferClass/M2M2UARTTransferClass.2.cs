@@ -1,0 +1,207 @@
+using System;
+
+namespace Telritix.NetworkTransferClass
+{
+    public partial class M2M2UARTTransferClass : IDisposable
+    {
+
+        #region Enums
+
+        /// <summary>
+        /// Each member names the algorithm whose version is requested; NONE marks that no query is
+        /// selected.
+        /// </summary>
+        public enum GET_ALGO_VERSION_TYPE
+        {
+            PPG_ALGO,
+            ADPD_ALGO,
+            ADXL_ALGO,
+            EDA_ALGO,
+            ECG_ALGO,
+            MD_ALGO,
+            SWO2_ALGO,
+            RR_ALGO,
+            NONE
+        }
+
+        public enum WATCH_View
+        {
+            ADPD,
+            VSM,
+            NONE
+        }
+
+        public enum VSM_TYPE
+        {
+            HC,
+            OPTICAL,
+            PERSEUS,
+            MULTIMODE,
+            NONE
+        }
+
+        public enum HR_APPLICATIONS
+        {
+            PPG,
+            ECG,
+            HR,
+            NONE
+        }
+
+        /// <summary>
+        /// Slot values start at 1, not 0, so casting a zero-based slot index to this enum needs an
+        /// offset of one.
+        /// </summary>
+        public enum COOLIDGE_SLOT                              /*!< Supported Slot List in COOLIDGE*/
+        {
+            SLOT_A = 1,
+            SLOT_B = 2,  /*!< Supported Slot List in COOLIDGE*/
+            SLOT_C = 3,   /*!< Supported Slot List in COOLIDGE*/
+            SLOT_D = 4,   /*!< Supported Slot List in COOLIDGE*/
+            SLOT_E = 5,   /*!< Supported Slot List in COOLIDGE*/
+            SLOT_F = 6,   /*!< Supported Slot List in COOLIDGE*/
+            SLOT_G = 7,   /*!< Supported Slot List in COOLIDGE*/
+            SLOT_H = 8,   /*!< Supported Slot List in COOLIDGE*/
+            SLOT_I = 9,   /*!< Supported Slot List in COOLIDGE*/
+            SLOT_J = 10,  /*!< Supported Slot List in COOLIDGE*/
+            SLOT_K = 11,  /*!< Supported Slot List in COOLIDGE*/
+            SLOT_L = 12   /*!< Supported Slot List in COOLIDGE*/
+        };
+
+        /// <summary>
+        /// The underlying value equals the byte count of one data sample, so it can be used
+        /// directly as a width, e.g. TWO_BYTE gives 2 bytes per sample.
+        /// </summary>
+        public enum COOLIDGE_DS_BYTE_SIZE
+        {
+            ONE_BYTE = 1,/*!< Adpd 8bit configuration */
+            TWO_BYTE = 2,/*!< Adpd 16bit configuration : default*/
+            THREE_BYTE = 3,/*!< Adpd 24bit configuration */
+            FOUR_BYTE = 4/*!< Adpd 32bit configuration */
+        };
+
+        /// <summary>
+        /// Values are not sequential; ADPD4000 maps to 40 rather than 4000, so a numeric ID read
+        /// back from a device must match these exact numbers.
+        /// </summary>
+        public enum DeviceID
+        {
+            ADPD105 = 105,
+            ADPD107 = 107,
+            ADPD108 = 108,
+            ADPD185 = 185,
+            ADPD188 = 188,
+            ADPD4000 = 40
+        }
+
+        //Common command for READ WRITE PAUSE RESUME
+        public enum UARTCommands
+        {
+            READ = 1,
+            WRITE = 2,
+            PAUSE = 5,
+            RESUME = 6,
+            PLAY = 7,
+            STOP = 8,
+            DETECTEDGESTURE = 9
+        };
+
+        public enum Status
+        {
+            LT_FILE_DELETED,
+            FS_ERROR
+        }
+
+        public enum ConnectionType
+        {
+            SELECT_PORT,
+            NONE
+        }
+
+        public enum SLOTMODE
+        {
+            A_MODE = 0,
+            B_MODE,
+            NONE
+        }
+
+
+        /// <summary>
+        /// Each member encodes the data mode of slot A and slot B together, with SLOT_OFF as the
+        /// last value.
+        /// </summary>
+        private enum SLOTINFO
+        {
+            SUM_A = 0,
+            SUM_B,
+            _4CH_A,
+            _4CH_B,
+            SUM_A_4CH_B,
+            _4CH_A_SUM_B,
+            SUM_A_SUM_B,
+            _4CH_A_4CH_B,
+            SLOT_OFF
+        }       
+
+        /// <summary>
+        /// Members count up from 0 in groups of three (A, B, AB), first for 4-channel then for sum
+        /// mode, each at 16-bit then 32-bit, so reordering changes every value after it.
+        /// </summary>
+        public enum SLOT_MODE
+        {
+            SLOTA_4CH_16bit = 0,
+            SLOTB_4CH_16bit,
+            SLOTAB_4CH_16bit,
+            SLOTA_4CH_32bit,
+            SLOTB_4CH_32bit,
+            SLOTAB_4CH_32bit,
+            SLOTA_SUM_16bit,
+            SLOTB_SUM_16bit,
+            SLOTAB_SUM_16bit,
+            SLOTA_SUM_32bit,
+            SLOTB_SUM_32bit,
+            SLOTAB_SUM_32bit,
+            NONE
+        }
+
+        public enum DATAMODE
+        {
+            SUM = 0,
+            _4CHANNEL,
+            NONE
+        }
+
+        public enum SUBSCRIBEMODE
+        {
+            SUBSCRIBE,
+            UNSUBSCRIBE
+        }
+
+        /// <summary>
+        /// Values are byte positions in the logging response status, so each must match the layout
+        /// of that response.
+        /// </summary>
+        private enum CTR_PTR_LOG
+        {
+            STATUS_POS_CTR_A = 0,   /*!< RESPONSE STATUS Byte counter position for Slot A in LOGGING*/
+            STATUS_POS_CTR_B = 1,   /*!< RESPONSE STATUS Byte counter position for Slot B in LOGGING*/
+            STATUS_POS_PTR_A = 2,   /*!< RESPONSE STATUS Byte pointer position for Slot A in LOGGING*/
+            STATUS_POS_PTR_B = 3,    /*!< RESPONSE STATUS Byte pointer position for Slot B in LOGGING*/
+            STATUS_POS_uV = 4
+        }
+
+        public enum MODE { ADXL,
+                            HR,
+                            PPG,
+                            NONE};
+        #endregion
+
+        public delegate bool LogValidation_Delegate();
+        public delegate void UpdateSlotViewControlDelegate();
+        public delegate bool ResetPlayFromFileControlDelegate(bool Checked);
+
+        public delegate void CSVParserDelegate(string fileName);
+        public delegate void JSONParserDelegate(string fileName);
+
+    }
+}

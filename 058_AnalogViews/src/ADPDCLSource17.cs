@@ -1,0 +1,8 @@
+using Analog.RALDAREN.ADPDControlLibrary;
+namespace Analog.Views {
+    /// <summary>
+    /// Declares no members and has no behaviour of its own.
+    /// </summary>
+    class ADPDCLSource17 {
+    }
+}

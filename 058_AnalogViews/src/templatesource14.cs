@@ -1,0 +1,11 @@
+namespace Analog.Views
+{
+    /// <summary>
+    /// Empty class with only a default constructor; it holds no state.
+    /// </summary>
+    class Templatesource14
+    {
+        public Templatesource14()
+        { }
+    }
+}
