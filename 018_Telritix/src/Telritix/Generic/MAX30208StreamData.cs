@@ -1,4 +1,4 @@
-namespace Telritix.Generic
+namespace Analog.Generic
 {
     public class MAX30208StreamData
     {

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// This class is used to define the structure of data send from Model to View Model
 /// </summary>
 
-namespace Telritix.Generic
+namespace Analog.Generic
 {
     /// <summary>
     /// The last three arguments are optional. When left out, the lists stay null and SysFreq stays
