@@ -344,7 +344,6 @@ namespace Analog.Views
 
                 // Plugins are taken from the folder holding this assembly, top level only.
                 string pluginFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                pluginFolder += @".";
                 if (Directory.Exists(pluginFolder))
                 { 
                     // Only the inner aggregate is kept; it stays valid after the wrapper is

@@ -13,7 +13,10 @@ namespace Analog.Views
     /// <summary>
     /// MODE and ANALYSIS views are listed separately; OTHER is never listed.
     /// </summary>
-    public enum ViewType { MODE, ANALYSIS, OTHER };
+    public enum ViewType { MODE, ANALYSIS, OTHER,
+        // The kinds the views name for themselves are all mode views.
+        None = MODE, ADPD_CL = MODE, Time = MODE, INTERACTIVE_DUAL_VIEW = MODE, VT_NORMAL = MODE, ACTIVE_VIEW = MODE,
+        ALL_IN_ONE_VIEW = MODE, AFE = MODE, EXTERNAL = MODE, MainView = MODE, Normal = MODE, Maintenance = MODE };
 
     /// <summary>
     /// IView interface defines a set of methods a view has to implement 
