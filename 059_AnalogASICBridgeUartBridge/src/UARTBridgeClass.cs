@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Threading;
 
 using System.ComponentModel.Composition;
-using UART_Accel;
 using MetroFramework;
 using System.Windows.Forms;
 using System.Reflection;
-using Analog.MCGUI.M2M2;
 using Analog.NetworkTransferClass;
 using Analog.Generic;
 

@@ -1,6 +1,6 @@
 using Analog.ASICBridge.UartBridge;
 
-using Analog.Generic.Interfaces;
+using Analog.ASICBridge;
 namespace UARTBridge.BridgeImporter
 {
     public class BridgeFactory

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Analog.Generic.Interfaces;
+using Analog.ASICBridge;
 using Analog.Register;
 using Analog.ASICBridge.UartBridge;
 

@@ -8,7 +8,6 @@ using Analog.CfgSupport;
 using Analog.Generic;
 using System.Windows.Forms;
 using System.Threading;
-using Analog.ADPDServices;
 using System.Collections.Concurrent;
 using System.Collections;
 

@@ -14,8 +14,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Timers;
 using System.Windows.Forms;
-using DataClass;
-using RegisterClass;
+using Analog.DataClass;
+using Analog.Register;
 using MetroFramework.Forms;
 
 namespace Analog.NetworkTransferClass

@@ -1,10 +1,4 @@
 using Analog.DataClass;
-using Analog.LogginClass;
-using Analog.M2M2toJSON;
-using Analog.RegisterClass.ADAR;
-using Analog.RegisterClass.ADP;
-using Analog.RegisterClass.ADXL;
-using MahApps.Metro.Controls;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -12,9 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Windows;
-using System.Windows.Controls;
-using static NetworkTransferClass.UART.DataModel;
-using static Analog.NetworkTransferClass.UART.M2M2Datatype;
+using NetworkTransferClass.UART.DataModel;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 
 namespace Analog.NetworkTransferClass

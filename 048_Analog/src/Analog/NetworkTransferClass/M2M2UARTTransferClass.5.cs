@@ -1,13 +1,11 @@
 using System;
 using System.IO.Compression;
 using System.Linq;
-using M2M2toJSONconvertion;
-using DataClass;
+using Analog.DataClass;
 using Newtonsoft.Json;
-using RegisterClass;
+using Analog.Register;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using LogHandlerNameSpace;
 
 namespace Analog.NetworkTransferClass
 {

@@ -5,11 +5,9 @@ using System.IO;
 using System.Windows;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
-using Analog.M2M2;
 using Analog.Generic;
-using Analog.Generic.DataPacketClass;
+using static Analog.Generic.DataPacketClass;
 using Analog.NetworkTransferClass;
-using Analog.CSVProcessClass;
 
 namespace Analog.NetworkTransferClass
 {

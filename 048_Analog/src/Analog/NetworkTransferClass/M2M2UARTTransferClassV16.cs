@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
 using System.IO;
-using System.Windows.Controls;
-using DataClasses;
 
 
 namespace Analog.NetworkTransferClass

@@ -1,4 +1,3 @@
-using M2M2toJSONconvertion;
 using MetroFramework.Controls;
 using System;
 using System.IO;
@@ -6,7 +5,7 @@ using System.IO.Ports;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using Analog.RegisterClass;
+using Analog.Register;
 using Analog.DataClass;
 
 namespace Analog.NetworkTransferClass

@@ -1,5 +1,4 @@
 using LiteDB;
-using M2M2toJSONconvertion;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -7,7 +6,7 @@ using System.Threading;
 
 namespace Analog.NetworkTransferClass
 {
-    public partial class M2M_UARTTransferClass
+    public partial class M2M2UARTTransferClass
     {
         public bool set_Decimation()
         {

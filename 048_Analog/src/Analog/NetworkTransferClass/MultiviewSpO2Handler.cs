@@ -1,4 +1,4 @@
-using DataClass;
+using Analog.DataClass;
 using LogHandlerSpO2;
 using MaterialDesignThemes.Wpf;
 using Newtonsoft.Json;

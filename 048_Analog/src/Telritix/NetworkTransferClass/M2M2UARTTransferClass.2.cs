@@ -1,6 +1,6 @@
 using System;
 
-namespace Telritix.NetworkTransferClass
+namespace Analog.NetworkTransferClass
 {
     public partial class M2M2UARTTransferClass : IDisposable
     {
@@ -197,8 +197,6 @@ namespace Telritix.NetworkTransferClass
         #endregion
 
         public delegate bool LogValidation_Delegate();
-        public delegate void UpdateSlotViewControlDelegate();
-        public delegate bool ResetPlayFromFileControlDelegate(bool Checked);
 
         public delegate void CSVParserDelegate(string fileName);
         public delegate void JSONParserDelegate(string fileName);

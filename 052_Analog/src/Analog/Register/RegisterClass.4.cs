@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using RegisterClass;
+using Analog.Register;
 
 
 namespace Analog.Register
 {
-    [Serializable]
     public sealed partial class RegisterClass
     {
         /// <summary>

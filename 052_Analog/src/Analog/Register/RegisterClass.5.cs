@@ -15,28 +15,23 @@ namespace Analog.Register
         /// <summary>
         /// Bit position 10
         /// </summary>
-        public const Int32 BIT_POSITION_10 = 10;
 
         /// <summary>
         /// Bit position 11
         /// </summary>
-        public const Int32 BIT_POSITION_11 = 11;
 
     
         /// <summary>
         /// Bit position 12
         /// </summary>
-        public const Int32 BIT_POSITION_12 = 12;
 
         /// <summary>
         /// Bit position 13
         /// </summary>
-        public const Int32 BIT_POSITION_13 = 13;
 
         /// <summary>
         /// Bit position 14
         /// </summary>
-        public const Int32 BIT_POSITION_14 = 14;
 
         /// <summary>
         /// This is the implementation of the AWG block

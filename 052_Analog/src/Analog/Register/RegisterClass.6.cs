@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using DataClass;
+using Analog.DataClass;
 
 namespace Analog.Register
 

@@ -9,7 +9,6 @@ namespace Analog.Register
         /// Static, so the bridge is shared by every RegisterClass instance: a SetBridgeInst call on
         /// any one instance replaces it for all the others too.
         /// </summary>
-        private static Analog.Generic.Interfaces.IASICBridgeInterface m_bridgesMEF;
         #region RegisterDefinition
         /// <summary>
         /// Scratch slot for the register being built. Each block assigns a new object here before
@@ -798,7 +797,7 @@ namespace Analog.Register
         /// Stores the bridge in the static m_bridgesMEF, replacing any bridge set earlier. Passing
         /// null stores null.
         /// </summary>
-        public void SetBridgeInst(Analog.Generic.Interfaces.IASICBridgeInterface bridgeInstance)
+        public void SetBridgeInst(Analog.ASICBridge.IASICBridgeInterface bridgeInstance)
         {
             m_bridgesMEF = bridgeInstance;
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Analog.Generic.Interfaces;
+using Analog.ASICBridge;
 
 // Description:	This .cs file emplements the RegisterClass class for registers and variables
 //				FUNCTIONAL SUMMARY:

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using DataClass;
+using Analog.DataClass;
 namespace Analog.Register
 {
     public sealed partial class RegisterClass

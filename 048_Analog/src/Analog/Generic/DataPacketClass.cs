@@ -1,0 +1,103 @@
+using System;
+
+namespace Analog.Generic
+{
+    /// <summary>
+    /// One decoded sample set handed from the transport queues to the driver and the views. The
+    /// arrays hold one value per channel or axis; the nested classes are the records the
+    /// transport queues per stream.
+    /// </summary>
+    public class DataPacketClass
+    {
+        public int[] ADPDCL_DATA = new int[8];
+        public int[] ADPDCL_DATA_I = new int[8];
+        public double[] ADPDCL_INT_STATUS = new double[2];
+        public int[] ADPDCL_TS = new int[8];
+        public double[] CoolidgeTimestamp = new double[8];
+        public double[] ADPD_DATA_A = new double[5];
+        public double[] ADPD_DATA_B = new double[5];
+        public double slotATimestamp;
+        public double slotBTimestamp;
+        public int[] SPO2_DATA = new int[8];
+        public double[] SPO2Timestamp = new double[8];
+        public int[] SPO2_DEBUG_DATA = new int[16];
+        public double SPO2_MOTION_DATA;
+        public int[] PPG_DEBUG_DATA = new int[64];
+        public int[] PPG_ADXL_DATA = new int[3];
+        public double PPG_ADPD_DATA;
+        public double ppgADPDTimestamp;
+        public double ppgADXLTimestamp;
+        public double[] TEMP_DATA = new double[2];
+        public double[] EDA_DATA = new double[2];
+        public double[] HRV_DATA = new double[4];
+        public double[] GESTURE_DATA_A = new double[4];
+        public double[] GESTURE_DATA_B = new double[4];
+        public double[] ANGLE_DATA_A = new double[3];
+        public double[] ANGLE_DATA_B = new double[3];
+        public int[] MAX86178_DATA = new int[8];
+        public double[] MAX86178_TS = new double[8];
+        public double[] MAX86178Timestamp = new double[8];
+        public double[] ADXL_DATA = new double[3];
+        public double adxlTimestamp;
+        public double ECG_HR_DATA;
+        public double ECG_HR_DATA_SPORT;
+        public double ECG_DATA;
+        public double ECG_DATA_SPORT;
+        public double ECG_INFO;
+        public double RSSI_DATA;
+        public double[] BCM_DATA = new double[2];
+        public BCMData m_BCM_DATA = new BCMData();
+
+        /// <summary>One ADPD slot A sample: the channel values and the sample's timestamp.</summary>
+        public class ADPDDataSlotA
+        {
+            public double[] ADPD_DATA_A = new double[5];
+            public double slotATimestamp;
+        }
+
+        /// <summary>One ADPD slot B sample: the channel values and the sample's timestamp.</summary>
+        public class ADPDDataSlotB
+        {
+            public double[] ADPD_DATA_B = new double[5];
+            public double slotBTimestamp;
+        }
+
+        /// <summary>One ADPD sample of a Coolidge (ADPD4x00) slot channel.</summary>
+        public class CoolidgeData
+        {
+            public double DATA;
+            public double adpd_data;
+            public double Timestamp;
+        }
+
+        /// <summary>One SpO2 stream sample of a slot channel.</summary>
+        public class SPO2Data
+        {
+            public double DATA;
+            public double Timestamp;
+        }
+
+        /// <summary>One PPG stream ADPD sample.</summary>
+        public class PPGADPDData
+        {
+            public double PPG_ADPD_DATA;
+            public double ppgADPDTimestamp;
+        }
+
+        /// <summary>One PPG stream accelerometer sample (x, y, z).</summary>
+        public class PPGADXLData
+        {
+            public int[] PPG_ADXL_DATA = new int[3];
+            public double ppgADXLTimestamp;
+        }
+
+        /// <summary>One body-composition (BCM) impedance sample.</summary>
+        public class BCMData
+        {
+            public double real;
+            public double imaginary;
+            public double timestamp;
+            public int index;
+        }
+    }
+}
