@@ -5,14 +5,11 @@ using System.Collections.Generic;
 using Analog.ASICBridge.UartBridge;
 using Analog.ASICBridge;
 using Analog.NetworkDataTransfer;
-using Analog.Message;
 using Analog.Generic;
 using System.Configuration;
 using Analog.Views;
 
 using MetroFramework.Forms;
-using Analog.Device.Communication;
-using Analog.Device.Connection;
 
 namespace VSM_Tool
 {

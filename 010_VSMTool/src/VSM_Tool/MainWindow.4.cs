@@ -20,7 +20,6 @@ using System.Configuration;
 using Microsoft.Win32;
 using System.Management;
 using System.Linq;
-using DriverClass;
 
 namespace VSM_Tool
 {
@@ -662,6 +661,7 @@ namespace VSM_Tool
                    }
 
                    string GetVersionPM = Major.ToString() + "." + Minor.ToString() + "." + Patch.ToString();
+                   Watch_name_PM = Watch_name;
                    // A result of "0.0.0" means the query set nothing (the fields stay at zero), so
                    // in that case the label keeps its old text.
                    if (GetVersionPM != "0.0.0")
@@ -708,6 +708,7 @@ namespace VSM_Tool
 
 
                    string GetVersionPS = Major.ToString() + "." + Minor.ToString() + "." + Patch.ToString();
+                   ps_version = GetVersionPS;
                    if (GetVersionPS != "0.0.0")
                    {
                        lbl_PS_Version.Text = Major.ToString() + "." + Minor.ToString() + "." + Patch.ToString() + Watch_name.ToString();

@@ -6,13 +6,11 @@ using System.Windows.Forms;
 using VSM_Tool;
 using Analog.NetworkDataTransfer;
 using Analog.NetworkTransferClass;
-using Analog.RegisterClass;
 
 using System.Management;
 
 using Analog.Views;
 using Analog.DriverClasses;
-using Analog.ASICBridge.UartBridge.ADPD; 
 
 using Analog.ASICBridge.UartBridge;    
 using MetroFramework.Forms;

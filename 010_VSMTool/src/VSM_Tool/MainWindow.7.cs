@@ -1,23 +1,13 @@
-using Analog.MVC.NetworkBridge;
-using Analog.MVC.DataSheetView;
-using Analog.Interfaces;
-using Analog.MVC.Driver;
-using Analog.MVC.TemplateView;
 using System.ComponentModel;
 using MetroFramework;
 using MetroFramework.Controls;
 using MetroFramework.Forms;
-using Analog.MVC.DataSheetView.Views.CustomControl;
 using System.Windows.Forms;
 using Analog.Generic;
-using Analog.MVC.Shared;
-using Analog.MVC.DataSheet;
 using LiteDB;
 using System.Drawing.Drawing2D;
 using System.Management;
 using System.Diagnostics;
-using Analog.MVC.Registry;
-using Analog.DBConnectivity;
 
 namespace VSM_Tool
 {
