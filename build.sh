@@ -8,4 +8,5 @@ for c in stubs/native/*.c; do
   name=$(basename "$c" .c)
   gcc -shared -fPIC -O2 -o "out/lib$name.so" "$c" -lm
 done
+[ -f stubs/device/ptyshim.c ] && gcc -shared -fPIC -O2 -o out/ptyshim.so stubs/device/ptyshim.c -ldl
 dotnet build VSMTool.sln -nologo -v q -clp:ErrorsOnly

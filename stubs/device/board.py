@@ -1,0 +1,511 @@
+#!/usr/bin/env python3
+# Stand-in for the wearable sensor board: answers M2M2 packets on a serial link (stdin/stdout, joined to a pty by socat).
+"""
+Tool -> board: COBS-encoded M2M2 packets, each ended by one 0x00 byte.
+Board -> tool: raw M2M2 frames back to back, not encoded.
+Frame: src(2) dest(2) length(2, whole frame) checksum(2, 0), all big-endian; command(1) status(1); payload
+(payload fields little-endian, as the project's serializers and parsers read them).
+A reply goes from the request's dest to the request's src, with command = request command + 1 and status OK.
+Everything the board answers is computed from the request and the simulated state below; what it receives
+is logged (one line per packet) to stderr or to the log file given with --log.
+"""
+import argparse
+import datetime
+import math
+import os
+import select
+import struct
+import sys
+import time
+
+TOOL = 0xC703
+STATUS_OK = 0x00
+TICKS_PER_S = 32000          # stream timestamps: 32 kHz ticks (the log parsers divide by FreqFactor 32000)
+
+PM, PS, FS = 0xC500, 0xC580, 0xC501
+ADPD, ADXL, ADPD4000, AD7156, ADP5360 = 0xC101, 0xC102, 0xC110, 0xC80B, 0xC106
+PPG, ECG, EDA, PED, TEMP = 0xC300, 0xC301, 0xC302, 0xC304, 0xC306
+
+# application address -> the stream it feeds (serialize_Other_COMMON_APPLICATION_TASK pairs them the same way)
+APP_STREAM = {ADPD: 0xC201, ADXL: 0xC202, PPG: 0xC400, ECG: 0xC401, EDA: 0xC402, PED: 0xC404, TEMP: 0xC406,
+              0xC305: 0xC405, 0xC307: 0xC407, ADPD4000: 0xC216, AD7156: 0xC815}
+
+# stream -> (samples per second, samples per frame); the frame sizes match the lengths the log parser knows
+# (041 M2M2Packet lenInfo: 0xC201 57, 0xC202 55, 0xC400 46, 0xC401 61, 0xC406 20)
+STREAM_RATE = {0xC201: (50, 7), 0xC202: (50, 5), 0xC400: (1, 1), 0xC401: (250, 11), 0xC406: (1, 1)}
+
+# ADPD slot mode (SET_SLOT) -> raw data type byte of the slot A stream frame (slot B adds 8)
+SLOT_TO_TYPE = {0x01: 0x00, 0x04: 0x01, 0x11: 0x02, 0x14: 0x03}
+
+
+def cobs_decode(data):
+    out = bytearray()
+    i = 0
+    while i < len(data):
+        code = data[i]
+        if code == 0 or i + code > len(data):
+            raise ValueError("bad COBS block at %d" % i)
+        out += data[i + 1:i + code]
+        i += code
+        if code < 0xFF and i < len(data):
+            out.append(0)
+    return bytes(out)
+
+
+def frame(src, dest, cmd, status, payload=b""):
+    return struct.pack(">HHHH", src, dest, 10 + len(payload), 0) + bytes([cmd & 0xFF, status]) + bytes(payload)
+
+
+def version_payload(major, minor, patch, verstr, build):
+    # major/minor/patch (u16 each), then the 10-byte name (e.g. "-HC") and the 40-byte build string: 66-byte frame
+    return struct.pack("<HHH", major, minor, patch) + verstr.encode()[:10].ljust(10, b"\0") + build.encode()[:40].ljust(40, b"\0")
+
+
+class Board:
+    def __init__(self, args, log):
+        self.log = log
+        self.t0 = time.monotonic()
+        self.pm_version = tuple(int(x) for x in args.pm_version.split("."))
+        self.ps_version = tuple(int(x) for x in args.ps_version.split("."))
+        self.watch_name = args.watch_name
+        self.hw_id, self.bom_id, self.batch = args.hw_id, args.bom_id, args.batch
+        self.mac = bytes.fromhex(args.mac.replace(":", "").replace("-", ""))
+        self.board_type = args.board_type
+        # clock: the last SET_DATE_TIME (or the host clock at start) and when it was set
+        now = datetime.datetime.now()
+        self.clock_base = now.replace(microsecond=0)
+        self.clock_tz = int(now.astimezone().utcoffset().total_seconds())
+        self.clock_set_at = time.monotonic()
+        self.bat_level0 = args.battery
+        self.bat_charging = args.charging
+        self.bat_thr_mv = 0
+        self.pwr_state = 0
+        self.eeprom = bytearray(b"\xFF" * 256)
+        self.regs = {ADPD: {0x0008: args.adpd_chip_id}, ADPD4000: {0x0008: args.adpd4000_chip_id},
+                     ADXL: {0x0000: 0x00AD, 0x0001: 0x001D, 0x0002: 0x00F2}, AD7156: {0x0016: 0x0000}}
+        self.lcfg = {}                 # address -> {field: value}
+        self.lcfg_id = {}              # address -> id from SET_LCFG
+        self.loaded_cfg = {}           # address -> device id from LOAD_CFG
+        self.slots = [0x14, 0x00]      # ADPD slot A, slot B modes (SET_SLOT): slot A sum 32 bit
+        self.decimation = {}           # stream -> factor
+        self.started = {}              # application address -> start requests
+        self.subs = {}                 # stream -> subscribers
+        self.paused = set()
+        self.seq = {}                  # stream -> sequence number
+        self.sample = {}               # stream -> samples sent
+        self.next_due = {}             # stream -> monotonic time of its next frame
+        self.power = {"boost": (0, 0), "rdac": 0, "m3": 0x7F, "m4": 0x7F}
+        self.fs_files = 0
+        self.fs_logging = False
+
+    # ---- state helpers -------------------------------------------------------------------------------
+    def ticks(self, t=None):
+        return int(((time.monotonic() if t is None else t) - self.t0) * TICKS_PER_S) & 0xFFFFFFFF
+
+    def battery(self):
+        # level falls 1 % per 10 minutes while not charging, rises 1 % per minute while charging
+        minutes = (time.monotonic() - self.t0) / 60.0
+        if self.bat_charging:
+            level = min(100, self.bat_level0 + int(minutes))
+        else:
+            level = max(0, self.bat_level0 - int(minutes / 10))
+        state = 3 if (self.bat_charging and level == 100) else (2 if self.bat_charging else 1)
+        mv = 3300 + level * 9
+        return state, level, mv
+
+    def clock_now(self):
+        return self.clock_base + datetime.timedelta(seconds=int(time.monotonic() - self.clock_set_at))
+
+    def stream_of(self, dest, payload):
+        # subscribe/unsubscribe name the stream in the payload (little-endian, as BinaryWriter writes it)
+        if len(payload) >= 2:
+            for v in (payload[0] | payload[1] << 8, payload[0] << 8 | payload[1]):
+                if (v >> 8) in (0xC2, 0xC4, 0xC6, 0xC8) or v in APP_STREAM.values():
+                    return v
+        return APP_STREAM.get(dest, dest)
+
+    def app_of(self, stream):
+        for app, s in APP_STREAM.items():
+            if s == stream:
+                return app
+        return stream
+
+    # ---- request handling ----------------------------------------------------------------------------
+    def handle(self, pkt):
+        if len(pkt) < 10:
+            self.log("short packet %s" % pkt.hex())
+            return []
+        src, dest, length, _ = struct.unpack(">HHHH", pkt[:8])
+        cmd, status = pkt[8], pkt[9]
+        payload = pkt[10:]
+        self.log("RX src=%04X dest=%04X len=%d cmd=%02X status=%02X payload=%s" % (src, dest, length, cmd, status, payload.hex()))
+        if dest == 0x0000:
+            self.log("   no application at address 0000, not answered")
+            return []
+        reply_to = src if src else TOOL
+        h = self.dispatch(dest, cmd, payload)
+        if h is None:
+            return []
+        rcmd, rstatus, rpayload = h
+        out = frame(dest, reply_to, rcmd, rstatus, rpayload)
+        self.log("TX %s" % out.hex())
+        return [out]
+
+    def dispatch(self, dest, cmd, p):
+        ok = lambda data=b"": (cmd + 1, STATUS_OK, bytes(data))
+        if cmd == 0x00:                                             # GET_VERSION
+            if dest in (PM, PS):
+                ver = self.pm_version if dest == PM else self.ps_version
+                name = "PM" if dest == PM else "PS"
+                return ok(version_payload(ver[0], ver[1], ver[2], self.watch_name, "VSM board stand-in %s %d.%d.%d" % ((name,) + ver)))
+            return ok(version_payload(1, 0, dest & 0xFF, self.watch_name, "VSM board stand-in app %04X" % dest))
+        if cmd in (0x02, 0x10):                                     # GET_STATUS / SENSOR_STATUS_QUERY
+            stream = self.stream_of(dest, p)
+            return ok(bytes([min(self.subs.get(stream, 0), 255), min(self.started.get(dest, 0), 255)]) + struct.pack("<H", stream))
+        if cmd == 0x04 and dest != FS:                              # STREAM_START
+            self.started[dest] = self.started.get(dest, 0) + 1
+            self.log("   %04X started (%d)" % (dest, self.started[dest]))
+            return ok(p)
+        if cmd == 0x06 and dest != FS:                              # STREAM_STOP
+            self.started[dest] = max(0, self.started.get(dest, 0) - 1)
+            self.log("   %04X stopped (%d)" % (dest, self.started[dest]))
+            return ok(p)
+        if cmd in (0x08, 0x0A):                                     # STREAM_PAUSE / UNPAUSE
+            (self.paused.add if cmd == 0x08 else self.paused.discard)(dest)
+            return ok(p)
+        if cmd in (0x0C, 0x0E) and dest != FS:                      # SUBSCRIBE / UNSUBSCRIBE
+            stream = self.stream_of(dest, p)
+            n = self.subs.get(stream, 0)
+            self.subs[stream] = n + 1 if cmd == 0x0C else max(0, n - 1)
+            self.log("   stream %04X subscribers %d" % (stream, self.subs[stream]))
+            return ok(struct.pack("<H", stream))
+        if cmd in (0x12, 0x14):                                     # GET_LCFG / SET_LCFG
+            if cmd == 0x14 and len(p) >= 2:
+                self.lcfg_id[dest] = p[0] << 8 | p[1]
+            lid = self.lcfg_id.get(dest, 0)
+            return ok(bytes([lid >> 8 & 0xFF, lid & 0xFF]))
+        if cmd == 0x16:                                             # READ_LCFG: count, then field(1) value(4) each
+            table = self.lcfg.setdefault(dest, {})
+            n = p[0] if p else 0
+            fields = [p[1 + 5 * i] for i in range(n) if 1 + 5 * i < len(p)]
+            if len(fields) < n:
+                fields = list(p[1:1 + n])
+            return ok(bytes([len(fields)]) + b"".join(bytes([f]) + struct.pack("<I", table.get(f, 0)) for f in fields))
+        if cmd == 0x18:                                             # WRITE_LCFG
+            table = self.lcfg.setdefault(dest, {})
+            n = p[0] if p else 0
+            for i in range(n):
+                if 1 + 5 * i + 5 <= len(p):
+                    f, v = p[1 + 5 * i], struct.unpack_from("<I", p, 2 + 5 * i)[0]
+                    table[f] = v
+                    self.log("   LCFG %04X[%02X] = %08X" % (dest, f, v))
+            return ok(p)
+        if cmd == 0x1A:                                             # PING: echo
+            return ok(p)
+        if cmd in (0x21, 0x23):                                     # READ_REG_16 / WRITE_REG_16: count, (addr, value) LE
+            file = self.regs.setdefault(dest, {})
+            n = p[0] if p else 0
+            out = bytearray([n])
+            for i in range(n):
+                if 1 + 4 * i + 4 > len(p):
+                    break
+                addr, val = struct.unpack_from("<HH", p, 1 + 4 * i)
+                if cmd == 0x23:
+                    file[addr] = val
+                    self.log("   WRITE_REG %04X[%04X] = %04X" % (dest, addr, val))
+                else:
+                    val = file.get(addr, 0)
+                    self.log("   READ_REG %04X[%04X] -> %04X" % (dest, addr, val))
+                out += struct.pack("<HH", addr, val)
+            return ok(out)
+        if cmd == 0x2B:                                             # SET_DECIMATION: stream (LE), factor
+            if len(p) >= 3:
+                self.decimation[p[0] | p[1] << 8] = max(1, p[2])
+            return (0x2C, STATUS_OK, bytes(p))
+        if dest in (PM, PS):
+            r = self.pm(cmd, p, ok)
+            if r is not None:
+                return r
+        if dest == ADP5360 and cmd == 0x44:
+            return self.pm(cmd, p, ok)
+        if dest in (ADPD, ADPD4000, ADXL, AD7156, 0xC103):
+            r = self.sensor(dest, cmd, p, ok)
+            if r is not None:
+                return r
+        if dest == FS:
+            r = self.fs(cmd, p, ok)
+            if r is not None:
+                return r
+        self.log("   generic reply to %04X cmd %02X" % (dest, cmd))
+        return ok(p)
+
+    def pm(self, cmd, p, ok):
+        if cmd == 0x42:                                             # SET_DATE_TIME: year(2) mon day h m s tz(4)
+            if len(p) >= 11:
+                y, mo, d, hh, mm, ss, tz = struct.unpack_from("<HBBBBBi", p)
+                try:
+                    self.clock_base = datetime.datetime(y, mo, d, hh, mm, ss)
+                    self.clock_tz = tz
+                    self.clock_set_at = time.monotonic()
+                    self.log("   clock set to %s tz %d" % (self.clock_base, tz))
+                except ValueError:
+                    return (0x43, 0x01, bytes(p))
+            return ok(p)
+        if cmd == 0x52:                                             # GET_DATE_TIME
+            c = self.clock_now()
+            return ok(struct.pack("<HBBBBBi", c.year, c.month, c.day, c.hour, c.minute, c.second, self.clock_tz))
+        if cmd == 0x44:                                             # GET_BAT_INFO: ts(4) state level mv(2) temp(2)
+            state, level, mv = self.battery()
+            return ok(struct.pack("<IBBHH", self.ticks(), state, level, mv, 25))
+        if cmd == 0x46:                                             # SET_BAT_THR (big-endian mV)
+            if len(p) >= 2:
+                self.bat_thr_mv = p[0] << 8 | p[1]
+            return ok(p)
+        if cmd == 0x48:                                             # SET_PWR_STATE
+            self.pwr_state = p[0] if p else 0
+            if self.pwr_state == 3:
+                self.started.clear()
+                self.log("   power state SHUTDOWN: streams stopped")
+            return ok(bytes([self.pwr_state]))
+        if cmd == 0x4A:                                             # GET_SYS_INFO
+            return ok(struct.pack("<H", 1) + self.mac[:6].ljust(6, b"\0") + struct.pack("<II", self.regs[ADPD].get(8, 0), 0x0004)
+                      + struct.pack("<HHB", self.hw_id, self.bom_id, self.batch)
+                      + struct.pack("<I", int(self.clock_now().strftime("%y%m%d"))) + bytes([self.board_type]))
+        if cmd == 0x58:                                             # GET_MCU_VERSION: mcu type
+            return ok(bytes([2]))
+        if cmd == 0x6A:                                             # EEPROM_R: count, then data
+            n = p[0] if p else 0
+            return ok(bytes([n]) + bytes(self.eeprom[:n]))
+        if cmd == 0x68:                                             # EEPROM_W: count, data
+            n = p[0] if p else 0
+            data = bytes(p[1:1 + n])
+            self.eeprom[:len(data)] = data
+            self.log("   EEPROM write %s" % data.hex())
+            return ok(bytes([n]))
+        if cmd in (0x5A, 0x72):                                     # BOOST / OVP setting: enable, ovp
+            if len(p) >= 2:
+                self.power["boost"] = (p[0], p[1])
+            return (cmd + 1, STATUS_OK, bytes(self.power["boost"]))
+        if cmd in (0x5C, 0x6C):                                     # power control / AD5110 write: 0, value
+            if len(p) >= 2:
+                self.power["m3" if cmd == 0x6C else "rdac"] = p[1]
+            return ok(p)
+        if cmd == 0x64:                                             # store RDAC to EEPROM
+            self.power["stored"] = p[0] if p else 0
+            return ok(p)
+        if cmd in (0x6E, 0x70):                                     # read RDAC: (0, value)
+            return ok(bytes([0, self.power["m3" if cmd == 0x6E else "m4"]]))
+        if cmd in (0x76, 0x78, 0x7A):                               # reset / DUT power on / off
+            if cmd == 0x76:
+                self.started.clear()
+                self.subs.clear()
+            return ok(p)
+        return None
+
+    def sensor(self, dest, cmd, p, ok):
+        if cmd == 0x42:                                             # LOAD_CFG: device id
+            self.loaded_cfg[dest] = p[0] if p else 0
+            self.log("   %04X config loaded for device %02X" % (dest, self.loaded_cfg[dest]))
+            return ok(p[:2] if dest == ADXL else p[:1])
+        if dest in (ADPD, ADPD4000) and cmd == 0x44:                # CLOCK_CAL
+            return ok(p[:1] if p else b"\x06")
+        if dest in (ADPD, ADPD4000) and cmd == 0x46:                # SET_SLOT: slot A, slot B modes
+            if len(p) >= 2:
+                self.slots = [p[0], p[1]]
+            return ok(bytes(self.slots))
+        if dest in (ADPD, ADPD4000) and cmd == 0x48:                # GET_SLOT
+            return ok(bytes(self.slots))
+        return None
+
+    def fs(self, cmd, p, ok):
+        if cmd == 0x70:                                             # GET_NUMBER_OF_FILE: count (2)
+            return ok(struct.pack("<H", self.fs_files))
+        if cmd in (0x04, 0x76, 0x66):                               # start logging
+            if not self.fs_logging:
+                self.fs_files += 1
+            self.fs_logging = True
+            return ok(p)
+        if cmd in (0x06, 0x78, 0x68):                               # stop logging
+            self.fs_logging = False
+            return ok(p)
+        if cmd == 0x46:                                             # format
+            self.fs_files = 0
+            return ok(p)
+        return None
+
+    # ---- streams --------------------------------------------------------------------------------------
+    def active_streams(self):
+        for stream, n in self.subs.items():
+            app = self.app_of(stream)
+            if n > 0 and self.started.get(app, 0) > 0 and app not in self.paused and stream in STREAM_RATE:
+                yield stream
+
+    def due_frames(self):
+        now = time.monotonic()
+        out = []
+        for stream in list(self.active_streams()):
+            rate, per_frame = STREAM_RATE[stream]
+            rate = rate / self.decimation.get(stream, 1)
+            period = per_frame / rate
+            due = self.next_due.get(stream)
+            if due is None or due < now - 1.0:
+                due = now
+            while due <= now:
+                out.append(self.stream_frame(stream, per_frame, rate, due - period))
+                due += period
+            self.next_due[stream] = due
+        for stream in list(self.next_due):
+            if stream not in self.active_streams():
+                del self.next_due[stream]
+        return out
+
+    def stream_frame(self, stream, n, rate, t_first):
+        seq = self.seq.get(stream, 0)
+        self.seq[stream] = (seq + 1) & 0xFFFF
+        k0 = self.sample.get(stream, 0)
+        self.sample[stream] = k0 + n
+        dt = int(TICKS_PER_S / rate)
+        ts = self.ticks(t_first)
+        head = struct.pack("<H", seq)
+        if stream == 0xC201:                                        # ADPD: type, ts(4), first sample, then (dts(2), sample)
+            slot_b = self.slots[0] == 0 and self.slots[1] != 0
+            mode = self.slots[1] if slot_b else self.slots[0]
+            dtype = SLOT_TO_TYPE.get(mode, 0x03) + (8 if slot_b else 0)
+            body = bytearray([dtype]) + struct.pack("<I", ts)
+            for i in range(n):
+                k = k0 + i
+                # a PPG-like pulse at 1.2 Hz on a DC level
+                v = 80000 + int(6000 * math.sin(2 * math.pi * 1.2 * k / rate)) + (k % 7) * 3
+                if i:
+                    body += struct.pack("<H", dt)
+                body += self.adpd_values(dtype & 0x07, v)
+            return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
+        if stream == 0xC202:                                        # ADXL: type, ts(4), x y z, then (dts(2), x y z)
+            body = bytearray([0x00]) + struct.pack("<I", ts)
+            for i in range(n):
+                k = k0 + i
+                a = 2 * math.pi * k / rate
+                xyz = (int(200 * math.sin(0.5 * a)), int(200 * math.cos(0.5 * a)), 1000 + int(50 * math.sin(2 * a)))
+                if i:
+                    body += struct.pack("<H", dt)
+                body += b"".join(struct.pack("<H", v & 0x3FFF) for v in xyz)
+            return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
+        if stream == 0xC401:                                        # ECG: type, ts(4), lead-on, HR, sample, then (dts(2), sample)
+            hr = 72
+            body = bytearray([0x00]) + struct.pack("<I", ts) + bytes([1, hr])
+            for i in range(n):
+                k = k0 + i
+                if i:
+                    body += struct.pack("<H", dt)
+                body += struct.pack("<H", self.ecg_sample(k, rate, hr))
+            return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
+        if stream == 0xC400:                                        # PPG: ts(4), lib state, HR (Q4), confidence (Q10), HR type, RR, debug
+            hr = 70 + 5 * math.sin(2 * math.pi * k0 / 60.0)
+            body = struct.pack("<IHHHHH", ts, 1, int(hr * 16), int(0.9 * 1024), 1, int(60000 / hr)) + struct.pack("<10H", *[(k0 + j) & 0xFFFF for j in range(10)])
+            return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
+        if stream == 0xC406:                                        # TEMP: ts(4), NTC1 ADC, NTC2 ADC
+            t1 = 33.0 + 0.5 * math.sin(2 * math.pi * k0 / 120.0)
+            t2 = 25.0 + 0.2 * math.sin(2 * math.pi * k0 / 300.0)
+            return frame(stream, TOOL, 0x00, STATUS_OK, head + struct.pack("<IHH", ts, celsius_to_adc(t1), celsius_to_adc(t2)))
+        return frame(stream, TOOL, 0x00, STATUS_OK, head + struct.pack("<I", ts))
+
+    @staticmethod
+    def adpd_values(kind, v):
+        if kind == 0x03:                                            # SUM 32 bit
+            return struct.pack("<I", v)
+        if kind == 0x02:                                            # SUM 16 bit
+            return struct.pack("<H", (v >> 2) & 0xFFFF)
+        if kind == 0x01:                                            # 4 channels, 32 bit
+            return struct.pack("<4I", v // 4, v // 4 + 10, v // 4 + 20, v // 4 + 30)
+        return struct.pack("<4H", (v // 16) & 0xFFFF, (v // 16 + 10) & 0xFFFF, (v // 16 + 20) & 0xFFFF, (v // 16 + 30) & 0xFFFF)
+
+    @staticmethod
+    def ecg_sample(k, rate, hr):
+        # a QRS-like spike once per beat on a slow baseline wander, around mid-scale of a 16-bit ADC
+        beat = (k / rate) % (60.0 / hr)
+        spike = 9000 * math.exp(-((beat - 0.2) / 0.015) ** 2) - 1500 * math.exp(-((beat - 0.24) / 0.02) ** 2)
+        t_wave = 1500 * math.exp(-((beat - 0.45) / 0.05) ** 2)
+        return int(32768 + 400 * math.sin(2 * math.pi * 0.3 * k / rate) + spike + t_wave) & 0xFFFF
+
+
+def celsius_to_adc(c):
+    # inverse of Utils.Adc2Celsius (390k/470k divider, 2.5 V reference, 16-bit ADC, beta 4025)
+    t = c + 273.15
+    vt = math.exp(4025.0 * (1.0 / t - 1.0 / 298.16))
+    ratio = vt * 470000.0 / 390000.0
+    part = 2.5 * ratio / (1.0 + ratio)
+    return int(round(part / 2.5 * 65535.0))
+
+
+def alive(pid):
+    try:
+        with open("/proc/%d/stat" % pid) as f:
+            return f.read().rsplit(")", 1)[1].split()[0] != "Z"
+    except OSError:
+        return False
+
+
+def main():
+    ap = argparse.ArgumentParser(description="sensor board stand-in (M2M2 over stdin/stdout)")
+    ap.add_argument("--log", help="log file (default: stderr)")
+    ap.add_argument("--watch-pid", type=int, default=0, help="exit when this process is gone")
+    ap.add_argument("--pm-version", default="3.5.2")
+    ap.add_argument("--ps-version", default="3.5.2")
+    ap.add_argument("--watch-name", default="-HC", help="version name the board reports, e.g. -HC or -Optical")
+    ap.add_argument("--hw-id", type=lambda s: int(s, 0), default=0x8001)
+    ap.add_argument("--bom-id", type=lambda s: int(s, 0), default=1)
+    ap.add_argument("--batch", type=lambda s: int(s, 0), default=1)
+    ap.add_argument("--board-type", type=lambda s: int(s, 0), default=1)
+    ap.add_argument("--mac", default="00:05:C2:3C:4D:5E")
+    ap.add_argument("--adpd-chip-id", type=lambda s: int(s, 0), default=0x0916)
+    ap.add_argument("--adpd4000-chip-id", type=lambda s: int(s, 0), default=0x00C0)
+    ap.add_argument("--battery", type=int, default=80)
+    ap.add_argument("--charging", action="store_true")
+    args = ap.parse_args()
+
+    logf = open(args.log, "a", buffering=1) if args.log else sys.stderr
+
+    def log(msg):
+        logf.write("%s %s\n" % (time.strftime("%H:%M:%S"), msg))
+        logf.flush()
+
+    board = Board(args, log)
+    log("board ready")
+    buf = bytearray()
+    fin, fout = sys.stdin.fileno(), sys.stdout.fileno()
+    next_check = 0.0
+    while True:
+        if args.watch_pid and time.monotonic() >= next_check:
+            next_check = time.monotonic() + 0.2
+            if not alive(args.watch_pid):
+                log("watched process gone, exiting")
+                return
+        r, _, _ = select.select([fin], [], [], 0.01)
+        out = []
+        if r:
+            data = os.read(fin, 4096)
+            if not data:
+                log("link closed, exiting")
+                return
+            buf += data
+            while 0 in buf:
+                i = buf.index(0)
+                chunk, buf = bytes(buf[:i]), buf[i + 1:]
+                if not chunk:
+                    continue
+                try:
+                    pkt = cobs_decode(chunk)
+                except ValueError as e:
+                    log("undecodable frame %s (%s)" % (chunk.hex(), e))
+                    continue
+                out += board.handle(pkt)
+        out += board.due_frames()
+        for f in out:
+            try:
+                os.write(fout, f)
+            except BrokenPipeError:
+                return
+
+
+if __name__ == "__main__":
+    main()
