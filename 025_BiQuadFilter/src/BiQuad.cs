@@ -89,7 +89,7 @@ namespace BiQuadFilter
         //=====================================================
         //***** Filter Reset *****
         [DllImport("BiQuadFilterLib.dll", EntryPoint = "FilterLib_Reset")]
-        static extern void FilterLib_Reset(raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, ushort prime);
+        static extern void FilterLib_Reset(ref raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, ushort prime);
         /// <summary>
         /// A failure to load the library or find the entry point comes back as an exception. It is
         /// logged here and not rethrown.
@@ -98,7 +98,7 @@ namespace BiQuadFilter
         {
             try
             {
-                FilterLib_Reset(raldaren_biquad_filter_state_ptr_t, prime);
+                FilterLib_Reset(ref raldaren_biquad_filter_state_ptr_t, prime);
             }
             catch (Exception ex)
             {
@@ -111,7 +111,7 @@ namespace BiQuadFilter
 
         //***** Compute HighPass Coefficients ******
         [DllImport("BiQuadFilterLib.dll", EntryPoint = "FilterLib_ComputeHighPass_1stOrd")]
-        static extern void FilterLib_ComputeHighPass_1stOrd(double freq, double sample_rate, raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
+        static extern void FilterLib_ComputeHighPass_1stOrd(double freq, double sample_rate, ref raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
         /// <summary>
         /// This entry point takes doubles, while the second-order entry points take floats.
         /// </summary>
@@ -119,7 +119,7 @@ namespace BiQuadFilter
         {
             try
             {
-                FilterLib_ComputeHighPass_1stOrd(freq, sample_rate, raldaren_biquad_filter_param_ptr_t);
+                FilterLib_ComputeHighPass_1stOrd(freq, sample_rate, ref raldaren_biquad_filter_param_ptr_t);
             }
             catch (Exception ex)
             {
@@ -131,7 +131,7 @@ namespace BiQuadFilter
 
 
         [DllImport("BiQuadFilterLib.dll", EntryPoint = "FilterLib_ComputeHighPass_2ndOrd")]
-        static extern void FilterLib_ComputeHighPass_2ndOrd(float freq, float sample_rate, raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
+        static extern void FilterLib_ComputeHighPass_2ndOrd(float freq, float sample_rate, ref raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
         /// <summary>
         /// freq and sample_rate are narrowed to float to match the native signature.
         /// </summary>
@@ -139,7 +139,7 @@ namespace BiQuadFilter
         {
             try
             {
-                FilterLib_ComputeHighPass_2ndOrd((float)freq, (float)sample_rate, raldaren_biquad_filter_param_ptr_t);
+                FilterLib_ComputeHighPass_2ndOrd((float)freq, (float)sample_rate, ref raldaren_biquad_filter_param_ptr_t);
             }
             catch (Exception ex)
             {
@@ -151,12 +151,12 @@ namespace BiQuadFilter
 
 
         [DllImport("BiQuadFilterLib.dll", EntryPoint = "FilterLib_ComputeLowPass_2ndOrd")]
-        static extern void FilterLib_ComputeLowPass_2ndOrd(float freq, float sample_rate, raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
+        static extern void FilterLib_ComputeLowPass_2ndOrd(float freq, float sample_rate, ref raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
         public void ComputeLowpass_2ndord(double freq, double sample_rate, ref raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t)
         {
             try
             {
-                FilterLib_ComputeLowPass_2ndOrd((float)freq, (float)sample_rate, raldaren_biquad_filter_param_ptr_t);
+                FilterLib_ComputeLowPass_2ndOrd((float)freq, (float)sample_rate, ref raldaren_biquad_filter_param_ptr_t);
             }
             catch (Exception ex)
             {
@@ -169,7 +169,7 @@ namespace BiQuadFilter
 
         //***** Filter Procees ******
         [DllImport("BiQuadFilterLib.dll", EntryPoint = "FilterLib_Process")]
-        static extern int FilterLib_Process(int x, raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
+        static extern int FilterLib_Process(int x, ref raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, ref raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
         /// <summary>
         /// If the call throws, the returned 0 cannot be told apart from a real output of 0.
         /// </summary>
@@ -177,7 +177,7 @@ namespace BiQuadFilter
         {
             try
             {
-                return FilterLib_Process(x, raldaren_biquad_filter_state_ptr_t, raldaren_biquad_filter_param_ptr_t);
+                return FilterLib_Process(x, ref raldaren_biquad_filter_state_ptr_t, ref raldaren_biquad_filter_param_ptr_t);
             }
             catch (Exception ex)
             {
@@ -190,12 +190,12 @@ namespace BiQuadFilter
         //***** Filter Process with trailing buffer ******
         // to have a raldaren_biquad_stage retain its history from previous calls.
         [DllImport("BiQuadFilterLib.dll", EntryPoint = "FilterLib_ProcessTrailingBuffer")]
-        static extern int FilterLib_ProcessTrailingBuffer(int x, raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
+        static extern int FilterLib_ProcessTrailingBuffer(int x, ref raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, ref raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
         public int FilterProcessTrailing_buffer(int x, ref raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, ref raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t)
         {
             try
             {
-                return FilterLib_ProcessTrailingBuffer(x, raldaren_biquad_filter_state_ptr_t, raldaren_biquad_filter_param_ptr_t);
+                return FilterLib_ProcessTrailingBuffer(x, ref raldaren_biquad_filter_state_ptr_t, ref raldaren_biquad_filter_param_ptr_t);
             }
             catch (Exception ex)
             {
@@ -207,12 +207,12 @@ namespace BiQuadFilter
 
         //***** Filter Priming ******
         [DllImport("BiQuadFilterLib.dll", EntryPoint = "FilterLib_Prime")]
-        static extern int FilterLib_Prime(int x, raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
+        static extern int FilterLib_Prime(int x, ref raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, ref raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
         public int FilterPrime(int x, ref raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, ref raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t)
         {
             try
             {
-                return FilterLib_Prime(x, raldaren_biquad_filter_state_ptr_t, raldaren_biquad_filter_param_ptr_t);
+                return FilterLib_Prime(x, ref raldaren_biquad_filter_state_ptr_t, ref raldaren_biquad_filter_param_ptr_t);
             }
             catch (Exception ex)
             {
@@ -222,12 +222,12 @@ namespace BiQuadFilter
         }
 
         [DllImport("BiQuadFilterLib.dll", EntryPoint = "FilterLib_StagePrime2Samples")]
-        static extern int FilterLib_StagePrime2Samples(int x, raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
+        static extern int FilterLib_StagePrime2Samples(int x, ref raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, ref raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
         public int FilterStagePrime_2Samples(int x, ref raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, ref raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t)
         {
             try
             {
-                return FilterLib_StagePrime2Samples(x, raldaren_biquad_filter_state_ptr_t, raldaren_biquad_filter_param_ptr_t);
+                return FilterLib_StagePrime2Samples(x, ref raldaren_biquad_filter_state_ptr_t, ref raldaren_biquad_filter_param_ptr_t);
             }
             catch (Exception ex)
             {
@@ -237,12 +237,12 @@ namespace BiQuadFilter
         }
 
         [DllImport("BiQuadFilterLib.dll", EntryPoint = "FilterLib_StagePrime")]
-        static extern int FilterLib_StagePrime(int x, raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
+        static extern int FilterLib_StagePrime(int x, ref raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, ref raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t);
         public int FilterStagePrime(int x, ref raldaren_biquad_filter_state raldaren_biquad_filter_state_ptr_t, ref raldaren_biquad_filter_param raldaren_biquad_filter_param_ptr_t)
         {
             try
             {
-                return FilterLib_StagePrime(x, raldaren_biquad_filter_state_ptr_t, raldaren_biquad_filter_param_ptr_t);
+                return FilterLib_StagePrime(x, ref raldaren_biquad_filter_state_ptr_t, ref raldaren_biquad_filter_param_ptr_t);
             }
             catch (Exception ex)
             {
