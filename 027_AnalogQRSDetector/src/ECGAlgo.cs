@@ -1,4 +1,3 @@
-using ECGSharedContracts;
 using System;
 using System.ComponentModel.Composition;
 

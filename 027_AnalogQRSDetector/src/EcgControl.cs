@@ -1,4 +1,3 @@
-using ECGSharedContracts;
 using System.Linq;
 using System.Runtime.InteropServices;
 
