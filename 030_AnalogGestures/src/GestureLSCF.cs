@@ -35,7 +35,7 @@ namespace Analog.Gestures
         }
 
 
-        public void setXYZLimits(int Xmin, int Xmax, int Ymin, int Ymax, int Zmin, int Zmax)
+        public void setXYZLimits(double Xmin, double Xmax, double Ymin, double Ymax, double Zmin, double Zmax)
         {
         }
 

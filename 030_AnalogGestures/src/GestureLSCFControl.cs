@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Threading;
 using MetroFramework;
-using MetroFramework.Components;
 using MetroFramework.Forms;
 using Properties = GestureLSCF.Properties;
 
@@ -929,7 +928,7 @@ namespace Analog.Gestures
                 }
             }
 
-            gestureID = m_gid;
+            gestureID = GestureLib_GetGestureID();
 
             if (gestureID != 0)
             {
