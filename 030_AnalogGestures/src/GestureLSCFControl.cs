@@ -928,7 +928,7 @@ namespace Analog.Gestures
                 }
             }
 
-            gestureID = GestureLib_GetGestureID();
+            gestureID = m_gid;
 
             if (gestureID != 0)
             {
