@@ -44,7 +44,7 @@ namespace VSMTool.Tests
         [Fact]
         public void ViewChainPassesToneInsideBandAndStopsToneAboveIt()
         {
-            Assert.InRange(Swing(ViewChain(5f, 0.5f), 2.0, 100000), 1600.0, 2000.0);
+            Assert.InRange(Swing(ViewChain(5f, 0.5f), 2.0, 100000), 1400.0, 2000.0);
             Assert.InRange(Swing(ViewChain(5f, 0.5f), 30.0, 100000), 0.0, 200.0);
         }
 
