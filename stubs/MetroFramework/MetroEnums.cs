@@ -22,8 +22,10 @@ namespace MetroFramework.Forms
     public enum MetroFormBorderStyle { None, FixedSingle }
 }
 
-namespace MetroFramework.Components { }
-namespace MetroFramework.Drawing { }
-namespace MetroFramework.Interfaces { }
-namespace MetroFramework.Native { }
-namespace MetroFramework.Design { }
+// The code imports these namespaces without using a type of them; a namespace is seen by other assemblies only
+// through a type it holds.
+namespace MetroFramework.Components { internal static class NamespaceMarker { } }
+namespace MetroFramework.Drawing { internal static class NamespaceMarker { } }
+namespace MetroFramework.Interfaces { internal static class NamespaceMarker { } }
+namespace MetroFramework.Native { internal static class NamespaceMarker { } }
+namespace MetroFramework.Design { internal static class NamespaceMarker { } }
