@@ -22,6 +22,8 @@ namespace MetroFramework.Forms
     public enum MetroFormBorderStyle { None, FixedSingle }
 }
 
+// The code imports these namespaces without using a type of them; a namespace is seen by other assemblies only
+// through a type it holds.
 namespace MetroFramework.Components { internal static class NamespaceMarker { } }
 namespace MetroFramework.Drawing { internal static class NamespaceMarker { } }
 namespace MetroFramework.Interfaces { internal static class NamespaceMarker { } }
