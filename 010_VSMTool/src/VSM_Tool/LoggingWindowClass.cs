@@ -198,6 +198,8 @@ namespace VSM_Tool
             }
         }
 
+        private static readonly LoggingWindow m_instance = new LoggingWindow();
+
         public static LoggingWindow Instance
         {
             get 

@@ -26,7 +26,7 @@ namespace VSM_Tool
     public partial class MainWindow : MetroForm
     {
         readonly M2M_UARTTransferClass uarttransferclass;
-        private FS_Sub_Window FS_Sub;
+        private LoggingWindow FS_Sub;
 
         FlashProgrammer m_flashinst;
 

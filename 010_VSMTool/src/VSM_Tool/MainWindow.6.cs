@@ -111,7 +111,7 @@ namespace VSM_Tool
        
                         this.subscribe_reconnect_cable();
 
-                        FS_Sub = FS_Sub_Window.Instance;
+                        FS_Sub = LoggingWindow.Instance;
 
                         // is_recovery is not used further; the call is made for its effect on
                         // is_fs_not_started, which is read next.
@@ -603,8 +603,8 @@ namespace VSM_Tool
 
         private void fSToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // FS_Sub_Window is a shared instance, so this reuses the same window across clicks.
-            FS_Sub = FS_Sub_Window.Instance;
+            // The logging window is a shared instance, so this reuses the same window across clicks.
+            FS_Sub = LoggingWindow.Instance;
             FS_Sub.Show();
             // Registers are read only on the first open of the logging window. The flag set after
             // this stops later opens from reading them again.
