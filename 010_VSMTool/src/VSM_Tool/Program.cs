@@ -74,11 +74,19 @@ namespace VSM_Tool
                     int minor = Environment.OSVersion.Version.Minor;
                     //push wavetool process up in the taskmanager, must!!!
                     Process W_prcs = Process.GetCurrentProcess();
-                    W_prcs.PriorityClass = ProcessPriorityClass.RealTime;
+                    try
+                    {
+                        W_prcs.PriorityClass = ProcessPriorityClass.RealTime;
+                    }
+                    catch (System.ComponentModel.Win32Exception ex)
+                    {
+                        // Outside Windows only a privileged user may raise the priority; the tool runs on without it.
+                        Console.WriteLine("Process priority not raised: " + ex.Message);
+                    }
                     Console.WriteLine(" VSM WaveTool process priority = \t" + W_prcs.PriorityClass.ToString());
 
                     Application.EnableVisualStyles();
-                    if (major >= 6 && minor >= 2)
+                    if (Environment.OSVersion.Platform != PlatformID.Win32NT || major > 6 || (major == 6 && minor >= 2))
                     {
                         Console.WriteLine("Windows 8 Detected");
                         main_window = new MainWindow();
