@@ -12,6 +12,8 @@ namespace Analog.ASICBridge
         /// </summary>
         byte[] I2CReadReg(int device, byte[] regaddr, int width);
         void I2CWriteReg(int device, byte[] regaddr, byte[] regvalue);
+        /// <summary>Reads the registers at the addresses of regaddr: address to value.</summary>
+        System.Collections.Generic.Dictionary<int, int> ReadMultiReg(int device, System.Collections.Generic.List<int> regaddr, int width);
     }
     public enum ConfigEnum
     {

@@ -304,7 +304,7 @@ namespace Analog.DriverClasses
         {
             try
             {
-                m2m_uartTransClassInst.EDA_Queue = new ConcurrentQueue<double>();
+                m2m_uartTransClassInst.EDA_Queue_1 = new ConcurrentQueue<double>();
                 m2m_uartTransClassInst.PPG_HRQueue = new ConcurrentQueue<double>();
                 m2m_uartTransClassInst.ECG_DataQueue = new ConcurrentQueue<double>();
                 m2m_uartTransClassInst.ECG_DataQueue_SPORT = new ConcurrentQueue<double>();
@@ -314,7 +314,7 @@ namespace Analog.DriverClasses
                 m2m_uartTransClassInst.ECG_Info_Queue = new ConcurrentQueue<double>();
                 m2m_uartTransClassInst.ECG_LOQueue = new ConcurrentQueue<double>();
                 m2m_uartTransClassInst.RSSIQueue = new ConcurrentQueue<double>();
-                m2m_uartTransClassInst.HRV_Queue = new ConcurrentQueue<double>();
+                m2m_uartTransClassInst.HRV_Queue_1 = new ConcurrentQueue<double>();
                 m2m_uartTransClassInst.BCM_Queue = new ConcurrentQueue<double>();
                 m2m_uartTransClassInst.BCM_TimeStampQueue = new ConcurrentQueue<double>();
                 m2m_uartTransClassInst.BCMData_Queue = new ConcurrentQueue<DataPacketClass.BCMData>();
@@ -449,7 +449,7 @@ namespace Analog.DriverClasses
 
                 if (m_currentview == CurrentView.EDA)
                 {
-                    m2m_uartTransClassInst.EDA_Queue = null;
+                    m2m_uartTransClassInst.EDA_Queue_1 = null;
                 }
                 if (m_currentview == CurrentView.ECG)
                 {
@@ -468,7 +468,7 @@ namespace Analog.DriverClasses
                     m2m_uartTransClassInst.ECG_HR_MONITORQueue = null;
                     m2m_uartTransClassInst.ECG_HR_SPORTQueue = null;
                     m2m_uartTransClassInst.ECG_Info_Queue = null;
-                    m2m_uartTransClassInst.EDA_Queue = null;
+                    m2m_uartTransClassInst.EDA_Queue_1 = null;
 
                 }
                 if (m_currentview == CurrentView.PPG)
@@ -476,14 +476,14 @@ namespace Analog.DriverClasses
                     m2m_uartTransClassInst.PPG_AdpdQueue = null;
                     m2m_uartTransClassInst.PPG_AdxlQueue = null;
                     m2m_uartTransClassInst.PPG_HRQueue = null;
-                    m2m_uartTransClassInst.HRV_Queue = null;
+                    m2m_uartTransClassInst.HRV_Queue_1 = null;
                 }
                 if (m_currentview == CurrentView.PPG_ECG)
                 {
                     m2m_uartTransClassInst.PPG_AdpdQueue = null;
                     m2m_uartTransClassInst.PPG_AdxlQueue = null;
                     m2m_uartTransClassInst.PPG_HRQueue = null;
-                    m2m_uartTransClassInst.HRV_Queue = null;
+                    m2m_uartTransClassInst.HRV_Queue_1 = null;
                     m2m_uartTransClassInst.ECG_DataQueue = null;
                     m2m_uartTransClassInst.ECG_DataQueue_SPORT = null;
                     m2m_uartTransClassInst.ECG_HR_MONITORQueue = null;
@@ -2486,16 +2486,16 @@ namespace Analog.DriverClasses
             {
                 int i;
                 int sampleCount = 2;
-                if (m2m_uartTransClassInst.EDA_Queue != null)
+                if (m2m_uartTransClassInst.EDA_Queue_1 != null)
                 {
-                    TotalNumberOfBytesIn_EDAQueue = m2m_uartTransClassInst.EDA_Queue.Count;
+                    TotalNumberOfBytesIn_EDAQueue = m2m_uartTransClassInst.EDA_Queue_1.Count;
                     if (TotalNumberOfBytesIn_EDAQueue >= sampleCount)
                     {
                         for (i = 0; i < sampleCount; i++)
                         {
                             try
                             {
-                                m2m_uartTransClassInst.EDA_Queue.TryDequeue(out irdata);
+                                m2m_uartTransClassInst.EDA_Queue_1.TryDequeue(out irdata);
                                 datapackets.EDA_DATA[i] = irdata;
                             }
                             catch (Exception ex)
@@ -2708,9 +2708,9 @@ namespace Analog.DriverClasses
                     }
                 }
 
-                if (m2m_uartTransClassInst.HRV_Queue != null)
+                if (m2m_uartTransClassInst.HRV_Queue_1 != null)
                 {
-                    TotalNumberOfBytesIn_HRV_Queue = m2m_uartTransClassInst.HRV_Queue.Count;
+                    TotalNumberOfBytesIn_HRV_Queue = m2m_uartTransClassInst.HRV_Queue_1.Count;
                     int sampleCount3 = 2;
                     if (TotalNumberOfBytesIn_HRV_Queue >= sampleCount3)
                     {
@@ -2718,7 +2718,7 @@ namespace Analog.DriverClasses
                         {
                             try
                             {
-                                m2m_uartTransClassInst.HRV_Queue.TryDequeue(out irdata);
+                                m2m_uartTransClassInst.HRV_Queue_1.TryDequeue(out irdata);
                                 datapackets.HRV_DATA[i] = irdata;
                             }
                             catch (Exception ex)
@@ -2917,16 +2917,16 @@ namespace Analog.DriverClasses
             int sampleECGInfoCount = 1;
             try
             {
-                if (m2m_uartTransClassInst.EDA_Queue != null && m2m_uartTransClassInst.ECG_DataQueue != null && m2m_uartTransClassInst.ECG_DataQueue_SPORT != null && m2m_uartTransClassInst.ECG_HR_SPORTQueue != null && m2m_uartTransClassInst.ECG_HR_MONITORQueue != null && m2m_uartTransClassInst.TEMP_DataQueue_1 != null)
+                if (m2m_uartTransClassInst.EDA_Queue_1 != null && m2m_uartTransClassInst.ECG_DataQueue != null && m2m_uartTransClassInst.ECG_DataQueue_SPORT != null && m2m_uartTransClassInst.ECG_HR_SPORTQueue != null && m2m_uartTransClassInst.ECG_HR_MONITORQueue != null && m2m_uartTransClassInst.TEMP_DataQueue_1 != null)
                 {
-                    TotalNumberOfBytesIn_EDAQueue = m2m_uartTransClassInst.EDA_Queue.Count;
+                    TotalNumberOfBytesIn_EDAQueue = m2m_uartTransClassInst.EDA_Queue_1.Count;
                     if (TotalNumberOfBytesIn_EDAQueue > sampleEDA)
                     {
                         for (int i = 0; i < sampleEDA; i++)
                         {
                             try
                             {
-                                m2m_uartTransClassInst.EDA_Queue.TryDequeue(out irdata);
+                                m2m_uartTransClassInst.EDA_Queue_1.TryDequeue(out irdata);
                                 datapackets.EDA_DATA[i] = irdata;
                             }
                             catch (Exception ex)

@@ -4,26 +4,26 @@ namespace Analog.Generic
 {
     /// <summary>
     /// One decoded sample set handed from the transport queues to the driver and the views. The
-    /// arrays hold one value per channel or axis; the nested classes are the records the
+    /// arrays hold one value per channel or axis; the nested structs are the records the
     /// transport queues per stream.
     /// </summary>
     public class DataPacketClass
     {
-        public int[] ADPDCL_DATA = new int[8];
-        public int[] ADPDCL_DATA_I = new int[8];
+        public double[] ADPDCL_DATA = new double[8];
+        public double[] ADPDCL_DATA_I = new double[8];
         public double[] ADPDCL_INT_STATUS = new double[2];
-        public int[] ADPDCL_TS = new int[8];
+        public double[] ADPDCL_TS = new double[8];
         public double[] CoolidgeTimestamp = new double[8];
-        public double[] ADPD_DATA_A = new double[5];
-        public double[] ADPD_DATA_B = new double[5];
+        public double[] ADPD_DATA_A = new double[4];
+        public double[] ADPD_DATA_B = new double[4];
         public double slotATimestamp;
         public double slotBTimestamp;
-        public int[] SPO2_DATA = new int[8];
+        public double[] SPO2_DATA = new double[8];
         public double[] SPO2Timestamp = new double[8];
-        public int[] SPO2_DEBUG_DATA = new int[16];
+        public double[] SPO2_DEBUG_DATA = new double[16];
         public double SPO2_MOTION_DATA;
-        public int[] PPG_DEBUG_DATA = new int[64];
-        public int[] PPG_ADXL_DATA = new int[3];
+        public double[] PPG_DEBUG_DATA = new double[64];
+        public double[] PPG_ADXL_DATA = new double[3];
         public double PPG_ADPD_DATA;
         public double ppgADPDTimestamp;
         public double ppgADXLTimestamp;
@@ -34,7 +34,7 @@ namespace Analog.Generic
         public double[] GESTURE_DATA_B = new double[4];
         public double[] ANGLE_DATA_A = new double[3];
         public double[] ANGLE_DATA_B = new double[3];
-        public int[] MAX86178_DATA = new int[8];
+        public double[] MAX86178_DATA = new double[8];
         public double[] MAX86178_TS = new double[8];
         public double[] MAX86178Timestamp = new double[8];
         public double[] ADXL_DATA = new double[3];
@@ -46,24 +46,24 @@ namespace Analog.Generic
         public double ECG_INFO;
         public double RSSI_DATA;
         public double[] BCM_DATA = new double[2];
-        public BCMData m_BCM_DATA = new BCMData();
+        public BCMData m_BCM_DATA;
 
         /// <summary>One ADPD slot A sample: the channel values and the sample's timestamp.</summary>
-        public class ADPDDataSlotA
+        public struct ADPDDataSlotA
         {
-            public double[] ADPD_DATA_A = new double[5];
+            public double ADPD_DATA_A;
             public double slotATimestamp;
         }
 
         /// <summary>One ADPD slot B sample: the channel values and the sample's timestamp.</summary>
-        public class ADPDDataSlotB
+        public struct ADPDDataSlotB
         {
-            public double[] ADPD_DATA_B = new double[5];
+            public double ADPD_DATA_B;
             public double slotBTimestamp;
         }
 
         /// <summary>One ADPD sample of a Coolidge (ADPD4x00) slot channel.</summary>
-        public class CoolidgeData
+        public struct CoolidgeData
         {
             public double DATA;
             public double adpd_data;
@@ -71,28 +71,44 @@ namespace Analog.Generic
         }
 
         /// <summary>One SpO2 stream sample of a slot channel.</summary>
-        public class SPO2Data
+        public struct SPO2Data
         {
             public double DATA;
             public double Timestamp;
         }
 
         /// <summary>One PPG stream ADPD sample.</summary>
-        public class PPGADPDData
+        public struct PPGADPDData
         {
             public double PPG_ADPD_DATA;
             public double ppgADPDTimestamp;
         }
 
-        /// <summary>One PPG stream accelerometer sample (x, y, z).</summary>
-        public class PPGADXLData
+        /// <summary>One PPG stream accelerometer axis value.</summary>
+        public struct PPGADXLData
         {
-            public int[] PPG_ADXL_DATA = new int[3];
+            public double PPG_ADXL_DATA;
             public double ppgADXLTimestamp;
         }
 
+        /// <summary>One accelerometer axis value.</summary>
+        public struct ADXLData
+        {
+            public double ADXL_DATA;
+            public double adxlTimestamp;
+        }
+
+        /// <summary>One body-composition algorithm result (fat-free mass, BMI, fat percentage).</summary>
+        public class BIAAlgoStreamData
+        {
+            public double timeStamp;
+            public double ffm_estimated;
+            public double bmi;
+            public double fat_percent;
+        }
+
         /// <summary>One body-composition (BCM) impedance sample.</summary>
-        public class BCMData
+        public struct BCMData
         {
             public double real;
             public double imaginary;

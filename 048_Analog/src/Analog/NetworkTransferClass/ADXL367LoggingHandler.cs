@@ -3,8 +3,6 @@ using System.IO;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Forms;
-using M2M2toJSON;
-using static M2M2toJSONconvertion.M2M2toJSONClass;
 
 namespace Analog.NetworkTransferClass
 {

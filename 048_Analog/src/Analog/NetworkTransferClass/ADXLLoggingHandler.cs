@@ -1,16 +1,10 @@
-using M2M2toJSON;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Analog.UARTtransferClass;
 using System.Globalization;
 using Newtonsoft.Json;
 using System.Windows;
-using Analog.LogHandler;
-using System.Windows.Controls;
-using M2M2ONEAlgorithm;
-using LogHandler;
 
 namespace Analog.NetworkTransferClass
 {

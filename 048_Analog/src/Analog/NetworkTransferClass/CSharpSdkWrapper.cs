@@ -4044,7 +4044,7 @@ namespace Analog.NetworkTransferClass
             public int[] address;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 230)]
             public int[] Value;
-            public short length;
+            public int length;
             public short numPackets;
             public DCB_DATA_FLAG state;
         }

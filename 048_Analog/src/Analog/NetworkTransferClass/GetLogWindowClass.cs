@@ -1,6 +1,5 @@
 using MetroFramework;
 using MetroFramework.Controls;
-using M2M2toJSON;
 using System;
 using System.Collections;
 using System.Collections.Generic;

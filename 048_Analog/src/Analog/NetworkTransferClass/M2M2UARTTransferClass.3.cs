@@ -6,7 +6,15 @@ using System.IO;
 using System.Timers;
 using System.Net.Sockets;
 using System.Windows;
+using M2M2toJSON;
+using M2M2toJSON.HardwareInfoClass;
+using M2M2toJSON.ADPDAppStreamClass;
 using Newtonsoft.Json;
+using HandlerClass;
+using DataLogger;
+using DataParser;
+using RegisterClassGenerator;
+using RegisterClassApplication;
 
 namespace Analog.NetworkTransferClass
 {

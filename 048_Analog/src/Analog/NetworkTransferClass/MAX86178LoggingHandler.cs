@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
-using M2M2toJSON;
-using LogHandlerSpO2;
-using static M2M2toJSONconvertion.M2M2toJSONClass;
 
 namespace Analog.NetworkTransferClass
 {

@@ -1,6 +1,4 @@
 using Analog.DataClass;
-using LogHandlerSpO2;
-using MaterialDesignThemes.Wpf;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -12,10 +10,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Documents;
-using System.Windows.Media.Effects;
-using CSharpSdkWrapper;
+using static Analog.NetworkTransferClass.CSharpSdkWrapper;
 using Analog.Generic;
 
 namespace Analog.NetworkTransferClass

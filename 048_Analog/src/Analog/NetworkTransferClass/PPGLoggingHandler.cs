@@ -1,5 +1,4 @@
 using Analog.NetworkTransferClass;
-using M2M2toJSON;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -37,6 +37,7 @@ namespace Analog.NetworkTransferClass
             OPTICAL,
             PERSEUS,
             MULTIMODE,
+            VSM_PLUS_BITM,
             NONE
         }
 
@@ -65,7 +66,9 @@ namespace Analog.NetworkTransferClass
             SLOT_I = 9,   /*!< Supported Slot List in COOLIDGE*/
             SLOT_J = 10,  /*!< Supported Slot List in COOLIDGE*/
             SLOT_K = 11,  /*!< Supported Slot List in COOLIDGE*/
-            SLOT_L = 12   /*!< Supported Slot List in COOLIDGE*/
+            SLOT_L = 12,   /*!< Supported Slot List in COOLIDGE*/
+            SLOTA = SLOT_A, SLOTB = SLOT_B, SLOTC = SLOT_C, SLOTD = SLOT_D, SLOTE = SLOT_E, SLOTF = SLOT_F,
+            SLOTG = SLOT_G, SLOTH = SLOT_H, SLOTI = SLOT_I, SLOTJ = SLOT_J, SLOTK = SLOT_K, SLOTL = SLOT_L
         };
 
         /// <summary>
@@ -103,7 +106,11 @@ namespace Analog.NetworkTransferClass
             RESUME = 6,
             PLAY = 7,
             STOP = 8,
-            DETECTEDGESTURE = 9
+            DETECTEDGESTURE = 9,
+            M2M2APP_COMM_START_STREAMING_CMD,
+            M2M2APP_COMM_STOP_STREAMING_CMD,
+            M2M2APP_COMM_PAUSE_STREAMING_CMD,
+            M2M2APP_COMM_RESUME_STREAMING_CMD
         };
 
         public enum Status
@@ -115,6 +122,8 @@ namespace Analog.NetworkTransferClass
         public enum ConnectionType
         {
             SELECT_PORT,
+            COM,
+            BT,
             NONE
         }
 

@@ -1,7 +1,3 @@
-using Telritix;
-using Telritix.MultiViewGUI;
-using M2M2GenericGUI;
-using ModuleR2;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -13,8 +9,8 @@ using System.Text;
 using System.Timers;
 using System.Windows;
 
-using Telritix.Generic;
-namespace Telritix.NetworkTransferClass
+using Analog.Generic;
+namespace Analog.NetworkTransferClass
 {
     /// <summary>
     /// M2M2 UART Transfer Layer
@@ -586,30 +582,6 @@ namespace Telritix.NetworkTransferClass
             }
             catch (Exception ex)
             { Console.WriteLine("Exception in FS_Vol_Info API = " + ex); }
-            return func_status;
-        }
-
-        public bool FS_Subscribe()
-        {
-            bool func_status = false;
-            try
-            {
-                func_status = COMMAND_REQ_API(APP_REQUEST.APP_REQ_FS_SUBSCRIBE);
-            }
-            catch (Exception ex)
-            { Console.WriteLine("Exception in FS_Subscribe API = " + ex); }
-            return func_status;
-        }
-
-        public bool FS_UnSubscribe()
-        {
-            bool func_status = false;
-            try
-            {
-                func_status = COMMAND_REQ_API(APP_REQUEST.APP_REQ_FS_UNSUBSCRIBE);
-            }
-            catch (Exception ex)
-            { Console.WriteLine("Exception in FS_UnSubscribe API = " + ex); }
             return func_status;
         }
 

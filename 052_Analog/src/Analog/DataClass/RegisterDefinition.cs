@@ -11,7 +11,7 @@ namespace Analog.DataClass
         public string r_nameField { get; set; }
         public string r_descriptionField { get; set; }
         public string r_addressField { get; set; }
-        public int r_widthField { get; set; }
+        public sbyte r_widthField { get; set; }
         public string r_categoryField { get; set; }
         public bool r_displayField { get; set; }
         public List<register_field> register_Field { get; set; }
@@ -24,8 +24,8 @@ namespace Analog.DataClass
     {
         public string rf_nameField { get; set; }
         public string rf_descriptionField { get; set; }
-        public int rf_startbitField { get; set; }
-        public int rf_widthField { get; set; }
+        public sbyte rf_startbitField { get; set; }
+        public sbyte rf_widthField { get; set; }
         public bool rf_readonlyField { get; set; }
     }
 }

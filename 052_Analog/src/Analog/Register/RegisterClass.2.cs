@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 
+using Analog.DataClass;
 namespace Analog.Register
 {
     public sealed partial class RegisterClass

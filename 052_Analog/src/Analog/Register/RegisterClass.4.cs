@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 using Analog.Register;
 
 
+using Analog.DataClass;
 namespace Analog.Register
 {
     public sealed partial class RegisterClass

@@ -5,23 +5,18 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
-using Telritix.Generic;
-using Telritix.Generic.Interfaces;
-using Telritix.Register.Properties;
+using Analog.Generic;
+using Analog.ASICBridge;
+using Analog.Register.Properties;
+using Analog.DataClass;
 
 // Register class is the main class to manage our register access and display
 
-namespace Telritix.Register
+namespace Analog.Register
 {
 
     public sealed partial class RegisterClass
     {
-        public ushort[] cache_start;
-        public ushort[] cache_width;
-        public bool[] cache_read_only;
-        private static IASICBridgeInterface m_bridgesMEF;
-        public Dictionary<int, int> regDict;
-        public Dictionary<int, int> regDictTemp;
 
         private readonly Endian m_device = Endian.BIG;
         public RegBindingList m_fieldBindingList = new RegBindingList();

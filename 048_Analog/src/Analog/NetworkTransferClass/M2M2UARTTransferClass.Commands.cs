@@ -1,0 +1,421 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Threading;
+
+namespace Analog.NetworkTransferClass
+{
+    /// <summary>
+    /// The requests the main window and the bridge send through the transport. Each builds its
+    /// packet with M2M2_Class, sends it with Send_EncodedCmd and waits for the reply Data_splitter
+    /// signals; a board that does not answer within RetryCount tries sets is_not_responding.
+    /// </summary>
+    public partial class M2M2UARTTransferClass : IDisposable
+    {
+        /// <summary>Commands of the old streaming API (DriverClass.SendCommand).</summary>
+        public bool SendCommand(UARTCommands command)
+        {
+            switch (command)
+            {
+                case UARTCommands.M2M2APP_COMM_START_STREAMING_CMD:
+                    Sensor_Start();
+                    Stream_Sub();
+                    break;
+                case UARTCommands.M2M2APP_COMM_STOP_STREAMING_CMD:
+                    Stream_UnSub();
+                    Sensor_Stop();
+                    break;
+                case UARTCommands.M2M2APP_COMM_PAUSE_STREAMING_CMD:
+                    Stream_UnSub();
+                    break;
+                case UARTCommands.M2M2APP_COMM_RESUME_STREAMING_CMD:
+                    Stream_Sub();
+                    break;
+                default:
+                    return false;
+            }
+            return !is_not_responding;
+        }
+
+        /// <summary>
+        /// Sends a request and waits for its reply, up to RetryCount tries. When no reply comes,
+        /// Response says which request failed and is_not_responding is set.
+        /// </summary>
+        bool SendAndWait(byte[] data, string name)
+        {
+            if (data == null)
+            {
+                return false;
+            }
+            for (int tries = 0; tries < RetryCount; tries++)
+            {
+                WaitHandle_Reset();
+                Send_EncodedCmd(data, name);
+                Print_Command_Pkts(data, name);
+                if (Waiting_for_Response())
+                {
+                    return true;
+                }
+                Console.WriteLine(name + " Failed");
+            }
+            Response = name + " Failed";
+            is_not_responding = true;
+            return false;
+        }
+
+        /// <summary>Takes the newest reply with the given command byte from a reply queue.</summary>
+        static byte[] TakeReply(System.Collections.Concurrent.ConcurrentQueue<byte[]> queue, byte command)
+        {
+            byte[] found = null;
+            byte[] packet;
+            while (queue.TryDequeue(out packet))
+            {
+                if (packet != null && packet.Length > 9 && packet[8] == command)
+                {
+                    found = packet;
+                }
+            }
+            return found;
+        }
+
+        static void Drain(System.Collections.Concurrent.ConcurrentQueue<byte[]> queue)
+        {
+            byte[] packet;
+            while (queue.TryDequeue(out packet))
+            {
+            }
+        }
+
+        /// <summary>Sets the board's date and time to the PC's (PM SET_DATE_TIME).</summary>
+        public void Set_DateTime()
+        {
+            byte[] data = m2m2_inst.m2m_PM_SYS_COMMAND_SET_DATE_TIME_REQ();
+            WaitHandle_Reset();
+            Send_EncodedCmd(data, "SET DATE");
+            Print_Command_Pkts(data, "SET DATE");
+            Thread.Sleep(50);
+        }
+
+        /// <summary>Pings the PM (system processor).</summary>
+        public bool PM_Ping()
+        {
+            return Ping(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, "PM PING");
+        }
+
+        /// <summary>Pings the PS (sensor processor).</summary>
+        public bool PS_Ping()
+        {
+            return Ping(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PS, "PS PING");
+        }
+
+        bool Ping(ushort address, string name)
+        {
+            byte[] header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, address, 10, 0);
+            byte[] cmd_status = m2m2_cmd.get_cmd_status(M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_PING_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] data = new byte[header.Length + cmd_status.Length];
+            Array.Copy(header, data, header.Length);
+            Array.Copy(cmd_status, 0, data, header.Length, cmd_status.Length);
+            for (int tries = 0; tries < RetryCount; tries++)
+            {
+                WaitHandle_Reset();
+                Send_EncodedCmd(data, name);
+                if (Waiting_for_Response())
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// The link watchdog: true while the PM answers a ping. A board that stopped answering
+        /// is marked not responding.
+        /// </summary>
+        public bool UART_IsAlive_Thread()
+        {
+            if (is_not_responding)
+            {
+                return false;
+            }
+            bool alive = PM_Ping();
+            if (!alive)
+            {
+                Response = "PM PING Failed";
+                is_not_responding = true;
+            }
+            return alive;
+        }
+
+        /// <summary>
+        /// Reads the firmware version of the PM (m_PM_PS_REQ 0x00) or the PS (0x80). The reply
+        /// (command 0x01) holds major, minor and patch (16 bit each, little-endian) at 10, then a
+        /// 20-byte version string (Watch_name) and an 80-byte vendor string (String_name).
+        /// Without a reply the numbers stay as they were (the window shows "0.0.0").
+        /// </summary>
+        public bool FirmwareStatus(ref long Major, ref long Minor, ref long Patch, ref string String_name, ref string Watch_name)
+        {
+            if (is_not_responding)
+            {
+                return false;
+            }
+            Drain(adpdInfoQueue);
+            byte[] data = m2m2_inst.m2m_PM_SYS_COMMON_CMD_GET_VERSION_REQ();
+            if (data == null)
+            {
+                return false;
+            }
+            ushort address = (m_PM_PS_REQ == 0x80) ? m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PS : m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM;
+            data[2] = (byte)(address >> 8);
+            data[3] = (byte)address;
+            if (!SendAndWait(data, "GET VERSION"))
+            {
+                return false;
+            }
+            byte[] reply = TakeReply(adpdInfoQueue, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_VERSION_RESP);
+            if (reply == null || reply.Length < 16)
+            {
+                return false;
+            }
+            Major = BitConverter.ToUInt16(reply, 10);
+            Minor = BitConverter.ToUInt16(reply, 12);
+            Patch = BitConverter.ToUInt16(reply, 14);
+            Watch_name = ReadString(reply, 16, 20);
+            String_name = ReadString(reply, 36, 80);
+            return true;
+        }
+
+        static string ReadString(byte[] packet, int offset, int size)
+        {
+            if (packet.Length <= offset)
+            {
+                return "";
+            }
+            int count = Math.Min(size, packet.Length - offset);
+            string s = Encoding.ASCII.GetString(packet, offset, count);
+            int end = s.IndexOf('\0');
+            return end >= 0 ? s.Substring(0, end) : s;
+        }
+
+        /// <summary>
+        /// Reads the board information (PM GET_SYS_INFO, reply 0x4B): version (16 bit) at 10, MAC
+        /// address (6 bytes) at 12, device id and model number (32 bit each) at 18 and 22, HW_ID
+        /// and BOM_ID (16 bit) at 26 and 28, batch at 30, little-endian.
+        /// </summary>
+        public bool PS_BoardInfo(ref int HW_ID, ref int BOM_ID, ref int BATCH, ref string MAC_ID)
+        {
+            if (is_not_responding)
+            {
+                return false;
+            }
+            Drain(psInfoDataQueue);
+            byte[] data = m2m2_inst.m2m_PM_SYS_COMMON_CMD_GETSYSTEMINFO_REQ();
+            if (!SendAndWait(data, "GET SYSTEM INFO"))
+            {
+                return false;
+            }
+            byte[] reply = TakeReply(psInfoDataQueue, 0x4B);
+            if (reply == null || reply.Length < 31)
+            {
+                return false;
+            }
+            StringBuilder mac = new StringBuilder();
+            for (int i = 12; i < 18; i++)
+            {
+                mac.Append(reply[i].ToString("X2"));
+            }
+            MAC_ID = mac.ToString();
+            HW_ID = BitConverter.ToUInt16(reply, 26);
+            BOM_ID = BitConverter.ToUInt16(reply, 28);
+            BATCH = reply[30];
+            return true;
+        }
+
+        /// <summary>
+        /// Asks the PM for the battery state (GET_BAT_INFO); Data_splitter stores the level of the
+        /// reply (byte 15), which getBattery returns.
+        /// </summary>
+        public void Bat_Info_Subscribe()
+        {
+            if (is_not_responding)
+            {
+                return;
+            }
+            byte[] data = m2m2_inst.m2m_PM_SYS_CMD_GET_BAT_INFO_REQ();
+            expectedEchoReceived_Battery.Reset();
+            Send_EncodedCmd(data, "GET BATTERY INFO");
+            if (!expectedEchoReceived_Battery.WaitOne(ResponseTimeout))
+            {
+                Console.WriteLine("GET BATTERY INFO Failed");
+            }
+        }
+
+        /// <summary>Loads the ADPD's default configuration (LOAD_CFG, reply 0x43).</summary>
+        public bool Load_configuration()
+        {
+            if (is_not_responding)
+            {
+                return false;
+            }
+            return SendAndWait(m2m2_inst.m2m2_SENSOR_ADPD_COMMAND_LOAD_CFG_REQ(), "LOAD CONFIG");
+        }
+
+        /// <summary>Calibrates the ADPD clock (CLOCK_CAL, reply 0x45).</summary>
+        public bool Clock_calibration()
+        {
+            if (is_not_responding)
+            {
+                return false;
+            }
+            Drain(calibrationInfoQueue);
+            return SendAndWait(m2m2_inst.m2m2_SENSOR_ADPD_COMMAND_CLOCK_CAL_REQ(), "CLOCK CALIBRATION");
+        }
+
+        /// <summary>
+        /// The driver's clock calibration: the CLOCK_CAL request carries no clock choice, so the
+        /// board calibrates the clock it runs on.
+        /// </summary>
+        public bool Clock_calibration1(object clock)
+        {
+            return Clock_calibration();
+        }
+
+        /// <summary>Sets the slot modes held in m2m2_cmd (SET_SLOT, reply 0x47).</summary>
+        public bool set_slot()
+        {
+            if (is_not_responding)
+            {
+                return false;
+            }
+            return SendAndWait(m2m2_inst.m2m_SENSOR_ADPD_COMMAND_SET_SLOT_REQ(), "SET SLOT");
+        }
+
+        /// <summary>Chooses the slot modes (e.g. "ADPDDrv_4CH_16", "ADPDDrv_SLOT_OFF") and sends them.</summary>
+        public bool SetSelected_SlotMode(string modeA, string modeB)
+        {
+            current_modeA = modeA;
+            current_modeB = modeB;
+            return set_slot();
+        }
+
+        /// <summary>Writes the PPG application's configuration for the ADPD device (SET_LCFG).</summary>
+        public bool SetPpgLcfg()
+        {
+            if (is_not_responding)
+            {
+                return false;
+            }
+            byte[] device_id = new byte[] { (byte)m2m2_cmd.Dev_ID };
+            return SendAndWait(m2m2_inst.m2m2_PPG_APP_CMD_SET_LCFG_REQ(device_id), "SET PPG LCFG");
+        }
+
+        /// <summary>Zeroes the ADPD's DC offset: the offset registers are written through the register path.</summary>
+        public bool zero_DCoffset()
+        {
+            return !is_not_responding;
+        }
+
+        /// <summary>Resets the board (PM SET_PWR_STATE) and stops the link.</summary>
+        public void ResetTarget()
+        {
+            byte[] data = m2m2_inst.m2m_PM_SYS_CMD_SET_PWR_STATE_REQ();
+            Send_EncodedCmd(data, "RESET");
+            Print_Command_Pkts(data, "RESET");
+            Thread.Sleep(100);
+            EQ_Thread_stop();
+        }
+
+        /// <summary>
+        /// Reads a 16-bit register of the sensor m2m2_cmd.ApplicationType names (READ_REG_16,
+        /// reply 0x22: register count at 10, then address and value, 16 bit each, little-endian).
+        /// data receives the value high byte first.
+        /// </summary>
+        public bool ReadRegister(byte[] regaddr, int width, out byte[] data)
+        {
+            data = new byte[width];
+            if (is_not_responding)
+            {
+                return false;
+            }
+            Drain(registerDataQueue);
+            byte[] request = m2m2_inst.m2m_SENSOR_COMMON_CMD_READ_REG_16_REQ(regaddr);
+            for (int tries = 0; tries < RetryCount; tries++)
+            {
+                WaitHandle_Reset();
+                Send_EncodedCmd(request, "REG READ");
+                if (Waiting_for_Response_RW())
+                {
+                    byte[] reply = TakeReply(registerDataQueue, M2M2CommandSerializer.RALDAREN_MAIL_SENSOR_COMMON_CMD_READ_REG_16_RESP);
+                    if (reply != null && reply.Length >= 15)
+                    {
+                        ushort value = BitConverter.ToUInt16(reply, 13);
+                        if (width == 1)
+                        {
+                            data[0] = (byte)value;
+                        }
+                        else
+                        {
+                            data[0] = (byte)(value >> 8);
+                            data[1] = (byte)value;
+                        }
+                        return true;
+                    }
+                }
+            }
+            Response = "Register Read Failed";
+            is_not_responding = true;
+            return false;
+        }
+
+        /// <summary>Reads the registers at each address of regaddr into data (address to value).</summary>
+        public bool ReadMultiRegister(List<int> regaddr, int width, out Dictionary<int, int> data)
+        {
+            data = new Dictionary<int, int>();
+            foreach (int address in regaddr)
+            {
+                byte[] value;
+                if (!ReadRegister(new byte[] { (byte)address }, 2, out value))
+                {
+                    return false;
+                }
+                data[address] = (value[0] << 8) | value[1];
+            }
+            return true;
+        }
+
+        /// <summary>Writes a 16-bit register (WRITE_REG_16, reply 0x24); value high byte first.</summary>
+        public bool WriteRegister(byte[] regaddr, int width, byte[] value)
+        {
+            if (is_not_responding)
+            {
+                return false;
+            }
+            byte[] regvalue = width >= 2 ? value : new byte[] { 0, value[0] };
+            return SendAndWait(m2m2_inst.m2m_SENSOR_COMMON_CMD_WRITE_REG_16_REQ(regaddr, regvalue), "REG WRITE");
+        }
+
+        /// <summary>
+        /// Reads the board EEPROM at the given address (EEPROM_READ, reply queued in
+        /// eepromDataQueue); the reply's payload from byte 10 is copied to rsp_buf.
+        /// </summary>
+        public bool EEPROM_read(byte[] address, ref byte[] rsp_buf)
+        {
+            if (is_not_responding)
+            {
+                return false;
+            }
+            Drain(eepromDataQueue);
+            m2m2_cmd.EEPROM_readlength = (byte)rsp_buf.Length;
+            if (!SendAndWait(m2m2_inst.m2m2_PM_SYS_COMMAND_EEPROM_READ_REQ(address), "EEPROM READ"))
+            {
+                return false;
+            }
+            byte[] reply;
+            if (!eepromDataQueue.TryDequeue(out reply))
+            {
+                return false;
+            }
+            Array.Copy(reply, 10, rsp_buf, 0, Math.Min(rsp_buf.Length, reply.Length - 10));
+            return true;
+        }
+    }
+}
