@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using RegisterClasses;
 using Newtonsoft.Json;
 
 namespace LogHandlerSpO2

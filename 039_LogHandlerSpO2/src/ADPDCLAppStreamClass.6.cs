@@ -3,7 +3,6 @@ using System.Linq;
 using Newtonsoft.Json;
 using System.Collections.Concurrent;
 
-using ActigraphyDataTypeConverter;
 
 
 

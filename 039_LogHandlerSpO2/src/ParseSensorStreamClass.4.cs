@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using M2M2_COMMON;
 using System.Linq;
 using Newtonsoft.Json.Linq;
-using M2M2_TYPES_APIDS;
 
 namespace LogHandlerSpO2
 {

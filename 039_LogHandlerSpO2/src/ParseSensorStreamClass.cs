@@ -1,4 +1,3 @@
-using RegisterClass;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using System;
-using Analog.Register;
 using System.Configuration;
 
 
@@ -33,7 +32,6 @@ namespace LogHandlerSpO2
 
         /**************************************************************/
 
-        private readonly Analog.Register.RegisterClass m_rc = RegisterClass.ADPDRegInstance;
 
 
         /// <summary>

@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 public class Raldaren_mail_sensor_adxl_resp_t
 {
     public ushort deviceid;

@@ -1,5 +1,6 @@
+using LogHandlerSpO2;
 using Analog.QRSDetectorLog;
-using static Common_Packetstructer;
+using static LogHandlerSpO2.Common_Packetstructer;
 
 public class BCM_app_lib_state_t
 {

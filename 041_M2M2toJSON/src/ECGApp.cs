@@ -1,6 +1,7 @@
+using LogHandlerSpO2;
 using Analog.QRSDetectorLog;
 
-using static Common_Packetstructer;
+using static LogHandlerSpO2.Common_Packetstructer;
 
 public class Ecg_app_lib_state_t
 {

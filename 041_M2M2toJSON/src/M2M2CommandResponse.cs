@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 public class Raldaren_mail_application_common_cmd_t
 {
     public RALDAREN_MAIL_APPLICATION_COMMON_CMD_ENUM_t command;

@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 using System.Linq;
 
 public class Raldaren_mail_sensor_adpd_resp_t

@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 /// <summary>
 /// command and status hold the zero value of their enums until set.
 /// </summary>

@@ -1,4 +1,5 @@
-using Common_Packetstructer;
+using LogHandlerSpO2;
+using static LogHandlerSpO2.Common_Packetstructer;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 

@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 using CsvHelper;
 using Newtonsoft.Json;
 using System;

@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 using M2M2toJSON;
 using MathNet.Numerics.LinearAlgebra.Double;
 using Newtonsoft.Json;

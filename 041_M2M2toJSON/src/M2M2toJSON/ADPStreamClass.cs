@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 namespace M2M2toJSON
 {
     using System;

@@ -1,9 +1,8 @@
+using LogHandlerSpO2;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Linq;
-using RegisterClass;
-using ECGSharedContracts;
 using CsvHelper;
 using MathNet.Filtering;
 

@@ -1,10 +1,10 @@
+using LogHandlerSpO2;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using RALDAREN.DataLogger.EcgGlasses.Support;
 
 namespace M2M2toJSON
 {

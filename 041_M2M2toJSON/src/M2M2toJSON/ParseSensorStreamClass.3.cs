@@ -1,8 +1,8 @@
+using LogHandlerSpO2;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
-using ECGSharedContracts.DataContracts.AlgoOutput;
 
 using Analog.QRSDetector;
 using Analog.QRSDetectorLog;
@@ -311,7 +311,7 @@ namespace M2M2toJSON
                 // the given sample, so that first sample is dropped.
                 if (currentEcgPlugin == null)
                 {
-                    var ecgPlugins = new ECGImporter();
+                    var ecgPlugins = new Analog.QRSDetectorLog.ECGImporter();
                     ecgPlugins.DoImport();
 
                     ParseSensorStreamClass.ecgPlugins = ecgPlugins.getEcgPlugins();

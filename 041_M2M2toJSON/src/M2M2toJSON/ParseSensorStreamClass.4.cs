@@ -1,20 +1,12 @@
+using LogHandlerSpO2;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SensorDataStreaming;
-using ECGSharedContracts.DataContracts;
-using ECGSharedContracts.DataContracts.Algorithm;
-using ECGSharedContracts.DataContracts.Application;
-using ECGSharedContracts.DataContracts.CaptureM2M2Application;
-using ECGSharedContracts.DataContracts.Sensor;
-using ECGSharedContracts.DataContracts.System;
 using MathNet.Filtering;
 using System.Numerics;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ECGSharedContracts;
 using BiQuadFilter;
-using Timing;
 
 namespace M2M2toJSON
 {

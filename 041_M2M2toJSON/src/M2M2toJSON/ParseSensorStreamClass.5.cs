@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 using BiQuadFilter;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -5,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using PacketStructureClass;
 using System.Configuration;
 
 namespace M2M2toJSON

@@ -1,11 +1,9 @@
-using ECGSharedContracts.DataContracts;
+using LogHandlerSpO2;
 using M2M2toJSON;
 using Newtonsoft.Json.Linq;
-using RegisterClass;
 using System;
 using System.Collections.Generic;
-using static M2M2toJSON.DisassemblePacket;
-using static M2M2toJSON.static_variableClass;
+using static LogHandlerSpO2.DisassemblePacket;
 
 namespace M2M2toJSON
 {

@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -5,10 +6,6 @@ using CsvHelper;
 using CsvHelper.Configuration;
 using Analog.QRSDetector;
 using System.Collections;
-using Analog.BiQuadFilter;
-using Analog.PPGAlgorithms;
-using Analog.RALDARENChipInterfaces.scientific.ADPD4000;
-using Analog.RALDARENChipInterfaces.scientific.ADXL;
 
 
 namespace M2M2toJSON

@@ -1,4 +1,4 @@
-using PellaTix_SDK;
+using LogHandlerSpO2;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 using MathNet.Filtering;
 using MathNet.Filtering.IIR;
 using Newtonsoft.Json;

@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -208,18 +209,18 @@ namespace M2M2toJSON
                     }
                     // ADPD loss is reported per slot if either its four-channel or sum file was
                     // opened; those writers are closed further down, after all summary lines.
-                    if ((m_adpdinst.ADPD_slotA_4ch_Info.FileCsvWrite != null) || (m_adpdinst.ADPD_slotA_Sum_Info.FileCsvWrite != null))
+                    if ((m_adpdinst.ADPDSlotA4chInfo.FileCsvWrite != null) || (m_adpdinst.ADPDSlotASumInfo.FileCsvWrite != null))
                     {
-                        Summary_Info.FileCsvWrite.WriteLine("{0},{1}", "ADPD Slot A packet loss", m_adpdinst.adpdSlotA_Packetlost);
+                        Summary_Info.FileCsvWrite.WriteLine("{0},{1}", "ADPD Slot A packet loss", m_adpdinst.adpdSlotAPacketlost);
                     }
-                    if ((m_adpdinst.ADPD_slotB_4ch_Info.FileCsvWrite != null) || (m_adpdinst.ADPD_slotB_Sum_Info.FileCsvWrite != null))
+                    if ((m_adpdinst.ADPDSlotB4chInfo.FileCsvWrite != null) || (m_adpdinst.ADPDSlotBSumInfo.FileCsvWrite != null))
                     {
-                        Summary_Info.FileCsvWrite.WriteLine("{0},{1}", "ADPD Slot B packet loss", m_adpdinst.adpdSlotB_Packetlost);
+                        Summary_Info.FileCsvWrite.WriteLine("{0},{1}", "ADPD Slot B packet loss", m_adpdinst.adpdSlotBPacketlost);
                     }
-                    if (m_adxlinst.ADXL_Info.FileCsvWrite != null)
+                    if (m_adxlinst.ADXLInfo.FileCsvWrite != null)
                     {
                        Summary_Info.FileCsvWrite.WriteLine("{0},{1}", "ADXL packet loss", m_adxlinst.adxlPacketLost);
-                       m_adxlinst.ADXL_Info.FileCsvWrite.Close();
+                       m_adxlinst.ADXLInfo.FileCsvWrite.Close();
                     }
                     if (m_ecginst.ECG_Info.FileCsvWrite != null)
                     {
@@ -251,38 +252,38 @@ namespace M2M2toJSON
                         Summary_Info.FileCsvWrite.WriteLine("{0},{1}", "Pedo  packet loss", m_pedoinst.pedoPacketLost);
                         m_pedoinst.Pedo_Info.FileCsvWrite.Close();
                     }
-                    if (m_tempinst.Temp_Info.FileCsvWrite != null)
+                    if (m_tempinst.TempInfo.FileCsvWrite != null)
                     {
                         Summary_Info.FileCsvWrite.WriteLine("{0},{1}", "Temperature packet loss", m_tempinst.tempPacketLost);
-                        m_tempinst.Temp_Info.FileCsvWrite.Close();
+                        m_tempinst.TempInfo.FileCsvWrite.Close();
                     }
-                    if (m_adpdinst.ADPD_slotA_4ch_Info.FileCsvWrite != null)
+                    if (m_adpdinst.ADPDSlotA4chInfo.FileCsvWrite != null)
                     {
-                        m_adpdinst.ADPD_slotA_4ch_Info.FileCsvWrite.Close();
+                        m_adpdinst.ADPDSlotA4chInfo.FileCsvWrite.Close();
                     }
-                    if (m_adpdinst.ADPD_slotB_4ch_Info.FileCsvWrite != null)
+                    if (m_adpdinst.ADPDSlotB4chInfo.FileCsvWrite != null)
                     {
-                        m_adpdinst.ADPD_slotB_4ch_Info.FileCsvWrite.Close();
+                        m_adpdinst.ADPDSlotB4chInfo.FileCsvWrite.Close();
                     }
-                    if (m_adpdinst.ADPD_slotA_Sum_Info.FileCsvWrite != null)
+                    if (m_adpdinst.ADPDSlotASumInfo.FileCsvWrite != null)
                     {
-                        m_adpdinst.ADPD_slotA_Sum_Info.FileCsvWrite.Close();
+                        m_adpdinst.ADPDSlotASumInfo.FileCsvWrite.Close();
                     }
-                    if (m_adpdinst.ADPD_slotB_Sum_Info.FileCsvWrite != null)
+                    if (m_adpdinst.ADPDSlotBSumInfo.FileCsvWrite != null)
                     {
-                        m_adpdinst.ADPD_slotB_Sum_Info.FileCsvWrite.Close();
+                        m_adpdinst.ADPDSlotBSumInfo.FileCsvWrite.Close();
                     }
                     if (m_refhrinst.RefHR_Info.FileCsvWrite != null)
                     {
                         m_refhrinst.RefHR_Info.FileCsvWrite.Close();
                     }
-                    if (m_adpinst.ADP_Info.FileCsvWrite != null)
+                    if (m_adpinst.ADPInfo.FileCsvWrite != null)
                     {
-                        m_adpinst.ADP_Info.FileCsvWrite.Close();
+                        m_adpinst.ADPInfo.FileCsvWrite.Close();
                     }
-                    if (m_versioninst.Version_Info.FileCsvWrite != null)
+                    if (m_versioninst.VersionInfo.FileCsvWrite != null)
                     {
-                        m_versioninst.Version_Info.FileCsvWrite.Close();
+                        m_versioninst.VersionInfo.FileCsvWrite.Close();
                     }
                     if (m_agcinst.AGC_Info.FileCsvWrite != null)
                     {

@@ -134,7 +134,6 @@ namespace M2M2toJSON
         /// Taken from the shared register instance when the object is built. Every UVCalculation
         /// therefore sees the same register set.
         /// </summary>
-        private readonly Analog.Register.RegisterClass m_rc = Analog.Register.RegisterClass.ADPDRegInstance;
         private int regValue = 0;
         private static double C = 0;
         public static bool isuVEnabled = false;
