@@ -178,7 +178,18 @@ namespace LogHandlerSpO2
                 signal_Cl = signal;
             }
 
+            public AdpdCl_Pair(int dark, int signal, int lit)
+            {
+                dark_Cl = dark;
+                signal_Cl = signal;
+                lit_Cl = lit;
+            }
+
+            public int dark_Cl { get; set; }
+
             public int signal_Cl { get; set; }
+
+            public int lit_Cl { get; set; }
 
         }
 

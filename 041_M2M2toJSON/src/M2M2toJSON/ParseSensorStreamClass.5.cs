@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Configuration;
+using static LogHandlerSpO2.PacketStructureClass;
 
 namespace M2M2toJSON
 {

@@ -3,7 +3,7 @@ using M2M2toJSON;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
-using static LogHandlerSpO2.DisassemblePacket;
+using static M2M2toJSON.DisassemblePacket;
 
 namespace M2M2toJSON
 {

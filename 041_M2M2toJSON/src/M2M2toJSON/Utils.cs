@@ -128,6 +128,14 @@ namespace M2M2toJSON
             AGC,
             UNKNOWN,
             AD7689,
-            NONE
+            NONE,
+            ADPDCL,
+            STATIC_AGC,
+            BCM,
+            BIAAlgo,
+            SQI,
+            MD,
+            SWO2,
+            RR
         }
 }
