@@ -125,20 +125,156 @@ namespace VSMTool.Tests
 
         static List<JObject> JsonRecords(string file) => File.ReadAllLines(file).Select(JObject.Parse).ToList();
 
+        /// <summary>The CSV step as the form runs it: CSV files in &lt;json dir&gt;/CSV.</summary>
+        static bool ConvertToCsv(string jsonFile)
+        {
+            var m_csvwriter = new M2M2toJSON.csv_writerClass();
+            m_csvwriter.converterEnable = true;
+            return m_csvwriter.Compute_Json(jsonFile);
+        }
+
+        static string[] CsvRows(string file, string header)
+        {
+            var lines = File.ReadAllLines(file).ToList();
+            return lines.Skip(lines.IndexOf(header) + 1).ToArray();
+        }
+
         [Fact]
-        public void Dump()
+        public void LogConverter_ConvertsLogToJsonAndCsv()
         {
             string log = StandardLog("run1.m2m2");
+
             Assert.Equal(0, ConvertToJson(log, out string outputfile));
-            foreach (var l in File.ReadAllLines(outputfile + ".json")) Console.WriteLine(l);
-            var csv = new M2M2toJSON.csv_writerClass();
-            csv.converterEnable = true;
-            Assert.True(csv.Compute_Json(outputfile + ".json"));
-            foreach (var f in Directory.GetFiles(Path.GetDirectoryName(outputfile), "*", SearchOption.AllDirectories))
-            {
-                Console.WriteLine("== " + f);
-                if (f.EndsWith(".csv")) Console.WriteLine(File.ReadAllText(f));
-            }
+            var records = JsonRecords(outputfile + ".json");
+            Assert.Equal("1.5.0", (string)records[0]["JSONVersion"]);
+            Assert.Equal(2024, (int)records[1]["PMSystem"]["DateTimeInfo"]["year"]);
+            var adpd = records.Where(r => r["ADPDAppStream"] != null).Select(r => (JArray)r["ADPDAppStream"]["ppg"]).ToList();
+            var adxl = records.Where(r => r["ADXLAppStream"] != null).Select(r => (JArray)r["ADXLAppStream"]["accel"]).ToList();
+            Assert.Equal(3, adpd.Count);
+            Assert.Equal(3, adxl.Count);
+            Assert.Equal("2", (string)adpd[1][0]["seqno"]);
+            Assert.Equal(new[] { 50100, 50101, 50102, 50103, 50104, 50105, 50106 }, adpd[1].Skip(1).Select(x => (int)x["adpdsum"]));
+            Assert.Equal(new[] { 20, -20, 1000 }, new[] { (int)adxl[2][1]["x"], (int)adxl[2][1]["y"], (int)adxl[2][1]["z"] });
+
+            Assert.True(ConvertToCsv(outputfile + ".json"));
+            string csvDir = Path.Combine(Path.GetDirectoryName(outputfile), "CSV");
+            string[] accel = CsvRows(Path.Combine(csvDir, "run1_ADXLAppStream.csv"), "Epoch Delta TS,X,Y,Z,Magnitude");
+            Assert.Equal(15, accel.Length);
+            Assert.Equal("100,0,-20,1000,1000.199980004", accel[0]);
+            Assert.Equal("240,24,-24,1004,1004.57354136", accel[14]);
+            string[] sum = CsvRows(Path.Combine(csvDir, "run1_ADPDAppStream_slotA_SUM.csv"), ",Epoch Delta TS,Sum");
+            Assert.Equal(21, sum.Length);
+            Assert.Equal(",100,50000", sum[0]);
+            Assert.Equal(",1100,50206", sum[20]);
+            Assert.Equal(new[] { "Participant Information,=", "ADPD Slot A packet loss,0", "ADXL packet loss,0" }, File.ReadAllLines(Path.Combine(csvDir, "run1_Summary.csv")));
+        }
+
+        [Fact]
+        public void PcLoggingStop_WritesCsvOneFolderAboveTheLog()
+        {
+            // No_ps_stoplogging: new csv_writerClass().Compute_Json(LogDir + ".json"), without the
+            // converter flag, so the CSV folder is made one level above the log's folder.
+            Directory.CreateDirectory(Path.Combine(dir, "log"));
+            string log = StandardLog(Path.Combine("log", "07153824.m2m2"));
+            var lp = new M2M2toJSON.LogParser();
+            Assert.Equal(0, lp.ParseM2M2LogFile("<PASSWORD>", log, log, "1.5.0", "", false));
+
+            var m_csvwriter = new M2M2toJSON.csv_writerClass();
+            Assert.True(m_csvwriter.Compute_Json(log + ".json"));
+
+            string csvFile = Path.Combine(dir, "CSV", "07153824_ADXLAppStream.csv");
+            Assert.Equal(15, CsvRows(csvFile, "Epoch Delta TS,X,Y,Z,Magnitude").Length);
+            Assert.False(Directory.Exists(Path.Combine(dir, "log", "CSV")));
+        }
+
+        [Fact]
+        public void TruncatedLastPacket_IsLeftOut()
+        {
+            byte[] last = Adxl(3, T0 + 10 * 320, 320, Xyz(2));
+            string log = WriteLog("cut.m2m2", PmDateTime(Start), Adxl(1, T0, 320, Xyz(0)), Adxl(2, T0 + 5 * 320, 320, Xyz(1)), last.Take(last.Length - 9).ToArray());
+
+            Assert.Equal(0, ConvertToJson(log, out string outputfile));
+            var records = JsonRecords(outputfile + ".json");
+            Assert.Equal(new[] { "1", "2" }, records.Where(r => r["ADXLAppStream"] != null).Select(r => (string)r["ADXLAppStream"]["accel"][0]["seqno"]));
+            Assert.DoesNotContain(records, r => r["NotParsed"] != null);
+
+            Assert.True(ConvertToCsv(outputfile + ".json"));
+            string[] accel = CsvRows(Path.Combine(Path.GetDirectoryName(outputfile), "CSV", "cut_ADXLAppStream.csv"), "Epoch Delta TS,X,Y,Z,Magnitude");
+            Assert.Equal(10, accel.Length);
+            Assert.StartsWith("190,14,", accel[9]);
+        }
+
+        [Fact]
+        public void EmptyLog_GivesVersionOnly_MissingLog_Fails()
+        {
+            string log = WriteLog("empty.m2m2");
+            Assert.Equal(0, ConvertToJson(log, out string outputfile));
+            Assert.Equal(new[] { "{\"JSONVersion\":\"1.5.0\"}" }, File.ReadAllLines(outputfile + ".json"));
+            Assert.True(ConvertToCsv(outputfile + ".json"));
+            Assert.Equal(new[] { Path.Combine(Path.GetDirectoryName(outputfile), "CSV", "empty_Summary.csv") }, Directory.GetFiles(Path.Combine(Path.GetDirectoryName(outputfile), "CSV")));
+
+            // The form shows "Conversion is FAILED" for any result but 0.
+            var lp = new M2M2toJSON.LogParser();
+            Assert.Equal(-1, lp.ParseM2M2LogFile("<PASSWORD>", Path.Combine(dir, "none.m2m2"), Path.Combine(dir, "none.m2m2"), "1.5.0", "", 0, 0, false, true));
+            Assert.Equal(-4, lp.ParseM2M2LogFile(null, log, outputfile, "1.5.0", "", 0, 0, false, true));
+            Assert.False(new M2M2toJSON.csv_writerClass().Compute_Json(Path.Combine(dir, "none.m2m2.json")));
+        }
+
+        [Fact]
+        public void PacketHeader_BytesOutsideAPacketAreKeptAsNotParsed()
+        {
+            byte[] badLength = Adxl(3, T0 + 10 * 320, 320, Xyz(2));
+            badLength[5] = 54;   // 54 is no ADXL packet length
+            string log = WriteLog("junk.m2m2", PmDateTime(Start), Adxl(1, T0, 320, Xyz(0)), new byte[] { 0x01, 0x02, 0x03 },
+                Adxl(2, T0 + 5 * 320, 320, Xyz(1)), badLength.Take(8).ToArray(), Adxl(4, T0 + 15 * 320, 320, Xyz(3)));
+
+            Assert.Equal(0, ConvertToJson(log, out string outputfile));
+            var records = JsonRecords(outputfile + ".json");
+            // A packet followed by bytes of no packet is kept raw (with its payload); the stray
+            // bytes follow as one record.
+            Assert.Equal(2024, (int)records[1]["PMSystem"]["DateTimeInfo"]["year"]);
+            Assert.Equal("55", (string)records[2]["NotParsed"]["RawPacket"]["len"]);
+            Assert.StartsWith("00-00-01-00-00-", (string)records[2]["NotParsed"]["RawPacket"]["payload"]);
+            Assert.Equal("01-02-03", (string)records[3]["NotParsed"]["RawPacket"]);
+            Assert.StartsWith("00-00-02-00-00-", (string)records[4]["NotParsed"]["RawPacket"]["payload"]);
+            Assert.Equal("C2-02-C7-00-00-36-12-34", (string)records[5]["NotParsed"]["RawPacket"]);
+            Assert.Equal("4", (string)records[6]["ADXLAppStream"]["accel"][0]["seqno"]);
+            Assert.Equal(7, records.Count);
+        }
+
+        [Fact]
+        public void Timestamps_AreBoardTicksFromMidnight_SamplesBeforeLogStartAreDropped()
+        {
+            uint beforeStart = (uint)(Start.TimeOfDay.TotalMilliseconds * 32) - 32000;
+            string log = WriteLog("ts.m2m2", PmDateTime(Start), Adxl(1, beforeStart, 320, Xyz(0)), Adxl(2, T0, 320, Xyz(1)));
+
+            Assert.Equal(0, ConvertToJson(log, out string outputfile));
+            var accel = JsonRecords(outputfile + ".json").Where(r => r["ADXLAppStream"] != null).Select(r => (JArray)r["ADXLAppStream"]["accel"]).Single();
+            Assert.Equal("2", (string)accel[0]["seqno"]);
+            // ms since 2000-01-01 of the log's day, plus ticks / 32.
+            double midnight = (Start.Date - new DateTime(2000, 1, 1)).TotalMilliseconds - TimeZoneInfo.Local.GetUtcOffset(Start).TotalMilliseconds;
+            Assert.Equal(midnight + T0 / 32.0, (double)accel[1]["ts"]);
+            Assert.Equal(midnight + T0 / 32.0 + 40, (double)accel[5]["ts"]);
+        }
+
+        [Fact]
+        public void AdxlAxes_SignBitsReplaceTheAxisIdBits_SequenceGapsCountAsLoss()
+        {
+            // ADXL FIFO words: axis id in bits 15-14, sign extension in 13-12, data in 11-0.
+            var xyz = Xyz(0);
+            xyz[0, 0] = 0x7FFF;
+            xyz[0, 1] = unchecked((short)0xB000);
+            xyz[0, 2] = unchecked((short)0x87FF);
+            string log = WriteLog("loss.m2m2", PmDateTime(Start), Adxl(1, T0, 320, xyz), Adxl(2, T0 + 5 * 320, 320, Xyz(1)), Adxl(5, T0 + 10 * 320, 320, Xyz(2)));
+
+            Assert.Equal(0, ConvertToJson(log, out string outputfile));
+            var records = JsonRecords(outputfile + ".json");
+            var first = records.First(r => r["ADXLAppStream"] != null)["ADXLAppStream"]["accel"][1];
+            Assert.Equal(new[] { -1, -4096, 2047 }, new[] { (int)first["x"], (int)first["y"], (int)first["z"] });
+            Assert.Equal("2", (string)records.Last()["PacketLoss_Status"]["No. of ADXL PacketLoss"]);
+
+            Assert.True(ConvertToCsv(outputfile + ".json"));
+            Assert.Contains("ADXL packet loss,2", File.ReadAllLines(Path.Combine(Path.GetDirectoryName(outputfile), "CSV", "loss_Summary.csv")));
         }
     }
 }
