@@ -54,15 +54,17 @@ namespace VSM_Tool
         private readonly HighLevel_Angle AngleHighlevel = HighLevel_Angle.Instance;
         private readonly ADXL_Highlevel ADXL_highlevel = ADXL_Highlevel.Instance;
         private readonly PowerCalculation powercalc = PowerCalculation.Instance;
-        private readonly PowerCalculation_LRP powercalc_LRP = PowerCalculation_LRP.Instance;
+        // The long range proximity and gesture boards are ADPD boards: no power calculator or
+        // register dump of their own stands in the repo, they share the ADPD ones.
+        private readonly PowerCalculation powercalc_LRP = PowerCalculation.Instance;
         private readonly PowerCalculation_Angle powercalc_angle = PowerCalculation_Angle.Instance;
         private readonly PowerCalculation_Smoke powercalc_smoke = PowerCalculation_Smoke.Instance;
         private readonly PowerCalculation_Gesture powercalc_gesture = PowerCalculation_Gesture.Instance;
         private readonly Register_Dump Reg_Dump = Register_Dump.Instance;
         private readonly Register_Dump_Angle reg_dump_angle = Register_Dump_Angle.Instance;
-        private readonly Register_Dump_LRP reg_dump_lrp = Register_Dump_LRP.Instance;
+        private readonly Register_Dump reg_dump_lrp = Register_Dump.Instance;
         private readonly Register_Dump_Smoke reg_dump_smoke = Register_Dump_Smoke.Instance;
-        private readonly Register_Dump_Gesture reg_dump_gesture = Register_Dump_Gesture.Instance;
+        private readonly Register_Dump reg_dump_gesture = Register_Dump.Instance;
         private readonly ADPD m_adpdView = ADPD.Instance;
         private readonly LongRangeProximity m_lrpView = LongRangeProximity.Instance;
         private readonly Telritix.Views.SMOKE m_smokeView = Telritix.Views.SMOKE.Instance;
