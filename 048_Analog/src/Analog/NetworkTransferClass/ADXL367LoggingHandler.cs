@@ -3,6 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Forms;
+using M2M2toJSON;
 
 namespace Analog.NetworkTransferClass
 {
@@ -181,7 +182,7 @@ namespace Analog.NetworkTransferClass
                     // conversion below reads that name.
                     uarttransferclass.jsonLogSpO2.ParseM2M2LogFile(uarttransferclass.Enc_Password, uarttransferclass.save_rawdata_path, FS_Out_FilePath, uarttransferclass.JSON_Version, uarttransferclass.App_Version, false);
                 }
-                Csv_writerClass CSV_Instance = Csv_writerClass.Instance;
+                M2M2toJSON.csv_writerClass CSV_Instance = new M2M2toJSON.csv_writerClass();
                 d = new LogConversion_Delegate(CSV_Instance.Compute_Json);
                 string inFile = FS_Out_FilePath + ".json";
                 // Compute_Json runs on a thread-pool thread, and CSVconversionCompleted is called

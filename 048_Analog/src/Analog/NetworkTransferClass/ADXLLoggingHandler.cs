@@ -1,3 +1,4 @@
+using M2M2toJSON;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -169,7 +170,7 @@ namespace Analog.NetworkTransferClass
         public void stoplogging()
         {
             is_conversion_started = false;
-            Csv_writerClass csv_class_inst = null;
+            M2M2toJSON.csv_writerClass csv_class_inst = null;
             try
             {
                 uarttransferclass.is_save_rawdata = false;
@@ -190,7 +191,7 @@ namespace Analog.NetworkTransferClass
                         uarttransferclass.jsonLog.ParseM2M2LogFile(uarttransferclass.Enc_Password, uarttransferclass.save_rawdata_path, FS_Out_FilePath, uarttransferclass.JSON_Version, uarttransferclass.App_Version, false);
                     }
                 }
-                csv_class_inst = Csv_writerClass.Instance;
+                csv_class_inst = new M2M2toJSON.csv_writerClass();
                 d = new LogConversion_Delegate(csv_class_inst.Compute_Json);
                 // This name must match the JSON file that ParseM2M2LogFile writes next to
                 // FS_Out_FilePath.

@@ -129,5 +129,85 @@ namespace Analog.NetworkTransferClass
         {
             return Build(ADDR_ADP5360, LOAD_ADP5360_CONFIG_REQ, argument);
         }
+
+        #region Builders of the multi-view requests (MultiviewSpO2Handler.Get_REQ_Delegate)
+        // Codes the serializer names are used by name; the others are the request codes one below
+        // the replies Data_splitter handles for them.
+        const byte LT_READ_CH2_CAP_REQ = 0x44;
+        const byte USER0_GET_STATE_REQ = 0x44;
+        const byte USER0_SET_STATE_REQ = 0x42;
+        const byte UC_HR_ENABLE_REQ = 0x4A;
+        const byte FS_FORMAT_REQ = 0x46;
+        const byte FS_RESET_REQ = 0x5A;
+        const byte FS_FIND_CONFIG_REQ = 0x6C;
+        const byte FS_CONFIG_DELETE_REQ = 0x6E;
+        const byte FS_STOP_LOG_REQ = 0x68;
+        const byte FS_GET_STREAM_REQ = 0x4C;
+        const byte FS_RESUME_REQ = 0x7A;
+        const byte FS_RESUME_DEBUG_INFO_REQ = 0x84;
+        const byte FS_PKT_RETRANSMIT_REQ = 0xA4;
+        const byte FS_SEND_STREAM_REQ = 0x60;
+        const byte FS_SEND_STREAM_EOF_REQ = 0x62;
+        const ushort ADDR_SQI = 0xC80C;
+
+        public byte[] m2m2_CLOCK_CAL_REQ_WATCH(object argument) { return m2m2_inst.m2m2_SENSOR_ADPD_COMMAND_CLOCK_CAL_REQ(); }
+        public byte[] m2m_STREAM_START_REQ_WATCH(object argument) { return m2m2_inst.m2m_APPLICATION_COMMON_CMD_STREAM_START_REQ(); }
+        public byte[] m2m_STREAM_STOP_REQ_WATCH(object argument) { return m2m2_inst.m2m_APPLICATION_COMMON_CMD_STREAM_STOP_REQ(); }
+        public byte[] m2m_STREAM_SUBSCRIBE_REQ_WATCH(object argument) { return m2m2_inst.m2m_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_REQ(); }
+        public byte[] m2m_STREAM_UNSUBSCRIBE_REQ_WATCH(object argument) { return m2m2_inst.m2m_APPLICATION_COMMON_CMD_STREAM_UNSUBSCRIBE_REQ(); }
+        public byte[] m2m_ADPD_STREAM_SUBSCRIBE_REQ_WATCH(object argument) { return m2m2_inst.m2m_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_REQ(); }
+        public byte[] m2m_ADPD_STREAM_UNSUBSCRIBE_REQ_WATCH(object argument) { return m2m2_inst.m2m_APPLICATION_COMMON_CMD_STREAM_UNSUBSCRIBE_REQ(); }
+        public byte[] m2m_MAX86178_STREAM_SUBSCRIBE_REQ_WATCH(object argument) { return m2m2_inst.m2m_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_REQ(); }
+        public byte[] m2m_MAX86178_STREAM_UNSUBSCRIBE_REQ_WATCH(object argument) { return m2m2_inst.m2m_APPLICATION_COMMON_CMD_STREAM_UNSUBSCRIBE_REQ(); }
+        public byte[] m2m_TEMP_STREAM_SUBSCRIBE_REQ_WATCH(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_TEMP, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_REQ, argument); }
+        public byte[] m2m_TEMP_STREAM_UNSUBSCRIBE_REQ_WATCH(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_TEMP, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_UNSUBSCRIBE_REQ, argument); }
+        public byte[] m2m_TEMP_STREAM_FS_SUBSCRIBE_REQ_WATCH(object argument) { return m2m2_inst.m2m_APPLICATION_COMMON_CMD_STREAM_FS_SUBSCRIBE_REQ(); }
+        public byte[] m2m_TEMP_STREAM_FS_UNSUBSCRIBE_REQ_WATCH(object argument) { return m2m2_inst.m2m_APPLICATION_COMMON_CMD_STREAM_FS_UNSUBSCRIBE_REQ(); }
+        public byte[] m2m2_SET_SLOT_SQI_REQ(object argument) { return Build(ADDR_SQI, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SET_LCFG_REQ, argument); }
+        public byte[] m2m2_PPG_WRITE_LCFG_REQ(object argument) { return m2m2_inst.m2m2_PPG_APP_CMD_WRITE_LCFG_REQ(); }
+        public byte[] m2m2_PPG_APP_CMD_SET_LCFG_REQ(object argument) { return m2m2_inst.m2m2_PPG_APP_CMD_SET_LCFG_REQ(argument as byte[] ?? new byte[] { (byte)m2m2_cmd.Dev_ID }); }
+        public byte[] m2m2_PPG_APP_CMD_MULTI_READ_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, M2M2CommandSerializer.RALDAREN_MAIL_PPG_APP_CMD_READ_LCFG_REQ, argument); }
+        public byte[] m2m2_PPG_APP_CMD_MULTI_WRITE_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, M2M2CommandSerializer.RALDAREN_MAIL_PPG_APP_CMD_WRITE_LCFG_REQ, argument); }
+        public byte[] m2m2_TEMPERATURE_READ_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_TEMP, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_READ_LCFG_REQ, argument); }
+        public byte[] m2m2_TEMPERATURE_WRITE_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_TEMP, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_WRITE_LCFG_REQ, argument); }
+        public byte[] m2m2_SET_EDA_DCB_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SET_LCFG_REQ, argument); }
+        public byte[] m2m2_SET_ECG_DCB_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SET_LCFG_REQ, argument); }
+        public byte[] m2m2_SET_BCM_DCB_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_BCM, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SET_LCFG_REQ, argument); }
+        public byte[] m2m2_SET_TEMP_DCB_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_TEMP, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SET_LCFG_REQ, argument); }
+        public byte[] m2m2_SET_UC_HR_ENABLE_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, UC_HR_ENABLE_REQ, argument); }
+        public byte[] m2m2_SENSOR_ADPD_COMMAND_GET_SLOT_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, M2M2CommandSerializer.RALDAREN_MAIL_SENSOR_ADPD_COMMAND_GET_SLOT_REQ, argument is int ? new byte[] { (byte)(int)argument } : argument); }
+        public byte[] m2m2_USER0_APP_CMD_GET_STATE_REQ(object argument) { return Build(ADDR_USER0, USER0_GET_STATE_REQ, argument); }
+        public byte[] m2m2_USER0_APP_CMD_SET_STATE_REQ(object argument) { return Build(ADDR_USER0, USER0_SET_STATE_REQ, argument); }
+        public byte[] m2m2_LT_APP_CMD_READ_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_LOWTOUCH, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_READ_LCFG_REQ, argument); }
+        public byte[] m2m2_LT_APP_CMD_WRITE_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_LOWTOUCH, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_WRITE_LCFG_REQ, argument); }
+        public byte[] m2m2_LT_APP_CMD_READ_CH2_CAP_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_LOWTOUCH, LT_READ_CH2_CAP_REQ, argument); }
+        public byte[] m2m_APPLICATION_COMMON_CMD_GET_LOW_TOUCH_STATUS_REQ(object argument) { return m2m2_inst.m2m_APPLICATION_COMMON_CMD_GET_LOW_TOUCH_STATUS_REQ(); }
+        public byte[] m2m_APPLICATION_COMMON_CMD_ACTIVATE_LOW_TOUCH_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, M2M2CommandSerializer.RALDAREN_MAIL_PM_SYS_COMMAND_ACTIVATE_LOW_TOUCH_REQ, argument); }
+        public byte[] m2m_APPLICATION_COMMON_CMD_DEACTIVATE_LOW_TOUCH_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, M2M2CommandSerializer.RALDAREN_MAIL_PM_SYS_COMMAND_DEACTIVATE_LOW_TOUCH_REQ, argument); }
+        public byte[] m2m_PM_SYS_CMD_FS_FORMAT_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, FS_FORMAT_REQ, argument); }
+        public byte[] m2m_PM_SYS_CMD_FS_RESET_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, FS_RESET_REQ, argument); }
+        public byte[] m2m_PM_SYS_CMD_FS_LT_FILE_FOUND_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, FS_FIND_CONFIG_REQ, argument); }
+        public byte[] m2m_PM_SYS_CMD_FS_LT_FILE_DELETE_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, FS_CONFIG_DELETE_REQ, argument); }
+        public byte[] m2m_PM_SYS_CMD_START_LOG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, FS_START_LOG_REQ, argument); }
+        public byte[] m2m_PM_SYS_CMD_STOP_LOG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, FS_STOP_LOG_REQ, argument); }
+        public byte[] m2m_PM_SYS_CMD_GET_FS_FILES_REQ(object argument) { return m2m2_inst.m2m_PM_SYS_FILE_SYS_COMMAND_LS_REQ(); }
+        public byte[] m2m_PM_SYS_CMD_GET_FS_STREAM_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, FS_GET_STREAM_REQ, argument is string ? System.Text.Encoding.ASCII.GetBytes((string)argument) : argument); }
+        public byte[] m2m_PM_SYS_CMD_FS_RESUME_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, FS_RESUME_REQ, argument); }
+        public byte[] m2m_PM_SYS_CMD_FS_RESUME_DEBUG_INFO_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, FS_RESUME_DEBUG_INFO_REQ, argument); }
+        public byte[] m2m_FILE_SYS_PKT_RETRANSMIT_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, FS_PKT_RETRANSMIT_REQ, argument); }
+        public byte[] m2m_PM_SYS_CMD_SEND_STREAM_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, FS_SEND_STREAM_REQ, argument); }
+        public byte[] m2m_PM_SYS_CMD_SEND_STREAM_REQ_EOF(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, FS_SEND_STREAM_EOF_REQ, argument); }
+        public byte[] m2m_SENSOR_COMMON_CMD_READ_REG_16_REQ(object argument) { return m2m2_inst.m2m_SENSOR_COMMON_CMD_READ_REG_16_REQ((byte[])argument); }
+        /// <summary>argument: the register address, then the value high byte first.</summary>
+        public byte[] m2m_SENSOR_COMMON_CMD_WRITE_REG_16_REQ(object argument)
+        {
+            byte[] data = (byte[])argument;
+            return m2m2_inst.m2m_SENSOR_COMMON_CMD_WRITE_REG_16_REQ(new byte[] { data[0] }, new byte[] { data[1], data[2] });
+        }
+        /// <summary>argument: count, then 16-bit addresses (and zero values), as the serializer lays out a read.</summary>
+        public byte[] m2m_SENSOR_COMMON_CMD_READ_MULTILIPLE_REG_16_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, M2M2CommandSerializer.RALDAREN_MAIL_SENSOR_COMMON_CMD_READ_REG_16_REQ, argument); }
+        /// <summary>argument: count, then 16-bit address and value pairs.</summary>
+        public byte[] m2m_SENSOR_COMMON_CMD_WRITE_MULTILIPLE_REG_16_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, M2M2CommandSerializer.RALDAREN_MAIL_SENSOR_COMMON_CMD_WRITE_REG_16_REQ, argument); }
+        #endregion
     }
 }

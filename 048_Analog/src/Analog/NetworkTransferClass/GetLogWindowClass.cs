@@ -1,5 +1,7 @@
 using MetroFramework;
 using MetroFramework.Controls;
+using M2M2toJSON;
+using LogHandlerSpO2;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using M2M2toJSON;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -117,7 +118,7 @@ namespace Analog.NetworkTransferClass
             }
             else if (uarttransferclass.is_save_rawdata)
             {
-                Csv_writerClass csv_class_inst = null;
+                M2M2toJSON.csv_writerClass csv_class_inst = null;
                 uarttransferclass.is_save_rawdata = false;
                 uarttransferclass.LogLocal.IsADPD = false;
                 // LogStopLocal.IsADPD stays true only while the stop steps run, and is cleared at
@@ -138,7 +139,7 @@ namespace Analog.NetworkTransferClass
                     uarttransferclass.csv_Adpd();
                 }
                 {
-                    csv_class_inst = Csv_writerClass.Instance;
+                    csv_class_inst = new M2M2toJSON.csv_writerClass();
                     d = new LogConversion_Delegate(csv_class_inst.Compute_Json);
                     // Must match the JSON name that ParseM2M2LogFile produces from
                     // FS_Out_FilePath.

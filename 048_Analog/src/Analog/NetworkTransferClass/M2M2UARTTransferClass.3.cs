@@ -7,14 +7,8 @@ using System.Timers;
 using System.Net.Sockets;
 using System.Windows;
 using M2M2toJSON;
-using M2M2toJSON.HardwareInfoClass;
-using M2M2toJSON.ADPDAppStreamClass;
+using static M2M2toJSON.ADPDAppStreamClass;
 using Newtonsoft.Json;
-using HandlerClass;
-using DataLogger;
-using DataParser;
-using RegisterClassGenerator;
-using RegisterClassApplication;
 
 namespace Analog.NetworkTransferClass
 {

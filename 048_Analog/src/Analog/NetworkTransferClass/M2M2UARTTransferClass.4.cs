@@ -256,7 +256,7 @@ namespace Analog.NetworkTransferClass
                                     // Streamed frames are only handled while at least one stream
                                     // is subscribed. Without a subscription they are dropped,
                                     // apart from the test-mode flag set below.
-                                    if (0 < this.no_of_subscribes)
+                                    if (0 < no_of_subscribes)
                                     {
                                         // These are the offsets where sample data and the
                                         // timestamp begin in a stream frame. They are shared

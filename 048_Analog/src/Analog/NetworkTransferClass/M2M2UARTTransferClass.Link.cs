@@ -191,9 +191,10 @@ namespace Analog.NetworkTransferClass
             return Send_EncodedCmd(data);
         }
 
-        public void WaitHandle_Reset()
+        /// <summary>Clears a reply signal left from an earlier request (static: the handlers call it on the class).</summary>
+        public static void WaitHandle_Reset()
         {
-            expectedEchoReceived.Reset();
+            m_instance.expectedEchoReceived.Reset();
         }
 
         public void WaitHandle_Log_Reset()

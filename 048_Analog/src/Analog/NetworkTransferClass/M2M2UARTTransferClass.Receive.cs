@@ -50,9 +50,9 @@ namespace Analog.NetworkTransferClass
         public ConcurrentQueue<double> HRV_Queue_1 = new ConcurrentQueue<double>();
         public ConcurrentQueue<DataPacketClass.ADXLData> ADXL_Queue = new ConcurrentQueue<DataPacketClass.ADXLData>();
         public bool is_fs_error = false;
-        public long bytescount;
-        public long totalPacketLoss;
-        public long current_FSfilesize;
+        public double bytescount;
+        public double totalPacketLoss;
+        public double current_FSfilesize;
 
         /// <summary>
         /// Hands a frame to the native SDK. The SDK is used by the multi-view windows

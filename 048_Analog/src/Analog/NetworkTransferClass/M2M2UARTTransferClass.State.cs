@@ -24,8 +24,13 @@ namespace Analog.NetworkTransferClass
 
         M2M2UARTTransferClass()
         {
-            psmHandler_Inst = new PSMHandler(this);
             generateM2M2CommandInst = GenerateM2M2Commands.Instance;
+            psmHandler_Inst = new PSMHandler(this);
+            loggingHandler_Inst = new LoggingHandler(this);
+            ppgLogging_Inst = new PPGLoggingHandler(this);
+            adxlLogging_Inst = new ADXLLoggingHandler(this);
+            ad7156Logging_Inst = new AD7156LoggingHandler(this);
+            multiviewHandler_Inst = new MultiviewSpO2Handler(this);
         }
         #endregion
 
@@ -63,7 +68,7 @@ namespace Analog.NetworkTransferClass
         /// <summary>Command byte of an ECG sensor raw-data frame: the code after the common stream-data code.</summary>
         const byte ECG_RAW_DATA_RESP = M2M2CommandSerializer.RALDAREN_MAIL_SENSOR_COMMON_CMD_STREAM_DATA + 1;
         /// <summary>Number of active stream subscriptions; stream frames are dropped while it is 0.</summary>
-        public int no_of_subscribes = 0;
+        public static int no_of_subscribes = 0;
         public int Start_byte = 17;
         public int Start_byte_ts = 13;
         public bool collectRawData = false;
@@ -200,7 +205,7 @@ namespace Analog.NetworkTransferClass
         public UICR_Cust_Info uicr_cust_info_write = new UICR_Cust_Info();
         public Dictionary<int, int> regread_data = new Dictionary<int, int>();
         int regAddr;
-        int dcb_read_iteration;
+        public int dcb_read_iteration;
         int dcb_read_iteration_count;
         int dcb_read_count;
         int dcbApplicationState;

@@ -281,11 +281,11 @@ namespace Analog.NetworkTransferClass
         public PPGLoggingHandler ppgLogging_Inst;
         public ADXLLoggingHandler adxlLogging_Inst;
         public AD7156LoggingHandler ad7156Logging_Inst;
-        public MultiviewHandler multiviewHandler_Inst;
+        public MultiviewSpO2Handler multiviewHandler_Inst;
         #endregion Byte Arrays
 
         #region General Variables
-        public GetLogWindow m_fsget;
+        public GetLogWindowClass m_fsget;
 
         #endregion
         public ConnectionType m_ConnectType;

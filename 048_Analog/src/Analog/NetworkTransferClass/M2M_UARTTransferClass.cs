@@ -1095,6 +1095,7 @@ namespace Analog.NetworkTransferClass
                 if (status)
                 {
                     Console.WriteLine(StatusName + " Sub Success");
+                    no_of_subscribes++;
                     break;
                 }
                 else
@@ -1137,6 +1138,7 @@ namespace Analog.NetworkTransferClass
                 if (status)
                 {
                     Console.WriteLine(StatusName + " UnSub Success");
+                    if (no_of_subscribes > 0) no_of_subscribes--;
                     break;
                 }
                 else

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
+using M2M2toJSON;
+using LogHandlerSpO2;
 
 namespace Analog.NetworkTransferClass
 {
@@ -165,7 +167,7 @@ namespace Analog.NetworkTransferClass
         public void No_ps_stoplogging()
         {
             is_conversion_started = false;
-            LogHandlerSpO2.Csv_writerClass CSV_Instance = LogHandlerSpO2.Csv_writerClass.Instance;
+            M2M2toJSON.csv_writerClass CSV_Instance = new M2M2toJSON.csv_writerClass();
             try
             {
 

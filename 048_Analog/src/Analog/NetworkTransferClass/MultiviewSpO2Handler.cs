@@ -1,4 +1,5 @@
 using Analog.DataClass;
+using LogHandlerSpO2;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -15,7 +16,7 @@ using Analog.Generic;
 
 namespace Analog.NetworkTransferClass
 {
-    public class MultiviewSpO2Handler
+    public partial class MultiviewSpO2Handler
     {
         public static string LOG_REGISTER_DUMP_KEY = "7dabb51b-97b8-454b-9b5f-f7e6eb5191b2";
         private M2M2UARTTransferClass uartTransferClass;
@@ -774,7 +775,7 @@ namespace Analog.NetworkTransferClass
                 }
                 else
                 {
-                    Csv_writerClass mWriter = null;
+                    M2M2toJSON.csv_writerClass mWriter = null;
                     uartTransferClass.is_save_rawdata = false;
                     uartTransferClass.LogLocal.IsADPD = false;
                     uartTransferClass.LogLocal.IsADXL = false;
@@ -810,7 +811,7 @@ namespace Analog.NetworkTransferClass
                         uartTransferClass.csv_Adpdcl();
                     }
 
-                    mWriter = Csv_writerClass.Instance;
+                    mWriter = new M2M2toJSON.csv_writerClass();
                     d = new LogConversion_Delegate(mWriter.Compute_Json);
                     string filename = "";
                     if (uartTransferClass.isMultiView)

@@ -1,4 +1,5 @@
 using Analog.NetworkTransferClass;
+using M2M2toJSON;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -148,7 +149,7 @@ namespace Analog.NetworkTransferClass
         public void No_ps_stoplogging()
         {
             is_conversion_started = false;
-            Csv_writerClass csvWriter = null;
+            M2M2toJSON.csv_writerClass csvWriter = null;
 
             try
             {
@@ -171,7 +172,7 @@ namespace Analog.NetworkTransferClass
 
                     }
                 }
-                csvWriter = Csv_writerClass.Instance;
+                csvWriter = new M2M2toJSON.csv_writerClass();
                 d = new PPGLoggingHandler.LogConversion_Delegate(csvWriter.Compute_Json);
                 string pathOfInputFile = FS_Out_FilePath + ".json";
                 // Compute_Json runs on a thread-pool thread, and CSVconversionCompleted is called

@@ -24,7 +24,7 @@ namespace Analog.NetworkTransferClass
             NONE
         }
 
-        public enum WATCH_View
+        public enum WATCH_VIEW
         {
             ADPD,
             VSM,
