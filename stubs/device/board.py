@@ -33,6 +33,9 @@ APP_STREAM = {ADPD: 0xC201, ADXL: 0xC202, PPG: 0xC400, ECG: 0xC401, EDA: 0xC402,
 # stream -> (samples per second, samples per frame); the frame sizes match the lengths the log parser knows
 # (041 M2M2Packet lenInfo: 0xC201 57, 0xC202 55, 0xC400 46, 0xC401 61, 0xC406 20)
 STREAM_RATE = {0xC201: (50, 7), 0xC202: (50, 5), 0xC400: (1, 1), 0xC401: (250, 11), 0xC406: (1, 1)}
+# ADPD4000 slot streams 0xC211 (slot A) .. 0xC21C (slot L), fed by the ADPD4000 application: 44-byte frames
+SLOT_STREAMS = range(0xC211, 0xC21D)
+STREAM_RATE.update({s: (50, 6) for s in SLOT_STREAMS})
 
 # ADPD slot mode (SET_SLOT) -> raw data type byte of the slot A stream frame (slot B adds 8)
 SLOT_TO_TYPE = {0x01: 0x00, 0x04: 0x01, 0x11: 0x02, 0x14: 0x03}
@@ -125,6 +128,8 @@ class Board:
         return APP_STREAM.get(dest, dest)
 
     def app_of(self, stream):
+        if stream in SLOT_STREAMS:
+            return ADPD4000
         for app, s in APP_STREAM.items():
             if s == stream:
                 return app
@@ -379,6 +384,13 @@ class Board:
                 if i:
                     body += struct.pack("<H", dt)
                 body += self.adpd_values(dtype & 0x07, v)
+            return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
+        if stream in SLOT_STREAMS:                                  # ADPD4000 slot: widths, channel, ts(4), count, signal(4) each
+            slot = stream - 0xC210
+            body = bytearray([0x04, 0x00, 0x01]) + struct.pack("<I", ts) + bytes([n])
+            for i in range(n):
+                k = k0 + i
+                body += struct.pack("<I", 8192 * slot + 2000 + int(900 * math.sin(2 * math.pi * 1.2 * k / rate)))
             return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
         if stream == 0xC202:                                        # ADXL: type, ts(4), x y z, then (dts(2), x y z)
             body = bytearray([0x00]) + struct.pack("<I", ts)
