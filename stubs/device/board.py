@@ -89,6 +89,7 @@ class Board:
         self.lcfg = {}                 # address -> {field: value}
         self.lcfg_id = {}              # address -> id from SET_LCFG
         self.loaded_cfg = {}           # address -> device id from LOAD_CFG
+        self.com_type = 1              # the ADPD sits on I2C
         self.slots = [0x14, 0x00]      # ADPD slot A, slot B modes (SET_SLOT): slot A sum 32 bit
         self.decimation = {}           # stream -> factor
         self.started = {}              # application address -> start requests
@@ -320,6 +321,8 @@ class Board:
             return ok(bytes(self.slots))
         if dest in (ADPD, ADPD4000) and cmd == 0x48:                # GET_SLOT
             return ok(bytes(self.slots))
+        if dest in (ADPD, ADPD4000) and cmd == 0x69:                # GET_COMMUNICATION: 0 unknown, 1 I2C, 2 SPI
+            return ok(bytes([self.com_type]))
         return None
 
     def fs(self, cmd, p, ok):
