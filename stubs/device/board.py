@@ -83,6 +83,7 @@ class Board:
         self.bat_charging = args.charging
         self.bat_thr_mv = 0
         self.pwr_state = 0
+        self.usb_power = True
         self.eeprom = bytearray(b"\xFF" * 256)
         self.regs = {ADPD: {0x0008: args.adpd_chip_id}, ADPD4000: {0x0008: args.adpd4000_chip_id},
                      ADXL: {0x0000: 0x00AD, 0x0001: 0x001D, 0x0002: 0x00F2}, AD7156: {0x0016: 0x0000}}
@@ -277,6 +278,10 @@ class Board:
             return ok(struct.pack("<H", 1) + self.mac[:6].ljust(6, b"\0") + struct.pack("<II", self.regs[ADPD].get(8, 0), 0x0004)
                       + struct.pack("<HHB", self.hw_id, self.bom_id, self.batch)
                       + struct.pack("<I", int(self.clock_now().strftime("%y%m%d"))) + bytes([self.board_type]))
+        if cmd == 0x50:                                             # USB power: (1, 0) off, (0, 0) on
+            self.usb_power = not (p[:1] == b"\x01")
+            self.log("   USB power %s" % ("on" if self.usb_power else "off"))
+            return ok(p)
         if cmd == 0x58:                                             # GET_MCU_VERSION: mcu type
             return ok(bytes([2]))
         if cmd == 0x6A:                                             # EEPROM_R: count, then data
@@ -339,6 +344,10 @@ class Board:
         if cmd == 0x46:                                             # format
             self.fs_files = 0
             return ok(p)
+        if cmd == 0x4E:                                             # VOL_INFO: total, used (u32), free % (u16)
+            total = 512 * 1024 * 1024
+            used = min(total, self.fs_files * 256 * 1024)
+            return ok(struct.pack("<IIH", total, used, (total - used) * 100 // total))
         return None
 
     # ---- streams --------------------------------------------------------------------------------------
