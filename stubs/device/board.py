@@ -496,7 +496,11 @@ def main():
     board = Board(args, log)
     log("board ready")
     buf = bytearray()
+    pending = bytearray()          # bytes not yet taken by the link
+    dropped = 0
     fin, fout = sys.stdin.fileno(), sys.stdout.fileno()
+    # the link may stall while nobody has the port open: replies queue up, stream frames are dropped
+    os.set_blocking(fout, False)
     next_check = 0.0
     while True:
         if args.watch_pid and time.monotonic() >= next_check:
@@ -504,14 +508,17 @@ def main():
             if not alive(args.watch_pid):
                 log("watched process gone, exiting")
                 return
-        r, _, _ = select.select([fin], [], [], 0.01)
-        out = []
+        r, _, _ = select.select([fin], [fout] if pending else [], [], 0.01)
+        replies = []
         if r:
-            data = os.read(fin, 4096)
-            if not data:
+            try:
+                data = os.read(fin, 4096)
+            except BlockingIOError:
+                data = None
+            if data == b"":
                 log("link closed, exiting")
                 return
-            buf += data
+            buf += data or b""
             while 0 in buf:
                 i = buf.index(0)
                 chunk, buf = bytes(buf[:i]), buf[i + 1:]
@@ -522,11 +529,21 @@ def main():
                 except ValueError as e:
                     log("undecodable frame %s (%s)" % (chunk.hex(), e))
                     continue
-                out += board.handle(pkt)
-        out += board.due_frames()
-        for f in out:
+                replies += board.handle(pkt)
+        for f in replies:
+            pending += f
+        for f in board.due_frames():
+            if len(pending) < 16384:
+                pending += f
+            else:
+                dropped += 1
+                if dropped % 100 == 1:
+                    log("link not read: %d stream frames dropped" % dropped)
+        if pending:
             try:
-                os.write(fout, f)
+                del pending[:os.write(fout, pending)]
+            except BlockingIOError:
+                pass
             except BrokenPipeError:
                 return
 
