@@ -414,9 +414,9 @@ class Board:
                     body += struct.pack("<H", dt)
                 body += b"".join(struct.pack("<H", v & 0x3FFF) for v in xyz)
             return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
-        if stream == 0xC401:                                        # ECG: type, ts(4), lead-on, HR, sample, then (dts(2), sample)
+        if stream == 0xC401:                                        # ECG: type, ts(4), leads-off, HR, sample, then (dts(2), sample)
             hr = 72
-            body = bytearray([0x00]) + struct.pack("<I", ts) + bytes([1, hr])
+            body = bytearray([0x00]) + struct.pack("<I", ts) + bytes([0, hr])
             for i in range(n):
                 k = k0 + i
                 if i:
