@@ -33,6 +33,9 @@ APP_STREAM = {ADPD: 0xC201, ADXL: 0xC202, PPG: 0xC400, ECG: 0xC401, EDA: 0xC402,
 # stream -> (samples per second, samples per frame); the frame sizes match the lengths the log parser knows
 # (041 M2M2Packet lenInfo: 0xC201 57, 0xC202 55, 0xC400 46, 0xC401 61, 0xC406 20)
 STREAM_RATE = {0xC201: (50, 7), 0xC202: (50, 5), 0xC400: (1, 1), 0xC401: (250, 11), 0xC406: (1, 1)}
+# ADPD4000 slot streams 0xC211 (slot A) .. 0xC21C (slot L), fed by the ADPD4000 application: 44-byte frames
+SLOT_STREAMS = range(0xC211, 0xC21D)
+STREAM_RATE.update({s: (50, 6) for s in SLOT_STREAMS})
 
 # ADPD slot mode (SET_SLOT) -> raw data type byte of the slot A stream frame (slot B adds 8)
 SLOT_TO_TYPE = {0x01: 0x00, 0x04: 0x01, 0x11: 0x02, 0x14: 0x03}
@@ -80,12 +83,14 @@ class Board:
         self.bat_charging = args.charging
         self.bat_thr_mv = 0
         self.pwr_state = 0
+        self.usb_power = True
         self.eeprom = bytearray(b"\xFF" * 256)
         self.regs = {ADPD: {0x0008: args.adpd_chip_id}, ADPD4000: {0x0008: args.adpd4000_chip_id},
                      ADXL: {0x0000: 0x00AD, 0x0001: 0x001D, 0x0002: 0x00F2}, AD7156: {0x0016: 0x0000}}
         self.lcfg = {}                 # address -> {field: value}
         self.lcfg_id = {}              # address -> id from SET_LCFG
         self.loaded_cfg = {}           # address -> device id from LOAD_CFG
+        self.com_type = 1              # the ADPD sits on I2C
         self.slots = [0x14, 0x00]      # ADPD slot A, slot B modes (SET_SLOT): slot A sum 32 bit
         self.decimation = {}           # stream -> factor
         self.started = {}              # application address -> start requests
@@ -125,6 +130,8 @@ class Board:
         return APP_STREAM.get(dest, dest)
 
     def app_of(self, stream):
+        if stream in SLOT_STREAMS:
+            return ADPD4000
         for app, s in APP_STREAM.items():
             if s == stream:
                 return app
@@ -271,6 +278,10 @@ class Board:
             return ok(struct.pack("<H", 1) + self.mac[:6].ljust(6, b"\0") + struct.pack("<II", self.regs[ADPD].get(8, 0), 0x0004)
                       + struct.pack("<HHB", self.hw_id, self.bom_id, self.batch)
                       + struct.pack("<I", int(self.clock_now().strftime("%y%m%d"))) + bytes([self.board_type]))
+        if cmd == 0x50:                                             # USB power: (1, 0) off, (0, 0) on
+            self.usb_power = not (p[:1] == b"\x01")
+            self.log("   USB power %s" % ("on" if self.usb_power else "off"))
+            return ok(p)
         if cmd == 0x58:                                             # GET_MCU_VERSION: mcu type
             return ok(bytes([2]))
         if cmd == 0x6A:                                             # EEPROM_R: count, then data
@@ -315,6 +326,8 @@ class Board:
             return ok(bytes(self.slots))
         if dest in (ADPD, ADPD4000) and cmd == 0x48:                # GET_SLOT
             return ok(bytes(self.slots))
+        if dest in (ADPD, ADPD4000) and cmd == 0x69:                # GET_COMMUNICATION: 0 unknown, 1 I2C, 2 SPI
+            return ok(bytes([self.com_type]))
         return None
 
     def fs(self, cmd, p, ok):
@@ -331,6 +344,10 @@ class Board:
         if cmd == 0x46:                                             # format
             self.fs_files = 0
             return ok(p)
+        if cmd == 0x4E:                                             # VOL_INFO: total, used (u32), free % (u16)
+            total = 512 * 1024 * 1024
+            used = min(total, self.fs_files * 256 * 1024)
+            return ok(struct.pack("<IIH", total, used, (total - used) * 100 // total))
         return None
 
     # ---- streams --------------------------------------------------------------------------------------
@@ -380,6 +397,13 @@ class Board:
                     body += struct.pack("<H", dt)
                 body += self.adpd_values(dtype & 0x07, v)
             return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
+        if stream in SLOT_STREAMS:                                  # ADPD4000 slot: widths, channel, ts(4), count, signal(4) each
+            slot = stream - 0xC210
+            body = bytearray([0x04, 0x00, 0x01]) + struct.pack("<I", ts) + bytes([n])
+            for i in range(n):
+                k = k0 + i
+                body += struct.pack("<I", 8192 * slot + 2000 + int(900 * math.sin(2 * math.pi * 1.2 * k / rate)))
+            return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
         if stream == 0xC202:                                        # ADXL: type, ts(4), x y z, then (dts(2), x y z)
             body = bytearray([0x00]) + struct.pack("<I", ts)
             for i in range(n):
@@ -390,9 +414,9 @@ class Board:
                     body += struct.pack("<H", dt)
                 body += b"".join(struct.pack("<H", v & 0x3FFF) for v in xyz)
             return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
-        if stream == 0xC401:                                        # ECG: type, ts(4), lead-on, HR, sample, then (dts(2), sample)
+        if stream == 0xC401:                                        # ECG: type, ts(4), leads-off, HR, sample, then (dts(2), sample)
             hr = 72
-            body = bytearray([0x00]) + struct.pack("<I", ts) + bytes([1, hr])
+            body = bytearray([0x00]) + struct.pack("<I", ts) + bytes([0, hr])
             for i in range(n):
                 k = k0 + i
                 if i:
@@ -472,7 +496,11 @@ def main():
     board = Board(args, log)
     log("board ready")
     buf = bytearray()
+    pending = bytearray()          # bytes not yet taken by the link
+    dropped = 0
     fin, fout = sys.stdin.fileno(), sys.stdout.fileno()
+    # the link may stall while nobody has the port open: replies queue up, stream frames are dropped
+    os.set_blocking(fout, False)
     next_check = 0.0
     while True:
         if args.watch_pid and time.monotonic() >= next_check:
@@ -480,14 +508,17 @@ def main():
             if not alive(args.watch_pid):
                 log("watched process gone, exiting")
                 return
-        r, _, _ = select.select([fin], [], [], 0.01)
-        out = []
+        r, _, _ = select.select([fin], [fout] if pending else [], [], 0.01)
+        replies = []
         if r:
-            data = os.read(fin, 4096)
-            if not data:
+            try:
+                data = os.read(fin, 4096)
+            except BlockingIOError:
+                data = None
+            if data == b"":
                 log("link closed, exiting")
                 return
-            buf += data
+            buf += data or b""
             while 0 in buf:
                 i = buf.index(0)
                 chunk, buf = bytes(buf[:i]), buf[i + 1:]
@@ -498,11 +529,21 @@ def main():
                 except ValueError as e:
                     log("undecodable frame %s (%s)" % (chunk.hex(), e))
                     continue
-                out += board.handle(pkt)
-        out += board.due_frames()
-        for f in out:
+                replies += board.handle(pkt)
+        for f in replies:
+            pending += f
+        for f in board.due_frames():
+            if len(pending) < 16384:
+                pending += f
+            else:
+                dropped += 1
+                if dropped % 100 == 1:
+                    log("link not read: %d stream frames dropped" % dropped)
+        if pending:
             try:
-                os.write(fout, f)
+                del pending[:os.write(fout, pending)]
+            except BlockingIOError:
+                pass
             except BrokenPipeError:
                 return
 
