@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 using Analog.Generic;
+using Analog.Views;
 using Xunit;
 
 namespace VSMTool.Tests
@@ -42,6 +43,21 @@ namespace VSMTool.Tests
 
             SplashScreenClass.CloseForm();
             Assert.True(t_splash.Join(5000));
+        }
+
+        /// <summary>
+        /// The View menu's source: the host finds the views exported by the DLLs of the program
+        /// folder (out/; "No View" is in Analog.dll) and lists only the mode views: "No View" is
+        /// type OTHER.
+        /// </summary>
+        [Fact]
+        public void ViewsHost_FindsTheViewsOfTheProgramFolder()
+        {
+            ViewsMEFHandler views = ViewsMEFHandler.Instance;
+            Assert.True(views.IsViewAvailable("No View"));
+            Assert.NotNull(views.ViewModeNames);
+            Assert.DoesNotContain("No View", views.ViewModeNames);
+            Assert.False(views.IsViewAvailable("Keyfob View"));
         }
     }
 }
