@@ -30,7 +30,7 @@ namespace VSM_Tool
             this.Controls.Add(tb_info);
             this.Controls.Add(btn_ok);
             this.AcceptButton = btn_ok;
-            this.FormClosed += (s, e) => M2M_UARTTransferClass.Instance.is_about_window_open = false;
+            this.FormClosed += (s, e) => M2M2UARTTransferClass.Instance.is_about_window_open = false;
 
             string apppath = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
             tb_info.Text = "Tool version: " + Assembly.GetExecutingAssembly().GetName().Version + Environment.NewLine

@@ -48,7 +48,7 @@ namespace VSM_Tool
         {
             byte[] returned_bytes = new byte[EEPROM_DATA_OFFSET + EEPROM_DATA_LENGTH];
             byte[] byte_array = BitConverter.GetBytes((UInt16)EEPROM_DATA_LENGTH);
-            if (!M2M_UARTTransferClass.Instance.EEPROM_read(byte_array, ref returned_bytes))
+            if (!M2M2UARTTransferClass.Instance.EEPROM_read(byte_array, ref returned_bytes))
             {
                 MetroFramework.MetroMessageBox.Show(this, "EEPROM read Failed");
                 return;
@@ -68,7 +68,7 @@ namespace VSM_Tool
             }
             byte[] byte_array = BitConverter.GetBytes((UInt16)EEPROM_DATA_LENGTH);
             byte[] input_bytes = Encoding.ASCII.GetBytes(tb_writeEEPROM.Text.PadRight(EEPROM_DATA_LENGTH, '0'));
-            if (!M2M_UARTTransferClass.Instance.EEPROM_write(byte_array, input_bytes))
+            if (!M2M2UARTTransferClass.Instance.EEPROM_write(byte_array, input_bytes))
             {
                 MetroFramework.MetroMessageBox.Show(this, "EEPROM write Failed");
             }
@@ -84,7 +84,7 @@ namespace VSM_Tool
             {
                 e.Cancel = true;
                 Hide();
-                M2M_UARTTransferClass.Instance.is_EEPROMwindow_Opened = false;
+                M2M2UARTTransferClass.Instance.is_EEPROMwindow_Opened = false;
             }
         }
     }

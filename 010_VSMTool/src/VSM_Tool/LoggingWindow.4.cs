@@ -1,8 +1,6 @@
 using System;
 using Analog.NetworkTransferClass;
-using Analog.Class;
 using Analog.CfgSupport;
-using Analog.ADPDCL;
 using Analog.Views;
 using System.Windows.Forms;
 using System.Drawing;

@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using Analog.DriverClasses;
-using Analog.SIFramework;
 using Analog.CfgSupport;
 using Analog.NetworkTransferClass;
 using Analog.Views;

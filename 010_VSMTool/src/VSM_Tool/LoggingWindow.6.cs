@@ -1,18 +1,10 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Analog.TemplateView;
-using METROM;
 using MetroFramework.Forms;
-using M2M2;
-using M2M2BU;
-using CSVM2M2;
-using PipePackets;
-using SerializerNameSpace;
 using Analog.DataClass;
 using System.Management;
 using System.Configuration;
-using AD7689_General;
 using Analog.NetworkTransferClass;
 using Analog.DriverClasses;
 

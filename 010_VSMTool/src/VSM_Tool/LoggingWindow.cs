@@ -2,13 +2,8 @@ using System;
 using Analog.NetworkTransferClass;
 using System.Windows.Forms;
 using System.Drawing;
-using VSM_Tool.TemplateViews;
 using System.Timers;
 using static Analog.NetworkTransferClass.M2M2CommandSerializer;
-using static Analog.NetworkTransferClass.UARTTransferClassstatic;
-using static Analog.NetworkTransferClass.VSMBootloader;
-using static Analog.NetworkTransferClass.CfgFileClass;
-using Markdig;
 using MetroFramework.Forms;
 
 namespace VSM_Tool

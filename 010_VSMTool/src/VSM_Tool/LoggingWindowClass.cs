@@ -14,7 +14,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading;
 using System.Windows.Forms;
-using VSM_Tool.M2M2_filewriter_reader;
 
 
 namespace VSM_Tool

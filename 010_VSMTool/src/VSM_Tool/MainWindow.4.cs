@@ -25,7 +25,7 @@ namespace VSM_Tool
 {
     public partial class MainWindow : MetroForm
     {
-        readonly M2M_UARTTransferClass uarttransferclass;
+        readonly M2M2UARTTransferClass uarttransferclass;
         private LoggingWindow FS_Sub;
 
         FlashProgrammer m_flashinst;
@@ -563,7 +563,7 @@ namespace VSM_Tool
                 Cursor.Current = Cursors.WaitCursor;
                 // The bridge, port, EQ thread and keep-alive thread restart in the same order that
                 // the upgrade tore them down.
-                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.BIO_APP;
+                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BIO_APP;
                 toolStripStatusLabel1.Text = "Initializing...";
                 uarttransferclass.connectdialog();
                 m_rc.ConnectBridge(str);
@@ -619,7 +619,7 @@ namespace VSM_Tool
             if (Connect.Connected_comport != "")
             {
                 Cursor.Current = Cursors.WaitCursor;
-                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.BIO_APP;
+                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BIO_APP;
                 toolStripStatusLabel1.Text = "Initializing...";
                 uarttransferclass.connectdialog();
                 m_rc.ConnectBridge(str);
@@ -651,7 +651,7 @@ namespace VSM_Tool
 
                    try
                    {
-                       m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.BOOTLOADER_APP;
+                       m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BOOTLOADER_APP;
 
                        uarttransferclass.FirmwareStatus(ref Major, ref Minor, ref Patch, ref String_name, ref Watch_name);
                    }
@@ -696,7 +696,7 @@ namespace VSM_Tool
                    {
                        try
                        {
-                           m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.HRS_APP;
+                           m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.HRS_APP;
                            uarttransferclass.FirmwareStatus(ref Major, ref Minor, ref Patch, ref String_name, ref  Watch_name);
                        }
                        catch (System.Exception ex)

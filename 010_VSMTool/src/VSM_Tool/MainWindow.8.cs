@@ -24,7 +24,7 @@ namespace VSM_Tool
     {
         #region FIELDS
 
-        private readonly UART_M2M2CommandClass m2m2_cmd = UART_M2M2CommandClass.Instance;
+        private readonly M2M2CommandSerializer m2m2_cmd = M2M2CommandSerializer.Instance;
         private readonly DriverClass m_driverclass = DriverClass.Instance;
         private readonly RegisterClass m_rc = RegisterClass.ADPDRegInstance;
         private ViewsMEFHandler m_views = ViewsMEFHandler.Instance;
@@ -43,7 +43,7 @@ namespace VSM_Tool
 
         // Windows the views open and the main window hides or resets on disconnect.
         private readonly TestCommand m_TestCommand = TestCommand.Instance;
-        private readonly Calibration m_calibration = Calibration.Instance;
+        private readonly Telritix.DriverClasses.Calibration m_calibration = Telritix.DriverClasses.Calibration.Instance;
         private readonly MathOperation m_operation = MathOperation.Instance;
         private readonly Statistics Stats = Statistics.Instance;
         private readonly HighLevel highlevelwindow = HighLevel.Instance;
@@ -118,7 +118,7 @@ namespace VSM_Tool
             try
             {
                 InitializeComponent();
-                uarttransferclass = M2M_UARTTransferClass.Instance;
+                uarttransferclass = M2M2UARTTransferClass.Instance;
                 //Add all the views to the list
                 AddToViewsList();
                 //Add the bridges; Connect connects through them

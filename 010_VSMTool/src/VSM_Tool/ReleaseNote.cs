@@ -37,7 +37,7 @@ namespace VSM_Tool
             {
                 e.Cancel = true;
                 Hide();
-                M2M_UARTTransferClass.Instance.is_releaseNote_Opened = false;
+                M2M2UARTTransferClass.Instance.is_releaseNote_Opened = false;
             }
         }
     }
