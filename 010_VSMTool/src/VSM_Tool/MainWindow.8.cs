@@ -76,7 +76,8 @@ namespace VSM_Tool
 
         private readonly List<string> PortList = new List<string>();
         private readonly List<string> Viewnamelist = new List<string>();
-        private List<string> viewlist = new List<string>();
+        // The views the firmware offers: the transport's list, which a disconnect clears.
+        private List<string> viewlist => uarttransferclass.viewlist;
 
         private Thread UART_IsAlive_ThreadInstance = null;
         private bool UART_IsAlive_ThreadActive = false;
