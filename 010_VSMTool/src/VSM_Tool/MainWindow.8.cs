@@ -120,6 +120,8 @@ namespace VSM_Tool
             {
                 InitializeComponent();
                 uarttransferclass = M2M2UARTTransferClass.Instance;
+                // The tool's message log (ExceptionPrint writes to it) goes to a new file per session.
+                LoggingFileClass.CreateSystemLogFile();
                 //Add all the views to the list
                 AddToViewsList();
                 //Add the bridges; Connect connects through them
