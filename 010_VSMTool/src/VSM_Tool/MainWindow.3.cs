@@ -649,6 +649,10 @@ namespace VSM_Tool
         /// </summary>
         private bool ExitApplication()
         {
+            // Application.Exit raises FormClosing, which calls back here: the exit runs once.
+            if (m_exiting)
+                return true;
+            m_exiting = true;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;

@@ -85,6 +85,7 @@ namespace VSM_Tool
         private bool reconnect_ThreadActive = false;
 
         private bool m_initalized = false;
+        private bool m_exiting = false;
         private bool Connection_Established = false;
         private bool is_FWupdate_selected = false;
         private bool is_FWflash_completed = false;
