@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using RegisterClasses;
 using Newtonsoft.Json;
 
 namespace LogHandlerSpO2

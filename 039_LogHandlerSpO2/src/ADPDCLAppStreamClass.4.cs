@@ -2,7 +2,7 @@ using CsvHelper;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Linq;
-using static LogHandlerSpO2.Common_Packetstructer;
+using static Common_Packetstructer;
 
 
 namespace LogHandlerSpO2

@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using System.Runtime.CompilerServices;
 using CsvHelper;
 using LogHandlerSpO2;
+using LogHandlerSpO2.Filters;
 using static LogHandlerSpO2.Common_Packetstructer;
 
 namespace LogHandlerSpO2

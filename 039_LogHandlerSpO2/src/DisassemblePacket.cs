@@ -279,77 +279,77 @@ namespace LogHandlerSpO2
                 // logic below rather than raising an error.
                 switch (packet.Source)
                 {
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_WTLOG:
+                    case App_Stream.RALDAREN_MAIL_ADDR_WTLOG:
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_WTLOG(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_ADPDCLWTLOG:
+                    case App_Stream.RALDAREN_MAIL_ADDR_ADPDCLWTLOG:
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_ADPDCLWTLOG(packet); 
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_ECGLOG:
+                    case App_Stream.RALDAREN_MAIL_ADDR_ECGLOG:
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_ECGLOG(packet); 
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_MATH_OP_LOG:
+                    case App_Stream.RALDAREN_MAIL_ADDR_MATH_OP_LOG:
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_MATH_OP_LOG(packet); 
                         break;
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_MATH_OP_LOG_MULTISLOT:
+                    case App_Stream.RALDAREN_MAIL_ADDR_MATH_OP_LOG_MULTISLOT:
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_MATH_OP_LOG_MULTISLOT(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_STATS_OFFSET_LOG:
+                    case App_Stream.RALDAREN_MAIL_ADDR_STATS_OFFSET_LOG:
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_STATS_OFFSET_LOG(packet); 
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_Q_OFFSET_LOG:
+                    case App_Stream.RALDAREN_MAIL_ADDR_Q_OFFSET_LOG:
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_Q_OFFSET_LOG(packet); 
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_Q_OFFSET_ADPDCL_LOG:
+                    case App_Stream.RALDAREN_MAIL_ADDR_Q_OFFSET_ADPDCL_LOG:
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_Q_OFFSET_ADPDCL_LOG(packet); 
                         break;
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_EFUSE_GAIN_LOG:
+                    case App_Stream.RALDAREN_MAIL_ADDR_EFUSE_GAIN_LOG:
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_EFUSE_GAIN_LOG(packet);
                         break;
 
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SYS_PS: // 0xC580
+                    case App_Stream.RALDAREN_MAIL_ADDR_SYS_PS: // 0xC580
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_SYS_PS(packet);
                         break;
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SYS_PM:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SYS_PM:
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_SYS_PM(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SH_INFO: //0xC827
+                    case App_Stream.RALDAREN_MAIL_ADDR_SH_INFO: //0xC827
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_SH_INFO(packet);
                         break;
 
                         //Analog Core blocks
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_PEDO_ALGO:
+                    case App_Stream.RALDAREN_MAIL_ADDR_PEDO_ALGO:
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_PEDO_ALGO(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SQI_ALGO:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SQI_ALGO:
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_SQI_ALGO(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_Stream:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_Stream:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_ADPD_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_A:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_B:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_C:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_D:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_E:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_F:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_G:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_H:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_I:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_J:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_K:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_L:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_A:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_B:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_C:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_D:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_E:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_F:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_G:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_H:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_I:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_J:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_K:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_L:
                         // appStreamHeader is static state read by the shared ADPDCL parser. It
                         // must be set before each call, or the record is labelled with the header
                         // of whichever stream was parsed last.
@@ -357,19 +357,19 @@ namespace LogHandlerSpO2
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_ADPDCL_Stream(packet, packet.Source);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM1:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM2:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM3:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM4:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM5:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM6:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM7:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM8:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM9:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM10:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM11:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM12:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM13:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM1:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM2:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM3:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM4:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM5:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM6:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM7:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM8:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM9:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM10:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM11:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM12:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM13:
                         // These stream sources share the ADPDCL parser and header name with the
                         // ADPDCFG slots above. Only packet.Source tells them apart inside the
                         // parser.
@@ -377,54 +377,54 @@ namespace LogHandlerSpO2
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_ADPDCL_Stream(packet, packet.Source);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_A:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_B:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_C:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_D:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_E:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_F:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_G:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_H:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_I:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_J:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_K:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_L:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_A:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_B:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_C:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_D:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_E:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_F:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_G:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_H:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_I:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_J:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_K:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SPO2CFG_L:
                         // SPO2 slots go through the same ADPDCL parser and differ from the ADPD
                         // slots only by this header name.
                         ParseSensorStreamClass.appStreamHeader = "SPO2AppStream";
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_ADPDCL_Stream(packet, packet.Source);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_MAX86178CFG_MEAS1:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_MAX86178CFG_MEAS2:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_MAX86178CFG_MEAS3:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_MAX86178CFG_MEAS1:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_MAX86178CFG_MEAS2:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_MAX86178CFG_MEAS3:
                         // MAX86178 measurement sources reuse the ADPDCL parser as well, again
                         // under their own header name.
                         ParseSensorStreamClass.appStreamHeader = "MAX86178AppStream";
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_ADPDCL_Stream(packet, packet.Source);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SH_HRM_RESULT:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SH_HRM_RESULT:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSORHUB_WHRM(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SH_SPO2_RESULT:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SH_SPO2_RESULT:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSORHUB_WSPO2(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SH_RR_RESULT:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SH_RR_RESULT:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSORHUB_RR(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSORHUB_PR:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSORHUB_PR:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSORHUB_PR(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SH_MAX30208:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SH_MAX30208:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSORHUB_MAX30208(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SAA_SPO2:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SAA_SPO2:
                         // With WatchType 6, this source carries RR data: an LCFG read response by
                         // its first payload byte, and the RR algorithm parser for anything else.
                         // All other watch types parse it as an SPO2 stream.
@@ -438,91 +438,91 @@ namespace LogHandlerSpO2
                             rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_SPO2_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SQI_STREAM:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SQI_STREAM:
                         rj = ParseSensorStreamClass.Parse_SQI_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_Mode_TRIM_INTSTATUS:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPDCFG_Mode_TRIM_INTSTATUS:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_ADPDCL_INTSTATUS(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADXL_Stream:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADXL_Stream:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_ADXL_Stream(packet);
                         break;//Accelerometer data - ADXL362 sensor data
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SH_ECG_Stream:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SH_ECG_Stream:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_SH_ECG_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SH_BIOZ_Stream:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SH_BIOZ_Stream:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_SH_BIOZ_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SENSORHUB_AMA:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SENSORHUB_AMA:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSORHUB_AMA(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_ECG_STREAM:
+                    case App_Stream.RALDAREN_MAIL_ADDR_ECG_STREAM:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_ECG_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_EDA_STREAM:
+                    case App_Stream.RALDAREN_MAIL_ADDR_EDA_STREAM:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_EDA_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_AD7689:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_AD7689:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_AD7689_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SAA_SLEEP:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SH_ADT7420:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SH_ADT7420_AVERAGE:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_MAX30208_TEMP:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SH_MAX30208_AVERAGE:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SAA_SLEEP:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SH_ADT7420:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SH_ADT7420_AVERAGE:
+                    case App_Stream.RALDAREN_MAIL_ADDR_MAX30208_TEMP:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SH_MAX30208_AVERAGE:
                         rj = ParseSensorStreamClass.Parse_TEMP(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SH_AD7156:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SH_AD7156:
                         rj = ParseSensorStreamClass.Parse_AD7156(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_ALGO_PED:
+                    case App_Stream.RALDAREN_MAIL_ADDR_ALGO_PED:
                         rj = ParseSensorStreamClass.Parse_PED(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD_AGC_Stream:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADPD_AGC_Stream:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_AGC_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSORHUB_Reg_Configuration:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSORHUB_Reg_Configuration:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_SH_Reg_Configuration_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_SENSORHUB_DEBUG_INFO:
+                    case App_Stream.RALDAREN_SENSORHUB_DEBUG_INFO:
                         rj = ParseSensorStreamClass.Parse_SH_Debug_Reg_Configuration_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_STATIC_AGC_Stream:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_STATIC_AGC_Stream:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_STATIC_AGC_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SAA_BAT:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SAA_BAT:
                         rj = ParseSensorStreamClass.Parse_BAT(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADXLADPD_SYNC_t:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_ADXLADPD_SYNC_t:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_SYNC_ADPD_AXL_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_Synchronized_PPG_Stream:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_Synchronized_PPG_Stream:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_PPG_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SH_SAMPLING_ADPD4000_CFG_A:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SH_SAMPLING_ADPD4000_CFG_A:
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_DCFG(packet, "ADPD");
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SH_SAMPLING_ADPD4000_CFG_B:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SH_SAMPLING_ADPD4000_CFG_B:
                         // A first payload byte of 0x49 selects slot info. Any other value is
                         // parsed as the ADPD4X00 configuration.
                         if (packet.Payload[0] == 0x49)
@@ -531,7 +531,7 @@ namespace LogHandlerSpO2
                             rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_DCFG(packet, "ADPD4X00");
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_SH_SAMPLING_ADPD4000_CFG_C:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_SH_SAMPLING_ADPD4000_CFG_C:
                         // This static flag is set before parsing and is never cleared in this
                         // method, so it stays true for every later packet once one of this source
                         // has been seen.
@@ -539,7 +539,7 @@ namespace LogHandlerSpO2
                         rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_DCFG(packet, "ADXL");
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_DATA_PPG_Algo:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_DATA_PPG_Algo:
                         // The two checks are independent ifs. When the first payload byte matches
                         // neither the version response nor the LCFG get response, rj stays null
                         // and the packet becomes NotParsed.
@@ -553,7 +553,7 @@ namespace LogHandlerSpO2
 
                         break;//PPG data sent from MDK
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_DATA_ECG_Algo:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_DATA_ECG_Algo:
                         // As with PPG, a first byte that is neither the version response nor the
                         // LCFG read response leaves rj null.
                         if (packet.Payload[0] == ADIMAILECGAPPCMDGETALGOVENDORVERSIONRESP)
@@ -564,7 +564,7 @@ namespace LogHandlerSpO2
 
                         break;//Mutliple ECG data sent from MDK
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_DATA_MD_Algo:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_DATA_MD_Algo:
                         // Unlike PPG and ECG, every first byte other than the LCFG read response
                         // goes to the algorithm parser, so this source never falls through to
                         // NotParsed for an unexpected command byte.
@@ -575,7 +575,7 @@ namespace LogHandlerSpO2
 
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_DATA_SWO2_Algo:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_DATA_SWO2_Algo:
                         // As with MD, anything that is not an LCFG read response is parsed as SWO2
                         // algorithm output.
                         if (packet.Payload[0] == ADIMAILAPPLICATIONCOMMONCMDSTREAMREADLCFGRESP)
@@ -584,36 +584,36 @@ namespace LogHandlerSpO2
                             rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_SWO2_ALGO(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_AD5940_ImpData_I_Q:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_AD5940_ImpData_MagPhase:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_AD5940_ImpData_RealImpz_ImagImpz:
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_AD5940_ImpData_RzMagRzPhaseRealZImagZ:
+                    case App_Stream.RALDAREN_MAIL_ADDR_AD5940_ImpData_I_Q:
+                    case App_Stream.RALDAREN_MAIL_ADDR_AD5940_ImpData_MagPhase:
+                    case App_Stream.RALDAREN_MAIL_ADDR_AD5940_ImpData_RealImpz_ImagImpz:
+                    case App_Stream.RALDAREN_MAIL_ADDR_AD5940_ImpData_RzMagRzPhaseRealZImagZ:
                         // All four impedance data formats are routed to the same parser; it
                         // receives the packet with its Source, so it can tell them apart.
                         rj = ParseSensorStreamClass.Parse_REF_HR(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SUBJECT_ID:   // To retrieve Subject Id from FW
+                    case App_Stream.RALDAREN_MAIL_ADDR_SUBJECT_ID:   // To retrieve Subject Id from FW
                         rj = ParseM2M2headerClass.Parse_SUBJECT_ID(packet);
                         break;
                     /******---Wearable Algorithm Validation Datas---********/
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_PPG_HRV_RESULT_Stream:
+                    case App_Stream.RALDAREN_MAIL_ADDR_PPG_HRV_RESULT_Stream:
                     rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_PPG_APP_HRV_Info(packet);
                     break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_MD_Stream:
+                    case App_Stream.RALDAREN_MAIL_ADDR_MD_Stream:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_MD_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_DATA_SWO2_Stream:
+                    case App_Stream.RALDAREN_MAIL_ADDR_SENSOR_DATA_SWO2_Stream:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_SWO2_Stream(packet);
                         break;
 
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_RR_STREAM:
+                    case App_Stream.RALDAREN_MAIL_ADDR_RR_STREAM:
                         rj = ParseSensorStreamClass.Parse_RALDAREN_MAIL_ADDR_SENSOR_RR_Stream(packet);
                         break;
-                    case (int)RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_BCM_STREAM:
+                    case App_Stream.RALDAREN_MAIL_ADDR_BCM_STREAM:
                         rj = ParseSensorStreamClass.Parse_BCM_Data(packet);
                         break;
 

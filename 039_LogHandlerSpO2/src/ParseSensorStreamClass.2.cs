@@ -4,6 +4,7 @@ using MathNet.Filtering;
 using MathNet.Filtering.FIR;
 using MathNet.Filtering.IIR;
 using Newtonsoft.Json.Linq;
+using RegisterClass;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

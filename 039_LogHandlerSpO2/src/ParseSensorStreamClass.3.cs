@@ -8,10 +8,34 @@ using static LogHandlerSpO2.SerializeM2M2Packets;
 
 namespace LogHandlerSpO2
 {
-    internal partial class ParseSensorStreamClass
+    internal class ParseSensorStreamClass
     {
 
+        private const string strSlotNone = "PLOT_OFF";
+        private const string strSlotA = "SLOT_A";
+        private const string strSlotB = "SLOT_B";
+        private const string strSlotC = "SLOT_C";
+        private const string strSlotD = "SLOT_D";
+        private const string strSlotE = "SLOT_E";
+        private const string strSlotF = "SLOT_F";
+        private const string strSlotG = "SLOT_G";
+        private const string strSlotH = "SLOT_H";
+        private const string strSlotI = "SLOT_I";
+        private const string strSlotJ = "SLOT_J";
+        private const string strSlotK = "SLOT_K";
+        private const string strSlotL = "SLOT_L";
 
+        private static double OprVal;
+        private static int i = 0;
+        private static double previousTimestamp;
+        private static uint currPsticks;
+        private static uint currentAbsAdxl;
+        private static double initialTs = 0;
+        private static double ts = 0;
+        public static int Source1 = 0, Source2 = 0;
+        public static bool isSourceCheck = true;
+        public static double samplecountADPCL = 0;
+        public static string appStreamHeader = "";
         internal static JObject Parse_RALDAREN_MAIL_ADDR_SENSOR_ADPDCL_Stream(M2M2Packet packet, int source)
         {
             JObject jObject = null;

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using M2M2_COMMON;
 using System.Linq;
 using Newtonsoft.Json.Linq;
+using M2M2_TYPES_APIDS;
 
 namespace LogHandlerSpO2
 {

@@ -12,7 +12,7 @@ namespace LogHandlerSpO2
         /// number and feeds it to the packet-loss check, so that check runs on every call, whatever
         /// JSON is produced.
         /// </summary>
-        internal static JProperty SerializeRawPacket(M2M2Packet packet, Boolean is_streampacket, App_Stream app_stream = App_Stream.NONE)
+        internal static JProperty SerializeRawPacket(M2M2Packet packet, Boolean is_streampacket, App_Stream app_stream)
         {
             JProperty property = null;
             // Bytes 0 and 1 of the payload are skipped; the sequence number starts at byte 2.

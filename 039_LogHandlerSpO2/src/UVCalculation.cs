@@ -1,4 +1,5 @@
 using System;
+using Analog.Register;
 using System.Configuration;
 
 
@@ -32,6 +33,7 @@ namespace LogHandlerSpO2
 
         /**************************************************************/
 
+        private readonly Analog.Register.RegisterClass m_rc = RegisterClass.ADPDRegInstance;
 
 
         /// <summary>

@@ -56,6 +56,17 @@ namespace VSMTool.Tests
             return Packet(0xC500, 0xC501, p.ToArray());
         }
 
+        /// <summary>Participant record (0xC501, key 0xC0FF): a 16-byte ASCII id, then the date-time.</summary>
+        static byte[] Participant(string id, DateTime t)
+        {
+            var p = new List<byte> { 0, 0, 0xFF, 0xC0 };
+            p.AddRange(System.Text.Encoding.ASCII.GetBytes(id.PadRight(16, '\0')));
+            Le(p, t.Year, 2);
+            p.AddRange(new[] { (byte)t.Month, (byte)t.Day, (byte)t.Hour, (byte)t.Minute, (byte)t.Second });
+            Le(p, (long)TimeZoneInfo.Local.GetUtcOffset(t).TotalSeconds, 4);
+            return Packet(0xC501, 0xC500, p.ToArray());
+        }
+
         /// <summary>ADXL stream (0xC202): 5 samples, the first with absolute ticks, then tick deltas.</summary>
         static byte[] Adxl(int seq, uint ticks, ushort delta, short[,] xyz)
         {
@@ -104,6 +115,7 @@ namespace VSMTool.Tests
 
         string StandardLog(string name) => WriteLog(name,
             PmDateTime(Start),
+            Participant("P01", Start),
             AdpdSum32(1, T0, 1600, Sums(0)),
             Adxl(1, T0, 320, Xyz(0)),
             AdpdSum32(2, T0 + 7 * 1600, 1600, Sums(1)),
@@ -148,6 +160,7 @@ namespace VSMTool.Tests
             var records = JsonRecords(outputfile + ".json");
             Assert.Equal("1.5.0", (string)records[0]["JSONVersion"]);
             Assert.Equal(2024, (int)records[1]["PMSystem"]["DateTimeInfo"]["year"]);
+            Assert.Equal("P01", (string)records[2]["ParticipantInfo"]["ParticipantID"]);
             var adpd = records.Where(r => r["ADPDAppStream"] != null).Select(r => (JArray)r["ADPDAppStream"]["ppg"]).ToList();
             var adxl = records.Where(r => r["ADXLAppStream"] != null).Select(r => (JArray)r["ADXLAppStream"]["accel"]).ToList();
             Assert.Equal(3, adpd.Count);
@@ -166,7 +179,7 @@ namespace VSMTool.Tests
             Assert.Equal(21, sum.Length);
             Assert.Equal(",100,50000", sum[0]);
             Assert.Equal(",1100,50206", sum[20]);
-            Assert.Equal(new[] { "Participant Information,=", "ADPD Slot A packet loss,0", "ADXL packet loss,0" }, File.ReadAllLines(Path.Combine(csvDir, "run1_Summary.csv")));
+            Assert.Equal(new[] { "Participant Information,=P01", "ADPD Slot A packet loss,0", "ADXL packet loss,0" }, File.ReadAllLines(Path.Combine(csvDir, "run1_Summary.csv")));
         }
 
         [Fact]

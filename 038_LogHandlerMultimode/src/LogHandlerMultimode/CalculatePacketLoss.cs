@@ -1,4 +1,5 @@
 using System;
+using M2M2toJSON;
 using Newtonsoft.Json.Linq;
 
 namespace LogHandlerMultimode

@@ -1,4 +1,5 @@
 using System;
+using M2M2toJSON;
 using System.Diagnostics;
 using System.Linq;
 using Newtonsoft.Json.Linq;

@@ -1,6 +1,8 @@
 #define DEBUG
 
 using System;
+using M2M2toJSON;
+using LogHandlerSpO2;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -1,4 +1,5 @@
 using System;
+using M2M2toJSON;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;

@@ -1,5 +1,4 @@
-using LogHandlerSpO2;
-using static LogHandlerSpO2.Common_Packetstructer;
+using Common_Packetstructer;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 

@@ -1,4 +1,3 @@
-using LogHandlerSpO2;
 using CsvHelper;
 using Newtonsoft.Json;
 using System;

@@ -1,4 +1,3 @@
-using LogHandlerSpO2;
 using System;
 using System.Linq;
 namespace M2M2toJSON

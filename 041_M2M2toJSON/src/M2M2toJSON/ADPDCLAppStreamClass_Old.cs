@@ -1,4 +1,3 @@
-using LogHandlerSpO2;
 using System;
 using System.Linq;
 using Newtonsoft.Json;

@@ -76,6 +76,11 @@ namespace M2M2toJSON
         public static bool isADPDAMode = false;
         public static bool isADPDBMode = false;
 
+        /// <summary>
+        /// Source of the participant (subject ID) record; LogHandlerMultimode's dispatch names it
+        /// RALDAREN_MAIL_ADDR_PC_HWHERALTBT.
+        /// </summary>
+        const int SubjectIdSource = 0xC501;
         const byte ADIMAILPPGAPPCMDGETALGOVENDORVERSIONRESP = 0x47;
         const byte ADIMAILECGAPPCMDGETALGOVENDORVERSIONRESP = 0x5F;
         const byte ADIMAILAPPLICATIONCOMMONCMDSTREAMREADLCFGRESP = 0x17;
@@ -192,6 +197,9 @@ namespace M2M2toJSON
                             break;
                         case RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SYS_PM:
                             rj = ParseM2M2headerClass.Parse_RALDAREN_MAIL_ADDR_SYS_PM(packet);
+                            break;
+                        case (RALDAREN_MAIL_ADDRESS_ENUM_t)SubjectIdSource:
+                            rj = ParseM2M2headerClass.Parse_SUBJECT_ID(packet);
                             break;
                         case RALDAREN_MAIL_ADDRESS_ENUM_t.RALDAREN_MAIL_ADDR_SENSOR_ADPD4X00:
                             // A first payload byte of 0x49 is the slot information.

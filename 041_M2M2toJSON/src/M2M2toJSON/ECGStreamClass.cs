@@ -1,4 +1,3 @@
-using LogHandlerSpO2;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -8,6 +7,7 @@ using System.ComponentModel.Composition;
 using CsvHelper;
 using MathNet.Filtering.MovingAverage;
 using MathNet.Filtering.FIR;
+using ECGAnalytics;
 namespace M2M2toJSON
 {
     public class ECGStreamClass

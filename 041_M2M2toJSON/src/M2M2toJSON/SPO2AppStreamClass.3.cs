@@ -1,4 +1,3 @@
-using LogHandlerSpO2;
 using M2M2toJSON;
 using System;
 using System.Linq;

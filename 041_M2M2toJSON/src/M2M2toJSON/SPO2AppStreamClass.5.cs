@@ -1,9 +1,10 @@
-using LogHandlerSpO2;
+using ECGSharedContracts.StreamingClasses;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
 using static M2M2toJSON.ECGAppStreamClass;
 using System.Dynamic;
+using RegisterClass;
 using MathNet.Filtering;
 using BiQuadFilter;
 

@@ -1,4 +1,3 @@
-using LogHandlerSpO2;
 using System;
 using System.Linq;
 using System.Windows;
@@ -6,7 +5,10 @@ using CsvHelper;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 
+using RegisterClass;
 
+using PMClass;
+using BiQuadFilterNameSpace;
 using System.ComponentModel.Composition;
 
 namespace M2M2toJSON

@@ -1,4 +1,3 @@
-using LogHandlerSpO2;
 using Newtonsoft.Json;
 using System;
 using System.Linq;

@@ -1,0 +1,22 @@
+namespace LogHandlerMultimode
+{
+    /// <summary>
+    /// Source addresses of the packets the multimode log dispatch parses by name.
+    /// </summary>
+    internal enum RALDAREN_MAIL_ADDR_INFO : ushort
+    {
+        RALDAREN_MAIL_ADDR_PPG_ALGO = 0xC300,
+        RALDAREN_MAIL_ADDR_PEDO_ALGO = 0xC304,
+        RALDAREN_MAIL_ADDR_SENSOR_ADXL_STREAM = 0xC202,
+        RALDAREN_MAIL_ADDR_SENSOR_PPG_STREAM = 0xC400,
+        RALDAREN_MAIL_ADDR_SENSOR_SYNC_ADPD_AXL = 0xC405,
+        RALDAREN_MAIL_ADDR_SYS_PM = 0xC500,
+        RALDAREN_MAIL_ADDR_PC_HWHERALTBT = 0xC501,
+        RALDAREN_MAIL_ADDR_SYS_PS = 0xC580,
+        RALDAREN_MAIL_ADDR_ECGLOG = 0xD300,
+        RALDAREN_MAIL_ADDR_ADPDCLWTLOG = 0xD500,
+        RALDAREN_MAIL_ADDR_STATS_OFFSET_LOG = 0xD900,
+        RALDAREN_MAIL_ADDR_Q_OFFSET_ADPDCL_LOG = 0xDD00,
+        RALDAREN_MAIL_ADDR_EFUSE_GAIN_LOG = 0xE300
+    }
+}
