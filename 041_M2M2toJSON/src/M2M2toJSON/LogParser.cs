@@ -1,3 +1,4 @@
+using LiteDB;
 using LogHandlerSpO2;
 using System;
 using System.Collections.Concurrent;
@@ -163,6 +164,37 @@ namespace M2M2toJSON
                 }
             }
             return Hashvalue;
+        }
+
+        /// <summary>
+        /// Records in LiteDB.db (collection "Logfilestatus") that a device log was downloaded
+        /// and/or uploaded; the name is stored without ".LOG", as the Get Log window looks it up.
+        /// </summary>
+        public void save_logfile_status(string p_logname, bool p_isdownloaded, bool p_isuploaded)
+        {
+            try
+            {
+                string logname = p_logname.Replace(".LOG", "");
+                using (var db = new LiteDatabase(@"LiteDB.db"))
+                {
+                    var col = db.GetCollection<LogFileStatus>("Logfilestatus");
+                    LogFileStatus status = col.FindOne(x => x.logname == logname);
+                    if (status == null)
+                    {
+                        col.Insert(new LogFileStatus { logname = logname, is_downloaded = p_isdownloaded, is_uploaded = p_isuploaded });
+                    }
+                    else
+                    {
+                        status.is_downloaded = p_isdownloaded;
+                        status.is_uploaded = p_isuploaded;
+                        col.Update(status);
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("Exception in save_logfile_status = " + e.Message);
+            }
         }
 
         private static string HashtoString(byte[] array)
