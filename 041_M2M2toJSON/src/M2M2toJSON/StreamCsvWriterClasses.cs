@@ -50,24 +50,30 @@ namespace M2M2toJSON
                 {
                     columns = rows[0].Properties().Where(p => !IsSeqno(p) && p.Value is JValue).Select(p => p.Name).ToList();
                     Info.FileCsvWrite = Common_Packetstructer.GetFileStreamObject(output_csv_path, packetName);
-                    Info.FileCsvWrite.WriteLine(Row(columns));
+                    Info.FileCsvWrite.WriteLine(Row(columns.Select(c => IsTs(c) ? "Epoch Delta TS" : c)));
                 }
                 foreach (JObject row in rows)
                 {
-                    double? ts = row.Properties().Where(p => p.Name.Equals("ts", StringComparison.OrdinalIgnoreCase)).Select(p => (double?)p.Value).FirstOrDefault();
+                    double? ts = row.Properties().Where(p => IsTs(p.Name)).Select(p => (double?)p.Value).FirstOrDefault();
                     if (ts != null)
                     {
                         if (FirstTs == null)
                             FirstTs = ts;
                         LastTs = ts;
                     }
-                    Info.FileCsvWrite.WriteLine(Row(columns.Select(c => row[c] == null ? "" : row[c].ToString())));
+                    // Timestamps are written as ms from the log start, as in the other stream files.
+                    Info.FileCsvWrite.WriteLine(Row(columns.Select(c => row[c] == null ? "" : IsTs(c) ? ParseM2M2headerClass.GetEpochDeltaTime((double?)row[c]).ToString() : row[c].ToString())));
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine("**** Exception occurred in Parse " + packetName + " ****" + ex.Message);
             }
+        }
+
+        static bool IsTs(string name)
+        {
+            return name.Equals("ts", StringComparison.OrdinalIgnoreCase);
         }
 
         static bool IsSeqno(JProperty p)
@@ -113,8 +119,8 @@ namespace M2M2toJSON
     }
 
     /// <summary>
-    /// PPG adds the UTC start and end of the recording (first and last sample timestamp, in ms
-    /// since the epoch) and its duration for the summary.
+    /// PPG adds the UTC start and end of the recording (first and last sample timestamp; the log's
+    /// timestamps are ms since 2000-01-01 UTC) and its duration for the summary.
     /// </summary>
     public class PPGAppStreamClass : StreamCsvWriter
     {
@@ -128,7 +134,7 @@ namespace M2M2toJSON
 
         static string UtcText(double? ts)
         {
-            return ts == null ? "" : DateTimeOffset.FromUnixTimeMilliseconds((long)ts).UtcDateTime.ToString("dd-MMM-yy HH:mm:ss.fff");
+            return ts == null ? "" : DateTimeOffset.FromUnixTimeMilliseconds((long)(ts + ParseM2M2headerClass.epochTS)).UtcDateTime.ToString("dd-MMM-yy HH:mm:ss.fff");
         }
     }
 
