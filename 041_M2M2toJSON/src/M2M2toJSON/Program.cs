@@ -1,10 +1,10 @@
+using LogHandlerSpO2;
 using CsvHelper;
 using CsvHelper.Configuration;
 using MathNet.Filtering.IIR;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using static M2M2toJSON.Program;
 
 namespace M2M2toJSON
 {
@@ -13,7 +13,7 @@ namespace M2M2toJSON
     /// channel, every one tracking its own previous sequence number, previous timestamp and
     /// lost-packet count.
     /// </summary>
-    public class SPO2AppStreamClass
+    public partial class SPO2AppStreamClass
     {
         /// <summary>
         /// Timestamp gap between the current and previous sample of slot A, channel 1; the entries

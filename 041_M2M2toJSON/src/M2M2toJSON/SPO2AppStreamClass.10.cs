@@ -1,11 +1,10 @@
+using LogHandlerSpO2;
 using System;
 using System.Linq;
 using Newtonsoft.Json;
 using System.Numerics;
 using CsvHelper;
-using DataHubDBContext;
 using System.ComponentModel.Composition.Hosting;
-using RegistersClassDLL;
 using System.Xml.Serialization;
 
 #region M2M2toJSONConvertion

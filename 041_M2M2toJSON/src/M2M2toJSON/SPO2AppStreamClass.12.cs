@@ -1,7 +1,7 @@
+using LogHandlerSpO2;
 using System;
 using System.Linq;
 using System.ComponentModel.Composition;
-using MEF_RegisterClass;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 

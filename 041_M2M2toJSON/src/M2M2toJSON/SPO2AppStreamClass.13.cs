@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 using System;
 using Newtonsoft.Json;
 using System.Linq;

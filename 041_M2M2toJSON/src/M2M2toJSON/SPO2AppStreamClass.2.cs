@@ -1,12 +1,11 @@
+using LogHandlerSpO2;
 using System;
 using System.Linq;
 using Newtonsoft.Json;
-using CommonLog;
-using ERRORLOGENUM;
 
 namespace M2M2toJSON
 {
-    using static Common_Packetstructer;
+    using static LogHandlerSpO2.Common_Packetstructer;
 
     /// <summary>
     /// Class "SPO2AppStreamClass" is used to convert the SPO2 app stream JSON data into a csv file

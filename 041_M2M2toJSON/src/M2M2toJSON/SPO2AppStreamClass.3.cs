@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 using M2M2toJSON;
 using System;
 using System.Linq;

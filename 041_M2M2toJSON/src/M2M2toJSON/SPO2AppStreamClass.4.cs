@@ -1,8 +1,8 @@
+using LogHandlerSpO2;
 using System;
 using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using BiQuadfilter;
 
 namespace M2M2toJSON
 {

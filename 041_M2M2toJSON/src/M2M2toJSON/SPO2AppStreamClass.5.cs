@@ -1,10 +1,9 @@
-using ECGSharedContracts.StreamingClasses;
+using LogHandlerSpO2;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
 using static M2M2toJSON.ECGAppStreamClass;
 using System.Dynamic;
-using RegisterClass;
 using MathNet.Filtering;
 using BiQuadFilter;
 

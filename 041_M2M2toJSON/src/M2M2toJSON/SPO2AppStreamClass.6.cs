@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 using System;
 using System.Linq;
 using System.Windows;
@@ -5,10 +6,7 @@ using CsvHelper;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 
-using RegisterClass;
 
-using PMClass;
-using BiQuadFilterNameSpace;
 using System.ComponentModel.Composition;
 
 namespace M2M2toJSON

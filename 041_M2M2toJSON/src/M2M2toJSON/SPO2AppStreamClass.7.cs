@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 using Newtonsoft.Json;
 using System;
 using System.Linq;

@@ -1,3 +1,4 @@
+using LogHandlerSpO2;
 using System;
 using System.Linq;
 using System.Xml.Serialization;

@@ -1,7 +1,7 @@
+using LogHandlerSpO2;
 using System.ComponentModel.Composition;
 using CsvHelper;
 using MathNet.Filtering;
-using RegisterClass;
 using Newtonsoft.Json;
 
 namespace M2M2toJSON
