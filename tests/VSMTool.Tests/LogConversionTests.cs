@@ -97,6 +97,21 @@ namespace VSMTool.Tests
             return Packet(0xC201, 0xC700, p.ToArray());
         }
 
+        /// <summary>ADPD slot B, four channels of 16 bit (0xC201, type 8): 4 samples.</summary>
+        static byte[] AdpdB4Ch16(int seq, uint ticks, ushort delta, int[,] ch)
+        {
+            var p = new List<byte> { 0, 0 };
+            Le(p, seq, 2);
+            p.Add(8);
+            Le(p, ticks, 4);
+            for (int s = 0; s < 4; s++)
+            {
+                if (s > 0) Le(p, delta, 2);
+                for (int c = 0; c < 4; c++) Le(p, ch[s, c], 2);
+            }
+            return Packet(0xC201, 0xC700, p.ToArray());
+        }
+
         static short[,] Xyz(int k)
         {
             var xyz = new short[5, 3];
@@ -268,6 +283,32 @@ namespace VSMTool.Tests
             double midnight = (Start.Date - new DateTime(2000, 1, 1)).TotalMilliseconds - TimeZoneInfo.Local.GetUtcOffset(Start).TotalMilliseconds;
             Assert.Equal(midnight + T0 / 32.0, (double)accel[1]["ts"]);
             Assert.Equal(midnight + T0 / 32.0 + 40, (double)accel[5]["ts"]);
+        }
+
+        [Fact]
+        public void AdpdFourChannelPackets_GiveOneColumnPerChannel()
+        {
+            var ch = new int[4, 4];
+            for (int smp = 0; smp < 4; smp++)
+                for (int c = 0; c < 4; c++)
+                    ch[smp, c] = 1000 * (c + 1) + smp;
+            string log = WriteLog("b4.m2m2", PmDateTime(Start), AdpdB4Ch16(1, T0, 800, ch), AdpdB4Ch16(2, T0 + 4 * 800, 800, ch));
+
+            Assert.Equal(0, ConvertToJson(log, out string outputfile));
+            var records = JsonRecords(outputfile + ".json").Where(r => r["ADPDAppStream"] != null).ToList();
+            Assert.Equal(2, records.Count);
+            Assert.Equal("RALDAREN_MAIL_SENSOR_RAW_DATA_ADPD_B_4CH_16b", (string)records[0]["ADPDAppStream"]["Info"]);
+            var second = records[0]["ADPDAppStream"]["ppg"][2];
+            Assert.Equal(new[] { 1001, 2001, 3001, 4001 }, new[] { (int)second["adpdch1"], (int)second["adpdch2"], (int)second["adpdch3"], (int)second["adpdch4"] });
+
+            Assert.True(ConvertToCsv(outputfile + ".json"));
+            string csvDir = Path.Combine(Path.GetDirectoryName(outputfile), "CSV");
+            string[] rows = CsvRows(Path.Combine(csvDir, "b4_ADPDAppStream_slotB_4CH.csv"), ",Epoch Delta TS,Adpdch1,Adpdch2,Adpdch3,Adpdch4");
+            Assert.Equal(8, rows.Length);
+            Assert.Equal(",125,1001,2001,3001,4001", rows[1]);
+            Assert.Equal(",275,1003,2003,3003,4003", rows[7]);
+            Assert.Contains("ADPD Slot B packet loss,0", File.ReadAllLines(Path.Combine(csvDir, "b4_Summary.csv")));
+            Assert.False(File.Exists(Path.Combine(csvDir, "b4_ADPDAppStream_slotA_SUM.csv")));
         }
 
         [Fact]
