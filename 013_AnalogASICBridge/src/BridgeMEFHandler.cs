@@ -110,7 +110,7 @@ namespace Analog.ASICBridge
             // Load the plugins from the assembly folder
             var catalog = new AggregateCatalog();
             var path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            path += m_plugins;
+            path = Path.Combine(path, m_plugins);
             if (Directory.Exists(path))
             {
                 using (var directoryCatalog = new SafeDirectoryCatalog(path))

@@ -1384,6 +1384,7 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 Print_Command_Pkts(m2m2Packet, "REG_WRITE_RESP");
+                                                expectedEchoReceived.Set();
                                             }
                                             catch (Exception e)
                                             {
@@ -1402,6 +1403,8 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 Print_Command_Pkts(m2m2Packet, "REG_READ_RESP");
+                                                registerDataQueue.Enqueue(m2m2Packet);
+                                                expectedEchoReceived.Set();
 
                                                 dispatchToSDK(m2m2Packet);
                                         }

@@ -148,8 +148,9 @@ namespace Analog.NetworkTransferClass
 
         /// <summary>
         /// Reads the firmware version of the PM (m_PM_PS_REQ 0x00) or the PS (0x80). The reply
-        /// (command 0x01) holds major, minor and patch (16 bit each, little-endian) at 10, then a
-        /// 20-byte version string (Watch_name) and an 80-byte vendor string (String_name).
+        /// (command 0x01, a 66-byte frame as the log converter knows it) holds major, minor and
+        /// patch (16 bit each, little-endian) at 10, then a 10-byte name (Watch_name, e.g. "-HC")
+        /// and a 40-byte build string (String_name).
         /// Without a reply the numbers stay as they were (the window shows "0.0.0").
         /// </summary>
         public bool FirmwareStatus(ref long Major, ref long Minor, ref long Patch, ref string String_name, ref string Watch_name)
@@ -179,8 +180,8 @@ namespace Analog.NetworkTransferClass
             Major = BitConverter.ToUInt16(reply, 10);
             Minor = BitConverter.ToUInt16(reply, 12);
             Patch = BitConverter.ToUInt16(reply, 14);
-            Watch_name = ReadString(reply, 16, 20);
-            String_name = ReadString(reply, 36, 80);
+            Watch_name = ReadString(reply, 16, 10);
+            String_name = ReadString(reply, 26, 40);
             return true;
         }
 
@@ -231,8 +232,9 @@ namespace Analog.NetworkTransferClass
         }
 
         /// <summary>
-        /// Asks the PM for the battery state (GET_BAT_INFO); Data_splitter stores the level of the
-        /// reply (byte 15), which getBattery returns.
+        /// Asks for the battery state (GET_BAT_INFO). The receiver takes the battery reply from the
+        /// battery charger sensor (ADP5360) and stores its level (byte 15), which getBattery
+        /// returns; so the request goes to that sensor.
         /// </summary>
         public void Bat_Info_Subscribe()
         {
@@ -241,6 +243,8 @@ namespace Analog.NetworkTransferClass
                 return;
             }
             byte[] data = m2m2_inst.m2m_PM_SYS_CMD_GET_BAT_INFO_REQ();
+            data[2] = (byte)(RALDAREN_MAIL_ADDR_SENSOR_ADP5360 >> 8);
+            data[3] = (byte)(RALDAREN_MAIL_ADDR_SENSOR_ADP5360 & 0xFF);
             expectedEchoReceived_Battery.Reset();
             Send_EncodedCmd(data, "GET BATTERY INFO");
             if (!expectedEchoReceived_Battery.WaitOne(ResponseTimeout))
@@ -327,7 +331,7 @@ namespace Analog.NetworkTransferClass
         /// <summary>
         /// Reads a 16-bit register of the sensor m2m2_cmd.ApplicationType names (READ_REG_16,
         /// reply 0x22: register count at 10, then address and value, 16 bit each, little-endian).
-        /// data receives the value high byte first.
+        /// data receives the value low byte first, as the register access reads it.
         /// </summary>
         public bool ReadRegister(byte[] regaddr, int width, out byte[] data)
         {
@@ -337,7 +341,7 @@ namespace Analog.NetworkTransferClass
                 return false;
             }
             Drain(registerDataQueue);
-            byte[] request = m2m2_inst.m2m_SENSOR_COMMON_CMD_READ_REG_16_REQ(regaddr);
+            byte[] request = AddressSensor(m2m2_inst.m2m_SENSOR_COMMON_CMD_READ_REG_16_REQ(regaddr));
             for (int tries = 0; tries < RetryCount; tries++)
             {
                 WaitHandle_Reset();
@@ -348,14 +352,10 @@ namespace Analog.NetworkTransferClass
                     if (reply != null && reply.Length >= 15)
                     {
                         ushort value = BitConverter.ToUInt16(reply, 13);
-                        if (width == 1)
+                        data[0] = (byte)value;
+                        if (width > 1)
                         {
-                            data[0] = (byte)value;
-                        }
-                        else
-                        {
-                            data[0] = (byte)(value >> 8);
-                            data[1] = (byte)value;
+                            data[1] = (byte)(value >> 8);
                         }
                         return true;
                     }
@@ -377,7 +377,7 @@ namespace Analog.NetworkTransferClass
                 {
                     return false;
                 }
-                data[address] = (value[0] << 8) | value[1];
+                data[address] = value[0] | (value[1] << 8);
             }
             return true;
         }
@@ -390,7 +390,22 @@ namespace Analog.NetworkTransferClass
                 return false;
             }
             byte[] regvalue = width >= 2 ? value : new byte[] { 0, value[0] };
-            return SendAndWait(m2m2_inst.m2m_SENSOR_COMMON_CMD_WRITE_REG_16_REQ(regaddr, regvalue), "REG WRITE");
+            return SendAndWait(AddressSensor(m2m2_inst.m2m_SENSOR_COMMON_CMD_WRITE_REG_16_REQ(regaddr, regvalue)), "REG WRITE");
+        }
+
+        /// <summary>
+        /// The register builders address only the ADPD and ADXL applications and leave the header
+        /// empty for the others (the driver's chip-ID read runs as GESTURE or STANDALONE): such a
+        /// request goes to the ADPD sensor.
+        /// </summary>
+        byte[] AddressSensor(byte[] request)
+        {
+            if (request[0] == 0 && request[1] == 0 && request[2] == 0 && request[3] == 0)
+            {
+                byte[] header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, (ushort)request.Length, 0);
+                Array.Copy(header, request, header.Length);
+            }
+            return request;
         }
 
         /// <summary>

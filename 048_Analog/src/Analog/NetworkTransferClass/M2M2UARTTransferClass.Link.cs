@@ -89,19 +89,15 @@ namespace Analog.NetworkTransferClass
             is_not_responding = false;
             is_turnedoff = false;
             receiveThread = new Thread(ReceiveBytes) { IsBackground = true, Name = "M2M2 receive" };
+            splitterThread = new Thread(Data_splitter) { IsBackground = true, Name = "M2M2 Data_splitter" };
             receiveThread.Start();
-            // Data_splitter ends only after a whole frame once EQ_Enabled is false; a splitter
-            // still waiting from an earlier start carries on, so that one thread reads the queue.
-            if (splitterThread == null || !splitterThread.IsAlive)
-            {
-                splitterThread = new Thread(Data_splitter) { IsBackground = true, Name = "M2M2 Data_splitter" };
-                splitterThread.Start();
-            }
+            splitterThread.Start();
         }
 
         /// <summary>
-        /// Stops the receive thread. Data_splitter sees EQ_Enabled only between frames, so it ends
-        /// after the next whole frame, or is taken up again by the next start.
+        /// Stops both threads and drops the bytes not yet taken. Data_splitter waits for bytes
+        /// without looking at EQ_Enabled, so it is aborted: a frame it had begun is dropped, and
+        /// the next start begins with an empty frame.
         /// </summary>
         public void EQ_Thread_stop()
         {
@@ -110,6 +106,16 @@ namespace Analog.NetworkTransferClass
             {
                 receiveThread.Join(500);
                 receiveThread = null;
+            }
+            if (splitterThread != null)
+            {
+                splitterThread.Abort();
+                splitterThread.Join(500);
+                splitterThread = null;
+            }
+            byte ignored;
+            while (serialDataQueue.TryDequeue(out ignored))
+            {
             }
         }
 
@@ -251,10 +257,6 @@ namespace Analog.NetworkTransferClass
             catch (Exception e)
             {
                 Console.WriteLine("Exception in DestroyClients = " + e.Message);
-            }
-            byte ignored;
-            while (serialDataQueue.TryDequeue(out ignored))
-            {
             }
             no_of_subscribes = 0;
         }

@@ -216,29 +216,40 @@ namespace Analog.NetworkTransferClass
         }
 
         /// <summary>
-        /// ADPD stream frame (source 0xC201): sequence number at 10, data type at 12 (slot A
-        /// 0x00-0x03, slot B 0x08-0x0B; 4CH or SUM, 16 or 32 bit), timestamp at Start_byte_ts,
-        /// samples from Start_byte to the end of the frame, little-endian. Each value is queued as
-        /// one record of its slot with the frame's timestamp.
+        /// ADPD stream frame (source 0xC201), as the log converter reads it: sequence number at 10,
+        /// data type at 12 (slot A 0x00-0x03, slot B 0x08-0x0B; 4CH or SUM, 16 or 32 bit), the
+        /// first sample's timestamp at Start_byte_ts, the first sample at Start_byte, then for each
+        /// further sample a 16-bit timestamp step and the sample; little-endian. Each channel value
+        /// is queued as one record of its slot with its sample's timestamp.
         /// </summary>
         void parseADPDPacket(byte[] packet)
         {
             byte type = packet[12];
             double timestamp = ReadUInt32LE(packet, Start_byte_ts);
-            bool is32 = (type & 0x01) != 0;
+            int width = (type & 0x01) != 0 ? 4 : 2;
+            int channels = (type & 0x02) != 0 ? 1 : 4;
             bool slotB = (type & 0x08) != 0;
-            int width = is32 ? 4 : 2;
-            for (int i = Start_byte; i + width <= packet.Length; i += width)
+            int i = Start_byte;
+            while (i + width * channels <= packet.Length)
             {
-                double value = is32 ? ReadUInt32LE(packet, i) : (ushort)ReadInt16LE(packet, i);
-                if (slotB)
+                for (int ch = 0; ch < channels; ch++, i += width)
                 {
-                    ADPD_QueueSlotB?.Enqueue(new DataPacketClass.ADPDDataSlotB { ADPD_DATA_B = value, slotBTimestamp = timestamp });
+                    double value = width == 4 ? ReadUInt32LE(packet, i) : (ushort)ReadInt16LE(packet, i);
+                    if (slotB)
+                    {
+                        ADPD_QueueSlotB?.Enqueue(new DataPacketClass.ADPDDataSlotB { ADPD_DATA_B = value, slotBTimestamp = timestamp });
+                    }
+                    else
+                    {
+                        ADPD_QueueSlotA?.Enqueue(new DataPacketClass.ADPDDataSlotA { ADPD_DATA_A = value, slotATimestamp = timestamp });
+                    }
                 }
-                else
+                if (i + 2 > packet.Length)
                 {
-                    ADPD_QueueSlotA?.Enqueue(new DataPacketClass.ADPDDataSlotA { ADPD_DATA_A = value, slotATimestamp = timestamp });
+                    break;
                 }
+                timestamp += (ushort)ReadInt16LE(packet, i);
+                i += 2;
             }
         }
 
