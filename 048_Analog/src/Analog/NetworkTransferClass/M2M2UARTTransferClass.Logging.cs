@@ -60,6 +60,10 @@ namespace Analog.NetworkTransferClass
         public bool is_subscribe_battery_low = false;
         public bool is_sub_lowbattery_alert_shown = false;
         public bool is_fs_lowbattery_alert_shown = false;
+        /// <summary>Pedometer window state the main window and the window share.</summary>
+        public bool is_pedo_opened = false;
+        public bool is_pedometer_close = false;
+        public bool IsADXLStopped = false;
 
         /// <summary>Waits of the file-system requests (ms).</summary>
         public const int WaitTime_FS = 5000;
