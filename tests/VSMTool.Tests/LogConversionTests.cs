@@ -56,6 +56,17 @@ namespace VSMTool.Tests
             return Packet(0xC500, 0xC501, p.ToArray());
         }
 
+        /// <summary>Participant record (0xC501, key 0xC0FF): a 16-byte ASCII id, then the date-time.</summary>
+        static byte[] Participant(string id, DateTime t)
+        {
+            var p = new List<byte> { 0, 0, 0xFF, 0xC0 };
+            p.AddRange(System.Text.Encoding.ASCII.GetBytes(id.PadRight(16, '\0')));
+            Le(p, t.Year, 2);
+            p.AddRange(new[] { (byte)t.Month, (byte)t.Day, (byte)t.Hour, (byte)t.Minute, (byte)t.Second });
+            Le(p, (long)TimeZoneInfo.Local.GetUtcOffset(t).TotalSeconds, 4);
+            return Packet(0xC501, 0xC500, p.ToArray());
+        }
+
         /// <summary>ADXL stream (0xC202): 5 samples, the first with absolute ticks, then tick deltas.</summary>
         static byte[] Adxl(int seq, uint ticks, ushort delta, short[,] xyz)
         {
@@ -86,6 +97,21 @@ namespace VSMTool.Tests
             return Packet(0xC201, 0xC700, p.ToArray());
         }
 
+        /// <summary>ADPD slot B, four channels of 16 bit (0xC201, type 8): 4 samples.</summary>
+        static byte[] AdpdB4Ch16(int seq, uint ticks, ushort delta, int[,] ch)
+        {
+            var p = new List<byte> { 0, 0 };
+            Le(p, seq, 2);
+            p.Add(8);
+            Le(p, ticks, 4);
+            for (int s = 0; s < 4; s++)
+            {
+                if (s > 0) Le(p, delta, 2);
+                for (int c = 0; c < 4; c++) Le(p, ch[s, c], 2);
+            }
+            return Packet(0xC201, 0xC700, p.ToArray());
+        }
+
         static short[,] Xyz(int k)
         {
             var xyz = new short[5, 3];
@@ -104,6 +130,7 @@ namespace VSMTool.Tests
 
         string StandardLog(string name) => WriteLog(name,
             PmDateTime(Start),
+            Participant("P01", Start),
             AdpdSum32(1, T0, 1600, Sums(0)),
             Adxl(1, T0, 320, Xyz(0)),
             AdpdSum32(2, T0 + 7 * 1600, 1600, Sums(1)),
@@ -148,6 +175,7 @@ namespace VSMTool.Tests
             var records = JsonRecords(outputfile + ".json");
             Assert.Equal("1.5.0", (string)records[0]["JSONVersion"]);
             Assert.Equal(2024, (int)records[1]["PMSystem"]["DateTimeInfo"]["year"]);
+            Assert.Equal("P01", (string)records[2]["ParticipantInfo"]["ParticipantID"]);
             var adpd = records.Where(r => r["ADPDAppStream"] != null).Select(r => (JArray)r["ADPDAppStream"]["ppg"]).ToList();
             var adxl = records.Where(r => r["ADXLAppStream"] != null).Select(r => (JArray)r["ADXLAppStream"]["accel"]).ToList();
             Assert.Equal(3, adpd.Count);
@@ -166,7 +194,7 @@ namespace VSMTool.Tests
             Assert.Equal(21, sum.Length);
             Assert.Equal(",100,50000", sum[0]);
             Assert.Equal(",1100,50206", sum[20]);
-            Assert.Equal(new[] { "Participant Information,=", "ADPD Slot A packet loss,0", "ADXL packet loss,0" }, File.ReadAllLines(Path.Combine(csvDir, "run1_Summary.csv")));
+            Assert.Equal(new[] { "Participant Information,=P01", "ADPD Slot A packet loss,0", "ADXL packet loss,0" }, File.ReadAllLines(Path.Combine(csvDir, "run1_Summary.csv")));
         }
 
         [Fact]
@@ -255,6 +283,32 @@ namespace VSMTool.Tests
             double midnight = (Start.Date - new DateTime(2000, 1, 1)).TotalMilliseconds - TimeZoneInfo.Local.GetUtcOffset(Start).TotalMilliseconds;
             Assert.Equal(midnight + T0 / 32.0, (double)accel[1]["ts"]);
             Assert.Equal(midnight + T0 / 32.0 + 40, (double)accel[5]["ts"]);
+        }
+
+        [Fact]
+        public void AdpdFourChannelPackets_GiveOneColumnPerChannel()
+        {
+            var ch = new int[4, 4];
+            for (int smp = 0; smp < 4; smp++)
+                for (int c = 0; c < 4; c++)
+                    ch[smp, c] = 1000 * (c + 1) + smp;
+            string log = WriteLog("b4.m2m2", PmDateTime(Start), AdpdB4Ch16(1, T0, 800, ch), AdpdB4Ch16(2, T0 + 4 * 800, 800, ch));
+
+            Assert.Equal(0, ConvertToJson(log, out string outputfile));
+            var records = JsonRecords(outputfile + ".json").Where(r => r["ADPDAppStream"] != null).ToList();
+            Assert.Equal(2, records.Count);
+            Assert.Equal("RALDAREN_MAIL_SENSOR_RAW_DATA_ADPD_B_4CH_16b", (string)records[0]["ADPDAppStream"]["Info"]);
+            var second = records[0]["ADPDAppStream"]["ppg"][2];
+            Assert.Equal(new[] { 1001, 2001, 3001, 4001 }, new[] { (int)second["adpdch1"], (int)second["adpdch2"], (int)second["adpdch3"], (int)second["adpdch4"] });
+
+            Assert.True(ConvertToCsv(outputfile + ".json"));
+            string csvDir = Path.Combine(Path.GetDirectoryName(outputfile), "CSV");
+            string[] rows = CsvRows(Path.Combine(csvDir, "b4_ADPDAppStream_slotB_4CH.csv"), ",Epoch Delta TS,Adpdch1,Adpdch2,Adpdch3,Adpdch4");
+            Assert.Equal(8, rows.Length);
+            Assert.Equal(",125,1001,2001,3001,4001", rows[1]);
+            Assert.Equal(",275,1003,2003,3003,4003", rows[7]);
+            Assert.Contains("ADPD Slot B packet loss,0", File.ReadAllLines(Path.Combine(csvDir, "b4_Summary.csv")));
+            Assert.False(File.Exists(Path.Combine(csvDir, "b4_ADPDAppStream_slotA_SUM.csv")));
         }
 
         [Fact]
