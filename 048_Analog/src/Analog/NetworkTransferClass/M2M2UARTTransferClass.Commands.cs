@@ -86,6 +86,16 @@ namespace Analog.NetworkTransferClass
             }
         }
 
+        /// <summary>
+        /// Reconnects on the recorded port (Connect.connectedComport): the next bridge connect
+        /// opens no dialog, the window reopens the port (Port_reconnect) and clears connectshow when
+        /// it disconnects.
+        /// </summary>
+        public void connectdialog()
+        {
+            connectshow = true;
+        }
+
         /// <summary>Sets the board's date and time to the PC's (PM SET_DATE_TIME).</summary>
         public void Set_DateTime()
         {
@@ -204,6 +214,13 @@ namespace Analog.NetworkTransferClass
         /// </summary>
         public bool PS_BoardInfo(ref int HW_ID, ref int BOM_ID, ref int BATCH, ref string MAC_ID)
         {
+            int CHIP_ID = 0;
+            return PS_BoardInfo(ref HW_ID, ref BOM_ID, ref BATCH, ref CHIP_ID, ref MAC_ID);
+        }
+
+        /// <summary>The board information with the device id (32 bit at 18) as CHIP_ID.</summary>
+        public bool PS_BoardInfo(ref int HW_ID, ref int BOM_ID, ref int BATCH, ref int CHIP_ID, ref string MAC_ID)
+        {
             if (is_not_responding)
             {
                 return false;
@@ -225,6 +242,7 @@ namespace Analog.NetworkTransferClass
                 mac.Append(reply[i].ToString("X2"));
             }
             MAC_ID = mac.ToString();
+            CHIP_ID = (int)BitConverter.ToUInt32(reply, 18);
             HW_ID = BitConverter.ToUInt16(reply, 26);
             BOM_ID = BitConverter.ToUInt16(reply, 28);
             BATCH = reply[30];
