@@ -13,7 +13,7 @@ using System.Collections;
 
 namespace Analog.DriverClasses
 {
-    public class DriverClass
+    public partial class DriverClass
     {
         private readonly M2M2UARTTransferClass uarttransferclass;
         public double SAMP_FREQUENCY;
