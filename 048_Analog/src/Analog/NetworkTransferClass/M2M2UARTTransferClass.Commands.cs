@@ -427,28 +427,39 @@ namespace Analog.NetworkTransferClass
         }
 
         /// <summary>
-        /// Reads the board EEPROM at the given address (EEPROM_READ, reply queued in
-        /// eepromDataQueue); the reply's payload from byte 10 is copied to rsp_buf.
+        /// Reads the board EEPROM (EEPROM_R, reply 0x6B queued in eepromDataQueue): readlength[0] is
+        /// the number of bytes; the reply holds that count at 10 and the bytes from 11, which are
+        /// copied to rsp_buf.
         /// </summary>
-        public bool EEPROM_read(byte[] address, ref byte[] rsp_buf)
+        public bool EEPROM_read(byte[] readlength, ref byte[] rsp_buf)
         {
             if (is_not_responding)
             {
                 return false;
             }
             Drain(eepromDataQueue);
-            m2m2_cmd.EEPROM_readlength = (byte)rsp_buf.Length;
-            if (!SendAndWait(m2m2_inst.m2m2_PM_SYS_COMMAND_EEPROM_READ_REQ(address), "EEPROM READ"))
+            if (!SendAndWait(m2m2_inst.m2m2_PM_SYS_COMMAND_EEPROM_READ_REQ(readlength), "EEPROM READ"))
             {
                 return false;
             }
             byte[] reply;
-            if (!eepromDataQueue.TryDequeue(out reply))
+            if (!eepromDataQueue.TryDequeue(out reply) || reply.Length < 11)
             {
                 return false;
             }
-            Array.Copy(reply, 10, rsp_buf, 0, Math.Min(rsp_buf.Length, reply.Length - 10));
+            Array.Copy(reply, 11, rsp_buf, 0, Math.Min(rsp_buf.Length, reply.Length - 11));
             return true;
+        }
+
+        /// <summary>Writes writevalue to the board EEPROM (EEPROM_W, reply 0x69); writelength[0] is the byte count.</summary>
+        public bool EEPROM_write(byte[] writelength, byte[] writevalue)
+        {
+            if (is_not_responding)
+            {
+                return false;
+            }
+            Drain(eepromDataQueue);
+            return SendAndWait(m2m2_inst.m2m2_PM_SYS_COMMAND_EEPROM_WRITE_REQ(writelength, writevalue), "EEPROM WRITE");
         }
     }
 }
