@@ -4,36 +4,37 @@ namespace Analog.Generic
 {
     /// <summary>
     /// One decoded sample set handed from the transport queues to the driver and the views. The
-    /// arrays hold one value per channel or axis; the nested structs are the records the
-    /// transport queues per stream.
+    /// arrays are sized as the driver fills them (Coolidge and SpO2 data: 12 slots of 6 values,
+    /// their timestamps one per slot; PPG debug blocks of 16); the nested structs are the records
+    /// the transport queues per stream.
     /// </summary>
     public class DataPacketClass
     {
-        public double[] ADPDCL_DATA = new double[8];
-        public double[] ADPDCL_DATA_I = new double[8];
-        public double[] ADPDCL_INT_STATUS = new double[2];
-        public double[] ADPDCL_TS = new double[8];
-        public double[] CoolidgeTimestamp = new double[8];
+        public double[] ADPDCL_DATA = new double[72];
+        public double[] ADPDCL_DATA_I = new double[12];
+        public double[] ADPDCL_INT_STATUS = new double[8];
+        public double[] ADPDCL_TS = new double[12];
+        public double[] CoolidgeTimestamp = new double[12];
         public double[] ADPD_DATA_A = new double[4];
         public double[] ADPD_DATA_B = new double[4];
         public double slotATimestamp;
         public double slotBTimestamp;
-        public double[] SPO2_DATA = new double[8];
-        public double[] SPO2Timestamp = new double[8];
+        public double[] SPO2_DATA = new double[72];
+        public double[] SPO2Timestamp = new double[12];
         public double[] SPO2_DEBUG_DATA = new double[16];
         public double SPO2_MOTION_DATA;
-        public double[] PPG_DEBUG_DATA = new double[64];
+        public double[] PPG_DEBUG_DATA = new double[16];
         public double[] PPG_ADXL_DATA = new double[3];
         public double PPG_ADPD_DATA;
         public double ppgADPDTimestamp;
         public double ppgADXLTimestamp;
         public double[] TEMP_DATA = new double[2];
         public double[] EDA_DATA = new double[2];
-        public double[] HRV_DATA = new double[4];
+        public double[] HRV_DATA = new double[2];
         public double[] GESTURE_DATA_A = new double[4];
         public double[] GESTURE_DATA_B = new double[4];
-        public double[] ANGLE_DATA_A = new double[3];
-        public double[] ANGLE_DATA_B = new double[3];
+        public double[] ANGLE_DATA_A = new double[4];
+        public double[] ANGLE_DATA_B = new double[4];
         public double[] MAX86178_DATA = new double[8];
         public double[] MAX86178_TS = new double[8];
         public double[] MAX86178Timestamp = new double[8];
