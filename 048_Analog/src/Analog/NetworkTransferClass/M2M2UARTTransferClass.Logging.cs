@@ -40,6 +40,27 @@ namespace Analog.NetworkTransferClass
         /// <summary>The view's CSV writers, run after a log was converted to JSON.</summary>
         public Action csv_Adpd;
         public Action csv_Adpdcl;
+
+        public delegate void AdpdCsvDelegate();
+        public delegate void AdpdCLCsvDelegate();
+        public delegate void AdxlCsvDelegate(string view);
+
+        /// <summary>The main window's ADPD CSV writer: the one the logging handlers run (csv_Adpd).</summary>
+        public AdpdCsvDelegate csv_AdpdDelValue
+        {
+            get { return csv_Adpd == null ? null : new AdpdCsvDelegate(csv_Adpd); }
+            set { csv_Adpd = value == null ? null : new Action(value); }
+        }
+
+        /// <summary>The main window's ADPDCL CSV writer: the one the multi-view handler runs (csv_Adpdcl).</summary>
+        public AdpdCLCsvDelegate csv_AdpdclDelValue
+        {
+            get { return csv_Adpdcl == null ? null : new AdpdCLCsvDelegate(csv_Adpdcl); }
+            set { csv_Adpdcl = value == null ? null : new Action(value); }
+        }
+
+        /// <summary>The main window's handler that sets a view's CSV controls.</summary>
+        public AdxlCsvDelegate csv_AdxlDelValue;
         #endregion
 
         #region Board file system

@@ -20,6 +20,13 @@ namespace Analog.NetworkTransferClass
             PM_SYS_COMMAND_DCB_CONFIG_DELETE_RESP = 0x9C
         }
 
+        /// <summary>The two slots of the ADPD (ADPD108x) stream.</summary>
+        public enum ADPDSLOT
+        {
+            SLOTA,
+            SLOTB
+        }
+
         /// <summary>Command byte values of the file-system replies.</summary>
         public enum FS_APP_COMMAND : byte
         {
