@@ -107,5 +107,33 @@ namespace VSMTool.Tests
             }
             Assert.Equal(packet, decoded.ToArray());
         }
+
+        [Fact]
+        public void AdxlStreamFrame_AxesAreSignExtended14Bit()
+        {
+            // 0xC202 stream data frame (command 0x27): seq, type, timestamp 1000, (x, y, z) = (-5, 300, 1000),
+            // step 640, (-2048, 0, 1); axes as 14-bit values.
+            byte[] frame = { 0xC2, 0x02, 0xC7, 0x03, 0x00, 0x1F, 0x00, 0x00, 0x27, 0x00, 0x01, 0x00, 0x00,
+                0xE8, 0x03, 0x00, 0x00, 0xFB, 0x3F, 0x2C, 0x01, 0xE8, 0x03, 0x80, 0x02, 0x00, 0x38, 0x00, 0x00, 0x01, 0x00 };
+            while (uart.ADXL_DataQueue.TryDequeue(out _)) { }
+            M2M2UARTTransferClass.no_of_subscribes = 1;
+            try
+            {
+                Feed(frame);
+                for (int i = 0; i < 40 && uart.ADXL_DataQueue.Count < 2; i++)
+                {
+                    Thread.Sleep(25);
+                }
+            }
+            finally
+            {
+                M2M2UARTTransferClass.no_of_subscribes = 0;
+            }
+            var samples = uart.ADXL_DataQueue.ToArray();
+            Assert.Equal(2, samples.Length);
+            Assert.Equal(new short[] { -5, 300, 1000 }, new[] { samples[0].xData, samples[0].yData, samples[0].zData });
+            Assert.Equal(new short[] { -2048, 0, 1 }, new[] { samples[1].xData, samples[1].yData, samples[1].zData });
+            Assert.Equal(1640, samples[1].timeStamp);
+        }
     }
 }

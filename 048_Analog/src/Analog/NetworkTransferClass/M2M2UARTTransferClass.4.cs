@@ -407,6 +407,7 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 dispatchToSDK(m2m2Packet);
+                                                parseADXLPacket(m2m2Packet);
 
                                                 // The accelerometer stream uses its own UDP enable
                                                 // flag, together with is_UDPSendM2M2.

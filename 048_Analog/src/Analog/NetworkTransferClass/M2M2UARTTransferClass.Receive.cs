@@ -261,6 +261,40 @@ namespace Analog.NetworkTransferClass
         }
 
         /// <summary>
+        /// ADXL stream frame (source 0xC202), as the log converter reads it: data type at 12, the
+        /// first sample's timestamp at Start_byte_ts, x, y, z of the first sample at Start_byte,
+        /// then for each further sample a 16-bit timestamp step and x, y, z. Each axis is a 14-bit
+        /// value (PRM_DATA_VALUE_MASK) whose sign bits PRM_SIGN_EXTENSION_MASK extend to 16 bits.
+        /// The samples go to ADXL_DataQueue, and axis by axis to ADXL_Queue (the driver's).
+        /// </summary>
+        void parseADXLPacket(byte[] packet)
+        {
+            double timestamp = ReadUInt32LE(packet, Start_byte_ts);
+            int i = Start_byte;
+            while (i + 6 <= packet.Length)
+            {
+                short[] xyz = new short[3];
+                for (int axis = 0; axis < 3; axis++, i += 2)
+                {
+                    short value = (short)(ReadInt16LE(packet, i) & PRM_DATA_VALUE_MASK);
+                    if ((value & PRM_SIGN_EXTENSION_MASK) != 0)
+                    {
+                        value = (short)(value | unchecked((short)0xC000));
+                    }
+                    xyz[axis] = value;
+                    ADXL_Queue?.Enqueue(new DataPacketClass.ADXLData { ADXL_DATA = value, adxlTimestamp = timestamp });
+                }
+                ADXL_DataQueue?.Enqueue(new ADXLStreamData(timestamp, xyz[0], xyz[1], xyz[2]));
+                if (i + 2 > packet.Length)
+                {
+                    break;
+                }
+                timestamp += (ushort)ReadInt16LE(packet, i);
+                i += 2;
+            }
+        }
+
+        /// <summary>
         /// SpO2 stream frame: timestamp at Start_byte_ts, then per sample a slot channel (byte,
         /// high nibble slot 1-12, low nibble channel 1-2) and a 32-bit value.
         /// </summary>
