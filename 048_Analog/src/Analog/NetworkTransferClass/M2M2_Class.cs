@@ -1,3 +1,4 @@
+using UART_M2M2CommandClass = Analog.NetworkTransferClass.M2M2CommandSerializer;
 using MetroFramework.Controls;
 using System;
 using System.IO;
@@ -28,7 +29,7 @@ namespace Analog.NetworkTransferClass
         /// Every builder below shares this one command object, so payload fields set on it by one
         /// call stay in place until another call overwrites them.
         /// </summary>
-        public M2M2CommandSerializer m2m2_cmd = M2M2CommandSerializer.Instance;
+        public UART_M2M2CommandClass m2m2_cmd = UART_M2M2CommandClass.Instance;
 
 
         /// <summary>
@@ -95,7 +96,7 @@ namespace Analog.NetworkTransferClass
                 // The destination is the first LED mailbox, and the source is the same app address
                 // every other builder uses.
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_LED_0, _length, _checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_LED_COMMAND_GET, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_LED_COMMAND_GET, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
 
 
                 // Hex dump of the header, for console tracing only.
@@ -111,11 +112,11 @@ namespace Analog.NetworkTransferClass
                 // The command and the three pattern fields must be set on the shared object before
                 // serialize_LedTask reads them. Moving these lines below the serialize call would
                 // send the previous values.
-                m2m2_cmd.command = (byte)M2M2CommandSerializer.RALDAREN_MAIL_LED_COMMAND_GET;
-                m2m2_cmd.priority = (byte)M2M2CommandSerializer.RALDAREN_MAIL_LED_PRIORITY_LOW;
-                m2m2_cmd.r_pattern = (byte)M2M2CommandSerializer.RALDAREN_MAIL_LED_PATTERN_MED_BLINK;
-                m2m2_cmd.g_pattern = (byte)M2M2CommandSerializer.RALDAREN_MAIL_LED_PATTERN_MED_BLINK;
-                m2m2_cmd.b_pattern = (byte)M2M2CommandSerializer.RALDAREN_MAIL_LED_PATTERN_MED_BLINK;
+                m2m2_cmd.command = (byte)UART_M2M2CommandClass.RALDAREN_MAIL_LED_COMMAND_GET;
+                m2m2_cmd.priority = (byte)UART_M2M2CommandClass.RALDAREN_MAIL_LED_PRIORITY_LOW;
+                m2m2_cmd.r_pattern = (byte)UART_M2M2CommandClass.RALDAREN_MAIL_LED_PATTERN_MED_BLINK;
+                m2m2_cmd.g_pattern = (byte)UART_M2M2CommandClass.RALDAREN_MAIL_LED_PATTERN_MED_BLINK;
+                m2m2_cmd.b_pattern = (byte)UART_M2M2CommandClass.RALDAREN_MAIL_LED_PATTERN_MED_BLINK;
 
                 // The payload reflects the fields assigned just above.
                 byte[] _payload = m2m2_cmd.serialize_LedTask();
@@ -285,7 +286,7 @@ namespace Analog.NetworkTransferClass
                 // further down uses 21.
                 length = 23;
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_FILE_SYS_COMMAND_SET_DATET_TIME_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_FILE_SYS_COMMAND_SET_DATET_TIME_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
                 // The legacy TimeZone API is used for the offset. The result follows the machine's
                 // current local zone, including daylight time.
                 TimeZone TZ = TimeZone.CurrentTimeZone;
@@ -817,7 +818,7 @@ namespace Analog.NetworkTransferClass
                 checksum = 0;
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_VERSION_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_FIRMWARE);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_VERSION_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_FIRMWARE);
                 byte[] pkt = concatbytearray(_header, _cmd_status);
 
                 if (pkt != null && pkt.Length > 0)
@@ -919,41 +920,41 @@ namespace Analog.NetworkTransferClass
                 byte[] header = new byte[8];
                 length = 66;
 
-                if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION)
+                if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION)
                 {
                     header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
                 }
 
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
 
                 {
                     header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
                 }
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION)
                 {
                     header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
                 }
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PM_APPLICATION)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PM_APPLICATION)
                 {
                     header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
                 }
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PS_APPLICATION)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PS_APPLICATION)
                 {
                     header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PS, length, checksum);
                 }
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION)
                 {
                     header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, length, checksum);
                 }
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION)
                 {
                     header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, length, checksum);
                 }
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.AD7689_APPLICATION)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.AD7689_APPLICATION)
                 {
                     header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_AD7689, length, checksum);
                 }
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PEDO_APPLICATION)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION)
                 {
                     header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PED, length, checksum);
                 }
@@ -1118,34 +1119,34 @@ namespace Analog.NetworkTransferClass
 
                 length = 13;
 
-                if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION)
+                if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION)
                 {
                     header = (byte[])m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
                 }
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
                 {
                     header = (byte[])m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
                 }
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION)
                 {
                     header = (byte[])m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
                 }
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
                 {
                     // This mode sends to a literal destination address rather than a named
                     // constant. Keep this literal the same in all the builders that use it.
                     header = (byte[])m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, 0xC305, length, checksum);
                 }
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PM_APPLICATION)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PM_APPLICATION)
                 {
                     header = (byte[])m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
                 } 
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION)
                 {
                     header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, length, checksum);
                 }
 
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION)
                 {
                     header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, length, checksum);
                 }
@@ -1186,7 +1187,7 @@ namespace Analog.NetworkTransferClass
 
                 length = 14;
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_WRITE_LCFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_WRITE_LCFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
                 byte[] _payload = m2m2_cmd.serialize_PS_ECG();
                 byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
 
@@ -1212,7 +1213,7 @@ namespace Analog.NetworkTransferClass
                 length = 14;
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_READ_LCFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_READ_LCFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
                 byte[] _payload = m2m2_cmd.serialize_PS_ECG();
                 byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
 
@@ -1239,7 +1240,7 @@ namespace Analog.NetworkTransferClass
                 length = 16;
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_WRITE_LCFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_WRITE_LCFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
                 byte[] _payload = m2m2_cmd.serialize_PS_PPG();
                 byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
 
@@ -1266,7 +1267,7 @@ namespace Analog.NetworkTransferClass
                 length = 16;
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_READ_LCFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_READ_LCFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
                 byte[] _payload = m2m2_cmd.serialize_PS_PPG();
                 byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
 
@@ -1291,7 +1292,7 @@ namespace Analog.NetworkTransferClass
             {
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_QUERY_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_QUERY_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
                 byte[] _cmd = concatbytearray(_header, _cmd_status);
 
 
@@ -1318,7 +1319,7 @@ namespace Analog.NetworkTransferClass
                 length = 31;
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_GET_STATE, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_GET_STATE, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
                 byte[] _payload = m2m2_cmd.serialize_PS_PPG();
                 byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
 
@@ -1347,7 +1348,7 @@ namespace Analog.NetworkTransferClass
                 length = 11;
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_LCFG_CMD_SET_LCFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_LCFG_CMD_SET_LCFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
 
 
                 // The caller's array is used as the payload directly, without being copied.
@@ -1374,7 +1375,7 @@ namespace Analog.NetworkTransferClass
             {
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_MSG_CMD_SET_SYNC_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_MSG_CMD_SET_SYNC_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
                 byte[] _payload = m2m2_cmd.serialize_PS_PPG();
                 byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
 
@@ -1391,7 +1392,7 @@ namespace Analog.NetworkTransferClass
             {
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_MSG_CMD_GET_SYNC_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_MSG_CMD_GET_SYNC_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
                 byte[] _payload = m2m2_cmd.serialize_PS_PPG();
                 byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
 
@@ -1420,7 +1421,7 @@ namespace Analog.NetworkTransferClass
             {
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ADPD_CMD_LOAD_CFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_ADPD_CMD_LOAD_CFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
                 byte[] _payload = m2m2_cmd.serialize_PS_SENSOR_ADPD();
                 byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
 
@@ -1447,7 +1448,7 @@ namespace Analog.NetworkTransferClass
 
                 length = 22;
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ADPD_CMD_CLOCK_CAL_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_ADPD_CMD_CLOCK_CAL_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
                 byte[] _cmd = concatbytearray(_header, _cmd_status);
                 // Anything longer than 22 throws, and the catch returns null.
                 _cmd = equalizebyte(_cmd, length);
@@ -1473,7 +1474,7 @@ namespace Analog.NetworkTransferClass
             // The placeholder is replaced on the next line, since the destination here is fixed.
             byte[] _header = new byte[8];
             _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
-            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ADPD_CMD_UPDATE_SLOT_PARAM_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_ADPD_CMD_UPDATE_SLOT_PARAM_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] _payload = m2m2_cmd.serialize_PS_SENSOR_ADPD();
             byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
 
@@ -1490,7 +1491,7 @@ namespace Analog.NetworkTransferClass
             {
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ADXL_CMD_LOAD_CFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_ADXL_CMD_LOAD_CFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
                 byte[] _payload = m2m2_cmd.serialize_PS_SENSOR_ADXL();
                 byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
 
@@ -1512,32 +1513,32 @@ namespace Analog.NetworkTransferClass
             // keep an all-zero header.
             byte[] _header = new byte[8];
 
-            if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION)
+            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, 0xC305, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PM_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PM_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, length, checksum);
             }
 
-            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_VERSION_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_VERSION_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] _cmd = concatbytearray(_header, _cmd_status);
 
 
@@ -1554,63 +1555,63 @@ namespace Analog.NetworkTransferClass
             length = 12;
 
 
-            if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION)
+            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, 0xC305, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PM_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PM_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.FILESYSTEM_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.FILESYSTEM_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.TEMPERATURE_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_TEMP, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PEDO_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PED, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.AD7689_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.AD7689_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_AD7689, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.AGC_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.AGC_APPLICATION)
             {
                 // The AGC type shares the PPG destination.
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.HRV_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.HRV_APPLICATION)
             {
                 // Only stream start maps the HRV type, so stop, subscribe and unsubscribe leave it
                 // with the zero header.
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_HRV_STREAM, length, checksum);
             }
 
-            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_START_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_START_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             // The append_zero array supplies the two trailing bytes that length 12 counts.
             byte[] _cmd = concatbytearray(_header, _cmd_status, append_zero);
             return _cmd;
@@ -1623,56 +1624,56 @@ namespace Analog.NetworkTransferClass
             byte[] _header = new byte[8];
 
             length = 12;
-            if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION)
+            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, 0xC305, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PM_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PM_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.FILESYSTEM_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.FILESYSTEM_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.TEMPERATURE_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_TEMP, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PEDO_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PED, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.AD7689_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.AD7689_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_AD7689, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.AGC_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.AGC_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
 
-            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_STOP_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_STOP_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] _cmd = concatbytearray(_header, _cmd_status, append_zero);
             return _cmd;
 
@@ -1684,36 +1685,36 @@ namespace Analog.NetworkTransferClass
         {
             byte[] _header = new byte[8];
 
-            if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION)
+            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, 0xC305, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PM_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PM_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, length, checksum);
             }
 
-            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_UNPAUSE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_UNPAUSE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] _cmd = concatbytearray(_header, _cmd_status);
 
         }
@@ -1725,36 +1726,36 @@ namespace Analog.NetworkTransferClass
             byte[] _header = new byte[8];
 
 
-            if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION)
+            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, 0xC305, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PM_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PM_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, length, checksum);
             }
 
-            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_PAUSE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_PAUSE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] _cmd = concatbytearray(_header, _cmd_status);
 
         }
@@ -1767,43 +1768,43 @@ namespace Analog.NetworkTransferClass
             byte[] _header = new byte[8];
             length = 12;
 
-            if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION)
+            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, 0xC305, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PM_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PM_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.TEMPERATURE_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_TEMP, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PEDO_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PED, length, checksum);
             }
-            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] _payload = m2m2_cmd.serialize_Other_COMMON_APPLICATION_TASK();
             byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
             return _cmd;
@@ -1818,51 +1819,51 @@ namespace Analog.NetworkTransferClass
 
             length = 12;
 
-            if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION)
+            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, 0xC305, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PM_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PM_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.FILESYSTEM_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.FILESYSTEM_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.TEMPERATURE_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_TEMP, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PEDO_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PED, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.ADP_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.ADP_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_ADP, length, checksum);
             }
-            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_UNSUBSCRIBE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_UNSUBSCRIBE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] _payload = m2m2_cmd.serialize_Other_COMMON_APPLICATION_TASK();
             byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
             return _cmd;
@@ -1876,7 +1877,7 @@ namespace Analog.NetworkTransferClass
             byte[] header = new byte[8];
             length = 12;
             header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
-            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_FS_SUBSCRIBE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_FS_SUBSCRIBE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] payload = m2m2_cmd.serialize_FileSystem(b_subjectID);
             byte[] cmd = concatbytearray(header, cmd_status, payload);
             return cmd;
@@ -1889,7 +1890,7 @@ namespace Analog.NetworkTransferClass
             byte[] header = new byte[8];
             length = 12;
             header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
-            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_FS_UNSUBSCRIBE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_FS_UNSUBSCRIBE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] payload = m2m2_cmd.serialize_FileSystem(b_subjectID);
             byte[] cmd = concatbytearray(header, cmd_status, payload);
             return cmd;
@@ -1902,7 +1903,7 @@ namespace Analog.NetworkTransferClass
             byte[] header = new byte[8];
             length = 12;
             header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
-            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_FS_SUBSCRIBE_STATUS, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_FS_SUBSCRIBE_STATUS, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] payload = m2m2_cmd.serialize_FileSystem(b_subjectID);
             byte[] cmd = concatbytearray(header, cmd_status, payload);
             return cmd;
@@ -1916,7 +1917,7 @@ namespace Analog.NetworkTransferClass
             byte[] header = new byte[8];
             length = 26;
             header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
-            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_FS_SUBJECT_ID_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_FS_SUBJECT_ID_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] payload = m2m2_cmd.serialize_FileSystem(b_subid);
             byte[] cmd = concatbytearray(header, cmd_status, payload);
             return cmd;
@@ -1931,7 +1932,7 @@ namespace Analog.NetworkTransferClass
             byte[] header = new byte[8];
             length = 10;
             header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
-            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_NUM_OF_RESULTS_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_NUM_OF_RESULTS_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
 
             byte[] cmd = concatbytearray(header, cmd_status);
             return cmd;
@@ -1945,7 +1946,7 @@ namespace Analog.NetworkTransferClass
             byte[] header = new byte[8];
             length = 10;
             header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
-            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_PM_SYS_COMMAND_GET_LOW_TOUCH_STATUS_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_PM_SYS_COMMAND_GET_LOW_TOUCH_STATUS_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] cmd = concatbytearray(header, cmd_status);
             return cmd;
         }
@@ -1958,7 +1959,7 @@ namespace Analog.NetworkTransferClass
             length = 10;
 
             header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
-            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_PM_SYS_COMMAND_LOW_TOUCH_DISABLE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_PM_SYS_COMMAND_LOW_TOUCH_DISABLE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] cmd = concatbytearray(header, cmd_status);
             return cmd;
         }
@@ -1971,7 +1972,7 @@ namespace Analog.NetworkTransferClass
             byte[] header = new byte[8];
             length = 12;
             header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
-            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_START_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_START_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] cmd = concatbytearray(header, cmd_status, append_zero);
             return cmd;
         }
@@ -1983,7 +1984,7 @@ namespace Analog.NetworkTransferClass
             byte[] header = new byte[8];
             length = 12;
             header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
-            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_STOP_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_STOP_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] cmd = concatbytearray(header, cmd_status, append_zero);
             return cmd;
 
@@ -1995,28 +1996,28 @@ namespace Analog.NetworkTransferClass
         {
             byte[] _header = new byte[8];
 
-            if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION)
+            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, 0xC305, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PM_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PM_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
             }
 
-            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_SENSORS_STATUS_QUERY_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_SENSORS_STATUS_QUERY_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] _cmd = concatbytearray(_header, _cmd_status);
         }
 
@@ -2037,15 +2038,15 @@ namespace Analog.NetworkTransferClass
             // The mask keeps the register index non-negative once it is widened to Int16.
             _address[0] = (Int16)(addr[0] & 0xFF);
 
-            if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
             }
-            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_COMMON_READ_REG_16_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_COMMON_READ_REG_16_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] _payload = m2m2_cmd.serialize_COMMON_APPLICATION_TASK(_address, _length);
             byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
 
@@ -2066,11 +2067,11 @@ namespace Analog.NetworkTransferClass
             byte[] _header = new byte[8];
             length = 15;
 
-            if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
             }
@@ -2080,7 +2081,7 @@ namespace Analog.NetworkTransferClass
             // Int16 but keep the same bit pattern.
             _regvalue[0] = (Int16)((regvalue[1] & 0xFF) | ((regvalue[0] << 8) & 0xFF00));
 
-            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_COMMON_WRITE_REG_16_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_COMMON_WRITE_REG_16_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] _payload = m2m2_cmd.serialize_COMMON_APPLICATION_TASK(_address, _regvalue);
             byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
             {
@@ -2109,7 +2110,7 @@ namespace Analog.NetworkTransferClass
             {
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_DROID, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_EDA_CMD_WRITE_LCFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_EDA_CMD_WRITE_LCFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
                 byte[] _payload = m2m2_cmd.Serialize_PS_SENSOR_EDA();
                 byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
 
@@ -2132,7 +2133,7 @@ namespace Analog.NetworkTransferClass
             {
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_DROID, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, length, checksum);
-                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_EDA_CMD_READ_LCFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+                byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_SENSOR_EDA_CMD_READ_LCFG_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
                 byte[] _payload = m2m2_cmd.Serialize_PS_SENSOR_EDA();
                 byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
             }

@@ -1,4 +1,5 @@
 using LiteDB;
+using UART_M2M2CommandClass = Analog.NetworkTransferClass.M2M2CommandSerializer;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -13,7 +14,7 @@ namespace Analog.NetworkTransferClass
             bool status = false;
             // Each stage sets ApplicationType first, because m2m2_APPLICATION_SET_DECIMATION_REQ
             // builds its packet for the application that is currently selected.
-            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             byte[] data;
             // A single retry counter is shared by all four stages without being reset between
             // them. Retries used by an earlier stage therefore reduce what later stages get, and
@@ -46,7 +47,7 @@ namespace Analog.NetworkTransferClass
             }
             // On success, ApplicationType is left set to the last stage's application, which
             // callers will see afterwards.
-            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION;//.....adding adxl for decimation
+            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION;//.....adding adxl for decimation
             while (true)
             {
                 WaitHandle_Reset();
@@ -72,7 +73,7 @@ namespace Analog.NetworkTransferClass
                     }
                 }
             }
-            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION;// .....adding ecg for decimation
+            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION;// .....adding ecg for decimation
             while (true)
             {
                 WaitHandle_Reset();
@@ -99,7 +100,7 @@ namespace Analog.NetworkTransferClass
                 }
             }
 
-            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION;
+            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION;
             while (true)
             {
                 WaitHandle_Reset();
@@ -136,7 +137,7 @@ namespace Analog.NetworkTransferClass
             // As in set_Decimation, the ECG and ADXL stages share one retry budget of RetryCount.
             int ar = 0;
 
-            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION;// .....adding ecg for decimation
+            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION;// .....adding ecg for decimation
             while (true)
             {
                 WaitHandle_Reset();
@@ -162,7 +163,7 @@ namespace Analog.NetworkTransferClass
                     }
                 }
             }
-            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION;//.....adding adxl for decimation
+            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION;//.....adding adxl for decimation
             while (true)
             {
                 WaitHandle_Reset();
