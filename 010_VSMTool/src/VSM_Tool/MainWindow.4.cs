@@ -21,6 +21,7 @@ using Microsoft.Win32;
 using System.Management;
 using System.Linq;
 
+using UART_M2M2CommandClass = Analog.NetworkTransferClass.M2M2CommandSerializer;
 namespace VSM_Tool
 {
     public partial class MainWindow : MetroForm
@@ -563,7 +564,7 @@ namespace VSM_Tool
                 Cursor.Current = Cursors.WaitCursor;
                 // The bridge, port, EQ thread and keep-alive thread restart in the same order that
                 // the upgrade tore them down.
-                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BIO_APP;
+                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.BIO_APP;
                 toolStripStatusLabel1.Text = "Initializing...";
                 uarttransferclass.connectdialog();
                 m_rc.ConnectBridge(str);
@@ -619,7 +620,7 @@ namespace VSM_Tool
             if (Connect.Connected_comport != "")
             {
                 Cursor.Current = Cursors.WaitCursor;
-                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BIO_APP;
+                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.BIO_APP;
                 toolStripStatusLabel1.Text = "Initializing...";
                 uarttransferclass.connectdialog();
                 m_rc.ConnectBridge(str);
@@ -651,7 +652,7 @@ namespace VSM_Tool
 
                    try
                    {
-                       m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BOOTLOADER_APP;
+                       m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.BOOTLOADER_APP;
 
                        uarttransferclass.FirmwareStatus(ref Major, ref Minor, ref Patch, ref String_name, ref Watch_name);
                    }
@@ -696,7 +697,7 @@ namespace VSM_Tool
                    {
                        try
                        {
-                           m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.HRS_APP;
+                           m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.HRS_APP;
                            uarttransferclass.FirmwareStatus(ref Major, ref Minor, ref Patch, ref String_name, ref  Watch_name);
                        }
                        catch (System.Exception ex)

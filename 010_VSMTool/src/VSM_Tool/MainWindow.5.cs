@@ -11,6 +11,7 @@ using MetroFramework.Controls;
 using System.Configuration;
 using System.Management;
 using Analog.NetworkTransferClass;
+using UART_M2M2CommandClass = Analog.NetworkTransferClass.M2M2CommandSerializer;
 namespace VSM_Tool
 {
     public partial class MainWindow : MetroForm
@@ -237,14 +238,14 @@ namespace VSM_Tool
         /// </summary>
         public void Disable_Logging()
         {
-            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.DATA_LOGGER_APPLICATION;
+            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.DATA_LOGGER_APPLICATION;
 
             uarttransferclass.FS_UnSubscribe();
 
 
             if (uarttransferclass.is_LogADPDEnable == true)
             {
-                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 uarttransferclass.is_LogADPDEnable = false;
                 uarttransferclass.FS_UnSubscribe();
                 uarttransferclass.is_LogADPDEnable_Stop = true;
@@ -252,7 +253,7 @@ namespace VSM_Tool
 
             if (uarttransferclass.is_LogADXLEnable == true)
             {
-                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION;
+                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION;
                 uarttransferclass.is_LogADXLEnable = false;
                 uarttransferclass.FS_UnSubscribe();
                 uarttransferclass.is_LogADXLEnable_Stop = true;
@@ -261,40 +262,40 @@ namespace VSM_Tool
             if (uarttransferclass.is_LogPPGEnable == true)
             {
                 // PPG logging also carries the synchronized ADXL stream, so both are unsubscribed.
-                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION;
+                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION;
                 uarttransferclass.FS_UnSubscribe();
 
-                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
+                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION;
                 uarttransferclass.is_LogPPGEnable = false;
                 uarttransferclass.FS_UnSubscribe();
                 uarttransferclass.is_LogPPGEnable_Stop = true;
             }
             if (uarttransferclass.is_LogECGEnable == true)
             {
-                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION;
+                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION;
                 uarttransferclass.is_LogECGEnable = false;
                 uarttransferclass.FS_UnSubscribe();
                 uarttransferclass.is_LogECGEnable_Stop = true;
             }
             if (uarttransferclass.is_LogEDAEnable == true)
             {
-                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION;
+                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION;
                 uarttransferclass.is_LogEDAEnable = false;
                 uarttransferclass.FS_UnSubscribe();
                 uarttransferclass.is_LogEDAEnable_Stop = true;
             }
             if (uarttransferclass.is_LogAD7689Enable == true)
             {
-                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION;
+                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION;
                 uarttransferclass.is_LogECGEnable = false;
                 uarttransferclass.FS_UnSubscribe();
                 // On ADPD107 devices, the AD7689 log also covers the EDA and temperature
                 // applications.
                 if (uarttransferclass.is_ADPD107_device)
                 {
-                    m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION;
+                    m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION;
                     uarttransferclass.FS_UnSubscribe();
-                    m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
+                    m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
                     uarttransferclass.FS_UnSubscribe();
                 }
 
@@ -305,14 +306,14 @@ namespace VSM_Tool
             {
                 // Unlike the other branches, this one leaves is_LogPEDOEnable set and only raises
                 // the stop flag.
-                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PEDO_APPLICATION;
+                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION;
                 uarttransferclass.FS_UnSubscribe();
                 uarttransferclass.is_LogPEDOEnable_Stop = true;
             }
 
             if (uarttransferclass.is_LogAGCEnable == true)
             {
-                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.AGC_APPLICATION;
+                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.AGC_APPLICATION;
                 uarttransferclass.is_LogAGCEnable = false;
                 uarttransferclass.FS_UnSubscribe();
                 uarttransferclass.is_LogAGCEnable_Stop = true;
@@ -396,7 +397,7 @@ namespace VSM_Tool
                 uarttransferclass.is_save_rawdata = false;
                 stopLoggingToolStripMenuItem.Enabled = false;
                 startLoggingToolStripMenuItem.Enabled = true;
-                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 uarttransferclass.is_LogADPDEnable = false;
                 uarttransferclass.is_LogADPDEnable_Stop = true;
                 uarttransferclass.closerawdata();
@@ -485,7 +486,7 @@ namespace VSM_Tool
                     {
                         // ApplicationType must be set before FS_Subscribe, because it selects the
                         // target application of the command.
-                        m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.DATA_LOGGER_APPLICATION;
+                        m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.DATA_LOGGER_APPLICATION;
                         uarttransferclass.FS_Subscribe();
                         uarttransferclass.Start_LogFile();
                         Enable_Controls();
@@ -516,7 +517,7 @@ namespace VSM_Tool
                             }
 
                             
-                            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.DATA_LOGGER_APPLICATION;
+                            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.DATA_LOGGER_APPLICATION;
                             uarttransferclass.FS_Subscribe();
                             uarttransferclass.Start_LogFile();
                             Enable_Controls();
@@ -541,7 +542,7 @@ namespace VSM_Tool
             if (uarttransferclass.is_no_ps)
             {
                 uarttransferclass.is_save_rawdata = false;
-                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 uarttransferclass.is_LogADPDEnable = false;
                 uarttransferclass.is_LogADPDEnable_Stop = true;
                 uarttransferclass.closerawdata();
@@ -728,39 +729,39 @@ namespace VSM_Tool
                 {
                     if (item == "SENSORADPD_APPLICATION")
                     {
-                        m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                        m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     }
                     if (item == " LONG RANGE PROXIMITY")
                     {
-                        m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                        m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     }
                     if (item == "SENSORADXL_APPLICATION")
                     {
-                        m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION;
+                        m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION;
                     }
                     if (item == "SYNC_DATA_ADXL_APPLICATION")
                     {
-                        m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION;
+                        m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION;
                     }
                     if (item == "PPG_APPLICATION")
                     {
-                        m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
+                        m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION;
                     }
                     if (item == "SENSORECG_APPLICATION")
                     {
-                        m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION;
+                        m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION;
                     }
                     if (item == "SENSOREDA_APPLICATION")
                     {
-                        m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION;
+                        m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION;
                     }
                     if (item == "TEMPERATURE_APPLICATION")
                     {
-                        m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
+                        m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
                     }
                     if (item == "PEDO_APPLICATION")
                     {
-                        m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PEDO_APPLICATION;
+                        m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION;
                     }
                     // ADP and AGC entries are never stream-unsubscribed here. Other entries are
                     // unsubscribed only if they are currently subscribed.

@@ -15,6 +15,7 @@ using Analog.DriverClasses;
 using Analog.ASICBridge.UartBridge;    
 using MetroFramework.Forms;
 
+using UART_M2M2CommandClass = Analog.NetworkTransferClass.M2M2CommandSerializer;
 namespace VSM_Tool
 
 {
@@ -191,44 +192,44 @@ namespace VSM_Tool
                       if (temp == "SENSORADPD_APPLICATION")
                       {
 
-                          m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                          m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION;
 
                         
                       }
                         if (temp == "SENSORADXL_APPLICATION")
                         {
-                            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION;
+                            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION;
                         }
 
                         if (temp == "SYNC_DATA_ADXL_APPLICATION")
                         {
-                            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION;
+                            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION;
                         }
 
                         if (temp == "PPG_APPLICATION")
                         {
-                            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
+                            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION;
                            
                         }
 
                         if (temp == "SENSORECG_APPLICATION")
                         {
-                            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION;
+                            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION;
                             
                         }
                         if (temp == "SENSOREDA_APPLICATION")
                         {
-                            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION;
+                            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION;
                             
                         }
                         if (temp == "TEMPERATURE_APPLICATION")
                         {
-                            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
+                            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
                             
                         }
                         if (temp == "PEDO_APPLICATION")
                         {
-                            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PEDO_APPLICATION;
+                            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION;
                            
                         }
 
@@ -370,8 +371,8 @@ namespace VSM_Tool
             {
                 // Only the 107 handler also sets the application type to ADPD. The other DCFG
                 // handlers rely on the type already set.
-                m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
-                m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.RALDAREN_ADPD4100_DEVICE_ID;
+                m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.RALDAREN_ADPD4100_DEVICE_ID;
                 bool status  = false;
                 status = this.uarttransferclass.Load_configuration();
 
@@ -408,7 +409,7 @@ namespace VSM_Tool
             }
             else
             {
-                m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD4100_185_2C_DEV_ID;
+                m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD4100_185_2C_DEV_ID;
                 bool status  = false;
                 status =this.uarttransferclass.Load_configuration();
                 if (status == false)
@@ -444,7 +445,7 @@ namespace VSM_Tool
             else
             {
                 bool status = false;
-                m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD410D_185_1d_DEV_ID;
+                m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD410D_185_1d_DEV_ID;
                 status = this.uarttransferclass.Load_configuration();
                 if (status == false)
                 {
@@ -479,7 +480,7 @@ namespace VSM_Tool
             else
             {
                 bool status = false;
-                m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD410E_185_1E_DEV_ID;
+                m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD410E_185_1E_DEV_ID;
                 status = this.uarttransferclass.Load_configuration();
                 if (status == false)
                 {
@@ -627,7 +628,7 @@ namespace VSM_Tool
 
         private void button1_Click_1(object sender, EventArgs e)
         {
-            this.m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION; //enable adpd app
+            this.m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION; //enable adpd app
             // sensor_list is cleared before Sensor_Start, so the start begins with an empty list.
             this.uarttransferclass.sensor_list.Clear();
                 this.uarttransferclass.Sensor_Start();
@@ -652,7 +653,7 @@ namespace VSM_Tool
             Cursor.Current = Cursors.WaitCursor;
             bool status = false;
 
-            m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.RALDAREN_ADPD4100_8_DEVICE_ID;
+            m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.RALDAREN_ADPD4100_8_DEVICE_ID;
           
             status = this.uarttransferclass.Load_configuration();
             
@@ -688,7 +689,7 @@ namespace VSM_Tool
             Cursor.Current = Cursors.WaitCursor;
             bool status = false;
 
-            m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD4101_1_188_DEV_ID;
+            m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD4101_1_188_DEV_ID;
 
             status = this.uarttransferclass.Load_configuration();
 

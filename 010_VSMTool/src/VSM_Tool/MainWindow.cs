@@ -8,6 +8,7 @@ using MetroFramework.Forms;
 using MetroFramework;
 using System.Configuration;
 
+using UART_M2M2CommandClass = Analog.NetworkTransferClass.M2M2CommandSerializer;
 namespace VSM_Tool
 {
     public partial class MainWindow : MetroForm
@@ -77,7 +78,7 @@ namespace VSM_Tool
                     // also tested again by that chain.
                     if (m_driverclass.chipid == 0x516)
                     {
-                        m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD105;
+                        m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD105;
                         uarttransferclass.is_ADPD185_device = false;
                         uarttransferclass.is_Cheststrap_device = false;
                         uarttransferclass.is_ADPD107_device = false;
@@ -253,7 +254,7 @@ namespace VSM_Tool
                                 break;
                         }
 
-                        m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD108;
+                        m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD108;
                         uarttransferclass.is_Optical = true;
                         load_185_dcfg.Checked = true;
                         lbl_sensorname.Text = "OPL ADPD108 family";
@@ -263,7 +264,7 @@ namespace VSM_Tool
                     }
                     else if (m_driverclass.chipid <= 0x416)
                     {
-                        m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD105;
+                        m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD105;
                         uarttransferclass.is_ADPD185_device = false;
                         uarttransferclass.is_Cheststrap_device = false;
                         uarttransferclass.is_ADPD107_device = false;
@@ -275,12 +276,12 @@ namespace VSM_Tool
                     }
                     else if (m_driverclass.chipid == 0 || m_driverclass.chipid == 0xff)
                     {
-                        m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD107;
+                        m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD107;
                         lbl_sensorname.Text = "Unknown";
                     }
                     else
                     {
-                        m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD105;
+                        m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD105;
                         lbl_sensorname.Text = "Unknown";
                     }
                 }
@@ -290,7 +291,7 @@ namespace VSM_Tool
                     // between the ADPD107 watch setup and "Unknown".
                     if (viewlist.Count != 0)
                     {
-                        m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD107;
+                        m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD107;
                         uarttransferclass.is_ADPD107_device = true;
                         uarttransferclass.is_ADPD185_device = false;
                         uarttransferclass.is_Cheststrap_device = false;
@@ -330,8 +331,8 @@ namespace VSM_Tool
                 // listed here select a device. Anything else falls to the final else.
                 if ((HW_ID == 32769) && (BOM_ID == 1 || BOM_ID == 2 || BOM_ID == 3))
                 {
-                    m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.AD5940_WEARABLE_APP;
-                    m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD107;
+                    m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.AD5940_WEARABLE_APP;
+                    m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD107;
                     uarttransferclass.is_ADPD107_device = true;
                     uarttransferclass.is_Cheststrap_device = false;
                     uarttransferclass.is_ADPD185_device = false;
@@ -367,7 +368,7 @@ namespace VSM_Tool
                 }
                 else if ((HW_ID == 32770) && (BOM_ID == 1))
                 {
-                    m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD185;
+                    m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD185;
                     uarttransferclass.is_ADPD185_device = true;
                     uarttransferclass.is_Cheststrap_device = false;
                     uarttransferclass.is_ADPD107_device = false;
@@ -394,7 +395,7 @@ namespace VSM_Tool
                 }
                 else if ((HW_ID == 32771) && (BOM_ID == 0))
                 {
-                    m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD107;
+                    m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD107;
                     // is_sensorboard3 is set true only here. The later HC step uses it to skip
                     // SetPpgLcfg.
                     uarttransferclass.is_sensorboard3 = true;
@@ -416,7 +417,7 @@ namespace VSM_Tool
                 }
                 else if (((HW_ID == 36880) || (HW_ID == 36881)) && ((BOM_ID == 1) || (BOM_ID == 257) || (BOM_ID == 513)))
                 {
-                    m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD1080;
+                    m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD1080;
                     uarttransferclass.is_sensorboard3 = false;
                     uarttransferclass.is_Cheststrap_device = false;
                     uarttransferclass.is_ADPD107_device = false;
@@ -440,7 +441,7 @@ namespace VSM_Tool
                 else if ((HW_ID == 36896) && ((BOM_ID == 1) || (BOM_ID == 257)))
                 {
 
-                    m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD108;
+                    m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD108;
                     uarttransferclass.is_sensorboard3 = false;
                     uarttransferclass.is_Cheststrap_device = false;
                     uarttransferclass.is_ADPD107_device = false;
@@ -461,7 +462,7 @@ namespace VSM_Tool
                 }
                 else if (((HW_ID == 36912) || (HW_ID == 36913)) && ((BOM_ID == 1) || (BOM_ID == 257)))
                 {
-                    m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD108;
+                    m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD108;
                     uarttransferclass.is_sensorboard3 = false;
                     uarttransferclass.is_Cheststrap_device = false;
                     uarttransferclass.is_ADPD107_device = false;
@@ -492,7 +493,7 @@ namespace VSM_Tool
                 }
                 else if ((HW_ID == 36928) && ((BOM_ID == 1) || (BOM_ID == 257)))
                 {
-                    m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD108;
+                    m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD108;
                     uarttransferclass.is_sensorboard3 = false;
                     uarttransferclass.is_Cheststrap_device = false;
                     uarttransferclass.is_ADPD107_device = false;
@@ -513,7 +514,7 @@ namespace VSM_Tool
                 }
                 else if (((HW_ID == 36944) || (HW_ID == 36945)) && ((BOM_ID == 1) || (BOM_ID == 257)))
                 {
-                    m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD108;
+                    m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD108;
                     uarttransferclass.is_sensorboard3 = false;
                     uarttransferclass.is_Cheststrap_device = false;
                     uarttransferclass.is_ADPD107_device = false;
@@ -534,7 +535,7 @@ namespace VSM_Tool
                 }
                 else if ((HW_ID == 36960) && ((BOM_ID == 1) || (BOM_ID == 257)))
                 {
-                    m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD108;
+                    m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD108;
                     uarttransferclass.is_sensorboard3 = false;
                     uarttransferclass.is_Cheststrap_device = false;
                     uarttransferclass.is_ADPD107_device = false;
@@ -555,7 +556,7 @@ namespace VSM_Tool
                 }
                 else if ((HW_ID == 36976) && ((BOM_ID == 1) || (BOM_ID == 257)))
                 {
-                    m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD1080;
+                    m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD1080;
                     uarttransferclass.is_sensorboard3 = false;
                     uarttransferclass.is_Cheststrap_device = false;
                     uarttransferclass.is_ADPD107_device = false;
@@ -580,7 +581,7 @@ namespace VSM_Tool
                     // loaded. Either way, the device flags mark it as an ADPD107.
                     if (viewlist.Count != 0)
                     {
-                        m2m2_cmd.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD107;
+                        m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD107;
                         uarttransferclass.is_ADPD107_device = true;
                         uarttransferclass.is_ADPD185_device = false;
                         uarttransferclass.is_Cheststrap_device = false;
