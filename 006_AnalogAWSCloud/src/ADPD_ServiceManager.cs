@@ -58,7 +58,7 @@ namespace Analog.AWSCloud
                 try
                 {
                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
-                    var serviceTokenClient = new RestClient("https://cloudapi.example/staging/tokens");
+                    var serviceTokenClient = new RestClient(AWS_Environment.SERVICE);
                     var serviceTokenRequest = new RestRequest(Method.POST);
                     serviceTokenRequest.AddHeader("Postman-Token", "abdbc601-3eca-4fdd-9df8-9470837a3cde");
                     serviceTokenRequest.AddHeader("cache-control", "no-cache");
@@ -91,7 +91,7 @@ namespace Analog.AWSCloud
                         try
                         {
                             JToken fileDownlink = string.Empty;
-                            var downlinkClient = new RestClient("https://cloudapi.example/staging/ds/downlink");
+                            var downlinkClient = new RestClient(AWS_Environment.SERVICE_DOWNLINK);
                             var downlinkRequest = new RestRequest(Method.POST);
                             downlinkRequest.AddHeader("Postman-Token", "6fab1709-40a4-4e7f-b327-9df21495c514");
                             downlinkRequest.AddHeader("cache-control", "no-cache");
@@ -264,7 +264,7 @@ namespace Analog.AWSCloud
             try
             {
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
-                var serviceTokenClient = new RestClient("https://cloudapi.example/staging/tokens");
+                var serviceTokenClient = new RestClient(AWS_Environment.SERVICE);
                 var serviceTokenRequest = new RestRequest(Method.POST);
                 serviceTokenRequest.AddHeader("Postman-Token", "abdbc601-3eca-4fdd-9df8-9470837a3cde");
                 serviceTokenRequest.AddHeader("cache-control", "no-cache");
@@ -316,7 +316,7 @@ namespace Analog.AWSCloud
                 try
                 {
                     JToken fileDownlink = string.Empty;
-                    var downlinkClient = new RestClient("https://cloudapi.example/staging/ds/downlink");
+                    var downlinkClient = new RestClient(AWS_Environment.SERVICE_DOWNLINK);
                     var downlinkRequest = new RestRequest(Method.POST);
                     downlinkRequest.AddHeader("Postman-Token", "6fab1709-40a4-4e7f-b327-9df21495c514");
                     downlinkRequest.AddHeader("cache-control", "no-cache");

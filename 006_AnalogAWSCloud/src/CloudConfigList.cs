@@ -203,7 +203,7 @@ namespace Analog.AWSCloud
                 dg_configTable.Columns["RelNum"].Visible = false;
                 dg_configTable.Columns["Author"].Visible = false;
                 dg_configTable.Columns["Date"].Visible = false;
-                dg_configTable.BorderStyle = BorderStyle.FixedSingle;
+                dg_configTable.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             }
             catch (Exception exc)
             {

@@ -1,4 +1,3 @@
-using DataClass;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,5 +1,3 @@
-using ADPDServices.AWSCloud;
-using DataClass;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -61,7 +59,7 @@ namespace Analog.AWSCloud
                     LocalDestPath = ControlNameMapJSONPath;
                     currentFileLastModified = "";
                 }
-                Task<DownloadFileDetails> getToolTipInfoTask = ADPD_ServiceManager.GetDownloadFileInfoAsync("https://cloud-api.example/staging/ds/configs", JsonFileName);
+                Task<DownloadFileDetails> getToolTipInfoTask = ADPD_ServiceManager.GetDownloadFileInfoAsync(AWS_Environment.CONFIG_URL, JsonFileName);
                 DownloadFileDetails ToolTipFileInfo = await getToolTipInfoTask;
 
                 if (ToolTipFileInfo != null)

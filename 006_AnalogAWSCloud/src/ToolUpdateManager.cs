@@ -1,5 +1,3 @@
-using ADPDServices.AWSCloud;
-using DataClass;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -19,7 +17,7 @@ namespace Analog.AWSCloud
 
 
         private static string userProfile = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
-        private static string SoftwareSubFolder = "\\AppData\\Local\\Northwind Labs\\AWT-Package\\";
+        private static string SoftwareSubFolder = "\\AppData\\Local\\DortaTor\\AWT-Package\\";
         private static string UpdaterSubFolder = "\\AppData\\Local\\Northwind Labs\\SoftwareUpdater\\";
         private static string SoftwarePath = userProfile + SoftwareSubFolder + EXE_FILENAME;
 
@@ -34,7 +32,8 @@ namespace Analog.AWSCloud
             Update_Approved,
             Update_Cancelled,
             No_Update_Available,
-            None
+            None,
+            RESTART_APP = Update_Approved
         }
 
         public static void MoveUpdaterToUserProfileDir()
@@ -131,7 +130,7 @@ namespace Analog.AWSCloud
             try
             {
                 isCheckForUpdate_InProgress = true;
-                Task<UpdateDetails> getSoftwareInfoTask = ADPD_ServiceManager.GetInstallerInfoAsync("https://cloud-api.example/staging/ds/updates");
+                Task<UpdateDetails> getSoftwareInfoTask = ADPD_ServiceManager.GetInstallerInfoAsync(AWS_Environment.UPDATE_URL);
                 UpdateDetails SoftwareInfo = await getSoftwareInfoTask;
                 if (SoftwareInfo != null)
                 {
@@ -183,7 +182,7 @@ namespace Analog.AWSCloud
             bool status = false;
             try
             {
-                Task<UpdateDetails> getSoftwareInfoTask = ADPD_ServiceManager.GetInstallerInfoAsync("https://cloud-api.example/staging/ds/updates");
+                Task<UpdateDetails> getSoftwareInfoTask = ADPD_ServiceManager.GetInstallerInfoAsync(AWS_Environment.UPDATE_URL);
                 UpdateDetails SoftwareInfo = await getSoftwareInfoTask;
                 if (SoftwareInfo != null)
                 {

@@ -20,7 +20,7 @@ namespace Analog.AWSCloud
         private const string DOC_FILENAME = "\\AWT-Documentation";
         private const string DOC_EXTENSION = ".zip";
         private const string DOC_DIR = "docs/";
-        private const string UPDATE_INFO_DOC_URL = "https://cloudapi.example/staging/ds/docs";
+        private static string UPDATE_INFO_DOC_URL => AWS_Environment.DOC_URL;
         private static string userProfile = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
         private static string subFolder = "\\AppData\\Local\\DortaTor\\AWT-Document\\";
 

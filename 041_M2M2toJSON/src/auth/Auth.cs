@@ -155,8 +155,8 @@ namespace auth
                 // goes to nonprod.
                 var httpRequest = new HttpRequestMessage(HttpMethod.Post,
                     "prod".Equals(roles[selection].site) ?
-                    "https://tokens-prod.example/v1/tokens"
-                    : "https://tokens-nonprod.example/v1/tokens");
+                    (ConfigurationManager.AppSettings["CLOUD_TOKENS_PROD_URL"] ?? "https://tokens-prod.example/v1/tokens")
+                    : (ConfigurationManager.AppSettings["CLOUD_TOKENS_NONPROD_URL"] ?? "https://tokens-nonprod.example/v1/tokens"));
                 httpRequest.Content = new StringContent(JsonConvert.SerializeObject(roles[selection]), Encoding.UTF8, "application/json");
               
                 // The async lambda's task completes at its first await, so readContentTask does

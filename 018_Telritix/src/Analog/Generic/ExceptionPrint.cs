@@ -58,6 +58,15 @@ namespace Analog.Generic
                 LoggingFileClass.LogMessage(ref msg, false);
         }
 
+        /// <summary>
+        /// The form the callers use with a leading location line (file and line of the exception).
+        /// </summary>
+        public static void PrintException(string location, string p1, string p2, string p3, bool msgbox)
+        {
+            Log.Error("{Location}", location);
+            PrintException(p1, p2, p3, msgbox);
+        }
+
         public static void PrintError(string p1, string p2, string p3, bool msgbox = false)
         {
             String msg = "";

@@ -6,7 +6,7 @@ using RestSharp;
 using Newtonsoft.Json.Linq;
 using System.Net.NetworkInformation;
 using System.Collections.Generic;
-using M2M2toJSON.auth;
+using auth;
 using System.Windows.Forms;
 using M2M2toJSON.Cloud;
 using LiteDB;
@@ -44,7 +44,7 @@ namespace M2M2toJSON.Cloud
         public string Participant_ID = "";
         public upload_option current_upload_option = upload_option.NONE;
         //#############****Write AWS API Gateway URL Here****#############
-        public string base_url = "https://gateway-primary.example/v2";
+        public string base_url = System.Configuration.ConfigurationManager.AppSettings["CLOUD_GATEWAY_URL"] ?? "https://gateway-primary.example/v2";
 
         // Instance of the csv_writerClass which computes the JSON summary once the file is uploaded to cloud
         csv_writerClass m_csvinst = null;
@@ -551,7 +551,7 @@ namespace M2M2toJSON.Cloud
             lock (_cloudlock)
             {
                 //List all files
-                Service_endpoint = "https://gateway-files.example/v1";
+                Service_endpoint = System.Configuration.ConfigurationManager.AppSettings["CLOUD_FILES_URL"] ?? "https://gateway-files.example/v1";
                 SetEndpoint(Service_endpoint);
 
                 var LISTALL_RESOURCE = file_resource;
