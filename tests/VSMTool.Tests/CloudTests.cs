@@ -33,7 +33,8 @@ namespace VSMTool.Tests
 
         protected CloudStandIn(int sessionSeconds)
         {
-            string baseDir = AppDomain.CurrentDomain.BaseDirectory;
+            // The program's folder ends with a separator (as the program's own domain has it); the code appends to it.
+            string baseDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             string repo = Path.GetFullPath(Path.Combine(baseDir, ".."));
             workDir = Path.Combine(Path.GetTempPath(), "cloudtest-" + Guid.NewGuid().ToString("N"));
             DataDir = Path.Combine(workDir, "data");

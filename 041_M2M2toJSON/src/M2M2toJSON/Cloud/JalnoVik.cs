@@ -427,9 +427,10 @@ namespace M2M2toJSON.Cloud
             lock (_cloudlock)
             {
                 // The key gets its backslashes doubled and is then URL-encoded so it fits in one
-                // path segment. For example "a\b" becomes "a%5c%5cb".
+                // path segment. For example "a\b" becomes "a%5C%5Cb". WebUtility, because under Mono
+                // System.Web.HttpUtility swaps in the web configuration and the appSettings are lost.
                 string url_encodeds3object = p_s3objectkey.Replace(@"\", @"\\");
-                string fixed_url_encodes3object = System.Web.HttpUtility.UrlEncode(url_encodeds3object);
+                string fixed_url_encodes3object = System.Net.WebUtility.UrlEncode(url_encodeds3object);
                 Console.WriteLine("S3DownloadURL = " + url_encodeds3object);
 
                 var update_metadata_url = file_resource + "/" + fixed_url_encodes3object + "/metadata";
@@ -461,7 +462,7 @@ namespace M2M2toJSON.Cloud
                 // Uses the same key encoding as upload_metadata, so both reach the same
                 // files/{key} resource.
                 string url_encodeds3object = s3Objectkey.Replace(@"\", @"\\");
-                string fixed_url_encodes3object = System.Web.HttpUtility.UrlEncode(url_encodeds3object);
+                string fixed_url_encodes3object = System.Net.WebUtility.UrlEncode(url_encodeds3object);
                 var DOWNLOAD_RESOURCE = file_resource + "/" + fixed_url_encodes3object;
                 var client = new RestClient(DOWNLOAD_RESOURCE);
                 var DownloadRequest = new RestRequest(Method.GET);
