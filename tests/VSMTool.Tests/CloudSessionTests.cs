@@ -12,7 +12,7 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The cloud session (JalnoVik with auth.Auth): built once the 041 converter part (LogParser, csv_writerClass) is in.
+    /// The cloud session (JalnoVik with auth.Auth).
     /// </summary>
     public partial class CloudRunner
     {

@@ -201,11 +201,20 @@ namespace VSMTool.Tests
             return Task.Run(() => ToolUpdateManager.IsUpdateAvailable()).GetAwaiter().GetResult();
         }
 
+        public string ToolTipsDownload()
+        {
+            bool downloaded = Task.Run(() => ToolTipHandler.Download_ControlToolTipJSON(ToolTipHandler.JSON_TYPE.CONTROL_TOOLTIP)).GetAwaiter().GetResult();
+            ToolTipHandler.UpdateToolTipInfo_Instance();
+            return downloaded + "|" + ToolTipHandler.GetToolTipInfo("Play", ToolTipHandler.JSON_TYPE.CONTROL_TOOLTIP, ToolTipHandler.CATEGORY.GenericControl)
+                + "|" + ToolTipHandler.GetToolTipInfo("btn_LoadDCFG", ToolTipHandler.JSON_TYPE.CONTROL_NAMEMAP, ToolTipHandler.CATEGORY.ConfigurationControl);
+        }
+
         public string UserManualDownload()
         {
             bool newer = Task.Run(() => UserManualUpdateClass.GetDocumentStatus()).GetAwaiter().GetResult();
             bool downloaded = Task.Run(() => UserManualUpdateClass.Download_AWT_Documents()).GetAwaiter().GetResult();
-            return newer + " " + downloaded + " " + UserManualUpdateClass.isDocDirExist();
+            bool newerAgain = Task.Run(() => UserManualUpdateClass.GetDocumentStatus()).GetAwaiter().GetResult();
+            return newer + " " + downloaded + " " + UserManualUpdateClass.isDocDirExist() + " " + newerAgain;
         }
     }
 
@@ -280,6 +289,15 @@ namespace VSMTool.Tests
             {
                 File.Move(current, offered);
             }
+        }
+
+        [Fact]
+        public void HelpDocuments_ToolTipsAndUserManual_ComeFromTheCloud()
+        {
+            Assert.Equal("True|Start streaming from the device|LoadDCFG", cloud.Runner.ToolTipsDownload());
+            File.SetLastWriteTimeUtc(Path.Combine(cloud.DataDir, "docs", "AWT-Documentation", "index.html"), DateTime.UtcNow);
+            // newer than the saved date, downloaded, unpacked; then the saved date matches the cloud's
+            Assert.Equal("True True True False", cloud.Runner.UserManualDownload());
         }
 
         [Theory]
