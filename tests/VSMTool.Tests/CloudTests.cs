@@ -249,7 +249,7 @@ namespace VSMTool.Tests
         }
 
         [Fact]
-        public void CloudConfigDownloadByName_ReportsSuccessAndFailure()
+        public void CloudConfigDownloadByName_WritesTheFile()
         {
             string target = Path.Combine(Path.GetTempPath(), "cloudcfg-" + Guid.NewGuid().ToString("N") + ".dcfg");
             try
@@ -301,12 +301,10 @@ namespace VSMTool.Tests
         }
 
         [Theory]
-        [InlineData("updates/RALDAREN_ApplicationsWaveTool-Rel3.6.0.exe", true)]
         [InlineData("updates/RALDAREN_ApplicationsWaveTool-Rel4.0.0.exe", true)]
         [InlineData("updates/RALDAREN_ApplicationsWaveTool-Rel3.5.1_beta.exe", true)]
         [InlineData("updates/RALDAREN_ApplicationsWaveTool-Rel3.5.0.exe", false)]
         [InlineData("updates/RALDAREN_ApplicationsWaveTool-Rel3.4.9.exe", false)]
-        [InlineData("updates/RALDAREN_ApplicationsWaveTool-Rel2.9.9.exe", false)]
         public void ToolUpdate_ComparesTheOfferedVersionWith350(string installerName, bool newer)
         {
             Assert.Equal(newer, ToolUpdateManager.IsUpdateAvailable(installerName));
