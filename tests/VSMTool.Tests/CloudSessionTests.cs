@@ -56,6 +56,15 @@ namespace VSMTool.Tests
                 Environment.CurrentDirectory = cwd;
             }
         }
+
+        /// <summary>The Get Log window's integrity spot check: download the stored log again and compare its SHA-256.</summary>
+        public bool CheckIntegrity(string fileName, string sha, string s3Key)
+        {
+            JalnoVik jalnovik = JalnoVik.Instance;
+            jalnovik.is_integrity_matched = false;
+            jalnovik.Download(fileName, sha, s3Key);
+            return jalnovik.is_integrity_matched;
+        }
     }
 
     public class CloudSessionTests : IClassFixture<CloudStandIn>
@@ -73,7 +82,7 @@ namespace VSMTool.Tests
             byte[] json = Encoding.UTF8.GetBytes("{\"header\":{\"device\":\"DEV-01\"},\"adxl\":[[1,2,3],[4,5,6]]}\n");
             string sha;
             using (var sha256 = SHA256.Create())
-                sha = BitConverter.ToString(sha256.ComputeHash(json)).Replace("-", "").ToLowerInvariant();
+                sha = BitConverter.ToString(sha256.ComputeHash(json)).Replace("-", "");  // upper-case hex, as LogParser names it
             string path = Path.Combine(dir, id + "-" + sha + ".json.gz");
             using (var file = File.Create(path))
             using (var gz = new GZipStream(file, CompressionMode.Compress))
@@ -116,6 +125,7 @@ namespace VSMTool.Tests
                 Assert.Equal(sha, result[2]);       // local record in LiteDB.db
                 Assert.Equal("VSM", result[3]);
                 Assert.EndsWith("/Participant-P7/" + Path.GetFileName(log), result[4]);
+                Assert.True(cloud.Runner.CheckIntegrity(Path.GetFileName(log), sha, result[4]));  // downloaded again, same SHA-256
             }
             finally
             {
