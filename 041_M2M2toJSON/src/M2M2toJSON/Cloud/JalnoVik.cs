@@ -6,7 +6,7 @@ using RestSharp;
 using Newtonsoft.Json.Linq;
 using System.Net.NetworkInformation;
 using System.Collections.Generic;
-using M2M2toJSON.auth;
+using auth;
 using System.Windows.Forms;
 using M2M2toJSON.Cloud;
 using LiteDB;
@@ -44,7 +44,7 @@ namespace M2M2toJSON.Cloud
         public string Participant_ID = "";
         public upload_option current_upload_option = upload_option.NONE;
         //#############****Write AWS API Gateway URL Here****#############
-        public string base_url = "https://gateway-primary.example/v2";
+        public string base_url = System.Configuration.ConfigurationManager.AppSettings["CLOUD_GATEWAY_URL"] ?? "https://gateway-primary.example/v2";
 
         // Instance of the csv_writerClass which computes the JSON summary once the file is uploaded to cloud
         csv_writerClass m_csvinst = null;
@@ -427,9 +427,10 @@ namespace M2M2toJSON.Cloud
             lock (_cloudlock)
             {
                 // The key gets its backslashes doubled and is then URL-encoded so it fits in one
-                // path segment. For example "a\b" becomes "a%5c%5cb".
+                // path segment. For example "a\b" becomes "a%5C%5Cb". WebUtility, because under Mono
+                // System.Web.HttpUtility swaps in the web configuration and the appSettings are lost.
                 string url_encodeds3object = p_s3objectkey.Replace(@"\", @"\\");
-                string fixed_url_encodes3object = System.Web.HttpUtility.UrlEncode(url_encodeds3object);
+                string fixed_url_encodes3object = System.Net.WebUtility.UrlEncode(url_encodeds3object);
                 Console.WriteLine("S3DownloadURL = " + url_encodeds3object);
 
                 var update_metadata_url = file_resource + "/" + fixed_url_encodes3object + "/metadata";
@@ -461,7 +462,7 @@ namespace M2M2toJSON.Cloud
                 // Uses the same key encoding as upload_metadata, so both reach the same
                 // files/{key} resource.
                 string url_encodeds3object = s3Objectkey.Replace(@"\", @"\\");
-                string fixed_url_encodes3object = System.Web.HttpUtility.UrlEncode(url_encodeds3object);
+                string fixed_url_encodes3object = System.Net.WebUtility.UrlEncode(url_encodeds3object);
                 var DOWNLOAD_RESOURCE = file_resource + "/" + fixed_url_encodes3object;
                 var client = new RestClient(DOWNLOAD_RESOURCE);
                 var DownloadRequest = new RestRequest(Method.GET);
@@ -551,7 +552,7 @@ namespace M2M2toJSON.Cloud
             lock (_cloudlock)
             {
                 //List all files
-                Service_endpoint = "https://gateway-files.example/v1";
+                Service_endpoint = System.Configuration.ConfigurationManager.AppSettings["CLOUD_FILES_URL"] ?? "https://gateway-files.example/v1";
                 SetEndpoint(Service_endpoint);
 
                 var LISTALL_RESOURCE = file_resource;
