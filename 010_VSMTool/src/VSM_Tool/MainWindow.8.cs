@@ -149,6 +149,8 @@ namespace VSM_Tool
             Cursor.Current = Cursors.WaitCursor;
             toolStripStatusLabel1.Text = "Connecting...";
             statusStrip1.Refresh();
+            // Connect always asks for the port: reconnect() set connectshow for its own reconnection.
+            uarttransferclass.connectshow = false;
             if (!m_rc.ConnectBridge(str))
             {
                 toolStripStatusLabel1.Text = "Not Connected";
