@@ -93,7 +93,7 @@ namespace VSMTool.Tests
             using (var board = new Board(41, "--pm-version 3.6.1 --ps-version 2.4.7 --watch-name=-Optical --hw-id 0x8002 --bom-id 3 --battery 63 --adpd-chip-id 0x0A16"))
             {
                 Assert.Contains("UART Bridge", BridgeMEFHandler.Instance.BridgeNames);
-                Assert.True(ConnectThroughDialog(board.Port));
+                Assert.True(ConnectThroughDialog(board.Port), "connect on " + board.Port);
                 try
                 {
                     Assert.True(uart.comport.IsOpen);
@@ -103,15 +103,15 @@ namespace VSMTool.Tests
                     long major = 0, minor = 0, patch = 0;
                     string name = "", watch = "";
                     uart.m_PM_PS_REQ = 0x00;
-                    Assert.True(uart.FirmwareStatus(ref major, ref minor, ref patch, ref name, ref watch));
+                    Assert.True(uart.FirmwareStatus(ref major, ref minor, ref patch, ref name, ref watch), uart.Response);
                     Assert.Equal("3.6.1-Optical", major + "." + minor + "." + patch + watch);
                     uart.m_PM_PS_REQ = 0x80;
-                    Assert.True(uart.FirmwareStatus(ref major, ref minor, ref patch, ref name, ref watch));
+                    Assert.True(uart.FirmwareStatus(ref major, ref minor, ref patch, ref name, ref watch), uart.Response);
                     Assert.Equal("2.4.7", major + "." + minor + "." + patch);
 
                     int hw = 0, bom = 0, batch = 0;
                     string mac = "";
-                    Assert.True(uart.PS_BoardInfo(ref hw, ref bom, ref batch, ref mac));
+                    Assert.True(uart.PS_BoardInfo(ref hw, ref bom, ref batch, ref mac), uart.Response);
                     Assert.Equal(0x8002, hw);
                     Assert.Equal(3, bom);
                     Assert.Equal("0005C23C4D5E", mac);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Threading;
 
@@ -39,9 +40,11 @@ namespace Analog.NetworkTransferClass
 
         /// <summary>
         /// Sends a request and waits for its reply, up to RetryCount tries. When no reply comes,
-        /// Response says which request failed and is_not_responding is set.
+        /// Response says which request failed and is_not_responding is set. With replied given, a
+        /// wake-up counts only once replied() holds: the receiver signals some replies twice (a
+        /// version reply also by its length), so a late signal of an earlier reply is passed over.
         /// </summary>
-        bool SendAndWait(byte[] data, string name)
+        bool SendAndWait(byte[] data, string name, Func<bool> replied = null)
         {
             if (data == null)
             {
@@ -52,9 +55,18 @@ namespace Analog.NetworkTransferClass
                 WaitHandle_Reset();
                 Send_EncodedCmd(data, name);
                 Print_Command_Pkts(data, name);
-                if (Waiting_for_Response())
+                DateTime deadline = DateTime.Now.AddMilliseconds(ResponseTimeout);
+                while (true)
                 {
-                    return true;
+                    int remaining = (int)(deadline - DateTime.Now).TotalMilliseconds;
+                    if (remaining <= 0 || !expectedEchoReceived.WaitOne(remaining))
+                    {
+                        break;
+                    }
+                    if (replied == null || replied())
+                    {
+                        return true;
+                    }
                 }
                 Console.WriteLine(name + " Failed");
             }
@@ -63,14 +75,32 @@ namespace Analog.NetworkTransferClass
             return false;
         }
 
-        /// <summary>Takes the newest reply with the given command byte from a reply queue.</summary>
-        static byte[] TakeReply(System.Collections.Concurrent.ConcurrentQueue<byte[]> queue, byte command)
+        /// <summary>True when the queue holds a reply with the given command byte from the given source.</summary>
+        static bool HasReply(System.Collections.Concurrent.ConcurrentQueue<byte[]> queue, ushort source, byte command)
+        {
+            foreach (byte[] packet in queue)
+            {
+                if (IsReply(packet, source, command))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        static bool IsReply(byte[] packet, ushort source, byte command)
+        {
+            return packet != null && packet.Length > 9 && packet[8] == command && ((packet[0] << 8) | packet[1]) == source;
+        }
+
+        /// <summary>Takes the newest reply with the given command byte from the given source out of a reply queue.</summary>
+        static byte[] TakeReply(System.Collections.Concurrent.ConcurrentQueue<byte[]> queue, ushort source, byte command)
         {
             byte[] found = null;
             byte[] packet;
             while (queue.TryDequeue(out packet))
             {
-                if (packet != null && packet.Length > 9 && packet[8] == command)
+                if (IsReply(packet, source, command))
                 {
                     found = packet;
                 }
@@ -178,11 +208,12 @@ namespace Analog.NetworkTransferClass
             ushort address = (m_PM_PS_REQ == 0x80) ? m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PS : m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM;
             data[2] = (byte)(address >> 8);
             data[3] = (byte)address;
-            if (!SendAndWait(data, "GET VERSION"))
+            const byte GET_VERSION_RESP = M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_VERSION_RESP;
+            if (!SendAndWait(data, "GET VERSION", () => HasReply(adpdInfoQueue, address, GET_VERSION_RESP)))
             {
                 return false;
             }
-            byte[] reply = TakeReply(adpdInfoQueue, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_VERSION_RESP);
+            byte[] reply = TakeReply(adpdInfoQueue, address, GET_VERSION_RESP);
             if (reply == null || reply.Length < 16)
             {
                 return false;
@@ -227,11 +258,12 @@ namespace Analog.NetworkTransferClass
             }
             Drain(psInfoDataQueue);
             byte[] data = m2m2_inst.m2m_PM_SYS_COMMON_CMD_GETSYSTEMINFO_REQ();
-            if (!SendAndWait(data, "GET SYSTEM INFO"))
+            ushort pm = m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM;
+            if (!SendAndWait(data, "GET SYSTEM INFO", () => HasReply(psInfoDataQueue, pm, 0x4B)))
             {
                 return false;
             }
-            byte[] reply = TakeReply(psInfoDataQueue, 0x4B);
+            byte[] reply = TakeReply(psInfoDataQueue, pm, 0x4B);
             if (reply == null || reply.Length < 31)
             {
                 return false;
@@ -360,27 +392,26 @@ namespace Analog.NetworkTransferClass
             }
             Drain(registerDataQueue);
             byte[] request = AddressSensor(m2m2_inst.m2m_SENSOR_COMMON_CMD_READ_REG_16_REQ(regaddr));
-            for (int tries = 0; tries < RetryCount; tries++)
+            ushort sensor = (ushort)((request[2] << 8) | request[3]);
+            const byte READ_REG_16_RESP = M2M2CommandSerializer.RALDAREN_MAIL_SENSOR_COMMON_CMD_READ_REG_16_RESP;
+            // The request carries the register as its first address byte (the builder's layout).
+            int address = regaddr[0];
+            Func<byte[], bool> isAnswer = p => IsReply(p, sensor, READ_REG_16_RESP) && p.Length >= 15 && BitConverter.ToUInt16(p, 11) == address;
+            if (SendAndWait(request, "REG READ", () => registerDataQueue.Any(isAnswer)))
             {
-                WaitHandle_Reset();
-                Send_EncodedCmd(request, "REG READ");
-                if (Waiting_for_Response_RW())
+                byte[] reply = registerDataQueue.LastOrDefault(isAnswer);
+                Drain(registerDataQueue);
+                if (reply != null)
                 {
-                    byte[] reply = TakeReply(registerDataQueue, M2M2CommandSerializer.RALDAREN_MAIL_SENSOR_COMMON_CMD_READ_REG_16_RESP);
-                    if (reply != null && reply.Length >= 15)
+                    ushort value = BitConverter.ToUInt16(reply, 13);
+                    data[0] = (byte)value;
+                    if (width > 1)
                     {
-                        ushort value = BitConverter.ToUInt16(reply, 13);
-                        data[0] = (byte)value;
-                        if (width > 1)
-                        {
-                            data[1] = (byte)(value >> 8);
-                        }
-                        return true;
+                        data[1] = (byte)(value >> 8);
                     }
+                    return true;
                 }
             }
-            Response = "Register Read Failed";
-            is_not_responding = true;
             return false;
         }
 
@@ -438,12 +469,13 @@ namespace Analog.NetworkTransferClass
                 return false;
             }
             Drain(eepromDataQueue);
-            if (!SendAndWait(m2m2_inst.m2m2_PM_SYS_COMMAND_EEPROM_READ_REQ(readlength), "EEPROM READ"))
+            ushort pm = m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM;
+            if (!SendAndWait(m2m2_inst.m2m2_PM_SYS_COMMAND_EEPROM_READ_REQ(readlength), "EEPROM READ", () => HasReply(eepromDataQueue, pm, 0x6B)))
             {
                 return false;
             }
-            byte[] reply;
-            if (!eepromDataQueue.TryDequeue(out reply) || reply.Length < 11)
+            byte[] reply = TakeReply(eepromDataQueue, pm, 0x6B);
+            if (reply == null || reply.Length < 11)
             {
                 return false;
             }
