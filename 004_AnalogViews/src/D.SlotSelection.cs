@@ -4,7 +4,6 @@ using MetroFramework.Forms;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Analog.SlotSelection;
 using bitmapeditor;
 
 #endregion

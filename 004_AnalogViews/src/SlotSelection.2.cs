@@ -1,12 +1,9 @@
 using MetroFramework.Forms;
-using DataFileClass;
-using DriverClass;
+using Analog.DriverClasses;
 using NetworkTransferClass;
-using CfgFileClass;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using M2M2_UtilFunc;
 
 namespace Analog.Views
 {

@@ -9,6 +9,5 @@ namespace Analog.Views
         private static readonly object padlock = new object();
         private static SlotSelection m_instance = null;
 
-        public delegate void cb_SlotX_CheckedChanged(object sender);
     }
 }

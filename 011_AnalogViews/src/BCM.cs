@@ -2,22 +2,19 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Analog.DataClass;
 using ZedGraph;
-using Analog.RegisterClass;
+using Analog.Register;
 using Analog.NetworkTransferClass;
 using System.Configuration;
-using TemplateViewClass;
+using Analog.Views;
 using Analog.DriverClasses;
-using static Analog.Generic.DataConvert;
 using Analog.Generic;
 using System.ComponentModel.Composition;
 using MetroFramework;
-using Analog.FileClasses;
 
 namespace Analog.Views
 {
-    public partial class BCM : TemplateViewClass.TemplateViewClass, IViewsInterface
+    public partial class BCM : TemplateViewClass, IViewsInterface
     {
         /// <summary>
         /// BCM class enable or disable the BCM view content. 

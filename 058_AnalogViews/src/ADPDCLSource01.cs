@@ -1,4 +1,3 @@
-using Analog.RALDAREN.ADPDControlLibrary;
 namespace Analog.Views {
     /// <summary>
     /// Declares no members and has no behaviour of its own.

@@ -4,17 +4,11 @@ using System.Drawing;
 using MetroFramework.Forms;
 using MetroFramework;
 using Analog.NetworkTransferClass;
-using Analog.ScriptClass;
-using Analog.CFG;
 using System.Collections.Generic;
-using Analog.PacketClass;
-using Analog.Plugin;
 using Analog.Register;
 using System.Reflection;
 using Analog.Generic;
 using System.Windows.Input;
-using zedgraph_designer;
-using Analog.DataClass;
 
 
 namespace Analog.Views
@@ -24,65 +18,15 @@ namespace Analog.Views
 
 
         #region Software Clock
-        private MetroFramework.Controls.MetroLabel lblDroppedSamp;
-        private NumericUpDown num_float1timeA;
-        private NumericUpDown num_floatwidthA;
-        private NumericUpDown num_float2timeA;
-        private NumericUpDown num_AFEfineOffsetA;
-        private NumericUpDown num_pulseOffsetA;
-        private NumericUpDown num_pulsewidthA;
-        private NumericUpDown num_AFEwidthA;
-        public MetroFramework.Controls.MetroComboBox cmb_slotAselect;
-        private NumericUpDown num_pulseA;
-        private MetroFramework.Controls.MetroTextBox tb_final_led1;
-        private MetroFramework.Controls.MetroComboBox cmb_scale_factor_A;
-        private MetroFramework.Controls.MetroComboBox cmb_ledstatus_A;
-        private MetroFramework.Controls.MetroComboBox cmb_ledcoarse_slotA;
-        private MetroFramework.Controls.MetroComboBox cmb_LedSelect_A;
-        public MetroFramework.Controls.MetroComboBox cmb_slotBselect;
-        private MetroFramework.Controls.MetroComboBox cmb_TIAgain_B;
-        private NumericUpDown num_float1timeB;
-        private NumericUpDown num_floatwidthB;
-        private NumericUpDown num_float2timeB;
-        private NumericUpDown num_AFEfineOffsetB;
-        private NumericUpDown num_pulseOffsetB;
-        private NumericUpDown num_pulsewidthB;
-        private NumericUpDown num_AFEwidthB;
 
-        private NumericUpDown num_pulseB;
 
-        private MetroFramework.Controls.MetroTextBox tb_final_B_ILed;
 
-        private MetroFramework.Controls.MetroComboBox cmb_scale_factor_B;
 
-        private MetroFramework.Controls.MetroComboBox cmb_ledstatus_B;
 
-        private MetroFramework.Controls.MetroComboBox cmb_ledcoarse_slotB;
 
-        private MetroFramework.Controls.MetroComboBox cmb_LedSelect_B;
-        private MetroFramework.Controls.MetroGrid dgRegisters;
-        private ToolStripButton btn_apply;
-        public MetroFramework.Controls.MetroComboBox cmb_decrate;
-        public NumericUpDown num_sampfrequency;
         #endregion
 
         #region Variable Decelaration
-        int previous_index_SlotA;
-        int previous_index_SlotB;
-        string AFE_TRIM_A;
-        string AFE_TRIM_B;
-        string PULSE_OFFSET_A;
-        string PULSE_OFFSET_B;
-        M2M2UARTTransferClass uarttransferclass;
-        public RegisterClass m_rc;
-        string RegName;
-        string m_currentRegName; // Register name of the currently valid table
-        int value;
-        public UInt16 FieldValue;
-        int fieldrowIndex;
-        bool b_slotmodechange;
-        public bool is_led_change;
-        List<string> regControlList;
         #endregion
 
         #region Decimation Rate
@@ -115,7 +59,6 @@ namespace Analog.Views
 
 
 
-        int[] position_validate;
 
         private void tb_RegAddress_KeyPress(object sender, KeyPressEventArgs e)
         {
@@ -145,7 +88,6 @@ namespace Analog.Views
 
         #region Dropped Samples
 
-        public int DroppedSamples;
         /// <summary>
         /// Clicking the label resets the displayed count, this form's counter and the transfer
         /// object's counter together. Clearing only one of them would let the display jump back on

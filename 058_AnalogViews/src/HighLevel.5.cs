@@ -1,12 +1,8 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
-using DriverClassLibrary;
-using NetworkTransferClassLibrary;
-using NPipeCore;
 using System.IO.Pipes;
-using MathNet.Numerics;
-using Register;
+using Analog.Register;
 using System.Globalization;
 using MetroFramework.Forms;
 using MetroFramework.Controls;

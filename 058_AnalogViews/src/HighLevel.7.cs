@@ -8,52 +8,19 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Configuration;
 
-using Analog.Plugin.ApplicationFramework;
-using Analog.Driver;
-using Analog.DeviceProps;
 using Analog.Generic;
-using Analog.SQLServices;
-using Analog.Stream.ClassLibrary;
 using Analog.Register;
-using Analog.DCFGHandle;
 using Analog.CfgSupport;
-using Analog.Views.Support;
-using Analog.Stream;
-using Analog.ViewsImporter;
-using Analog.SignalProcessing;
-using Analog.Processing;
-using Analog.CentralizedLogger;
-using Analog.StreamFormatUtilities;
-using Analog.StreamFormat;
-using Analog.ConfigServices;
-using Analog.ConfigFiles.Validators;
-using Analog.ConfigFiles;
-using EvaluationSystemManager;
-using Analog.EvaluationSystem;
-using SQLServices;
 using System.IO.Ports;
 using System.Collections.Concurrent;
 using System.Drawing.Drawing2D;
-using Counter;
-using Analog.Config;
-using Analog.VisualizationCommon;
-using Analog.DriverClasses.Utilities;
 using Analog.DriverClasses;
-using Analog.Register.Utilities;
-using Analog.EvaluationSystem.Constants;
 
-using Analog.Plugin.Configuration;
-using Analog.Plugin.ViewsRegistry;
 using Analog.NetworkTransferClass;
 
 using MetroFramework;
 using MetroFramework.Controls;
 using MetroFramework.Forms;
-using MetroFramework.Components;
-using MetroFramework.Interfaces;
-using MetroFramework.Design;
-using Analog.CfgFile;
-using Analog.Utilities;
 
 
 

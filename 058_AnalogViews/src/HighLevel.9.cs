@@ -19,13 +19,6 @@ namespace Analog.Views
             LOCAL,
             NONE
         };
-        public enum SLOT_ENABLED_STATE
-        {
-            SLOTA_ENABLED = 0,
-            SLOTB_ENABLED,
-            SLOTAB_ENABLED,
-            NONE
-        };
         public delegate bool Smoke_UpdateCTRParameterDelegate();
         public delegate bool UpdateUVParameterDelegate();
 

@@ -283,7 +283,7 @@ namespace Analog.Views
             this.toolStrip_LocalLoad.AutoSize = false;
             this.toolStrip_LocalLoad.BackColor = System.Drawing.Color.White;
             this.toolStrip_LocalLoad.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStrip_LocalLoad.Image = global::TemplateViewClass.Properties.Resources.OpenFromLocal;
+            this.toolStrip_LocalLoad.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.OpenFromLocal;
             this.toolStrip_LocalLoad.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStrip_LocalLoad.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStrip_LocalLoad.Name = "toolStrip_LocalLoad";
@@ -297,7 +297,7 @@ namespace Analog.Views
             this.toolStrip_CloudLoad.AutoSize = false;
             this.toolStrip_CloudLoad.BackColor = System.Drawing.Color.White;
             this.toolStrip_CloudLoad.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStrip_CloudLoad.Image = global::TemplateViewClass.Properties.Resources.LoadfromCloud;
+            this.toolStrip_CloudLoad.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.LoadfromCloud;
             this.toolStrip_CloudLoad.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStrip_CloudLoad.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStrip_CloudLoad.Name = "toolStrip_CloudLoad";
@@ -311,7 +311,7 @@ namespace Analog.Views
             this.toolStrip_SaveConfig.AutoSize = false;
             this.toolStrip_SaveConfig.BackColor = System.Drawing.Color.White;
             this.toolStrip_SaveConfig.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStrip_SaveConfig.Image = global::TemplateViewClass.Properties.Resources.save_dcfg;
+            this.toolStrip_SaveConfig.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.save_dcfg;
             this.toolStrip_SaveConfig.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStrip_SaveConfig.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStrip_SaveConfig.Name = "toolStrip_SaveConfig";
@@ -325,7 +325,7 @@ namespace Analog.Views
             this.btn_apply.AutoSize = false;
             this.btn_apply.BackColor = System.Drawing.Color.White;
             this.btn_apply.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.btn_apply.Image = global::TemplateViewClass.Properties.Resources.apply1;
+            this.btn_apply.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.apply1;
             this.btn_apply.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.btn_apply.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btn_apply.Name = "btn_apply";
@@ -339,7 +339,7 @@ namespace Analog.Views
             this.toolStrip_PowerCalc.AutoSize = false;
             this.toolStrip_PowerCalc.BackColor = System.Drawing.Color.White;
             this.toolStrip_PowerCalc.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStrip_PowerCalc.Image = global::TemplateViewClass.Properties.Resources.power;
+            this.toolStrip_PowerCalc.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.power;
             this.toolStrip_PowerCalc.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStrip_PowerCalc.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStrip_PowerCalc.Name = "toolStrip_PowerCalc";
@@ -2119,7 +2119,7 @@ namespace Analog.Views
             this.btn_WriteRegister.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btn_WriteRegister.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold);
             this.btn_WriteRegister.ForeColor = System.Drawing.SystemColors.InactiveCaptionText;
-            this.btn_WriteRegister.Image = global::TemplateViewClass.Properties.Resources.Write;
+            this.btn_WriteRegister.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.Write;
             this.btn_WriteRegister.Location = new System.Drawing.Point(332, 22);
             this.btn_WriteRegister.Margin = new System.Windows.Forms.Padding(25, 3, 3, 3);
             this.btn_WriteRegister.Name = "btn_WriteRegister";
@@ -2153,7 +2153,7 @@ namespace Analog.Views
             this.btn_ReadRegister.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btn_ReadRegister.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold);
             this.btn_ReadRegister.ForeColor = System.Drawing.SystemColors.InactiveCaptionText;
-            this.btn_ReadRegister.Image = global::TemplateViewClass.Properties.Resources.Read;
+            this.btn_ReadRegister.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.Read;
             this.btn_ReadRegister.Location = new System.Drawing.Point(270, 22);
             this.btn_ReadRegister.Margin = new System.Windows.Forms.Padding(25, 3, 3, 3);
             this.btn_ReadRegister.Name = "btn_ReadRegister";

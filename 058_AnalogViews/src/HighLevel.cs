@@ -10,7 +10,6 @@ namespace Analog.Views
     using System.Windows.Forms;
     using Analog.Register;
     using Analog.AWSCloud;
-    using View_Registers;
     using System.Linq;
 
     public partial class HighLevel : MetroForm

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Analog.Plugin;
 using System.IO;
 using System.Reflection;
 using System.Configuration;
@@ -15,12 +14,8 @@ using MetroFramework.Forms;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using ZedGraph;
-using DriverClass;
-using ViewsImporter;
-using MathNet;
+using Analog.DriverClasses;
 using MathNet.Filtering;
-using ADPD_Parser;
-using ADPD_Parser_V2;
 
 namespace Analog.Views
 {

@@ -1,6 +1,5 @@
 using MetroFramework.Forms;
 using System;
-using Analog.Properties;
 using System.Windows.Forms;
 using System.Resources;
 

@@ -182,7 +182,7 @@ namespace Analog.Views
             this.btn_RemoveExpression.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btn_RemoveExpression.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold);
             this.btn_RemoveExpression.ForeColor = System.Drawing.SystemColors.InactiveCaptionText;
-            this.btn_RemoveExpression.Image = global::TemplateViewClass.Properties.Resources.subtract;
+            this.btn_RemoveExpression.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.subtract;
             this.btn_RemoveExpression.Location = new System.Drawing.Point(792, 272);
             this.btn_RemoveExpression.Margin = new System.Windows.Forms.Padding(25, 3, 3, 3);
             this.btn_RemoveExpression.Name = "btn_RemoveExpression";
@@ -204,7 +204,7 @@ namespace Analog.Views
             this.btn_AddExpression.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btn_AddExpression.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Bold);
             this.btn_AddExpression.ForeColor = System.Drawing.SystemColors.InactiveCaptionText;
-            this.btn_AddExpression.Image = global::TemplateViewClass.Properties.Resources.add;
+            this.btn_AddExpression.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.add;
             this.btn_AddExpression.Location = new System.Drawing.Point(730, 272);
             this.btn_AddExpression.Margin = new System.Windows.Forms.Padding(25, 3, 3, 3);
             this.btn_AddExpression.Name = "btn_AddExpression";
@@ -341,7 +341,7 @@ namespace Analog.Views
             // btn_SaveExprn
             // 
             this.btn_SaveExprn.AutoSize = false;
-            this.btn_SaveExprn.Image = global::TemplateViewClass.Properties.Resources.disk;
+            this.btn_SaveExprn.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.disk;
             this.btn_SaveExprn.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.btn_SaveExprn.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btn_SaveExprn.Margin = new System.Windows.Forms.Padding(8, 1, 0, 2);
@@ -355,7 +355,7 @@ namespace Analog.Views
             // btn_LoadExprn
             // 
             this.btn_LoadExprn.AutoSize = false;
-            this.btn_LoadExprn.Image = global::TemplateViewClass.Properties.Resources.OpenFromLocal;
+            this.btn_LoadExprn.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.OpenFromLocal;
             this.btn_LoadExprn.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.btn_LoadExprn.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btn_LoadExprn.Margin = new System.Windows.Forms.Padding(10, 1, 0, 2);
@@ -374,7 +374,7 @@ namespace Analog.Views
             // btn_addSource
             // 
             this.btn_addSource.AutoSize = false;
-            this.btn_addSource.Image = global::TemplateViewClass.Properties.Resources.add;
+            this.btn_addSource.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.add;
             this.btn_addSource.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.btn_addSource.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btn_addSource.Margin = new System.Windows.Forms.Padding(10, 1, 0, 2);
@@ -388,7 +388,7 @@ namespace Analog.Views
             // btn_removeSource
             // 
             this.btn_removeSource.AutoSize = false;
-            this.btn_removeSource.Image = global::TemplateViewClass.Properties.Resources.subtract;
+            this.btn_removeSource.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.subtract;
             this.btn_removeSource.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.btn_removeSource.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btn_removeSource.Margin = new System.Windows.Forms.Padding(8, 1, 0, 2);
@@ -402,7 +402,7 @@ namespace Analog.Views
             // btn_applyParenthesis
             // 
             this.btn_applyParenthesis.AutoSize = false;
-            this.btn_applyParenthesis.Image = global::TemplateViewClass.Properties.Resources.apply;
+            this.btn_applyParenthesis.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.apply;
             this.btn_applyParenthesis.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.btn_applyParenthesis.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btn_applyParenthesis.Margin = new System.Windows.Forms.Padding(8, 1, 0, 2);

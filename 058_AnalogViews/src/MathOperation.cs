@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Analog.ADPD2210_Services;
 using System.ComponentModel;
 using System.Configuration;
 using System.Data;
@@ -15,7 +14,6 @@ using Analog.NetworkTransferClass;
 using Analog.DriverClasses;
 using MetroFramework.Forms;
 using System.IO;
-using static TemplateViewClass.AgcFramework.AgcFunctions;
 using Analog.AWSCloud;
 
 namespace Analog.Views
@@ -281,7 +279,7 @@ namespace Analog.Views
             try
             {
                 string row = Math_Rowcount.ToString("00");
-                global::TemplateViewClass.MathOperation.MathSource source_row = new global::TemplateViewClass.MathOperation.MathSource();
+                global::Analog.Views.MathOperation.MathSource source_row = new global::Analog.Views.MathOperation.MathSource();
 
                 NumericUpDown constant = source_row.nupConstant;
                 constant.Name = constant_controlname + row;

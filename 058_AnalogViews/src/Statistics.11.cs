@@ -1,5 +1,3 @@
-using Analog.DataClasses;
-using Analog.InterfaceServices;
 using MetroFramework;
 using MetroFramework.Forms;
 using System;
@@ -10,9 +8,7 @@ using System.Windows.Forms;
 using Analog.Register;
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
-using Analog.UserDetails;
 using System.Data;
-using Analog.Data;
 using Analog.Generic;
 
 namespace Analog.Views

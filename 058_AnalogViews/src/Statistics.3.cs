@@ -3,21 +3,13 @@ using System.Windows.Forms;
 
 using MetroFramework.Forms;
 using MetroFramework.Controls;
-using MetroFramework.Components;
-using MetroFramework.Drawing;
 
-using DortaTor;
-using ViewsImporter;
-using DriverClass;
-using RegisterClass;
+using Analog.DriverClasses;
+using Analog.Register;
 using NetworkTransferClass;
-using GeneralSetting = CfgFileClass.GeneralSetting.access;
 using ZedGraph;
 using MathNet.Filtering.FIR;
 using System.Net.Sockets;
-using CfgFileClass.GeneralSetting;
-using static Analog.Views.Others;
-using static RootView.MF.RootViewForm;
 using Analog.Generic;
 using ADPDServices;
 

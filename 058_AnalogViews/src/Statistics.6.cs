@@ -6,13 +6,8 @@ using MetroFramework.Controls;
 
 using Analog.Generic;
 using Analog.Views;
-using ViewsImporter;
 using Analog.NetworkTransferClass;
 using System.Media;
-using static Analog.Generic.GlobalConstants;
-using static Analog.Generic.RALDAREN_SqrtPolynomialCorrection;
-using static Analog.Generic.RALDAREN_Ohm_Correction;
-using static Analog.Generic.RALDAREN_Tomography;
 
 namespace Analog.Views
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Analog.NetworkTransferClass;
-using Analog.Utility;
 using MetroFramework.Forms;
 using MetroFramework;
 using Analog.DriverClasses;

@@ -2,10 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using Analog.Generic;
-using Analog.MCU;
 using Analog.NetworkTransferClass;
-using Analog.CfgFileClass;
-using Analog.Driver;
 using MetroFramework.Forms;
 
 

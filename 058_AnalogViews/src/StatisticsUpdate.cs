@@ -363,7 +363,7 @@ namespace Analog.Views
             // 
             // subtractMeanToolStrip
             // 
-            this.subtractMeanToolStrip.Image = global::TemplateViewClass.Properties.Resources.subtract;
+            this.subtractMeanToolStrip.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.subtract;
             this.subtractMeanToolStrip.Name = "subtractMeanToolStrip";
             this.subtractMeanToolStrip.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.S | System.Windows.Forms.Keys.Alt)));
             this.subtractMeanToolStrip.ShowShortcutKeys = false;
@@ -373,7 +373,7 @@ namespace Analog.Views
             // 
             // resetOffsetToolStrip
             // 
-            this.resetOffsetToolStrip.Image = global::TemplateViewClass.Properties.Resources.reset;
+            this.resetOffsetToolStrip.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.reset;
             this.resetOffsetToolStrip.Name = "resetOffsetToolStrip";
             this.resetOffsetToolStrip.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.R | System.Windows.Forms.Keys.Alt)));
             this.resetOffsetToolStrip.ShowShortcutKeys = false;
@@ -491,7 +491,7 @@ namespace Analog.Views
             // btn_Update
             // 
             this.btn_Update.AutoSize = false;
-            this.btn_Update.Image = global::TemplateViewClass.Properties.Resources.update;
+            this.btn_Update.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.update;
             this.btn_Update.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.btn_Update.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btn_Update.Name = "btn_Update";
@@ -504,7 +504,7 @@ namespace Analog.Views
             // 
             this.btn_Sweep.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
             this.btn_Sweep.AutoSize = false;
-            this.btn_Sweep.Image = global::TemplateViewClass.Properties.Resources.sweep;
+            this.btn_Sweep.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.sweep;
             this.btn_Sweep.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.btn_Sweep.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btn_Sweep.Name = "btn_Sweep";
@@ -516,7 +516,7 @@ namespace Analog.Views
             // btn_Run
             // 
             this.btn_Run.AutoSize = false;
-            this.btn_Run.Image = global::TemplateViewClass.Properties.Resources.Run;
+            this.btn_Run.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.Run;
             this.btn_Run.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.btn_Run.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btn_Run.Margin = new System.Windows.Forms.Padding(10, 1, 0, 2);
@@ -531,7 +531,7 @@ namespace Analog.Views
             // btn_Save
             // 
             this.btn_Save.AutoSize = false;
-            this.btn_Save.Image = global::TemplateViewClass.Properties.Resources.disk;
+            this.btn_Save.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.disk;
             this.btn_Save.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.btn_Save.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.btn_Save.Margin = new System.Windows.Forms.Padding(8, 1, 0, 2);

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ZedGraph;
 using NetworkTransferClass;
-using DriverClass;
-using MathNet.Numerics.Statistics;
+using Analog.DriverClasses;
 using System.Configuration;
-using Analog.ADPDLib;
 using System.Windows;
 using System.IO;
 using System.Collections;
@@ -16,14 +14,9 @@ using Microsoft.Win32;
 using Newtonsoft.Json;
 
 using ADPDServices;
-using static ADPDServices.SystemCfgServices;
 
-using AD5940Services;
 
-using static Analog.Logger.LoggerHelper;
-using Analog.Logger;
 
-using Analog.Scripting;
 
 namespace Analog.Views
 {

@@ -6,7 +6,6 @@ using MetroFramework.Forms;
 using MathNet.Filtering.IIR;
 using ZedGraph;
 using System.Configuration;
-using ViewsImporter;
 using Analog.NetworkDataTransfer;
 using Accord.Math;
 

@@ -4,13 +4,8 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Analog.Register;
-using Analog.Attributes;
 using Analog.Generic;
-using Analog.Data;
-using Analog.CfgFile;
 using Analog.DriverClasses;
-using M2M2_APP_Common_CS_DLL;
-using ADPDLib.Devices.ADPD;
 using MetroFramework.Forms;
 using System.Net.Sockets;
 using Analog.NetworkDataTransfer;
@@ -21,7 +16,6 @@ namespace Analog.Views
 {
     public partial class TemplateViewClass : MetroForm
     {
-        public enum STATE { STOP, PLAY }
 
         /// <summary>
         /// Generic Functions

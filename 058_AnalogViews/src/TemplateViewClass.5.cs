@@ -7,7 +7,6 @@ using Analog.Generic;
 using Analog.NetworkTransferClass;
 using MetroFramework.Controls;
 using ZedGraph;
-using SerialPortUtilNamespace;
 
 namespace Analog.Views {
     public partial class TemplateViewClass : MetroFramework.Forms.MetroForm {

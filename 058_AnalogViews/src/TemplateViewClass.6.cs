@@ -1,4 +1,3 @@
-using ADPD400x;
 using System;
 using System.Data;
 using System.Linq;
@@ -6,15 +5,9 @@ using System.Threading;
 using System.Windows.Forms;
 using ZedGraph;
 using Analog.Generic;
-using Analog.ADPD;
 using MetroFramework;
 using MetroFramework.Forms;
-using RALDAREN.EvalBoard;
 using Newtonsoft.Json;
-using Analog.Config;
-using ViewsImporter;
-using NetworkTransfer;
-using Analog.Drivers;
 using System.Collections.Concurrent;
 using Expression = System.Linq.Expressions.Expression;
 

@@ -2,29 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Analog.UtilitiesClass;
-using Analog.RegisterOperations;
 using Analog.DriverClasses;
 using System.Net.Sockets;
-using Analog.Adxl;
-using Analog.LeadOff;
 using Analog.NetworkDataTransfer;
-using M2M2_Core;
-using Analog.ConfigurationFileClass;
 using System.Security.Cryptography;
 using System.IO;
 using System.Diagnostics;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using NPipe;
 using System.Drawing;
-using Analog.Math;
 using Analog.NetworkTransferClass;
-using ADPDViews;
 using static Analog.NetworkDataTransfer.UDPTransferClass;
 using MetroFramework.Forms;
 using MetroFramework.Controls;
-using Analog.ADPD400xTemplatedClass;
 
 namespace Analog.Views
 {
@@ -255,7 +245,7 @@ namespace Analog.Views
                 bool bStatus = false;
                 if (state == 1)
                 {
-                    toolStripUDP.Image = global::TemplateViewClass.Properties.Resources.UDPTransferEnabled;
+                    toolStripUDP.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.UDPTransferEnabled;
                     toolStripUDP.BackColor = enabledClr;
                     bStatus = true;
                     statusUDPTransfer.Text = statON;
@@ -263,7 +253,7 @@ namespace Analog.Views
                 }
                 else
                 {
-                    toolStripUDP.Image = global::TemplateViewClass.Properties.Resources.UDPTransfer;
+                    toolStripUDP.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.UDPTransfer;
                     toolStripUDP.BackColor = disabledClr;
                     bStatus = false;
                     statusUDPTransfer.Text = statOFF;

@@ -8,24 +8,7 @@ using Analog;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 using Analog.NetworkDataTransfer;
-using Analog.BusinessClasses;
-using Analog.ADPDCLClasses;
 using Analog.DriverClasses;
-using Analog.PMViewClass;
-using Analog.View.GraphHelper;
-using Analog.Graphics.PMView;
-using Analog.Graphics.SummaryView;
-using Analog.Graphics.HRView;
-using Analog.ADPDDataLoggingClass;
-using Analog.ADPD4000DataModule;
-using Analog.ADPDCLDataModule;
-using Analog.ADPDCLDataLoggingClass;
-using Analog.ADPDHRV3Classes;
-using Analog.Graphics.ADPDHRV3View;
-using Analog.View.DataProcessing;
-using Analog.View.DataProcessingModule;
-using Analog.ADPD4000FIFOProcessing;
-using Analog.VSMDataTransferProtocolClass;
 
 namespace Analog.Views
 {

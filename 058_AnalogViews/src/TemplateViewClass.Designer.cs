@@ -137,7 +137,7 @@ namespace Analog.Views
             this.toolStripStop.AutoSize = false;
             this.toolStripStop.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.toolStripStop.Enabled = false;
-            this.toolStripStop.Image = global::TemplateViewClass.Properties.Resources.stop;
+            this.toolStripStop.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.stop;
             this.toolStripStop.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripStop.Name = "toolStripStop";
             this.toolStripStop.Size = new System.Drawing.Size(45, 45);
@@ -148,7 +148,7 @@ namespace Analog.Views
             // 
             this.toolStripPlay.AutoSize = false;
             this.toolStripPlay.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripPlay.Image = global::TemplateViewClass.Properties.Resources.play;
+            this.toolStripPlay.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.play;
             this.toolStripPlay.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripPlay.Name = "toolStripPlay";
             this.toolStripPlay.Size = new System.Drawing.Size(45, 45);
@@ -161,7 +161,7 @@ namespace Analog.Views
             this.toolStripButtonPause.CheckOnClick = true;
             this.toolStripButtonPause.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.toolStripButtonPause.Enabled = false;
-            this.toolStripButtonPause.Image = global::TemplateViewClass.Properties.Resources.pause;
+            this.toolStripButtonPause.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.pause;
             this.toolStripButtonPause.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripButtonPause.Name = "toolStripButtonPause";
             this.toolStripButtonPause.Size = new System.Drawing.Size(45, 45);
@@ -182,7 +182,7 @@ namespace Analog.Views
             // 
             this.toolStripModeCal.AutoSize = false;
             this.toolStripModeCal.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripModeCal.Image = global::TemplateViewClass.Properties.Resources.modecalibration;
+            this.toolStripModeCal.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.modecalibration;
             this.toolStripModeCal.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripModeCal.Name = "toolStripModeCal";
             this.toolStripModeCal.Size = new System.Drawing.Size(45, 45);
@@ -193,7 +193,7 @@ namespace Analog.Views
             // 
             this.toolStripConfig.AutoSize = false;
             this.toolStripConfig.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripConfig.Image = global::TemplateViewClass.Properties.Resources.settings;
+            this.toolStripConfig.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.settings;
             this.toolStripConfig.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStripConfig.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripConfig.Name = "toolStripConfig";
@@ -212,7 +212,7 @@ namespace Analog.Views
             // 
             this.toolStripUDP.AutoSize = false;
             this.toolStripUDP.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripUDP.Image = global::TemplateViewClass.Properties.Resources.UDPTransfer;
+            this.toolStripUDP.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.UDPTransfer;
             this.toolStripUDP.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStripUDP.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripUDP.Name = "toolStripUDP";
@@ -226,7 +226,7 @@ namespace Analog.Views
             // 
             this.toolStripLog.AutoSize = false;
             this.toolStripLog.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripLog.Image = global::TemplateViewClass.Properties.Resources.log;
+            this.toolStripLog.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.log;
             this.toolStripLog.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStripLog.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripLog.Margin = new System.Windows.Forms.Padding(7, 1, 0, 2);
@@ -247,7 +247,7 @@ namespace Analog.Views
             // 
             this.toolStripSigma.AutoSize = false;
             this.toolStripSigma.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripSigma.Image = global::TemplateViewClass.Properties.Resources.sigma;
+            this.toolStripSigma.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.sigma;
             this.toolStripSigma.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStripSigma.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripSigma.Name = "toolStripSigma";
@@ -260,7 +260,7 @@ namespace Analog.Views
             // 
             this.toolStripClock.AutoSize = false;
             this.toolStripClock.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripClock.Image = global::TemplateViewClass.Properties.Resources.clock;
+            this.toolStripClock.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.clock;
             this.toolStripClock.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStripClock.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripClock.Name = "toolStripClock";
@@ -273,7 +273,7 @@ namespace Analog.Views
             // 
             this.toolStripStatistics.AutoSize = false;
             this.toolStripStatistics.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripStatistics.Image = global::TemplateViewClass.Properties.Resources.statistics;
+            this.toolStripStatistics.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.statistics;
             this.toolStripStatistics.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStripStatistics.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripStatistics.Name = "toolStripStatistics";
@@ -286,7 +286,7 @@ namespace Analog.Views
             // 
             this.toolStripLCFGConfig.AutoSize = false;
             this.toolStripLCFGConfig.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripLCFGConfig.Image = global::TemplateViewClass.Properties.Resources.debug;
+            this.toolStripLCFGConfig.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.debug;
             this.toolStripLCFGConfig.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStripLCFGConfig.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripLCFGConfig.Name = "toolStripLCFGConfig";
@@ -299,7 +299,7 @@ namespace Analog.Views
             // 
             this.toolStripDCB.AutoSize = false;
             this.toolStripDCB.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripDCB.Image = global::TemplateViewClass.Properties.Resources.commands;
+            this.toolStripDCB.Image = global::Analog.Views.TemplateViewClass.Properties.Resources.commands;
             this.toolStripDCB.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStripDCB.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripDCB.Name = "toolStripDCB";

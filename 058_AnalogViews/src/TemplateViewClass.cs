@@ -1,14 +1,9 @@
 using ADPDServices;
-using Analog.Call.XMLConfigurator;
-using Analog.DataBaseRW;
 using Analog.DriverClasses;
-using Analog.LogFilesClass;
 using Analog.NetworkTransferClass;
-using Analog.RegisterClass;
-using Analog.ViewsImporter;
+using Analog.Register;
 using DotNETRoutines;
 using MathNet.Filtering;
-using Metro;
 using MetroFramework;
 using MetroFramework.Controls;
 using MetroFramework.Forms;
@@ -23,7 +18,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ZedGraph;
-using Analog.DataAcquisition;
 using Analog.Views;
 
 namespace Analog.Views

@@ -6,23 +6,12 @@ using System.Xml.XPath;
 
 
 using ZedGraph;
-using Zaggy;
-using Analog.Common.DataClass;
-using Analog.Common.Cycler_S;
-using NetworkAPI;
-using Analog.Device;
-using Analog.Device.Cycler_S;
-using Analog.ADIHAL;
-using Analog.ADDSHAL;
-using Analog.Recipe.Cycler_S;
-using TestTimer;
 
 using System.Numerics;
 using System.Collections.Concurrent;
 using MathNet.Filtering.IIR;
 using MathNet.Filtering.FIR;
 using MathNet.Filtering;
-using LibNPipe;
 
 namespace Analog.Views
 {

@@ -14,7 +14,6 @@ using Analog.DriverClasses;
 
 using System.Reflection;
 using Analog.AWSCloud;
-using Analog.ADPDDriver;
 
 
 namespace Analog.Views

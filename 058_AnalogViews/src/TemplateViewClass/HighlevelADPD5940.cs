@@ -15,7 +15,7 @@ using MetroFramework;
 using MetroFramework.Forms;
 using System.Drawing;
 
-namespace TemplateViewClass
+namespace Analog.Views
 {
     public class HighlevelADPD5940 : MetroForm
     {
