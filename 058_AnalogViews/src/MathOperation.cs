@@ -9,6 +9,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
 using MetroFramework.Controls;
+using MetroFramework;
 using Newtonsoft.Json;
 using Analog.NetworkTransferClass;
 using Analog.DriverClasses;

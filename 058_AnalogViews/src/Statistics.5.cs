@@ -506,27 +506,27 @@ namespace Analog.Views
                         // slot_List holds six checkboxes per slot, where checkbox k*6+n drives
                         // column k*6+n+1 because column 0 is not a data column. Any state other
                         // than Off, including the third state, makes the column visible.
-                        if (slot_List[k*6].CheckboxState != CheckBox_ThreeState.CheckboxStates.Off)
+                        if (slot_List[k*6].CheckboxState != CheckBox_ThreeState.CheckBox_State.OFF)
                         {
                             dgStat.Columns[k * 6 + 1].Visible = true;
                         }                            
-                        if (slot_List[k * 6 + 1].CheckboxState != CheckBox_ThreeState.CheckboxStates.Off)
+                        if (slot_List[k * 6 + 1].CheckboxState != CheckBox_ThreeState.CheckBox_State.OFF)
                         {
                             dgStat.Columns[k * 6 + 2].Visible = true;
                         }
-                        if (slot_List[k * 6 + 2].CheckboxState != CheckBox_ThreeState.CheckboxStates.Off)
+                        if (slot_List[k * 6 + 2].CheckboxState != CheckBox_ThreeState.CheckBox_State.OFF)
                         {
                             dgStat.Columns[k * 6 + 3].Visible = true;
                         }
-                        if (slot_List[k * 6 + 3].CheckboxState != CheckBox_ThreeState.CheckboxStates.Off)
+                        if (slot_List[k * 6 + 3].CheckboxState != CheckBox_ThreeState.CheckBox_State.OFF)
                         {
                             dgStat.Columns[k * 6 + 4].Visible = true;
                         }
-                        if (slot_List[k * 6 + 4].CheckboxState != CheckBox_ThreeState.CheckboxStates.Off)
+                        if (slot_List[k * 6 + 4].CheckboxState != CheckBox_ThreeState.CheckBox_State.OFF)
                         {
                             dgStat.Columns[k * 6 + 5].Visible = true;
                         }
-                        if (slot_List[k * 6 + 5].CheckboxState != CheckBox_ThreeState.CheckboxStates.Off)
+                        if (slot_List[k * 6 + 5].CheckboxState != CheckBox_ThreeState.CheckBox_State.OFF)
                         {
                             dgStat.Columns[k * 6 + 6].Visible = true;
                         }

@@ -30,7 +30,7 @@ namespace Analog.Views
 
         #region Local Connections and Thread Variables
         protected object m_lock = new object();
-        private readonly M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;
+        protected readonly M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;
         UDPTransferClass m_udp = UDPTransferClass.Instance;
         #endregion
 
@@ -52,7 +52,7 @@ namespace Analog.Views
         #endregion
 
         #region Local Event Objects
-        private readonly DriverClass m_driverclass = DriverClass.Instance;
+        protected readonly DriverClass m_driverclass = DriverClass.Instance;
         #endregion
 
         #region Constructor/Destructor

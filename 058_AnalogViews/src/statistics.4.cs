@@ -301,7 +301,7 @@ namespace Analog.Views
 
         private void ApplyTooltips(Control form, ToolTipHandler.CATEGORY category)
         {
-            IEnumerable<Control> controls = form.GetControls();
+            IEnumerable<Control> controls = TemplateViewClass.GetControls(form);
 
             foreach (Control ctrl in controls)
             {
@@ -335,7 +335,7 @@ namespace Analog.Views
                 // them get no item tooltips.
                 foreach (ToolStripItem obj in ((ToolStrip)ctrl).Items)
                 {
-                    string toolTipText = obj.Name.GetToolTipName(category);
+                    string toolTipText = TemplateViewClass.GetToolTipName(obj.Name, category);
                     // An empty lookup result leaves the existing tooltip unchanged.
                     if (toolTipText != string.Empty)
                     {
@@ -346,7 +346,7 @@ namespace Analog.Views
         }
         public void SetToolTip_Controls(Control ctrl, ToolTipHandler.CATEGORY category)
         {
-            string toolTipText = ctrl.Name.GetToolTipName(category);
+            string toolTipText = TemplateViewClass.GetToolTipName(ctrl.Name, category);
             if (toolTipText != string.Empty)
             {
                 // Tooltips for plain controls go through the form's shared ToolTip component.

@@ -117,10 +117,10 @@ namespace MetroFramework.Controls
 
     public class MetroPanel : Panel
     {
-        public Color HorizontalScrollbarBarColor { get; set; }
+        public bool HorizontalScrollbarBarColor { get; set; }
         public bool HorizontalScrollbarHighlightOnWheel { get; set; }
         public int HorizontalScrollbarSize { get; set; }
-        public Color VerticalScrollbarBarColor { get; set; }
+        public bool VerticalScrollbarBarColor { get; set; }
         public bool VerticalScrollbarHighlightOnWheel { get; set; }
         public int VerticalScrollbarSize { get; set; }
         public MetroColorStyle Style { get; set; }
@@ -132,10 +132,10 @@ namespace MetroFramework.Controls
 
     public class MetroTabPage : TabPage
     {
-        public Color HorizontalScrollbarBarColor { get; set; }
+        public bool HorizontalScrollbarBarColor { get; set; }
         public bool HorizontalScrollbarHighlightOnWheel { get; set; }
         public int HorizontalScrollbarSize { get; set; }
-        public Color VerticalScrollbarBarColor { get; set; }
+        public bool VerticalScrollbarBarColor { get; set; }
         public bool VerticalScrollbarHighlightOnWheel { get; set; }
         public int VerticalScrollbarSize { get; set; }
         public MetroColorStyle Style { get; set; }

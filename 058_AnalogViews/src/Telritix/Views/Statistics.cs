@@ -7,14 +7,14 @@ using System.Drawing;
 using System.Reflection;
 using System.Threading.Tasks;
 using MetroFramework.Forms;
-using Telritix.Generic;
-using Telritix.Views;
-using Telritix.DriverClasses;
-using Telritix.NetworkTransferClass;
-using Telritix.Register;
+using Analog.Generic;
+using Analog.Views;
+using Analog.DriverClasses;
+using Analog.NetworkTransferClass;
+using Analog.Register;
 using bitmapeditor;
 
-namespace Telritix.Views
+namespace Analog.Views
 {
     public partial class Statistics : MetroForm
     {
@@ -548,7 +548,7 @@ namespace Telritix.Views
                             // slot_List holds six checkboxes per slot in channel order, so the
                             // entry for slot n, channel k is n*6+k. An unchecked channel keeps its
                             // previous cell text, but its column is still consumed.
-                            if (slot_List[slot_index * 6].CheckboxState != CheckBox_ThreeState.CheckState_Unchecked)
+                            if (slot_List[slot_index * 6].CheckboxState != CheckBox_ThreeState.CheckBox_State.Unchecked)
                             {
                                 // When sboolstatsOffset is true, the raw average is shown. When it
                                 // is false, the per-slot offset is added to the mean before the
@@ -576,7 +576,7 @@ namespace Telritix.Views
                             // The column advances even when the channel is unchecked, which keeps
                             // each channel at a fixed position within its slot's block of six.
                             colIndex++;
-                            if (slot_List[slot_index * 6 + 1].CheckboxState != CheckBox_ThreeState.CheckState_Unchecked)
+                            if (slot_List[slot_index * 6 + 1].CheckboxState != CheckBox_ThreeState.CheckBox_State.Unchecked)
                             {
                                 if (uarttransferclass.sboolstatsOffset == true)
                                 {
@@ -596,7 +596,7 @@ namespace Telritix.Views
                             }
                             colIndex++;
 
-                            if (slot_List[slot_index * 6 + 2].CheckboxState != CheckBox_ThreeState.CheckState_Unchecked)
+                            if (slot_List[slot_index * 6 + 2].CheckboxState != CheckBox_ThreeState.CheckBox_State.Unchecked)
                             {
                                 if (uarttransferclass.sboolstatsOffset == true)
                                 {
@@ -616,7 +616,7 @@ namespace Telritix.Views
                             }
                             colIndex++;
 
-                        if (slot_List[slot_index * 6 + 3].CheckboxState != CheckBox_ThreeState.CheckState_Unchecked)
+                        if (slot_List[slot_index * 6 + 3].CheckboxState != CheckBox_ThreeState.CheckBox_State.Unchecked)
                             {
                                 if (uarttransferclass.sboolstatsOffset == true)
                                 {
@@ -635,7 +635,7 @@ namespace Telritix.Views
                                 dgStat.Rows[row_min].Cells[colIndex].Value = sc_X.Min_Y1.ToString("F1");
                             }
                             colIndex++;
-                            if (slot_List[slot_index * 6 + 4].CheckboxState != CheckBox_ThreeState.CheckState_Unchecked)
+                            if (slot_List[slot_index * 6 + 4].CheckboxState != CheckBox_ThreeState.CheckBox_State.Unchecked)
                             {
                                 if (uarttransferclass.sboolstatsOffset == true)
                                 {
@@ -654,7 +654,7 @@ namespace Telritix.Views
                                 dgStat.Rows[row_min].Cells[colIndex].Value = sc_X.Min_Y2.ToString("F1");
                             }
                             colIndex++;
-                            if (slot_List[slot_index * 6 + 5].CheckboxState != CheckBox_ThreeState.CheckState_Unchecked)
+                            if (slot_List[slot_index * 6 + 5].CheckboxState != CheckBox_ThreeState.CheckBox_State.Unchecked)
                             {
                                 if (uarttransferclass.sboolstatsOffset == true)
                                 {
