@@ -5,6 +5,7 @@ using System.ComponentModel.Composition;
 using MetroFramework;
 using MetroFramework.Forms;
 using Analog.Views;
+using M2M2toJSON;
 using Analog.NetworkTransferClass;
 using System.Timers;
 using System.Reflection;

@@ -337,7 +337,7 @@ namespace Analog.Views
                         IMPEDANCE_REAL = datapacket.m_BCM_DATA.real / 1024;
                         IMPEDANCE_IMG = datapacket.m_BCM_DATA.imaginary / 1024;
                         BCM_TS = datapacket.m_BCM_DATA.timestamp;
-                        bcm_index = datapacket.m_BCM_DATA.index;
+                        bcm_index = (byte)datapacket.m_BCM_DATA.index;
 
                         SweepFrequency = Calculate_SweepFrequency(bcm_index);
 

@@ -654,12 +654,12 @@ namespace Analog.Views
         /// Row 0 holds common-year month lengths and row 1 leap-year ones; index the row with 1 for
         /// a leap year, matching DaysInYear.
         /// </summary>
-        private int[,] DaysInMonth =
+        protected int[,] DaysInMonth =
        {
 		    { 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 },
             { 31, 29, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 }
     };
-        private int[] DaysInYear = { 365, 366 };
+        protected int[] DaysInYear = { 365, 366 };
 
         protected ADPD_SAMPLE adpdSample = default(ADPD_SAMPLE);
 

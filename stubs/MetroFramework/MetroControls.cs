@@ -11,6 +11,12 @@ namespace MetroFramework.Controls
 
     public class MetroLabel : Label
     {
+        /// <summary>Wraps long text onto further lines instead of growing the label sideways.</summary>
+        public bool WrapToLine
+        {
+            get { return !AutoSize; }
+            set { if (value) AutoSize = false; }
+        }
         public MetroLabelSize FontSize { get; set; }
         public MetroLabelWeight FontWeight { get; set; }
         public bool UseCustomBackColor { get; set; }
