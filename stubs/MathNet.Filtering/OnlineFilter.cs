@@ -1,6 +1,7 @@
-// Stand-in for MathNet.Filtering.OnlineFilter/ImpulseResponse: windowed-sinc FIR low/band-pass design and an IIR band-stop.
+// Stand-in for MathNet.Filtering: OnlineFilter, ImpulseResponse and the FIR/IIR online filters the project creates.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MathNet.Filtering.FIR;
 using MathNet.Filtering.IIR;
 
@@ -12,139 +13,169 @@ namespace MathNet.Filtering
         Infinite
     }
 
+    /// <summary>
+    /// A filter that takes one sample at a time and returns the filtered sample.
+    /// </summary>
     public abstract class OnlineFilter
     {
         public abstract double ProcessSample(double sample);
 
         public abstract void Reset();
 
-        /// <summary>Low-pass with cut-off in Hz; Finite gives a Hamming-windowed sinc of order+1 taps.</summary>
+        /// <summary>
+        /// Low-pass: a windowed-sinc FIR of 2 * (order / 2) + 1 taps, or a second-order IIR.
+        /// </summary>
         public static OnlineFilter CreateLowpass(ImpulseResponse mode, double sampleRate, double cutoffRate, int order)
         {
-            if (mode == ImpulseResponse.Infinite)
-                return new OnlineIirFilter(OnlineIirFilter.LowpassBiquad(sampleRate, cutoffRate));
-            return new OnlineFirFilter(FirDesign.Lowpass(sampleRate, cutoffRate, order));
+            if (mode == ImpulseResponse.Finite)
+                return new OnlineFirFilter(FirDesign.LowPass(sampleRate, cutoffRate, order / 2));
+            return OnlineIirFilter.LowPass(sampleRate, cutoffRate);
         }
 
+        /// <summary>
+        /// Band-pass between the two cut-offs.
+        /// </summary>
         public static OnlineFilter CreateBandpass(ImpulseResponse mode, double sampleRate, double cutoffLowRate, double cutoffHighRate, int order)
         {
-            if (mode == ImpulseResponse.Infinite)
-                return new OnlineIirFilter(OnlineIirFilter.BandpassBiquad(sampleRate, cutoffLowRate, cutoffHighRate));
-            return new OnlineFirFilter(FirDesign.Bandpass(sampleRate, cutoffLowRate, cutoffHighRate, order));
+            if (mode == ImpulseResponse.Finite)
+                return new OnlineFirFilter(FirDesign.BandPass(sampleRate, cutoffLowRate, cutoffHighRate, order / 2));
+            return OnlineIirFilter.BandPass(sampleRate, cutoffLowRate, cutoffHighRate);
         }
 
+        /// <summary>
+        /// Band-stop between the two cut-offs.
+        /// </summary>
         public static OnlineFilter CreateBandstop(ImpulseResponse mode, double sampleRate, double cutoffLowRate, double cutoffHighRate, int order)
         {
-            if (mode == ImpulseResponse.Infinite)
-                return new OnlineIirFilter(OnlineIirFilter.BandstopBiquad(sampleRate, cutoffLowRate, cutoffHighRate));
-            return new OnlineFirFilter(FirDesign.Bandstop(sampleRate, cutoffLowRate, cutoffHighRate, order));
+            if (mode == ImpulseResponse.Finite)
+                return new OnlineFirFilter(FirDesign.BandStop(sampleRate, cutoffLowRate, cutoffHighRate, order / 2));
+            return OnlineIirFilter.BandStop(sampleRate, cutoffLowRate, cutoffHighRate);
         }
     }
 
-    internal static class FirDesign
+    /// <summary>
+    /// Windowed-sinc (Hamming) FIR coefficients.
+    /// </summary>
+    static class FirDesign
     {
-        // Hamming-windowed ideal low-pass with normalised cut-off fc (cycles/sample), n = order + 1 taps.
-        private static double[] Sinc(double fc, int order)
+        static double[] Sinc(double fc, int halfOrder)
         {
-            int n = Math.Max(order, 0) + 1;
-            double[] h = new double[n];
-            double mid = (n - 1) / 2.0;
+            int n = 2 * halfOrder + 1;
+            var c = new double[n];
             for (int i = 0; i < n; i++)
             {
-                double x = i - mid;
-                double ideal = x == 0 ? 2 * fc : Math.Sin(2 * Math.PI * fc * x) / (Math.PI * x);
-                double w = n == 1 ? 1.0 : 0.54 - 0.46 * Math.Cos(2 * Math.PI * i / (n - 1));
-                h[i] = ideal * w;
+                int k = i - halfOrder;
+                double ideal = k == 0 ? 2 * fc : Math.Sin(2 * Math.PI * fc * k) / (Math.PI * k);
+                double window = n == 1 ? 1 : 0.54 - 0.46 * Math.Cos(2 * Math.PI * i / (n - 1));
+                c[i] = ideal * window;
             }
-            return h;
+            return c;
         }
 
-        public static double[] Lowpass(double sampleRate, double cutoff, int order)
+        public static double[] LowPass(double sampleRate, double cutoff, int halfOrder)
         {
-            double[] h = Sinc(cutoff / sampleRate, order);
-            double sum = 0;
-            foreach (double v in h) sum += v;
-            if (sum != 0)
-                for (int i = 0; i < h.Length; i++) h[i] /= sum;
-            return h;
+            var c = Sinc(cutoff / sampleRate, halfOrder);
+            double sum = c.Sum();
+            return c.Select(x => x / sum).ToArray();
         }
 
-        public static double[] Bandpass(double sampleRate, double low, double high, int order)
+        public static double[] BandPass(double sampleRate, double cutoffLow, double cutoffHigh, int halfOrder)
         {
-            double[] hh = Sinc(high / sampleRate, order);
-            double[] hl = Sinc(low / sampleRate, order);
-            for (int i = 0; i < hh.Length; i++) hh[i] -= hl[i];
-            return hh;
+            var high = Sinc(cutoffHigh / sampleRate, halfOrder);
+            var low = Sinc(cutoffLow / sampleRate, halfOrder);
+            return high.Select((x, i) => x - low[i]).ToArray();
         }
 
-        public static double[] Bandstop(double sampleRate, double low, double high, int order)
+        public static double[] BandStop(double sampleRate, double cutoffLow, double cutoffHigh, int halfOrder)
         {
-            if (order % 2 == 1) order++;
-            double[] bp = Bandpass(sampleRate, low, high, order);
-            for (int i = 0; i < bp.Length; i++) bp[i] = -bp[i];
-            bp[bp.Length / 2] += 1.0;
-            return bp;
+            var pass = BandPass(sampleRate, cutoffLow, cutoffHigh, halfOrder);
+            var c = pass.Select(x => -x).ToArray();
+            c[halfOrder] += 1;
+            return c;
         }
     }
 }
 
 namespace MathNet.Filtering.FIR
 {
-    /// <summary>Streaming FIR: y[n] = sum c[k] x[n-k].</summary>
+    /// <summary>
+    /// Streaming convolution with the given coefficients.
+    /// </summary>
     public class OnlineFirFilter : OnlineFilter
     {
-        private readonly double[] coefficients;
-        private readonly double[] buffer;
-        private int offset;
+        readonly double[] _coefficients;
+        readonly double[] _buffer;
+        int _offset;
 
         public OnlineFirFilter(IList<double> coefficients)
         {
-            this.coefficients = new double[coefficients.Count];
-            coefficients.CopyTo(this.coefficients, 0);
-            buffer = new double[this.coefficients.Length];
+            _coefficients = coefficients.ToArray();
+            _buffer = new double[_coefficients.Length];
         }
 
         public override double ProcessSample(double sample)
         {
-            int n = coefficients.Length;
-            if (n == 0) return 0;
-            offset = (offset == 0 ? n : offset) - 1;
-            buffer[offset] = sample;
+            _offset = (_offset == 0 ? _buffer.Length : _offset) - 1;
+            _buffer[_offset] = sample;
             double acc = 0;
-            for (int k = 0; k < n; k++)
-                acc += coefficients[k] * buffer[(offset + k) % n];
+            for (int i = 0, j = _offset; i < _coefficients.Length; i++, j = j + 1 == _buffer.Length ? 0 : j + 1)
+                acc += _coefficients[i] * _buffer[j];
             return acc;
         }
 
         public override void Reset()
         {
-            Array.Clear(buffer, 0, buffer.Length);
-            offset = 0;
+            Array.Clear(_buffer, 0, _buffer.Length);
+            _offset = 0;
         }
     }
 }
 
 namespace MathNet.Filtering.IIR
 {
-    /// <summary>Streaming biquad (direct form I) with RBJ cookbook designs.</summary>
+    /// <summary>
+    /// A second-order (biquad) IIR section, direct form I.
+    /// </summary>
     public class OnlineIirFilter : OnlineFilter
     {
-        private readonly double b0, b1, b2, a1, a2;
-        private double x1, x2, y1, y2;
+        readonly double b0, b1, b2, a1, a2;
+        double x1, x2, y1, y2;
 
-        // coefficients: b0, b1, b2, a0, a1, a2
-        public OnlineIirFilter(double[] coefficients)
+        OnlineIirFilter(double b0, double b1, double b2, double a0, double a1, double a2)
         {
-            double a0 = coefficients[3];
-            b0 = coefficients[0] / a0; b1 = coefficients[1] / a0; b2 = coefficients[2] / a0;
-            a1 = coefficients[4] / a0; a2 = coefficients[5] / a0;
+            this.b0 = b0 / a0; this.b1 = b1 / a0; this.b2 = b2 / a0; this.a1 = a1 / a0; this.a2 = a2 / a0;
+        }
+
+        static void Design(double sampleRate, double centre, double bandwidth, out double w0, out double alpha)
+        {
+            w0 = 2 * Math.PI * centre / sampleRate;
+            double q = centre / Math.Max(bandwidth, 1e-9);
+            alpha = Math.Sin(w0) / (2 * q);
+        }
+
+        internal static OnlineIirFilter LowPass(double sampleRate, double cutoff)
+        {
+            double w0 = 2 * Math.PI * cutoff / sampleRate, alpha = Math.Sin(w0) / Math.Sqrt(2), cos = Math.Cos(w0);
+            return new OnlineIirFilter((1 - cos) / 2, 1 - cos, (1 - cos) / 2, 1 + alpha, -2 * cos, 1 - alpha);
+        }
+
+        internal static OnlineIirFilter BandPass(double sampleRate, double low, double high)
+        {
+            Design(sampleRate, Math.Sqrt(low * high), high - low, out double w0, out double alpha);
+            return new OnlineIirFilter(alpha, 0, -alpha, 1 + alpha, -2 * Math.Cos(w0), 1 - alpha);
+        }
+
+        internal static OnlineIirFilter BandStop(double sampleRate, double low, double high)
+        {
+            Design(sampleRate, Math.Sqrt(low * high), high - low, out double w0, out double alpha);
+            double cos = Math.Cos(w0);
+            return new OnlineIirFilter(1, -2 * cos, 1, 1 + alpha, -2 * cos, 1 - alpha);
         }
 
         public override double ProcessSample(double sample)
         {
             double y = b0 * sample + b1 * x1 + b2 * x2 - a1 * y1 - a2 * y2;
-            x2 = x1; x1 = sample;
-            y2 = y1; y1 = y;
+            x2 = x1; x1 = sample; y2 = y1; y1 = y;
             return y;
         }
 
@@ -152,32 +183,10 @@ namespace MathNet.Filtering.IIR
         {
             x1 = x2 = y1 = y2 = 0;
         }
-
-        internal static double[] LowpassBiquad(double fs, double fc)
-        {
-            double w = 2 * Math.PI * fc / fs, cw = Math.Cos(w), alpha = Math.Sin(w) / Math.Sqrt(2);
-            return new[] { (1 - cw) / 2, 1 - cw, (1 - cw) / 2, 1 + alpha, -2 * cw, 1 - alpha };
-        }
-
-        private static void Band(double fs, double low, double high, out double cw, out double alpha)
-        {
-            double f0 = Math.Sqrt(Math.Max(low, 1e-9) * high);
-            double w = 2 * Math.PI * f0 / fs;
-            double q = f0 / Math.Max(high - low, 1e-9);
-            cw = Math.Cos(w);
-            alpha = Math.Sin(w) / (2 * q);
-        }
-
-        internal static double[] BandpassBiquad(double fs, double low, double high)
-        {
-            Band(fs, low, high, out double cw, out double alpha);
-            return new[] { alpha, 0, -alpha, 1 + alpha, -2 * cw, 1 - alpha };
-        }
-
-        internal static double[] BandstopBiquad(double fs, double low, double high)
-        {
-            Band(fs, low, high, out double cw, out double alpha);
-            return new[] { 1, -2 * cw, 1, 1 + alpha, -2 * cw, 1 - alpha };
-        }
     }
 }
+
+// Namespaces the project imports without using a type from them.
+namespace MathNet.Filtering.IIR.Design { internal static class NamespaceMarker { } }
+namespace MathNet.Filtering.Median { internal static class NamespaceMarker { } }
+namespace MathNet.Filtering.MovingAverage { internal static class NamespaceMarker { } }
