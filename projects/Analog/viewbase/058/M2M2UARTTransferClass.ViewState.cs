@@ -15,7 +15,7 @@ namespace Analog.NetworkTransferClass
         public ushort CHIP400x = 192;
         public ushort CHIP410x_0xc1 = 193;
         public ushort CHIP410x = 194;
-        public int chipid;
+
         public int m_DEVICE_ID_COMMAND;
 
         /// <summary>Device date and its time-zone offset in seconds.</summary>
@@ -25,14 +25,14 @@ namespace Analog.NetworkTransferClass
         public int numOfPulseA = 1, numOfPulseB = 1;
         public int sampleWindow = 100;
         public int sweep_skip_value = 1, view_sweep_skip_count = 1;
-        public uint nLcmValue;
+
         public uint sampling_frequency_rate = 100;
         public double gainCalc_A = 1, gainCalc_B = 1;
 
         public string Eval_board = "";
         public string cfg_file = "No File Selected";
         public string m_Response = "";
-        public string m_AdpdClCurrentTabName = "";
+
         public string SlotA_Adpdcl = "", SlotB_Adpdcl = "";
         public string sts_plot_a = "", sts_plot_b = "";
         public string Save_Statistic_Raw_Data = "";
@@ -47,7 +47,6 @@ namespace Analog.NetworkTransferClass
         public List<double> offsetlistCH1_B = new List<double>(), offsetlistCH2_B = new List<double>(), offsetlistCH3_B = new List<double>(), offsetlistCH4_B = new List<double>();
 
         /// <summary>Per slot A..L: decimation and the previous timestamp.</summary>
-        public int[] decimationADPDCL = new int[12];
         public double[] coolidgePrevious_ts = new double[12];
 
         /// <summary>The math window's expression: constants, sources, operations, filters and taps of its rows.</summary>
