@@ -784,7 +784,7 @@ namespace Analog.Views
             try
             {
                 uarttransferclass.is_save_rawdata = false;
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_BCM;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BCM_APPLICATION;
                 uarttransferclass.LogLocal.IsBCM = false;
                 uarttransferclass.LogStopLocal.IsBCM = true;
 
@@ -918,7 +918,7 @@ namespace Analog.Views
         /// </summary>
         public void BCM_logging(bool status)
         {
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_ALGO_BCM;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BCM_ALGO_APPLICATION;
             Cursor.Current = Cursors.WaitCursor;
             try
             {

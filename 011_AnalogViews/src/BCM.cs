@@ -76,8 +76,8 @@ namespace Analog.Views
                     }
                 }
                 count = 0;
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_IMPEDANCE;
-                currentview = DriverClass.CurrentView.Impedance;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BCM_APPLICATION;
+                currentview = DriverClass.CurrentView.BCM;
                 m_driverclass.is_bcm_playclicked = true;
                 PowerCalculationThreadStart();
 
@@ -180,7 +180,7 @@ namespace Analog.Views
                 cmb_ethnicity.Enabled = false;
                 pb_info.Visible = true;
 
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_IMPEDANCE;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BCM_APPLICATION;
                 m_driverclass.Start_RawData();
                 is_play_started = true;
                 m_Pause = false;
@@ -210,8 +210,8 @@ namespace Analog.Views
                     MetroMessageBox.Show(this, "Logging BCM frequency sweep in progress", "Please Wait", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
                 }
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_IMPEDANCE;
-                m_driverclass.m_currentview = DriverClass.CurrentView.Impedance;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BCM_APPLICATION;
+                m_driverclass.m_currentview = DriverClass.CurrentView.BCM;
                 PowerCalculationThreadStop();
                 if (m_driverclass.is_adpd_playclicked || m_driverclass.is_adxl_playclicked)
                     Console.WriteLine("play starts..........");

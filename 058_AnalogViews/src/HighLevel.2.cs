@@ -22,7 +22,7 @@ namespace Analog.Views
             try
             {
                 int regAddr = 0;
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_v2;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 Cursor.Current = Cursors.WaitCursor;
                 is_applyclick = true;
                 uarttransferclass.is_applyclicked = true;
@@ -319,7 +319,7 @@ namespace Analog.Views
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_v2;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 for (int i = 0; i < regControlList.Count; i++)
                 {
                     m_rc.I2CGetRegisterValue(regControlList[i]);

@@ -46,7 +46,7 @@ namespace Analog.Views
                 if (m_driverclass.is_adpd_playclicked != true)
                 {
                     Cursor.Current = Cursors.WaitCursor;
-                    m2m2_class.ApplicationType = APPLICATION_TYPE.ADPD;
+                    m2m2_class.ApplicationType = APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     lbl_cfg.Text = "--";
                     // The default configuration is loaded and the clock calibrated before the grid
                     // is bound, so the register view reads the updated values.
@@ -148,7 +148,7 @@ namespace Analog.Views
                     return;
                 }
                 Cursor.Current = Cursors.WaitCursor;
-                m2m2_class.ApplicationType = APPLICATION_TYPE.ADPD;
+                m2m2_class.ApplicationType = APPLICATION_TYPE.SENSORADPD_APPLICATION;
 
                 string textFilePath = PromptUserToSelectDCFGFile(GetLoadDCFGType(isLocalDCFG, isCloudDCFG));
 

@@ -193,7 +193,7 @@ namespace Analog.Views
                 this.Width = width;
             if (height < this.Height)
                 this.Height = height;
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
         }
         #endregion
 
@@ -245,7 +245,7 @@ namespace Analog.Views
                     tbl_HighLevelControls.Select();
                     return;
                 }
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                 byte[] recRdValue;
                 string RegValue = "";
                 byte[] data_recRdValue = new byte[1];
@@ -346,7 +346,7 @@ namespace Analog.Views
         {
             try
             {
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                 value = 0;
                 string val_regaddress = "";
                 bool b = false;
@@ -404,7 +404,7 @@ namespace Analog.Views
                     tbl_HighLevelControls.Select();
                     return;
                 }
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                 byte[] reg_addr = new byte[1];
                 byte[] regdata;
                 int Int_regvalue;
@@ -730,7 +730,7 @@ namespace Analog.Views
                     is_stream_resume = true;
                 }
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                 browse_click = true;
                 // Clicked_Once flips on every call. Odd calls save the current values as a backup
                 // and apply the toggle file; even calls restore that backup.
@@ -746,7 +746,7 @@ namespace Analog.Views
                 is_operatingmode_change = true;
                 if (Clicked_Once)
                 {
-                    if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000)
+                    if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION)
                     {
                         registerLength = m_cfgsupport.m_toggleRegisters.Count;
                     }

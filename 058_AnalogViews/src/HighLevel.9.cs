@@ -392,7 +392,7 @@ namespace Analog.Views
         {
             try {
                 {
-                    m2m2_class.ApplicationType = NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000_APPLICATION;
+                    m2m2_class.ApplicationType = NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                     value = 0;
 
                     // Builds the "(XX)" tag used to find the register by name. Addresses below

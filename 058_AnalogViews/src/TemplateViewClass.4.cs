@@ -467,7 +467,7 @@ namespace Analog.Views
         /// </summary>
         private void CoolidgeDevice_Pause()
         {
-            if(GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.RAW_DATA)
+            if(GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION)
             {
                 m_driver.PauseRawData();
             }
@@ -475,7 +475,7 @@ namespace Analog.Views
         }
         private void CoolidgeDevice_UnPause()
         {
-            if(GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.RAW_DATA)
+            if(GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION)
             {
                 m_driver.UnPauseRawData();
             }

@@ -46,8 +46,8 @@ namespace Analog.Views
                     {
                         if (m_driverclass.is_adpd_playclicked)
                         {
-                            if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.ECG|| GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SPO2
-                                || GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PPG1)
+                            if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION|| GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORSPO2_APPLICATION
+                                || GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION)
                             {
                                 toolStripLoggingStatus.Text = "Initializing logging...";
 

@@ -39,67 +39,67 @@ namespace Analog.Views
                 m_stopThread = false;
                 // check which view is going to be called and call the thread 
 
-                if (currentview == DriverClass.CurrentView.STATE_ADPD)
+                if (currentview == DriverClass.CurrentView.ADPD)
                 {
                     m_threadDelegate = () => ThreadProc_ADPD();
                 }
-                else if (currentview == DriverClass.CurrentView.STATE_LRP)
+                else if (currentview == DriverClass.CurrentView.LRP)
                 {
                     m_threadDelegate = () => ThreadProc_LRP();
                 }
-                else if (currentview == DriverClass.CurrentView.STATE_SMOKE)
+                else if (currentview == DriverClass.CurrentView.SMOKE)
                 {
                     m_threadDelegate = () => ThreadProc_SMOKE();
                 }
-                else if (currentview == DriverClass.CurrentView.STATE_ADXL)
+                else if (currentview == DriverClass.CurrentView.ADXL)
                 {
                     m_threadDelegate = () => ThreadProc_ADXL();
                 }
-                else if (currentview == DriverClass.CurrentView.STATE_ANGLEDETECT)
+                else if (currentview == DriverClass.CurrentView.ANGLE)
                 {
                     m_threadDelegate = () => ThreadProc_ANGLE();
                 }
-                else if (currentview == DriverClass.CurrentView.STATE_EDA)
+                else if (currentview == DriverClass.CurrentView.EDA)
                 {
                     m_threadDelegate = () => ThreadProc_EDA();
                 }
-                else if (currentview == DriverClass.CurrentView.STATE_ECG)
+                else if (currentview == DriverClass.CurrentView.ECG)
                 {
                     // The local currentview is rewritten for ECG, PPG and ECG_PPG, but nothing
                     // after the branch chain reads it, so this assignment does not change which
                     // thread procedure runs.
-                    currentview = DriverClass.CurrentView.STATE_ECG_PPG;
+                    currentview = DriverClass.CurrentView.PPG_ECG;
                     m_threadDelegate = () => ThreadProc_ECG();
                 }
-                else if (currentview == DriverClass.CurrentView.STATE_PPG)
+                else if (currentview == DriverClass.CurrentView.PPG)
                 {
-                    currentview = DriverClass.CurrentView.STATE_ECG_PPG;
+                    currentview = DriverClass.CurrentView.PPG_ECG;
                     m_threadDelegate = () => ThreadProc_PPG();
                 }
-                else if (currentview == DriverClass.CurrentView.STATE_ECG_PPG)
+                else if (currentview == DriverClass.CurrentView.PPG_ECG)
                 {
-                    currentview = DriverClass.CurrentView.STATE_ECG_PPG;
+                    currentview = DriverClass.CurrentView.PPG_ECG;
                     m_threadDelegate = () => ThreadProc_PPG_ECG();
                 }
-                else if (currentview == DriverClass.CurrentView.STATE_ECG_EDA)
+                else if (currentview == DriverClass.CurrentView.ECG_EDA)
                 {
                     m_stopThread = false;
                     m_threadDelegate = () => ThreadProc_ECG_EDA();
                 }
-                else if (currentview == DriverClass.CurrentView.STATE_GESTURE)
+                else if (currentview == DriverClass.CurrentView.GESTURE)
                 {
                     m_threadDelegate = () => ThreadProc_GESTURE();
                 }
-                else if (currentview == DriverClass.CurrentView.STATE_BCM)
+                else if (currentview == DriverClass.CurrentView.BCM)
                 {
                     m_threadDelegate = () => ThreadProc_BCM();
                 }
-                else if (currentview == DriverClass.CurrentView.STATE_TEMPERATURE)
+                else if (currentview == DriverClass.CurrentView.TEMPERATURE)
                 {
                     m_stopThread = false;
                     m_threadDelegate = () => ThreadProc_TEMPERATURE();
                 }
-                else if (currentview == DriverClass.CurrentView.STATE_SPO2)
+                else if (currentview == DriverClass.CurrentView.SPO2)
                 {
                     m_stopThread = false;
                     m_threadDelegate = () => ThreadProc_SPO2();
@@ -205,11 +205,11 @@ namespace Analog.Views
                             {
                                 // Only the two ADXL application types get a call here; for any
                                 // other application type this loop only sleeps.
-                                if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.APP_TYPE_ADXL)
+                                if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION)
                                 {
                                     DataHandler(null);
                                 }
-                                else if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.APP_TYPE_ADXL_BCM)
+                                else if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION)
                                 {
                                     DataHandler(null, null);
                                 }
@@ -323,11 +323,11 @@ namespace Analog.Views
                             {
                                 // Both branches test APP_SPO2, so the second can never be reached
                                 // and DataHandler(null, null) is never called here.
-                                if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.APP_SPO2)
+                                if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORSPO2_APPLICATION)
                                 {
                                     DataHandler(null);
                                 }
-                                else if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.APP_SPO2)
+                                else if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORSPO2_APPLICATION)
                                 {
                                     DataHandler(null, null);
                                 }

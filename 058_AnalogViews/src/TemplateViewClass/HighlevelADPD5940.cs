@@ -93,7 +93,7 @@ namespace Analog.Views
                 else
                 {
                     Cursor.Current = Cursors.WaitCursor;
-                    m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.M2M2_APP_TYPE_ADXL;
+                    m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION;
 
                     string fileNameWithoutExt = null;
                     OpenFileDialog fileDialog = new OpenFileDialog();
@@ -241,7 +241,7 @@ namespace Analog.Views
             {
                 // The serializer application type is set before any device traffic; the read path
                 // sets the common type instead.
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.M2M2_APP_TYPE_ADXL;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION;
                 // Writes and default loading check the play list, while file loading checks the
                 // sensor list.
                 if (uarttransferclass.playList.Contains("AD5940_APPLICATION"))
@@ -314,7 +314,7 @@ namespace Analog.Views
                 }
                 else
                 {
-                    m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.M2M2_APP_TYPE_COMMON;
+                    m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.AD5940_APPLICATION;
                     string textString = "";
                     UInt32 data = 0;
                     UInt16 address = 0x0020;
@@ -425,7 +425,7 @@ namespace Analog.Views
                 {
                     Cursor.Current = Cursors.WaitCursor;
 
-                    m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.M2M2_APP_TYPE_ADXL;
+                    m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION;
 
                     // The label is cleared before the default load, so after it the label no
                     // longer names a file even if the load fails.

@@ -76,7 +76,7 @@ namespace Analog.Views
                     MetroMessageBox.Show(this, "Enter a valid excitation frequency (Hz)", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_IMPEDANCE;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BCM_APPLICATION;
                 if (uarttransferclass.Lcfg_WriteRegiser(BCM_LCFG_EXCITATION_FREQUENCY, frequency))
                 {
                     appliedFrequency = frequency;
