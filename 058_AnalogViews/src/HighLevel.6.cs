@@ -602,7 +602,7 @@ namespace Analog.Views
             try
             {
                 byte[] revData = new byte[size];
-                recievedAcknowledge = uarttransferclass.ReadRegister(RegAddress, size, ref revData);
+                recievedAcknowledge = uarttransferclass.ReadRegister(RegAddress, size, out revData);
                 if (recievedAcknowledge)
                     return revData;
                 else

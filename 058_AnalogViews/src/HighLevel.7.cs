@@ -95,7 +95,7 @@ namespace Analog.Views
                 }
                 else
                 {
-                    if (uarttransferclass.e_vsmtype == M2M2UARTTransferClass.VSM_TYPE.Optical)
+                    if (uarttransferclass.e_vsmtype == M2M2UARTTransferClass.VSM_TYPE.OPTICAL)
                         m_rc.nSize = 50;
                     else
                         m_rc.nSize = 23;
@@ -273,14 +273,14 @@ namespace Analog.Views
                 {
                     // Only REV_SAME continues. REV_NOT_FOUND and any other result fall through to
                     // the error message.
-                    case DriverClass.ASICREVISION.REV_SAME: // same asic rev
+                    case DriverClass.ASICREVISION.R0: // same asic rev
                         break;
-                    case DriverClass.ASICREVISION.REV_NOT_FOUND:
+                    case DriverClass.ASICREVISION.UNKNOWN:
                     default:
                         MetroMessageBox.Show(this, "Target not found\nCheck connections or Reset target");
                         return false;
                 }
-                if (m_rc.Initialize(RegisterClass.InitializeRegisters.ADPD) == false)
+                if (m_rc.Initialize(InitializeRegisters.ADPD) == false)
                 {
                     ExceptionPrint.PrintError(this.GetType().Name, MethodBase.GetCurrentMethod().Name,
                         String.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "ADPD"), true);
@@ -346,7 +346,7 @@ namespace Analog.Views
                 byte[] d = new byte[2];
                 byte[] regs = new byte[1];
                 regs[0] = 0x11;
-                bool sta = this.uarttransferclass.ReadRegister(regs, 0x02, ref d);
+                bool sta = this.uarttransferclass.ReadRegister(regs, 0x02, out d);
                 // The two bytes are combined with d[0] as the low byte and d[1] as the high byte.
                 // For example {0x31, 0x01} gives 0x131.
                 value = (d[0] | (d[1] << 8));

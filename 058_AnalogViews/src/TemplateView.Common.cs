@@ -663,8 +663,8 @@ namespace Analog.Views
         public static string GetToolTipName(string ControlName, Analog.AWSCloud.ToolTipHandler.CATEGORY category)
         {
             ToolTipName = String.Empty;
-            ControlMapName = Analog.AWSCloud.ToolTipHandler.GetToolTipInfo(ControlName, AWSCloud.ToolTipHandler.JSON_TYPE.SEL_MAP_JSON, category);
-            ToolTipName = Analog.AWSCloud.ToolTipHandler.GetToolTipInfo(ControlMapName, AWSCloud.ToolTipHandler.JSON_TYPE.CONTROL_DESC_JSON, category);
+            ControlMapName = Analog.AWSCloud.ToolTipHandler.GetToolTipInfo(ControlName, AWSCloud.ToolTipHandler.JSON_TYPE.CONTROL_NAMEMAP, category);
+            ToolTipName = Analog.AWSCloud.ToolTipHandler.GetToolTipInfo(ControlMapName, AWSCloud.ToolTipHandler.JSON_TYPE.CONTROL_TOOLTIP, category);
             return ToolTipName;
         }
         #endregion
@@ -762,13 +762,13 @@ namespace Analog.Views
         /// 
         private void SetToolTip_TemplateView()
         {
-            toolStripPlay.ToolTipText = GetToolTipName(toolStripPlay.Name, AWSCloud.ToolTipHandler.CATEGORY.Template_class);
-            toolStripStop.ToolTipText = GetToolTipName(toolStripStop.Name, AWSCloud.ToolTipHandler.CATEGORY.Template_class);
-            toolStripButtonPause.ToolTipText = GetToolTipName(toolStripButtonPause.Name, AWSCloud.ToolTipHandler.CATEGORY.Template_class);
-            toolStripLog.ToolTipText = GetToolTipName(toolStripLog.Name, AWSCloud.ToolTipHandler.CATEGORY.Template_class);
-            toolTipTemplateView.SetToolTip(btn_stat, GetToolTipName(btn_stat.Name, AWSCloud.ToolTipHandler.CATEGORY.Template_class));
-            toolTipTemplateView.SetToolTip(btn_cal_selection, GetToolTipName(btn_cal_selection.Name, AWSCloud.ToolTipHandler.CATEGORY.Template_class));
-            toolTipTemplateView.SetToolTip(btn_Opr_selection, GetToolTipName(btn_Opr_selection.Name, AWSCloud.ToolTipHandler.CATEGORY.Template_class));
+            toolStripPlay.ToolTipText = GetToolTipName(toolStripPlay.Name, AWSCloud.ToolTipHandler.CATEGORY.GenericControl);
+            toolStripStop.ToolTipText = GetToolTipName(toolStripStop.Name, AWSCloud.ToolTipHandler.CATEGORY.GenericControl);
+            toolStripButtonPause.ToolTipText = GetToolTipName(toolStripButtonPause.Name, AWSCloud.ToolTipHandler.CATEGORY.GenericControl);
+            toolStripLog.ToolTipText = GetToolTipName(toolStripLog.Name, AWSCloud.ToolTipHandler.CATEGORY.GenericControl);
+            toolTipTemplateView.SetToolTip(btn_stat, GetToolTipName(btn_stat.Name, AWSCloud.ToolTipHandler.CATEGORY.GenericControl));
+            toolTipTemplateView.SetToolTip(btn_cal_selection, GetToolTipName(btn_cal_selection.Name, AWSCloud.ToolTipHandler.CATEGORY.GenericControl));
+            toolTipTemplateView.SetToolTip(btn_Opr_selection, GetToolTipName(btn_Opr_selection.Name, AWSCloud.ToolTipHandler.CATEGORY.GenericControl));
         }
 
         #endregion

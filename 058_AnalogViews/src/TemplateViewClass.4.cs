@@ -440,13 +440,13 @@ namespace Analog.Views
                 m_driverclass.m_checkRevision = 0x08; 
                 switch (m_driverclass.checkASICRevision())
                 {
-                    case DriverClass.ASICREVISION.SUCCESS:
+                    case DriverClass.ASICREVISION.R0:
                         break;
                     default:
                         MetroFramework.MetroMessageBox.Show(this, "Target not found\nCheck connections or Reset target");
                         return false;
                 }
-                if (!m_rc.Initialize(RegisterClass.InitializeRegisters.InitDeviceRegisters))
+                if (!m_rc.Initialize(InitializeRegisters.ADPD))
                 {
                     ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "ADPD"), true);
                     return false;

@@ -226,7 +226,11 @@ namespace Analog.DriverClasses
             BCM,
             TEMPERATURE,
             SPO2,
-            NONE
+            NONE,
+            // Views the callers compare with and no code opens yet.
+            Calibrated,
+            View_BioZMathCalibrated,
+            CurrentView_FACTORY_TRIM
         }
         /// <summary>
         /// Register addresses paired by position with the names in m_registersToupdate: 0x14 with

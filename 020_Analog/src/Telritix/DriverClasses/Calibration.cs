@@ -3,18 +3,18 @@ using System.Windows.Forms;
 using MetroFramework;
 using MetroFramework.Forms;
 using MetroFramework.Controls;
-using Telritix.NetworkTransferClass;
-using Telritix.AWSCloud;
+using Analog.NetworkTransferClass;
+using Analog.AWSCloud;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Telritix.DriverClasses
+namespace Analog.DriverClasses
 {
     public class Calibration : MetroForm
     {
 
-        public NetworkTransferClass.M2M2UARTTransferClass uarttransferclass = Telritix.NetworkTransferClass.M2M2UARTTransferClass.Instance;
+        public NetworkTransferClass.M2M2UARTTransferClass uarttransferclass = Analog.NetworkTransferClass.M2M2UARTTransferClass.Instance;
         M2M2CommandSerializer m2m2_cmd = M2M2CommandSerializer.Instance;
         
         public DriverClass m_driverclass = DriverClass.Instance;
@@ -36,11 +36,11 @@ namespace Telritix.DriverClasses
 
         public delegate void CalibrationDelegate(System.Object sender, System.EventArgs e);
 
-        public const ToolTipHandler.JSON_TYPE controlNameMap = ToolTipHandler.JSON_TYPE.controlNameMap;
-        public const ToolTipHandler.JSON_TYPE controlToolTip = ToolTipHandler.JSON_TYPE.controlToolTip;
+        public const ToolTipHandler.JSON_TYPE controlNameMap = ToolTipHandler.JSON_TYPE.CONTROL_NAMEMAP;
+        public const ToolTipHandler.JSON_TYPE controlToolTip = ToolTipHandler.JSON_TYPE.CONTROL_TOOLTIP;
 
-        public const ToolTipHandler.CATEGORY GENERIC = ToolTipHandler.CATEGORY.GENERIC;
-        public const ToolTipHandler.CATEGORY CONFIG = ToolTipHandler.CATEGORY.CONFIG;
+        public const ToolTipHandler.CATEGORY GENERIC = ToolTipHandler.CATEGORY.GenericControl;
+        public const ToolTipHandler.CATEGORY CONFIG = ToolTipHandler.CATEGORY.ConfigurationControl;
 
         /// <summary>
         /// Single shared window: closing hides it instead of disposing, so this one instance is
@@ -257,7 +257,7 @@ namespace Telritix.DriverClasses
         {
             try
             {
-                if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.ADPD)
+                if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION)
                 {
                     cb_1Mclock.Visible = false;
                     cb_32kclock.Visible = true;
@@ -267,7 +267,7 @@ namespace Telritix.DriverClasses
                     cb_LEDIntensityOptimize.Enabled = true;
                     cb_ZeroNosignaloffset.Enabled = true;
                 }
-                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.AD5940)
+                else if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.AD5940_APPLICATION)
                 {
                     cb_32kclock.Enabled = false;
                     cb_zerooffsetA.Enabled = false;
@@ -781,8 +781,8 @@ namespace Telritix.DriverClasses
         {
             ToolTipName = string.Empty;
 
-            ControlMapName = ToolTipHandler.GetToolTipInfo(ControlName, ToolTipHandler.JSON_TYPE.controlNameMap, category);
-            ToolTipName = ToolTipHandler.GetToolTipInfo(ControlMapName, ToolTipHandler.JSON_TYPE.controlToolTip, category);
+            ControlMapName = ToolTipHandler.GetToolTipInfo(ControlName, ToolTipHandler.JSON_TYPE.CONTROL_NAMEMAP, category);
+            ToolTipName = ToolTipHandler.GetToolTipInfo(ControlMapName, ToolTipHandler.JSON_TYPE.CONTROL_TOOLTIP, category);
             return ToolTipName;
         }
 

@@ -9,7 +9,7 @@ namespace Analog.NetworkDataTransfer
     /// Forwards stream data over UDP to the remote-control host (remoteIP:PortRawData, the local
     /// host unless the options window sets another).
     /// </summary>
-    public class UDPTransferClass
+    public partial class UDPTransferClass
     {
         private static readonly UDPTransferClass m_instance = new UDPTransferClass();
 

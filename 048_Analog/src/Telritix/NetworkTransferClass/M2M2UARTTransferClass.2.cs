@@ -38,7 +38,12 @@ namespace Analog.NetworkTransferClass
             PERSEUS,
             MULTIMODE,
             VSM_PLUS_BITM,
-            NONE
+            NONE,
+            // Board kinds the configuration windows compare with.
+            VSM1_0,
+            LVM2_0,
+            ADPD107,
+            COOLIDGE
         }
 
         public enum HR_APPLICATIONS
