@@ -6,7 +6,9 @@ bash build.sh || { echo "0 passed, 1 failed"; exit 1; }
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 rm -f out/TestResult.xml
 cd out
-MONO_IOMAP=all xvfb-run -a mono "$runner" VSMTool.Tests.dll -xml TestResult.xml -parallel none -noshadow "$@"
+# The board stand-in's pty opens in Mono only with the modem-line shim (stubs/device/ptyshim.c).
+shim=""; [ -f ptyshim.so ] && shim="$PWD/ptyshim.so"
+LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all xvfb-run -a mono "$runner" VSMTool.Tests.dll -xml TestResult.xml -parallel none -noshadow "$@"
 rc=$?
 cd ..
 if [ -f out/TestResult.xml ]; then

@@ -1,4 +1,13 @@
 using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Analog.ASICBridge.UartBridge;
+using Analog.CfgSupport;
+using Analog.NetworkTransferClass;
+using Analog.Register;
 using Analog.Views;
 using Xunit;
 
@@ -73,6 +82,37 @@ namespace VSMTool.Tests
             Assert.Equal(0, Create(new MovingAverageFilter(), 0, 0).ProcessSample(5));
             Assert.Equal(0, new LPF().ProcessSample(5));
             Assert.Equal(0, new BandStopFilter().ProcessSample(5));
+        }
+    }
+
+    /// <summary>The rules DCFG files are read by: comments, blank lines, hexadecimal words.</summary>
+    public class DcfgFileRuleTests
+    {
+        [Fact]
+        public void FilesThatAreNotConfigurationsAreRefused()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                DevCfgClass cfg = DevCfgClass.Instance;
+                File.WriteAllText(file, "# only a comment\n\n");
+                Assert.False(cfg.IsValidFile(file));
+                File.WriteAllText(file, "0011 30A9\n0012 XYZ\n");
+                Assert.False(cfg.IsValidFile(file));
+                File.WriteAllText(file, "0011\n");
+                Assert.False(cfg.IsValidFile(file));
+                Assert.False(cfg.IsValidFile(file + ".missing"));
+                Assert.False(cfg.LoadDevCfg(file + ".missing"));
+                File.WriteAllText(file, "0x0011 0x30A9\n0011 0001 # the last value of a register wins\n");
+                Assert.True(cfg.IsValidFile(file));
+                Assert.True(cfg.LoadDevCfg(file));
+                Assert.Single(cfg.m_toggleRegisters);
+                Assert.Equal(1, cfg.m_configFile[0x11]);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
     }
 }

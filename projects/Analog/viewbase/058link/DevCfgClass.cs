@@ -162,13 +162,17 @@ namespace Analog.CfgSupport
         {
             foreach (ushort addr in m_toggleRegisters)
             {
-                rc.I2CRawSetRegisterValue(addr, m_configFile[addr]);
+                // Registers of an 8-bit address map (ADPD, ADXL) go by their one-byte address.
+                if (addr <= 0xFF)
+                    rc.I2CRawSetRegisterValue((byte)addr, m_configFile[addr]);
+                else
+                    rc.I2CRawSetRegisterValue(addr, m_configFile[addr]);
             }
         }
 
         /// <summary>
-        /// Saves the registers of rc, each read from the device, as a configuration file. Read-only
-        /// blocks of rc's cache are left out.
+        /// Saves the configurable registers of rc (every defined register with a writable field),
+        /// each read from the device, as a configuration file.
         /// </summary>
         public bool SaveDevCfg(RegisterClass rc, string fileName)
         {
@@ -177,9 +181,9 @@ namespace Analog.CfgSupport
                 using (StreamWriter writer = new StreamWriter(fileName))
                 {
                     writer.WriteLine("# Device configuration saved " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-                    foreach (ushort addr in WritableAddresses(rc))
+                    foreach (ushort addr in rc.ConfigurableAddresses())
                     {
-                        ushort value = rc.I2CRawGetRegisterValue(addr);
+                        ushort value = addr <= 0xFF ? rc.I2CRawGetRegisterValue((byte)addr) : rc.I2CRawGetRegisterValue(addr);
                         writer.WriteLine("{0:X4} {1:X4}", addr, value);
                     }
                 }
@@ -190,21 +194,6 @@ namespace Analog.CfgSupport
                 Console.WriteLine("Exception in SaveDevCfg: " + ex.Message);
                 return false;
             }
-        }
-
-        private static IEnumerable<ushort> WritableAddresses(RegisterClass rc)
-        {
-            if (rc.cache_start == null || rc.cache_width == null)
-                return Enumerable.Empty<ushort>();
-            List<ushort> addresses = new List<ushort>();
-            for (int i = 0; i < rc.cache_start.Length && i < rc.cache_width.Length; i++)
-            {
-                if (rc.cache_read_only != null && i < rc.cache_read_only.Length && rc.cache_read_only[i])
-                    continue;
-                for (int a = rc.cache_start[i]; a < rc.cache_start[i] + rc.cache_width[i]; a++)
-                    addresses.Add((ushort)a);
-            }
-            return addresses.Distinct().OrderBy(a => a);
         }
 
         /// <summary>

@@ -50,6 +50,20 @@ namespace Analog.Register
             I2CGetRegisterValue(end < 0 ? name : name.Substring(0, end), true);
         }
 
+        /// <summary>
+        /// The addresses of the defined registers that have a writable field, in address order:
+        /// what a device configuration file holds.
+        /// </summary>
+        internal System.Collections.Generic.List<ushort> ConfigurableAddresses()
+        {
+            return m_regnamedef.Values
+                .Where(d => d.register_Field == null || d.register_Field.Count == 0 || d.register_Field.Any(f => !f.rf_readonlyField))
+                .Select(d => (ushort)Convert.ToInt32(d.r_addressField, 16))
+                .Distinct()
+                .OrderBy(a => a)
+                .ToList();
+        }
+
         public string GetRegisterDescription(string regName)
         {
             return FindRegisterDefinition(regName).r_descriptionField;
