@@ -1439,7 +1439,7 @@ namespace Analog.Views
             // pb_obese
             // 
             this.pb_obese.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-            this.pb_obese.Image = global::BCM.Properties.Resources.RedBall;
+            this.pb_obese.Image = global::Analog.Views.BCM.Properties.Resources.RedBall;
             this.pb_obese.Location = new System.Drawing.Point(257, 91);
             this.pb_obese.Name = "pb_obese";
             this.pb_obese.Size = new System.Drawing.Size(12, 12);
@@ -1451,7 +1451,7 @@ namespace Analog.Views
             // pb_over
             // 
             this.pb_over.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-            this.pb_over.Image = global::BCM.Properties.Resources.YellowBall;
+            this.pb_over.Image = global::Analog.Views.BCM.Properties.Resources.YellowBall;
             this.pb_over.Location = new System.Drawing.Point(185, 91);
             this.pb_over.Name = "pb_over";
             this.pb_over.Size = new System.Drawing.Size(12, 12);
@@ -1463,7 +1463,7 @@ namespace Analog.Views
             // pb_healthy
             // 
             this.pb_healthy.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-            this.pb_healthy.Image = global::BCM.Properties.Resources.GreenBall;
+            this.pb_healthy.Image = global::Analog.Views.BCM.Properties.Resources.GreenBall;
             this.pb_healthy.Location = new System.Drawing.Point(102, 93);
             this.pb_healthy.Name = "pb_healthy";
             this.pb_healthy.Size = new System.Drawing.Size(12, 12);
@@ -1475,7 +1475,7 @@ namespace Analog.Views
             // pb_under
             // 
             this.pb_under.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-            this.pb_under.Image = global::BCM.Properties.Resources.BlueBall;
+            this.pb_under.Image = global::Analog.Views.BCM.Properties.Resources.BlueBall;
             this.pb_under.Location = new System.Drawing.Point(24, 92);
             this.pb_under.Name = "pb_under";
             this.pb_under.Size = new System.Drawing.Size(12, 12);

@@ -519,11 +519,11 @@ namespace Analog.Views
                     // it still updates Prev_HR_Info.
                     if (info == 0)
                     {
-                        pb_info.Image = global::BCM.Properties.Resources.ecgUnselected;
+                        pb_info.Image = global::Analog.Views.BCM.Properties.Resources.ecgUnselected;
                     }
                     else if (info == 1)
                     {
-                        pb_info.Image = global::BCM.Properties.Resources.ecgSelected;
+                        pb_info.Image = global::Analog.Views.BCM.Properties.Resources.ecgSelected;
                     }
                     pb_info.Refresh();
 

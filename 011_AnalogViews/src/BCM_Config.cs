@@ -195,7 +195,7 @@ namespace Analog.Views
         private void BCM_Config_FormClosing(object sender, FormClosingEventArgs e)
         {
             uarttransferclass.is_bcm_config_opened = false;
-            global::BCM.Properties.Config.Default.Save();
+            global::Analog.Views.BCM.Properties.Config.Default.Save();
             e.Cancel = true;
             Hide();
         }

@@ -23,7 +23,7 @@ namespace Analog.Views
                 "4. Ensure that there is no contact between hands and body.";
 
             pb_bcm.SizeMode = PictureBoxSizeMode.StretchImage;
-            pb_bcm.Image = global::BCM.Properties.Resources.BCM_mode;
+            pb_bcm.Image = global::Analog.Views.BCM.Properties.Resources.BCM_mode;
 
             // Gives the picture panel the initial focus instead of the OK button.
             metroPanel1.Select();

@@ -270,31 +270,38 @@ namespace Analog.Views
             if (e.KeyCode == Keys.Enter && tb_freq.Focused)
                 btn_apply_Click(sender, e);
         }
-    }
-}
-
-namespace BCM.Properties
-{
-    /// <summary>The images of the BCM windows: blank placeholders.</summary>
-    internal static class Resources
-    {
-        internal static System.Drawing.Bitmap BCM_mode { get { return new System.Drawing.Bitmap(200, 200); } }
-        internal static System.Drawing.Bitmap RedBall { get { return new System.Drawing.Bitmap(16, 16); } }
-        internal static System.Drawing.Bitmap YellowBall { get { return new System.Drawing.Bitmap(16, 16); } }
-        internal static System.Drawing.Bitmap GreenBall { get { return new System.Drawing.Bitmap(16, 16); } }
-        internal static System.Drawing.Bitmap BlueBall { get { return new System.Drawing.Bitmap(16, 16); } }
-        internal static System.Drawing.Bitmap ecgSelected { get { return new System.Drawing.Bitmap(16, 16); } }
-        internal static System.Drawing.Bitmap ecgUnselected { get { return new System.Drawing.Bitmap(16, 16); } }
-    }
-
-    /// <summary>The saved settings of the BCM configuration window (saved when it closes).</summary>
-    internal sealed class Config : System.Configuration.ApplicationSettingsBase
-    {
-        private static readonly Config defaultInstance = (Config)Synchronized(new Config());
-
-        public static Config Default
+            /// <summary>The resources and settings of the BCM windows (the Properties of their own project once).</summary>
+        public static class Properties
         {
-            get { return defaultInstance; }
+            /// <summary>The images of the BCM windows: blank placeholders.</summary>
+            internal static class Resources
+            {
+                internal static System.Drawing.Bitmap BCM_mode { get { return new System.Drawing.Bitmap(200, 200); } }
+                internal static System.Drawing.Bitmap RedBall { get { return new System.Drawing.Bitmap(16, 16); } }
+                internal static System.Drawing.Bitmap YellowBall { get { return new System.Drawing.Bitmap(16, 16); } }
+                internal static System.Drawing.Bitmap GreenBall { get { return new System.Drawing.Bitmap(16, 16); } }
+                internal static System.Drawing.Bitmap BlueBall { get { return new System.Drawing.Bitmap(16, 16); } }
+                internal static System.Drawing.Bitmap ecgSelected { get { return new System.Drawing.Bitmap(16, 16); } }
+                internal static System.Drawing.Bitmap ecgUnselected { get { return new System.Drawing.Bitmap(16, 16); } }
+            }
+
+            /// <summary>The saved settings of the BCM configuration window (saved when it closes).</summary>
+            internal sealed class Config : System.Configuration.ApplicationSettingsBase
+            {
+                private static readonly Config defaultInstance = (Config)Synchronized(new Config());
+
+                public static Config Default
+                {
+                    get { return defaultInstance; }
+                }
+
+                /// <summary>Writes the settings file only when there is a setting to keep in it.</summary>
+                public override void Save()
+                {
+                    if (Properties.Count > 0)
+                        base.Save();
+                }
+            }
         }
     }
 }
