@@ -816,7 +816,7 @@ namespace Analog.Views
                     toolStripLoggingStatus.Text = "JSON TO CSV Conversion is in progress...";
                 }
                 if (m_csvwriter == null)
-                    m_csvwriter = Csv_writerClass.Instance;
+                    m_csvwriter = new csv_writerClass();
 
                 logStatus = new BCMLogConversion_Delegate(m_csvwriter.Compute_Json);
                 string json_readfile = TemplateViewClass.FS_Out_FilePath + ".json";

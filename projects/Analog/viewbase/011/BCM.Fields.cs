@@ -25,7 +25,7 @@ namespace Analog.Views
         private readonly M2M2CommandSerializer m2m2_class = M2M2CommandSerializer.Instance;
         private readonly DevCfgClass m_cfgsupport = DevCfgClass.Instance;
         private ViewsMEFHandler m_views;
-        private Csv_writerClass m_csvwriter;
+        private csv_writerClass m_csvwriter;
         private BCMLogConversion_Delegate logStatus;
         private IAsyncResult async_Operation;
 
