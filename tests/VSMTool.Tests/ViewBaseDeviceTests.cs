@@ -74,6 +74,13 @@ namespace VSMTool.Tests
             Assert.True(connected);
             uart.EQ_Thread_start();
             Thread.Sleep(300);
+            // The window's first request after connecting is a ping; the link is used once the board answers it.
+            for (int i = 0; i < 5 && !uart.PM_Ping(); i++)
+            {
+                uart.is_not_responding = false;
+                Thread.Sleep(200);
+            }
+            uart.is_not_responding = false;
         }
 
         void Disconnect()
