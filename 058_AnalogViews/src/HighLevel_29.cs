@@ -707,7 +707,7 @@ namespace Analog.Views
         {
             try
             {
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.AGC_APPLICATION;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 Cursor.Current = Cursors.WaitCursor;
                 // The full register reload must finish before RefreshViewControl decodes the
                 // controls from the binding list.
@@ -726,7 +726,7 @@ namespace Analog.Views
         {
             try
             {
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.AGC_APPLICATION;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 saveFileDialog1 = new SaveFileDialog();
                 saveFileDialog1.Filter = "Text files (*.txt)|*.txt|All files (*.*)|*.*";
                 saveFileDialog1.FilterIndex = 1;
@@ -804,7 +804,7 @@ namespace Analog.Views
         {
             try
             {
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.AGC_APPLICATION;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 foreach (DataGridViewRow row in dgRegisters.SelectedRows)
                 {
                     // Each row's format is flipped and then refreshed, so the grid text is redrawn
@@ -833,7 +833,7 @@ namespace Analog.Views
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.AGC_APPLICATION;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 foreach (DataGridViewRow row in dgRegisters.SelectedRows)
                     m_rc.DoBindingListRegisterRefresh(row.Index);
                 Cursor.Current = Cursors.Default;
@@ -855,7 +855,7 @@ namespace Analog.Views
             }
             else
             {
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.AGC_APPLICATION;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 saveFileDialog1 = new SaveFileDialog();
                 saveFileDialog1.Filter = "Device Cfg files (*.dcfg)|*.dcfg*";
                 saveFileDialog1.FilterIndex = 1;
