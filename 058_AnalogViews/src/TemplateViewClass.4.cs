@@ -4,13 +4,8 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Analog.Register;
-using Analog.Attributes;
 using Analog.Generic;
-using Analog.Data;
-using Analog.CfgFile;
 using Analog.DriverClasses;
-using M2M2_APP_Common_CS_DLL;
-using ADPDLib.Devices.ADPD;
 using MetroFramework.Forms;
 using System.Net.Sockets;
 using Analog.NetworkDataTransfer;
@@ -21,7 +16,6 @@ namespace Analog.Views
 {
     public partial class TemplateViewClass : MetroForm
     {
-        public enum STATE { STOP, PLAY }
 
         /// <summary>
         /// Generic Functions
@@ -446,13 +440,13 @@ namespace Analog.Views
                 m_driverclass.m_checkRevision = 0x08; 
                 switch (m_driverclass.checkASICRevision())
                 {
-                    case DriverClass.ASICREVISION.SUCCESS:
+                    case DriverClass.ASICREVISION.R0:
                         break;
                     default:
                         MetroFramework.MetroMessageBox.Show(this, "Target not found\nCheck connections or Reset target");
                         return false;
                 }
-                if (!m_rc.Initialize(RegisterClass.InitializeRegisters.InitDeviceRegisters))
+                if (!m_rc.Initialize(InitializeRegisters.ADPD))
                 {
                     ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "ADPD"), true);
                     return false;
@@ -473,7 +467,7 @@ namespace Analog.Views
         /// </summary>
         private void CoolidgeDevice_Pause()
         {
-            if(GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.RAW_DATA)
+            if(GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION)
             {
                 m_driver.PauseRawData();
             }
@@ -481,7 +475,7 @@ namespace Analog.Views
         }
         private void CoolidgeDevice_UnPause()
         {
-            if(GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.RAW_DATA)
+            if(GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION)
             {
                 m_driver.UnPauseRawData();
             }

@@ -11,6 +11,12 @@ namespace MetroFramework.Controls
 
     public class MetroLabel : Label
     {
+        /// <summary>Wraps long text onto further lines instead of growing the label sideways.</summary>
+        public bool WrapToLine
+        {
+            get { return !AutoSize; }
+            set { if (value) AutoSize = false; }
+        }
         public MetroLabelSize FontSize { get; set; }
         public MetroLabelWeight FontWeight { get; set; }
         public bool UseCustomBackColor { get; set; }
@@ -117,10 +123,10 @@ namespace MetroFramework.Controls
 
     public class MetroPanel : Panel
     {
-        public Color HorizontalScrollbarBarColor { get; set; }
+        public bool HorizontalScrollbarBarColor { get; set; }
         public bool HorizontalScrollbarHighlightOnWheel { get; set; }
         public int HorizontalScrollbarSize { get; set; }
-        public Color VerticalScrollbarBarColor { get; set; }
+        public bool VerticalScrollbarBarColor { get; set; }
         public bool VerticalScrollbarHighlightOnWheel { get; set; }
         public int VerticalScrollbarSize { get; set; }
         public MetroColorStyle Style { get; set; }
@@ -132,10 +138,10 @@ namespace MetroFramework.Controls
 
     public class MetroTabPage : TabPage
     {
-        public Color HorizontalScrollbarBarColor { get; set; }
+        public bool HorizontalScrollbarBarColor { get; set; }
         public bool HorizontalScrollbarHighlightOnWheel { get; set; }
         public int HorizontalScrollbarSize { get; set; }
-        public Color VerticalScrollbarBarColor { get; set; }
+        public bool VerticalScrollbarBarColor { get; set; }
         public bool VerticalScrollbarHighlightOnWheel { get; set; }
         public int VerticalScrollbarSize { get; set; }
         public MetroColorStyle Style { get; set; }
