@@ -10,13 +10,10 @@ namespace Analog.Views
     using System.Threading;
     using System.Drawing;
     using System.ComponentModel.Composition;
-    using M2M2toJSONconvertion;
-    using ADPDCLViews;
     using static Analog.NetworkTransferClass.M2M2CommandSerializer;
     using MetroFramework;
     using static System.Convert;
     using Accord.Math;
-    using Analog.RegisterClass;
     #endregion
     [Export(typeof(IViewsInterface))]
     public partial class ADPDCL : TemplateViewClass, IViewsInterface

@@ -10,7 +10,6 @@ using Analog.DriverClasses;
 using Analog.Register;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
-using Analog.Dataclass;
 using Analog.NetworkDataTransfer;
 using Accord.Math;
 using System.ComponentModel.Composition;

@@ -1,15 +1,11 @@
 using System;
-using Analog.DialogBoxes;
 using Analog.NetworkTransferClass;
 using Analog.DriverClasses;
 using System.ComponentModel.Composition;
 using System.Windows.Forms;
 using ZedGraph;
-using DotNETLibraryForAD5940_AD5941_ADPD3000_ADPD4000_ADXLxxx;
 using System.Linq;
 using Analog.Generic;
-using DotNETLibraryForAD5940_AD5941_ADPD3000_ADPD4000_ADXLxxx.Math_Class;
-using Analog.myControls;
 
 
 namespace Analog.Views

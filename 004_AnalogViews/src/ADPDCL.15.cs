@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using ZedGraph;
 using MetroFramework.Controls;
-using Analog.ClassRegister;
 using DotNETRoutines;
 using Analog.DriverClasses;
 

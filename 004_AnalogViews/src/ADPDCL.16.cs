@@ -10,9 +10,7 @@ using Analog.DriverClasses;
 using Analog.NetworkDataTransfer;
 using Analog.NetworkTransferClass;
 using Analog.Register;
-using Analog.Algorithms;
 using Accord.Math;
-using Analog.Algorithms.BiQuadFilter;
 
 namespace Analog.Views
 {

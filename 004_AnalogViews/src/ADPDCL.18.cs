@@ -1,5 +1,3 @@
-using AD_EVAL_AD2875.Views;
-using ADPDCL;
 using System;
 using System.ComponentModel.Composition;
 using System.Drawing;

@@ -3,10 +3,7 @@ using System.ComponentModel.Composition;
 using System.Windows.Forms;
 using ZedGraph;
 using System.Collections.Concurrent;
-using DataCollect;
-using AD.GUI.DataPlot;
 using BiQuadFilter;
-using ADPD.Algos;
 
 namespace Analog.Views
  {

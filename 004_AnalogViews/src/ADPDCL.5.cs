@@ -6,18 +6,12 @@ using Analog.Generic;
 using Analog.NetworkTransferClass;
 using System.Windows.Forms;
 using Analog.DriverClasses;
-using Analog.CfgFileClass;
 using ZedGraph;
-using TemplateViewClass;
-using ClassDataManager;
 using System.Windows;
-using M2M2JSONconvertion;
 using Analog;
 using System.Collections.Concurrent;
 using System.ComponentModel.Composition;
 using Analog.Views;
-using BiQuadFilterClass;
-using MathOperation;
 using MetroFramework.Controls;
 
 namespace Analog.Views

@@ -5,20 +5,11 @@ using System.Linq;
 using System.Windows.Forms;
 using MetroFramework.Forms;
 using Analog.NetworkTransferClass;
-using Analog.CfgFileClass;
-using Analog.DriverClass;
-using Analog.RegisterClass;
-using Analog.Constants;
 using Analog.DataClass;
-using Analog.HighLevelADPDCL;
-using Analog.RegisterClass.RegisterElements;
 using ZedGraph;
 using Analog.Generic;
 using BiQuadFilter;
 using Accord.Math;
-using Analog.GDDSCommon;
-using Analog.ADICUPEncryptionClass;
-using M2M2toJSONconvertion;
 using MetroFramework;
 namespace Analog.Views
 {

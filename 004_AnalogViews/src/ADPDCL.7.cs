@@ -7,7 +7,6 @@ using Analog.CfgSupport;
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
 using Analog.Register;
-using Analog.Utility;
 using MetroFramework;
 using MetroFramework.Controls;
 using System.Reflection;

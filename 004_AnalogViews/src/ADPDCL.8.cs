@@ -18,7 +18,6 @@ using SubscribeReportId = Analog.NetworkTransferClass.M2M2UARTTransferClass.Subs
 using Status_Messages = Analog.NetworkTransferClass.M2M2UARTTransferClass.Status_Messages;
 using System.Security.Cryptography;
 using System.Resources;
-using HighLevelLibrary;
 using System.ComponentModel.Composition;
 using STATE_OPERATION = Analog.Views.TemplateViewClass.STATEOPERATION;
 using System.Net.NetworkInformation;
@@ -26,10 +25,8 @@ using COOLIDGE_SLOT = Analog.NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE
 using CoolidgeTransferClass = Analog.NetworkTransferClass.CoolidgeTransferClass;
 using Analog.NetworkDataTransfer;
 using System.Windows.Forms.DataVisualization.Charting;
-using Analog_Discovery;
 using unit = Driver.unit_type_enum_t;
 using static Analog.NetworkTransferClass.CoolidgeTransferClass;
-using Driver;
 using COOLIDGE_CONF_REPORT_CMD_t = Analog.NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_CONF_REPORT_CMD_t;
 using Console = System.Console;
 using Analog.NetworkDataTransfer.UDPTransferClass;

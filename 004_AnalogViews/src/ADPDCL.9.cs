@@ -9,13 +9,8 @@ using Analog.Register;
 using Analog.DriverClasses;
 
 using System.ComponentModel.Composition;
-using Analog1Class;
 using NetworkTransferClass;
-using RegisterClass;
 using Analog.Views;
-using ADPD;
-using Analog.Filters;
-using M2M2ReportsUsingDotNet;
 
 using MetroFramework.Controls;
 

@@ -13,21 +13,8 @@ using Analog.NetworkTransferClass;
 using Analog.Generic;
 using System.Drawing.Imaging;
 
-using M2M2toJSONconvertion;
-using SAEM1;
-using EM1ECG;
 using System.Configuration;
-using Analog.ExceptionHandling;
-using Analog.Messages;
 using Accord.Math;
-using Analog.Files;
-using Analog.Config;
-using ADPDCLDataClass;
-using Analog.Interop;
-using Analog.Utility;
-using SignalProcessing;
-using Analog.Math;
-using filter;
 
 namespace Analog.Views
 {

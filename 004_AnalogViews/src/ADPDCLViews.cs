@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using ViewsImporter;
 using System.ComponentModel.Composition;
 using Analog.NetworkTransferClass;
 using System.Linq;

@@ -1,17 +1,9 @@
 using Analog.CfgSupport;
-using Analog.CfgSupport.Common;
 using Analog.DriverClasses;
-using Analog.M2M2toJSONconvertion;
 using Analog.NetworkDataTransfer;
 using Analog.NetworkTransferClass;
-using Analog.ReadRegisterValues;
 using Analog.Register;
-using Analog.ViewClasses;
-using Analog.Views.Util;
 using BiQuadFilter;
-using drivers;
-using OpenFileDialogNamespace;
-using STATUS;
 using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;

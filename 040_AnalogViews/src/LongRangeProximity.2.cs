@@ -7,10 +7,8 @@ using System.Drawing;
 using MetroFramework;
 using Analog.Register;
 using Analog.NetworkTransferClass;
-using Analog.CfgClass;
 using Analog.DataClass;
 using Analog.DriverClasses;
-using Analog.TemplateView;
 
 namespace Analog.Views
 {
@@ -53,7 +51,7 @@ namespace Analog.Views
             return true;
         }
 
-        public ViewsMEFHandler ViewHandler { get { return d; } set { d = value; } }
+        public ViewsMEFHandler ViewHandler { get { return m_viewsHandler; } set { m_viewsHandler = value; } }
 
         /// <summary>
         /// Only a true argument has an effect, and only while the transfer layer reports a
@@ -81,7 +79,7 @@ namespace Analog.Views
         /// </summary>
         public bool CreateView(Form owner, RegisterClass rc, int x, int y)
         {
-            highlevelwindow_LRP = HighLevel_LRP.Instance;
+            highlevelwindow_LRP = HighLevel.Instance;
             if (m_driverclass.is_adpdopen || m_driverclass.is_angleopen || m_driverclass.is_gestureopen || m_driverclass.is_smokeopen)
             {
                 MetroMessageBox.Show(this, "ADPD/ANGLE/GESTURE/SMOKE View Device should be closed", "Incompatible view",
@@ -93,8 +91,8 @@ namespace Analog.Views
                 Stats = Statistics.Instance;
             }
             Cursor.Current = Cursors.WaitCursor;
-            m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.AD5940_ECG;
-            m_driverclass.m_currentview = DriverClass.CurrentView.EXTERNAL;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY;
+            m_driverclass.m_currentview = DriverClass.CurrentView.LRP;
             btProxiXYI2.BackColor = Color.Orange;
             btProxiXYI1.BackColor = Color.Orange;
             if (rc == null)
@@ -138,8 +136,8 @@ namespace Analog.Views
                 uarttransferclass.is_chSum_Bchecked = false;
                 uarttransferclass.is_SlotB_checked = false;
 
-                Stats.load_size();
-                Stats.blank_data();
+                Stats.UI_Update();
+                Stats.ResetData();
 
             }
 
@@ -158,8 +156,8 @@ namespace Analog.Views
                 uarttransferclass.is_chSum_Achecked = false;
                 uarttransferclass.is_SlotA_checked = false;
 
-                Stats.load_size();
-                Stats.blank_data();
+                Stats.UI_Update();
+                Stats.ResetData();
 
             }
             // Same slot choice as in OnClickStart: the second if/else decides, and slot A is the
@@ -195,7 +193,7 @@ namespace Analog.Views
             // Stats.load_size runs once more after the queue is cleared, so the statistics window
             // matches the final slot flags before the form is shown.
             System.Threading.Thread.Sleep(1);
-            Stats.load_size();
+            Stats.UI_Update();
             tableLayoutPanel1.Select();
             base.Show();
             btn_Opr_selection.Visible = false;
@@ -283,8 +281,8 @@ namespace Analog.Views
                     nupMRP_mincorrected.Text = nupMRP_mincorrected.Value.ToString();
                 }
 
-                m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.AD5940_ECG;
-                currentview = DriverClass.CurrentView.EXTERNAL;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY;
+                currentview = DriverClass.CurrentView.LRP;
 
                 m_driverclass.is_lrp_playclicked = true;
                 m_driverclass.is_lrpopen = true;
@@ -346,9 +344,6 @@ namespace Analog.Views
             mrp_xyLine = mrpXYPane.AddCurve("", qs, System.Drawing.Color.PowderBlue, SymbolType.Circle);
             mrp_xyLine.Symbol.Fill = new Fill(Color.White, true);
             mrp_xyLine.Symbol.Size = 9;
-            // The first symbol is drawn at half size, which sets one end of the XY trace apart
-            // from the rest.
-            mrp_xyLine.Symbol.FirstSymbolScaleFactor = 0.5f;
 
             mrpXYPane.XAxis.Scale.FontSpec.IsBold = true;
             mrpXYPane.YAxis.Scale.FontSpec.IsBold = true;
@@ -525,7 +520,7 @@ namespace Analog.Views
                 uarttransferclass.is_ch4_Bchecked = false;
                 uarttransferclass.is_chSum_Bchecked = false;
                 uarttransferclass.is_SlotB_checked = false;
-                Stats.load_size();
+                Stats.UI_Update();
             }
 
             if (radioButton2.Checked == true)
@@ -542,7 +537,7 @@ namespace Analog.Views
                 uarttransferclass.is_ch4_Achecked = false;
                 uarttransferclass.is_chSum_Achecked = false;
                 uarttransferclass.is_SlotA_checked = false;
-                Stats.load_size();
+                Stats.UI_Update();
             }
             // Streaming starts only after the buffers, charts and slot flags are ready, because
             // incoming samples are plotted into them.
@@ -554,7 +549,7 @@ namespace Analog.Views
             highlevelwindow_LRP.Reset_ODRMeasurement();
             highlevelwindow_LRP.prev_seqN_A = uarttransferclass.SeqNum_A;
             highlevelwindow_LRP.prev_seqN_B = uarttransferclass.SeqNum_B;
-            Stats.load_size();
+            Stats.UI_Update();
 
             return base.OnClickStart(ref currentview);
         }

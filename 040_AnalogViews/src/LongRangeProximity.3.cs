@@ -270,7 +270,7 @@ namespace Analog.Views
                         #endregion
                         // Once either slot's queue reaches the requested count, nSampleUpdate
                         // stops further collection until it is cleared again.
-                        if (cqX1.Count == (int)Stats.Nup1.Value || cqX3.Count == (int)Stats.Nup1.Value)
+                        if (cqX1.Count == (int)Stats.nudSampleWindow.Value || cqX3.Count == (int)Stats.nudSampleWindow.Value)
                             m_driverclass.nSampleUpdate = true;
                     }
                 }
@@ -323,8 +323,6 @@ namespace Analog.Views
                     {
                         mrp_plotXY = true;
                     }
-                    mrp_xyLine.Symbol.AdvancedGraphMode = false;
-                    mrp_xyLine.Symbol.FirstSymbolScaleFactor = 0.5f;
                     if (mrp_plotXY)
                     {
 
@@ -511,7 +509,7 @@ namespace Analog.Views
             {
                 // The application type is switched back before the stop steps run, so it happens
                 // even if a later step throws.
-                m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.APPLICATION_1;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY;
                 #region Main stop process unit operations.
                 m_driverclass.is_lrp_playclicked = false;
                 gb_SlotSelect.Enabled = true;
@@ -597,14 +595,14 @@ namespace Analog.Views
             {
                 is_32k_enabled = true;
                 highlevelwindow_LRP.is_slotmode_change = true;
-                m_driverclass.clock32k_status();
+                m_driverclass.clock_status(1);
             }
             #endregion
             #region 32M Clock check
             if (m_driverclass.is_32Mclockchecked && !is_32k_enabled)
             {
                 highlevelwindow_LRP.is_slotmode_change = true;
-                m_driverclass.clock32M_status();
+                m_driverclass.clock_status(4);
             }
             #endregion
             #region SlotA zero offset Setting.
@@ -838,7 +836,7 @@ namespace Analog.Views
             m_driverclass.is_lrpopen = false;
             PowerCalculationThreadStop();          
             m_udp.CurrentViewName = "No View";
-            uarttransferclass.m_currentDataPacket = M2M_UARTTransferClass.DataPackets.None;
+            uarttransferclass.m_currentDataPacket = M2M2UARTTransferClass.DataPackets.None;
         }
         /// <summary>
         /// This function initializes the XML read data from external file.
@@ -850,9 +848,9 @@ namespace Analog.Views
             m_driverclass.m_checkRevision = (byte)0x08;
             switch (m_driverclass.checkASICRevision())
             {
-                case DriverClasses.DriverClass.ASICREVISION.MATCH:
+                case DriverClasses.DriverClass.ASICREVISION.R0:
                     break;
-                case DriverClasses.DriverClass.ASICREVISION.MATCH_FAILED:
+                case DriverClasses.DriverClass.ASICREVISION.UNKNOWN:
                 default:
                     {
                         MetroFramework.MetroMessageBox.Show(this, "Target not found\nCheck connections or Reset target");
@@ -867,7 +865,7 @@ namespace Analog.Views
             {
                 #region Un-encrypted XML Check
                 xmlfile = @"" + @"\xmls\MAX86916_32_REG.xml";
-                if (!m_rc.Initialize(xmlfile))
+                if (!m_rc.Initialize(Analog.Register.InitializeRegisters.ADPD))
                 {
                     ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, $"Unable to find the encrypted XML file, {xmlfile}, exiting program.", true);
                     return false;
@@ -875,7 +873,7 @@ namespace Analog.Views
                 #endregion
             }
             else {
-                if (!m_rc.Initialize(xmlfile))
+                if (!m_rc.Initialize(Analog.Register.InitializeRegisters.ADPD))
                 {
                     ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, $"Unable to find XML file, {xmlfile}, exiting program.", true);
                     return false;

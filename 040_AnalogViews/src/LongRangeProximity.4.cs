@@ -30,8 +30,8 @@ namespace Analog.Views
         /// </summary>
         private void btn_switchview_Click(object sender, EventArgs e)
         {
-            m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.GENERIC_PPG;
-            this.highlevelwindow_LRP = HighLevel_LRP.Instance;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY;
+            this.highlevelwindow_LRP = HighLevel.Instance;
             ssTemplateViewText.Text = "Loading....";
             ssTemplateView.Refresh();
             Thread.Sleep(500);
@@ -227,8 +227,8 @@ namespace Analog.Views
         private void btn_switchview_Click_1(object sender, EventArgs e)
         {
 
-            m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.GENERIC_PPG;
-            this.highlevelwindow_LRP = HighLevel_LRP.Instance;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY;
+            this.highlevelwindow_LRP = HighLevel.Instance;
             ssTemplateViewText.Text = "Loading....";
             ssTemplateView.Refresh();
             Thread.Sleep(500);
@@ -271,8 +271,8 @@ namespace Analog.Views
         {
             if (radioButton1.Checked == true)
             {
-                uarttransferclass.m_slotmode_A = M2M_UARTTransferClass.SLOT_MODE.SA;
-                uarttransferclass.m_slotmode_B = M2M_UARTTransferClass.SLOT_MODE.SLOT_OFF;
+                uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.SLOTA_4CH_16bit;
+                uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.NONE;
                 uarttransferclass.current_modeA = "ADPDDrv_4CH_16";
                 uarttransferclass.current_modeB = "ADPDDrv_SLOT_OFF";
 
@@ -288,14 +288,14 @@ namespace Analog.Views
 
                 // Here the stats data is blanked before load_size. The slot B handler runs these
                 // in the reverse order.
-                Stats.blank_data();
+                Stats.ResetData();
                 if (m_driverclass.is_statsopen == true)
                 {
 
                     Stats.offsetReset();
 
                 }
-                Stats.load_size();
+                Stats.UI_Update();
             }
         }
 
@@ -307,8 +307,8 @@ namespace Analog.Views
         {
             if (radioButton2.Checked == true)
             {
-                uarttransferclass.m_slotmode_A = M2M_UARTTransferClass.SLOT_MODE.SLOT_OFF;
-                uarttransferclass.m_slotmode_B = M2M_UARTTransferClass.SLOT_MODE.SB;
+                uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.NONE;
+                uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_4CH_16bit;
                 uarttransferclass.current_modeA = "ADPDDrv_SLOT_OFF";
                 uarttransferclass.current_modeB = "ADPDDrv_4CH_16";
                 this.highlevelwindow_LRP.Reset_ODRMeasurement();
@@ -320,14 +320,14 @@ namespace Analog.Views
                 uarttransferclass.is_ch4_Bchecked = true;
                 uarttransferclass.is_chSum_Bchecked = true;
                 uarttransferclass.is_SlotB_checked = true;
-                Stats.load_size();
+                Stats.UI_Update();
                 if (m_driverclass.is_statsopen == true)
                 {
 
                     Stats.offsetReset();
 
                 }
-                Stats.blank_data();
+                Stats.ResetData();
             }
         }
 
@@ -369,8 +369,8 @@ namespace Analog.Views
         {
             if (!uarttransferclass.is_lrp_highlevelopen)
             {
-                m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.GENERIC_PPG;
-                this.highlevelwindow_LRP = HighLevel_LRP.Instance;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.LONG_RANGE_PROXIMITY;
+                this.highlevelwindow_LRP = HighLevel.Instance;
                 ssTemplateViewText.Text = "Loading....";
                 ssTemplateView.Refresh();
                 // The status bar is refreshed before this blocking sleep so that "Loading...." is
@@ -566,9 +566,9 @@ namespace Analog.Views
             // Power calculation is stopped before the packet type and application type are
             // switched back, so the thread does not run against the reset state.
             base.PowerCalculationThreadStop();
-            uarttransferclass.m_currentDataPacket = M2M_UARTTransferClass.DataPackets.ADPD107DataPacket;
+            uarttransferclass.m_currentDataPacket = M2M2UARTTransferClass.DataPackets.ADPD107DataPacket;
 
-            m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.NONE;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.NONE;
             // The companion window is closed only when this view opened it. Clearing the flag
             // afterwards keeps a second close request from closing it again.
             if (is_highlevelopen)
@@ -579,7 +579,7 @@ namespace Analog.Views
 
 
             clear_ccqueue();
-            Stats.cb_logStats.Checked = false;
+            Stats.btn_Save.Checked = false;
             m_udp.CurrentViewName = "No View";
         }
 

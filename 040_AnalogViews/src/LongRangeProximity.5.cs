@@ -4,17 +4,14 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ZedGraph;
 using MetroFramework;
-using RegisterClass;
-using CfgFileClass;
 using NetworkTransferClass;
-using TemplateViewClass;
 using System.ComponentModel.Composition;
 using System.Linq;
 
 
 namespace Analog.Views
 {
-    public partial class LongRangeProximity : TemplateViewClass.TemplateViewClass, ViewsImporter.IViewsInterface
+    public partial class LongRangeProximity : TemplateViewClass, IViewsInterface
     {
         // Use for singleton references
         private static readonly LongRangeProximity m_instance = new LongRangeProximity();

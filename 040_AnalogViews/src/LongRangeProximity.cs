@@ -2,18 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Windows.Forms;
-using ViewsInterface;
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
-using Analog.TemplateViewClass;
 using Analog.Register;
-using Analog.AlgoFileClass;
-using Analog.CfgFileClass;
-using Analog.ADXLTransferClass;
-using Analog.CommonUtilities;
-using MultipleSensors;
-using Analog.ViewsImporter;
-using Analog.ApplicationConstants;
 using ZedGraph;
 
 using Analog.NetworkDataTransfer;
@@ -24,10 +15,10 @@ namespace Analog.Views {
     //The export attribute is used to let the other classes and the composable catalogs know
     //that this is the dynamically loadable view.
     [Export(typeof(IViewsInterface))]
-    public partial class LongRangeProximity : Analog.TemplateViewClass.TemplateViewClass, IViewsInterface {
+    public partial class LongRangeProximity : TemplateViewClass, IViewsInterface {
         private const double m_xyRangeDefault = 0.2;
         private bool m_finalDestroy;
-        private HighLevel_LRP highlevelwindow_LRP;
+        private HighLevel highlevelwindow_LRP;
         private ViewsMEFHandler m_viewsHandler;
 
         /// <summary>
@@ -91,16 +82,11 @@ namespace Analog.Views {
         /// clears it.
         /// </summary>
         public bool flag_cbZeroOffset = true;
-        readonly UART_M2M2CommandClass m2m2_class = UART_M2M2CommandClass.Instance;
-        readonly Analog.NetworkTransferClass.M2M_UARTTransferClass uarttransferclass = M2M_UARTTransferClass.Instance;
+        readonly M2M2CommandSerializer m2m2_class = M2M2CommandSerializer.Instance;
+        readonly M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;
 
 
 		#region singleton instantiation
-		/// <summary>
-		/// Never assigned in the shown code, so Instance returns null unless a static initializer
-		/// sets it; callers must not assume a live view from it.
-		/// </summary>
-		private static readonly LongRangeProximity m_instance;
 
 		public static LongRangeProximity Instance {
 			get {
@@ -146,7 +132,7 @@ namespace Analog.Views {
         /// </summary>
         public double[] minRaw = new double[8];
 
-        HighLevel_LRP LRP_highlevel = HighLevel_LRP.Instance;
+        HighLevel LRP_highlevel = HighLevel.Instance;
 
         private ZedGraph.ZedGraphControl zedGraph_ADPD;
         private ZedGraph.ZedGraphControl zedGraph_double_slot;

@@ -9,37 +9,23 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using Analog.Algorithm;
-using Analog.Common;
 using Analog.CfgSupport;
-using Analog.CustomMessageBox;
 using Analog.DriverClasses;
 using Analog.Generic;
-using Analog.Interface;
 using Analog.NetworkTransferClass;
-using Analog.Plots;
-using Analog.PowerCalculationClass;
 using Analog.Register;
-using Analog.ReportGeneration;
-using Analog.Stats.Classes;
-using EDSSuite.Analog_Views.Utils;
 using MetroFramework.Components;
 using MetroFramework.Controls;
 using MetroFramework.Forms;
 using Microsoft.Win32;
-using Analog.Utils;
-using CustomMessageBox;
 using System.Configuration;
-using Analog.INTF;
-using Analog.Custom_Controls.RoundProgressBar;
-using Analog.Custom_Controls.AnalogCustomControls;
 using ZedGraph;
 
 #endregion
 
 namespace Analog.Views
 {
-    public partial class ADPD : Analog.TemplateView.Classes.TemplateViewClass, IViewsInterface
+    public partial class ADPD : TemplateViewClass, IViewsInterface
     {
         //--------------------------------------------------------------------------
         //  Definitions
@@ -293,7 +279,7 @@ namespace Analog.Views
                 return false;
             }
 
-            m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.ADPD107_VSM_APP;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD107_VSM_APP;
 
             currentview = DriverClass.CurrentView.AdpdView;
             

@@ -6,18 +6,14 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.IO;
 using MetroFramework;
-using Analog.ViewsImporter;
 using System.ComponentModel.Composition;
 using Analog.Generic;
-using Analog.CfgFileClass;
 using ZedGraph;
 using System.Linq;
 using Analog.DataClass;
 using System.Collections.Generic;
 using System.Threading;
-using Analog.TemplateViewClass;
 using Analog.DriverClasses;
-using Analog.RegisterClass;
 using System.Runtime.CompilerServices;
 using Accord.Math;
 
@@ -25,7 +21,7 @@ using Accord.Math;
 
 namespace Analog.Views
 {
-    public partial class ADPD : TemplateViewClass.TemplateViewClass, IViewsInterface
+    public partial class ADPD : TemplateViewClass, IViewsInterface
     {
         /// <summary>
         /// Reads the 16-bit register at address 0x11 and sets both slot-mode combo boxes to match
@@ -39,7 +35,7 @@ namespace Analog.Views
             byte[] val = new byte[2];
             byte[] adr = new byte[1];
             adr[0] = 0x11;
-            m2m2_class.ApplicationType = NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.ADPD4000;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000;
             // The ApplicationType must be set before this read because the UART transfer sends it
             // with the request.
             bool status = uarttransferclass.ReadRegister(adr, 2, ref val);
@@ -171,7 +167,7 @@ namespace Analog.Views
 
             try
             {
-                m2m2_class.ApplicationType = NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.ADPD4000;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000;
                 m_driverclass.m_currentview = DriverClass.CurrentView.ADPD;
                 m_driverclass.is_adpd_playclicked = false;
                 toolStripProgressBar1.Visible = false;
@@ -301,10 +297,10 @@ namespace Analog.Views
             if (m_driverclass.is_32kclockchecked)
             {
                 clk_status = true;
-                m_driverclass.clock32k_status();
+                m_driverclass.clock_status(1);
             }
             if (m_driverclass.is_32Mclockchecked && clk_status == false)
-                m_driverclass.clock32M_status();
+                m_driverclass.clock_status(4);
             if (m_driverclass.is_ZerooffsetSlotAchecked)
                 m_driverclass.clockoffsetA_status();
             if (m_driverclass.is_ZerooffsetSlotBchecked)
@@ -754,7 +750,7 @@ namespace Analog.Views
 
                     if (cb_DC_Control.Checked)
                     {
-                        if (!TemplateViewClass.TemplateViewClass.ManualNullOffset)
+                        if (!TemplateViewClass.ManualNullOffset)
                         {
 
 

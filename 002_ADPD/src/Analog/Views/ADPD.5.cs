@@ -1,9 +1,6 @@
-using Analog.ChipRegisters.ADPD;
-using Analog.DebugPrint;
 using Analog.DriverClasses;
 using Analog.Generic;
 using Analog.NetworkDataTransfer;
-using Analog.RegisterClasses;
 using DotNETRoutines;
 using MetroFramework;
 using MetroFramework.Controls;
@@ -12,7 +9,6 @@ using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Windows.Forms;
 using ZedGraph;
-using static Analog.Generic.GenericConstants;
 using static Analog.Generic.ExceptionPrint;
 using Accord.Math;
 using System.Reflection;

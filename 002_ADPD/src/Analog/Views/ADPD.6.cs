@@ -4,15 +4,10 @@ using System.Reflection;
 using System.ComponentModel.Composition;
 using MetroFramework.Forms;
 using MetroFramework.Controls;
-using Analog.CfgFileClass;
 using System.Drawing;
-using Analog.RegisterClass;
 using Analog.DataClass;
 using Analog.DriverClasses;
-using Analog.TemplateView;
-using Analog.ConfigInstrument;
 using Analog.NetworkTransferClass;
-using Analog.ConfigurationInstrument;
 using Accord.Math;
 using ZedGraph;
 

@@ -1,27 +1,14 @@
 using System;
-using Analog.EvalSystemClasses;
 using Analog.NetworkTransferClass;
-using Analog.Plotting;
-using All_Devices;
 using System.ComponentModel.Composition;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using Analog.CfgFileClass;
 using Analog.DriverClasses;
-using Analog.HighLevelFunctions;
-using Analog.MathFunctions;
 using Analog.NetworkDataTransfer;
 using Analog.Register;
-using Analog.Utility;
-using Analog.ViewsImporter;
-using DataAccessLayer;
-using MCP4728;
 using MetroFramework;
-using NetworkCommands;
-using NetworkDataPacketCommands;
 using ZedGraph;
-using PointPairList = Analog.Plotting.PointPairList;
 
 namespace Analog.Views
 {
@@ -53,7 +40,7 @@ namespace Analog.Views
             PowerCalculationThreadStop();
             // The packet type is switched away from ADPD data so the transfer class no longer
             // treats incoming packets as samples for this view.
-            uarttransferclass.m_currentDataPacket = M2M_UARTTransferClass.DataPackets.ClockCalibration;
+            uarttransferclass.m_currentDataPacket = M2M2UARTTransferClass.DataPackets.ClockCalibration;
 
             if (is_highlevelopen)
             {
@@ -157,7 +144,7 @@ namespace Analog.Views
         /// </summary>
         private void btn_switchview_Click_4(object sender, EventArgs e)
         {
-            m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.ADPD_DATA_COMMAND;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_DATA_COMMAND;
 
             // The window is a shared singleton, so this reuses the same instance on every click.
             highlevelwindow = HighLevel.Instance;
@@ -622,7 +609,7 @@ namespace Analog.Views
         /// </summary>
         private void cb_AdpdLogging_CheckedChanged(object sender, EventArgs e)
         {
-            m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.ADPD_DATA_COMMAND;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_DATA_COMMAND;
             
             Cursor.Current = Cursors.WaitCursor;
 

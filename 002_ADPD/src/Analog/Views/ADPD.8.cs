@@ -7,14 +7,9 @@ using MetroFramework.Forms;
 using ZedGraph;
 using Analog;
 using Analog.Generic;
-using Analog.DriverClass;
-using Analog.DotNETRoutines;
-using Analog.RegisterClass;
-using Analog.DataClasses;
 using Accord.Math;
 using System.Text.RegularExpressions;
 using System.Reflection;
-using Analog.PluginInterface;
 
 namespace Analog.Views
 {
@@ -27,7 +22,7 @@ namespace Analog.Views
         {
             // Register reads below go through the ADPD application path, so the application type
             // is set before any read.
-            m2m2_class.ApplicationType = NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.ADPD_APP;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_APP;
 
             byte[] ReceivedData;
             byte[] RegAddress = new byte[1];

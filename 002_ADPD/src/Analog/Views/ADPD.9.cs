@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Net.Sockets;
 using System.Drawing;
 
-using Analog.Properties;
-using Analog.BusinessObjects;
 using Analog.NetworkTransferClass;
 
 using MetroFramework;
@@ -15,19 +13,12 @@ using MetroFramework.Forms;
 using MetroFramework.Controls;
 using MetroFramework.Interfaces;
 using MetroFramework.Components;
-using Analog.RegisterClass;
 
 
 namespace Analog.Views
 {
-    using Analog.CfgFileClass;
     using Analog.DataClass;
-    using Analog.DialogClass;
-    using Analog.DriverClass;
-    using Analog.DSPClass;
-    using Analog.ViewsImporter;
 
-    using Analog.ADDataClass;
     using System.ComponentModel.Composition;
     using System.Runtime.InteropServices.ComTypes;
     using MetroFramework.Drawing;

@@ -6,9 +6,7 @@ using System.Drawing;
 using System.Reflection.Emit;
 using System.Windows.Forms;
 using MetroFramework.Forms;
-using AdpdConfig;
 using ZedGraph;
-using RegisterClass;
 using Microsoft.Win32;
 using MetroFramework;
 

@@ -7,17 +7,10 @@ using DotNETRoutines;
 using System.ComponentModel.Composition;
 using System.Configuration;
 using Analog.DriverClasses;
-using Analog.DataTypes;
-using Analog.Helpers;
-using Analog.Plugin;
-using Analog.Graph;
 using Analog.Register;
 using Analog.CfgSupport;
-using Analog.Messages;
 using Analog.NetworkTransferClass;
 using Analog.NetworkDataTransfer;
-using M2M2.ADPDDataTypes;
-using MathShared;
 using Accord.Math;
 using ZedGraph;
 using MetroFramework.Controls;
@@ -32,8 +25,8 @@ namespace Analog.Views
         /// other view that uses the same instance.
         /// </summary>
         private readonly DriverClass m_driverclass = DriverClass.Instance;
-        private readonly M2M_UARTTransferClass uarttransferclass = M2M_UARTTransferClass.Instance;
-        private readonly UART_M2M2CommandClass m2m2_class = UART_M2M2CommandClass.Instance;
+        private readonly M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;
+        private readonly M2M2CommandSerializer m2m2_class = M2M2CommandSerializer.Instance;
         private readonly DevCfgClass m_cfgsupport = DevCfgClass.Instance;
         protected BitValuesClass m_bvc = new BitValuesClass();
         private HighLevel highlevelwindow = HighLevel.Instance;

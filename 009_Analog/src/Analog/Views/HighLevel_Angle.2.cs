@@ -8,14 +8,9 @@ using MetroFramework.Controls;
 
 using ZedGraph;
 using System.ComponentModel.Composition;
-using Analog.Plugin;
-using Analog.Interface;
 using System.Runtime.InteropServices;
-using Analog.ViewResources;
-using Analog.Models;
 using Analog.CfgSupport;
 using Analog.Register;
-using Analog.Driver;
 
 namespace Analog.Views
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Analog.DataClasses;
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
 using Analog.Register;

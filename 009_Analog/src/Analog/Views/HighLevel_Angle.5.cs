@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using MetroFramework.Forms;
-using DriverClass;
 
 
 namespace Analog.Views

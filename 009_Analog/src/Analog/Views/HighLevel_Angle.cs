@@ -8,8 +8,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using MetroFramework;
 using MetroFramework.Forms;
-using Analog.RegisterClass;
-using Analog.CfgFileClass;
 using Analog.NetworkTransferClass;
 using Analog.DriverClasses;
 using Analog.DataClass;
@@ -341,7 +339,7 @@ namespace Analog.Views
 		private void mnuRefreshAll_Click(System.Object sender, System.EventArgs e)
 		{
 			/* Switch to Angle Assessment Mode*/
-			m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.APPLICATION_TYPE_1;
+			m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPLICATION_TYPE_1;
 			Cursor.Current = Cursors.WaitCursor;
 			RegisterAccess.DoBindingListRefresh();
 			RefreshViewControl();
@@ -388,7 +386,7 @@ namespace Analog.Views
 		{
 			Cursor.Current = Cursors.WaitCursor;
 			/* Switch to Angle Assessment Mode*/
-			m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.APPLICATION_TYPE_1;
+			m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPLICATION_TYPE_1;
 
 			btn_apply.UseVisualStyleBackColor = true;
 

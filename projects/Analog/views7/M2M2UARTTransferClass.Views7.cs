@@ -1,0 +1,27 @@
+namespace Analog.NetworkTransferClass
+{
+    /// <summary>
+    /// The transport state the ADPD and long-range proximity views share: which of their windows are
+    /// open or were closed, the slot modes picked on the view, the packet kind the view expects, and
+    /// the operating-mode calibration their calibration step runs.
+    /// </summary>
+    public partial class M2M2UARTTransferClass
+    {
+        public bool is_reconnect_device, setslot_ctr, is_formclosed_LRP = true, is_lrp_highlevelopen, is_adpd_highlevel_opened;
+
+        public SLOT_MODE m_slotmode_A = SLOT_MODE.SLOTA_4CH_16bit, m_slotmode_B = SLOT_MODE.NONE;
+
+        /// <summary>The kind of data packet the open view expects.</summary>
+        public enum DataPackets { None, ADPD107DataPacket, ClockCalibration, DEFAULT_PACKET }
+        public DataPackets m_currentDataPacket = DataPackets.None;
+
+        /// <summary>
+        /// The operating-mode (float) calibration: the slot modes chosen (current_modeA/B) are sent
+        /// again so that the board settles in them; true when the board acknowledged.
+        /// </summary>
+        public bool Mode_calibration()
+        {
+            return set_slot();
+        }
+    }
+}
