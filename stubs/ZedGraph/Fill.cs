@@ -12,6 +12,11 @@ namespace ZedGraph
             IsVisible = isVisible;
         }
 
+        /// <summary>A solid fill of one color.</summary>
+        public Fill(Color color) : base(color)
+        {
+        }
+
         public Fill(Color color1, Color color2, float angle) : base(color1, color2, angle)
         {
         }

@@ -9,6 +9,10 @@ namespace Analog.NetworkTransferClass
     {
         public bool is_reconnect_device, setslot_ctr, is_formclosed_LRP = true, is_lrp_highlevelopen, is_adpd_highlevel_opened;
 
+        /// <summary>The ADPD view's state: the board's ADPD is the 107 device, its form was closed, its logging
+        /// (and a stop request of it), register logging, and a board without the PS application.</summary>
+        public bool is_ADPD107_device, is_adpd_formclosed = true, is_LogADPDEnable, is_LogADPDEnable_Stop, Log_Reg_ADPD, is_no_ps;
+
         public SLOT_MODE m_slotmode_A = SLOT_MODE.SLOTA_4CH_16bit, m_slotmode_B = SLOT_MODE.NONE;
 
         /// <summary>The kind of data packet the open view expects.</summary>

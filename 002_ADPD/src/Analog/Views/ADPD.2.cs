@@ -192,7 +192,7 @@ namespace Analog.Views
                 {
                     // Outside optical builds, an active PPG file-system subscription also blocks
                     // the view, and that check runs before the open-view check.
-                    if (uarttransferclass.FS_SUB_List.Contains("PPG_APPLICATION"))
+                    if (uarttransferclass.fsSubscriberList.Contains("PPG_APPLICATION"))
                     {
                         MetroFramework.MetroMessageBox.Show(this, "PPG FS should be unsubscribed", "Incompatible view", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
@@ -235,7 +235,7 @@ namespace Analog.Views
                 tb_HigherCutOffFreq.ForeColor = Color.Black;
                 tabXYIGraphControl.SelectedIndex = 0;
                 Cursor.Current = Cursors.WaitCursor; //Cursor as a Wait symbol
-                m2m2_class.ApplicationType = APPLICATION_TYPE.APP_TYPE_SENSOR_CHAR;
+                m2m2_class.ApplicationType = APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 m_driverclass.m_currentview = DriverClasses.DriverClass.CurrentView.ADPD; //Connection View Status
      
   
@@ -444,8 +444,8 @@ namespace Analog.Views
 
                     clear_ccqueue();
 
-                    Stats.setstat_mode();
-                    Stats.load_size();
+                    Stats.SetStat_Mode();
+                    Stats.UI_Update();
                     if (ConfigurationManager.AppSettings["VSM_TYPE"] == "OPTICAL")
                     {
                         cb_DC_Control.Visible = false;
@@ -494,7 +494,7 @@ namespace Analog.Views
             if (uarttransferclass.is_ADPD185_device)
             {
                 check = false;
-                m2m2_class.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD4100;
+                m2m2_class.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_185;
                 check = uarttransferclass.Load_configuration();               
                 // Clock calibration is sent after every load, even a failed one, because loading
                 // the configuration disturbs the custom clock setting.
@@ -508,7 +508,7 @@ namespace Analog.Views
             if (uarttransferclass.is_ADPD107_device)
             {
                 check = false;
-                m2m2_class.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD1080;
+                m2m2_class.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;
                 check = uarttransferclass.Load_configuration();
                 uarttransferclass.Clock_calibration(); // After load configuration custom clock calibration issue is happened fom FW.So the cmmd is sent
             }

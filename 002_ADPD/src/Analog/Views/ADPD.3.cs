@@ -85,10 +85,9 @@ namespace Analog.Views
                 // initialisation.
                 switch (m_driverclass.checkASICRevision())
                 {
-                    case (DriverClass.ASICREVISION.MATCH):
+                    case (DriverClass.ASICREVISION.R0):
                         break;
-                    case (DriverClass.ASICREVISION.NOTFOUND):
-                    case (DriverClass.ASICREVISION.NOMATCH):
+                    case (DriverClass.ASICREVISION.UNKNOWN):
                     default:
                         MetroFramework.MetroMessageBox.Show(this, "Target not found\nCheck connections or Reset target");
                         return false;
@@ -100,13 +99,13 @@ namespace Analog.Views
             if (string.IsNullOrEmpty(AppSettingValue))
             {
                 AppSettingValue = "";
-                if (!m_rc.Initialize(AppSettingValue))
+                if (!m_rc.Initialize(Analog.Register.InitializeRegisters.ADPD))
                 {
                     ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to find the encrypted XML file, {0}, exiting program.", AppSettingValue), true);
                     return false;
                 }
             }
-            else if (!m_rc.Initialize(AppSettingValue))
+            else if (!m_rc.Initialize(Analog.Register.InitializeRegisters.ADPD))
             {
                 ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to find XML file, {0}, exiting program.", AppSettingValue), true);
                 return false;
@@ -279,9 +278,9 @@ namespace Analog.Views
                 return false;
             }
 
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD107_VSM_APP;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
 
-            currentview = DriverClass.CurrentView.AdpdView;
+            currentview = DriverClass.CurrentView.ADPD;
             
             // Performs the settings when play button is clicked
             cmb_ScaleType.Enabled = false;
@@ -452,7 +451,7 @@ namespace Analog.Views
             highlevelwindow.prev_seqN_A = uarttransferclass.SeqNum_A;
             highlevelwindow.prev_seqN_B = uarttransferclass.SeqNum_B;
 
-            Stats.load_size();
+            Stats.UI_Update();
             //Focusing on scrolling in data view
             this.groupBox2.Select();
             ssTemplateView.Refresh(); }

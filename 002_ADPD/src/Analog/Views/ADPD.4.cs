@@ -35,10 +35,10 @@ namespace Analog.Views
             byte[] val = new byte[2];
             byte[] adr = new byte[1];
             adr[0] = 0x11;
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000;
+            m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             // The ApplicationType must be set before this read because the UART transfer sends it
             // with the request.
-            bool status = uarttransferclass.ReadRegister(adr, 2, ref val);
+            bool status = uarttransferclass.ReadRegister(adr, 2, out val);
             // Two bytes, low byte first. For example, val = {0x34, 0x12} gives 0x1234.
             value = (val[0]) | (val[1] << 8);
             // Only the value from bits 0 to 11 selects a case. A value with no case leaves both
@@ -167,7 +167,7 @@ namespace Analog.Views
 
             try
             {
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000;
+                m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 m_driverclass.m_currentview = DriverClass.CurrentView.ADPD;
                 m_driverclass.is_adpd_playclicked = false;
                 toolStripProgressBar1.Visible = false;
@@ -632,7 +632,7 @@ namespace Analog.Views
                     Array.Clear(datapacket.ADPD_DATA_A, 0, datapacket.ADPD_DATA_A.Length);
                     Array.Clear(datapacket.ADPD_DATA_B, 0, datapacket.ADPD_DATA_B.Length);
                     if (cb_ADPD_UDPTransfer.CheckState != CheckState.Unchecked)
-                        m_udp.SendPacketThroughUDP(bitPackets);
+                        m_udp.SendPacketThroughUDP(bitPackets, 0, Analog.NetworkDataTransfer.UDPTransferClass.DataFormat.REGULAR, Analog.NetworkDataTransfer.UDPTransferClass.ViewHeader.VIEW_HEADER);
                     // UDP sample Transfer End
                     if (uarttransferclass.sboolUpdateStats || uarttransferclass.c_update)
                     {
@@ -750,7 +750,7 @@ namespace Analog.Views
 
                     if (cb_DC_Control.Checked)
                     {
-                        if (!TemplateViewClass.ManualNullOffset)
+                        if (!ManualNullOffset)
                         {
 
 
@@ -931,7 +931,7 @@ namespace Analog.Views
             }
 
             // To Disable Slot and functional mode when file is in recording mode during streaming
-            if (uarttransferclass.FS_SUB_List.Contains("SENSORADPD_APPLICATION") && uarttransferclass.is_LogfileOpen == true)
+            if (uarttransferclass.fsSubscriberList.Contains("SENSORADPD_APPLICATION") && uarttransferclass.is_LogfileOpen == true)
             {
                 cmb_SlotModeA.Enabled = false;
                 cmb_SlotModeB.Enabled = false;

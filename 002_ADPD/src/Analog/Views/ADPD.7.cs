@@ -49,7 +49,7 @@ namespace Analog.Views
             }
 
             //To stop the statistics when close viewer
-            Stats.cb_logStats.Checked = false;
+            Stats.btn_Save.Checked = false;
 
             // All slot and channel flags go back to checked, so the next view starts with every
             // channel of both slots selected, whatever the checkboxes showed.
@@ -144,7 +144,7 @@ namespace Analog.Views
         /// </summary>
         private void btn_switchview_Click_4(object sender, EventArgs e)
         {
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_DATA_COMMAND;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
 
             // The window is a shared singleton, so this reuses the same instance on every click.
             highlevelwindow = HighLevel.Instance;
@@ -254,7 +254,7 @@ namespace Analog.Views
                 cb_ch1_B.Enabled = true;
             }
             //Dynamic stats table based on selection
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         /// <summary>
@@ -317,7 +317,7 @@ namespace Analog.Views
 
             }
             //Dynamic stats table based on selection
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         /// <summary>
@@ -609,7 +609,7 @@ namespace Analog.Views
         /// </summary>
         private void cb_AdpdLogging_CheckedChanged(object sender, EventArgs e)
         {
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_DATA_COMMAND;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             
             Cursor.Current = Cursors.WaitCursor;
 

@@ -22,7 +22,7 @@ namespace Analog.Views
         {
             // Register reads below go through the ADPD application path, so the application type
             // is set before any read.
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_APP;
+            m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
 
             byte[] ReceivedData;
             byte[] RegAddress = new byte[1];
@@ -144,7 +144,7 @@ namespace Analog.Views
                 // The buffer is sized to NoOfBytes before it is passed by ref to ReadRegister.
                 byte[] ReceivedData = new byte[NoOfBytes];
                 
-                ret = uarttransferclass.ReadRegister(RegAddress, NoOfBytes, ref ReceivedData);
+                ret = uarttransferclass.ReadRegister(RegAddress, NoOfBytes, out ReceivedData);
                 if (ret == true)
                 {
 
@@ -828,7 +828,7 @@ namespace Analog.Views
             // Every channel checkbox mirrors its state into uarttransferclass and then
             // recalculates the statistics sizing, so the statistics view tracks the set of plotted
             // channels.
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void cb_ch2_A_CheckedChanged(object sender, EventArgs e)
@@ -839,7 +839,7 @@ namespace Analog.Views
             }
             else
                 uarttransferclass.is_ch2_Achecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void cb_ch3_A_CheckedChanged(object sender, EventArgs e)
@@ -850,7 +850,7 @@ namespace Analog.Views
             }
             else
                 uarttransferclass.is_ch3_Achecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void cb_ch4_A_CheckedChanged(object sender, EventArgs e)
@@ -861,7 +861,7 @@ namespace Analog.Views
             }
             else
                 uarttransferclass.is_ch4_Achecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void cb_Sum_A_CheckedChanged(object sender, EventArgs e)
@@ -873,7 +873,7 @@ namespace Analog.Views
 
             else
                 uarttransferclass.is_chSum_Achecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         /// <summary>
@@ -887,7 +887,7 @@ namespace Analog.Views
             }
             else
                 uarttransferclass.is_ch1_Bchecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
         private void cb_ch2_B_CheckedChanged(object sender, EventArgs e)
         {
@@ -897,7 +897,7 @@ namespace Analog.Views
             }
             else
                 uarttransferclass.is_ch2_Bchecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void cb_ch3_B_CheckedChanged(object sender, EventArgs e)
@@ -908,7 +908,7 @@ namespace Analog.Views
             }
             else
                 uarttransferclass.is_ch3_Bchecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void cb_ch4_B_CheckedChanged(object sender, EventArgs e)
@@ -919,7 +919,7 @@ namespace Analog.Views
             }
             else
                 uarttransferclass.is_ch4_Bchecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void cb_Sum_B_CheckedChanged(object sender, EventArgs e)
@@ -932,7 +932,7 @@ namespace Analog.Views
 
             else
                 uarttransferclass.is_chSum_Bchecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
        
         #endregion
