@@ -164,8 +164,8 @@ namespace Telritix.Views
         readonly string m_viewName = "Gesture Device";
 
         readonly DriverClass m_driverclass = DriverClass.Instance;
-        readonly M2M_UARTTransferClass uarttransferclass = M2M_UARTTransferClass.Instance;
-        readonly UART_M2M2CommandClass m2m2_class = UART_M2M2CommandClass.Instance;
+        readonly M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;
+        readonly M2M2CommandSerializer m2m2_class = M2M2CommandSerializer.Instance;
         readonly DevCfgClass m_cfgsupport = DevCfgClass.Instance;
         protected RegisterClass m_rc = RegisterClass.ADPDRegInstance;
         readonly UDPTransferClass m_udp = UDPTransferClass.Instance;
@@ -377,7 +377,7 @@ namespace Telritix.Views
                     }
 
                     Cursor.Current = Cursors.WaitCursor;
-                    m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.APP_ALG;
+                    m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.GESTURE;
                     if (rc == null)
                     {
                         return false;
@@ -614,7 +614,7 @@ namespace Telritix.Views
         {
             try
             {
-                m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.APP_ALG;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.GESTURE;
                 currentview = DriverClass.CurrentView.GESTURE_VIEW;
                 Gesture_highlevelwindow = HighLevel_Gesture.Instance;
                 #region Update UI Components, ZedGraph curve and graph settings
@@ -1598,7 +1598,7 @@ namespace Telritix.Views
         {
             try
             {
-                m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.APP_ALG;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.GESTURE;
                 Gesture_highlevelwindow = HighLevel_Gesture.Instance;
                 m_driverclass.is_gesture_playclicked = false;
                 m_driverclass.is_gestureopen = false;
@@ -1719,7 +1719,7 @@ namespace Telritix.Views
             m_driverclass.is_gestureopen = false;
             base.PowerCalculationThreadStop();
 
-            uarttransferclass.m_currentDataPacket = M2M_UARTTransferClass.DataPackets.DEFAULT_PACKET;
+            uarttransferclass.m_currentDataPacket = M2M2UARTTransferClass.DataPackets.DEFAULT_PACKET;
             m_driverclass.m_currentview = DriverClass.CurrentView.NONE;
 
             if (uarttransferclass.is_gesture_highlevel_opened == true)
@@ -1850,7 +1850,7 @@ namespace Telritix.Views
             // The configuration window is set up once. Later clicks only bring it to the front.
             if (uarttransferclass.is_gesture_highlevel_opened == false)
             {
-                m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.APP_ALG;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.GESTURE;
                 Gesture_highlevelwindow = HighLevel_Gesture.Instance;
                 ssTemplateViewText.Text = "Loading....";
                 // Refresh paints "Loading...." before the sleep blocks the UI thread.
@@ -1893,8 +1893,8 @@ namespace Telritix.Views
             // applies its settings. Stats.load_size runs for each event.
             if (rb_modeA.Checked == true)
             {
-                uarttransferclass.m_slotmode_A = M2M_UARTTransferClass.SLOT_MODE.MODE_4CH_16;
-                uarttransferclass.m_slotmode_B = M2M_UARTTransferClass.SLOT_MODE.MODE_OFF;
+                uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.MODE_4CH_16;
+                uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.MODE_OFF;
                 uarttransferclass.current_modeA = "ADPDDrv_4CH_16";
                 uarttransferclass.current_modeB = "ADPDDrv_SLOT_OFF";
                 // The slot configuration is pushed to the device as soon as the button changes,
@@ -1920,8 +1920,8 @@ namespace Telritix.Views
         {
             if (rb_modeB.Checked == true)
             {
-                uarttransferclass.m_slotmode_A = M2M_UARTTransferClass.SLOT_MODE.MODE_OFF;
-                uarttransferclass.m_slotmode_B = M2M_UARTTransferClass.SLOT_MODE.MODE_4CH_16;
+                uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.MODE_OFF;
+                uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.MODE_4CH_16;
                 uarttransferclass.current_modeA = "ADPDDrv_SLOT_OFF";
                 uarttransferclass.current_modeB = "ADPDDrv_4CH_16";
                 uarttransferclass.set_slot();

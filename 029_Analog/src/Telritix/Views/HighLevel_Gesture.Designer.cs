@@ -314,7 +314,7 @@ namespace Telritix.Views
         }
         private void mnuRefreshAll_Click(Object sender, EventArgs e)
         {
-            m2m2_class.ApplicationType = Telritix.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.ADPD_WAVE;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
             m_rc.DoBindingListRefresh();
             RefreshViewControl();
@@ -365,7 +365,7 @@ namespace Telritix.Views
         {
             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 
-            m2m2_class.ApplicationType = Telritix.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.ADPD_WAVE;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             btn_apply.UseVisualStyleBackColor = true;
 
             for (int i = 0; i < regControlList.Count; i++)

@@ -4,28 +4,19 @@ using System.Windows.Forms;
 using MetroFramework;
 using MetroFramework.Forms;
 using System.IO.Ports;
-using DataClass;
 using Analog.Generic;
 using System.Drawing;
-using Analog.NetworkTransfer;
-using NetworkTransferClass;
-using Analog.Interfaces;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Drawing.Drawing2D;
 // Chart type packages
 using ZedGraph;
-using RegisterClass;
-using CfgFileClass;
-using DriverClass;
-using TemplateViewClass;
-using ViewsImporter;
 using System.Media;
 
 
 namespace Analog.Views
 {
-    public partial class SMOKE : TemplateViewClass.TemplateViewClass, IViewsInterface
+    public partial class SMOKE : TemplateViewClass, IViewsInterface
     {
         public byte[] GetRegisterValue_dcfg(byte[] RegAddress)
         {

@@ -8,15 +8,11 @@ namespace Analog.Views
     using System.Drawing;
     using ZedGraph;
     using Accord.Math;
-    using Analog.Windows;
     using System.IO;
     using Analog.NetworkTransferClass;
     using Analog.Generic;
     using System.Reflection;
     using Analog.DriverClasses;
-    using Analog.CfgFileOperationsClass;
-    using TimingClass;
-    using SMOKECalculationClass;
     using MetroFramework;
     using DotNETRoutines;
     using System.Media;
@@ -31,7 +27,7 @@ namespace Analog.Views
             {
                 // Restores the default application type and clears the play flag before any UI
                 // reset, so incoming data is no longer treated as streaming.
-                m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.DEFAULT_GUI;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.NONE;
                 m_driverclass.is_adpd_playclicked = false;
                 this.toolStripProgressBar1.Visible = false;
                 timeX1X2Y1Y2_A = 0;

@@ -7,19 +7,18 @@ using System.Collections.Generic;
 
 // DLL
 using ZedGraph;
-using Telritix.DcbClass;
-using Telritix.DriverClasses;
-using Telritix.CfgSupport;
-using Telritix.NetworkDataTransfer;
-using Telritix.NetworkTransferClass;
-using Telritix.DataClass;
-using Telritix.Register;
+using Analog.DriverClasses;
+using Analog.CfgSupport;
+using Analog.NetworkDataTransfer;
+using Analog.NetworkTransferClass;
+using Analog.DataClass;
+using Analog.Register;
 using MetroFramework;
 using Accord.Math;
 using MetroFramework.Controls;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.ListView;
 
-namespace Telritix.Views
+namespace Analog.Views
 {
     [Export(typeof(IViewsInterface))]
     public partial class SMOKE : TemplateViewClass, IViewsInterface
@@ -31,8 +30,8 @@ namespace Telritix.Views
         /// configuration and register state.
         /// </summary>
         private readonly DriverClass m_driverclass = DriverClass.Instance;
-        private readonly M2M_UARTTransferClass uarttransferclass = M2M_UARTTransferClass.Instance;
-        private readonly UART_M2M2CommandClass m2m2_class = UART_M2M2CommandClass.Instance;
+        private readonly M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;
+        private readonly M2M2CommandSerializer m2m2_class = M2M2CommandSerializer.Instance;
         private readonly DevCfgClass m_cfgsupport = DevCfgClass.Instance;
         /// <summary>
         /// Each view gets its own bit-values object, while the register object below is shared.
