@@ -113,7 +113,7 @@ namespace Analog.Views
         //--------------------------------------------------
         //new function for IIR cutoff
         //--------------------------------------------------
-        private int[] ccof_bwbp(int n)
+        protected int[] ccof_bwbp(int n)
         {
             int  i;
 
@@ -139,7 +139,7 @@ namespace Analog.Views
         //--------------------------------------------------
         //new function for IIR cutoff
         //--------------------------------------------------
-        private double sf_bwbp(int n , double f1f , double f2f)
+        protected double sf_bwbp(int n , double f1f , double f2f)
         {
             // Band-pass gain scaling: the reciprocal of the real part of a product of n complex
             // factors. f2f must be greater than f1f, because equal values make the tangent zero
@@ -174,7 +174,7 @@ namespace Analog.Views
         //--------------------------------------------------
         //MATLAB equivalent function of Obtaining Initial zi condition parameter
         //--------------------------------------------------
-        private void b_a_coeffgen(int n, double[] b, double[] a, ref double[] zi_data)
+        protected void b_a_coeffgen(int n, double[] b, double[] a, ref double[] zi_data)
         {
             // Builds the 8x8 matrix as row, column and value triplets for solving the steady-state
             // filter delays. Column 0 holds 1+a[1], then a[2]..a[8]; entries (1,1)..(7,7) are 1
@@ -341,7 +341,7 @@ namespace Analog.Views
         }
 
         //--------------------------------------------------
-        private void filter(double[] b, double[] a, double[] x, double[] zi, double[] y)
+        protected void filter(double[] b, double[] a, double[] x, double[] zi, double[] y)
         {
             // Transposed direct-form IIR of fixed order 8. a[0] is never read and nothing is
             // divided by it, so the coefficients must already be normalised to a[0] = 1. x is the
@@ -388,7 +388,7 @@ namespace Analog.Views
 
         //--------------------------------------------------
 
-        private void flipud(double[] x)
+        protected void flipud(double[] x)
         {
             double xtmp;
             int i;

@@ -941,7 +941,7 @@ namespace Analog.Views
         /// Denominator coefficients of an order-n Butterworth band-pass. Each of the n poles yields
         /// one trinomial in temparr and rcof, and trinomial_mult expands their product.
         /// </summary>
-        private double[] dcof_bwbp(int n, double f1f,double f2f)
+        protected double[] dcof_bwbp(int n, double f1f,double f2f)
         {
             int k;
             double Wn_DC, a3, b, a2, b1, b2,temp;

@@ -32,7 +32,7 @@ namespace Analog.Views
                 // ReadRegister fills data through ref. On failure, an error is reported and null
                 // is returned, and an exception is logged and also gives null. Callers must check
                 // for null.
-                operation = uarttransferclass.ReadRegister(RegAddress, datacount, ref data);
+                operation = uarttransferclass.ReadRegister(RegAddress, datacount, out data);
 
                 if (operation == true)
                     return data;
@@ -144,13 +144,13 @@ namespace Analog.Views
             // from TemplateViewClass.
             if (cb_DC_Control.Checked)
             {
-                TemplateViewClass.TemplateViewClass.ManualNullOffset = false;
-                TemplateViewClass.TemplateViewClass.NullOffsetCalculated = false;
+                TemplateViewClass.ManualNullOffset = false;
+                TemplateViewClass.NullOffsetCalculated = false;
             }
             else
             {
-                TemplateViewClass.TemplateViewClass.ManualNullOffset = true;
-                TemplateViewClass.TemplateViewClass.NullOffsetCalculated = true;
+                TemplateViewClass.ManualNullOffset = true;
+                TemplateViewClass.NullOffsetCalculated = true;
             }
         }
 
@@ -790,7 +790,7 @@ namespace Analog.Views
                 uarttransferclass.is_ch1_Achecked = true;
             }
             else uarttransferclass.is_ch1_Achecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void cb_ch2_A_CheckedChanged(object sender, EventArgs e)
@@ -800,7 +800,7 @@ namespace Analog.Views
                 uarttransferclass.is_ch2_Achecked = true;
             }
             else uarttransferclass.is_ch2_Achecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void cb_ch3_A_CheckedChanged(object sender, EventArgs e)
@@ -810,7 +810,7 @@ namespace Analog.Views
                 uarttransferclass.is_ch3_Achecked = true;
             }
             else uarttransferclass.is_ch3_Achecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void cb_ch4_A_CheckedChanged(object sender, EventArgs e)
@@ -820,7 +820,7 @@ namespace Analog.Views
                 uarttransferclass.is_ch4_Achecked = true;
             }
             else uarttransferclass.is_ch4_Achecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void cb_Sum_A_CheckedChanged(object sender, EventArgs e)
@@ -830,7 +830,7 @@ namespace Analog.Views
                 uarttransferclass.is_chSum_Achecked = true;
             }
             else uarttransferclass.is_chSum_Achecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void cb_ch1_B_CheckedChanged(object sender, EventArgs e)
@@ -840,7 +840,7 @@ namespace Analog.Views
                 uarttransferclass.is_ch1_Bchecked = true;
             }
             else uarttransferclass.is_ch1_Bchecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void cb_ch2_B_CheckedChanged(object sender, EventArgs e)
@@ -850,7 +850,7 @@ namespace Analog.Views
                 uarttransferclass.is_ch2_Bchecked = true;
             }
             else uarttransferclass.is_ch2_Bchecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void cb_ch3_B_CheckedChanged(object sender, EventArgs e)
@@ -860,7 +860,7 @@ namespace Analog.Views
                 uarttransferclass.is_ch3_Bchecked = true;
             }
             else uarttransferclass.is_ch3_Bchecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
     }
 }

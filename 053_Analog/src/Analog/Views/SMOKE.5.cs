@@ -30,7 +30,7 @@ namespace Analog.Views
             }
             else
                 uarttransferclass.is_ch4_Bchecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
         #endregion
 
@@ -43,7 +43,7 @@ namespace Analog.Views
             }
             else
                 uarttransferclass.is_chSum_Bchecked = false;
-            Stats.load_size();
+            Stats.UI_Update();
         }
         #endregion
 
