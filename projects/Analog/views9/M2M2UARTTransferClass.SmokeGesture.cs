@@ -4,5 +4,8 @@ namespace Analog.NetworkTransferClass
     {
         /// <summary>Set while the smoke / gesture high-level window is open (the views and the main window read them).</summary>
         public bool is_smoke_highlevel_opened, is_gesture_highlevel_opened;
+
+        /// <summary>The slot modes the gesture view and the logging window last chose, beside their names in current_modeA/B.</summary>
+        public SLOT_MODE m_slotmode_A = SLOT_MODE.NONE, m_slotmode_B = SLOT_MODE.NONE;
     }
 }

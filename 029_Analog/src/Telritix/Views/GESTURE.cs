@@ -8,13 +8,14 @@ using System.Reflection;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.ComponentModel.Composition;
-using Telritix.Generic;
-using Telritix.CfgSupport;
-using Telritix.Register;
-using Telritix.NetworkDataTransfer;
-using Telritix.DriverClasses;
-using Telritix.NetworkTransferClass;
-using Telritix.Gestures;
+using Analog.Generic;
+using Analog.CfgSupport;
+using Analog.Register;
+using Analog.NetworkDataTransfer;
+using Analog.DriverClasses;
+using Analog.NetworkTransferClass;
+using Analog.Gestures;
+using Analog.Views;
 using System.ComponentModel;
 using System.Drawing.Imaging;
 
@@ -343,7 +344,7 @@ namespace Telritix.Views
 
                     tb_Gesture.SelectedIndex = 0;
                     cb_GestureDrop.Text = "LSLF Swipe determination";
-                    m_driverclass.m_currentview = DriverClass.CurrentView.GESTURE_VIEW;
+                    m_driverclass.m_currentview = DriverClass.CurrentView.GESTURE;
                     GestureImporter importer = new GestureImporter();
                     importer.DoImport();
                     gesturePlugins = importer.getPlugins();
@@ -506,7 +507,7 @@ namespace Telritix.Views
                     uarttransferclass.set_slot();
                     clear_ccqueue();
 
-                    Stats.load_size();
+                    Stats.UI_Update();
 
                     btn_Opr_selection.Visible = false;
                     tableLayoutPanel1.Select();
@@ -615,7 +616,7 @@ namespace Telritix.Views
             try
             {
                 m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.GESTURE;
-                currentview = DriverClass.CurrentView.GESTURE_VIEW;
+                currentview = DriverClass.CurrentView.GESTURE;
                 Gesture_highlevelwindow = HighLevel_Gesture.Instance;
                 #region Update UI Components, ZedGraph curve and graph settings
 
@@ -730,7 +731,7 @@ namespace Telritix.Views
                     uarttransferclass.is_ch4_Bchecked = false;
                     uarttransferclass.is_chSum_Bchecked = false;
                     uarttransferclass.is_SlotB_checked = false;
-                    Stats.load_size();
+                    Stats.UI_Update();
                 }
 
                 if (rb_modeB.Checked)
@@ -747,7 +748,7 @@ namespace Telritix.Views
                     uarttransferclass.is_ch4_Achecked = false;
                     uarttransferclass.is_chSum_Achecked = false;
                     uarttransferclass.is_SlotA_checked = false;
-                    Stats.load_size();
+                    Stats.UI_Update();
                 }
                 #endregion
                 // The slot is sent to the device only when the slot mode was changed in the
@@ -774,7 +775,7 @@ namespace Telritix.Views
                 // The graphics object from CreateGraphics is used only here, to force a square XY
                 // pane.
                 zedGraph_Gesture.MasterPane.SetLayout(graph, PaneLayout.ForceSquare);
-                Stats.load_size();
+                Stats.UI_Update();
                 #endregion
             }
             catch
@@ -1893,8 +1894,8 @@ namespace Telritix.Views
             // applies its settings. Stats.load_size runs for each event.
             if (rb_modeA.Checked == true)
             {
-                uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.MODE_4CH_16;
-                uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.MODE_OFF;
+                uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.SLOTA_4CH_16bit;
+                uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.NONE;
                 uarttransferclass.current_modeA = "ADPDDrv_4CH_16";
                 uarttransferclass.current_modeB = "ADPDDrv_SLOT_OFF";
                 // The slot configuration is pushed to the device as soon as the button changes,
@@ -1913,15 +1914,15 @@ namespace Telritix.Views
                 uarttransferclass.is_chSum_Bchecked = false;
                 uarttransferclass.is_SlotB_checked = false;
             }
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void rb_modeB_CheckedChanged(object sender, EventArgs e)
         {
             if (rb_modeB.Checked == true)
             {
-                uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.MODE_OFF;
-                uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.MODE_4CH_16;
+                uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.NONE;
+                uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_4CH_16bit;
                 uarttransferclass.current_modeA = "ADPDDrv_SLOT_OFF";
                 uarttransferclass.current_modeB = "ADPDDrv_4CH_16";
                 uarttransferclass.set_slot();
@@ -1938,7 +1939,7 @@ namespace Telritix.Views
                 uarttransferclass.is_chSum_Achecked = false;
                 uarttransferclass.is_SlotA_checked = false;
             }
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void button1_Click(object sender, EventArgs e)

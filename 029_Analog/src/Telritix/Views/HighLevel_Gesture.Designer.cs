@@ -1,19 +1,18 @@
 using System;
-using Telritix.DriverClasses;
-using Telritix.EncryptionClasses;
-using Telritix.NetworkTransferClass;
-using Telritix.RegisterClasses;
+using Analog.DriverClasses;
+using Analog.NetworkTransferClass;
+using Analog.Register;
 using MetroFramework.Forms;
 using System.Drawing;
 using System.Windows.Forms;
-using Telritix.Generic;
+using Analog.Generic;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
 using MetroFramework;
 using MetroFramework.Components;
 using MetroFramework.Controls;
-namespace Telritix.Views
+namespace Analog.Views
 {
     public partial class HighLevel_Gesture : MetroForm
     {

@@ -1,0 +1,58 @@
+// Stand-in for the gesture view's missing Properties/Resources (the arrow and gesture images it reads): blank placeholders.
+using System.Drawing;
+
+namespace GESTURE.Properties
+{
+    /// <summary>The images of the gesture view, by the names its constructor reads: blank placeholders of the same size each.</summary>
+    internal static class Resources
+    {
+        static Bitmap Blank() { return new Bitmap(64, 64); }
+
+        internal static Bitmap Arrow_NE { get { return Blank(); } }
+        internal static Bitmap Arrow_NE_g { get { return Blank(); } }
+        internal static Bitmap Arrow_NW { get { return Blank(); } }
+        internal static Bitmap Arrow_NW_g { get { return Blank(); } }
+        internal static Bitmap Arrow_SE { get { return Blank(); } }
+        internal static Bitmap Arrow_SE_g { get { return Blank(); } }
+        internal static Bitmap Arrow_SW { get { return Blank(); } }
+        internal static Bitmap Arrow_SW_g { get { return Blank(); } }
+        internal static Bitmap Arrow_double_left_icon { get { return Blank(); } }
+        internal static Bitmap Arrow_double_left_icon_Dim { get { return Blank(); } }
+        internal static Bitmap Arrow_double_right_icon { get { return Blank(); } }
+        internal static Bitmap Arrow_double_right_icon_Dim { get { return Blank(); } }
+        internal static Bitmap Arrow_down { get { return Blank(); } }
+        internal static Bitmap Arrow_down_g { get { return Blank(); } }
+        internal static Bitmap Arrow_left { get { return Blank(); } }
+        internal static Bitmap Arrow_left_g { get { return Blank(); } }
+        internal static Bitmap Arrow_right { get { return Blank(); } }
+        internal static Bitmap Arrow_right_g { get { return Blank(); } }
+        internal static Bitmap Arrow_up { get { return Blank(); } }
+        internal static Bitmap Arrow_up_g { get { return Blank(); } }
+        internal static Bitmap Zoom_In_icon { get { return Blank(); } }
+        internal static Bitmap Zoom_Out_icon { get { return Blank(); } }
+        internal static Bitmap Zoom_icon { get { return Blank(); } }
+        internal static Bitmap backward { get { return Blank(); } }
+        internal static Bitmap delaybackward { get { return Blank(); } }
+        internal static Bitmap delayforward { get { return Blank(); } }
+        internal static Bitmap enter { get { return Blank(); } }
+        internal static Bitmap forward { get { return Blank(); } }
+        internal static Bitmap pause { get { return Blank(); } }
+        internal static Bitmap round_1_g { get { return Blank(); } }
+        internal static Bitmap round_2 { get { return Blank(); } }
+        internal static Bitmap round_double { get { return Blank(); } }
+        internal static Bitmap tiltDown { get { return Blank(); } }
+        internal static Bitmap tiltDownHL { get { return Blank(); } }
+        internal static Bitmap tiltLeft { get { return Blank(); } }
+        internal static Bitmap tiltLeftHL { get { return Blank(); } }
+        internal static Bitmap tiltRight { get { return Blank(); } }
+        internal static Bitmap tiltRightHL { get { return Blank(); } }
+        internal static Bitmap tiltUp { get { return Blank(); } }
+        internal static Bitmap tiltUpHL { get { return Blank(); } }
+        internal static Bitmap verical_ccw { get { return Blank(); } }
+        internal static Bitmap verical_ccwy { get { return Blank(); } }
+        internal static Bitmap verical_cwy { get { return Blank(); } }
+        internal static Bitmap vertical_cw { get { return Blank(); } }
+        internal static Bitmap zoomIndicator { get { return Blank(); } }
+        internal static Bitmap zoomRulerGrady { get { return Blank(); } }
+    }
+}
