@@ -1231,13 +1231,13 @@ namespace Telritix.Views
                 // the 32 kHz option is not checked.
                 is_slotmodechanged = true;
                 Gesture_highlevelwindow.is_slotmode_change = true;
-                m_driverclass.clock32k_status();
+                m_driverclass.clock_status(1);
             }
             /********** 32MHz CLOCK *****************************************************/
             if (m_driverclass.is_32Mclockchecked && !is_slotmodechanged)
             {
                 Gesture_highlevelwindow.is_slotmode_change = true;
-                m_driverclass.clock32M_status();
+                m_driverclass.clock_status(4);
             }
             /********** User Defined Zero offset - Slot A ****************************/
             if (m_driverclass.is_ZerooffsetSlotAchecked)

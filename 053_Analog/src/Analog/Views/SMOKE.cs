@@ -131,11 +131,11 @@ namespace Analog.Views
             if (m_driverclass.is_32kclockchecked)
             {
                 clock_cal = true;
-                m_driverclass.clock32k_status();
+                m_driverclass.clock_status(1);
             }
             if ((m_driverclass.is_32Mclockchecked) && (!clock_cal))
             {
-                m_driverclass.clock32M_status();
+                m_driverclass.clock_status(4);
             }
             if (m_driverclass.is_ZerooffsetSlotAchecked)
             {
