@@ -30,7 +30,7 @@ namespace Analog.NetworkDataTransfer
         }
 
         public IPAddress remoteIP = IPAddress.Loopback;
-        public int PortRawData = 50000;
+        public int PortRawData = 50007;
         private UdpClient client;
 
         UDPTransferClass()

@@ -1,4 +1,4 @@
-namespace Telritix.NetworkDataTransfer
+namespace Analog.NetworkDataTransfer
 {
     partial class OptionsWindowClass
     {

@@ -4,10 +4,9 @@ using System;
 using System.Windows.Forms;
 using System.Net;
 using System.Net.Sockets;
-using NetworkTransferClass;
-using Telritix.NetworkTransferClass;
+using Analog.NetworkTransferClass;
 
-namespace Telritix.NetworkDataTransfer
+namespace Analog.NetworkDataTransfer
 {
     public partial class OptionsWindowClass : MetroForm
     {
@@ -278,6 +277,12 @@ namespace Telritix.NetworkDataTransfer
                         return;
                     }
                 }
+
+                // The UDP link listens and sends on the ports and address set in this window.
+                m_udp.PortRawData = PortRawData;
+                m_udp.PortCommand = PortCommand;
+                m_udp.PortResponse = PortResponse;
+                m_udp.remoteIP = GetRemoteIP;
 
                 // If Start fails, unchecking the box runs this handler again through
                 // CheckedChanged. That sets "Disconnected" and calls Shutdown.
