@@ -128,7 +128,7 @@ namespace Analog.Views
         private void btn_switchview_Click(object sender, EventArgs e)
         {
             m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORSMOKE_APPLICATION;
-            highlevelwindow_smoke = HighLevel_Smoke.Instance;
+            highlevelwindow_smoke = HighLevel.Instance;
             if (!uarttransferclass.is_smoke_highlevel_opened)
             {
                 Cursor.Current = Cursors.WaitCursor;

@@ -60,7 +60,7 @@ namespace Analog.Views
                 }
                 m_driverclass.is_smokeopen = true;
                 m_driverclass.m_currentview = DriverClass.CurrentView.SMOKE;
-                FFT_Pane_initialize();
+                InitGraphCurves();
                 base.PowerCalculationThreadStart();
                 is_formclosed = false;
                 Show();

@@ -65,7 +65,7 @@ namespace Telritix.Views
         private bool gesturecontrol = false;
 
         // Gesture Algorithm object
-        private HighLevel_Gesture Gesture_highlevelwindow;
+        private HighLevel Gesture_highlevelwindow;
 
         // Resources for ImageItem
         Image imgLeft_g, imgRight_g, imgUp_g, imgDown_g;
@@ -338,7 +338,7 @@ namespace Telritix.Views
                     // Only the plug-in whose name exactly matches the combo text is initialised,
                     // and every other plug-in is de-initialised. It becomes current only if it
                     // supplies a settings control.
-                    Gesture_highlevelwindow = HighLevel_Gesture.Instance;
+                    Gesture_highlevelwindow = HighLevel.Instance;
 
                     RollingBufferSize = 1000;
 
@@ -617,7 +617,7 @@ namespace Telritix.Views
             {
                 m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.GESTURE;
                 currentview = DriverClass.CurrentView.GESTURE;
-                Gesture_highlevelwindow = HighLevel_Gesture.Instance;
+                Gesture_highlevelwindow = HighLevel.Instance;
                 #region Update UI Components, ZedGraph curve and graph settings
 
                 Graphics graph = CreateGraphics();
@@ -1340,7 +1340,7 @@ namespace Telritix.Views
         {
             try
             {
-                Gesture_highlevelwindow = HighLevel_Gesture.Instance;
+                Gesture_highlevelwindow = HighLevel.Instance;
                 if (zedGraph_DataStream.InvokeRequired)
                 {
                     UpdateGraphViewGesture_DataStream_Callback d = new UpdateGraphViewGesture_DataStream_Callback(UpdateGraphViewGesture_DataStream);
@@ -1600,7 +1600,7 @@ namespace Telritix.Views
             try
             {
                 m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.GESTURE;
-                Gesture_highlevelwindow = HighLevel_Gesture.Instance;
+                Gesture_highlevelwindow = HighLevel.Instance;
                 m_driverclass.is_gesture_playclicked = false;
                 m_driverclass.is_gestureopen = false;
                 base.PowerCalculationThreadStop();
@@ -1852,7 +1852,7 @@ namespace Telritix.Views
             if (uarttransferclass.is_gesture_highlevel_opened == false)
             {
                 m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.GESTURE;
-                Gesture_highlevelwindow = HighLevel_Gesture.Instance;
+                Gesture_highlevelwindow = HighLevel.Instance;
                 ssTemplateViewText.Text = "Loading....";
                 // Refresh paints "Loading...." before the sleep blocks the UI thread.
                 ssTemplateView.Refresh();

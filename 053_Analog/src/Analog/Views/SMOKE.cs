@@ -728,7 +728,7 @@ namespace Analog.Views
 
 
             //begin config by instantiating a new object of the highlevel opened window 
-            highlevelwindow_smoke = HighLevel_Smoke.Instance;
+            highlevelwindow_smoke = HighLevel.Instance;
 
             // This flag is not reset here, so slotmode_change runs again on every Update until it
             // is cleared elsewhere.

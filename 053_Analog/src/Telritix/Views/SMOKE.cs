@@ -39,8 +39,8 @@ namespace Analog.Views
         protected BitValuesClass m_bvc = new BitValuesClass();
         protected RegisterClass m_rc = RegisterClass.ADPDRegInstance;
         private readonly UDPTransferClass m_udp = UDPTransferClass.Instance;
-        private HighLevel_Smoke highlevelwindow_smoke;
-        private PowerCalculation_Smoke powercalc;
+        private HighLevel highlevelwindow_smoke;
+        private PowerCalculation powercalc;
         private ViewsMEFHandler m_viewsHandler;
         #endregion
         private System.ComponentModel.IContainer components;
@@ -406,7 +406,7 @@ namespace Analog.Views
             this.m_AllowCalibration = true;
             // HighLevel_Smoke is taken as a shared instance, so every SMOKE view works with the
             // same detailed settings window.
-            this.highlevelwindow_smoke = HighLevel_Smoke.Instance;
+            this.highlevelwindow_smoke = HighLevel.Instance;
             strSAMPLECOUNT = ConfigurationManager.AppSettings["NPOINT_FFT"];
             SAMPLECOUNT = Convert.ToInt32(strSAMPLECOUNT);
             // A zero NPOINT_FFT, including a missing key, leaves the designer default in
