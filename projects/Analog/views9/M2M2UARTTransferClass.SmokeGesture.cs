@@ -13,5 +13,15 @@ namespace Analog.NetworkTransferClass
 
         /// <summary>Set when logging stopped on its own (a logging time limit), so the views clear their log boxes.</summary>
         public bool is_LogADPDEnable_Stop;
+
+        /// <summary>Set when the gesture view was closed, so its high-level window reloads the registers when opened again.</summary>
+        public bool is_gesture_formclosed;
+
+        /// <summary>Set when the slot modes are to be sent to the board at the next start (set_slot), then cleared.</summary>
+        public bool setslot_ctr;
+
+        /// <summary>Which stream the views expect (the gesture view sets DEFAULT_PACKET when it closes).</summary>
+        public enum DataPackets { DEFAULT_PACKET, ClockCalibration }
+        public DataPackets m_currentDataPacket = DataPackets.DEFAULT_PACKET;
     }
 }

@@ -483,7 +483,7 @@ namespace Telritix.Views
                         uarttransferclass.is_ch4_Bchecked = false;
                         uarttransferclass.is_chSum_Bchecked = false;
                         uarttransferclass.is_SlotB_checked = false;
-                        Stats.blank_data();
+                        Stats.ResetData();
                     }
 
                     if (rb_modeB.Checked)
@@ -500,7 +500,7 @@ namespace Telritix.Views
                         uarttransferclass.is_ch4_Achecked = false;
                         uarttransferclass.is_chSum_Achecked = false;
                         uarttransferclass.is_SlotA_checked = false;
-                        Stats.blank_data();
+                        Stats.ResetData();
                     }
 
                     m_driverclass.is_gestureopen = true;
@@ -532,7 +532,7 @@ namespace Telritix.Views
             m_driverclass.m_checkRevision = 8;
             switch (m_driverclass.checkASICRevision())
             {
-                case DriverClass.ASICREVISION.REV10:
+                case DriverClass.ASICREVISION.R0:
                     break;
                 default:
                     MetroFramework.MetroMessageBox.Show(this, "Target not found\nCheck connections or Reset target");
@@ -542,7 +542,7 @@ namespace Telritix.Views
             if (string.IsNullOrEmpty(xmlFileName))
             {
                 xmlFileName = "";
-                if (!m_rc.Initialize(xmlFileName))
+                if (!m_rc.Initialize(InitializeRegisters.ADPD))
                 {
                     ExceptionPrint.PrintError(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name,
                         "Unable to find the encrypted XML file, " + xmlFileName + ", exiting program.", true);
@@ -551,7 +551,7 @@ namespace Telritix.Views
             }
             else
             {
-                if (!m_rc.Initialize(xmlFileName))
+                if (!m_rc.Initialize(InitializeRegisters.ADPD))
                 {
                     ExceptionPrint.PrintError(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name,
                         "Unable to find XML file, " + xmlFileName + ", exiting program.", true);
@@ -1209,7 +1209,7 @@ namespace Telritix.Views
 
                         // Once either first queue reaches the Nup1 count, nSampleUpdate is set.
                         // From then on the block at the top of this section skips all queueing.
-                        if (cqX1.Count == (int)Stats.Nup1.Value || cqX3.Count == (int)Stats.Nup1.Value)
+                        if (cqX1.Count == (int)Stats.nudSampleWindow.Value || cqX3.Count == (int)Stats.nudSampleWindow.Value)
                         {
                             m_driverclass.nSampleUpdate = true;
                         }
@@ -1780,7 +1780,7 @@ namespace Telritix.Views
 
             // While the view is open, the current plug-in is dropped and then re-selected by name,
             // the same way as in CreateView.
-            if (m_state == STATE.OPEN && cb_GestureDrop.Text == "LSLF Swipe determination")
+            if (m_state == STATE.STOP && cb_GestureDrop.Text == "LSLF Swipe determination")
             {
                 gesturecontrol = true;
                 currentGesurePlugin = null;
@@ -1811,7 +1811,7 @@ namespace Telritix.Views
                     }
                 }
             }
-            else if (m_state != STATE.OPEN && cb_GestureDrop.Text == "LSLF Swipe determination")
+            else if (m_state != STATE.STOP && cb_GestureDrop.Text == "LSLF Swipe determination")
             {
                 ges_settingPanel.Controls.Clear();
                 currentGesurePlugin = null;
