@@ -1,19 +1,18 @@
 using System;
-using Telritix.DriverClasses;
-using Telritix.EncryptionClasses;
-using Telritix.NetworkTransferClass;
-using Telritix.RegisterClasses;
+using Analog.DriverClasses;
+using Analog.NetworkTransferClass;
+using Analog.Register;
 using MetroFramework.Forms;
 using System.Drawing;
 using System.Windows.Forms;
-using Telritix.Generic;
+using Analog.Generic;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
 using MetroFramework;
 using MetroFramework.Components;
 using MetroFramework.Controls;
-namespace Telritix.Views
+namespace Analog.Views
 {
     public partial class HighLevel_Gesture : MetroForm
     {
@@ -314,7 +313,7 @@ namespace Telritix.Views
         }
         private void mnuRefreshAll_Click(Object sender, EventArgs e)
         {
-            m2m2_class.ApplicationType = Telritix.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.ADPD_WAVE;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
             m_rc.DoBindingListRefresh();
             RefreshViewControl();
@@ -365,7 +364,7 @@ namespace Telritix.Views
         {
             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 
-            m2m2_class.ApplicationType = Telritix.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.ADPD_WAVE;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             btn_apply.UseVisualStyleBackColor = true;
 
             for (int i = 0; i < regControlList.Count; i++)
