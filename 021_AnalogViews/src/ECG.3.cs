@@ -8,7 +8,6 @@ using System.Drawing;
 using System.Timers;
 using System.Windows.Forms;
 using ViewsImporter;
-using TemplateViewClass;
 using DriverClass;
 using System.IO.Ports;
 using ZedGraph;

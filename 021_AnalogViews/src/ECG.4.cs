@@ -8,7 +8,6 @@ using ZedGraph;
 using RegisterClass;
 using DriverClass;
 using DataClass;
-using TemplateViewClass;
 using ViewsImporter;
 using MetroFramework;
 using System.Linq;
@@ -24,7 +23,7 @@ using ECGSharedContracts;
 
 namespace Analog.Views
 {
-    public partial class ECG : TemplateViewClass.TemplateViewClass
+    public partial class ECG : TemplateViewClass
     {
         /// <summary>
         /// Handles the unit radio buttons. CTR and uV first need the slot active and the uV

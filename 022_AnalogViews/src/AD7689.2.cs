@@ -19,13 +19,12 @@ using Analog.MyExtensions;
 
 using CfgFileClass;
 using ZedGraph;
-using TemplateViewClass;
 
 #endregion
 
 namespace Analog.Views
 {
-    public partial class AD7689 : TemplateViewClass.TemplateViewClass, IViewsInterface, IDisposable
+    public partial class AD7689 : TemplateViewClass, IViewsInterface, IDisposable
     {
         public bool CreateView(Form owner,RegisterClass rc, int x, int y)
         { 

@@ -16,13 +16,12 @@ using System.ComponentModel.Composition;
 using DataCalssLibrary;
 using DllExportProperties;
 
-using TemplateViewClass;
 using System.Configuration;
 
 namespace Analog.Views
 {
     [Export(typeof(IViewsInterface))]
-    public partial class AD7689 : TemplateViewClass.TemplateViewClass, IViewsInterface
+    public partial class AD7689 : TemplateViewClass, IViewsInterface
     {
         private readonly DriverClass m_driverclass = DriverClass.Instance;
         private int time_ECG = 0;

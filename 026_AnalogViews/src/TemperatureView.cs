@@ -15,12 +15,11 @@ using M2M2toJSON;
 using Register = Analog.Register;
 using Analog.Generic;
 using ZedGraph;
-using TemplateViewClass;
 
 namespace Analog.Views
 {
     [Export(typeof(IViewsInterface))]
-    public partial class TEMPERATURE : TemplateViewClass.TemplateViewClass, IViewsInterface, IDisposable
+    public partial class TEMPERATURE : TemplateViewClass, IViewsInterface, IDisposable
     {
         #region DATA MEMBERS
 
@@ -269,7 +268,7 @@ namespace Analog.Views
                 statusLogging.Visible = true;
                 gb_controls.Visible = false;
 
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSOR_APP_TEMPERATURE;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
 
                 Cursor.Current = Cursors.WaitCursor;
 
@@ -316,8 +315,8 @@ namespace Analog.Views
             {
                 Cursor.Current = Cursors.WaitCursor;
 
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSOR_APP_TEMPERATURE;
-                currentview = DriverClass.CurrentView.TEMPERATURE_VIEW;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
+                currentview = DriverClass.CurrentView.TEMPERATURE;
                 zedGraph_TEMP.IsSampleCountEnabled = false;
                 zedGraph_TEMP.IsLineWidthEnabled = true;
                 m_driverclass.is_temperature_playclicked = true;
@@ -374,8 +373,8 @@ namespace Analog.Views
         {
             try
             {
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSOR_APP_TEMPERATURE;
-                m_driverclass.m_currentview = DriverClass.CurrentView.TEMPERATURE_VIEW;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
+                m_driverclass.m_currentview = DriverClass.CurrentView.TEMPERATURE;
                 m_driverclass.is_temperature_playclicked = false;
                 PowerCalculationThreadStop();
                 time_TEMP = 0;
@@ -971,7 +970,7 @@ namespace Analog.Views
         #endregion UI MANUPULATION
         public void Temperature_logging(bool status)
         {
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSOR_APP_TEMPERATURE;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
             Cursor.Current = Cursors.WaitCursor;
             try
             {
@@ -1018,7 +1017,7 @@ namespace Analog.Views
                     // is not dropped.
                     if (!uarttransferclass.LogStopLocal.IsADXL)
                         uarttransferclass.LogLocal.IsAD7689 = false;
-                    TemplateViewClass.TemplateViewClass.current_FSfilename = "";
+                    TemplateViewClass.current_FSfilename = "";
                     
                     uarttransferclass.LogStopLocal.IsAD7689 = false;
                     if (uarttransferclass.csv_Adpd != null)
@@ -1037,13 +1036,13 @@ namespace Analog.Views
         {
             is_conversion_started = false;
             M2M2CommandSerializer m2m2_class = M2M2CommandSerializer.Instance;
-            Csv_writerClass csv_write_class = null;
+            csv_writerClass csv_write_class = null;
 
             Cursor.Current = Cursors.WaitCursor;
             try
             {
                 uarttransferclass.is_save_rawdata = false;
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSOR_APP_TEMPERATURE;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
                 uarttransferclass.LogLocal.IsAD7689 = false;
                 uarttransferclass.LogStopLocal.IsAD7689 = true;
                 // is_save_rawdata is cleared two lines above, so this branch always runs. The
@@ -1069,7 +1068,7 @@ namespace Analog.Views
                         // file has been written out before it is parsed to JSON. This runs on the
                         // UI thread, and the Refresh above makes the status text show before the
                         // UI blocks.
-                        uarttransferclass.jsonLog.ParseM2M2LogFile(uarttransferclass.Enc_Password, uarttransferclass.save_rawdata_path, TemplateViewClass.TemplateViewClass.FS_Out_FilePath, uarttransferclass.JSON_Version, uarttransferclass.App_Version, false);
+                        uarttransferclass.jsonLog.ParseM2M2LogFile(uarttransferclass.Enc_Password, uarttransferclass.save_rawdata_path, TemplateViewClass.FS_Out_FilePath, uarttransferclass.JSON_Version, uarttransferclass.App_Version, false);
                         if (is_conversion_started)
                         {
                             toolStripLoggingStatus.Text = "M2M2 TO JSON Conversion Completed.";
@@ -1083,13 +1082,13 @@ namespace Analog.Views
                     toolStripLoggingStatus.Text = "JSON TO CSV Conversion is in progress...";
                 }
 
-                csv_write_class = Csv_writerClass.Instance;
+                csv_write_class = new csv_writerClass();
                 // The JSON to CSV step runs on a pool thread through the delegate's BeginInvoke,
                 // which .NET Framework supports. CSVconversionCompleted runs on that thread when
                 // it ends and is never passed to EndInvoke.
                 logStatus = new TempLogConversion_Delegate(csv_write_class.Compute_Json);
 
-                string jsonFile = TemplateViewClass.TemplateViewClass.FS_Out_FilePath + ".json";
+                string jsonFile = TemplateViewClass.FS_Out_FilePath + ".json";
                 async_Operation = logStatus.BeginInvoke(jsonFile, new AsyncCallback(CSVconversionCompleted), null);
                 // Removing the handler before adding it keeps one handler attached when logging is
                 // stopped more than once.
@@ -1161,7 +1160,7 @@ namespace Analog.Views
                 {
                     // fsout is the CSV folder set in AD5940LogCheck. If logging never started
                     // there, GetFiles throws and the catch below reports it.
-                    String[] Files = Directory.GetFiles(TemplateViewClass.TemplateViewClass.fsout);
+                    String[] Files = Directory.GetFiles(TemplateViewClass.fsout);
                     foreach (String file in Files)
                     {
                         if (file != null)
@@ -1218,25 +1217,25 @@ namespace Analog.Views
 
                 new_equivalent = monthdate + hextemp;
                 new_equivalent = Path.ChangeExtension(new_equivalent, ".m2m2");
-                TemplateViewClass.TemplateViewClass.current_FSfilename = new_equivalent;
-                TemplateViewClass.TemplateViewClass.TempDir = System.IO.Path.GetTempPath();
+                TemplateViewClass.current_FSfilename = new_equivalent;
+                TemplateViewClass.TempDir = System.IO.Path.GetTempPath();
 
-                TemplateViewClass.TemplateViewClass.LogDir = uarttransferclass.LogDir;
-                TemplateViewClass.TemplateViewClass.current_FSfilename = TemplateViewClass.TemplateViewClass.current_FSfilename.Replace("\0", "");
-                TemplateViewClass.TemplateViewClass.current_FSfilename = TemplateViewClass.TemplateViewClass.current_FSfilename.Replace(".LOG", ".m2m2");
-                TemplateViewClass.TemplateViewClass.time = TemplateViewClass.TemplateViewClass.current_FSfilename.Substring(4, 4);
-                Console.WriteLine("time: " + TemplateViewClass.TemplateViewClass.time);
+                TemplateViewClass.LogDir = uarttransferclass.LogDir;
+                TemplateViewClass.current_FSfilename = TemplateViewClass.current_FSfilename.Replace("\0", "");
+                TemplateViewClass.current_FSfilename = TemplateViewClass.current_FSfilename.Replace(".LOG", ".m2m2");
+                TemplateViewClass.time = TemplateViewClass.current_FSfilename.Substring(4, 4);
+                Console.WriteLine("time: " + TemplateViewClass.time);
 
                 // This reverses the hex part back to HHmm plus the tens of the seconds. 0x3827
                 // turns back into "14375", and padding to five digits restores a leading zero
                 // before ten in the morning, as in 0x0D85 → 3461 → "03461".
-                TemplateViewClass.TemplateViewClass.time = Convert.ToInt32(TemplateViewClass.TemplateViewClass.time, 16).ToString().PadLeft(5, '0');
+                TemplateViewClass.time = Convert.ToInt32(TemplateViewClass.time, 16).ToString().PadLeft(5, '0');
                 // The "s" in the format takes the single tens-of-seconds digit, so the parsed time
                 // is only accurate to the hour and minute. Only "hhmmtt" from it goes into the
                 // folder name.
-                DateTime dt = DateTime.ParseExact(TemplateViewClass.TemplateViewClass.time, "HHmms", CultureInfo.InstalledUICulture);
+                DateTime dt = DateTime.ParseExact(TemplateViewClass.time, "HHmms", CultureInfo.InstalledUICulture);
                 string sampletimeday = dt.ToString("hhmmtt");
-                monthdate = TemplateViewClass.TemplateViewClass.current_FSfilename.Substring(0, 4);
+                monthdate = TemplateViewClass.current_FSfilename.Substring(0, 4);
                 // Only month and day are parsed here, so the year comes from the current date. A
                 // "0229" stamp fails to parse in a non-leap year, and the exception skips the rest
                 // of the log setup.
@@ -1246,27 +1245,27 @@ namespace Analog.Views
                 // The folder is named yyMMdd_hhmmtt_ plus the stem of the log file, for example
                 // "250305_0237PM_03053827". Every path below is built from this folder under
                 // LogDir.
-                TemplateViewClass.TemplateViewClass.FolderName = sampletimeday1 + "_" + sampletimeday + "_" + TemplateViewClass.TemplateViewClass.current_FSfilename.Replace(".m2m2", "");
-                Console.WriteLine("current_FSfilename-----------------" + TemplateViewClass.TemplateViewClass.current_FSfilename);
-                TemplateViewClass.TemplateViewClass.FS_In_tempFilePath = TemplateViewClass.TemplateViewClass.TempDir + "VSM_LOGS\\" + TemplateViewClass.TemplateViewClass.current_FSfilename;
-                TemplateViewClass.TemplateViewClass.FS_In_FilePath = TemplateViewClass.TemplateViewClass.LogDir + "\\" + TemplateViewClass.TemplateViewClass.FolderName + "\\" + TemplateViewClass.TemplateViewClass.current_FSfilename;
-                TemplateViewClass.TemplateViewClass.logFolder = TemplateViewClass.TemplateViewClass.LogDir + "\\" + TemplateViewClass.TemplateViewClass.FolderName;
+                TemplateViewClass.FolderName = sampletimeday1 + "_" + sampletimeday + "_" + TemplateViewClass.current_FSfilename.Replace(".m2m2", "");
+                Console.WriteLine("current_FSfilename-----------------" + TemplateViewClass.current_FSfilename);
+                TemplateViewClass.FS_In_tempFilePath = TemplateViewClass.TempDir + "VSM_LOGS\\" + TemplateViewClass.current_FSfilename;
+                TemplateViewClass.FS_In_FilePath = TemplateViewClass.LogDir + "\\" + TemplateViewClass.FolderName + "\\" + TemplateViewClass.current_FSfilename;
+                TemplateViewClass.logFolder = TemplateViewClass.LogDir + "\\" + TemplateViewClass.FolderName;
                 // The JSON path keeps the ".m2m2" name. The CSV step later opens this path with
                 // ".json" appended.
-                TemplateViewClass.TemplateViewClass.FS_Out_FilePath = TemplateViewClass.TemplateViewClass.LogDir + "\\" + TemplateViewClass.TemplateViewClass.FolderName + "\\JSON\\" + TemplateViewClass.TemplateViewClass.current_FSfilename;
-                TemplateViewClass.TemplateViewClass.fsout = TemplateViewClass.TemplateViewClass.LogDir + "\\" + TemplateViewClass.TemplateViewClass.FolderName + "\\CSV\\";
-                TemplateViewClass.TemplateViewClass.FS_In_FilePath_Cancel = TemplateViewClass.TemplateViewClass.FS_In_FilePath;
+                TemplateViewClass.FS_Out_FilePath = TemplateViewClass.LogDir + "\\" + TemplateViewClass.FolderName + "\\JSON\\" + TemplateViewClass.current_FSfilename;
+                TemplateViewClass.fsout = TemplateViewClass.LogDir + "\\" + TemplateViewClass.FolderName + "\\CSV\\";
+                TemplateViewClass.FS_In_FilePath_Cancel = TemplateViewClass.FS_In_FilePath;
 
 
                 // The JSON, log and temporary folders must exist before the raw writer opens a
                 // file in them or the parser writes into them.
-                Directory.CreateDirectory(Path.GetDirectoryName(TemplateViewClass.TemplateViewClass.FS_Out_FilePath));
-                Directory.CreateDirectory(Path.GetDirectoryName(TemplateViewClass.TemplateViewClass.FS_In_FilePath));
-                Directory.CreateDirectory(Path.GetDirectoryName(TemplateViewClass.TemplateViewClass.FS_In_tempFilePath));
+                Directory.CreateDirectory(Path.GetDirectoryName(TemplateViewClass.FS_Out_FilePath));
+                Directory.CreateDirectory(Path.GetDirectoryName(TemplateViewClass.FS_In_FilePath));
+                Directory.CreateDirectory(Path.GetDirectoryName(TemplateViewClass.FS_In_tempFilePath));
 
                 // The path is set before is_save_rawdata is raised, so the transfer layer never
                 // sees the flag with an old path.
-                uarttransferclass.save_rawdata_path = TemplateViewClass.TemplateViewClass.FS_In_FilePath;
+                uarttransferclass.save_rawdata_path = TemplateViewClass.FS_In_FilePath;
                 uarttransferclass.is_save_rawdata = true;
                 uarttransferclass.LogLocal.IsAD7689 = true;
                 Cursor.Current = Cursors.Default;

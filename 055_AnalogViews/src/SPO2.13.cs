@@ -10,7 +10,6 @@ using ViewsImporter;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 using Analog.MotorControl;
-using TemplateViewClass;
 using DataClass;
 using MetroFramework.Controls;
 using BiQuadFilter;
@@ -19,7 +18,7 @@ using System.Diagnostics.Eventing.Reader;
 
 namespace Analog.Views
 {
-    public partial class SPO2 : TemplateViewClass.TemplateViewClass
+    public partial class SPO2 : TemplateViewClass
     {
         protected bool ApplyQOffset_SlotB(ref Generic.CoolidgeDataPacket CL_datasamples)
         {

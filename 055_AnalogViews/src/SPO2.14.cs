@@ -7,7 +7,6 @@ using ZedGraph;
 
 using Data;
 using ViewsImporter;
-using TemplateViewClass;
 using CfgFileClass;
 using BiQuadFilter;
 using RegisterClass;
@@ -16,7 +15,7 @@ using JsonDataConverter;
 
 namespace Analog.Views
 {
-    public partial class SPO2 : TemplateViewClass.TemplateViewClass, IViewsInterface
+    public partial class SPO2 : TemplateViewClass, IViewsInterface
     {
         #region GraphSettings
 

@@ -25,14 +25,13 @@ using RegisterClass;
 
 using DriverCommands = DataControl.DriverCommands;
 using ViewsFactory;
-using TemplateViewClass;
 using CfgFileClass;
 using M2M2SensorHub;
 using System.Drawing.Text;
 
 namespace Analog.Views
 {
-    public partial class SPO2 : TemplateViewClass.TemplateViewClass, IViewsInterface
+    public partial class SPO2 : TemplateViewClass, IViewsInterface
     {
 
         private void Init_MSGraphSettings()

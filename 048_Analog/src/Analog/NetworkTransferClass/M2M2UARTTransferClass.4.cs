@@ -443,6 +443,7 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 dispatchToSDK(m2m2Packet);
+                                                parseTemperaturePacket(m2m2Packet);
                                                 break;
 
                                             case 0xC818:

@@ -2,13 +2,12 @@ using System;
 using System.Windows.Forms;
 using ZedGraph;
 using System.Configuration;
-using TemplateViewClass;
 using System.Drawing;
 
 
 namespace Analog.Views
 {
-    public partial class PPG : TemplateViewClass.TemplateViewClass, IViewsInterface
+    public partial class PPG : TemplateViewClass, IViewsInterface
     {
         public delegate bool LogConversion_Delegate(string filename);
 

@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using Analog.NetworkTransferClass;
+using Xunit;
+
+namespace VSMTool.Tests
+{
+    /// <summary>
+    /// The stream frames of the temperature, ECG and PPG views fed into the transport's receive path
+    /// (Data_splitter) as the board sends them: the queues the DriverClass reads for the views.
+    /// </summary>
+    [Collection("DeviceLink")]
+    public class Views8StreamTests
+    {
+        readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+
+        public Views8StreamTests()
+        {
+            uart.EQ_Thread_start();
+        }
+
+        /// <summary>A raw stream frame from source to the tool: header, the stream-data command (0x27) the receiver
+        /// routes as stream data, status 0, sequence, then the body.</summary>
+        internal static byte[] StreamFrame(ushort source, ushort seq, byte[] body)
+        {
+            byte[] frame = new byte[12 + body.Length];
+            frame[0] = (byte)(source >> 8); frame[1] = (byte)source;
+            frame[2] = 0xC7; frame[3] = 0x03;
+            frame[4] = (byte)(frame.Length >> 8); frame[5] = (byte)frame.Length;
+            frame[8] = M2M2CommandSerializer.RALDAREN_MAIL_SENSOR_COMMON_CMD_STREAM_DATA;
+            frame[10] = (byte)seq; frame[11] = (byte)(seq >> 8);
+            Array.Copy(body, 0, frame, 12, body.Length);
+            return frame;
+        }
+
+        /// <summary>The NTC ADC count of a temperature (390k/470k divider, 2.5 V reference, 16 bits, beta 4025), as the board computes it.</summary>
+        internal static ushort CelsiusToAdc(double c)
+        {
+            double vt = Math.Exp(4025.0 * (1.0 / (c + 273.15) - 1.0 / 298.16));
+            double ratio = vt * 470000.0 / 390000.0;
+            return (ushort)Math.Round(ratio / (1.0 + ratio) * 65535.0);
+        }
+
+        internal static byte[] TemperatureFrame(double body, double pcb)
+        {
+            byte[] b = new byte[8];
+            BitConverter.GetBytes((uint)32000).CopyTo(b, 0);
+            BitConverter.GetBytes(CelsiusToAdc(body)).CopyTo(b, 4);
+            BitConverter.GetBytes(CelsiusToAdc(pcb)).CopyTo(b, 6);
+            return StreamFrame(0xC406, 1, b);
+        }
+
+        static void WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 80 && !done(); i++)
+                Thread.Sleep(25);
+        }
+
+        [Fact]
+        public void TemperatureFrame_QueuesBodyAndPcbCelsius()
+        {
+            uart.TEMP_DataQueue_1 = new ConcurrentQueue<double>();
+            M2M2UARTTransferClass.no_of_subscribes = 1;
+            byte[] frame = TemperatureFrame(33.0, 25.0);
+            uart.Feed_SerialData(frame, frame.Length);
+            WaitFor(() => uart.TEMP_DataQueue_1.Count >= 2);
+            double body, pcb;
+            Assert.True(uart.TEMP_DataQueue_1.TryDequeue(out body));
+            Assert.True(uart.TEMP_DataQueue_1.TryDequeue(out pcb));
+            Assert.Equal(33.0, body, 1);
+            Assert.Equal(25.0, pcb, 1);
+            M2M2UARTTransferClass.no_of_subscribes = 0;
+        }
+    }
+}
