@@ -10,14 +10,9 @@ using System.Reflection.Emit;
 using System.ComponentModel.Composition; 
 using Analog.NetworkTransferClass;
 using Analog.Register;
-using Analog.Data;
-using RenderEngine;
 using System.Configuration;
 
-using Analog.Interfaces;
-using Analog.MyExtensions;
 
-using CfgFileClass;
 using ZedGraph;
 
 #endregion

@@ -7,14 +7,10 @@ using System.Threading;
 using ZedGraph;
 using System.Configuration;
 using MetroFramework;
-using Analog.Plugins.AnalogInterface;
 using System.ComponentModel.Composition;
-using Analog.Plugins.AnalogInterface.Helper;
 using Analog.NetworkTransferClass;
 using Analog.DriverClasses;
-using Analog.MessageStructure;
 using Analog.Generic;
-using Analog.ExcelHelper;
 
 namespace Analog.Views
 {

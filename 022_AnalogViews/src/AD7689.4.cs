@@ -2,15 +2,12 @@ using System;
 using System.Windows.Forms;
 using ZedGraph;
 using System.ComponentModel.Composition;
-using M2M2UartParser;
 using System.Runtime.CompilerServices;
 using MetroFramework.Controls;
 using MetroFramework.Forms;
 using System.Drawing;
 using System.Threading;
-using ExploreDemoApp;
 using Analog.Generic;
-using Msg;
 
 namespace Analog.Views
 {

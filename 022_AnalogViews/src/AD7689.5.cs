@@ -4,25 +4,16 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Analog.ADPD105.Metadata;
-using Analog.DriverClass;
-using Analog.M2M2toJSONconvertion;
 using Analog.NetworkTransferClass;
 using Microsoft.Win32;
 using ZedGraph;
-using Resources = Analog.Properties.Resources;
-using Analog.CfgFileClass;
-using Analog.Properties;
 using MetroFramework;
 using System.Reflection.Emit;
-using Analog.FromFile;
-using RegisterClass;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 using static System.Net.Mime.MediaTypeNames;
 
 namespace Analog.Views
 {
-    [Export(typeof(IViewsInterface))]
     public partial class AD7689 : TemplateViewClass, IViewsInterface, IDisposable
     {
         #region ECG_Events

@@ -2,19 +2,17 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 using System.Drawing;
 using System.IO;
 using System.Threading;
 
 
-using Analog.ViewsScriptClass;
 
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
 using Analog.CfgSupport;
 using System.ComponentModel.Composition;
-using DataCalssLibrary;
-using DllExportProperties;
 
 using System.Configuration;
 
@@ -118,11 +116,10 @@ namespace Analog.Views
         System.Windows.Forms.Timer timer_status = new System.Windows.Forms.Timer();
 
         private IAsyncResult async_Operation = null;
-        BCMLogConversion_Delegate logStatus = null;
+        BCM.BCMLogConversion_Delegate logStatus = null;
 
         #region Graph and Control Declaration
 
-        private System.ComponentModel.IContainer components;
         private Panel panel1;
         private GraphPane DataXYPane_ECG;
         private GraphPane DataXYPane_EDA_Module;
