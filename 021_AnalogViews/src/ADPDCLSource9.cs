@@ -9,11 +9,9 @@ using MetroFramework.Controls;
 
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
-using Analog.RegisterClass;
 using Analog.DataClass;
 using Analog.CfgSupport;
 using static Analog.Views.HighLevelADPDCL;
-using static Analog.Views.Explorer;
 using static Analog.NetworkTransferClass.M2M2UARTTransferClass;
 using ZedGraph; 
 

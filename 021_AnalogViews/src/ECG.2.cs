@@ -3,14 +3,10 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using Analog.CfgFileClass;
 using Analog.DataClass;
-using Analog.Driver;
 using Analog.Generic;
-using Analog.M2M2.UI.Convertion;
 using Analog.NetworkTransferClass;
 using Analog.QRSDetector;
-using ECGSharedContracts;
 using ZedGraph;
 
 namespace Analog.Views

@@ -1,17 +1,10 @@
-using Analog.ECG.Utility;
-using ECGSharedContracts.DataContracts;
-using M2M2toJSONconvertion.DataContracts;
-using RegisterClass;
 using System;
 using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Timers;
 using System.Windows.Forms;
-using ViewsImporter;
-using DriverClass;
 using System.IO.Ports;
 using ZedGraph;
-using ECG.Model.ECG_Events;
 using System.Collections.Concurrent;
 using Accord.Math;
 

@@ -5,21 +5,13 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using ZedGraph;
-using RegisterClass;
-using DriverClass;
-using DataClass;
-using ViewsImporter;
 using MetroFramework;
 using System.Linq;
 using System.Configuration;
 using System.Text.RegularExpressions;
 using DotNETRoutines;
 using Accord.Math;
-using SpO2Class;
-using NetworkTransfer;
 using ZedGraphControl = ZedGraph.ZedGraphControl;
-using ECGSharedViews;
-using ECGSharedContracts;
 
 namespace Analog.Views
 {

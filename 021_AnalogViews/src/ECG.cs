@@ -1,5 +1,4 @@
 using Analog.Generic;
-using Analog.Helpers;
 using Analog.NetworkTransferClass;
 using System;
 using System.Collections.Generic;
@@ -13,8 +12,6 @@ using Analog.CfgSupport;
 using Analog.DriverClasses;
 using System.Threading;
 using System.Configuration;
-using Analog.Views.ECGAooDemo;
-using Analog.Controls;
 using Analog.Register;
 using Analog.NetworkDataTransfer;
 using Analog.QRSDetector;

@@ -10,7 +10,6 @@ using static Analog.NetworkTransferClass.M2M2UARTTransferClass;
 using static Analog.Views.HighLevelADPDCL;
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
-using Analog.RegisterClass;
 using Analog.DataClass;
 using Analog.CfgSupport;
 
@@ -283,10 +282,8 @@ namespace Analog.Views
 
         }
 
-        private delegate void SetLeadStatusCallback(bool status);
         private delegate void SetTextCallback(string text);
         private delegate void UpdateGraphViewX1X2Y1Y2_Callback(double data, double data_sport,double dataHR,double dataHR_1, uint ECG_Info);
-        private delegate void SetZeroCountCallback(double hr);
 
         #endregion Private Methods
 

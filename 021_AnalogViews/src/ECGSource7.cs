@@ -2,16 +2,13 @@ using System.ComponentModel.Composition;
 using System.Windows.Forms;
 using MetroFramework.Controls;
 using ZedGraph;
-using Analog.ADPDCLWrapper;
 using MetroFramework.Forms;
 using static ZedGraph.CurveItem;
 
 
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
-using Analog.RegisterClass;
 using Analog.DataClass;
-using M2M2toJSONconvertion;
 using static Analog.NetworkTransferClass.M2M2UARTTransferClass;
 using static Analog.Views.HighLevelADPDCL;
 
