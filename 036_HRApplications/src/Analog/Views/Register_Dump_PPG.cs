@@ -1,5 +1,4 @@
 using Analog.CfgSupport;
-using Analog.ModelClasses;
 using MetroFramework.Forms;
 using System;
 using System.Windows.Forms;

@@ -9,7 +9,6 @@ using System.ComponentModel.Design;
 using System.IO;
 using System.Linq;
 using System.Globalization;
-using Analog.M2M2toJSON;
 
 namespace Analog.Views
 {

@@ -6,19 +6,13 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using Analog.LoggingClass;
-using Analog.SDKCommunication;
 using MetroFramework;
 using System.ComponentModel.Composition;
-using ViewsImporter;
-using Analog.C;
 using Analog.Generic;
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
 using Analog.NetworkDataTransfer;
 using Analog.Register;
-using static Analog.Views.UARTTransferClass;
-using ConvertNumeric;
 
 namespace Analog.Views
 {
