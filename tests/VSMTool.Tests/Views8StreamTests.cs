@@ -72,5 +72,40 @@ namespace VSMTool.Tests
             Assert.Equal(25.0, pcb, 1);
             M2M2UARTTransferClass.no_of_subscribes = 0;
         }
+
+        [Fact]
+        public void EcgFrame_QueuesEverySample_HeartRateAndLeadsOffOnce()
+        {
+            uart.ECG_DataQueue = new ConcurrentQueue<double>();
+            uart.ECG_HR_MONITORQueue = new ConcurrentQueue<double>();
+            uart.ECG_LOQueue = new ConcurrentQueue<double>();
+            M2M2UARTTransferClass.no_of_subscribes = 1;
+            // type, timestamp, leads-off 0, HR 72, first sample, then (tick step, sample) twice
+            byte[] body = { 0x00, 0x00, 0x7D, 0x00, 0x00, 0x00, 72, 0x00, 0x08, 0x80, 0x00, 0x00, 0x09, 0x80, 0x00, 0x00, 0x0A };
+            byte[] frame = StreamFrame(0xC401, 1, body);
+            uart.Feed_SerialData(frame, frame.Length);
+            WaitFor(() => uart.ECG_DataQueue.Count >= 3);
+            M2M2UARTTransferClass.no_of_subscribes = 0;
+            Assert.Equal(new double[] { 0x0800, 0x0900, 0x0A00 }, uart.ECG_DataQueue.ToArray());
+            Assert.Equal(new double[] { 72 }, uart.ECG_HR_MONITORQueue.ToArray());
+            Assert.Equal(new double[] { 0 }, uart.ECG_LOQueue.ToArray());
+        }
+
+        [Fact]
+        public void PpgFrame_QueuesHeartRateFromQ4AndRrInterval()
+        {
+            uart.PPG_HRQueue = new ConcurrentQueue<double>();
+            uart.HRV_Queue_1 = new ConcurrentQueue<double>();
+            M2M2UARTTransferClass.no_of_subscribes = 1;
+            byte[] body = new byte[34];
+            BitConverter.GetBytes((ushort)(72.5 * 16)).CopyTo(body, 6);
+            BitConverter.GetBytes((ushort)828).CopyTo(body, 12);
+            byte[] frame = StreamFrame(0xC400, 1, body);
+            uart.Feed_SerialData(frame, frame.Length);
+            WaitFor(() => uart.HRV_Queue_1.Count >= 1);
+            M2M2UARTTransferClass.no_of_subscribes = 0;
+            Assert.Equal(new double[] { 72.5 }, uart.PPG_HRQueue.ToArray());
+            Assert.Equal(new double[] { 828 }, uart.HRV_Queue_1.ToArray());
+        }
     }
 }

@@ -23,5 +23,34 @@ namespace Analog.NetworkTransferClass
             TEMP_DataQueue_1?.Enqueue(M2M2toJSON.Utils.Adc2Celsius((ushort)ReadInt16LE(packet, 16)));
             TEMP_DataQueue_1?.Enqueue(M2M2toJSON.Utils.Adc2Celsius((ushort)ReadInt16LE(packet, 18)));
         }
+            /// <summary>
+        /// ECG stream frame (0xC401): type at 12, timestamp u32 at 13, leads-off flag at 17, heart rate at 18,
+        /// the first sample u16 at 19, then per sample a tick step u16 and the sample u16. Each sample is
+        /// queued for the ECG views; the heart rate and leads-off flag once a frame.
+        /// </summary>
+        void parseECGPacket(byte[] packet)
+        {
+            if (packet.Length < 21)
+                return;
+            ECG_LOQueue?.Enqueue(packet[17]);
+            ECG_HR_MONITORQueue?.Enqueue(packet[18]);
+            ECG_DataQueue?.Enqueue((ushort)ReadInt16LE(packet, 19));
+            for (int i = 23; i + 2 <= packet.Length; i += 4)
+            {
+                ECG_DataQueue?.Enqueue((ushort)ReadInt16LE(packet, i));
+            }
+        }
+
+        /// <summary>
+        /// PPG (heart-rate algorithm) stream frame (0xC400): timestamp u32 at 12, library state u16, heart
+        /// rate u16 in Q4 (bpm * 16) at 18, confidence u16 in Q10, heart-rate type u16, RR interval u16 (ms) at 24.
+        /// </summary>
+        void parsePPGPacket(byte[] packet)
+        {
+            if (packet.Length < 26)
+                return;
+            PPG_HRQueue?.Enqueue((ushort)ReadInt16LE(packet, 18) / 16.0);
+            HRV_Queue_1?.Enqueue((ushort)ReadInt16LE(packet, 24));
+        }
     }
 }

@@ -434,6 +434,7 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 dispatchToSDK(m2m2Packet);
+                                                parseECGPacket(m2m2Packet);
                                                 break;
 
                                             case 0xC406:
@@ -488,6 +489,8 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 dispatchToSDK(m2m2Packet);
+                                                if (SourceType == 0xC400)
+                                                    parsePPGPacket(m2m2Packet);
 
                                                 if (is_UDPstreamEnable == true && is_UDPSendM2M2 == true)
                                                 {
