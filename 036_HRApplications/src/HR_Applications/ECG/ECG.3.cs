@@ -9,7 +9,6 @@ using Analog.Views.HR_Applications;
 using MetroFramework;
 using Analog.Generic;
 using System.Threading;
-using Analog.Generic.SensorAlgoClasses;
 using ZedGraph;
 
 namespace HR_Applications.ECG

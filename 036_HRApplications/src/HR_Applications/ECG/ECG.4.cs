@@ -1,14 +1,10 @@
-using Analog.ECG_PluginInterface;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
-using Analog.PPG_PluginInterface;
 using Analog.QRSDetector;
-using Analog.ViewInterface;
 using Analog.Views;
 using Analog.Views.HR_Applications;
 using Analog.Views.TemplateViewClass;
 using MetroFramework;
-using RegisterClass;
 using System;
 using System.Collections.Concurrent;
 using System.Configuration;

@@ -5,9 +5,7 @@ using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Windows.Forms;
 using Analog.Views.HR_Applications;
-using DataClass;
 using MetroFramework.Controls;
-using RegisterClass;
 using ZedGraph;
 using Accord.Math;
 

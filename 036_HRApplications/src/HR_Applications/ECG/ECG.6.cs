@@ -9,8 +9,6 @@ using ZedGraph;
 using Analog.CfgSupport;
 using Analog.DriverClasses;
 using Analog.DataClass;
-using Analog.DataClass.Common.MessageTypes;
-using M2M2_PPG_ALGO;
 using System.Drawing;
 using System.Text;
 

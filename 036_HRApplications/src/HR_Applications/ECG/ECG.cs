@@ -23,11 +23,8 @@ using Analog.Generic;
 using Analog.QRSDetector;
 using Analog.Register;
 
-using Analog.M2M2TojsonConvertion;
 using Analog.Views;
-using Analog.Views.ECGCalculation;
 using MetroFramework.Controls;
-using ECGSharedContracts;
 
 namespace HR_Applications.ECG
 {

@@ -1,4 +1,3 @@
-using M2M2toJSONconvertion;
 
 namespace HR_Applications.PPG
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using ZedGraph;
 using Analog.DataClass;
 using Analog.Views.HR_Applications;
-using Analog.ConversionClass;
 
 namespace HR_Applications.PPG
 {

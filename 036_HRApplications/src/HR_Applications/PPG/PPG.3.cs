@@ -1,9 +1,7 @@
-using RALDARENWattDemo;
 using Analog.CfgSupport;
 using Analog.DriverClasses;
 using Analog.NetworkDataTransfer;
 using Analog.NetworkTransferClass;
-using Analog.Plugins;
 using Analog.Register;
 using Analog.Views;
 using Analog.Views.HR_Applications;

@@ -2,12 +2,9 @@ namespace HR_Applications.PPG
 {
     using Accord.Math;
     using Analog.Views;
-    using Analog.Views.ECG;
     using Analog.Views.HR_Applications;
     using BiQuadFilter;
-    using ECGSharedContracts;
     using HR_Applications;
-    using HR_Applications.Properties;
     using MetroFramework.Controls;
     using System.ComponentModel.Composition;
     using System.ComponentModel.Composition.Hosting;

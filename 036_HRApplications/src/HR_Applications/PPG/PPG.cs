@@ -6,16 +6,10 @@ using ZedGraph;
 using Analog.Views.HR_Applications;
 using Analog.DriverClasses;
 using Analog.CfgSupport;
-using Analog.CfgFileDataStructuresClass;
 using Analog.NetworkTransferClass;
 using Analog.Views;
 using Accord.Math;
-using Analog.DataClass.AppDataBlocks;
-using MetroColorGTemplate;
-using Analog.Models.Filtering;
 using MetroFramework;
-using Analog.ECGSharedContracts.DataTypes;
-using HR_Applications.Templates;
 
 namespace HR_Applications.PPG
 {

@@ -1,6 +1,5 @@
 namespace HR_Applications.PPG_ECG
 {
-    using ECGSharedContracts;
     using System.IO.Ports;
     using System.Runtime.CompilerServices;
 

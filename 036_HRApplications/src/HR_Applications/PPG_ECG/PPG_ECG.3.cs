@@ -1,18 +1,11 @@
 using Analog.CfgSupport;
-using Analog.Class.Common;
-using Analog.CSV;
-using Analog.DataClasses;
 using Analog.DriverClasses;
-using Analog.FileOperations;
 using Analog.NetworkDataTransfer;
 using Analog.NetworkTransferClass;
 using Analog.Register;
 using Analog.Views;
-using M2M2JSONProtocol;
 using MetroFramework;
 using MetroFramework.Controls;
-using Registers.Class;
-using Registers.Parsing;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -20,7 +13,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using static Analog.Register.RegisterIdentification;
 using static Analog.Views.MathOperation;
 using File = System.IO.File;
 

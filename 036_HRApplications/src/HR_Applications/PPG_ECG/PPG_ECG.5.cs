@@ -1,13 +1,9 @@
-using Analog.Common.FilterClass;
 using Analog.DriverClasses;
-using Analog.ECGSharedContracts;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 using Analog.Register;
 using Analog.Views;
 using Analog.Views.HR_Applications;
-using Analog.Views.Logfiles;
-using Analog.Views.Utility;
 using MetroFramework;
 using System;
 using System.ComponentModel.Composition;

@@ -7,13 +7,9 @@ using System.Linq;
 using MetroFramework;
 using MetroFramework.Controls;
 using Analog.NetworkTransferClass;
-using Analog.CfgFileClass;
-using Analog.RegisterClass;
 using Analog.DriverClasses;
-using Filters;
 using Analog.Views.TemplateViewClass;
 using Analog.Views;
-using M2M2_JSONConvert;
 using Analog.Views.HR_Applications;
 
 namespace HR_Applications.PPG_ECG

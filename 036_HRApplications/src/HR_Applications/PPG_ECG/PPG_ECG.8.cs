@@ -4,17 +4,10 @@ using MetroFramework.Controls;
 using MetroFramework.Components;
 using MetroFramework.Forms;
 using MetroFramework.Drawing;
-using DataClass;
 using System.Collections.Concurrent;
 using ZedGraph;
-using DriverClass;
-using CfgFileClass;
 using NetworkTransferClass;
-using M2M2toJSONconvertion;
-using Analog.Views.ECGAppliRelatedViews;
-using ECGAppliRelatedClasses;
 using System.ComponentModel.Composition;
-using ECGSharedContracts;
 using Accord.Math;
 
 namespace HR_Applications.PPG_ECG

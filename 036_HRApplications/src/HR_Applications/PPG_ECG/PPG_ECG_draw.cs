@@ -10,11 +10,8 @@ using Analog.NetworkTransferClass;
 using Analog.Views;
 using Analog.Views.HR_Applications;
 using Analog.Generic;
-using M2M2toJSONconvertion;
-using DriverClass;
 using BiQuadFilter;
 using MetroFramework;
-using CFGFILE;
 
 namespace HR_Applications.PPG_ECG
 {

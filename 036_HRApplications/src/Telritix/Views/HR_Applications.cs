@@ -1,10 +1,3 @@
-using Telritix.CfgSupport;
-using Telritix.DriverClasses;
-using Telritix.Generic;
-using Telritix.NetworkDataTransfer;
-using Telritix.NetworkTransferClass;
-using Telritix.QRSDetector;
-using Telritix.Register;
 using M2M2toJSON;
 using MetroFramework.Forms;
 using System;
@@ -20,11 +13,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Accord.Math;
-using Accord.Math.Optimization;
 using System.Windows.Forms.VisualStyles;
 using System.Globalization;
 
-namespace Telritix.Views
+namespace Analog.Views
 {
     /// <summary>
     /// Single view exported through MEF that hosts the PPG, ECG or PPG+ECG panel and forwards
