@@ -7,15 +7,11 @@ using ZedGraph;
 using System.Drawing.Drawing2D;
 using Analog.NetworkTransferClass;
 using Analog.DriverClasses;
-using Analog.BiQuadFilter;
 using System.Text.RegularExpressions;
 using System.Configuration;
-using Analog.M2M2toJSONconvertion;
 using MetroFramework;
 
 //High level app import
-using Analog.RegisterClass;
-using HighLevelRedefined;
 
 using Analog.NetworkDataTransfer;
 

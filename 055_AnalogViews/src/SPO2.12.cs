@@ -2,7 +2,6 @@
 
 using Analog.Generic;
 using Analog.NetworkTransferClass;
-using Analog.Utility;
 using M2M2toJSON;
 using MetroFramework.Controls;
 using System;

@@ -2,18 +2,12 @@ using System;
 using System.ComponentModel.Composition;
 using System.Windows.Forms;
 using System.Linq;
-using RegisterClass;
 using Analog.DriverClasses;
-using CfgFileClass;
 using ZedGraph;
-using ViewsImporter;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
-using Analog.MotorControl;
-using DataClass;
 using MetroFramework.Controls;
 using BiQuadFilter;
-using M2M2toJSONconvertion;
 using System.Diagnostics.Eventing.Reader;
 
 namespace Analog.Views

@@ -5,13 +5,7 @@ using System.Windows.Forms;
 using MetroFramework.Controls;
 using ZedGraph;
 
-using Data;
-using ViewsImporter;
-using CfgFileClass;
 using BiQuadFilter;
-using RegisterClass;
-using m2m2_core;
-using JsonDataConverter;
 
 namespace Analog.Views
 {

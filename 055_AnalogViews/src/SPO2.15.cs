@@ -5,28 +5,16 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Linq;
 
-using DataControl;
-using de.thragor.cdatagridview;
-using DynamicView;
 
-using BiQuadLibrary;
 
 using ZedGraph;
-using CSVLOGGING;
 
-using LinqStatistics;
 
-using ChartDirector;
 using System.Linq;
-using Analog.Analog_Plotter;
 using bitmapeditor;
 
-using RegisterClass;
 
 using DriverCommands = DataControl.DriverCommands;
-using ViewsFactory;
-using CfgFileClass;
-using M2M2SensorHub;
 using System.Drawing.Text;
 
 namespace Analog.Views

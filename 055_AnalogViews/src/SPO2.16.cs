@@ -1,10 +1,7 @@
 namespace Analog.Views
 {
-    using Analog.Application;
-    using Analog.Controls;
     using Analog.DriverClasses;
     using Analog.NetworkTransferClass;
-    using Analog.RegisterClass;
     using MetroFramework;
     using MetroFramework.Controls;
     using System;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using ZedGraph;
 using Analog.NetworkTransferClass;
 using Analog.DataClass;
-using M2M2Commands.DCL;
 using MetroFramework.Controls;
 
 namespace Analog.Views{

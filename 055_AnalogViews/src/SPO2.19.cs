@@ -1,21 +1,9 @@
-using Analog.ViewsInterface;
-using BasicFilters.Filter;
 
-using M2M2UART_M2MReceiveResponse;
-using RegisterParameter;
 using System;
 using System.ComponentModel.Composition;
 using System.Windows.Forms;
-using M2M2_COOLIDGE;
 using Analog.NetworkTransferClass;
-using Analog.TemplateViewClass;
-using Analog.Interface;
-using Analog.CfgFileClass;
-using Analog.RegisterClass;
 using Analog.DataClass;
-using Analog.MISC;
-using M2M2toJSONconvertion;
-using ADAPT.InterfaceJson;
 
 
 namespace Analog.Views

@@ -12,27 +12,17 @@ using System.Collections.Generic;
 using System.Collections.Concurrent;
 
 using ZedGraph;
-using ViewsImporter;
 
-using CfgFileClass;
 using Analog.DriverClasses;
 using Analog.Register;
-using DataClass;
 using Analog.NetworkTransferClass;
-using Plotui;
 using Analog.NetworkDataTransfer;
 using Analog.CfgSupport;
-using AdvancedSettings;
-using TemplateView;
-using M2M2toJSONconvertion;
 using BiQuadFilter;
-using CBuffer;
 
 using static BiQuadFilter.raldaren_BiquadFilter;
 using System.Diagnostics.Eventing.Reader;
 using System.Media;
-using M2M2CommonClass;
-using M2M2ApplicationCommands;
 using System.Runtime.ExceptionServices;
 using System.Runtime.CompilerServices;
 

@@ -1,13 +1,10 @@
 using System;
 using System.Drawing;
 using Analog;
-using Analog.Drivers;
 using ZedGraph;
 using System.ComponentModel.Composition;
 using System.Windows.Forms;
 using System.Net.Sockets;
-using BiQuadFilterClass;
-using Analog.Plugins;
 
 namespace Analog.Views
 {

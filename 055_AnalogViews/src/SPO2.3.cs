@@ -1,11 +1,8 @@
-using ADPD400xDrv_viewer;
 using Analog.DriverClasses;
 using Analog.NetworkDataTransfer;
 using Analog.NetworkTransferClass;
-using Analog.SDCard.UI;
 using Analog.Views;
 using bitmapeditor;
-using M2M2toJsonNameSpace;
 using MetroFramework;
 using MetroFramework.Components;
 using System;

@@ -3,20 +3,14 @@ using System.ComponentModel.Composition;
 using System.Configuration;
 using System.Windows.Forms;
 
-using CfgFileClass;
 using Analog.Generic;
 using BiQuadFilter;
-using M2M2toJSONconvertion;
 using Analog.NetworkTransferClass;
-using Analog.DriverClass;
 using bitmapeditor;
-using DataClass;
-using Analog.PPGAlgoLibBridge;
 
 using ZedGraph;
 using System.Runtime.InteropServices;
 using System.Linq;
-using Analog.GraphColor;
 
 namespace Analog.Views
 {

@@ -1,7 +1,5 @@
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
-using DataClass;
-using MathOperations;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -4,17 +4,13 @@ using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using Analog.AttributeControllers;
 using Analog.DriverClasses;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 using MetroFramework;
 using ZedGraph;
 using BiQuadFilter;
-using M2M2toJSONconvertion;
 using System.Configuration;
-using Analog.MathFunctions;
-using Analog.PluginClass;
 
 namespace Analog.Views
 {

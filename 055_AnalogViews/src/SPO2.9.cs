@@ -1,15 +1,12 @@
-using Analog.Utility;
 using Analog.Generic;
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
-using CfgFileClass;
 using ZedGraph;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Windows.Forms;
-using Analog.Plugin;
 using System.Timers;
 using System.Globalization;
 using System.IO;
@@ -18,7 +15,6 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using static System.Globalization.CultureInfo;
-using Analog.FWInterface.M2M2Commands;
 
 namespace Analog.Views
 {

@@ -11,7 +11,6 @@ using ZedGraph;
 
 namespace Analog.Views
 {
-    [Export(typeof(IViewsInterface))]
     public partial class SPO2 : TemplateViewClass, IViewsInterface
     {
         Analog.Generic.CoolidgeDataPacket CL_datasamples;

@@ -3,7 +3,6 @@ using Analog.DriverClasses;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 using Analog.Register;
-using M2M2toJSONconvertion;
 using MetroFramework.Controls;
 using System;
 using System.Collections.Concurrent;

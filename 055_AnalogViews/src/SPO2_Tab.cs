@@ -4,18 +4,10 @@ using System.Linq;
 using System.Windows.Forms;
 using ZedGraph;
 using Analog.Generic;
-using NetworkTransfer;
-using ADPD_ViewsUI.Views;
 using NetworkTransferClass;
-using RegisterClass;
-using Analog.RegisterClass;
 using System.ComponentModel.Composition;
-using DriverClass;
 using Analog.NetworkTransferClass;
-using Analog_Components.UserControls;
-using ConformanceBIOZ;
 using BiQuadFilter;
-using Analog.QuikEvalPlugIns.Common;
 using MetroFramework.Controls;
 using MetroFramework;
 
