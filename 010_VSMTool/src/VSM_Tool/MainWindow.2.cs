@@ -759,7 +759,7 @@ namespace VSM_Tool
                     reg_dump_gesture.Hide();
                 }
 
-                if (m_adxlView.is_highlevelopen == false)
+                if (m_adxlView_is_highlevelopen == false)
                 {
                     ADXL_highlevel.Hide();
                 }

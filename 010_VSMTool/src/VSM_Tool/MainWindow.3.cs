@@ -279,7 +279,7 @@ namespace VSM_Tool
                 m_calibration.Hide();
             }
            
-            if (!m_adxlView.is_highlevelopen)
+            if (!m_adxlView_is_highlevelopen)
             {
                  ADXL_highlevel.Hide();
             }
@@ -290,7 +290,7 @@ namespace VSM_Tool
                 powercalc_angle.Hide();              
             }
 
-            if (!m_adxlView.is_highlevelopen)
+            if (!m_adxlView_is_highlevelopen)
             {
                 ADXL_highlevel.Hide();
             }

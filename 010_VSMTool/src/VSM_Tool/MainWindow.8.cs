@@ -43,32 +43,41 @@ namespace VSM_Tool
 
         // Windows the views open and the main window hides or resets on disconnect.
         private readonly TestCommand m_TestCommand = TestCommand.Instance;
-        private readonly Telritix.DriverClasses.Calibration m_calibration = Telritix.DriverClasses.Calibration.Instance;
+        // The calibration window builds as Analog.DriverClasses.Calibration (020 Telritix/DriverClasses/Calibration.cs).
+        private readonly Calibration m_calibration = Calibration.Instance;
         private readonly MathOperation m_operation = MathOperation.Instance;
         private readonly Statistics Stats = Statistics.Instance;
         private readonly HighLevel highlevelwindow = HighLevel.Instance;
-        private readonly HighLevel_LRP highlevelwindow_LRP = HighLevel_LRP.Instance;
-        private readonly HighLevel_Gesture highlevelwindow_gesture = HighLevel_Gesture.Instance;
-        private readonly HighLevel_Smoke highlevelwindow_smoke = HighLevel_Smoke.Instance;
-        private readonly HighLevel_Smoke SmokeHighlevel = HighLevel_Smoke.Instance;
-        private readonly HighLevel_Angle AngleHighlevel = HighLevel_Angle.Instance;
-        private readonly ADXL_Highlevel ADXL_highlevel = ADXL_Highlevel.Instance;
+        // The long range proximity, gesture and smoke views open the ADPD high-level window HighLevel (058, the fullest copy;
+        // HighLevel_Smoke/HighLevel_Gesture are older partial copies, left out; no HighLevel_LRP stands anywhere).
+        private readonly HighLevel highlevelwindow_LRP = HighLevel.Instance;
+        private readonly HighLevel highlevelwindow_gesture = HighLevel.Instance;
+        private readonly HighLevel highlevelwindow_smoke = HighLevel.Instance;
+        private readonly HighLevel SmokeHighlevel = HighLevel.Instance;
+        // HighLevel_Angle (009) and ADXL_Highlevel (007) do not compile yet (009's pieces overlap, 007 waits for transport names):
+        // until they build, the window hides the ADPD high-level window in their place.
+        private readonly HighLevel AngleHighlevel = HighLevel.Instance;
+        private readonly HighLevel ADXL_highlevel = HighLevel.Instance;
         private readonly PowerCalculation powercalc = PowerCalculation.Instance;
         // The long range proximity and gesture boards are ADPD boards: no power calculator or
         // register dump of their own stands in the repo, they share the ADPD ones.
         private readonly PowerCalculation powercalc_LRP = PowerCalculation.Instance;
-        private readonly PowerCalculation_Angle powercalc_angle = PowerCalculation_Angle.Instance;
-        private readonly PowerCalculation_Smoke powercalc_smoke = PowerCalculation_Smoke.Instance;
-        private readonly PowerCalculation_Gesture powercalc_gesture = PowerCalculation_Gesture.Instance;
+        // No PowerCalculation_Angle/_Smoke/_Gesture stands anywhere: the one power calculator serves them.
+        private readonly PowerCalculation powercalc_angle = PowerCalculation.Instance;
+        private readonly PowerCalculation powercalc_smoke = PowerCalculation.Instance;
+        private readonly PowerCalculation powercalc_gesture = PowerCalculation.Instance;
         private readonly Register_Dump Reg_Dump = Register_Dump.Instance;
-        private readonly Register_Dump_Angle reg_dump_angle = Register_Dump_Angle.Instance;
+        // Register_Dump_Angle (009) does not compile yet; no Register_Dump_Smoke stands anywhere: the ADPD register dump serves them.
+        private readonly Register_Dump reg_dump_angle = Register_Dump.Instance;
         private readonly Register_Dump reg_dump_lrp = Register_Dump.Instance;
-        private readonly Register_Dump_Smoke reg_dump_smoke = Register_Dump_Smoke.Instance;
+        private readonly Register_Dump reg_dump_smoke = Register_Dump.Instance;
         private readonly Register_Dump reg_dump_gesture = Register_Dump.Instance;
         private readonly ADPD m_adpdView = ADPD.Instance;
         private readonly LongRangeProximity m_lrpView = LongRangeProximity.Instance;
-        private readonly Telritix.Views.SMOKE m_smokeView = Telritix.Views.SMOKE.Instance;
-        private readonly ADXL m_adxlView = ADXL.Instance;
+        private readonly SMOKE m_smokeView = SMOKE.Instance;
+        // The ADXL view (Windows Forms) stands nowhere in the first commit (007 holds only its WPF Adxlview): its high-level
+        // window is never open.
+        private readonly bool m_adxlView_is_highlevelopen = false;
 
         private readonly FTDI ftdi_cbus = new FTDI();
         private FTDI.FT_XSERIES_EEPROM_STRUCTURE eeprom_data = new FTDI.FT_XSERIES_EEPROM_STRUCTURE();
