@@ -8,6 +8,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using MetroFramework;
 using MetroFramework.Forms;
 using FTD2XX_NET;
 using System.Configuration;

@@ -250,7 +250,7 @@ namespace VSM_Tool
             // while their open flags are still set. The flags are cleared further down.
             if (m_driverclass.is_statsopen == true)
             {
-                Stats.statistics_default_settings();
+                Stats.DefaultSettings();
                 Stats.Hide();
                 Stats.Close();
             }
@@ -263,7 +263,7 @@ namespace VSM_Tool
             }
             if (m_driverclass.is_operationopen)
             {
-                m_operation.math_default_settings();
+                m_operation.Default_MathSettings();
                 m_operation.Hide();
             }
             if (m_driverclass.is_statsopen == true)

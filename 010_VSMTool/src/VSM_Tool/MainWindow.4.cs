@@ -192,7 +192,7 @@ namespace VSM_Tool
                     }
                     if (m_driverclass.is_statsopen == true)
                     {
-                        Stats.statistics_default_settings();
+                        Stats.DefaultSettings();
                         Stats.Hide();
                         Stats.Close();
                     }
@@ -205,7 +205,7 @@ namespace VSM_Tool
                     }
                     if (m_driverclass.is_operationopen == true)
                     {
-                        m_operation.math_default_settings();
+                        m_operation.Default_MathSettings();
                         m_operation.Hide();
                         m_operation.Close();
                         m_driverclass.is_operationopen = false;
