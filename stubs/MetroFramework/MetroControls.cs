@@ -205,6 +205,12 @@ namespace MetroFramework.Controls
 
     public class MetroTrackBar : TrackBar
     {
+        /// <summary>A Metro control takes a transparent back colour (the designers set Color.Transparent).</summary>
+        public MetroTrackBar()
+        {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+        }
+
         /// <summary>Raised when the user moves the slider, with the new value.</summary>
         public new event ScrollEventHandler Scroll;
 
