@@ -62,6 +62,10 @@ namespace Analog.Views
 
             timeX1X2Y1Y2_A = 0;
             timeX1X2Y1Y2_B = 0;
+            // Without NPOINT_FFT in the configuration the constructor leaves num_FFTSamples at its designer
+            // value, and the spectra are taken over that many samples.
+            if (SAMPLECOUNT == 0)
+                SAMPLECOUNT = (int)num_FFTSamples.Value;
             if (positiveFreq == null || positiveFreq.Length != SAMPLECOUNT / 2)
                 positiveFreq = new double[SAMPLECOUNT / 2];
             GraphRedraw();
@@ -96,21 +100,13 @@ namespace Analog.Views
                 return;
             if (cmb_SlotModeA.Text != "ADPDDrv_SLOT_OFF")
             {
-                AddSample(new LineItem[] { x1Line, x2Line, y1Line, y2Line, SumLine_A }, timeX1X2Y1Y2_A++, dataX1, dataX2, dataY1, dataY2);
-                FFT_ListA_Ch1.Add(dataX1);
-                FFT_ListA_Ch2.Add(dataX2);
-                FFT_ListA_Ch3.Add(dataY1);
-                FFT_ListA_Ch4.Add(dataY2);
-                FFT_ListA_Sum.Add(dataX1 + dataX2 + dataY1 + dataY2);
+                AddSample(new LineItem[] { x1Line, x2Line, y1Line, y2Line, SumLine_A }, timeX1X2Y1Y2_A++,
+                    new List<double>[] { FFT_ListA_Ch1, FFT_ListA_Ch2, FFT_ListA_Ch3, FFT_ListA_Ch4, FFT_ListA_Sum }, dataX1, dataX2, dataY1, dataY2);
             }
             if (cmb_SlotModeB.Text != "ADPDDrv_SLOT_OFF")
             {
-                AddSample(new LineItem[] { x3Line, x4Line, y3Line, y4Line, SumLine_B }, timeX1X2Y1Y2_B++, dataX3, dataX4, dataY3, dataY4);
-                FFT_ListB_Ch1.Add(dataX3);
-                FFT_ListB_Ch2.Add(dataX4);
-                FFT_ListB_Ch3.Add(dataY3);
-                FFT_ListB_Ch4.Add(dataY4);
-                FFT_ListB_Sum.Add(dataX3 + dataX4 + dataY3 + dataY4);
+                AddSample(new LineItem[] { x3Line, x4Line, y3Line, y4Line, SumLine_B }, timeX1X2Y1Y2_B++,
+                    new List<double>[] { FFT_ListB_Ch1, FFT_ListB_Ch2, FFT_ListB_Ch3, FFT_ListB_Ch4, FFT_ListB_Sum }, dataX3, dataX4, dataY3, dataY4);
             }
             if (FFT_ListA_Ch1.Count >= SAMPLECOUNT)
             {
@@ -134,11 +130,24 @@ namespace Analog.Views
             }
         }
 
-        private static void AddSample(LineItem[] lines, int x, double ch1, double ch2, double ch3, double ch4)
+        /// <summary>
+        /// Adds one sample of a slot to its curves and spectrum buffers: the channels it carries (a sum mode
+        /// carries only the first; DataHandler marks the others -1) and their sum.
+        /// </summary>
+        private static void AddSample(LineItem[] lines, int x, List<double>[] buffers, double ch1, double ch2, double ch3, double ch4)
         {
-            double[] values = { ch1, ch2, ch3, ch4, ch1 + ch2 + ch3 + ch4 };
-            for (int i = 0; i < lines.Length; i++)
+            double[] values = { ch1, ch2, ch3, ch4 };
+            double sum = 0;
+            for (int i = 0; i < values.Length; i++)
+            {
+                if (values[i] == -1)
+                    continue;
+                sum += values[i];
                 ((IPointListEdit)lines[i].Points).Add(x, values[i]);
+                buffers[i].Add(values[i]);
+            }
+            ((IPointListEdit)lines[4].Points).Add(x, sum);
+            buffers[4].Add(sum);
         }
 
         private static void ClearSpectrumBuffers(params List<double>[] buffers)

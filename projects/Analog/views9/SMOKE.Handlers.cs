@@ -4,6 +4,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
+using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
 
 namespace Analog.Views
@@ -15,6 +16,33 @@ namespace Analog.Views
     /// </summary>
     public partial class SMOKE
     {
+        /// <summary>
+        /// Play: the smoke sensor's samples come from the ADPD application (the transport addresses the smoke
+        /// view's requests to it); the curves are set up again (OnClickStop clears them), the input boxes that
+        /// OnClickStop enables again are locked, and the stream is started and subscribed.
+        /// </summary>
+        protected override bool OnClickStart(ref DriverClass.CurrentView currentview)
+        {
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+            currentview = DriverClass.CurrentView.SMOKE;
+            cmb_ScaleType.Enabled = false;
+            cmb_AxisType.Enabled = false;
+            cb_HPF.Enabled = false;
+            tb_HigherCutOffFreq.Enabled = false;
+            tb_LowerCutOffFreq.Enabled = false;
+            num_FFTSamples.Enabled = false;
+            num_samplecount.Enabled = false;
+            cmb_thickness.Enabled = true;
+            ClearSpectrumBuffers(FFT_ListA_Ch1, FFT_ListA_Ch2, FFT_ListA_Ch3, FFT_ListA_Ch4, FFT_ListA_Sum, FFT_ListB_Ch1, FFT_ListB_Ch2, FFT_ListB_Ch3, FFT_ListB_Ch4, FFT_ListB_Sum);
+            InitGraphCurves();
+            if (!m_driverclass.Start_RawData())
+                return false;
+            m_driverclass.is_adpd_playclicked = true;
+            is_play_started = true;
+            m_Pause = false;
+            return base.OnClickStart(ref currentview);
+        }
+
         private void cmb_SlotModeA_SelectedIndexChanged(object sender, EventArgs e)
         {
             // A red Set Slot Mode button marks a selection that is not applied yet.
@@ -34,7 +62,7 @@ namespace Analog.Views
         /// </summary>
         private void btn_setslotmode_Click(object sender, EventArgs e)
         {
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORSMOKE_APPLICATION;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             Cursor.Current = Cursors.WaitCursor;
             cmb_SlotModeA.ForeColor = Color.Black;
             cmb_SlotModeB.ForeColor = Color.Black;
@@ -49,6 +77,10 @@ namespace Analog.Views
             // Overlap operation can only be chosen when both slots are active.
             cmbOverlapOpr.Enabled = slotA && slotB && !m_driverclass.is_adpd_playclicked;
 
+            // The stream thread takes samplesize values per sample of a slot from its queue: four in a
+            // 4-channel mode, one (the sum) in a sum mode, none while the slot is off.
+            uarttransferclass.samplesize_A = SlotSampleSize(cmb_SlotModeA.Text);
+            uarttransferclass.samplesize_B = SlotSampleSize(cmb_SlotModeB.Text);
             if (m_driverclass.is_adpd_playclicked)
             {
                 uarttransferclass.SendCommand(M2M2UARTTransferClass.UARTCommands.M2M2APP_COMM_STOP_STREAMING_CMD);
@@ -75,6 +107,15 @@ namespace Analog.Views
                     Stats.UI_Update();
             }
             Cursor.Current = Cursors.Default;
+        }
+
+        public static int SlotSampleSize(string slotMode)
+        {
+            if (slotMode.Contains("4CH"))
+                return 4;
+            if (slotMode.Contains("SUM"))
+                return 1;
+            return 0;
         }
 
         private void cb_enableSlotA_CheckedChanged(object sender, EventArgs e)
@@ -108,7 +149,7 @@ namespace Analog.Views
         /// <summary>Logging of the smoke stream to the board's file system: subscribe while checked.</summary>
         private void cb_AdpdLogging_CheckedChanged(object sender, EventArgs e)
         {
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORSMOKE_APPLICATION;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             Cursor.Current = Cursors.WaitCursor;
             try
             {
@@ -127,7 +168,7 @@ namespace Analog.Views
         /// <summary>Opens the smoke high-level (configuration) window, or brings it forward.</summary>
         private void btn_switchview_Click(object sender, EventArgs e)
         {
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORSMOKE_APPLICATION;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             highlevelwindow_smoke = HighLevel.Instance;
             if (!uarttransferclass.is_smoke_highlevel_opened)
             {

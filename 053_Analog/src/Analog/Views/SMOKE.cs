@@ -27,7 +27,7 @@ namespace Analog.Views
             {
                 // Restores the default application type and clears the play flag before any UI
                 // reset, so incoming data is no longer treated as streaming.
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.NONE;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 m_driverclass.is_adpd_playclicked = false;
                 this.toolStripProgressBar1.Visible = false;
                 timeX1X2Y1Y2_A = 0;
