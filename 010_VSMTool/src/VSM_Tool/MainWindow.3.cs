@@ -5,14 +5,11 @@ using System.Collections.Generic;
 using Analog.ASICBridge.UartBridge;
 using Analog.ASICBridge;
 using Analog.NetworkDataTransfer;
-using Analog.Message;
 using Analog.Generic;
 using System.Configuration;
 using Analog.Views;
 
 using MetroFramework.Forms;
-using Analog.Device.Communication;
-using Analog.Device.Connection;
 
 namespace VSM_Tool
 {
@@ -652,6 +649,10 @@ namespace VSM_Tool
         /// </summary>
         private bool ExitApplication()
         {
+            // Application.Exit raises FormClosing, which calls back here: the exit runs once.
+            if (m_exiting)
+                return true;
+            m_exiting = true;
             try
             {
                 Cursor.Current = Cursors.WaitCursor;

@@ -19,6 +19,8 @@ namespace VSM_Tool
     static class Program
     {
         private static string _mutexID = "{VSMWaveTool-Tool_AEBF1EB2-C10D-4208-ADB5-B7F6CD91B116}";
+        // The Wavetool_Software window, when it is the one started; it applies its tooltips through it.
+        public static Wavetool_Software.MainWindow m_FormMainWindow;
         [DllImport("user32.dll")]
         static extern bool SetProcessDPIAware();
         /// <summary>
@@ -72,11 +74,19 @@ namespace VSM_Tool
                     int minor = Environment.OSVersion.Version.Minor;
                     //push wavetool process up in the taskmanager, must!!!
                     Process W_prcs = Process.GetCurrentProcess();
-                    W_prcs.PriorityClass = ProcessPriorityClass.RealTime;
+                    try
+                    {
+                        W_prcs.PriorityClass = ProcessPriorityClass.RealTime;
+                    }
+                    catch (System.ComponentModel.Win32Exception ex)
+                    {
+                        // Outside Windows only a privileged user may raise the priority; the tool runs on without it.
+                        Console.WriteLine("Process priority not raised: " + ex.Message);
+                    }
                     Console.WriteLine(" VSM WaveTool process priority = \t" + W_prcs.PriorityClass.ToString());
 
                     Application.EnableVisualStyles();
-                    if (major >= 6 && minor >= 2)
+                    if (Environment.OSVersion.Platform != PlatformID.Win32NT || major > 6 || (major == 6 && minor >= 2))
                     {
                         Console.WriteLine("Windows 8 Detected");
                         main_window = new MainWindow();
