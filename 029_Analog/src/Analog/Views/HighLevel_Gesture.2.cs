@@ -9,6 +9,7 @@ namespace Analog.Views
     using Analog.DriverClasses;
     using Analog.CfgSupport;
     using Analog.Register;
+    using GestureSharedContracts;
 
 
     public partial class HighLevel_Gesture: MetroForm

@@ -1,11 +1,14 @@
 using Analog.CfgSupport;
 using Analog.DriverClasses;
+using Analog.Properties;
 using Analog.Register;
 using MetroFramework.Forms;
 using System;
 using System.Globalization;
 using System.Resources;
 using System.Windows.Forms;
+using Analog.GestureContracts;
+using static Analog.CfgSupport.Globals;
 using Analog.NetworkTransferClass;
 
 namespace Analog.Views

@@ -1,18 +1,19 @@
 using System;
-using Analog.DriverClasses;
-using Analog.NetworkTransferClass;
-using Analog.Register;
+using Telritix.DriverClasses;
+using Telritix.EncryptionClasses;
+using Telritix.NetworkTransferClass;
+using Telritix.RegisterClasses;
 using MetroFramework.Forms;
 using System.Drawing;
 using System.Windows.Forms;
-using Analog.Generic;
+using Telritix.Generic;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
 using MetroFramework;
 using MetroFramework.Components;
 using MetroFramework.Controls;
-namespace Analog.Views
+namespace Telritix.Views
 {
     public partial class HighLevel_Gesture : MetroForm
     {
@@ -313,7 +314,7 @@ namespace Analog.Views
         }
         private void mnuRefreshAll_Click(Object sender, EventArgs e)
         {
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+            m2m2_class.ApplicationType = Telritix.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.ADPD_WAVE;
             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
             m_rc.DoBindingListRefresh();
             RefreshViewControl();
@@ -364,7 +365,7 @@ namespace Analog.Views
         {
             System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+            m2m2_class.ApplicationType = Telritix.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.ADPD_WAVE;
             btn_apply.UseVisualStyleBackColor = true;
 
             for (int i = 0; i < regControlList.Count; i++)

@@ -25,7 +25,7 @@ namespace Analog.Views
         /// <param name="regvalue">Value to be updated</param>
         public void udp_write_update(int regaddress, int regvalue)
         {
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORSMOKE_APPLICATION;
+            m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SMOKE;
             //Get the Value from register binding list based on Address
             value = 0;
 
@@ -293,7 +293,7 @@ namespace Analog.Views
         /// </summary>
         private void btn_reg_dump_Click(object sender, System.EventArgs e)
         {
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORSMOKE_APPLICATION;
+            m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SMOKE;
             saveFileDialog1 = new SaveFileDialog();
             saveFileDialog1.Filter = "Text files (*.txt)|*.txt|All files (*.*)|*.*";
             saveFileDialog1.FilterIndex = 1;

@@ -4,10 +4,17 @@ using System.Windows.Forms;
 using System.Configuration;
 using System.IO;
 using MetroFramework.Forms;
+using Analog.ADSAlgoLib;
 using Analog.NetworkTransferClass;
 using Analog.DriverClasses;
+using Analog.GUIClasses;
+using Analog.DataParseClasses;
 using Analog.Generic;
 using Analog.Views;
+using Analog.HR;
+using ChipID;
+using Analog.HighLevel;
+using Smoke_Enum;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -360,7 +367,7 @@ namespace Analog.Views
         private void mnuRefreshAll_Click(object sender, EventArgs e)
         {
             // The application type is set to USER_CONFIG before re-reading every register.
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.USER0_CONFIG_APPLICATION;
+            m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.USER_CONFIG;
             Cursor.Current = Cursors.WaitCursor;
 
             m_rc.DoBindingListRefresh();
@@ -421,7 +428,7 @@ namespace Analog.Views
         private void btn_Refresh_Click(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.WaitCursor;
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.USER0_CONFIG_APPLICATION;
+            m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.USER_CONFIG;
             btn_apply.UseVisualStyleBackColor = true;
             // Registers touched through controls are only re-read, while those in regNamesList
             // also get their field view updated.
