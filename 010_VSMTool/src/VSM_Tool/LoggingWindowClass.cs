@@ -14,7 +14,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading;
 using System.Windows.Forms;
-using VSM_Tool.M2M2_filewriter_reader;
 
 
 namespace VSM_Tool
@@ -197,6 +196,8 @@ namespace VSM_Tool
                 this.cb_EDAscaling.Visible = false;
             }
         }
+
+        private static readonly LoggingWindow m_instance = new LoggingWindow();
 
         public static LoggingWindow Instance
         {
