@@ -20,6 +20,7 @@ import time
 
 TOOL = 0xC703
 STATUS_OK = 0x00
+STREAM_DATA = 0x27     # RALDAREN_MAIL_SENSOR_COMMON_CMD_STREAM_DATA: what Data_splitter takes as stream data from the other sources
 TICKS_PER_S = 32000          # stream timestamps: 32 kHz ticks (the log parsers divide by FreqFactor 32000)
 
 PM, PS, FS = 0xC500, 0xC580, 0xC501
@@ -403,7 +404,7 @@ class Board:
             for i in range(n):
                 k = k0 + i
                 body += struct.pack("<I", 8192 * slot + 2000 + int(900 * math.sin(2 * math.pi * 1.2 * k / rate)))
-            return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
+            return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + body)
         if stream == 0xC202:                                        # ADXL: type, ts(4), x y z, then (dts(2), x y z)
             body = bytearray([0x00]) + struct.pack("<I", ts)
             for i in range(n):
@@ -413,7 +414,7 @@ class Board:
                 if i:
                     body += struct.pack("<H", dt)
                 body += b"".join(struct.pack("<H", v & 0x3FFF) for v in xyz)
-            return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
+            return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + body)
         if stream == 0xC401:                                        # ECG: type, ts(4), leads-off, HR, sample, then (dts(2), sample)
             hr = 72
             body = bytearray([0x00]) + struct.pack("<I", ts) + bytes([0, hr])
@@ -422,7 +423,7 @@ class Board:
                 if i:
                     body += struct.pack("<H", dt)
                 body += struct.pack("<H", self.ecg_sample(k, rate, hr))
-            return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
+            return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + body)
         if stream == 0xC400:                                        # PPG: ts(4), lib state, HR (Q4), confidence (Q10), HR type, RR, debug
             hr = 70 + 5 * math.sin(2 * math.pi * k0 / 60.0)
             body = struct.pack("<IHHHHH", ts, 1, int(hr * 16), int(0.9 * 1024), 1, int(60000 / hr)) + struct.pack("<10H", *[(k0 + j) & 0xFFFF for j in range(10)])
@@ -430,8 +431,8 @@ class Board:
         if stream == 0xC406:                                        # TEMP: ts(4), NTC1 ADC, NTC2 ADC
             t1 = 33.0 + 0.5 * math.sin(2 * math.pi * k0 / 120.0)
             t2 = 25.0 + 0.2 * math.sin(2 * math.pi * k0 / 300.0)
-            return frame(stream, TOOL, 0x00, STATUS_OK, head + struct.pack("<IHH", ts, celsius_to_adc(t1), celsius_to_adc(t2)))
-        return frame(stream, TOOL, 0x00, STATUS_OK, head + struct.pack("<I", ts))
+            return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + struct.pack("<IHH", ts, celsius_to_adc(t1), celsius_to_adc(t2)))
+        return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + struct.pack("<I", ts))
 
     @staticmethod
     def adpd_values(kind, v):
