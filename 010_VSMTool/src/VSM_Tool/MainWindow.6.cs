@@ -348,7 +348,11 @@ namespace VSM_Tool
         {
             // A relative path, resolved against the current working directory rather than the
             // executable folder.
-            Process.Start(@"log\");
+            // Mono cannot start a folder; elsewhere than Windows the desktop's opener shows it.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "log");
+            else
+                Process.Start(@"log\");
         }
 
        
