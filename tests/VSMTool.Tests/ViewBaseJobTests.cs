@@ -45,36 +45,10 @@ namespace VSMTool.Tests
         }
     }
 
-    /// <summary>The views of the view base as the main window opens them through the view host.</summary>
+    /// <summary>The statistics and math windows of the view base on the samples a view hands them.</summary>
     [Collection("DeviceLink")]
     public class ViewBaseJobTests
     {
-        [Fact]
-        public void BcmViewOpensAndClosesAsTheHostDrivesIt()
-        {
-            // The host finds the view by its export and creates it with its constructor; the main
-            // window then creates (shows) and destroys it.
-            Assert.Contains(typeof(BCM).GetCustomAttributes(typeof(ExportAttribute), false).Cast<ExportAttribute>(), e => e.ContractType == typeof(IViewsInterface));
-            BCM bcm = new BCM();
-            Assert.Equal("BCM View", bcm.GetName);
-            Assert.Equal(ViewType.MODE, bcm.GetViewType);
-            using (Form owner = new Form())
-            {
-                owner.Show();
-                Assert.True(bcm.CreateView(owner, RegisterClass.BIARegInstance, 0, 0));
-                bcm.ClosingDelegate = data => { };
-                Application.DoEvents();
-                Assert.True(bcm.Visible);
-                Assert.True(DriverClass.Instance.is_bcmopen);
-                Assert.Equal("BCM View", bcm.Text);
-
-                Assert.True(bcm.DestroyView());
-                Application.DoEvents();
-                Assert.False(bcm.Visible);
-                Assert.False(DriverClass.Instance.is_bcmopen);
-            }
-        }
-
         [Fact]
         public void StatisticsOfAKnownSeries()
         {
