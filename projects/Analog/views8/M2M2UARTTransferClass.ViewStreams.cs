@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Concurrent;
+
+namespace Analog.NetworkTransferClass
+{
+    /// <summary>
+    /// The stream parsers of the temperature, ECG and PPG views: Data_splitter handed these frames
+    /// only to the SDK (multi-view), so nothing filled the queues DriverClass reads for the views.
+    /// </summary>
+    public partial class M2M2UARTTransferClass
+    {
+        /// <summary>Set by the main window when the link comes back after a cable removal; the views show again.</summary>
+        public bool is_reconnect_device = false;
+
+        /// <summary>
+        /// Temperature stream frame (0xC406): timestamp u32 at 12, then the NTC1 (body) and NTC2 (PCB)
+        /// ADC counts u16, queued in Celsius as one pair.
+        /// </summary>
+        void parseTemperaturePacket(byte[] packet)
+        {
+            if (packet.Length < 20)
+                return;
+            TEMP_DataQueue_1?.Enqueue(M2M2toJSON.Utils.Adc2Celsius((ushort)ReadInt16LE(packet, 16)));
+            TEMP_DataQueue_1?.Enqueue(M2M2toJSON.Utils.Adc2Celsius((ushort)ReadInt16LE(packet, 18)));
+        }
+            /// <summary>
+        /// ECG stream frame (0xC401): type at 12, timestamp u32 at 13, leads-off flag at 17, heart rate at 18,
+        /// the first sample u16 at 19, then per sample a tick step u16 and the sample u16. Each sample is
+        /// queued for the ECG views; the heart rate and leads-off flag once a frame.
+        /// </summary>
+        void parseECGPacket(byte[] packet)
+        {
+            if (packet.Length < 21)
+                return;
+            ECG_LOQueue?.Enqueue(packet[17]);
+            ECG_HR_MONITORQueue?.Enqueue(packet[18]);
+            ECG_DataQueue?.Enqueue((ushort)ReadInt16LE(packet, 19));
+            for (int i = 23; i + 2 <= packet.Length; i += 4)
+            {
+                ECG_DataQueue?.Enqueue((ushort)ReadInt16LE(packet, i));
+            }
+        }
+
+        /// <summary>
+        /// PPG (heart-rate algorithm) stream frame (0xC400): timestamp u32 at 12, library state u16, heart
+        /// rate u16 in Q4 (bpm * 16) at 18, confidence u16 in Q10, heart-rate type u16, RR interval u16 (ms) at 24.
+        /// </summary>
+        void parsePPGPacket(byte[] packet)
+        {
+            if (packet.Length < 26)
+                return;
+            PPG_HRQueue?.Enqueue((ushort)ReadInt16LE(packet, 18) / 16.0);
+            HRV_Queue_1?.Enqueue((ushort)ReadInt16LE(packet, 24));
+        }
+    }
+}
