@@ -1,10 +1,4 @@
-using BridgeHandler;
-using HighlevelADP5360;
-using MAX77650;
-using MultiviewMAX86178;
-using Mainwindow.ViewModels;
 using MVVM_Framework;
-using NetworkTransferClass;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Ribbon;

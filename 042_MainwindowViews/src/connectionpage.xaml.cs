@@ -2,11 +2,7 @@ using System.IO.Ports;
 using System.Management;
 using System.Windows;
 using System.Windows.Controls;
-using Systemmanagement;
 using MahApps.Metro.Controls;
-using WUTBridge;
-using OpenHardwareMonitor.Hardware;
-using Mainwindow.PopUpDialog;
 
 namespace Mainwindow.Views
 {

@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Management;
-using Systemmanagement;
 using MahApps.Metro.Controls;
-using OpenHardwareMonitor.Hardware;
 using System.Windows.Forms;
-using NetworkTransfer;
 using Screen = System.Windows.Forms.Screen;
 using System.Windows.Controls;
 

@@ -5,11 +5,11 @@ namespace SupportEmailTemplate
     using System.IO;
     using System.Linq;
     using System.Windows;
-    using Telritix.NetworkTransferClass;
+    using Analog.NetworkTransferClass;
     using MahApps.Metro.Controls;
     using Microsoft.Office.Interop.Outlook;
     using Application = Microsoft.Office.Interop.Outlook.Application;
-    using Generic = Telritix.Generic;
+    using Generic = Analog.Generic;
 
     public partial class MailTemplate : MetroWindow
     {

@@ -2,11 +2,7 @@ using Analog.Generic;
 using Analog.NetworkTransferClass;
 using DataClass;
 using DCBAccess;
-using m2m2_core;
-using M2M2toJSONconvertion;
-using MultiModeApp.ViewModels;
 using MultiviewApp.Model;
-using MultiViewApp_dll.MVVM.Model.DTO;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -21,9 +17,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using static DataClass.StateManager;
-using static M2M2toJSONconvertion.GlobalConstants;
-using static M2M2toJSONconvertion.JSONConvertion;
 
 namespace WavetoolSoftware_Gen2.UDP
 {
