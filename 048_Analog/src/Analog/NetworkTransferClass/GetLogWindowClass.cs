@@ -1,6 +1,7 @@
 using MetroFramework;
 using MetroFramework.Controls;
 using M2M2toJSON;
+using LogHandlerSpO2;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,8 +15,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Timers;
 using System.Windows.Forms;
-using DataClass;
-using RegisterClass;
+using Analog.DataClass;
+using Analog.Register;
 using MetroFramework.Forms;
 
 namespace Analog.NetworkTransferClass

@@ -5,11 +5,9 @@ using System.IO;
 using System.Windows;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
-using Analog.M2M2;
 using Analog.Generic;
-using Analog.Generic.DataPacketClass;
+using static Analog.Generic.DataPacketClass;
 using Analog.NetworkTransferClass;
-using Analog.CSVProcessClass;
 
 namespace Analog.NetworkTransferClass
 {
@@ -283,11 +281,11 @@ namespace Analog.NetworkTransferClass
         public PPGLoggingHandler ppgLogging_Inst;
         public ADXLLoggingHandler adxlLogging_Inst;
         public AD7156LoggingHandler ad7156Logging_Inst;
-        public MultiviewHandler multiviewHandler_Inst;
+        public MultiviewSpO2Handler multiviewHandler_Inst;
         #endregion Byte Arrays
 
         #region General Variables
-        public GetLogWindow m_fsget;
+        public GetLogWindowClass m_fsget;
 
         #endregion
         public ConnectionType m_ConnectType;

@@ -1,5 +1,4 @@
 using LiteDB;
-using M2M2toJSONconvertion;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -7,14 +6,14 @@ using System.Threading;
 
 namespace Analog.NetworkTransferClass
 {
-    public partial class M2M_UARTTransferClass
+    public partial class M2M2UARTTransferClass
     {
         public bool set_Decimation()
         {
             bool status = false;
             // Each stage sets ApplicationType first, because m2m2_APPLICATION_SET_DECIMATION_REQ
             // builds its packet for the application that is currently selected.
-            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             byte[] data;
             // A single retry counter is shared by all four stages without being reset between
             // them. Retries used by an earlier stage therefore reduce what later stages get, and
@@ -47,7 +46,7 @@ namespace Analog.NetworkTransferClass
             }
             // On success, ApplicationType is left set to the last stage's application, which
             // callers will see afterwards.
-            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION;//.....adding adxl for decimation
+            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION;//.....adding adxl for decimation
             while (true)
             {
                 WaitHandle_Reset();
@@ -73,7 +72,7 @@ namespace Analog.NetworkTransferClass
                     }
                 }
             }
-            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION;// .....adding ecg for decimation
+            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION;// .....adding ecg for decimation
             while (true)
             {
                 WaitHandle_Reset();
@@ -100,7 +99,7 @@ namespace Analog.NetworkTransferClass
                 }
             }
 
-            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION;
+            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION;
             while (true)
             {
                 WaitHandle_Reset();
@@ -137,7 +136,7 @@ namespace Analog.NetworkTransferClass
             // As in set_Decimation, the ECG and ADXL stages share one retry budget of RetryCount.
             int ar = 0;
 
-            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION;// .....adding ecg for decimation
+            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION;// .....adding ecg for decimation
             while (true)
             {
                 WaitHandle_Reset();
@@ -163,7 +162,7 @@ namespace Analog.NetworkTransferClass
                     }
                 }
             }
-            m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION;//.....adding adxl for decimation
+            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION;//.....adding adxl for decimation
             while (true)
             {
                 WaitHandle_Reset();
@@ -1096,6 +1095,7 @@ namespace Analog.NetworkTransferClass
                 if (status)
                 {
                     Console.WriteLine(StatusName + " Sub Success");
+                    no_of_subscribes++;
                     break;
                 }
                 else
@@ -1138,6 +1138,7 @@ namespace Analog.NetworkTransferClass
                 if (status)
                 {
                     Console.WriteLine(StatusName + " UnSub Success");
+                    if (no_of_subscribes > 0) no_of_subscribes--;
                     break;
                 }
                 else

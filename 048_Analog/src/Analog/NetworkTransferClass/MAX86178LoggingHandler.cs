@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using M2M2toJSON;
 using LogHandlerSpO2;
-using static M2M2toJSONconvertion.M2M2toJSONClass;
 
 namespace Analog.NetworkTransferClass
 {
@@ -168,7 +167,7 @@ namespace Analog.NetworkTransferClass
         public void No_ps_stoplogging()
         {
             is_conversion_started = false;
-            LogHandlerSpO2.Csv_writerClass CSV_Instance = LogHandlerSpO2.Csv_writerClass.Instance;
+            M2M2toJSON.csv_writerClass CSV_Instance = new M2M2toJSON.csv_writerClass();
             try
             {
 

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using RegisterClass;
+using Analog.Register;
 
 
+using Analog.DataClass;
 namespace Analog.Register
 {
-    [Serializable]
     public sealed partial class RegisterClass
     {
         /// <summary>
