@@ -1,7 +1,8 @@
-using Analog.AWSCloud;
 using Mainwindow.Views;
 using MVVM_Framework;
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -22,6 +23,7 @@ namespace WavetoolSoftware_Gen2.ViewModel
         private string selectedHardware = "";
         private Window settingsWindow = null;
         private LogConverter logConverter = null;
+        private static readonly string UserGuidePath = Path.Combine(AppContext.BaseDirectory, "doc", "AWT-Documentation_Gen2", "index.html");
 
         public Action RefreshUICallback;
         public Action FocusMainWindowCallback;
@@ -110,28 +112,17 @@ namespace WavetoolSoftware_Gen2.ViewModel
         }
 
         /// <summary>
-        /// Opens the user guide: the local copy if there is one, else it is downloaded from the cloud first.
+        /// Opens the user guide (the Gen2 documentation the cloud's user manual update unpacks under doc\ in the
+        /// program folder) in the default browser.
         /// </summary>
-        public async void LaunchHelp()
+        public void LaunchHelp()
         {
             try
             {
-                if (!UserManualUpdateClass.is_DocDownloaded)
-                {
-                    MessageBox.Show("Document download is in progress. Please wait for few minutes", "Please Wait...");
-                }
-                else if (UserManualUpdateClass.isDocDirExist())
-                {
-                    UserManualUpdateClass.LaunchDocumentInBrowser();
-                }
-                else if (await UserManualUpdateClass.GetDocumentStatus() && await UserManualUpdateClass.Download_AWT_Documents())
-                {
-                    UserManualUpdateClass.LaunchDocumentInBrowser();
-                }
+                if (File.Exists(UserGuidePath))
+                    Process.Start(UserGuidePath);
                 else
-                {
-                    MessageBox.Show("Unable to download the user guide document. Please check your network connection", "Document Download Error");
-                }
+                    MessageBox.Show("The user guide is not on this computer yet.", "Help");
             }
             catch (Exception ex)
             {
