@@ -5,11 +5,9 @@ using System.ComponentModel.Composition;
 using MetroFramework;
 using MetroFramework.Forms;
 using Analog.Views;
-using Analog.Interface;
-using Analog.M2M2toJSON;
+using M2M2toJSON;
 using Analog.NetworkTransferClass;
 using System.Timers;
-using CfgFileClass;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Linq;
@@ -786,7 +784,7 @@ namespace Analog.Views
             try
             {
                 uarttransferclass.is_save_rawdata = false;
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_BCM;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BCM_APPLICATION;
                 uarttransferclass.LogLocal.IsBCM = false;
                 uarttransferclass.LogStopLocal.IsBCM = true;
 
@@ -920,7 +918,7 @@ namespace Analog.Views
         /// </summary>
         public void BCM_logging(bool status)
         {
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_ALGO_BCM;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BCM_ALGO_APPLICATION;
             Cursor.Current = Cursors.WaitCursor;
             try
             {

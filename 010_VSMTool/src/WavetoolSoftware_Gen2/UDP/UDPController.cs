@@ -2243,7 +2243,7 @@ namespace WavetoolSoftware_Gen2.UDP
 
         private int ReadRegister(int regAddress, out bool status)
         {
-            String regName = m_rc.AddresstoRegName(regAddress);
+            String regName = m_rc.AddresstoRegName((ushort)regAddress);
             if (regName != null)
             {
                 status = true;
@@ -2258,7 +2258,7 @@ namespace WavetoolSoftware_Gen2.UDP
         }
         private bool WriteRegister(int regAddress, int regValue)
         {
-            String regName = m_rc.AddresstoRegName(regAddress);
+            String regName = m_rc.AddresstoRegName((ushort)regAddress);
             if (regName != null)
             {
                 return m_rc.I2CSetRegisterValue(regName, regValue);
