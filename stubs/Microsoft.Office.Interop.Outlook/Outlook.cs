@@ -18,10 +18,9 @@ namespace Microsoft.Office.Interop.Outlook
 
     public class Application
     {
+        /// <summary>Creates a new, unsent mail item (the code asks only for olMailItem).</summary>
         public object CreateItem(OlItemType ItemType)
         {
-            if (ItemType != OlItemType.olMailItem)
-                throw new NotSupportedException("Only mail items can be created: " + ItemType);
             return new StandInMailItem();
         }
     }
