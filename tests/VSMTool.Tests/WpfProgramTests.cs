@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -9,6 +10,7 @@ using Analog.Generic;
 using DataClass;
 using DCBAccess;
 using MVVM_Framework;
+using MultiviewApp.Model;
 using Newtonsoft.Json.Linq;
 using WavetoolSoftware_Gen2.UDP;
 using Xunit;
@@ -174,6 +176,34 @@ namespace VSMTool.Tests
             {
                 controller.updateAccessibilityStatusCallback = null;
                 UDPStateManager.globalAccessibilityObj = new AccessibilityState();
+            }
+        }
+
+        [Fact]
+        public void UdpController_SwitchesFilterValidation_AndTheSettingsReadTheFilterListAgain()
+        {
+            StartedController();
+            string dir = Path.Combine(AppContext.BaseDirectory, "etc", "FilterConfig");
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "FilterProperty.json");
+            File.WriteAllLines(file, new[]
+            {
+                "{\"FilterProperty\":{\"FilterName\":\"LPF_5Hz\",\"PassType\":\"LPF\",\"SupportedView\":[\"ADPD\"]}}",
+                "{\"FilterProperty\":{\"FilterName\":\"BPF_0.5_5Hz\",\"PassType\":\"BPF\",\"SupportedView\":[\"PPG\"]}}"
+            });
+            try
+            {
+                // FILTER_SETTING 0x47, validate filters on
+                byte[] reply = SendCommand(0x47, 1);
+
+                Assert.Equal(new byte[] { 244, 0x00, 0 }, reply);
+                Assert.True(UDPStateManager.isValidateFilter);
+                Assert.Equal(new[] { "NONE", "LPF_5Hz", "BPF_0.5_5Hz" }, SettingModel.Instance.FilterNames);
+            }
+            finally
+            {
+                File.Delete(file);
+                UDPStateManager.isValidateFilter = false;
             }
         }
     }
