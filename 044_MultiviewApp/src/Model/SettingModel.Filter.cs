@@ -7,8 +7,7 @@ namespace MultiviewApp.Model
 {
     /// <summary>
     /// The part of the multiview settings the Gen2 UDP controller uses: the shared instance and the filter list.
-    /// (Model/SettingModel.cs, the rest of this class, is not in the build yet; when it is, its m_instance is the
-    /// instance below.)
+    /// Model/SettingModel.cs, the rest of this class, is not in the build yet; when it is, Instance returns its m_instance.
     /// </summary>
     public partial class SettingModel
     {
