@@ -7,7 +7,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using Analog.Generic;
-using DataClass;
+using Analog.DataClass;
 using DCBAccess;
 using MVVM_Framework;
 using MultiviewApp.Model;

@@ -1,6 +1,6 @@
 using Analog.Generic;
 using Analog.NetworkTransferClass;
-using DataClass;
+using Analog.DataClass;
 using DCBAccess;
 using MultiviewApp.Model;
 using Newtonsoft.Json;

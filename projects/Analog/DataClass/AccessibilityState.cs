@@ -1,44 +1,5 @@
-namespace DataClass
+namespace Analog.DataClass
 {
-    /// <summary>
-    /// The mode the UDP controller (remote automation) puts the tool in; views compare UDPStateManager.TEST_MODE with it.
-    /// </summary>
-    public enum AUTOMATION_MODE
-    {
-        AUTOMATION_OFF,
-        FALSE,
-        TRUE,
-        ON,
-        AUTOMATION,
-        _AUTO_TEST_with_board,
-        TEST,
-        EXE,
-        TESTCASE,
-        TEST_AUTOMATION,
-        TEST_MODE_STOP,
-        INTEGRATION_MODE,
-        LOGGTESTER,
-        MATH_PERF_PROFILE,
-        NORMAL_MODE,
-        DATALOAD,
-        SIMULATION_MODE,
-        DATA_STORAGE_MODE_ENABLED
-    }
-
-    /// <summary>
-    /// State shared between the UDP controller and the views: the automation mode, the simulation handshake flags
-    /// and the accessibility snapshot a UDP client reads as JSON.
-    /// </summary>
-    public static class UDPStateManager
-    {
-        public static AUTOMATION_MODE TEST_MODE = AUTOMATION_MODE.AUTOMATION_OFF;
-        public static bool isValidateFilter = false;
-        public static bool isSimulationStarted = false;
-        public static bool isSimulationPlotDone = false;
-        public static bool isSimulationDataTransferDone = false;
-        public static AccessibilityState globalAccessibilityObj = new AccessibilityState();
-    }
-
     /// <summary>
     /// Which controls are enabled ("True"/"False"), by tool strip, settings window and high-level configuration window.
     /// </summary>
