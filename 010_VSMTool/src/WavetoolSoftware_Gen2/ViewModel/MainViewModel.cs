@@ -30,9 +30,11 @@ namespace WavetoolSoftware_Gen2.ViewModel
 
         public MainViewModel()
         {
-            Mediator.Subscribe("GoToWelcomePage", x => CurrentPage = new WelcomePage());
-            Mediator.Subscribe("GoToOnConnectedPage", x => CurrentPage = new OnConnectedPage());
-            Mediator.Subscribe("GoToFirmwareUpdateInstructionsPage", x => CurrentPage = new FirmwareUpdateInstructionsPage());
+            // The messages come from the UDP wrapper and the firmware update, some from worker threads; the pages are
+            // made on the UI thread.
+            Mediator.Subscribe("GoToWelcomePage", x => Application.Current.Dispatcher.Invoke(() => CurrentPage = new WelcomePage()));
+            Mediator.Subscribe("GoToOnConnectedPage", x => Application.Current.Dispatcher.Invoke(() => CurrentPage = new OnConnectedPage()));
+            Mediator.Subscribe("GoToFirmwareUpdateInstructionsPage", x => Application.Current.Dispatcher.Invoke(() => CurrentPage = new FirmwareUpdateInstructionsPage()));
             CurrentPage = new WelcomePage();
 
             SelectHardware();
