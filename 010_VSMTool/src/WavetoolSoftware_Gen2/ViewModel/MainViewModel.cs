@@ -1,8 +1,7 @@
+using Analog.AWSCloud;
 using Mainwindow.Views;
 using MVVM_Framework;
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -23,7 +22,6 @@ namespace WavetoolSoftware_Gen2.ViewModel
         private string selectedHardware = "";
         private Window settingsWindow = null;
         private LogConverter logConverter = null;
-        private static readonly string UserGuidePath = Path.Combine(AppContext.BaseDirectory, "doc", "AWT-Documentation_Gen2", "index.html");
 
         public Action RefreshUICallback;
         public Action FocusMainWindowCallback;
@@ -114,17 +112,29 @@ namespace WavetoolSoftware_Gen2.ViewModel
         }
 
         /// <summary>
-        /// Opens the user guide (the Gen2 documentation the cloud's user manual update unpacks under doc\ in the
-        /// program folder) in the default browser.
+        /// Opens the user guide: the local copy if there is one, else it is downloaded from the cloud first
+        /// (as the Help button of the Windows Forms main window does).
         /// </summary>
-        public void LaunchHelp()
+        public async void LaunchHelp()
         {
             try
             {
-                if (File.Exists(UserGuidePath))
-                    Process.Start(UserGuidePath);
-                else
-                    MessageBox.Show("The user guide is not on this computer yet.", "Help");
+                if (!UserManualUpdateClass.is_DocDownloaded)
+                {
+                    MessageBox.Show("Document download is in progress. \nPlease wait for few minutes", "Please Wait...");
+                }
+                else if (UserManualUpdateClass.isDocDirExist())
+                {
+                    UserManualUpdateClass.LaunchDocumentInBrowser();
+                }
+                else if (await UserManualUpdateClass.GetDocumentStatus()
+                    && MessageBox.Show("Do you want to download the user guide document", "AWT Document Download", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
+                {
+                    if (await UserManualUpdateClass.Download_AWT_Documents())
+                        UserManualUpdateClass.LaunchDocumentInBrowser();
+                    else
+                        MessageBox.Show("Unable to download the user guide document. Please check your network connection", "Document Download Error");
+                }
             }
             catch (Exception ex)
             {
