@@ -407,6 +407,7 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 dispatchToSDK(m2m2Packet);
+                                                parseADXLPacket(m2m2Packet);
 
                                                 // The accelerometer stream uses its own UDP enable
                                                 // flag, together with is_UDPSendM2M2.
@@ -1384,6 +1385,7 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 Print_Command_Pkts(m2m2Packet, "REG_WRITE_RESP");
+                                                expectedEchoReceived.Set();
                                             }
                                             catch (Exception e)
                                             {
@@ -1402,6 +1404,8 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 Print_Command_Pkts(m2m2Packet, "REG_READ_RESP");
+                                                registerDataQueue.Enqueue(m2m2Packet);
+                                                expectedEchoReceived.Set();
 
                                                 dispatchToSDK(m2m2Packet);
                                         }
