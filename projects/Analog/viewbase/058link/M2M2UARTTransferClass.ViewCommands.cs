@@ -100,7 +100,7 @@ namespace Analog.NetworkTransferClass
             payload.AddRange(new byte[4]);
             if (!SendAndWait(ViewRequest(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, M2M2CommandSerializer.RALDAREN_MAIL_SENSOR_COMMON_CMD_READ_REG_16_REQ, payload.ToArray()), "AD5940 REG READ"))
                 return false;
-            byte[] reply = TakeReply(registerDataQueue, M2M2CommandSerializer.RALDAREN_MAIL_SENSOR_COMMON_CMD_READ_REG_16_RESP);
+            byte[] reply = TakeReply(registerDataQueue, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, M2M2CommandSerializer.RALDAREN_MAIL_SENSOR_COMMON_CMD_READ_REG_16_RESP);
             if (reply == null || reply.Length < 19)
                 return false;
             data = BitConverter.ToUInt32(reply, 15);
