@@ -704,7 +704,7 @@ namespace DataHandler.MAX86178
                 // into the presence flags and the channel arrays.
                 psm_number = (Slot_UID & 0x000F);
 
-                GetIndex(ref index_data_start, ref index_channel_start, SLOT_CHANNEL_TYPE.S1);
+                GetIndex(ref index_data_start, ref index_channel_start, Analog.Views.SLOT_CHANNEL_TYPE.S1);
                 if (Multi_plotData[psm_number + index_data_start])
                 {
                     isDataAvailableInChannel = true;
@@ -761,7 +761,7 @@ namespace DataHandler.MAX86178
                 result_value.isCh2Enabled = true;
 
 
-                GetIndex(ref index_data_start, ref index_channel_start, SLOT_CHANNEL_TYPE.S2);
+                GetIndex(ref index_data_start, ref index_channel_start, Analog.Views.SLOT_CHANNEL_TYPE.S2);
                 // For channel 2 the presence flag is offset by 1, while its value comes from the
                 // same slot index in data_CH2. For slot B (offset 1) this reads flag 2, which is
                 // the channel-1 sample position of slot B.
@@ -781,16 +781,16 @@ namespace DataHandler.MAX86178
             return null;
         }
 
-        private void GetIndex(ref int data_index, ref int channel_index, SLOT_CHANNEL_TYPE e_channelType)
+        private void GetIndex(ref int data_index, ref int channel_index, Analog.Views.SLOT_CHANNEL_TYPE e_channelType)
         {
 	     
 
-            if (e_channelType == SLOT_CHANNEL_TYPE.S1)
+            if (e_channelType == Analog.Views.SLOT_CHANNEL_TYPE.S1)
             {
                 data_index = 0;
                 channel_index = 0;
             }
-            else if (e_channelType == SLOT_CHANNEL_TYPE.S2)
+            else if (e_channelType == Analog.Views.SLOT_CHANNEL_TYPE.S2)
             {
                 data_index = 1;
                 channel_index = 0;
@@ -837,16 +837,16 @@ namespace DataHandler.MAX86178
 
         }
 
-        public void Cl_data_Dequeue(ref ConcurrentQueue<DataPacketClass.MAX86178Data> ADPDCL_Slot,
+        public void Cl_data_Dequeue(ref ConcurrentQueue<DataPacketClass.CoolidgeData> ADPDCL_Slot,
             int data_length,ref DataPacketClass datapacket,int position,int slotIndex)
         {
-            DataPacketClass.MAX86178Data dequeue_data;
+            DataPacketClass.CoolidgeData dequeue_data;
             double CL_data = 0;
             double CL_timestamp = 0;
             // The TryDequeue result is not checked. On an empty queue the default struct is
             // stored, with zero data and a zero timestamp.
             ADPDCL_Slot.TryDequeue(out dequeue_data);
-            CL_data = dequeue_data.shdata;
+            CL_data = dequeue_data.DATA;
             CL_timestamp = dequeue_data.Timestamp;
                 datapacket.MAX86178_DATA[position] = CL_data;
                 datapacket.MAX86178_TS[position] = CL_timestamp;

@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using Analog.DriverClasses;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
-using Analog.LogClass;
 
 namespace DataHandler.MultiView
 {

@@ -558,7 +558,7 @@ namespace DataHandler.MultiView
                 // The CH1 Dark, Signal and Lit steps each overwrite TimeStamp. The model ends up
                 // with the last present one that is above zero, and a zero or negative value keeps
                 // the earlier timestamp.
-                GetIndex(ref data_index, ref channel_index, SLOT_CHANNEL_TYPE.D1);
+                GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.D1);
 
                 if (Multi_plotData[(slotIndex * 6) + data_index] == true)
                 {
@@ -572,7 +572,7 @@ namespace DataHandler.MultiView
                     }
                 }
 
-                GetIndex(ref data_index, ref channel_index, SLOT_CHANNEL_TYPE.S1);
+                GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.S1);
 
                 if (Multi_plotData[(slotIndex * 6) + data_index] == true)
                 {
@@ -586,7 +586,7 @@ namespace DataHandler.MultiView
                     }
                 }
 
-                GetIndex(ref data_index, ref channel_index, SLOT_CHANNEL_TYPE.L1);
+                GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.L1);
 
                 if (Multi_plotData[(slotIndex * 6) + data_index] == true)
                 {
@@ -632,17 +632,17 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.cl_settings.channel_num[slotIndex] == 3)
                 {
                     adpdDatamodel.isCh2Enabled = true;
-                    GetIndex(ref data_index, ref channel_index, SLOT_CHANNEL_TYPE.D2);
+                    GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.D2);
                     if (Multi_plotData[(slotIndex * 6) + data_index] == true)
                     {
                         adpdDatamodel.CH2_data.Dark = CL_data_CH2[(slotIndex * 3) + channel_index];
                     }
-                    GetIndex(ref data_index, ref channel_index, SLOT_CHANNEL_TYPE.S2);
+                    GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.S2);
                     if (Multi_plotData[(slotIndex * 6) + data_index] == true)
                     {
                         adpdDatamodel.CH2_data.Signal = CL_data_CH2[(slotIndex * 3) + channel_index];
                     }
-                    GetIndex(ref data_index, ref channel_index, SLOT_CHANNEL_TYPE.L2);
+                    GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.L2);
                     if (Multi_plotData[(slotIndex * 6) + data_index] == true)
                     {
                         adpdDatamodel.CH2_data.Lit = CL_data_CH2[(slotIndex * 3) + channel_index];
@@ -671,34 +671,34 @@ namespace DataHandler.MultiView
         /// 0 to 2). CH2 reuses channel positions 0 to 2 because it has its own array. Any other
         /// kind leaves both refs unchanged.
         /// </summary>
-        private void GetIndex(ref int data_index, ref int channel_index, SLOT_CHANNEL_TYPE e_channelType)
+        private void GetIndex(ref int data_index, ref int channel_index, Analog.Views.SLOT_CHANNEL_TYPE e_channelType)
         {
-            if (e_channelType == SLOT_CHANNEL_TYPE.D1)
+            if (e_channelType == Analog.Views.SLOT_CHANNEL_TYPE.D1)
             {
                 data_index = 0;
                 channel_index = 0;
             }
-            else if (e_channelType == SLOT_CHANNEL_TYPE.S1)
+            else if (e_channelType == Analog.Views.SLOT_CHANNEL_TYPE.S1)
             {
                 data_index = 1;
                 channel_index = 1;
             }
-            else if (e_channelType == SLOT_CHANNEL_TYPE.L1)
+            else if (e_channelType == Analog.Views.SLOT_CHANNEL_TYPE.L1)
             {
                 data_index = 2;
                 channel_index = 2;
             }
-            else if (e_channelType == SLOT_CHANNEL_TYPE.D2)
+            else if (e_channelType == Analog.Views.SLOT_CHANNEL_TYPE.D2)
             {
                 data_index = 3;
                 channel_index = 0;
             }
-            else if (e_channelType == SLOT_CHANNEL_TYPE.S2)
+            else if (e_channelType == Analog.Views.SLOT_CHANNEL_TYPE.S2)
             {
                 data_index = 4;
                 channel_index = 1;
             }
-            else if (e_channelType == SLOT_CHANNEL_TYPE.L2)
+            else if (e_channelType == Analog.Views.SLOT_CHANNEL_TYPE.L2)
             {
                 data_index = 5;
                 channel_index = 2;

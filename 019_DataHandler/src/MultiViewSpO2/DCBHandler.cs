@@ -1,9 +1,6 @@
 using System;
-using Analog.Layer232;
 using Analog.NetworkTransferClass;
 using Analog.Generic;
-using Analog.Drivers;
-using static Analog.Drivers.DCBHandler;
 using DataHandler.MultiViewSpO2;
 
 namespace DataHandler.MultiViewSpO2

@@ -342,7 +342,7 @@ namespace DataHandler.MultiViewSpO2
 
                 // GetIndex sets channel_index to 0 for both S1 and S2, so the buffer index is
                 // always the slot index. Only the presence-flag offset differs, 0 or 1.
-                GetIndex(ref data_index, ref channel_index, Util.SLOT_CHANNEL_TYPE.S1);
+                GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.S1);
                 if (Multi_plotData[slotindex + data_index])
                 {
                     isSomeSamples = true;
@@ -397,7 +397,7 @@ namespace DataHandler.MultiViewSpO2
                 // isCh2Enabled is set true for every slot, whatever the is_ch2_enabled setting
                 // says.
                 slotdataModel.isCh2Enabled = true;
-                GetIndex(ref data_index, ref channel_index, Util.SLOT_CHANNEL_TYPE.S2);
+                GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.S2);
                 if (Multi_plotData[slotindex + data_index])
                 {
                     slotdataModel.CH2_data.Signal = CL_data_CH2[slotindex + channel_index];
@@ -419,14 +419,14 @@ namespace DataHandler.MultiViewSpO2
         /// <summary>
         /// Any channel type other than S1 or S2 leaves both ref values unchanged.
         /// </summary>
-        private void GetIndex(ref int data_index, ref int channel_index, Util.SLOT_CHANNEL_TYPE e_channelType)
+        private void GetIndex(ref int data_index, ref int channel_index, Analog.Views.SLOT_CHANNEL_TYPE e_channelType)
         {
-            if (e_channelType == Util.SLOT_CHANNEL_TYPE.S1)
+            if (e_channelType == Analog.Views.SLOT_CHANNEL_TYPE.S1)
             {
                 data_index = 0;
                 channel_index = (int)0;
             }
-            else if (e_channelType == Util.SLOT_CHANNEL_TYPE.S2)
+            else if (e_channelType == Analog.Views.SLOT_CHANNEL_TYPE.S2)
             {
                 data_index = 1;
                 channel_index = (int)0;

@@ -785,8 +785,8 @@ namespace DataHandler.Multimode
                 slot_index = (0xf & slotInfo.Slot_UID);
 
                 #region Slot Channel 1 Data
-                GetIndex(ref data_index, ref channel_index, SLOT_CHANNEL_TYPE.D1);
-                // Each SLOT_CHANNEL_TYPE gives two offsets. data_index (0 to 5) selects the flag
+                GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.D1);
+                // Each Analog.Views.SLOT_CHANNEL_TYPE gives two offsets. data_index (0 to 5) selects the flag
                 // within the slot's six entries. channel_index (0 to 2) selects the value within
                 // that channel's three entries.
                 if (Multi_plotData[(slot_index * 6) + data_index])
@@ -800,7 +800,7 @@ namespace DataHandler.Multimode
                         cl_model.TimeStamp = current_ts;
                 }
 
-                GetIndex(ref data_index, ref channel_index, SLOT_CHANNEL_TYPE.S1);
+                GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.S1);
                 if (Multi_plotData[(slot_index * 6) + data_index])
                 {
                     isDataValid = true;
@@ -812,7 +812,7 @@ namespace DataHandler.Multimode
                     }
                 }
 
-                GetIndex(ref data_index, ref channel_index, SLOT_CHANNEL_TYPE.L1);
+                GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.L1);
                 if (Multi_plotData[(slot_index * 6) + data_index])
                 {
                     isDataValid = true;
@@ -865,19 +865,19 @@ namespace DataHandler.Multimode
                     // Channel 2 sets values but not isDataValid or the timestamp. Availability and
                     // time come only from channel 1.
                     cl_model.isCh2Enabled = true;
-                    GetIndex(ref data_index, ref channel_index, SLOT_CHANNEL_TYPE.D2);
+                    GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.D2);
                     if (Multi_plotData[(slot_index * 6) + data_index])
                     {
                         cl_model.CH2_data.Dark = CL_data_CH2[(slot_index) * 3 + channel_index];
                     }
 
-                    GetIndex(ref data_index, ref channel_index, SLOT_CHANNEL_TYPE.S2);
+                    GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.S2);
                     if (Multi_plotData[(slot_index * 6) + data_index])
                     {
                         cl_model.CH2_data.Signal = CL_data_CH2[(slot_index) * 3 + channel_index];
                     }
 
-                    GetIndex(ref data_index, ref channel_index, SLOT_CHANNEL_TYPE.L2);
+                    GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.L2);
                     if (Multi_plotData[(slot_index * 6) + data_index])
                     {
                         cl_model.CH2_data.Lit = CL_data_CH2[(slot_index) * 3 + channel_index];
@@ -900,44 +900,44 @@ namespace DataHandler.Multimode
         /// <param name="data_index">Index of the data.</param>
         /// <param name="channel_index">Index of the channel.</param>
         /// <param name="e_channelType">Type of the e channel.</param>
-        private void GetIndex(ref int data_index, ref int channel_index, SLOT_CHANNEL_TYPE e_channelType)
+        private void GetIndex(ref int data_index, ref int channel_index, Analog.Views.SLOT_CHANNEL_TYPE e_channelType)
         {
             // The channel 2 types reuse channel indexes 0 to 2 because channel 2 has its own
             // array. They differ only in data_index 3 to 5.
             switch (e_channelType)
             {
-                case SLOT_CHANNEL_TYPE.D1:
+                case Analog.Views.SLOT_CHANNEL_TYPE.D1:
                     {
                         data_index = 0;
                         channel_index = 0;
                     }
                     break;
-                case SLOT_CHANNEL_TYPE.S1:
+                case Analog.Views.SLOT_CHANNEL_TYPE.S1:
                     {
                         data_index = 1;
                         channel_index = 1;
                     }
                     break;
-                case SLOT_CHANNEL_TYPE.L1:
+                case Analog.Views.SLOT_CHANNEL_TYPE.L1:
                     {
                         data_index = 2;
                         channel_index = 2;
                     }
                     break;
 
-                case SLOT_CHANNEL_TYPE.D2:
+                case Analog.Views.SLOT_CHANNEL_TYPE.D2:
                     {
                         data_index = 3;
                         channel_index = 0;
                     }
                     break;
-                case SLOT_CHANNEL_TYPE.S2:
+                case Analog.Views.SLOT_CHANNEL_TYPE.S2:
                     {
                         data_index = 4;
                         channel_index = 1;
                     }
                     break;
-                case SLOT_CHANNEL_TYPE.L2:
+                case Analog.Views.SLOT_CHANNEL_TYPE.L2:
                     {
                         data_index = 5;
                         channel_index = 2;

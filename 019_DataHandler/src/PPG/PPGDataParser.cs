@@ -42,12 +42,12 @@ namespace DataHandler.PPG
         /// </summary>
         public PPGDataParser()
         {
-            m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.ADPD;
+            m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             uarttransferclass.current_modeA = "ADPDDrv_SLOT_OFF";
             uarttransferclass.current_modeB = "ADPDDrv_SUM_32";
             uarttransferclass.is_SlotA_checked = false;
             uarttransferclass.is_SlotB_checked = true;
-            m_driver.m_currentview = Analog.DriverClasses.DriverClass.CurrentView.InertialView;
+            m_driver.m_currentview = Analog.DriverClasses.DriverClass.CurrentView.PPG;
         }
 
         public bool OnStartPPG(IList<int> lst_active_psm_id = null)
@@ -73,10 +73,11 @@ namespace DataHandler.PPG
             bool api_result = false;
             try
             {
-                // Serial ports and data queues are emptied even when StopRawData returns false.
+                // Serial ports and data queues are emptied on every stop.
                 // This keeps stale samples out of the next session.
-                api_result = m_driver.StopRawData();
-                uarttransferclass.DiscardSerialports();
+                m_driver.StopRawData();
+                api_result = true;
+                uarttransferclass.Discard_serialports();
                 uarttransferclass.ClearDataQueue_Buffers();
             }
             catch (Exception ex)

@@ -83,4 +83,13 @@ namespace Analog.Generic
     public enum SampleType
     {
     }
+
+    /// <summary>
+    /// The request a command response answers (the second item of a data handler's command response list).
+    /// </summary>
+    public enum PSM_REQUEST
+    {
+        START, STOP, START_REQ, STOP_SESSION_REQ, START_RESP_MULTIMODE, STOP_RESP_MULTIMODE, PSM_START, PSM_STOP,
+        StartRequest, StartResp, StopRequest, StopResp, LogSettings, CMD_REQ_ADXL367_MODE_START, CMD_REQ_ADXL367_MODE_STOP
+    }
 }
