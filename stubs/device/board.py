@@ -413,7 +413,7 @@ class Board:
                 if i:
                     body += struct.pack("<H", dt)
                 body += b"".join(struct.pack("<H", v & 0x3FFF) for v in xyz)
-            return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
+            return frame(stream, TOOL, 0x27, STATUS_OK, head + body)  # STREAM_DATA, as the transport takes ADXL frames
         if stream == 0xC401:                                        # ECG: type, ts(4), leads-off, HR, sample, then (dts(2), sample)
             hr = 72
             body = bytearray([0x00]) + struct.pack("<I", ts) + bytes([0, hr])
