@@ -11,6 +11,7 @@ using MetroFramework.Controls;
 using System.Configuration;
 using System.Management;
 using Analog.NetworkTransferClass;
+using UART_M2M2CommandClass = Analog.NetworkTransferClass.M2M2CommandSerializer;
 namespace VSM_Tool
 {
     public partial class MainWindow : MetroForm

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Threading;
 
@@ -39,9 +40,11 @@ namespace Analog.NetworkTransferClass
 
         /// <summary>
         /// Sends a request and waits for its reply, up to RetryCount tries. When no reply comes,
-        /// Response says which request failed and is_not_responding is set.
+        /// Response says which request failed and is_not_responding is set. With replied given, a
+        /// wake-up counts only once replied() holds: the receiver signals some replies twice (a
+        /// version reply also by its length), so a late signal of an earlier reply is passed over.
         /// </summary>
-        bool SendAndWait(byte[] data, string name)
+        bool SendAndWait(byte[] data, string name, Func<bool> replied = null)
         {
             if (data == null)
             {
@@ -52,9 +55,18 @@ namespace Analog.NetworkTransferClass
                 WaitHandle_Reset();
                 Send_EncodedCmd(data, name);
                 Print_Command_Pkts(data, name);
-                if (Waiting_for_Response())
+                DateTime deadline = DateTime.Now.AddMilliseconds(ResponseTimeout);
+                while (true)
                 {
-                    return true;
+                    int remaining = (int)(deadline - DateTime.Now).TotalMilliseconds;
+                    if (remaining <= 0 || !expectedEchoReceived.WaitOne(remaining))
+                    {
+                        break;
+                    }
+                    if (replied == null || replied())
+                    {
+                        return true;
+                    }
                 }
                 Console.WriteLine(name + " Failed");
             }
@@ -63,14 +75,32 @@ namespace Analog.NetworkTransferClass
             return false;
         }
 
-        /// <summary>Takes the newest reply with the given command byte from a reply queue.</summary>
-        static byte[] TakeReply(System.Collections.Concurrent.ConcurrentQueue<byte[]> queue, byte command)
+        /// <summary>True when the queue holds a reply with the given command byte from the given source.</summary>
+        static bool HasReply(System.Collections.Concurrent.ConcurrentQueue<byte[]> queue, ushort source, byte command)
+        {
+            foreach (byte[] packet in queue)
+            {
+                if (IsReply(packet, source, command))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        static bool IsReply(byte[] packet, ushort source, byte command)
+        {
+            return packet != null && packet.Length > 9 && packet[8] == command && ((packet[0] << 8) | packet[1]) == source;
+        }
+
+        /// <summary>Takes the newest reply with the given command byte from the given source out of a reply queue.</summary>
+        static byte[] TakeReply(System.Collections.Concurrent.ConcurrentQueue<byte[]> queue, ushort source, byte command)
         {
             byte[] found = null;
             byte[] packet;
             while (queue.TryDequeue(out packet))
             {
-                if (packet != null && packet.Length > 9 && packet[8] == command)
+                if (IsReply(packet, source, command))
                 {
                     found = packet;
                 }
@@ -84,6 +114,16 @@ namespace Analog.NetworkTransferClass
             while (queue.TryDequeue(out packet))
             {
             }
+        }
+
+        /// <summary>
+        /// Reconnects on the recorded port (Connect.connectedComport): the next bridge connect
+        /// opens no dialog, the window reopens the port (Port_reconnect) and clears connectshow when
+        /// it disconnects.
+        /// </summary>
+        public void connectdialog()
+        {
+            connectshow = true;
         }
 
         /// <summary>Sets the board's date and time to the PC's (PM SET_DATE_TIME).</summary>
@@ -148,8 +188,9 @@ namespace Analog.NetworkTransferClass
 
         /// <summary>
         /// Reads the firmware version of the PM (m_PM_PS_REQ 0x00) or the PS (0x80). The reply
-        /// (command 0x01) holds major, minor and patch (16 bit each, little-endian) at 10, then a
-        /// 20-byte version string (Watch_name) and an 80-byte vendor string (String_name).
+        /// (command 0x01, a 66-byte frame as the log converter knows it) holds major, minor and
+        /// patch (16 bit each, little-endian) at 10, then a 10-byte name (Watch_name, e.g. "-HC")
+        /// and a 40-byte build string (String_name).
         /// Without a reply the numbers stay as they were (the window shows "0.0.0").
         /// </summary>
         public bool FirmwareStatus(ref long Major, ref long Minor, ref long Patch, ref string String_name, ref string Watch_name)
@@ -167,11 +208,12 @@ namespace Analog.NetworkTransferClass
             ushort address = (m_PM_PS_REQ == 0x80) ? m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PS : m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM;
             data[2] = (byte)(address >> 8);
             data[3] = (byte)address;
-            if (!SendAndWait(data, "GET VERSION"))
+            const byte GET_VERSION_RESP = M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_VERSION_RESP;
+            if (!SendAndWait(data, "GET VERSION", () => HasReply(adpdInfoQueue, address, GET_VERSION_RESP)))
             {
                 return false;
             }
-            byte[] reply = TakeReply(adpdInfoQueue, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_VERSION_RESP);
+            byte[] reply = TakeReply(adpdInfoQueue, address, GET_VERSION_RESP);
             if (reply == null || reply.Length < 16)
             {
                 return false;
@@ -179,8 +221,8 @@ namespace Analog.NetworkTransferClass
             Major = BitConverter.ToUInt16(reply, 10);
             Minor = BitConverter.ToUInt16(reply, 12);
             Patch = BitConverter.ToUInt16(reply, 14);
-            Watch_name = ReadString(reply, 16, 20);
-            String_name = ReadString(reply, 36, 80);
+            Watch_name = ReadString(reply, 16, 10);
+            String_name = ReadString(reply, 26, 40);
             return true;
         }
 
@@ -203,17 +245,25 @@ namespace Analog.NetworkTransferClass
         /// </summary>
         public bool PS_BoardInfo(ref int HW_ID, ref int BOM_ID, ref int BATCH, ref string MAC_ID)
         {
+            int CHIP_ID = 0;
+            return PS_BoardInfo(ref HW_ID, ref BOM_ID, ref BATCH, ref CHIP_ID, ref MAC_ID);
+        }
+
+        /// <summary>The board information with the device id (32 bit at 18) as CHIP_ID.</summary>
+        public bool PS_BoardInfo(ref int HW_ID, ref int BOM_ID, ref int BATCH, ref int CHIP_ID, ref string MAC_ID)
+        {
             if (is_not_responding)
             {
                 return false;
             }
             Drain(psInfoDataQueue);
             byte[] data = m2m2_inst.m2m_PM_SYS_COMMON_CMD_GETSYSTEMINFO_REQ();
-            if (!SendAndWait(data, "GET SYSTEM INFO"))
+            ushort pm = m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM;
+            if (!SendAndWait(data, "GET SYSTEM INFO", () => HasReply(psInfoDataQueue, pm, 0x4B)))
             {
                 return false;
             }
-            byte[] reply = TakeReply(psInfoDataQueue, 0x4B);
+            byte[] reply = TakeReply(psInfoDataQueue, pm, 0x4B);
             if (reply == null || reply.Length < 31)
             {
                 return false;
@@ -224,6 +274,7 @@ namespace Analog.NetworkTransferClass
                 mac.Append(reply[i].ToString("X2"));
             }
             MAC_ID = mac.ToString();
+            CHIP_ID = (int)BitConverter.ToUInt32(reply, 18);
             HW_ID = BitConverter.ToUInt16(reply, 26);
             BOM_ID = BitConverter.ToUInt16(reply, 28);
             BATCH = reply[30];
@@ -231,8 +282,9 @@ namespace Analog.NetworkTransferClass
         }
 
         /// <summary>
-        /// Asks the PM for the battery state (GET_BAT_INFO); Data_splitter stores the level of the
-        /// reply (byte 15), which getBattery returns.
+        /// Asks for the battery state (GET_BAT_INFO). The receiver takes the battery reply from the
+        /// battery charger sensor (ADP5360) and stores its level (byte 15), which getBattery
+        /// returns; so the request goes to that sensor.
         /// </summary>
         public void Bat_Info_Subscribe()
         {
@@ -241,6 +293,8 @@ namespace Analog.NetworkTransferClass
                 return;
             }
             byte[] data = m2m2_inst.m2m_PM_SYS_CMD_GET_BAT_INFO_REQ();
+            data[2] = (byte)(RALDAREN_MAIL_ADDR_SENSOR_ADP5360 >> 8);
+            data[3] = (byte)(RALDAREN_MAIL_ADDR_SENSOR_ADP5360 & 0xFF);
             expectedEchoReceived_Battery.Reset();
             Send_EncodedCmd(data, "GET BATTERY INFO");
             if (!expectedEchoReceived_Battery.WaitOne(ResponseTimeout))
@@ -327,7 +381,7 @@ namespace Analog.NetworkTransferClass
         /// <summary>
         /// Reads a 16-bit register of the sensor m2m2_cmd.ApplicationType names (READ_REG_16,
         /// reply 0x22: register count at 10, then address and value, 16 bit each, little-endian).
-        /// data receives the value high byte first.
+        /// data receives the value low byte first, as the register access reads it.
         /// </summary>
         public bool ReadRegister(byte[] regaddr, int width, out byte[] data)
         {
@@ -337,32 +391,27 @@ namespace Analog.NetworkTransferClass
                 return false;
             }
             Drain(registerDataQueue);
-            byte[] request = m2m2_inst.m2m_SENSOR_COMMON_CMD_READ_REG_16_REQ(regaddr);
-            for (int tries = 0; tries < RetryCount; tries++)
+            byte[] request = AddressSensor(m2m2_inst.m2m_SENSOR_COMMON_CMD_READ_REG_16_REQ(regaddr));
+            ushort sensor = (ushort)((request[2] << 8) | request[3]);
+            const byte READ_REG_16_RESP = M2M2CommandSerializer.RALDAREN_MAIL_SENSOR_COMMON_CMD_READ_REG_16_RESP;
+            // The request carries the register as its first address byte (the builder's layout).
+            int address = regaddr[0];
+            Func<byte[], bool> isAnswer = p => IsReply(p, sensor, READ_REG_16_RESP) && p.Length >= 15 && BitConverter.ToUInt16(p, 11) == address;
+            if (SendAndWait(request, "REG READ", () => registerDataQueue.Any(isAnswer)))
             {
-                WaitHandle_Reset();
-                Send_EncodedCmd(request, "REG READ");
-                if (Waiting_for_Response_RW())
+                byte[] reply = registerDataQueue.LastOrDefault(isAnswer);
+                Drain(registerDataQueue);
+                if (reply != null)
                 {
-                    byte[] reply = TakeReply(registerDataQueue, M2M2CommandSerializer.RALDAREN_MAIL_SENSOR_COMMON_CMD_READ_REG_16_RESP);
-                    if (reply != null && reply.Length >= 15)
+                    ushort value = BitConverter.ToUInt16(reply, 13);
+                    data[0] = (byte)value;
+                    if (width > 1)
                     {
-                        ushort value = BitConverter.ToUInt16(reply, 13);
-                        if (width == 1)
-                        {
-                            data[0] = (byte)value;
-                        }
-                        else
-                        {
-                            data[0] = (byte)(value >> 8);
-                            data[1] = (byte)value;
-                        }
-                        return true;
+                        data[1] = (byte)(value >> 8);
                     }
+                    return true;
                 }
             }
-            Response = "Register Read Failed";
-            is_not_responding = true;
             return false;
         }
 
@@ -377,7 +426,7 @@ namespace Analog.NetworkTransferClass
                 {
                     return false;
                 }
-                data[address] = (value[0] << 8) | value[1];
+                data[address] = value[0] | (value[1] << 8);
             }
             return true;
         }
@@ -390,32 +439,59 @@ namespace Analog.NetworkTransferClass
                 return false;
             }
             byte[] regvalue = width >= 2 ? value : new byte[] { 0, value[0] };
-            return SendAndWait(m2m2_inst.m2m_SENSOR_COMMON_CMD_WRITE_REG_16_REQ(regaddr, regvalue), "REG WRITE");
+            return SendAndWait(AddressSensor(m2m2_inst.m2m_SENSOR_COMMON_CMD_WRITE_REG_16_REQ(regaddr, regvalue)), "REG WRITE");
         }
 
         /// <summary>
-        /// Reads the board EEPROM at the given address (EEPROM_READ, reply queued in
-        /// eepromDataQueue); the reply's payload from byte 10 is copied to rsp_buf.
+        /// The register builders address only the ADPD and ADXL applications and leave the header
+        /// empty for the others (the driver's chip-ID read runs as GESTURE or STANDALONE): such a
+        /// request goes to the ADPD sensor.
         /// </summary>
-        public bool EEPROM_read(byte[] address, ref byte[] rsp_buf)
+        byte[] AddressSensor(byte[] request)
+        {
+            if (request[0] == 0 && request[1] == 0 && request[2] == 0 && request[3] == 0)
+            {
+                byte[] header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, (ushort)request.Length, 0);
+                Array.Copy(header, request, header.Length);
+            }
+            return request;
+        }
+
+        /// <summary>
+        /// Reads the board EEPROM (EEPROM_R, reply 0x6B queued in eepromDataQueue): readlength[0] is
+        /// the number of bytes; the reply holds that count at 10 and the bytes from 11, which are
+        /// copied to rsp_buf.
+        /// </summary>
+        public bool EEPROM_read(byte[] readlength, ref byte[] rsp_buf)
         {
             if (is_not_responding)
             {
                 return false;
             }
             Drain(eepromDataQueue);
-            m2m2_cmd.EEPROM_readlength = (byte)rsp_buf.Length;
-            if (!SendAndWait(m2m2_inst.m2m2_PM_SYS_COMMAND_EEPROM_READ_REQ(address), "EEPROM READ"))
+            ushort pm = m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM;
+            if (!SendAndWait(m2m2_inst.m2m2_PM_SYS_COMMAND_EEPROM_READ_REQ(readlength), "EEPROM READ", () => HasReply(eepromDataQueue, pm, 0x6B)))
             {
                 return false;
             }
-            byte[] reply;
-            if (!eepromDataQueue.TryDequeue(out reply))
+            byte[] reply = TakeReply(eepromDataQueue, pm, 0x6B);
+            if (reply == null || reply.Length < 11)
             {
                 return false;
             }
-            Array.Copy(reply, 10, rsp_buf, 0, Math.Min(rsp_buf.Length, reply.Length - 10));
+            Array.Copy(reply, 11, rsp_buf, 0, Math.Min(rsp_buf.Length, reply.Length - 11));
             return true;
+        }
+
+        /// <summary>Writes writevalue to the board EEPROM (EEPROM_W, reply 0x69); writelength[0] is the byte count.</summary>
+        public bool EEPROM_write(byte[] writelength, byte[] writevalue)
+        {
+            if (is_not_responding)
+            {
+                return false;
+            }
+            Drain(eepromDataQueue);
+            return SendAndWait(m2m2_inst.m2m2_PM_SYS_COMMAND_EEPROM_WRITE_REQ(writelength, writevalue), "EEPROM WRITE");
         }
     }
 }

@@ -20,6 +20,13 @@ namespace Analog.NetworkTransferClass
             PM_SYS_COMMAND_DCB_CONFIG_DELETE_RESP = 0x9C
         }
 
+        /// <summary>The two slots of the ADPD (ADPD108x) stream.</summary>
+        public enum ADPDSLOT
+        {
+            SLOTA,
+            SLOTB
+        }
+
         /// <summary>Command byte values of the file-system replies.</summary>
         public enum FS_APP_COMMAND : byte
         {
@@ -216,29 +223,74 @@ namespace Analog.NetworkTransferClass
         }
 
         /// <summary>
-        /// ADPD stream frame (source 0xC201): sequence number at 10, data type at 12 (slot A
-        /// 0x00-0x03, slot B 0x08-0x0B; 4CH or SUM, 16 or 32 bit), timestamp at Start_byte_ts,
-        /// samples from Start_byte to the end of the frame, little-endian. Each value is queued as
-        /// one record of its slot with the frame's timestamp.
+        /// ADPD stream frame (source 0xC201), as the log converter reads it: sequence number at 10,
+        /// data type at 12 (slot A 0x00-0x03, slot B 0x08-0x0B; 4CH or SUM, 16 or 32 bit), the
+        /// first sample's timestamp at Start_byte_ts, the first sample at Start_byte, then for each
+        /// further sample a 16-bit timestamp step and the sample; little-endian. Each channel value
+        /// is queued as one record of its slot with its sample's timestamp.
         /// </summary>
         void parseADPDPacket(byte[] packet)
         {
             byte type = packet[12];
             double timestamp = ReadUInt32LE(packet, Start_byte_ts);
-            bool is32 = (type & 0x01) != 0;
+            int width = (type & 0x01) != 0 ? 4 : 2;
+            int channels = (type & 0x02) != 0 ? 1 : 4;
             bool slotB = (type & 0x08) != 0;
-            int width = is32 ? 4 : 2;
-            for (int i = Start_byte; i + width <= packet.Length; i += width)
+            int i = Start_byte;
+            while (i + width * channels <= packet.Length)
             {
-                double value = is32 ? ReadUInt32LE(packet, i) : (ushort)ReadInt16LE(packet, i);
-                if (slotB)
+                for (int ch = 0; ch < channels; ch++, i += width)
                 {
-                    ADPD_QueueSlotB?.Enqueue(new DataPacketClass.ADPDDataSlotB { ADPD_DATA_B = value, slotBTimestamp = timestamp });
+                    double value = width == 4 ? ReadUInt32LE(packet, i) : (ushort)ReadInt16LE(packet, i);
+                    if (slotB)
+                    {
+                        ADPD_QueueSlotB?.Enqueue(new DataPacketClass.ADPDDataSlotB { ADPD_DATA_B = value, slotBTimestamp = timestamp });
+                    }
+                    else
+                    {
+                        ADPD_QueueSlotA?.Enqueue(new DataPacketClass.ADPDDataSlotA { ADPD_DATA_A = value, slotATimestamp = timestamp });
+                    }
                 }
-                else
+                if (i + 2 > packet.Length)
                 {
-                    ADPD_QueueSlotA?.Enqueue(new DataPacketClass.ADPDDataSlotA { ADPD_DATA_A = value, slotATimestamp = timestamp });
+                    break;
                 }
+                timestamp += (ushort)ReadInt16LE(packet, i);
+                i += 2;
+            }
+        }
+
+        /// <summary>
+        /// ADXL stream frame (source 0xC202), as the log converter reads it: data type at 12, the
+        /// first sample's timestamp at Start_byte_ts, x, y, z of the first sample at Start_byte,
+        /// then for each further sample a 16-bit timestamp step and x, y, z. Each axis is a 14-bit
+        /// value (PRM_DATA_VALUE_MASK) whose sign bits PRM_SIGN_EXTENSION_MASK extend to 16 bits.
+        /// The samples go to ADXL_DataQueue, and axis by axis to ADXL_Queue (the driver's).
+        /// </summary>
+        void parseADXLPacket(byte[] packet)
+        {
+            double timestamp = ReadUInt32LE(packet, Start_byte_ts);
+            int i = Start_byte;
+            while (i + 6 <= packet.Length)
+            {
+                short[] xyz = new short[3];
+                for (int axis = 0; axis < 3; axis++, i += 2)
+                {
+                    short value = (short)(ReadInt16LE(packet, i) & PRM_DATA_VALUE_MASK);
+                    if ((value & PRM_SIGN_EXTENSION_MASK) != 0)
+                    {
+                        value = (short)(value | unchecked((short)0xC000));
+                    }
+                    xyz[axis] = value;
+                    ADXL_Queue?.Enqueue(new DataPacketClass.ADXLData { ADXL_DATA = value, adxlTimestamp = timestamp });
+                }
+                ADXL_DataQueue?.Enqueue(new ADXLStreamData(timestamp, xyz[0], xyz[1], xyz[2]));
+                if (i + 2 > packet.Length)
+                {
+                    break;
+                }
+                timestamp += (ushort)ReadInt16LE(packet, i);
+                i += 2;
             }
         }
 
