@@ -29,7 +29,7 @@ namespace Analog.Gestures
                         AssemblyCatalog asmCat = new AssemblyCatalog(filename);
                         // Force the types to load here, so that a DLL that cannot load is left out
                         // instead of failing the whole composition.
-                        if (asmCat.Parts.ToString() != null)
+                        if (System.Linq.Enumerable.ToList(asmCat.Parts) != null)
                             catalog.Catalogs.Add(asmCat);
                     }
                     catch (Exception exc)
