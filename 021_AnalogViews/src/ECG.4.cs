@@ -5,26 +5,17 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using ZedGraph;
-using RegisterClass;
-using DriverClass;
-using DataClass;
-using TemplateViewClass;
-using ViewsImporter;
 using MetroFramework;
 using System.Linq;
 using System.Configuration;
 using System.Text.RegularExpressions;
 using DotNETRoutines;
 using Accord.Math;
-using SpO2Class;
-using NetworkTransfer;
 using ZedGraphControl = ZedGraph.ZedGraphControl;
-using ECGSharedViews;
-using ECGSharedContracts;
 
 namespace Analog.Views
 {
-    public partial class ECG : TemplateViewClass.TemplateViewClass
+    public partial class ECG : TemplateViewClass
     {
         /// <summary>
         /// Handles the unit radio buttons. CTR and uV first need the slot active and the uV

@@ -8,13 +8,14 @@ using System.Reflection;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.ComponentModel.Composition;
-using Telritix.Generic;
-using Telritix.CfgSupport;
-using Telritix.Register;
-using Telritix.NetworkDataTransfer;
-using Telritix.DriverClasses;
-using Telritix.NetworkTransferClass;
-using Telritix.Gestures;
+using Analog.Generic;
+using Analog.CfgSupport;
+using Analog.Register;
+using Analog.NetworkDataTransfer;
+using Analog.DriverClasses;
+using Analog.NetworkTransferClass;
+using Analog.Gestures;
+using Analog.Views;
 using System.ComponentModel;
 using System.Drawing.Imaging;
 
@@ -64,7 +65,7 @@ namespace Telritix.Views
         private bool gesturecontrol = false;
 
         // Gesture Algorithm object
-        private HighLevel_Gesture Gesture_highlevelwindow;
+        private HighLevel Gesture_highlevelwindow;
 
         // Resources for ImageItem
         Image imgLeft_g, imgRight_g, imgUp_g, imgDown_g;
@@ -164,8 +165,8 @@ namespace Telritix.Views
         readonly string m_viewName = "Gesture Device";
 
         readonly DriverClass m_driverclass = DriverClass.Instance;
-        readonly M2M_UARTTransferClass uarttransferclass = M2M_UARTTransferClass.Instance;
-        readonly UART_M2M2CommandClass m2m2_class = UART_M2M2CommandClass.Instance;
+        readonly M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;
+        readonly M2M2CommandSerializer m2m2_class = M2M2CommandSerializer.Instance;
         readonly DevCfgClass m_cfgsupport = DevCfgClass.Instance;
         protected RegisterClass m_rc = RegisterClass.ADPDRegInstance;
         readonly UDPTransferClass m_udp = UDPTransferClass.Instance;
@@ -337,13 +338,13 @@ namespace Telritix.Views
                     // Only the plug-in whose name exactly matches the combo text is initialised,
                     // and every other plug-in is de-initialised. It becomes current only if it
                     // supplies a settings control.
-                    Gesture_highlevelwindow = HighLevel_Gesture.Instance;
+                    Gesture_highlevelwindow = HighLevel.Instance;
 
                     RollingBufferSize = 1000;
 
                     tb_Gesture.SelectedIndex = 0;
                     cb_GestureDrop.Text = "LSLF Swipe determination";
-                    m_driverclass.m_currentview = DriverClass.CurrentView.GESTURE_VIEW;
+                    m_driverclass.m_currentview = DriverClass.CurrentView.GESTURE;
                     GestureImporter importer = new GestureImporter();
                     importer.DoImport();
                     gesturePlugins = importer.getPlugins();
@@ -377,7 +378,7 @@ namespace Telritix.Views
                     }
 
                     Cursor.Current = Cursors.WaitCursor;
-                    m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.APP_ALG;
+                    m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.GESTURE;
                     if (rc == null)
                     {
                         return false;
@@ -482,7 +483,7 @@ namespace Telritix.Views
                         uarttransferclass.is_ch4_Bchecked = false;
                         uarttransferclass.is_chSum_Bchecked = false;
                         uarttransferclass.is_SlotB_checked = false;
-                        Stats.blank_data();
+                        Stats.ResetData();
                     }
 
                     if (rb_modeB.Checked)
@@ -499,14 +500,14 @@ namespace Telritix.Views
                         uarttransferclass.is_ch4_Achecked = false;
                         uarttransferclass.is_chSum_Achecked = false;
                         uarttransferclass.is_SlotA_checked = false;
-                        Stats.blank_data();
+                        Stats.ResetData();
                     }
 
                     m_driverclass.is_gestureopen = true;
                     uarttransferclass.set_slot();
                     clear_ccqueue();
 
-                    Stats.load_size();
+                    Stats.UI_Update();
 
                     btn_Opr_selection.Visible = false;
                     tableLayoutPanel1.Select();
@@ -531,7 +532,7 @@ namespace Telritix.Views
             m_driverclass.m_checkRevision = 8;
             switch (m_driverclass.checkASICRevision())
             {
-                case DriverClass.ASICREVISION.REV10:
+                case DriverClass.ASICREVISION.R0:
                     break;
                 default:
                     MetroFramework.MetroMessageBox.Show(this, "Target not found\nCheck connections or Reset target");
@@ -541,7 +542,7 @@ namespace Telritix.Views
             if (string.IsNullOrEmpty(xmlFileName))
             {
                 xmlFileName = "";
-                if (!m_rc.Initialize(xmlFileName))
+                if (!m_rc.Initialize(InitializeRegisters.ADPD))
                 {
                     ExceptionPrint.PrintError(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name,
                         "Unable to find the encrypted XML file, " + xmlFileName + ", exiting program.", true);
@@ -550,7 +551,7 @@ namespace Telritix.Views
             }
             else
             {
-                if (!m_rc.Initialize(xmlFileName))
+                if (!m_rc.Initialize(InitializeRegisters.ADPD))
                 {
                     ExceptionPrint.PrintError(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name,
                         "Unable to find XML file, " + xmlFileName + ", exiting program.", true);
@@ -614,9 +615,9 @@ namespace Telritix.Views
         {
             try
             {
-                m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.APP_ALG;
-                currentview = DriverClass.CurrentView.GESTURE_VIEW;
-                Gesture_highlevelwindow = HighLevel_Gesture.Instance;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.GESTURE;
+                currentview = DriverClass.CurrentView.GESTURE;
+                Gesture_highlevelwindow = HighLevel.Instance;
                 #region Update UI Components, ZedGraph curve and graph settings
 
                 Graphics graph = CreateGraphics();
@@ -730,7 +731,7 @@ namespace Telritix.Views
                     uarttransferclass.is_ch4_Bchecked = false;
                     uarttransferclass.is_chSum_Bchecked = false;
                     uarttransferclass.is_SlotB_checked = false;
-                    Stats.load_size();
+                    Stats.UI_Update();
                 }
 
                 if (rb_modeB.Checked)
@@ -747,7 +748,7 @@ namespace Telritix.Views
                     uarttransferclass.is_ch4_Achecked = false;
                     uarttransferclass.is_chSum_Achecked = false;
                     uarttransferclass.is_SlotA_checked = false;
-                    Stats.load_size();
+                    Stats.UI_Update();
                 }
                 #endregion
                 // The slot is sent to the device only when the slot mode was changed in the
@@ -774,7 +775,7 @@ namespace Telritix.Views
                 // The graphics object from CreateGraphics is used only here, to force a square XY
                 // pane.
                 zedGraph_Gesture.MasterPane.SetLayout(graph, PaneLayout.ForceSquare);
-                Stats.load_size();
+                Stats.UI_Update();
                 #endregion
             }
             catch
@@ -1208,7 +1209,7 @@ namespace Telritix.Views
 
                         // Once either first queue reaches the Nup1 count, nSampleUpdate is set.
                         // From then on the block at the top of this section skips all queueing.
-                        if (cqX1.Count == (int)Stats.Nup1.Value || cqX3.Count == (int)Stats.Nup1.Value)
+                        if (cqX1.Count == (int)Stats.nudSampleWindow.Value || cqX3.Count == (int)Stats.nudSampleWindow.Value)
                         {
                             m_driverclass.nSampleUpdate = true;
                         }
@@ -1230,13 +1231,13 @@ namespace Telritix.Views
                 // the 32 kHz option is not checked.
                 is_slotmodechanged = true;
                 Gesture_highlevelwindow.is_slotmode_change = true;
-                m_driverclass.clock32k_status();
+                m_driverclass.clock_status(1);
             }
             /********** 32MHz CLOCK *****************************************************/
             if (m_driverclass.is_32Mclockchecked && !is_slotmodechanged)
             {
                 Gesture_highlevelwindow.is_slotmode_change = true;
-                m_driverclass.clock32M_status();
+                m_driverclass.clock_status(4);
             }
             /********** User Defined Zero offset - Slot A ****************************/
             if (m_driverclass.is_ZerooffsetSlotAchecked)
@@ -1339,7 +1340,7 @@ namespace Telritix.Views
         {
             try
             {
-                Gesture_highlevelwindow = HighLevel_Gesture.Instance;
+                Gesture_highlevelwindow = HighLevel.Instance;
                 if (zedGraph_DataStream.InvokeRequired)
                 {
                     UpdateGraphViewGesture_DataStream_Callback d = new UpdateGraphViewGesture_DataStream_Callback(UpdateGraphViewGesture_DataStream);
@@ -1598,8 +1599,8 @@ namespace Telritix.Views
         {
             try
             {
-                m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.APP_ALG;
-                Gesture_highlevelwindow = HighLevel_Gesture.Instance;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.GESTURE;
+                Gesture_highlevelwindow = HighLevel.Instance;
                 m_driverclass.is_gesture_playclicked = false;
                 m_driverclass.is_gestureopen = false;
                 base.PowerCalculationThreadStop();
@@ -1719,7 +1720,7 @@ namespace Telritix.Views
             m_driverclass.is_gestureopen = false;
             base.PowerCalculationThreadStop();
 
-            uarttransferclass.m_currentDataPacket = M2M_UARTTransferClass.DataPackets.DEFAULT_PACKET;
+            uarttransferclass.m_currentDataPacket = M2M2UARTTransferClass.DataPackets.DEFAULT_PACKET;
             m_driverclass.m_currentview = DriverClass.CurrentView.NONE;
 
             if (uarttransferclass.is_gesture_highlevel_opened == true)
@@ -1779,7 +1780,7 @@ namespace Telritix.Views
 
             // While the view is open, the current plug-in is dropped and then re-selected by name,
             // the same way as in CreateView.
-            if (m_state == STATE.OPEN && cb_GestureDrop.Text == "LSLF Swipe determination")
+            if (m_state == STATE.STOP && cb_GestureDrop.Text == "LSLF Swipe determination")
             {
                 gesturecontrol = true;
                 currentGesurePlugin = null;
@@ -1810,7 +1811,7 @@ namespace Telritix.Views
                     }
                 }
             }
-            else if (m_state != STATE.OPEN && cb_GestureDrop.Text == "LSLF Swipe determination")
+            else if (m_state != STATE.STOP && cb_GestureDrop.Text == "LSLF Swipe determination")
             {
                 ges_settingPanel.Controls.Clear();
                 currentGesurePlugin = null;
@@ -1850,8 +1851,8 @@ namespace Telritix.Views
             // The configuration window is set up once. Later clicks only bring it to the front.
             if (uarttransferclass.is_gesture_highlevel_opened == false)
             {
-                m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.APP_ALG;
-                Gesture_highlevelwindow = HighLevel_Gesture.Instance;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.GESTURE;
+                Gesture_highlevelwindow = HighLevel.Instance;
                 ssTemplateViewText.Text = "Loading....";
                 // Refresh paints "Loading...." before the sleep blocks the UI thread.
                 ssTemplateView.Refresh();
@@ -1893,8 +1894,8 @@ namespace Telritix.Views
             // applies its settings. Stats.load_size runs for each event.
             if (rb_modeA.Checked == true)
             {
-                uarttransferclass.m_slotmode_A = M2M_UARTTransferClass.SLOT_MODE.MODE_4CH_16;
-                uarttransferclass.m_slotmode_B = M2M_UARTTransferClass.SLOT_MODE.MODE_OFF;
+                uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.SLOTA_4CH_16bit;
+                uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.NONE;
                 uarttransferclass.current_modeA = "ADPDDrv_4CH_16";
                 uarttransferclass.current_modeB = "ADPDDrv_SLOT_OFF";
                 // The slot configuration is pushed to the device as soon as the button changes,
@@ -1913,15 +1914,15 @@ namespace Telritix.Views
                 uarttransferclass.is_chSum_Bchecked = false;
                 uarttransferclass.is_SlotB_checked = false;
             }
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void rb_modeB_CheckedChanged(object sender, EventArgs e)
         {
             if (rb_modeB.Checked == true)
             {
-                uarttransferclass.m_slotmode_A = M2M_UARTTransferClass.SLOT_MODE.MODE_OFF;
-                uarttransferclass.m_slotmode_B = M2M_UARTTransferClass.SLOT_MODE.MODE_4CH_16;
+                uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.NONE;
+                uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_4CH_16bit;
                 uarttransferclass.current_modeA = "ADPDDrv_SLOT_OFF";
                 uarttransferclass.current_modeB = "ADPDDrv_4CH_16";
                 uarttransferclass.set_slot();
@@ -1938,7 +1939,7 @@ namespace Telritix.Views
                 uarttransferclass.is_chSum_Achecked = false;
                 uarttransferclass.is_SlotA_checked = false;
             }
-            Stats.load_size();
+            Stats.UI_Update();
         }
 
         private void button1_Click(object sender, EventArgs e)

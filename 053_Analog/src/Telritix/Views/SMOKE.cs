@@ -7,19 +7,18 @@ using System.Collections.Generic;
 
 // DLL
 using ZedGraph;
-using Telritix.DcbClass;
-using Telritix.DriverClasses;
-using Telritix.CfgSupport;
-using Telritix.NetworkDataTransfer;
-using Telritix.NetworkTransferClass;
-using Telritix.DataClass;
-using Telritix.Register;
+using Analog.DriverClasses;
+using Analog.CfgSupport;
+using Analog.NetworkDataTransfer;
+using Analog.NetworkTransferClass;
+using Analog.DataClass;
+using Analog.Register;
 using MetroFramework;
 using Accord.Math;
 using MetroFramework.Controls;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.ListView;
 
-namespace Telritix.Views
+namespace Analog.Views
 {
     [Export(typeof(IViewsInterface))]
     public partial class SMOKE : TemplateViewClass, IViewsInterface
@@ -31,8 +30,8 @@ namespace Telritix.Views
         /// configuration and register state.
         /// </summary>
         private readonly DriverClass m_driverclass = DriverClass.Instance;
-        private readonly M2M_UARTTransferClass uarttransferclass = M2M_UARTTransferClass.Instance;
-        private readonly UART_M2M2CommandClass m2m2_class = UART_M2M2CommandClass.Instance;
+        private readonly M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;
+        private readonly M2M2CommandSerializer m2m2_class = M2M2CommandSerializer.Instance;
         private readonly DevCfgClass m_cfgsupport = DevCfgClass.Instance;
         /// <summary>
         /// Each view gets its own bit-values object, while the register object below is shared.
@@ -40,8 +39,8 @@ namespace Telritix.Views
         protected BitValuesClass m_bvc = new BitValuesClass();
         protected RegisterClass m_rc = RegisterClass.ADPDRegInstance;
         private readonly UDPTransferClass m_udp = UDPTransferClass.Instance;
-        private HighLevel_Smoke highlevelwindow_smoke;
-        private PowerCalculation_Smoke powercalc;
+        private HighLevel highlevelwindow_smoke;
+        private PowerCalculation powercalc;
         private ViewsMEFHandler m_viewsHandler;
         #endregion
         private System.ComponentModel.IContainer components;
@@ -407,7 +406,7 @@ namespace Telritix.Views
             this.m_AllowCalibration = true;
             // HighLevel_Smoke is taken as a shared instance, so every SMOKE view works with the
             // same detailed settings window.
-            this.highlevelwindow_smoke = HighLevel_Smoke.Instance;
+            this.highlevelwindow_smoke = HighLevel.Instance;
             strSAMPLECOUNT = ConfigurationManager.AppSettings["NPOINT_FFT"];
             SAMPLECOUNT = Convert.ToInt32(strSAMPLECOUNT);
             // A zero NPOINT_FFT, including a missing key, leaves the designer default in
