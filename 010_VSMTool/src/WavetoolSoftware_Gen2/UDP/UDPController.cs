@@ -1,12 +1,8 @@
 using Analog.Generic;
 using Analog.NetworkTransferClass;
-using DataClass;
+using Analog.DataClass;
 using DCBAccess;
-using m2m2_core;
-using M2M2toJSONconvertion;
-using MultiModeApp.ViewModels;
 using MultiviewApp.Model;
-using MultiViewApp_dll.MVVM.Model.DTO;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -21,9 +17,6 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using static DataClass.StateManager;
-using static M2M2toJSONconvertion.GlobalConstants;
-using static M2M2toJSONconvertion.JSONConvertion;
 
 namespace WavetoolSoftware_Gen2.UDP
 {
@@ -2250,7 +2243,7 @@ namespace WavetoolSoftware_Gen2.UDP
 
         private int ReadRegister(int regAddress, out bool status)
         {
-            String regName = m_rc.AddresstoRegName(regAddress);
+            String regName = m_rc.AddresstoRegName((ushort)regAddress);
             if (regName != null)
             {
                 status = true;
@@ -2265,7 +2258,7 @@ namespace WavetoolSoftware_Gen2.UDP
         }
         private bool WriteRegister(int regAddress, int regValue)
         {
-            String regName = m_rc.AddresstoRegName(regAddress);
+            String regName = m_rc.AddresstoRegName((ushort)regAddress);
             if (regName != null)
             {
                 return m_rc.I2CSetRegisterValue(regName, regValue);
