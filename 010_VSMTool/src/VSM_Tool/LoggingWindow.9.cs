@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -14,6 +15,7 @@ using Analog.Views;
 using MetroFramework;
 using MetroFramework.Controls;
 using MetroFramework.Forms;
+using UART_M2M2CommandClass = Analog.NetworkTransferClass.M2M2CommandSerializer;
 
 namespace VSM_Tool
 {
@@ -21,6 +23,9 @@ namespace VSM_Tool
     // (FS_Sub_Window.2.cs, .3.cs, .4.cs, left out of the build); LoggingWindow calls them.
     public partial class LoggingWindow : MetroForm
     {
+        /// <summary>The name of the configuration file last loaded by the load buttons (nobody declared it).</summary>
+        string variable;
+
         /// <summary>
         /// Loads an algorithm .lcfg file with the same line rules as ExecuteLoadConfig_DCFG. Here
         /// the register is parsed as a byte, so an address above 0xFF throws and that line is
@@ -283,53 +288,53 @@ namespace VSM_Tool
                     string value = item.ToString();
                     if (value == "SENSORADPD_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     }
                     else
                         if (value == "SENSORADXL_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION;
                     }
                     else
                         if (value == "SENSORECG_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION;
                     }
                     else
                         if (value == "SENSOREDA_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION;
                     }
                     else
                         if (value == "SYNC_DATA_ADXL_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION;
                     }
                     else
                         if (value == "PPG_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION;
                     }
                     else
                         if (value == "AGC_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.AGC_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.AGC_APPLICATION;
                     }
                     else
                         if (value == "PEDO_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION;
                     }
                     else
                         if (value == "TEMPERATURE_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
                     }
                     uarttransferclass.FS_UnSubscribe();
                 }
                 // Unlike the subscribe path, the log stream is unsubscribed only when FS_SUB_List
                 // has entries. With an empty list nothing is sent.
-                m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.LOG_APPLICATION;
+                m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.LOG_APPLICATION;
                 uarttransferclass.FS_UnSubscribe();
             }
         }

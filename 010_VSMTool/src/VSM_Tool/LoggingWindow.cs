@@ -297,7 +297,7 @@ namespace VSM_Tool
                 // The two later reads in this method reuse this application type without setting
                 // it again.
                 m2m2_class.ApplicationType = APPLICATION_TYPE.APP_ADPD107;
-                bool result = uarttransferclass.ReadRegister(output_reg, 2, ref RxData);// 0x11
+                bool result = uarttransferclass.ReadRegister(output_reg, 2, out RxData);// 0x11
                 // The two bytes combine low byte first. {0x20, 0x01} becomes 0x0120. The same
                 // pattern is repeated for every 16-bit read below.
                 value4 = RxData[0] | (RxData[1] << 8);
@@ -409,7 +409,7 @@ namespace VSM_Tool
                         break;
                 }
                 output_reg[0] = (byte)ADPD_REGISTER.ADPD107_FSAMPLE_REG;
-                result = uarttransferclass.ReadRegister(output_reg, 2, ref RxData);
+                result = uarttransferclass.ReadRegister(output_reg, 2, out RxData);
                 value4 = RxData[0] | (RxData[1] << 8);
                 // Shown as lowercase hex without padding, so 0x0008 appears as "8".
                 tb_RegValue.Text = (value4).ToString("x");
@@ -421,7 +421,7 @@ namespace VSM_Tool
                 fs = (int)(32000 / (value4 * 4));
                 num_sampfrequency.Text = fs.ToString();
                 output_reg[0] = (byte)ADPD_REGISTER.ADPD107_DECRATE_REG;
-                result = uarttransferclass.ReadRegister(output_reg, 2, ref RxData);
+                result = uarttransferclass.ReadRegister(output_reg, 2, out RxData);
                 value4 = RxData[0] | (RxData[1] << 8);
                 // Each known code repeats one digit in bits 4-7 and 8-11, and the combo index
                 // equals that digit. For example, 0x330 maps to index 3. Any other value falls
@@ -461,7 +461,7 @@ namespace VSM_Tool
                 byte[] command = new byte[1];
                 byte[] RxData = new byte[2];
                 command[0] = (int)ADXL_COMMAND_ID.ADXL362_OP_MODE_REG;// 0x2C
-                bool result = uarttransferclass.ReadRegister(command, 2, ref RxData);
+                bool result = uarttransferclass.ReadRegister(command, 2, out RxData);
                 // Only RxData[0] is used, even though two bytes are requested.
                 string value1 = RxData[0].ToString("x2");
                 // Keeps only the last hex digit, which is the low nibble of the first byte. 0x13
