@@ -452,6 +452,74 @@ class Board:
         return int(32768 + 400 * math.sin(2 * math.pi * 0.3 * k / rate) + spike + t_wave) & 0xFFFF
 
 
+class Bootloader:
+    """The ADuCM302x serial downloader the firmware update (FlashProgrammer) speaks at 115200 baud:
+    '\r' -> an identification line starting with "ADuC"; frames 0x07 0x0E n <cmd addr(4, big-endian) data>
+    checksum (the bytes from n on sum to 0 mod 256) -> 0x06 ACK, or 0x07 NAK on a bad checksum or command.
+    'W' writes data at addr, 'A' erases the flash, 'R' runs (the flash programmer loaded first answers again).
+    After each write the flash image (lowest written address to highest, gaps 0xFF) goes to the image file."""
+
+    ACK, NAK = b"\x06", b"\x07"
+
+    def __init__(self, image_path, log):
+        self.image_path, self.log = image_path, log
+        self.flash = {}
+        self.buf = bytearray()
+        self.runs = 0
+
+    def feed(self, data):
+        self.buf += data
+        out = bytearray()
+        while self.buf:
+            if self.buf[0] == 0x0D:
+                del self.buf[0]
+                out += b"ADuCM3029 UART BOOT\r\n"
+                continue
+            if self.buf[0] != 0x07:
+                del self.buf[0]
+                continue
+            if len(self.buf) < 3:
+                break
+            if self.buf[1] != 0x0E:
+                del self.buf[0]
+                continue
+            n = self.buf[2]
+            if len(self.buf) < 3 + n + 1:
+                break
+            frame, self.buf = bytes(self.buf[:4 + n]), self.buf[4 + n:]
+            out += self.command(frame)
+        return bytes(out)
+
+    def command(self, frame):
+        n = frame[2]
+        if sum(frame[2:]) % 256 != 0 or n < 5:
+            self.log("boot: bad frame %s" % frame.hex())
+            return self.NAK
+        cmd, addr, data = chr(frame[3]), struct.unpack(">I", frame[4:8])[0], frame[8:3 + n]
+        if cmd == "W":
+            for i, b in enumerate(data):
+                self.flash[addr + i] = b
+            self.save()
+        elif cmd == "A":
+            self.flash.clear()
+            self.save()
+        elif cmd == "R":
+            self.runs += 1
+        else:
+            self.log("boot: unknown command %r" % cmd)
+            return self.NAK
+        self.log("boot: %s 0x%08X %d bytes" % (cmd, addr, len(data)))
+        return self.ACK
+
+    def save(self):
+        if not self.image_path:
+            return
+        with open(self.image_path, "wb") as f:
+            if self.flash:
+                lo, hi = min(self.flash), max(self.flash)
+                f.write(bytes(self.flash.get(a, 0xFF) for a in range(lo, hi + 1)))
+
+
 def celsius_to_adc(c):
     # inverse of Utils.Adc2Celsius (390k/470k divider, 2.5 V reference, 16-bit ADC, beta 4025)
     t = c + 273.15
@@ -485,6 +553,8 @@ def main():
     ap.add_argument("--adpd4000-chip-id", type=lambda s: int(s, 0), default=0x00C0)
     ap.add_argument("--battery", type=int, default=80)
     ap.add_argument("--charging", action="store_true")
+    ap.add_argument("--bootloader", action="store_true", help="the board is in boot mode: it speaks the serial downloader")
+    ap.add_argument("--flash-image", help="bootloader: file the received flash image is written to")
     args = ap.parse_args()
 
     logf = open(args.log, "a", buffering=1) if args.log else sys.stderr
@@ -494,7 +564,8 @@ def main():
         logf.flush()
 
     board = Board(args, log)
-    log("board ready")
+    boot = Bootloader(args.flash_image, log) if args.bootloader else None
+    log("board ready" + (" (boot mode)" if boot else ""))
     buf = bytearray()
     pending = bytearray()          # bytes not yet taken by the link
     dropped = 0
@@ -519,6 +590,9 @@ def main():
                 log("link closed, exiting")
                 return
             buf += data or b""
+            if boot:
+                replies.append(boot.feed(bytes(buf)))
+                buf.clear()
             while 0 in buf:
                 i = buf.index(0)
                 chunk, buf = bytes(buf[:i]), buf[i + 1:]
@@ -532,7 +606,7 @@ def main():
                 replies += board.handle(pkt)
         for f in replies:
             pending += f
-        for f in board.due_frames():
+        for f in ([] if boot else board.due_frames()):
             if len(pending) < 16384:
                 pending += f
             else:
