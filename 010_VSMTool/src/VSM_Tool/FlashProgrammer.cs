@@ -9,22 +9,12 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using MetroFramework.Forms;
+using MetroFramework;
 using FTD2XX_NET;
 using System.Configuration;
 using System.Diagnostics;
-using Analog.GUI.ViewImporter;
-using Analog.IMUTestApp;
-using Analog.DynamicDataDisplay;
 using Analog.DataClass;
-using Analog.CONFIGURATION;
-using Analog.RegisterUtilityClass;
-using Analog.ADXLsettingsClass;
-using Analog.ADPDsettingsClass;
 using Analog.ASICBridge;
-using Analog.Bioz;
-using Analog.GESTUREsettingsClass;
-using Analog.SMOKE;
-using Analog.ANGLE;
 using System.Security.Cryptography;
 using System.Security;
 using Analog.NetworkTransferClass;
@@ -35,7 +25,7 @@ namespace VSM_Tool
     public partial class FlashProgrammer : MetroForm
     {
 
-        private readonly M2M_UARTTransferClass uarttransferclass;
+        private readonly M2M2UARTTransferClass uarttransferclass;
         private string PMhex_path = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\etc\\Firmware\\WatchV2-PM.hex";
         private string PMonly_hex_path = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\etc\\Firmware\\WatchV2-PM_Only.hex";
         private string PShex_path = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\etc\\Firmware\\WatchV2-PS.hex";
@@ -77,7 +67,7 @@ namespace VSM_Tool
             try
             {
                 InitializeComponent();
-                uarttransferclass = M2M_UARTTransferClass.Instance;
+                uarttransferclass = M2M2UARTTransferClass.Instance;
             }
             catch (Exception e)
             {
