@@ -6,7 +6,8 @@ namespace FTD2XX_NET
     /// <summary>
     /// VSM_FTDI_DEVICE=serial:port (e.g. VSMFT001:/dev/ttyUSB1) attaches one adapter with that serial number and COM
     /// port. Its EEPROM (CBUS0 function) and CBUS pins are kept for the process, as the chip keeps them: a written
-    /// EEPROM takes effect at CyclePort, and CBUS bit-bang works only while CBUS0 is in I/O mode (8).
+    /// EEPROM takes effect at CyclePort, and CBUS bit-bang works only while CBUS0 is in I/O mode (8). The pin
+    /// levels also go to the file VSM_FTDI_PINS names (when set): the board stand-in reads its CBUS0 line there.
     /// </summary>
     public class FTDI
     {
@@ -103,6 +104,7 @@ namespace FTD2XX_NET
                 }
                 else if (ucBitMode == FT_BIT_MODES.FT_BIT_MODE_RESET)
                     pins = 0;
+                SavePins();
             }
             return FT_STATUS.FT_OK;
         }
@@ -111,8 +113,20 @@ namespace FTD2XX_NET
         public FT_STATUS GetPinStates(ref byte BitMode)
         {
             if (!isOpen) return FT_STATUS.FT_INVALID_HANDLE;
-            lock (state) BitMode = (byte)((pins & (pins >> 4) & 0x0F) | (~(pins >> 4) & 0x0F));
+            lock (state) BitMode = Levels();
             return FT_STATUS.FT_OK;
+        }
+
+        private static byte Levels()
+        {
+            return (byte)((pins & (pins >> 4) & 0x0F) | (~(pins >> 4) & 0x0F));
+        }
+
+        private static void SavePins()
+        {
+            string path = Environment.GetEnvironmentVariable("VSM_FTDI_PINS");
+            if (!string.IsNullOrEmpty(path))
+                System.IO.File.WriteAllText(path, Levels().ToString("x2") + "\n");
         }
 
         public FT_STATUS CyclePort()
@@ -122,6 +136,7 @@ namespace FTD2XX_NET
             {
                 activeCbus0 = eepromCbus0;
                 pins = 0;
+                SavePins();
             }
             return FT_STATUS.FT_OK;
         }

@@ -457,13 +457,16 @@ class Bootloader:
     '\r' -> an identification line starting with "ADuC"; frames 0x07 0x0E n <cmd addr(4, big-endian) data>
     checksum (the bytes from n on sum to 0 mod 256) -> 0x06 ACK, or 0x07 NAK on a bad checksum or command.
     'W' writes data at addr, 'A' erases the flash, 'R' runs (the flash programmer loaded first answers again).
-    After each write the flash image (lowest written address to highest, gaps 0xFF) goes to the image file."""
+    After each write the flash image (lowest written address to highest, gaps 0xFF) goes to the image file.
+    The watch has two processors on the link, chosen by the USB adapter's CBUS0 line (read from the pins file
+    the FTDI stand-in writes, two hex digits of pin levels): high the sensor board (PS), low the motherboard (PM);
+    each has its own flash, and a "%s" in the image file name is replaced by PS or PM."""
 
     ACK, NAK = b"\x06", b"\x07"
 
-    def __init__(self, image_path, log):
-        self.image_path, self.log = image_path, log
-        self.flash = {}
+    def __init__(self, image_path, pins_path, log):
+        self.image_path, self.pins_path, self.log = image_path, pins_path, log
+        self.flashes = {"PS": {}, "PM": {}}
         self.buf = bytearray()
         self.runs = 0
 
@@ -490,7 +493,15 @@ class Bootloader:
             out += self.command(frame)
         return bytes(out)
 
+    def target(self):
+        try:
+            with open(self.pins_path) as f:
+                return "PS" if int(f.read().strip() or "0", 16) & 0x01 else "PM"
+        except (OSError, TypeError, ValueError):
+            return "PM"
+
     def command(self, frame):
+        self.flash = self.flashes[self.target()]
         n = frame[2]
         if sum(frame[2:]) % 256 != 0 or n < 5:
             self.log("boot: bad frame %s" % frame.hex())
@@ -508,13 +519,14 @@ class Bootloader:
         else:
             self.log("boot: unknown command %r" % cmd)
             return self.NAK
-        self.log("boot: %s 0x%08X %d bytes" % (cmd, addr, len(data)))
+        self.log("boot: %s %s 0x%08X %d bytes" % (self.target(), cmd, addr, len(data)))
         return self.ACK
 
     def save(self):
         if not self.image_path:
             return
-        with open(self.image_path, "wb") as f:
+        path = self.image_path % self.target() if "%s" in self.image_path else self.image_path
+        with open(path, "wb") as f:
             if self.flash:
                 lo, hi = min(self.flash), max(self.flash)
                 f.write(bytes(self.flash.get(a, 0xFF) for a in range(lo, hi + 1)))
@@ -554,7 +566,8 @@ def main():
     ap.add_argument("--battery", type=int, default=80)
     ap.add_argument("--charging", action="store_true")
     ap.add_argument("--bootloader", action="store_true", help="the board is in boot mode: it speaks the serial downloader")
-    ap.add_argument("--flash-image", help="bootloader: file the received flash image is written to")
+    ap.add_argument("--flash-image", help="bootloader: file the received flash image is written to (%%s: PS or PM)")
+    ap.add_argument("--cbus-pins", help="bootloader: the USB adapter's CBUS pin file (VSM_FTDI_PINS); CBUS0 high selects PS")
     args = ap.parse_args()
 
     logf = open(args.log, "a", buffering=1) if args.log else sys.stderr
@@ -564,7 +577,7 @@ def main():
         logf.flush()
 
     board = Board(args, log)
-    boot = Bootloader(args.flash_image, log) if args.bootloader else None
+    boot = Bootloader(args.flash_image, args.cbus_pins, log) if args.bootloader else None
     log("board ready" + (" (boot mode)" if boot else ""))
     buf = bytearray()
     pending = bytearray()          # bytes not yet taken by the link

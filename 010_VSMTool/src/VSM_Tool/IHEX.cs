@@ -95,7 +95,6 @@ namespace VSM_Tool
                         set_mode(32);
                         temp_data = new byte[2];
                         Array.Copy(parse_out.data, temp_data, temp_data.Length);
-                        Array.Reverse(temp_data);
                         object[] unpack_segbase = StructConverter.Unpack(">H", temp_data);
                         // The shift puts the upper address word above the 16-bit record address. A
                         // value of 1 gives segbase 0x10000.
@@ -107,7 +106,6 @@ namespace VSM_Tool
                         set_mode(32);
                         temp_data = new byte[4];
                         Array.Copy(parse_out.data, temp_data, temp_data.Length);
-                        Array.Reverse(temp_data);
                         object[] unpack_start = StructConverter.Unpack(">I", temp_data);
                         set_start(Convert.ToInt32(unpack_start[0]));
                     }
