@@ -428,6 +428,9 @@ namespace VSM_Tool
                 ComPort.DataBits = 8;
                 ComPort.StopBits = (StopBits)Enum.Parse(typeof(StopBits), "One");
                 ComPort.ReadBufferSize = 10000;
+                // Mono's ReadExisting waits for data up to ReadTimeout (infinite by default) where .NET returns at once;
+                // read_until counts empty reads to give up on a board that is not in boot mode.
+                ComPort.ReadTimeout = 100;
 
 
                 if (!ComPort.IsOpen)
