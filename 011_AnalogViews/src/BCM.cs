@@ -2,22 +2,19 @@ using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Analog.DataClass;
 using ZedGraph;
-using Analog.RegisterClass;
+using Analog.Register;
 using Analog.NetworkTransferClass;
 using System.Configuration;
-using TemplateViewClass;
+using Analog.Views;
 using Analog.DriverClasses;
-using static Analog.Generic.DataConvert;
 using Analog.Generic;
 using System.ComponentModel.Composition;
 using MetroFramework;
-using Analog.FileClasses;
 
 namespace Analog.Views
 {
-    public partial class BCM : TemplateViewClass.TemplateViewClass, IViewsInterface
+    public partial class BCM : TemplateViewClass, IViewsInterface
     {
         /// <summary>
         /// BCM class enable or disable the BCM view content. 
@@ -79,8 +76,8 @@ namespace Analog.Views
                     }
                 }
                 count = 0;
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_IMPEDANCE;
-                currentview = DriverClass.CurrentView.Impedance;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BCM_APPLICATION;
+                currentview = DriverClass.CurrentView.BCM;
                 m_driverclass.is_bcm_playclicked = true;
                 PowerCalculationThreadStart();
 
@@ -183,7 +180,7 @@ namespace Analog.Views
                 cmb_ethnicity.Enabled = false;
                 pb_info.Visible = true;
 
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_IMPEDANCE;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BCM_APPLICATION;
                 m_driverclass.Start_RawData();
                 is_play_started = true;
                 m_Pause = false;
@@ -213,8 +210,8 @@ namespace Analog.Views
                     MetroMessageBox.Show(this, "Logging BCM frequency sweep in progress", "Please Wait", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
                 }
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_IMPEDANCE;
-                m_driverclass.m_currentview = DriverClass.CurrentView.Impedance;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BCM_APPLICATION;
+                m_driverclass.m_currentview = DriverClass.CurrentView.BCM;
                 PowerCalculationThreadStop();
                 if (m_driverclass.is_adpd_playclicked || m_driverclass.is_adxl_playclicked)
                     Console.WriteLine("play starts..........");
@@ -340,7 +337,7 @@ namespace Analog.Views
                         IMPEDANCE_REAL = datapacket.m_BCM_DATA.real / 1024;
                         IMPEDANCE_IMG = datapacket.m_BCM_DATA.imaginary / 1024;
                         BCM_TS = datapacket.m_BCM_DATA.timestamp;
-                        bcm_index = datapacket.m_BCM_DATA.index;
+                        bcm_index = (byte)datapacket.m_BCM_DATA.index;
 
                         SweepFrequency = Calculate_SweepFrequency(bcm_index);
 
@@ -522,11 +519,11 @@ namespace Analog.Views
                     // it still updates Prev_HR_Info.
                     if (info == 0)
                     {
-                        pb_info.Image = global::BCM.Properties.Resources.ecgUnselected;
+                        pb_info.Image = global::Analog.Views.BCM.Properties.Resources.ecgUnselected;
                     }
                     else if (info == 1)
                     {
-                        pb_info.Image = global::BCM.Properties.Resources.ecgSelected;
+                        pb_info.Image = global::Analog.Views.BCM.Properties.Resources.ecgSelected;
                     }
                     pb_info.Refresh();
 

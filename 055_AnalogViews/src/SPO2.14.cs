@@ -5,18 +5,11 @@ using System.Windows.Forms;
 using MetroFramework.Controls;
 using ZedGraph;
 
-using Data;
-using ViewsImporter;
-using TemplateViewClass;
-using CfgFileClass;
 using BiQuadFilter;
-using RegisterClass;
-using m2m2_core;
-using JsonDataConverter;
 
 namespace Analog.Views
 {
-    public partial class SPO2 : TemplateViewClass.TemplateViewClass, IViewsInterface
+    public partial class SPO2 : TemplateViewClass, IViewsInterface
     {
         #region GraphSettings
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Analog.Plugin;
 using System.IO;
 using System.Reflection;
 using System.Configuration;
@@ -15,12 +14,8 @@ using MetroFramework.Forms;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using ZedGraph;
-using DriverClass;
-using ViewsImporter;
-using MathNet;
+using Analog.DriverClasses;
 using MathNet.Filtering;
-using ADPD_Parser;
-using ADPD_Parser_V2;
 
 namespace Analog.Views
 {
@@ -712,7 +707,7 @@ namespace Analog.Views
         {
             try
             {
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPTYP_AGC;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 Cursor.Current = Cursors.WaitCursor;
                 // The full register reload must finish before RefreshViewControl decodes the
                 // controls from the binding list.
@@ -731,7 +726,7 @@ namespace Analog.Views
         {
             try
             {
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPTYP_AGC;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 saveFileDialog1 = new SaveFileDialog();
                 saveFileDialog1.Filter = "Text files (*.txt)|*.txt|All files (*.*)|*.*";
                 saveFileDialog1.FilterIndex = 1;
@@ -809,7 +804,7 @@ namespace Analog.Views
         {
             try
             {
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPTYP_AGC;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 foreach (DataGridViewRow row in dgRegisters.SelectedRows)
                 {
                     // Each row's format is flipped and then refreshed, so the grid text is redrawn
@@ -838,7 +833,7 @@ namespace Analog.Views
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPTYP_AGC;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 foreach (DataGridViewRow row in dgRegisters.SelectedRows)
                     m_rc.DoBindingListRegisterRefresh(row.Index);
                 Cursor.Current = Cursors.Default;
@@ -860,7 +855,7 @@ namespace Analog.Views
             }
             else
             {
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPTYP_AGC;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 saveFileDialog1 = new SaveFileDialog();
                 saveFileDialog1.Filter = "Device Cfg files (*.dcfg)|*.dcfg*";
                 saveFileDialog1.FilterIndex = 1;

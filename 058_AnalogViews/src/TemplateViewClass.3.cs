@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using ZedGraph;
-using Slot_A_Pulse_Train;
 using MathNet.Filtering.FIR;
 using MathNet.Filtering;
 using System.Threading;
@@ -13,13 +12,10 @@ using Analog.DriverClasses;
 using Analog.CfgSupport;
 using Analog.Generic;
 using Analog.NetworkDataTransfer;
-using DataClass;
 using System.Dynamic;
 using System.Collections.Concurrent;
 using MetroFramework.Forms;
-using System.Windows.Threading;
 using System.Reflection;
-using Analog.CfgFileClass;
 using System.Linq;
 using System.Configuration;
 
@@ -34,7 +30,7 @@ namespace Analog.Views
 
         #region Local Connections and Thread Variables
         protected object m_lock = new object();
-        private readonly M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;
+        protected readonly M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;
         UDPTransferClass m_udp = UDPTransferClass.Instance;
         #endregion
 
@@ -56,7 +52,7 @@ namespace Analog.Views
         #endregion
 
         #region Local Event Objects
-        private readonly DriverClass m_driverclass = DriverClass.Instance;
+        protected readonly DriverClass m_driverclass = DriverClass.Instance;
         #endregion
 
         #region Constructor/Destructor
@@ -658,12 +654,12 @@ namespace Analog.Views
         /// Row 0 holds common-year month lengths and row 1 leap-year ones; index the row with 1 for
         /// a leap year, matching DaysInYear.
         /// </summary>
-        private int[,] DaysInMonth =
+        protected int[,] DaysInMonth =
        {
 		    { 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 },
             { 31, 29, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 }
     };
-        private int[] DaysInYear = { 365, 366 };
+        protected int[] DaysInYear = { 365, 366 };
 
         protected ADPD_SAMPLE adpdSample = default(ADPD_SAMPLE);
 

@@ -1,14 +1,9 @@
 using ADPDServices;
-using Analog.Call.XMLConfigurator;
-using Analog.DataBaseRW;
 using Analog.DriverClasses;
-using Analog.LogFilesClass;
 using Analog.NetworkTransferClass;
-using Analog.RegisterClass;
-using Analog.ViewsImporter;
+using Analog.Register;
 using DotNETRoutines;
 using MathNet.Filtering;
-using Metro;
 using MetroFramework;
 using MetroFramework.Controls;
 using MetroFramework.Forms;
@@ -23,7 +18,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ZedGraph;
-using Analog.DataAcquisition;
 using Analog.Views;
 
 namespace Analog.Views
@@ -947,7 +941,7 @@ namespace Analog.Views
         /// Denominator coefficients of an order-n Butterworth band-pass. Each of the n poles yields
         /// one trinomial in temparr and rcof, and trinomial_mult expands their product.
         /// </summary>
-        private double[] dcof_bwbp(int n, double f1f,double f2f)
+        protected double[] dcof_bwbp(int n, double f1f,double f2f)
         {
             int k;
             double Wn_DC, a3, b, a2, b1, b2,temp;

@@ -435,6 +435,7 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 dispatchToSDK(m2m2Packet);
+                                                parseECGPacket(m2m2Packet);
                                                 break;
 
                                             case 0xC406:
@@ -444,6 +445,7 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 dispatchToSDK(m2m2Packet);
+                                                parseTemperaturePacket(m2m2Packet);
                                                 break;
 
                                             case 0xC818:
@@ -488,6 +490,8 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 dispatchToSDK(m2m2Packet);
+                                                if (SourceType == 0xC400)
+                                                    parsePPGPacket(m2m2Packet);
 
                                                 if (is_UDPstreamEnable == true && is_UDPSendM2M2 == true)
                                                 {
