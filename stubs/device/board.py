@@ -14,6 +14,7 @@ import datetime
 import math
 import os
 import select
+import signal
 import struct
 import sys
 import time
@@ -578,8 +579,16 @@ def main():
         logf.flush()
 
     board = Board(args, log)
-    boot = Bootloader(args.flash_image, args.cbus_pins, log) if args.bootloader else None
-    log("board ready" + (" (boot mode)" if boot else ""))
+    loader = Bootloader(args.flash_image, args.cbus_pins, log)
+    mode = {"boot": loader if args.bootloader else None}
+
+    # the watch's buttons: SIGUSR1 = B held while reset is pressed (boot mode, its flash kept), SIGUSR2 = reset
+    def press(signum, frame):
+        mode["boot"] = loader if signum == signal.SIGUSR1 else None
+        log("reset" + (" into boot mode" if mode["boot"] else ""))
+    signal.signal(signal.SIGUSR1, press)
+    signal.signal(signal.SIGUSR2, press)
+    log("board ready pid=%d" % os.getpid() + (" (boot mode)" if mode["boot"] else ""))
     buf = bytearray()
     pending = bytearray()          # bytes not yet taken by the link
     dropped = 0
@@ -604,6 +613,7 @@ def main():
                 log("link closed, exiting")
                 return
             buf += data or b""
+            boot = mode["boot"]
             if boot:
                 replies.append(boot.feed(bytes(buf)))
                 buf.clear()
@@ -620,7 +630,7 @@ def main():
                 replies += board.handle(pkt)
         for f in replies:
             pending += f
-        for f in ([] if boot else board.due_frames()):
+        for f in ([] if mode["boot"] else board.due_frames()):
             if len(pending) < 16384:
                 pending += f
             else:
