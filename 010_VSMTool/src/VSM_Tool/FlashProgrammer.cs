@@ -10,6 +10,7 @@ using System.Threading;
 using System.Windows.Forms;
 using MetroFramework;
 using MetroFramework.Forms;
+using MetroFramework;
 using FTD2XX_NET;
 using System.Configuration;
 using System.Diagnostics;
@@ -428,6 +429,9 @@ namespace VSM_Tool
                 ComPort.DataBits = 8;
                 ComPort.StopBits = (StopBits)Enum.Parse(typeof(StopBits), "One");
                 ComPort.ReadBufferSize = 10000;
+                // Mono's ReadExisting waits for data up to ReadTimeout (infinite by default) where .NET returns at once;
+                // read_until counts empty reads to give up on a board that is not in boot mode.
+                ComPort.ReadTimeout = 100;
 
 
                 if (!ComPort.IsOpen)
