@@ -16,7 +16,9 @@ namespace Analog
             {
                SPORT,
                MONITOR,
-               NONE
+               NONE,
+               // the ECG and EDA front ends the logging window selects
+               AD8232_ECG, ECG, EDA, RALDAREN_ECG
             }
 
             /// <summary>
@@ -27,7 +29,9 @@ namespace Analog
             {
               FIFTY_HZ = 50,
               SIXTY_HZ = 60,
-              NONE
+              NONE,
+              EDA50hz = FIFTY_HZ, EDA_FILTER_50 = FIFTY_HZ, EDA_FILTER_50hz = FIFTY_HZ,
+              EDA60hz = SIXTY_HZ, EDA_FILTER_60 = SIXTY_HZ, EDA_FILTER_60hz = SIXTY_HZ
             }
 
             public bool is_logging_inprogress = false;

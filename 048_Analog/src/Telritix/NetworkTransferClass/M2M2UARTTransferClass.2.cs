@@ -115,7 +115,8 @@ namespace Analog.NetworkTransferClass
             M2M2APP_COMM_START_STREAMING_CMD,
             M2M2APP_COMM_STOP_STREAMING_CMD,
             M2M2APP_COMM_PAUSE_STREAMING_CMD,
-            M2M2APP_COMM_RESUME_STREAMING_CMD
+            M2M2APP_COMM_RESUME_STREAMING_CMD,
+            GO
         };
 
         public enum Status
@@ -175,7 +176,10 @@ namespace Analog.NetworkTransferClass
             SLOTA_SUM_32bit,
             SLOTB_SUM_32bit,
             SLOTAB_SUM_32bit,
-            NONE
+            NONE,
+            // the slot-mode names the logging window sets
+            SLOT_A_16 = SLOTA_4CH_16bit, SLOT_B_16 = SLOTB_4CH_16bit, SUM_A_16 = SLOTA_SUM_16bit, SUM_B_16 = SLOTB_SUM_16bit,
+            SUM_A_32 = SLOTA_SUM_32bit, SUM_B_32 = SLOTB_SUM_32bit, SLOT_A_OFF = NONE + 1, SLOT_B_OFF
         }
 
         public enum DATAMODE
