@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 
 namespace Analog.Gestures
@@ -29,7 +30,7 @@ namespace Analog.Gestures
                         AssemblyCatalog asmCat = new AssemblyCatalog(filename);
                         // Force the types to load here, so that a DLL that cannot load is left out
                         // instead of failing the whole composition.
-                        if (asmCat.Parts.ToString() != null)
+                        if (asmCat.Parts.ToList() != null)
                             catalog.Catalogs.Add(asmCat);
                     }
                     catch (Exception exc)
