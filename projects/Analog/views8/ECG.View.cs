@@ -1,0 +1,195 @@
+using Analog.DriverClasses;
+using Analog.NetworkTransferClass;
+using Analog.QRSDetector;
+using Analog.Register;
+using MetroFramework;
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using ZedGraph;
+
+namespace Analog.Views
+{
+    /// <summary>
+    /// What the ECG view lacks to be opened and played by the view host: CreateView, its start and
+    /// stop, the heart rate of the QRS detector and the graph update its data handler calls.
+    /// </summary>
+    public partial class ECG
+    {
+        public bool CreateView(Form owner, RegisterClass rc, int x, int y)
+        {
+            try
+            {
+                if (location != this.Location)
+                {
+                    this.Location = location;
+                }
+
+                // The ECG view reads the same slot stream as these views, so it refuses to open
+                // while one of them is open.
+                if (m_driverclass.is_adpdclopen || m_driverclass.is_ppgopen || m_driverclass.is_ppg_ecgopen ||
+                    m_driverclass.is_spo2open || m_driverclass.is_temperatureopen)
+                {
+                    string openedview = m_driverclass.GetOpenedView();
+                    MetroMessageBox.Show(this, openedview + " View should be closed", "Incompatible view",
+                                           MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return false;
+                }
+
+                if (rc == null)
+                {
+                    return false;
+                }
+
+                m_rc = rc;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                m_driverclass.m_currentview = DriverClass.CurrentView.ECG;
+                highlevelwindow = HighLevelADPDCL.Instance;
+
+                // The QRS detector is the last ECG plug-in the importer finds; with none, the
+                // heart rate stays 0.
+                ECGImporter importECGView = new ECGImporter();
+                importECGView.DoImport();
+                ecgPlugins = importECGView.getEcgPlugins();
+                currentEcgPlugin = null;
+                if (ecgPlugins != null)
+                {
+                    foreach (IECG ecg in ecgPlugins)
+                    {
+                        currentEcgPlugin = ecg;
+                    }
+                }
+
+                this.Show();
+                if (this.WindowState == FormWindowState.Minimized) this.WindowState = FormWindowState.Normal;
+
+                //this method should be called at the end after form's getting visible state
+                ZedGraph_Initialize();
+                m_driverclass.is_ecgopen = true;
+                ssTemplateViewText.Text = "";
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
+            return true;
+        }
+
+        protected override bool OnClickStart(ref DriverClass.CurrentView currentview)
+        {
+            try
+            {
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                currentview = DriverClass.CurrentView.ECG;
+                zedGraph_ECG.IsSampleCountEnabled = false;
+                zedGraph_ECG.IsLineWidthEnabled = true;
+
+                // The detector is set up for the sample rate of the slot before the first sample.
+                if (currentEcgPlugin != null)
+                {
+                    uint frequency = (uint)highlevelwindow.datarate;
+                    Init_ECG_ALGO(ref frequency, ref ECG_MEDIAN);
+                }
+
+                clearZedgraphListItems();
+                timeX1X2Y1Y2 = 0;
+                time_HR = 0;
+                qoffsetECG.Clear();
+                ECGLine = DataXYPane.AddCurve("", new RollingPointPairList(RollingBufferSize), Color.Green, SymbolType.None);
+                HRLine = DataXYPane_HR.AddCurve("", new RollingPointPairList(RollingBufferSize), Color.Red, SymbolType.None);
+                pFFT_Ch1 = new PointPairList();
+                FFTLine = DataXYPane_FFT.AddCurve("", pFFT_Ch1, Color.Blue, SymbolType.None);
+                ZedGraph_Setting();
+
+                m_driverclass.is_ecg_playclicked = true;
+                PowerCalculationThreadStart();
+                m_driverclass.Start_RawData();
+                m_Pause = false;
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
+            return base.OnClickStart(ref currentview);
+        }
+
+        protected override bool OnClickStop()
+        {
+            try
+            {
+                m_driverclass.m_currentview = DriverClass.CurrentView.ECG;
+                m_driverclass.is_ecg_playclicked = false;
+                PowerCalculationThreadStop();
+                zedGraph_ECG.IsSampleCountEnabled = true;
+                zedGraph_ECG.IsLineWidthEnabled = false;
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("Exception in ECG onclick stop" + ex);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The heart rate the QRS detector gives for one sample, by the ECG type chosen; 0 with no
+        /// detector or another type.
+        /// </summary>
+        private uint GetHR_AlgoECG(uint value)
+        {
+            uint SampleCount = 0, HR = 0;
+            try
+            {
+                if (currentEcgPlugin == null)
+                {
+                    return 0;
+                }
+
+                if (cb_ecgtype.Text == ECG_TYPE_SPORT)
+                {
+                    currentEcgPlugin.ecg_QRSdetector_Sport(value, ref SampleCount, ref HR);
+                }
+                else if (cb_ecgtype.Text == ECG_TYPE_MONITOR)
+                {
+                    currentEcgPlugin.ecg_QRSdetector_Monitor(value, ref SampleCount, ref HR);
+                }
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
+            return HR;
+        }
+
+        /// <summary>
+        /// Adds one ECG sample and, once the detector gives one, the heart rate to their graphs, on
+        /// the UI thread.
+        /// </summary>
+        private void UpdateGraphView_ECG(double data, double data_sport, double dataHR, double dataHR_1, uint ECG_Info)
+        {
+            try
+            {
+                if (this.InvokeRequired)
+                {
+                    this.BeginInvoke(new UpdateGraphViewX1X2Y1Y2_Callback(UpdateGraphView_ECG), data, data_sport, dataHR, dataHR_1, ECG_Info);
+                    return;
+                }
+
+                if (ECGLine == null || HRLine == null)
+                    return;
+
+                ((IPointListEdit)ECGLine.Points).Add(timeX1X2Y1Y2, data);
+                timeX1X2Y1Y2++;
+                if (dataHR_1 > 0)
+                {
+                    ((IPointListEdit)HRLine.Points).Add(time_HR, dataHR_1);
+                    time_HR++;
+                    lbl_hr.Text = ((uint)dataHR_1).ToString();
+                }
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+            }
+        }
+    }
+}
