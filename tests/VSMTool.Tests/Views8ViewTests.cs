@@ -106,7 +106,9 @@ namespace VSMTool.Tests
                     view.DestroyView(true);
                     // No board here: the stream start the view sends finds no port and marks the link as not responding.
                     uart.is_not_responding = false;
-                    // A view left to the finalizer stops its stream there, at the test host's unload.
+                    // A view left to the finalizer stops its stream there, at the test host's unload; the
+                    // host's views are destroyed here as the main window does on closing.
+                    host.CleanUp();
                     view.Dispose();
                     TEMPERATURE.Instance.Dispose();
                     ((Form)host.GetLoadedView("Temperature App")).Dispose();
