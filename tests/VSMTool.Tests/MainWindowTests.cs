@@ -61,6 +61,7 @@ namespace VSMTool.Tests
         [Fact]
         public void ViewsHost_FindsTheViewsOfTheProgramFolder()
         {
+            ViewHostCleanup.AtUnload();
             ViewsMEFHandler views = ViewsMEFHandler.Instance;
             Assert.True(views.IsViewAvailable("No View"));
             Assert.NotNull(views.ViewModeNames);
