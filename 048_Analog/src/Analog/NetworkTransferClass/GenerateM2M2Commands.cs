@@ -8,7 +8,7 @@ namespace Analog.NetworkTransferClass
     /// used; the others write header, command and status, and the argument's bytes as payload.
     /// The command codes are one below the reply codes Data_splitter handles.
     /// </summary>
-    public class GenerateM2M2Commands
+    public partial class GenerateM2M2Commands
     {
         private static readonly GenerateM2M2Commands m_instance = new GenerateM2M2Commands();
 
