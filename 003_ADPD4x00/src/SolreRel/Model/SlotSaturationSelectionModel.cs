@@ -1,4 +1,4 @@
-namespace SolreRel.Model
+namespace ADPD4x00.Model
 {
     /// <summary>
     /// One row of the saturation selection. Checked and enabled are kept apart, so a box can be

@@ -1,4 +1,4 @@
-namespace SolreRel.Model
+namespace ADPD4x00.Model
 {
     /// <summary>
     /// One row of slot selection. Each setter raises a change notification so bound controls

@@ -1,4 +1,4 @@
-namespace SolreRel.Util
+namespace ADPD4x00.Util
 {
     /// <summary>
     /// Tells the X and Y axes apart.

@@ -1,4 +1,4 @@
-namespace SolreRel.Util
+namespace ADPD4x00.Util
 {
     /// <summary>
     /// The INTERMEDIATE value stands for the undetermined checkbox state.

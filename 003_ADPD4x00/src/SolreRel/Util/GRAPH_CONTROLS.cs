@@ -1,4 +1,4 @@
-namespace SolreRel.Util
+namespace ADPD4x00.Util
 {
     /// <summary>
     /// Twelve charts, numbered from 0. NONE, equal to 12, is the value given before a chart is

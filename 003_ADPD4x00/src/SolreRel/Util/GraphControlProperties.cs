@@ -6,7 +6,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Configuration;
 
-namespace SolreRel.Util
+namespace ADPD4x00.Util
 {
     public class GraphControlProperties
     {

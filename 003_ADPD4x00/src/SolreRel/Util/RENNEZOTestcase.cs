@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace SolreRel.Util
+namespace ADPD4x00.Util
 {
     /// <summary>
     /// A named test case and the slots it uses.

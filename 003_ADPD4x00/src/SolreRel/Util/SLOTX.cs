@@ -1,4 +1,4 @@
-namespace SolreRel.Util
+namespace ADPD4x00.Util
 {
     /// <summary>
     /// Twelve slots, numbered from 0. NONE is 12 and comes after the last real slot.

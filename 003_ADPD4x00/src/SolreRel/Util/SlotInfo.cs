@@ -1,4 +1,4 @@
-namespace SolreRel.Util
+namespace ADPD4x00.Util
 {
     /// <summary>
     /// Describes one slot in a test case: its name, its index and whether it has a second channel.

@@ -1,4 +1,4 @@
-namespace SolreRel.Util
+namespace ADPD4x00.Util
 {
     /// <summary>
     /// Shows whether a slot is active and whether its second channel is on.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace SolreRel.Util
+namespace ADPD4x00.Util
 {
     /// <summary>
     /// Top-level holder for the list of test cases.

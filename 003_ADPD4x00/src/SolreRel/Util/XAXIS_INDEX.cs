@@ -1,4 +1,4 @@
-namespace SolreRel.Util
+namespace ADPD4x00.Util
 {
     /// <summary>
     /// Says which of the two X axes a series uses.

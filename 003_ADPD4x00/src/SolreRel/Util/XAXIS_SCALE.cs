@@ -1,4 +1,4 @@
-namespace SolreRel.Util
+namespace ADPD4x00.Util
 {
     /// <summary>
     /// Unit for the X axis: sample count or seconds.
