@@ -3,31 +3,28 @@
 set -u
 cd "$(dirname "$0")"
 bash build.sh || { echo "0 passed, 1 failed"; exit 1; }
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-rm -f out/TestResult.xml
+runner=$(dirname "$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)")
 cd out
+# The runner runs from the program folder, in its own domain, with the test assembly's configuration: the
+# views' finalizers (TemplateViewClass stops its stream) outlast a test domain's unload, and the runner's
+# summary is printed before the process ends.
+cp "$runner"/xunit.console.exe "$runner"/xunit.runner.reporters.net452.dll "$runner"/xunit.runner.utility.net452.dll .
+cp VSMTool.Tests.dll.config xunit.console.exe.config
+rm -f test-output.log
 # The board stand-in's pty opens in Mono only with the modem-line shim (stubs/device/ptyshim.c).
 shim=""; [ -f ptyshim.so ] && shim="$PWD/ptyshim.so"
-LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all xvfb-run -a timeout -k 10 900 mono "$runner" VSMTool.Tests.dll -xml TestResult.xml -parallel none -noshadow "$@"
-rc=$?
+LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all xvfb-run -a timeout -k 10 900 \
+  mono xunit.console.exe VSMTool.Tests.dll -parallel none -noshadow -noappdomain "$@" 2>&1 | tee test-output.log
 cd ..
-if [ -f out/TestResult.xml ]; then
-  python3 - <<'PY'
-import xml.etree.ElementTree as ET
-r = ET.parse('out/TestResult.xml').getroot()
-p = f = s = 0
-for a in r.iter('assembly'):
-    p += int(a.get('passed', 0)); f += int(a.get('failed', 0)) + int(a.get('errors', 0)); s += int(a.get('skipped', 0))
-print(f"{p} passed, {f} failed" + (f", {s} skipped" if s else ""))
-raise SystemExit(1 if f else 0)
+python3 - <<'PY'
+import re
+text = open('out/test-output.log', errors='replace').read()
+m = re.findall(r'Total: (\d+), Errors: (\d+), Failed: (\d+), Skipped: (\d+)', text)
+if not m:
+    print("0 passed, 1 failed")
+    raise SystemExit(1)
+total, errors, failed, skipped = map(int, m[-1])
+passed = total - errors - failed - skipped
+print(f"{passed} passed, {failed + errors} failed" + (f", {skipped} skipped" if skipped else ""))
+raise SystemExit(1 if failed + errors or not total else 0)
 PY
-  xrc=$?
-  # The result file is written when the last test has run; a runner that then hangs at exit (threads of the
-  # program left running) is ended by the timeout, and the counts decide.
-  [ $rc -eq 124 ] || [ $rc -eq 137 ] && { echo "runner ended by timeout after writing its results" >&2; rc=$xrc; }
-  [ $xrc -ne 0 ] && rc=1
-else
-  echo "0 passed, 1 failed"
-  exit 1
-fi
-exit $rc
