@@ -40,6 +40,17 @@ namespace VSMTool.Tests
             Assert.Equal(new[] { "first:welcome", "second:welcome" }, received);
         }
 
+        [Fact]
+        public void TheWpfAssembliesInTheProgramFolder_DoNotStopTheLogConvertersQrsDetectorImport()
+        {
+            Assert.True(File.Exists(Path.Combine(AppContext.BaseDirectory, "Analog.Wpf.dll")));
+            var importer = new Analog.QRSDetectorLog.ECGImporter();
+
+            importer.DoImport();
+
+            Assert.Single(importer.getEcgPlugins());
+        }
+
         // ---- Gen2 UDP controller: a client on 127.0.0.1 sends commands to its command port and reads the replies ----
 
         private static int udpPort;

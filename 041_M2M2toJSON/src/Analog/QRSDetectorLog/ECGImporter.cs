@@ -5,6 +5,7 @@ using System.ComponentModel.Composition.Hosting;
 using System.ComponentModel.Composition;
 using System.Reflection;
 using System.IO;
+using System.Linq;
 
 namespace Analog.QRSDetectorLog
 {
@@ -25,7 +26,23 @@ namespace Analog.QRSDetectorLog
             {
                 AggregateCatalog catalog = new AggregateCatalog();
                 string currentPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                catalog.Catalogs.Add(new DirectoryCatalog(currentPath));
+                foreach (string dll in Directory.EnumerateFiles(currentPath, "*.dll"))
+                {
+                    try
+                    {
+                        // The types are loaded here, so a DLL that cannot load (the WPF assemblies under Mono) is
+                        // left out instead of failing the whole composition.
+                        AssemblyCatalog assemblyCatalog = new AssemblyCatalog(dll);
+                        if (assemblyCatalog.Parts.ToList().Count > 0)
+                            catalog.Catalogs.Add(assemblyCatalog);
+                    }
+                    catch (ReflectionTypeLoadException)
+                    {
+                    }
+                    catch (BadImageFormatException)
+                    {
+                    }
+                }
                 CompositionContainer container = new CompositionContainer(catalog);
                 container.ComposeParts(this);
             }
