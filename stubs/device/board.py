@@ -14,6 +14,7 @@ import datetime
 import math
 import os
 import select
+import signal
 import struct
 import sys
 import time
@@ -453,6 +454,86 @@ class Board:
         return int(32768 + 400 * math.sin(2 * math.pi * 0.3 * k / rate) + spike + t_wave) & 0xFFFF
 
 
+class Bootloader:
+    """The ADuCM302x serial downloader the firmware update (FlashProgrammer) speaks at 115200 baud:
+    '\r' -> an identification line starting with "ADuC"; frames 0x07 0x0E n <cmd addr(4, big-endian) data>
+    checksum (the bytes from n on sum to 0 mod 256) -> 0x06 ACK, or 0x07 NAK on a bad checksum or command.
+    'W' writes data at addr, 'A' erases the flash, 'R' runs (the flash programmer loaded first answers again).
+    After each write the flash image (lowest written address to highest, gaps 0xFF) goes to the image file.
+    The watch has two processors on the link, chosen by the USB adapter's CBUS0 line (read from the pins file
+    the FTDI stand-in writes, two hex digits of pin levels): high the sensor board (PS), low the motherboard (PM);
+    each has its own flash, and a "%s" in the image file name is replaced by PS or PM."""
+
+    ACK, NAK = b"\x06", b"\x07"
+
+    def __init__(self, image_path, pins_path, log):
+        self.image_path, self.pins_path, self.log = image_path, pins_path, log
+        self.flashes = {"PS": {}, "PM": {}}
+        self.buf = bytearray()
+        self.runs = 0
+
+    def feed(self, data):
+        self.buf += data
+        out = bytearray()
+        while self.buf:
+            if self.buf[0] == 0x0D:
+                del self.buf[0]
+                out += b"ADuCM3029 UART BOOT\r\n"
+                continue
+            if self.buf[0] != 0x07:
+                del self.buf[0]
+                continue
+            if len(self.buf) < 3:
+                break
+            if self.buf[1] != 0x0E:
+                del self.buf[0]
+                continue
+            n = self.buf[2]
+            if len(self.buf) < 3 + n + 1:
+                break
+            frame, self.buf = bytes(self.buf[:4 + n]), self.buf[4 + n:]
+            out += self.command(frame)
+        return bytes(out)
+
+    def target(self):
+        try:
+            with open(self.pins_path) as f:
+                return "PS" if int(f.read().strip() or "0", 16) & 0x01 else "PM"
+        except (OSError, TypeError, ValueError):
+            return "PM"
+
+    def command(self, frame):
+        self.flash = self.flashes[self.target()]
+        n = frame[2]
+        if sum(frame[2:]) % 256 != 0 or n < 5:
+            self.log("boot: bad frame %s" % frame.hex())
+            return self.NAK
+        cmd, addr, data = chr(frame[3]), struct.unpack(">I", frame[4:8])[0], frame[8:3 + n]
+        if cmd == "W":
+            for i, b in enumerate(data):
+                self.flash[addr + i] = b
+            self.save()
+        elif cmd == "A":
+            self.flash.clear()
+            self.save()
+        elif cmd == "R":
+            self.runs += 1
+        else:
+            self.log("boot: unknown command %r" % cmd)
+            return self.NAK
+        self.log("boot: %s %s 0x%08X %d bytes" % (self.target(), cmd, addr, len(data)))
+        return self.ACK
+
+    def save(self):
+        if not self.image_path:
+            return
+        path = self.image_path % self.target() if "%s" in self.image_path else self.image_path
+        with open(path, "wb") as f:
+            if self.flash:
+                lo, hi = min(self.flash), max(self.flash)
+                f.write(bytes(self.flash.get(a, 0xFF) for a in range(lo, hi + 1)))
+
+
 def celsius_to_adc(c):
     # inverse of Utils.Adc2Celsius (390k/470k divider, 2.5 V reference, 16-bit ADC, beta 4025)
     t = c + 273.15
@@ -486,6 +567,9 @@ def main():
     ap.add_argument("--adpd4000-chip-id", type=lambda s: int(s, 0), default=0x00C0)
     ap.add_argument("--battery", type=int, default=80)
     ap.add_argument("--charging", action="store_true")
+    ap.add_argument("--bootloader", action="store_true", help="the board is in boot mode: it speaks the serial downloader")
+    ap.add_argument("--flash-image", help="bootloader: file the received flash image is written to (%%s: PS or PM)")
+    ap.add_argument("--cbus-pins", help="bootloader: the USB adapter's CBUS pin file (VSM_FTDI_PINS); CBUS0 high selects PS")
     args = ap.parse_args()
 
     logf = open(args.log, "a", buffering=1) if args.log else sys.stderr
@@ -495,7 +579,16 @@ def main():
         logf.flush()
 
     board = Board(args, log)
-    log("board ready")
+    loader = Bootloader(args.flash_image, args.cbus_pins, log)
+    mode = {"boot": loader if args.bootloader else None}
+
+    # the watch's buttons: SIGUSR1 = B held while reset is pressed (boot mode, its flash kept), SIGUSR2 = reset
+    def press(signum, frame):
+        mode["boot"] = loader if signum == signal.SIGUSR1 else None
+        log("reset" + (" into boot mode" if mode["boot"] else ""))
+    signal.signal(signal.SIGUSR1, press)
+    signal.signal(signal.SIGUSR2, press)
+    log("board ready pid=%d" % os.getpid() + (" (boot mode)" if mode["boot"] else ""))
     buf = bytearray()
     pending = bytearray()          # bytes not yet taken by the link
     dropped = 0
@@ -520,6 +613,10 @@ def main():
                 log("link closed, exiting")
                 return
             buf += data or b""
+            boot = mode["boot"]
+            if boot:
+                replies.append(boot.feed(bytes(buf)))
+                buf.clear()
             while 0 in buf:
                 i = buf.index(0)
                 chunk, buf = bytes(buf[:i]), buf[i + 1:]
@@ -533,7 +630,7 @@ def main():
                 replies += board.handle(pkt)
         for f in replies:
             pending += f
-        for f in board.due_frames():
+        for f in ([] if mode["boot"] else board.due_frames()):
             if len(pending) < 16384:
                 pending += f
             else:

@@ -9,37 +9,23 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using Analog.Algorithm;
-using Analog.Common;
 using Analog.CfgSupport;
-using Analog.CustomMessageBox;
 using Analog.DriverClasses;
 using Analog.Generic;
-using Analog.Interface;
 using Analog.NetworkTransferClass;
-using Analog.Plots;
-using Analog.PowerCalculationClass;
 using Analog.Register;
-using Analog.ReportGeneration;
-using Analog.Stats.Classes;
-using EDSSuite.Analog_Views.Utils;
 using MetroFramework.Components;
 using MetroFramework.Controls;
 using MetroFramework.Forms;
 using Microsoft.Win32;
-using Analog.Utils;
-using CustomMessageBox;
 using System.Configuration;
-using Analog.INTF;
-using Analog.Custom_Controls.RoundProgressBar;
-using Analog.Custom_Controls.AnalogCustomControls;
 using ZedGraph;
 
 #endregion
 
 namespace Analog.Views
 {
-    public partial class ADPD : Analog.TemplateView.Classes.TemplateViewClass, IViewsInterface
+    public partial class ADPD : TemplateViewClass, IViewsInterface
     {
         //--------------------------------------------------------------------------
         //  Definitions
@@ -99,10 +85,9 @@ namespace Analog.Views
                 // initialisation.
                 switch (m_driverclass.checkASICRevision())
                 {
-                    case (DriverClass.ASICREVISION.MATCH):
+                    case (DriverClass.ASICREVISION.R0):
                         break;
-                    case (DriverClass.ASICREVISION.NOTFOUND):
-                    case (DriverClass.ASICREVISION.NOMATCH):
+                    case (DriverClass.ASICREVISION.UNKNOWN):
                     default:
                         MetroFramework.MetroMessageBox.Show(this, "Target not found\nCheck connections or Reset target");
                         return false;
@@ -114,13 +99,13 @@ namespace Analog.Views
             if (string.IsNullOrEmpty(AppSettingValue))
             {
                 AppSettingValue = "";
-                if (!m_rc.Initialize(AppSettingValue))
+                if (!m_rc.Initialize(Analog.Register.InitializeRegisters.ADPD))
                 {
                     ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to find the encrypted XML file, {0}, exiting program.", AppSettingValue), true);
                     return false;
                 }
             }
-            else if (!m_rc.Initialize(AppSettingValue))
+            else if (!m_rc.Initialize(Analog.Register.InitializeRegisters.ADPD))
             {
                 ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to find XML file, {0}, exiting program.", AppSettingValue), true);
                 return false;
@@ -293,9 +278,9 @@ namespace Analog.Views
                 return false;
             }
 
-            m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.ADPD107_VSM_APP;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
 
-            currentview = DriverClass.CurrentView.AdpdView;
+            currentview = DriverClass.CurrentView.ADPD;
             
             // Performs the settings when play button is clicked
             cmb_ScaleType.Enabled = false;
@@ -466,7 +451,7 @@ namespace Analog.Views
             highlevelwindow.prev_seqN_A = uarttransferclass.SeqNum_A;
             highlevelwindow.prev_seqN_B = uarttransferclass.SeqNum_B;
 
-            Stats.load_size();
+            Stats.UI_Update();
             //Focusing on scrolling in data view
             this.groupBox2.Select();
             ssTemplateView.Refresh(); }
