@@ -21,8 +21,20 @@ namespace VSMTool.Tests
     /// The parts of the WPF generation that run without WPF: the message hub the pages are switched by and the Gen2 UDP
     /// controller.
     /// </summary>
-    public class WpfProgramTests
+    public class WpfProgramTests : IClassFixture<WpfProgramTests.UdpControllerStop>
     {
+        /// <summary>Stops the controller and closes the test's client after the class, so the test host can unload.</summary>
+        public class UdpControllerStop : IDisposable
+        {
+            public void Dispose()
+            {
+                if (udpClient == null) return;
+                UDPController.Instance.Shutdown();
+                udpClient.Close();
+                udpClient = null;
+            }
+        }
+
         [Fact]
         public void Mediator_CallsEverySubscriberOfTheTokenWithTheArgument_AndNoOther()
         {
