@@ -21,8 +21,20 @@ namespace VSMTool.Tests
     /// The parts of the WPF generation that run without WPF: the message hub the pages are switched by and the Gen2 UDP
     /// controller.
     /// </summary>
-    public class WpfProgramTests
+    public class WpfProgramTests : IClassFixture<WpfProgramTests.UdpControllerStop>
     {
+        /// <summary>Stops the controller and closes the test's client after the class, so the test host can unload.</summary>
+        public class UdpControllerStop : IDisposable
+        {
+            public void Dispose()
+            {
+                if (udpClient == null) return;
+                UDPController.Instance.Shutdown();
+                udpClient.Close();
+                udpClient = null;
+            }
+        }
+
         [Fact]
         public void Mediator_CallsEverySubscriberOfTheTokenWithTheArgument_AndNoOther()
         {
@@ -38,6 +50,17 @@ namespace VSMTool.Tests
             Mediator.Notify("WpfTests.NobodyListens", "x");
 
             Assert.Equal(new[] { "first:welcome", "second:welcome" }, received);
+        }
+
+        [Fact]
+        public void TheWpfAssembliesInTheProgramFolder_DoNotStopTheLogConvertersQrsDetectorImport()
+        {
+            Assert.True(File.Exists(Path.Combine(AppContext.BaseDirectory, "Analog.Wpf.dll")));
+            var importer = new Analog.QRSDetectorLog.ECGImporter();
+
+            importer.DoImport();
+
+            Assert.Single(importer.getEcgPlugins());
         }
 
         // ---- Gen2 UDP controller: a client on 127.0.0.1 sends commands to its command port and reads the replies ----
