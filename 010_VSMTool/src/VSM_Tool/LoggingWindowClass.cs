@@ -35,7 +35,7 @@ namespace VSM_Tool
         public BinaryWriter M2M2_CMD_FileWriter = null;
         ErrorProvider errorprovider = new ErrorProvider();
         private Analog.Views.HighLevel highlevel_adpd;
-//        private Analog.Views.ADXL_Highlevel highlevel_adxl; 
+        private Analog.Views.ADXL_Highlevel highlevel_adxl; 
 
         public uint ecg_adc = 0;
         public uint ecg_type = 0;
