@@ -31,7 +31,6 @@ namespace Analog.Views
             SlotB_NoOverlap,
             None,
         }
-        private delegate int CalculateODRCallback();
 
         public delegate bool LogConversion_Delegate(string filename);
 

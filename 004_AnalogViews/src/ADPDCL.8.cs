@@ -7,29 +7,16 @@ using System.Windows.Forms;
 using Analog.Generic;
 using Analog.Views;
 using System.IO;
-using STATUS_CODE = Analog.NetworkTransferClass.M2M2Application.status_cfg_enum_t;
 using ZedGraph;
 using MetroFramework.Forms;
-using UARTMSG_t = Analog.NetworkTransferClass.M2M2UARTTransferClass.UARTMSG_t;
-using SYS_STATUS = Analog.NetworkTransferClass.M2M2Application.sys_status_enum_t;
-using DATA_STATUS = Analog.NetworkTransferClass.M2M2Application.sub_status_enum_t;
-using REPORT_ID = Analog.NetworkTransferClass.M2M2Application.RtoMReportID;
-using SubscribeReportId = Analog.NetworkTransferClass.M2M2UARTTransferClass.SubscribeReportId;
-using Status_Messages = Analog.NetworkTransferClass.M2M2UARTTransferClass.Status_Messages;
 using System.Security.Cryptography;
 using System.Resources;
 using System.ComponentModel.Composition;
-using STATE_OPERATION = Analog.Views.TemplateViewClass.STATEOPERATION;
 using System.Net.NetworkInformation;
 using COOLIDGE_SLOT = Analog.NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT;
-using CoolidgeTransferClass = Analog.NetworkTransferClass.CoolidgeTransferClass;
 using Analog.NetworkDataTransfer;
 using System.Windows.Forms.DataVisualization.Charting;
-using unit = Driver.unit_type_enum_t;
-using static Analog.NetworkTransferClass.CoolidgeTransferClass;
-using COOLIDGE_CONF_REPORT_CMD_t = Analog.NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_CONF_REPORT_CMD_t;
 using Console = System.Console;
-using Analog.NetworkDataTransfer.UDPTransferClass;
 
 namespace Analog.Views
 {

@@ -21,7 +21,6 @@ namespace Analog.Views
     /// </summary>
     public partial class ADPDCL : TemplateViewClass, IViewsInterface
     {
-        private const string noOverLap = "No Overlap";
 
         #region ViewInfoStream Variables
         /// <summary>

@@ -54,7 +54,6 @@ namespace Analog.Views
         private UpdateGraphData CoolidgeData;
         List<double> slot1;
 
-        PowerCalculationADPDCL powercalc;
 
         GraphPane DataXYPane, DataXYPane_Double_Slot, FFT_Pane_A, FFT_Pane_B, Multislot_Pane;
 

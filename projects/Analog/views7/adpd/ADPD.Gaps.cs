@@ -23,14 +23,29 @@ namespace Analog.Views
             get { return m_driverclass.is_operationopen ? MathOperation.Instance : null; }
         }
 
-        /// <summary>Sends the slot modes chosen in the two combos to the board (SET_SLOT).</summary>
+        /// <summary>
+        /// Sends the slot modes chosen in the two combos to the board (SET_SLOT) and sets how many
+        /// values one sample of each slot brings (4 channels, their sum, or none when the slot is
+        /// off), which is how the driver takes the slots' samples off the stream queues.
+        /// </summary>
         private void btn_setslotmode_Click(object sender, EventArgs e)
         {
             string modeA = cmb_SlotModeA.SelectedItem as string ?? "ADPDDrv_SLOT_OFF";
             string modeB = cmb_SlotModeB.SelectedItem as string ?? "ADPDDrv_SLOT_OFF";
+            uarttransferclass.samplesize_A = ValuesPerSample(modeA);
+            uarttransferclass.samplesize_B = ValuesPerSample(modeB);
             m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             uarttransferclass.SetSelected_SlotMode(modeA, modeB);
             btn_setslotmode.Enabled = false;
+        }
+
+        private static int ValuesPerSample(string mode)
+        {
+            if (mode.Contains("4CH"))
+                return 4;
+            if (mode.Contains("SUM"))
+                return 1;
+            return 0;
         }
 
         private void cmb_SlotModeA_SelectedIndexChanged(object sender, EventArgs e)
