@@ -20,14 +20,14 @@ using System.Configuration;
 using Microsoft.Win32;
 using System.Management;
 using System.Linq;
-using DriverClass;
 
+using UART_M2M2CommandClass = Analog.NetworkTransferClass.M2M2CommandSerializer;
 namespace VSM_Tool
 {
     public partial class MainWindow : MetroForm
     {
-        readonly M2M_UARTTransferClass uarttransferclass;
-        private FS_Sub_Window FS_Sub;
+        readonly M2M2UARTTransferClass uarttransferclass;
+        private LoggingWindow FS_Sub;
 
         FlashProgrammer m_flashinst;
 
@@ -662,6 +662,7 @@ namespace VSM_Tool
                    }
 
                    string GetVersionPM = Major.ToString() + "." + Minor.ToString() + "." + Patch.ToString();
+                   Watch_name_PM = Watch_name;
                    // A result of "0.0.0" means the query set nothing (the fields stay at zero), so
                    // in that case the label keeps its old text.
                    if (GetVersionPM != "0.0.0")
@@ -708,6 +709,7 @@ namespace VSM_Tool
 
 
                    string GetVersionPS = Major.ToString() + "." + Minor.ToString() + "." + Patch.ToString();
+                   ps_version = GetVersionPS;
                    if (GetVersionPS != "0.0.0")
                    {
                        lbl_PS_Version.Text = Major.ToString() + "." + Minor.ToString() + "." + Patch.ToString() + Watch_name.ToString();

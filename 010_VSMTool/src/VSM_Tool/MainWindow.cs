@@ -8,6 +8,7 @@ using MetroFramework.Forms;
 using MetroFramework;
 using System.Configuration;
 
+using UART_M2M2CommandClass = Analog.NetworkTransferClass.M2M2CommandSerializer;
 namespace VSM_Tool
 {
     public partial class MainWindow : MetroForm
