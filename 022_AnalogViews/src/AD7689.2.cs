@@ -10,22 +10,16 @@ using System.Reflection.Emit;
 using System.ComponentModel.Composition; 
 using Analog.NetworkTransferClass;
 using Analog.Register;
-using Analog.Data;
-using RenderEngine;
 using System.Configuration;
 
-using Analog.Interfaces;
-using Analog.MyExtensions;
 
-using CfgFileClass;
 using ZedGraph;
-using TemplateViewClass;
 
 #endregion
 
 namespace Analog.Views
 {
-    public partial class AD7689 : TemplateViewClass.TemplateViewClass, IViewsInterface, IDisposable
+    public partial class AD7689 : TemplateViewClass, IViewsInterface, IDisposable
     {
         public bool CreateView(Form owner,RegisterClass rc, int x, int y)
         { 

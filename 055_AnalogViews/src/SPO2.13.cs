@@ -2,24 +2,17 @@ using System;
 using System.ComponentModel.Composition;
 using System.Windows.Forms;
 using System.Linq;
-using RegisterClass;
 using Analog.DriverClasses;
-using CfgFileClass;
 using ZedGraph;
-using ViewsImporter;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
-using Analog.MotorControl;
-using TemplateViewClass;
-using DataClass;
 using MetroFramework.Controls;
 using BiQuadFilter;
-using M2M2toJSONconvertion;
 using System.Diagnostics.Eventing.Reader;
 
 namespace Analog.Views
 {
-    public partial class SPO2 : TemplateViewClass.TemplateViewClass
+    public partial class SPO2 : TemplateViewClass
     {
         protected bool ApplyQOffset_SlotB(ref Generic.CoolidgeDataPacket CL_datasamples)
         {
