@@ -205,6 +205,12 @@ namespace MetroFramework.Controls
 
     public class MetroTrackBar : TrackBar
     {
+        /// <summary>A Metro track bar takes a transparent background (the windows set one).</summary>
+        public MetroTrackBar()
+        {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+        }
+
         /// <summary>Raised when the user moves the slider, with the new value.</summary>
         public new event ScrollEventHandler Scroll;
 

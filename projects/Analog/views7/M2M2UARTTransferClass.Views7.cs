@@ -7,7 +7,7 @@ namespace Analog.NetworkTransferClass
     /// </summary>
     public partial class M2M2UARTTransferClass
     {
-        public bool is_reconnect_device, setslot_ctr, is_formclosed_LRP = true, is_lrp_highlevelopen, is_adpd_highlevel_opened;
+        public bool setslot_ctr, is_formclosed_LRP = true, is_lrp_highlevelopen, is_adpd_highlevel_opened;
 
         /// <summary>The ADPD view's state: the board's ADPD is the 107 device, its form was closed, its logging
         /// (and a stop request of it), register logging, and a board without the PS application.</summary>
