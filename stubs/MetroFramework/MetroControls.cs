@@ -205,7 +205,7 @@ namespace MetroFramework.Controls
 
     public class MetroTrackBar : TrackBar
     {
-        /// <summary>A Metro track bar takes a transparent background (the windows set one).</summary>
+        /// <summary>A Metro control takes a transparent back colour (the designers set Color.Transparent).</summary>
         public MetroTrackBar()
         {
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);

@@ -404,15 +404,4 @@ namespace Analog.AWSCloud
     }
 
 
-    /// <summary>
-    /// State passed to ManageStausControl. The color is a System.Drawing type, not a WPF brush.
-    /// </summary>
-    public class ManageSatusControl
-    {
-        public bool isDataGridEnabled { get; set; }
-        public bool isWaitProgressVisible { get; set; }
-        public String statusLabelText { get; set; }
-        public System.Drawing.Color dataGridBackColor { get; set; }
-    }
-
 }
