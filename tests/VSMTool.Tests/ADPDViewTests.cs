@@ -112,6 +112,9 @@ namespace VSMTool.Tests
             }
             finally
             {
+                // Closed as the user closes it (the form only hides), then by the host.
+                adpd.Close();
+                Application.DoEvents();
                 host.CloseView("ADPD Device");
                 rc.DisconnectBridge();
                 uart.is_not_responding = false;
