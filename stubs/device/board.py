@@ -325,6 +325,8 @@ class Board:
             if len(p) >= 2:
                 self.slots = [p[0], p[1]]
             return ok(bytes(self.slots))
+        if dest in (ADPD, ADPD4000) and cmd == 0x4D:                # FLOATMODE_CFG (the views' Mode_calibration)
+            return ok(p)
         if dest in (ADPD, ADPD4000) and cmd == 0x48:                # GET_SLOT
             return ok(bytes(self.slots))
         if dest in (ADPD, ADPD4000) and cmd == 0x69:                # GET_COMMUNICATION: 0 unknown, 1 I2C, 2 SPI
