@@ -205,6 +205,12 @@ namespace MetroFramework.Controls
 
     public class MetroTrackBar : TrackBar
     {
+        /// <summary>The track bar paints on its parent's background, so a transparent back colour is allowed.</summary>
+        public MetroTrackBar()
+        {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+        }
+
         /// <summary>Raised when the user moves the slider, with the new value.</summary>
         public new event ScrollEventHandler Scroll;
 

@@ -8,9 +8,6 @@ namespace Analog.NetworkTransferClass
         /// <summary>The slot modes the gesture view and the logging window last chose, beside their names in current_modeA/B.</summary>
         public SLOT_MODE m_slotmode_A = SLOT_MODE.NONE, m_slotmode_B = SLOT_MODE.NONE;
 
-        /// <summary>Set when the board was connected again, so a view hidden at the disconnect shows again.</summary>
-        public bool is_reconnect_device;
-
         /// <summary>Set when logging stopped on its own (a logging time limit), so the views clear their log boxes.</summary>
         public bool is_LogADPDEnable_Stop;
 
