@@ -205,7 +205,7 @@ namespace MetroFramework.Controls
 
     public class MetroTrackBar : TrackBar
     {
-        /// <summary>The track bar paints on its parent's background, so a transparent back colour is allowed.</summary>
+        /// <summary>A Metro control takes a transparent back colour (the designers set Color.Transparent).</summary>
         public MetroTrackBar()
         {
             SetStyle(ControlStyles.SupportsTransparentBackColor, true);

@@ -759,7 +759,7 @@ namespace VSM_Tool
                     reg_dump_gesture.Hide();
                 }
 
-                if (m_adxlView.is_highlevelopen == false)
+                if (m_adxlView_is_highlevelopen == false)
                 {
                     ADXL_highlevel.Hide();
                 }
@@ -785,7 +785,7 @@ namespace VSM_Tool
 
                 if (m_driverclass.is_statsopen == true)
                 {
-                    Stats.statistics_default_settings();
+                    Stats.DefaultSettings();
                     Stats.Hide();
                     Stats.Close();
                 }
@@ -800,7 +800,7 @@ namespace VSM_Tool
 
                 if (m_driverclass.is_operationopen == true)
                 {
-                    m_operation.math_default_settings();
+                    m_operation.Default_MathSettings();
                     m_operation.Hide();
                     m_operation.Close();
                     m_driverclass.is_operationopen = false;
