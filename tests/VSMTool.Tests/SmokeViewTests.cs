@@ -18,7 +18,7 @@ namespace VSMTool.Tests
 {
     /// <summary>The smoke view as the main window opens it: fed the samples its stream thread hands to its data handler, and playing the board stand-in's ADPD stream.</summary>
     [Collection("DeviceLink")]
-    public class SmokeViewTests
+    public partial class SmokeViewTests : IClassFixture<SmokeViewTests.ViewClosed>
     {
         static readonly string RepoRoot = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ".."));
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
@@ -210,34 +210,27 @@ namespace VSMTool.Tests
         }
     }
 
+    public partial class SmokeViewTests
+    {
+        /// <summary>The single smoke view is disposed once its tests are done, as the main window's disposal does at exit.</summary>
+        public sealed class ViewClosed : IDisposable
+        {
+            public void Dispose()
+            {
+                SMOKE.Instance.Dispose();
+            }
+        }
+    }
+
     /// <summary>
-    /// The one window thread of the views, as the program has one: the views are single instances, so every
-    /// test drives them on this thread (a view made on a thread that has ended cannot be invoked any more).
+    /// Runs a step of a test on the test's own thread, where the other view tests make their windows too (under
+    /// Mono a second window thread makes the windows of the first wait for their map events).
     /// </summary>
     static class ViewUiThread
     {
-        static Form invoker;
-
         public static void Run(Action action)
         {
-            if (invoker == null)
-            {
-                ManualResetEvent ready = new ManualResetEvent(false);
-                Thread ui = new Thread(() =>
-                {
-                    invoker = new Form { ShowInTaskbar = false };
-                    IntPtr handle = invoker.Handle;
-                    ready.Set();
-                    Application.Run();
-                });
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.IsBackground = true;
-                ui.Start();
-                ready.WaitOne();
-            }
-            IAsyncResult result = invoker.BeginInvoke(action);
-            Assert.True(result.AsyncWaitHandle.WaitOne(60000), "the window thread finished the step");
-            invoker.EndInvoke(result);
+            action();
         }
     }
 }
