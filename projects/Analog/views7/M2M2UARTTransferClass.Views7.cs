@@ -19,13 +19,6 @@ namespace Analog.NetworkTransferClass
         public enum DataPackets { None, ADPD107DataPacket, ClockCalibration, DEFAULT_PACKET }
         public DataPackets m_currentDataPacket = DataPackets.None;
 
-        /// <summary>
-        /// The operating-mode (float) calibration: the slot modes chosen (current_modeA/B) are sent
-        /// again so that the board settles in them; true when the board acknowledged.
-        /// </summary>
-        public bool Mode_calibration()
-        {
-            return set_slot();
-        }
+        // Mode_calibration (the float-mode configuration request): views9b/M2M2UARTTransferClass.ModeCalibration.cs.
     }
 }
