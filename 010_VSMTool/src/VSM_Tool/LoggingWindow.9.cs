@@ -567,7 +567,7 @@ namespace VSM_Tool
             if (uarttransferclass.is_adxl_highlevel_opened)
             {
                 highlevel_adxl = ADXL_Highlevel.Instance;
-                highlevel_adxl.btn_loadcfg_Click(null, null);
+                highlevel_adxl.Btn_loadcfg_Click(null, null);
             }
             else
             {

@@ -360,7 +360,7 @@ namespace Analog.Views
                     {
                         uarttransferclass.SendCommand(M2M2UARTTransferClass.UARTCommands.STOP);
                         Thread.Sleep(20);
-                        uarttransferclass.SendCommand(M2M2UARTTransferClass.UARTCommands.START);
+                        uarttransferclass.SendCommand(M2M2UARTTransferClass.UARTCommands.M2M2APP_COMM_START_STREAMING_CMD);
                     }
                     dgRegisters_adxl.DataSource = rc.m_regBindingList;
                     if (uarttransferclass.is_pedo_opened)
@@ -587,7 +587,7 @@ namespace Analog.Views
                 // is used.
                 txbuffer[0] = 0x2C;
 
-                bool IsReadDone = uarttransferclass.ReadRegister(txbuffer, 2, ref rxbuffer);
+                bool IsReadDone = uarttransferclass.ReadRegister(txbuffer, 2, out rxbuffer);
 
                 int odr_val = bvc.getBitValues(rxbuffer[0], 0, 2);
                 if (odr_val == 0)
@@ -1131,14 +1131,14 @@ namespace Analog.Views
                 DriverClass.ASICREVISION retval = driverclass.checkASICRevision();
                 switch (retval)
                 {
-                    case DriverClass.ASICREVISION.REVISION_1:
+                    case DriverClass.ASICREVISION.R0:
                         break;
 
                     default:
                         MetroFramework.MetroMessageBox.Show(this, "Target not found\nCheck connections or Reset target");
                         return false;
                 }
-                if (rc.Initialize(RegisterClass.InitializeRegisters.FROMFILE) == false)
+                if (rc.Initialize(InitializeRegisters.ADXL) == false)
                 {
                     ExceptionPrint.PrintError(this.GetType().Name, MethodBase.GetCurrentMethod().Name, String.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "ADXL"), true);
                     return false;

@@ -285,6 +285,7 @@ namespace Analog.NetworkTransferClass
                     ADXL_Queue?.Enqueue(new DataPacketClass.ADXLData { ADXL_DATA = value, adxlTimestamp = timestamp });
                 }
                 ADXL_DataQueue?.Enqueue(new ADXLStreamData(timestamp, xyz[0], xyz[1], xyz[2]));
+                SamplesRcvd_ADXL++;
                 if (i + 2 > packet.Length)
                 {
                     break;

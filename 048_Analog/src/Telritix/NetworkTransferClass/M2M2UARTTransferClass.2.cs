@@ -43,7 +43,9 @@ namespace Analog.NetworkTransferClass
             VSM1_0,
             LVM2_0,
             ADPD107,
-            COOLIDGE
+            COOLIDGE,
+            // the ADXL board the ADXL high-level window names
+            IMU
         }
 
         public enum HR_APPLICATIONS

@@ -22,6 +22,10 @@ namespace Analog.NetworkTransferClass
         public int Year, Month, Day, TZ_sec;
 
         public int Dropp_Samples, SamplesRcvd_A, SamplesRcvd_B, SeqNum_A, SeqNum_B;
+        /// <summary>ADXL samples received since the ADXL high-level window last took the count (its rate display).</summary>
+        public int SamplesRcvd_ADXL;
+        /// <summary>The ADXL configuration file the ADXL high-level window loaded last, as it shows it.</summary>
+        public string adxlCfgFile;
         public int numOfPulseA = 1, numOfPulseB = 1;
         public int sampleWindow = 100;
         public int sweep_skip_value = 1, view_sweep_skip_count = 1;

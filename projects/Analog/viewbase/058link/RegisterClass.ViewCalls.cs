@@ -50,6 +50,13 @@ namespace Analog.Register
             I2CGetRegisterValue(end < 0 ? name : name.Substring(0, end), true);
         }
 
+        /// <summary>Reads every register of the register grid again from the device.</summary>
+        public void DoBindingListRefresh()
+        {
+            for (int index = 0; index < m_regBindingList.Count; index++)
+                DoBindingListRegisterRefresh(index);
+        }
+
         /// <summary>
         /// The addresses of the defined registers that have a writable field, in address order:
         /// what a device configuration file holds.
