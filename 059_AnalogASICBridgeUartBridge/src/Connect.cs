@@ -66,7 +66,8 @@ namespace Analog.ASICBridge.UartBridge
             AcceptButton = btnConnect;
             CancelButton = btnCancel;
 
-            string[] ports = SerialPort.GetPortNames().OrderBy(p => p).ToArray();
+            // The board is a USB serial device: its ports come before the machine's own serial ports.
+            string[] ports = SerialPort.GetPortNames().OrderBy(p => p.Contains("USB") ? 0 : 1).ThenBy(p => p).ToArray();
             cmbPorts.Items.AddRange(ports);
             if (ports.Contains(connectedComport))
             {
