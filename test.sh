@@ -11,6 +11,14 @@ cd out
 cp "$runner"/xunit.console.exe "$runner"/xunit.runner.reporters.net452.dll "$runner"/xunit.runner.utility.net452.dll .
 cp VSMTool.Tests.dll.config xunit.console.exe.config
 rm -f test-output.log
+# Each run takes its own range of board ports (start-board.sh adds VSM_BOARD_OFFSET to n): two runs side by side
+# would otherwise take over each other's /dev/ttyUSB<n>, and a connect dialog that cannot open its port waits
+# on its error box. The slot is held (flock) while the run lasts.
+for slot in $(seq 1 60); do
+  exec 9>"/tmp/vsm-test-boards-$slot.lock"
+  flock -n 9 && break
+done
+export VSM_BOARD_OFFSET=$((slot * 1000))
 # The board stand-in's pty opens in Mono only with the modem-line shim (stubs/device/ptyshim.c).
 shim=""; [ -f ptyshim.so ] && shim="$PWD/ptyshim.so"
 LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all xvfb-run -a timeout -k 10 900 \

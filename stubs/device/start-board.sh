@@ -8,6 +8,8 @@
 set -u
 here="$(cd "$(dirname "$0")" && pwd)"
 n="${1:-0}"
+# VSM_BOARD_OFFSET (set by test.sh for its run) is added to n, so test runs side by side use different ports.
+n=$(( n + ${VSM_BOARD_OFFSET:-0} ))
 log="${2:-}"
 shift $(( $# > 2 ? 2 : $# ))
 link="${VSM_BOARD_LINK:-/dev/ttyUSB$n}"

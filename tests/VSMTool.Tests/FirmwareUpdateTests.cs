@@ -109,9 +109,13 @@ namespace VSMTool.Tests
             Assert.Equal(FTDI.FT_STATUS.FT_OK, ftdi.SetBitMode((byte)(pins | 0x11), FTDI.FT_BIT_MODES.FT_BIT_MODE_CBUS_BITBANG));
             ftdi.Close();
 
-            UiThread.Invoke((Action)(() => new FlashProgrammer().firmware_PS(port, Serial, new MainWindow())));
+            // On the test's own thread, where the other tests make their windows (under Mono a second window thread
+            // makes the windows of the first wait for their map events); the programmer's Invoke calls are served here.
+            FlashProgrammer programmer = new FlashProgrammer();
+            programmer.firmware_PS(port, Serial, new MainWindow());
             for (int i = 0; i < 600 && !FlashProgrammer.is_firmwareUpgrade_completed && !FlashProgrammer.is_bootmode_notset; i++)
             {
+                Application.DoEvents();
                 Thread.Sleep(100);
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 {
@@ -119,33 +123,13 @@ namespace VSMTool.Tests
                     box.Invoke((Action)(() => box.DialogResult = DialogResult.OK));
                 }
             }
-            Assert.True(FlashProgrammer.is_firmwareUpgrade_completed || FlashProgrammer.is_bootmode_notset, "the firmware update did not finish");
-        }
-
-        static Control ui;
-
-        /// <summary>The windows' thread, as the program's: one message loop for all the tests of this class.</summary>
-        static Control UiThread
-        {
-            get
+            // The programmer then closes its window (an Invoke onto this thread).
+            for (int i = 0; i < 50 && !programmer.IsDisposed; i++)
             {
-                if (ui == null)
-                {
-                    ManualResetEvent ready = new ManualResetEvent(false);
-                    Thread t = new Thread(() =>
-                    {
-                        ui = new Control();
-                        ui.CreateControl();
-                        ready.Set();
-                        Application.Run();
-                    });
-                    t.IsBackground = true;
-                    t.SetApartmentState(ApartmentState.STA);
-                    t.Start();
-                    ready.WaitOne();
-                }
-                return ui;
+                Application.DoEvents();
+                Thread.Sleep(100);
             }
+            Assert.True(FlashProgrammer.is_firmwareUpgrade_completed || FlashProgrammer.is_bootmode_notset, "the firmware update did not finish");
         }
 
         static void AssertFlashed(byte[] expected, string imageFile)

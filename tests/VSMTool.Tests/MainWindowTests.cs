@@ -25,6 +25,8 @@ namespace VSMTool.Tests
         [Fact]
         public void Splash_ShowsProgressAndClosesWhenTheWindowIsBuilt()
         {
+            // The splash shows once per program: a main window built by an earlier test has already asked it to close.
+            typeof(SplashScreenClass).GetField("m_closeRequested", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
             SplashScreenClass.IncrementPerDll = 0.25;
             SplashScreenClass.CompletionFraction = 0;
             Thread t_splash = new Thread((ThreadStart)SplashScreenClass.ShowForm);
