@@ -78,6 +78,12 @@ namespace Analog.ASICBridge.UartBridge
                 cmbPorts.SelectedIndex = 0;
             }
             isUartconnected = ports.Length > 0;
+            // Serial ports found: a cable (COM) link, on which the bridge lets the user pick the port here
+            // (without ports it turns to BT).
+            if (isUartconnected)
+            {
+                uarttransferclass.m_ConnectType = M2M2UARTTransferClass.ConnectionType.COM;
+            }
         }
 
         /// <summary>

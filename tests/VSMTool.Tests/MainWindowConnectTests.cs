@@ -46,6 +46,9 @@ namespace VSMTool.Tests
                 config.AppSettings.Settings.Add(key, value);
         }
 
+        static readonly string[] BoardItems = { "turnOFFWatchToolStripMenuItem", "removeCableToolStripMenuItem", "fSToolStripMenuItem",
+            "startLoggingToolStripMenuItem", "getLogFileToolStripMenuItem1", "consoleViewToolStripMenuItem", "EEPROMToolStripMenuItem", "debugInfoToolStripMenuItem" };
+
         static void Pump(int ms, Func<bool> until = null)
         {
             for (int i = 0; i < ms / 20 && (until == null || !until()); i++)
@@ -55,47 +58,81 @@ namespace VSMTool.Tests
             }
         }
 
-        [Fact]
-        public void ConnectAndDisconnect_ShowTheBoardInTheStatusBarAndClearIt()
+        /// <summary>Starts the board stand-in; returns its port.</summary>
+        static string StartBoard(out Process board, string options)
         {
-            ViewHostCleanup.AtUnload();
-            Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 25 /dev/null --pm-version 3.5.2 --ps-version 1.2.3 --battery 64")
+            board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 25 " + options)
             { UseShellExecute = false, RedirectStandardOutput = true });
+            string ready = board.StandardOutput.ReadLine();
+            Assert.StartsWith("BOARD READY", ready);
+            return ready.Substring("BOARD READY ".Length).Trim();
+        }
+
+        static void StopBoard(Process board)
+        {
+            Process.Start("kill", board.Id.ToString()).WaitForExit();
+            board.WaitForExit(5000);
+        }
+
+        /// <summary>
+        /// The main window as Program makes it, connected through File > Connect: the connect dialog is answered as
+        /// the user does (the board's port chosen, Connect).
+        /// </summary>
+        static VSM_Tool.MainWindow ConnectWindow(string port, out bool dialogShown)
+        {
             M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
-            VSM_Tool.MainWindow window = null;
-            System.Windows.Forms.Timer clicker = null;
-            SetAppSetting("VSM_TYPE", "HC");
-            try
+            Connect.connectedComport = "";
+            uart.UDP_Connect = false;
+            VSM_Tool.MainWindow window = new VSM_Tool.MainWindow();
+            Assert.True(window.Initialized);
+            window.Show();
+            Application.DoEvents();
+
+            bool shown = false;
+            using (System.Windows.Forms.Timer clicker = new System.Windows.Forms.Timer { Interval = 200 })
             {
-                string ready = board.StandardOutput.ReadLine();
-                Assert.StartsWith("BOARD READY", ready);
-                string port = ready.Substring("BOARD READY ".Length).Trim();
-                Connect.connectedComport = port;
-                uart.UDP_Connect = false;
-                uart.m_ConnectType = M2M2UARTTransferClass.ConnectionType.COM;
-
-                window = new VSM_Tool.MainWindow();
-                Assert.True(window.Initialized);
-                window.Show();
-                Application.DoEvents();
-
-                // The connect dialog, as the user answers it: the board's port is chosen, Connect.
-                string dialogPort = null;
-                clicker = new System.Windows.Forms.Timer { Interval = 200 };
                 clicker.Tick += (s, e) =>
                 {
                     Connect dialog = Application.OpenForms.OfType<Connect>().FirstOrDefault(f => f.Visible);
                     if (dialog != null)
                     {
                         clicker.Stop();
-                        dialogPort = dialog.Controls.OfType<ComboBox>().Single().SelectedItem as string;
+                        shown = true;
+                        dialog.Controls.OfType<ComboBox>().Single().SelectedItem = port;
                         dialog.AcceptButton.PerformClick();
                     }
                 };
                 clicker.Start();
                 Field<ToolStripMenuItem>(window, "connectToolStripMenuItem").PerformClick();
-                Assert.Equal(port, dialogPort);
+            }
+            dialogShown = shown;
+            return window;
+        }
 
+        /// <summary>A failed step leaves the link up: it goes down as Disconnect takes it down.</summary>
+        static void Close(VSM_Tool.MainWindow window)
+        {
+            if (window == null)
+                return;
+            if (Field<ToolStripMenuItem>(window, "disconnectToolStripMenuItem").Enabled)
+                Field<ToolStripMenuItem>(window, "disconnectToolStripMenuItem").PerformClick();
+            window.Hide();
+        }
+
+        [Fact]
+        public void ConnectAndDisconnect_ShowTheBoardInTheStatusBarAndClearIt()
+        {
+            ViewHostCleanup.AtUnload();
+            Process board;
+            string port = StartBoard(out board, "/dev/null --pm-version 3.5.2 --ps-version 1.2.3 --battery 64");
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            VSM_Tool.MainWindow window = null;
+            SetAppSetting("VSM_TYPE", "HC");
+            try
+            {
+                bool dialogShown;
+                window = ConnectWindow(port, out dialogShown);
+                Assert.True(dialogShown, "the connect dialog was not shown");
                 Assert.Equal("Connected", Field<ToolStripStatusLabel>(window, "toolStripStatusLabel1").Text);
                 Assert.Equal("UART Bridge", Label(window, "lbl_Bridge"));
                 Assert.Equal(port, Label(window, "lbl_Comport"));
@@ -109,6 +146,9 @@ namespace VSMTool.Tests
                 Assert.Equal("64", Label(window, "lbl_Bat_lvl"));
                 Assert.False(Field<ToolStripMenuItem>(window, "connectToolStripMenuItem").Enabled);
                 Assert.True(Field<ToolStripMenuItem>(window, "disconnectToolStripMenuItem").Enabled);
+                // The items that need the board come on with the connection (and go off with Disconnect).
+                foreach (string item in BoardItems)
+                    Assert.True(Field<ToolStripMenuItem>(window, item).Enabled, item);
                 Assert.True(Field<Thread>(window, "UART_IsAlive_ThreadInstance").IsAlive);
 
                 Field<ToolStripMenuItem>(window, "disconnectToolStripMenuItem").PerformClick();
@@ -119,6 +159,8 @@ namespace VSMTool.Tests
                 Assert.Equal("", Label(window, "lbl_sensorname"));
                 Assert.True(Field<ToolStripMenuItem>(window, "connectToolStripMenuItem").Enabled);
                 Assert.False(Field<ToolStripMenuItem>(window, "disconnectToolStripMenuItem").Enabled);
+                foreach (string item in BoardItems)
+                    Assert.False(Field<ToolStripMenuItem>(window, item).Enabled, item);
                 Assert.Null(Field<Thread>(window, "UART_IsAlive_ThreadInstance"));
                 Assert.False(Field<System.Windows.Forms.Timer>(window, "t").Enabled);
                 Assert.False(uart.comport.IsOpen);
@@ -126,16 +168,45 @@ namespace VSMTool.Tests
             }
             finally
             {
-                if (clicker != null)
-                    clicker.Dispose();
-                // A failed step leaves the link up: it goes down as Disconnect takes it down.
-                if (window != null && Field<ToolStripMenuItem>(window, "disconnectToolStripMenuItem").Enabled)
-                    Field<ToolStripMenuItem>(window, "disconnectToolStripMenuItem").PerformClick();
-                if (window != null)
-                    window.Hide();
+                Close(window);
                 SetAppSetting("VSM_TYPE", null);
-                Process.Start("kill", board.Id.ToString()).WaitForExit();
-                board.WaitForExit(5000);
+                StopBoard(board);
+            }
+        }
+
+        /// <summary>
+        /// Tools > EEPROM: the window writes the typed text (padded with '0' to 16 bytes) to the board's EEPROM and
+        /// reads the 16 bytes back, shown in hex.
+        /// </summary>
+        [Fact]
+        public void EepromWindow_WritesTheTypedValueAndReadsItBack()
+        {
+            ViewHostCleanup.AtUnload();
+            string boardLog = Path.GetTempFileName();
+            Process board;
+            string port = StartBoard(out board, boardLog);
+            VSM_Tool.MainWindow window = null;
+            try
+            {
+                bool dialogShown;
+                window = ConnectWindow(port, out dialogShown);
+                Field<ToolStripMenuItem>(window, "EEPROMToolStripMenuItem").PerformClick();
+                Form eeprom = Application.OpenForms.OfType<VSM_Tool.EEPROMWindow>().Single(f => f.Visible);
+                TextBox[] boxes = eeprom.Controls.OfType<TextBox>().ToArray();
+                boxes[1].Text = "WATCH42";
+                eeprom.Controls.OfType<Button>().Single(b => b.Text == "Write").PerformClick();
+                eeprom.Controls.OfType<Button>().Single(b => b.Text == "Read").PerformClick();
+
+                Assert.Contains("EEPROM write " + BitConverter.ToString(System.Text.Encoding.ASCII.GetBytes("WATCH42000000000")).Replace("-", "").ToLower(), File.ReadAllText(boardLog));
+                Assert.Equal(BitConverter.ToString(System.Text.Encoding.ASCII.GetBytes("WATCH42000000000")).Replace("-", "").ToLower(), boxes[0].Text);
+                eeprom.Close();
+                Assert.False(eeprom.Visible);
+            }
+            finally
+            {
+                Close(window);
+                StopBoard(board);
+                File.Delete(boardLog);
             }
         }
     }

@@ -35,6 +35,9 @@ namespace VSMTool.Tests
                 Assert.Contains("Temperature App", views);
                 Assert.True(Field<ToolStripMenuItem>(window, "connectToolStripMenuItem").Enabled);
                 Assert.False(Field<ToolStripMenuItem>(window, "disconnectToolStripMenuItem").Enabled);
+                // What needs the board is off until Connect, as Disconnect leaves it.
+                Assert.False(Field<ToolStripMenuItem>(window, "turnOFFWatchToolStripMenuItem").Enabled);
+                Assert.False(Field<ToolStripMenuItem>(window, "consoleViewToolStripMenuItem").Enabled);
             }
             finally
             {

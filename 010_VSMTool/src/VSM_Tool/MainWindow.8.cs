@@ -173,6 +173,15 @@ namespace VSM_Tool
             disconnectToolStripMenuItem.Enabled = true;
             cloudUploadToolStripMenuItem.Enabled = true;
             optionsToolStripMenuItem1.Enabled = true;
+            // The items Disconnect turns off (they need the board): on again for this connection.
+            turnOFFWatchToolStripMenuItem.Enabled = true;
+            removeCableToolStripMenuItem.Enabled = true;
+            fSToolStripMenuItem.Enabled = true;
+            startLoggingToolStripMenuItem.Enabled = true;
+            getLogFileToolStripMenuItem1.Enabled = true;
+            consoleViewToolStripMenuItem.Enabled = true;
+            EEPROMToolStripMenuItem.Enabled = true;
+            debugInfoToolStripMenuItem.Enabled = true;
 
             reconnect();
 

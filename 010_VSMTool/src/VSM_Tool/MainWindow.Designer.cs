@@ -149,6 +149,7 @@ namespace VSM_Tool
             this.load_188_lcfg});
             this.loadDCFGToolStripMenuItem.Name = "loadDCFGToolStripMenuItem";
             this.loadDCFGToolStripMenuItem.Text = "Load Config";
+            this.loadDCFGToolStripMenuItem.Enabled = false;
             // 
             // logToolStripMenuItem
             // 
@@ -223,18 +224,21 @@ namespace VSM_Tool
             // 
             this.turnOFFWatchToolStripMenuItem.Name = "turnOFFWatchToolStripMenuItem";
             this.turnOFFWatchToolStripMenuItem.Text = "Turn OFF Watch";
+            this.turnOFFWatchToolStripMenuItem.Enabled = false;
             this.turnOFFWatchToolStripMenuItem.Click += new System.EventHandler(this.turnOFFWatchToolStripMenuItem_Click);
             // 
             // removeCableToolStripMenuItem
             // 
             this.removeCableToolStripMenuItem.Name = "removeCableToolStripMenuItem";
             this.removeCableToolStripMenuItem.Text = "Remove Cable";
+            this.removeCableToolStripMenuItem.Enabled = false;
             this.removeCableToolStripMenuItem.Click += new System.EventHandler(this.removeCableToolStripMenuItem_Click);
             // 
             // reconnectDeviceToolStripMenuItem
             // 
             this.reconnectDeviceToolStripMenuItem.Name = "reconnectDeviceToolStripMenuItem";
             this.reconnectDeviceToolStripMenuItem.Text = "Reconnect Device";
+            this.reconnectDeviceToolStripMenuItem.Enabled = false;
             this.reconnectDeviceToolStripMenuItem.Click += new System.EventHandler(this.reconnectDeviceToolStripMenuItem_Click);
             // 
             // exitToolStripMenuItem
@@ -317,24 +321,28 @@ namespace VSM_Tool
             // 
             this.startLoggingToolStripMenuItem.Name = "startLoggingToolStripMenuItem";
             this.startLoggingToolStripMenuItem.Text = "Start Logging";
+            this.startLoggingToolStripMenuItem.Enabled = false;
             this.startLoggingToolStripMenuItem.Click += new System.EventHandler(this.startLoggingToolStripMenuItem_Click);
             // 
             // stopLoggingToolStripMenuItem
             // 
             this.stopLoggingToolStripMenuItem.Name = "stopLoggingToolStripMenuItem";
             this.stopLoggingToolStripMenuItem.Text = "Stop Logging";
+            this.stopLoggingToolStripMenuItem.Enabled = false;
             this.stopLoggingToolStripMenuItem.Click += new System.EventHandler(this.stopLoggingToolStripMenuItem_Click);
             // 
             // fSToolStripMenuItem
             // 
             this.fSToolStripMenuItem.Name = "fSToolStripMenuItem";
             this.fSToolStripMenuItem.Text = "Logging Window";
+            this.fSToolStripMenuItem.Enabled = false;
             this.fSToolStripMenuItem.Click += new System.EventHandler(this.fSToolStripMenuItem_Click);
             // 
             // getLogFileToolStripMenuItem1
             // 
             this.getLogFileToolStripMenuItem1.Name = "getLogFileToolStripMenuItem1";
             this.getLogFileToolStripMenuItem1.Text = "Get Log File";
+            this.getLogFileToolStripMenuItem1.Enabled = false;
             this.getLogFileToolStripMenuItem1.Click += new System.EventHandler(this.getLogFileToolStripMenuItem1_Click);
             // 
             // logADPDToolStripMenuItem
@@ -390,18 +398,21 @@ namespace VSM_Tool
             // 
             this.consoleViewToolStripMenuItem.Name = "consoleViewToolStripMenuItem";
             this.consoleViewToolStripMenuItem.Text = "Console View";
+            this.consoleViewToolStripMenuItem.Enabled = false;
             this.consoleViewToolStripMenuItem.Click += new System.EventHandler(this.consoleViewToolStripMenuItem_Click);
             // 
             // EEPROMToolStripMenuItem
             // 
             this.EEPROMToolStripMenuItem.Name = "EEPROMToolStripMenuItem";
             this.EEPROMToolStripMenuItem.Text = "EEPROM";
+            this.EEPROMToolStripMenuItem.Enabled = false;
             this.EEPROMToolStripMenuItem.Click += new System.EventHandler(this.EEPROMToolStripMenuItem_Click);
             // 
             // debugInfoToolStripMenuItem
             // 
             this.debugInfoToolStripMenuItem.Name = "debugInfoToolStripMenuItem";
             this.debugInfoToolStripMenuItem.Text = "Debug Info";
+            this.debugInfoToolStripMenuItem.Enabled = false;
             this.debugInfoToolStripMenuItem.Click += new System.EventHandler(this.debugInfoToolStripMenuItem_Click);
             // 
             // releaseNoteToolStripMenuItem

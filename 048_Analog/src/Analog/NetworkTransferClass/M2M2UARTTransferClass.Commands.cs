@@ -459,8 +459,8 @@ namespace Analog.NetworkTransferClass
 
         /// <summary>
         /// Reads the board EEPROM (EEPROM_R, reply 0x6B queued in eepromDataQueue): readlength[0] is
-        /// the number of bytes; the reply holds that count at 10 and the bytes from 11, which are
-        /// copied to rsp_buf.
+        /// the number of bytes; the reply holds that count at 10 and the bytes from 11. The whole reply
+        /// is copied to rsp_buf: the callers read the bytes from rsp_buf[11] (a 27-byte buffer for 16).
         /// </summary>
         public bool EEPROM_read(byte[] readlength, ref byte[] rsp_buf)
         {
@@ -479,7 +479,7 @@ namespace Analog.NetworkTransferClass
             {
                 return false;
             }
-            Array.Copy(reply, 11, rsp_buf, 0, Math.Min(rsp_buf.Length, reply.Length - 11));
+            Array.Copy(reply, 0, rsp_buf, 0, Math.Min(rsp_buf.Length, reply.Length));
             return true;
         }
 
