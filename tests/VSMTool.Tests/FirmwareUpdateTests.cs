@@ -189,6 +189,29 @@ namespace VSMTool.Tests
         }
 
         /// <summary>
+        /// Records that do not follow each other make separate areas, each written from its own address (the gap
+        /// between them stays erased); a record after the end-of-file record is not read (IHEX.Read_hex).
+        /// </summary>
+        [Fact]
+        public void HexAreas_AreWrittenAtTheirAddressesAndNothingAfterTheEndRecord()
+        {
+            byte[] first = Bytes(16, 7), second = Bytes(16, 9);
+            WriteHex("ADuCM302x-FlashProgrammer.hex", 0, Bytes(16, 1));
+            WriteHex("WatchV2-PS.hex", 0, first, text => text.Replace(Rec(1, 0, new byte[0]) + "\r\n",
+                Rec(0, 0x100, second) + "\r\n" + Rec(1, 0, new byte[0]) + "\r\n" + Rec(0, 0x200, Bytes(16, 11)) + "\r\n"));
+            WriteHex("WatchV2-PM.hex", 0, Bytes(16, 6));
+            StartBoard(true);
+
+            RunUpgrade();
+
+            byte[] image = File.ReadAllBytes(Path.Combine(dir, "img-PS.bin"));
+            Assert.Equal(first, image.Take(16).ToArray());
+            Assert.All(image.Skip(16).Take(0x100 - 16), b => Assert.Equal(0xFF, b));
+            Assert.Equal(second, image.Skip(0x100).Take(16).ToArray());
+            Assert.Equal(0x100 + 248, image.Length);    // the second area's chunk is the last written
+        }
+
+        /// <summary>
         /// A board that is not in boot mode does not answer the downloader's identification: the programmer
         /// says so, sets is_bootmode_notset (the main window's wait then calls PS_Failed) and sends no image.
         /// </summary>

@@ -662,6 +662,11 @@ namespace VSM_Tool
                 m_udp.Shutdown();
                 uarttransferclass.EQ_Thread_stop();
                 UART_IsAlive_ThreadStop();
+                // As on disconnect: the cloud options are made on first use (null until then).
+                if (m_options == null)
+                {
+                    m_options = CloudOption.Instance;
+                }
                 m_options.clear_credentials(false);
                 // Bridge clients are destroyed only after a successful disconnect.
                 if (m_rc.DisconnectBridge())
