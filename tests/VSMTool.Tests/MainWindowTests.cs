@@ -25,6 +25,8 @@ namespace VSMTool.Tests
         [Fact]
         public void Splash_ShowsProgressAndClosesWhenTheWindowIsBuilt()
         {
+            // the main window tests built before this one have already asked the splash to close
+            typeof(SplashScreenClass).GetField("m_closeRequested", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
             SplashScreenClass.IncrementPerDll = 0.25;
             SplashScreenClass.CompletionFraction = 0;
             Thread t_splash = new Thread((ThreadStart)SplashScreenClass.ShowForm);
