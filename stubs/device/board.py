@@ -87,7 +87,8 @@ class Board:
         self.pwr_state = 0
         self.usb_power = True
         self.eeprom = bytearray(b"\xFF" * 256)
-        self.regs = {ADPD: {0x0008: args.adpd_chip_id}, ADPD4000: {0x0008: args.adpd4000_chip_id},
+        self.regs = {ADPD: {0x0008: args.adpd_chip_id, 0x0012: 0x0028},  # 0x12 FSAMPLE at the chip's reset value (200 Hz)
+                     ADPD4000: {0x0008: args.adpd4000_chip_id},
                      ADXL: {0x0000: 0x00AD, 0x0001: 0x001D, 0x0002: 0x00F2}, AD7156: {0x0016: 0x0000}}
         self.lcfg = {}                 # address -> {field: value}
         self.lcfg_id = {}              # address -> id from SET_LCFG
