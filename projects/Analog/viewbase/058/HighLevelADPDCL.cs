@@ -33,6 +33,7 @@ namespace Analog.Views
 
         public HighLevelADPDCL()
         {
+            InitializeComponent();
             Text = "High Level Configuration";
         }
 
