@@ -621,7 +621,7 @@ namespace Analog.Views
                 reglist.Add(ConvertStringToInt("0112")); // ADPD4000_REG_SLOT_TIMER_CTRL_F       // ADPD4000_REG_SLOT_TIMER_CTRL_FA  
                 // Any register missing from regResult reads back as 0 through GetRegValue, because
                 // TryGetValue writes default(int) when the key is not found.
-                result = uarttransferclass.ReadMultiRegister(reglist, 2, ref regResult);
+                result = uarttransferclass.ReadMultiRegister(reglist, 2, out regResult);
 
                 INT_TIME_H = GetRegValue(regResult, ConvertStringToInt("000D"));
                 INT_TIME_L = GetRegValue(regResult, ConvertStringToInt("000E"));

@@ -15,7 +15,6 @@ namespace Analog.Views
     using static System.Convert;
     using Accord.Math;
     #endregion
-    [Export(typeof(IViewsInterface))]
     public partial class ADPDCL : TemplateViewClass, IViewsInterface
     {
         #region ADPD Event Functions

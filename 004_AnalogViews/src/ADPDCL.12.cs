@@ -505,7 +505,7 @@ namespace Analog.Views
          {
              is_conversion_started = false;
              M2M2CommandSerializer M2M2Class = M2M2CommandSerializer.Instance;
-             Csv_writerClass csv_write = null;
+             M2M2toJSON.csv_writerClass csv_write = null;
              Cursor.Current = Cursors.WaitCursor;
 
              try
@@ -569,7 +569,7 @@ namespace Analog.Views
                          toolStripLoggingStatus.Text = "JSON TO CSV Conversion is in progress...";
                      }
 
-                     csv_write = Csv_writerClass.Instance;
+                     csv_write = new M2M2toJSON.csv_writerClass();
                      d = csv_write.Compute_Json;
                      String path = FS_Out_FilePath + ".json";
                      // CSV conversion runs asynchronously on the .json produced from

@@ -14,7 +14,6 @@ using Accord.Math;
 
 namespace Analog.Views
 {
-    [Export(typeof(IViewsInterface))]
     public partial class ADPDCL : TemplateViewClass, IViewsInterface
     {
         #region UI GRAPH CONTROLS

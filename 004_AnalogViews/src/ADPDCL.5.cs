@@ -209,14 +209,14 @@ namespace Analog.Views
                             int iStreamSlot = uarttransferclass.CoolidgeStream1_SlotNum - 1;
                             // The sample rate is read here from stream 1's slot only.
                             sampleRate = getSampleRate((HighLevelADPDCL.SLOTX)iStreamSlot);
-                            mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.MathOperation.activeFilterInstSignalCH1[iStreamSlot], MathOperation.MathOperation.MathSourceType.Source_LiveStreaming);
-                            mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.MathOperation.activeFilterInstSignalCH2[iStreamSlot], MathOperation.MathOperation.MathSourceType.Source_LiveStreaming);
+                            mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInstSignalCH1[iStreamSlot], MathOperation.MathSourceType.Source_LiveStreaming);
+                            mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInstSignalCH2[iStreamSlot], MathOperation.MathSourceType.Source_LiveStreaming);
                         }
                         if (uarttransferclass.CoolidgeStream2_SlotNum != 0)
                         {
                             int iStreamSlot = uarttransferclass.CoolidgeStream2_SlotNum - 1;
-                            mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.MathOperation.activeFilterInstSignalCH1[iStreamSlot], MathOperation.MathOperation.MathSourceType.Source_LiveStreaming);
-                            mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.MathOperation.activeFilterInstSignalCH2[iStreamSlot], MathOperation.MathOperation.MathSourceType.Source_LiveStreaming);
+                            mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInstSignalCH1[iStreamSlot], MathOperation.MathSourceType.Source_LiveStreaming);
+                            mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInstSignalCH2[iStreamSlot], MathOperation.MathSourceType.Source_LiveStreaming);
                         }
                     }
                     else
@@ -238,8 +238,8 @@ namespace Analog.Views
                                 iSlot = 0;
                                 for (; iSlot < NO_OF_SLOTS; iSlot++)
                                 {
-                                    mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertapMulti, ref MathOperation.MathOperation.activeFilterInstSignalCH1[iSlot], MathOperation.MathOperation.MathSourceType.Source_LiveStreaming);
-                                    mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertapMulti, ref MathOperation.MathOperation.activeFilterInstSignalCH2[iSlot], MathOperation.MathOperation.MathSourceType.Source_LiveStreaming);
+                                    mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertapMulti, ref MathOperation.activeFilterInstSignalCH1[iSlot], MathOperation.MathSourceType.Source_LiveStreaming);
+                                    mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertapMulti, ref MathOperation.activeFilterInstSignalCH2[iSlot], MathOperation.MathSourceType.Source_LiveStreaming);
                                 }
                             }
                         }
@@ -289,14 +289,14 @@ namespace Analog.Views
                     if (uarttransferclass.CoolidgeStream1_SlotNum != 0)
                     {
                         int iStreamSlot = uarttransferclass.CoolidgeStream1_SlotNum - 1;
-                        mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.MathOperation.activeFilterInstSignalCH1[iStreamSlot], MathOperation.MathOperation.MathSourceType.Source_LiveStreaming);
-                        mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.MathOperation.activeFilterInstSignalCH2[iStreamSlot], MathOperation.MathOperation.MathSourceType.Source_LiveStreaming);
+                        mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInstSignalCH1[iStreamSlot], MathOperation.MathSourceType.Source_LiveStreaming);
+                        mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInstSignalCH2[iStreamSlot], MathOperation.MathSourceType.Source_LiveStreaming);
                     }
                     if (uarttransferclass.CoolidgeStream2_SlotNum != 0)
                     {
                         int iStreamSlot = uarttransferclass.CoolidgeStream2_SlotNum - 1;
-                        mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.MathOperation.activeFilterInstSignalCH1[iStreamSlot], MathOperation.MathOperation.MathSourceType.Source_LiveStreaming);
-                        mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.MathOperation.activeFilterInstSignalCH2[iStreamSlot], MathOperation.MathOperation.MathSourceType.Source_LiveStreaming);
+                        mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInstSignalCH1[iStreamSlot], MathOperation.MathSourceType.Source_LiveStreaming);
+                        mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInstSignalCH2[iStreamSlot], MathOperation.MathSourceType.Source_LiveStreaming);
                     }
                 }
                 else if (string.Equals(m_CurrentTabName, "MultiSlot View"))
@@ -322,8 +322,8 @@ namespace Analog.Views
                                 M2M2UARTTransferClass.COOLIDGE_SLOT cl_slot = m2muarttransferclass.GetSlot(slotNumber);
                                 indexSlot = m_driverclass.GetCoolidgeChannelIndex(cl_slot);
                                 idx = m_driverclass.GetSlotIndex(cl_slot);
-                                mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.MathOperation.activeFilterInstSignalCH1[idx], MathOperation.MathOperation.MathSourceType.Source_LiveStreaming);
-                                mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.MathOperation.activeFilterInstSignalCH2[idx], MathOperation.MathOperation.MathSourceType.Source_LiveStreaming);
+                                mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInstSignalCH1[idx], MathOperation.MathSourceType.Source_LiveStreaming);
+                                mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInstSignalCH2[idx], MathOperation.MathSourceType.Source_LiveStreaming);
 
                             }
                         }

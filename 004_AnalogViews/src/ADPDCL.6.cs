@@ -147,7 +147,7 @@ namespace Analog.Views
                         // values are never filtered. Choosing DC clears every per-slot biquad
                         // flag, so the next band-pass run builds its filters again from a reset
                         // state.
-                        if (eFilter_PassType != TemplateViewClass.FILTER_PASSTYPE.DC)
+                        if (eFilter_PassType != FILTER_PASSTYPE.DC)
                         {
                             // SlotIndex is the slot number minus one, so it selects the filter
                             // state column for that slot. For example, slot 3 uses column 2.
@@ -179,7 +179,7 @@ namespace Analog.Views
                                 // Band-pass filtering is done as a high-pass stage followed by a
                                 // low-pass stage, with separate state for each slot and each
                                 // channel.
-                                if (eFilter_PassType == TemplateViewClass.FILTER_PASSTYPE.BAND)
+                                if (eFilter_PassType == FILTER_PASSTYPE.BAND)
                                 {
                                     //Check whether BiquadInit is done for this Slot
                                     if (!uarttransferclass.isBiquadInitializedArr[SlotIndex])
@@ -501,7 +501,7 @@ namespace Analog.Views
                         #region Low Pass Filter
                         // Only the middle element of each slot's group of three (i1 + 1) is
                         // filtered. The neighbouring elements i1 and i1 + 2 are left unfiltered.
-                        if (eFilter_PassType != TemplateViewClass.FILTER_PASSTYPE.DC)
+                        if (eFilter_PassType != FILTER_PASSTYPE.DC)
                         {
                             for (int i = 0; i < graphcontrol_list.Count; i++)
                             {
@@ -527,7 +527,7 @@ namespace Analog.Views
                                         // Band-pass setup here follows the same once-per-slot rule
                                         // as the Time View path and shares the same flags. Filter
                                         // state built in one view carries over into the other.
-                                        if (eFilter_PassType == TemplateViewClass.FILTER_PASSTYPE.BAND)
+                                        if (eFilter_PassType == FILTER_PASSTYPE.BAND)
                                         {
                                             //Check whether BiquadInit is done for this Slot
                                             if (!uarttransferclass.isBiquadInitializedArr[SlotIndex])

@@ -69,7 +69,7 @@ namespace Analog.Views
         double SUM_SlotB = 0.0;
         public double source0 = 0.0, source1 = 0.0, source2 = 0.0;
         private double OprVal = 0.0;
-        double timeX1X2Y1Y2_BtimeX1X2Y1Y2_A;
+        double timeX1X2Y1Y2_A;
         private int RATE_FFT = 128;
         int dec_rate = 1;
         public const int regWidth = 2;

@@ -42,7 +42,7 @@ namespace Analog.Views
                         // Each slot case reads channel_num at that slot's position, from SLOT_A at
                         // 0 to SLOT_L at 11. A value of 3 selects the CH2 source set, and any
                         // other value selects the CH1 set.
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_A:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_A:
                             if (uarttransferclass.cl_settings.channel_num[0] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot1();
@@ -52,7 +52,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot1();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_B:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_B:
                             if (uarttransferclass.cl_settings.channel_num[1] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot1();
@@ -62,7 +62,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot1();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_C:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_C:
                             if (uarttransferclass.cl_settings.channel_num[2] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot1();
@@ -72,7 +72,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot1();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_D:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_D:
                             if (uarttransferclass.cl_settings.channel_num[3] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot1();
@@ -82,7 +82,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot1();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_E:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_E:
                             if (uarttransferclass.cl_settings.channel_num[4] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot1();
@@ -92,7 +92,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot1();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_F:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_F:
                             if (uarttransferclass.cl_settings.channel_num[5] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot1();
@@ -102,7 +102,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot1();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_G:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_G:
                             if (uarttransferclass.cl_settings.channel_num[6] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot1();
@@ -112,7 +112,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot1();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_H:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_H:
                             if (uarttransferclass.cl_settings.channel_num[7] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot1();
@@ -122,7 +122,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot1();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_I:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_I:
                             if (uarttransferclass.cl_settings.channel_num[8] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot1();
@@ -132,7 +132,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot1();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_J:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_J:
                             if (uarttransferclass.cl_settings.channel_num[9] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot1();
@@ -142,7 +142,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot1();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_K:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_K:
                             if (uarttransferclass.cl_settings.channel_num[10] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot1();
@@ -152,7 +152,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot1();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_L:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_L:
                             if (uarttransferclass.cl_settings.channel_num[11] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot1();
@@ -176,7 +176,7 @@ namespace Analog.Views
                     {
                         // This switch has no default case. If stream 2's slot matches none of A to
                         // L, nothing is added for plot 2 here.
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_A:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_A:
                             if (uarttransferclass.cl_settings.channel_num[0] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot2();
@@ -186,7 +186,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot2();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_B:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_B:
                             if (uarttransferclass.cl_settings.channel_num[1] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot2();
@@ -196,7 +196,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot2();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_C:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_C:
                             if (uarttransferclass.cl_settings.channel_num[2] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot2();
@@ -206,7 +206,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot2();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_D:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_D:
                             if (uarttransferclass.cl_settings.channel_num[3] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot2();
@@ -216,7 +216,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot2();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_E:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_E:
                             if (uarttransferclass.cl_settings.channel_num[4] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot2();
@@ -226,7 +226,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot2();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_F:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_F:
                             if (uarttransferclass.cl_settings.channel_num[5] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot2();
@@ -236,7 +236,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot2();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_G:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_G:
                             if (uarttransferclass.cl_settings.channel_num[6] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot2();
@@ -246,7 +246,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot2();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_H:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_H:
                             if (uarttransferclass.cl_settings.channel_num[7] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot2();
@@ -256,7 +256,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot2();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_I:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_I:
                             if (uarttransferclass.cl_settings.channel_num[8] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot2();
@@ -266,7 +266,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot2();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_J:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_J:
                             if (uarttransferclass.cl_settings.channel_num[9] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot2();
@@ -276,7 +276,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot2();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_K:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_K:
                             if (uarttransferclass.cl_settings.channel_num[10] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot2();
@@ -286,7 +286,7 @@ namespace Analog.Views
                                 m_Operation.AddSource_CH2_plot2();
                             }
                             break;
-                        case (uint)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_L:
+                        case (int)NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_L:
                             if (uarttransferclass.cl_settings.channel_num[11] != 3)
                             {
                                 m_Operation.AddSource_CH1_plot2();

@@ -123,7 +123,9 @@ namespace Analog.Views
             OPERATION0,
             OPERATION1,
             OPERATION2,
-            NONE
+            NONE,
+            // the names the ADPDCL view uses
+            Operation0 = OPERATION0, Operation1 = OPERATION1, Operation2 = OPERATION2
         }
 
         public enum MathSourceType
@@ -134,7 +136,10 @@ namespace Analog.Views
             SOURCE3,
             SOURCE_OUTPUT,
             SOURCE_PPG,
-            NONE
+            NONE,
+            // the ADPDCL view's own live stream (its filter combo), and its names of the sources
+            Source_LiveStreaming,
+            Source0 = SOURCE0, Source1 = SOURCE1, Source2 = SOURCE2, Source3 = SOURCE3
         }
 
         #endregion

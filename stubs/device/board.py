@@ -94,6 +94,14 @@ class Board:
         self.loaded_cfg = {}           # address -> device id from LOAD_CFG
         self.com_type = 1              # the ADPD sits on I2C
         self.slots = [0x14, 0x00]      # ADPD slot A, slot B modes (SET_SLOT): slot A sum 32 bit
+        # ADPD4000 time slots A..L (per-slot SET_SLOT/GET_SLOT): enable, format (dark, signal, lit, impulse
+        # size in its nibbles), channels, powered; slots A and B run with a 4-byte signal on one channel
+        self.cl_slots = [[1 if i < 2 else 0, 0x0400, 1, 1 if i < 2 else 0] for i in range(12)]
+        # ADPD4000 registers: OPMODE (last enabled slot B), TS_FREQ 640 ticks of 32 kHz (50 Hz), one
+        # pulse per slot (COUNTS), no decimation
+        self.regs[ADPD4000].update({0x0010: 0x0100, 0x000D: 640, 0x000E: 0, 0x000F: 0x0001})
+        for i in range(12):
+            self.regs[ADPD4000][0x0107 + 0x20 * i] = 0x0101
         self.decimation = {}           # stream -> factor
         self.started = {}              # application address -> start requests
         self.subs = {}                 # stream -> subscribers
@@ -322,6 +330,18 @@ class Board:
             return ok(p[:2] if dest == ADXL else p[:1])
         if dest in (ADPD, ADPD4000) and cmd == 0x44:                # CLOCK_CAL
             return ok(p[:1] if p else b"\x06")
+        if dest == ADPD4000 and cmd in (0x46, 0x48) and len(p) >= 5:  # per-slot SET_SLOT / GET_SLOT: slot, enable, format(2), channels
+            n = p[0]
+            if not 1 <= n <= 12:
+                return (cmd + 1, 0x01, bytes(p))
+            if cmd == 0x46:
+                self.cl_slots[n - 1][0:3] = [p[1], p[2] | p[3] << 8, p[4]]
+                self.log("   ADPD4000 slot %d enable %d format %04X channels %d" % (n, p[1], p[2] | p[3] << 8, p[4]))
+            en, fmt, ch, _ = self.cl_slots[n - 1]
+            return ok(struct.pack("<BBHB", n, en, fmt, ch))
+        if dest == ADPD4000 and cmd == 0x4A and len(p) >= 2:        # GET_SLOT_ACTIVE: slot, powered
+            n = p[0]
+            return ok(bytes([n, self.cl_slots[n - 1][3] if 1 <= n <= 12 else 0]))
         if dest in (ADPD, ADPD4000) and cmd == 0x46:                # SET_SLOT: slot A, slot B modes
             if len(p) >= 2:
                 self.slots = [p[0], p[1]]

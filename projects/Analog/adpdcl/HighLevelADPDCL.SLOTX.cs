@@ -20,7 +20,10 @@ namespace Analog.Views
             SLOTJ,
             SLOTK,
             SLOTL,
-            NONE
+            NONE,
+            // the names the views of the older generation use
+            SLOT_A = SLOTA, SLOT_B = SLOTB, SLOT_C = SLOTC, SLOT_D = SLOTD, SLOT_E = SLOTE, SLOT_F = SLOTF,
+            SLOT_G = SLOTG, SLOT_H = SLOTH, SLOT_I = SLOTI, SLOT_J = SLOTJ, SLOT_K = SLOTK, SLOT_L = SLOTL
         }
     }
 }

@@ -230,7 +230,10 @@ namespace Analog.DriverClasses
             // Views the callers compare with and no code opens yet.
             Calibrated,
             View_BioZMathCalibrated,
-            CurrentView_FACTORY_TRIM
+            CurrentView_FACTORY_TRIM,
+            // the ADPDCL view (and the HR view it tells apart)
+            ADPDCLView,
+            HR_VIEW
         }
         /// <summary>
         /// Register addresses paired by position with the names in m_registersToupdate: 0x14 with

@@ -19,14 +19,16 @@ namespace Analog.NetworkDataTransfer
         public enum DataFormat
         {
             REGULAR,
-            M2M2Packets
+            M2M2Packets,
+            JSON
         }
 
         /// <summary>Which view's data a datagram carries; the first byte of the datagram.</summary>
         public enum ViewHeader
         {
             VIEW_HEADER,
-            M2M2
+            M2M2,
+            ADPD_CL
         }
 
         public IPAddress remoteIP = IPAddress.Loopback;

@@ -34,7 +34,7 @@ namespace Analog.NetworkTransferClass
         }
 
         /// <summary>Coolidge (ADPD4x00) slot layout the driver reads: per slot, its data sizes and channels.</summary>
-        public class CoolidgeSettings
+        public partial class CoolidgeSettings
         {
             public bool[] active_slot = new bool[12];
             public bool[] low_power = new bool[12];

@@ -45,7 +45,10 @@ namespace Analog.NetworkTransferClass
             ADPD107,
             COOLIDGE,
             // the ADXL board the ADXL high-level window names
-            IMU
+            IMU,
+            // the chip-evaluation boards the ADPDCL view tells apart
+            CHIPBIO,
+            CHIPBIO_DCB
         }
 
         public enum HR_APPLICATIONS
@@ -75,7 +78,9 @@ namespace Analog.NetworkTransferClass
             SLOT_K = 11,  /*!< Supported Slot List in COOLIDGE*/
             SLOT_L = 12,   /*!< Supported Slot List in COOLIDGE*/
             SLOTA = SLOT_A, SLOTB = SLOT_B, SLOTC = SLOT_C, SLOTD = SLOT_D, SLOTE = SLOT_E, SLOTF = SLOT_F,
-            SLOTG = SLOT_G, SLOTH = SLOT_H, SLOTI = SLOT_I, SLOTJ = SLOT_J, SLOTK = SLOT_K, SLOTL = SLOT_L
+            SLOTG = SLOT_G, SLOTH = SLOT_H, SLOTI = SLOT_I, SLOTJ = SLOT_J, SLOTK = SLOT_K, SLOTL = SLOT_L,
+            // the names the ADPDCL view uses
+            COOLIDGE_SLOT_1 = SLOT_A, COOLIDGE_SLOT_A = SLOT_A, COOLIDGE_Slot_A_Num = SLOT_A, COOLIDGE_SLOTB = SLOT_B
         };
 
         /// <summary>

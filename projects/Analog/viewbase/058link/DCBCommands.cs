@@ -12,6 +12,8 @@ namespace Analog.Views
     {
         private static DCBCommands m_instance;
         public bool IsWindowOpen;
+        /// <summary>The application the window was opened for (the views close it by this name).</summary>
+        public string view = "";
 
         public static DCBCommands Instance
         {
@@ -32,7 +34,8 @@ namespace Analog.Views
         /// <summary>Titles the window with the current application type.</summary>
         public void set_applicationText()
         {
-            Text = "DCB - " + M2M2CommandSerializer.Instance.ApplicationType.ToString();
+            view = M2M2CommandSerializer.Instance.ApplicationType.ToString();
+            Text = "DCB - " + view;
         }
     }
 }
