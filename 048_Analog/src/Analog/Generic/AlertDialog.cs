@@ -29,7 +29,7 @@ namespace Analog.Generic
     /// <summary>Shows an alert to the user and waits until it is closed.</summary>
     public static class AlertDialog
     {
-        public static DialogResult MessageBoxShow(string text, string caption, AlertBoxForm.Buttons buttons, AlertBoxForm.Icons icon)
+        public static DialogResult MessageBoxShow(string text, string caption, AlertBoxForm.Buttons buttons = AlertBoxForm.Buttons.OK, AlertBoxForm.Icons icon = AlertBoxForm.Icons.Info)
         {
             MessageBoxIcon boxIcon = MessageBoxIcon.Information;
             switch (icon)

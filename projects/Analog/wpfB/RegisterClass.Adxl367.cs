@@ -1,0 +1,20 @@
+namespace Analog.Register
+{
+    /// <summary>
+    /// The ADXL367 windows (008, 034) name the board's accelerometer register set ADXL367RegInstance: it is the
+    /// set the bridge hands to the ADXL (ADXLRegInstance), with the same FILTER_CTL/POWER_CTL registers.
+    /// </summary>
+    public sealed partial class RegisterClass
+    {
+        public static RegisterClass ADXL367RegInstance
+        {
+            get { return ADXLReg_instance; }
+        }
+
+        /// <summary>Reads the registers of a view from the device into the register grid (the windows' short form).</summary>
+        public void UpdateRegisterView(string viewname)
+        {
+            UpdateRegisterView(viewname, true);
+        }
+    }
+}
