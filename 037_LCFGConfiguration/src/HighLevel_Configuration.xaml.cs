@@ -655,15 +655,15 @@ namespace LCFGConfiguration
 
                 if (e_activeApp == AppName.EDA)
                 {
-                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_SYSTEM_VSM_ENCODER;
+                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION;
                 }
                 else if (e_activeApp == AppName.BCM)
                 {
-                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_SYSTEM_VSM_BIA;
+                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BCM_APPLICATION;
                 }
                 else if (e_activeApp == AppName.AD7156)
                 {
-                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_SYSTEM_AD5940_DEMO;
+                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.AD7156_APPLICATION;
                 }
 
                 // Chooses the register transfer size. BLE takes priority over the VSM type check,
@@ -693,32 +693,32 @@ namespace LCFGConfiguration
         {
             try
             {
-                RegisterClass.InitializeRegisters x = RegisterClass.InitializeRegisters.EDAMEASUREMENTCONTROL;
+                InitializeRegisters x = InitializeRegisters.EDAMEASUREMENTCONTROL;
 
                 m_rc = RegisterClass.EDARegInstance;
 
                 if (e_activeApp == AppName.EDA)
                 {
-                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_SYSTEM_VSM_ENCODER;
-                    x = RegisterClass.InitializeRegisters.EDAMEASUREMENTCONTROL;
+                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION;
+                    x = InitializeRegisters.EDAMEASUREMENTCONTROL;
                     m_rc = RegisterClass.EDARegInstance;
                 }
                 else if (e_activeApp == AppName.BCM)
                 {
-                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_SYSTEM_VSM_BIA;
-                    x = RegisterClass.InitializeRegisters.BIAMEASUREMENTCONTROL;
+                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.BCM_APPLICATION;
+                    x = InitializeRegisters.BIA;
                     m_rc = RegisterClass.BIARegInstance;
                 }
                 else if (e_activeApp == AppName.AD7156)
                 {
-                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_SYSTEM_AD5940_DEMO;
-                    x = RegisterClass.InitializeRegisters.AD7156DEMO;
+                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.AD7156_APPLICATION;
+                    x = InitializeRegisters.AD7156;
                     m_rc = RegisterClass.AD7156RegInstance;
                 }
 
                 if (!(m_rc.Initialize(x)))
                 {
-                    ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, String.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", Enum.GetName(typeof(RegisterClass.InitializeRegisters), x)), true);
+                    ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, String.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", Enum.GetName(typeof(InitializeRegisters), x)), true);
                     return false;
                 }
             }

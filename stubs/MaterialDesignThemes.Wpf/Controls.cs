@@ -40,7 +40,7 @@ namespace MaterialDesignThemes.Wpf
     }
 
     /// <summary>The text of a Snackbar with one action, whose click raises ActionClick.</summary>
-    public class SnackbarMessage : ContentControl
+    public partial class SnackbarMessage : ContentControl
     {
         public static readonly RoutedEvent ActionClickEvent = EventManager.RegisterRoutedEvent(
             "ActionClick", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(SnackbarMessage));

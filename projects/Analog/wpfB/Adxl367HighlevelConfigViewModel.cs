@@ -73,7 +73,7 @@ namespace HighLevelAdxl367
                 rc.UpdateRegisterView("All", true);
                 uarttransferclass.is_xmlinitialized = true;
             }
-            UpdateDeviceRegisters();
+            InitRegLists();
         }
 
         public void ResetxmlInitialization()
@@ -81,8 +81,17 @@ namespace HighLevelAdxl367
             uarttransferclass.is_xmlinitialized = false;
         }
 
-        /// <summary>Takes the ODR from FILTER_CTL of the register view as selected and applied, and refreshes the window's grid.</summary>
+        /// <summary>Writes the high-level selections that differ from what the device holds.</summary>
         public void UpdateDeviceRegisters()
+        {
+            if (SelectedIndexODR != appliedODRIndex)
+            {
+                Write_ODR(SelectedIndexODR);
+            }
+        }
+
+        /// <summary>Takes the ODR from FILTER_CTL of the register view as selected and applied, and refreshes the window's grid.</summary>
+        public void InitRegLists()
         {
             int odr = bvc.getBitValues(rc.m_regBindingList.GetValueInt32("FILTER_CTL"), 0, 2);
             if (odr < ODRRates.Length)
@@ -93,11 +102,6 @@ namespace HighLevelAdxl367
             }
             IsHighLevelChanged = false;
             OnRegisterConfigUpdate?.Invoke(true);
-        }
-
-        public void InitRegLists()
-        {
-            UpdateDeviceRegisters();
         }
 
         /// <summary>The ODR of a DCB configuration the user applied: the device holds it now.</summary>

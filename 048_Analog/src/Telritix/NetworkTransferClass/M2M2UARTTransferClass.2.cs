@@ -41,6 +41,7 @@ namespace Analog.NetworkTransferClass
             NONE,
             // Board kinds the configuration windows compare with.
             VSM1_0,
+            VSM_C_IMPLEMENTATION,
             LVM2_0,
             ADPD107,
             COOLIDGE,
