@@ -133,7 +133,7 @@ namespace ADXL367
                     {
                         HelperFunctions.EmptyQueueValues<ADXLStreamData>(slotDataQueue);
                     }
-                    SendViewCommand(ViewCommand.START_CMD, null);
+                    SendViewCommand(ViewCommand.CMD_REQ_ADXL367_MODE_START, null);
                 }
             }
             catch (Exception ex)
@@ -161,7 +161,7 @@ namespace ADXL367
                 // cleared, so samples that are still arriving can refill the queue.
                 if (e_appState != ViewCommand.STOP_CMD)
                 {
-                    SendViewCommand(ViewCommand.STOP_CMD, null);
+                    SendViewCommand(ViewCommand.CMD_REQ_ADXL367_MODE_STOP, null);
                     Stop_DataPlotterThread();
                     HelperFunctions.EmptyQueueValues<ADXLStreamData>(slotDataQueue);
                 }
@@ -216,14 +216,14 @@ namespace ADXL367
 
 
         /// <summary>
-        /// Sends LOG_CMD through the same request path as start and stop; it does nothing when no
+        /// Sends the dry-run (log) request through the same request path as start and stop; it does nothing when no
         /// handler instance is set.
         /// </summary>
         public void OnClickLog()
         {
             try
             {
-                SendViewCommand(ViewCommand.LOG_CMD, null);
+                SendViewCommand(ViewCommand.CMD_REQ_ADXL367_DRY_RUN, null);
             }
             catch (Exception ex)
             {

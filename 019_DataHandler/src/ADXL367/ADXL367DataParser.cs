@@ -32,7 +32,7 @@ namespace DataHandler.ADXL367
         /// </summary>
         public ADXL367DataParser()
         {
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_ID_ADXL367_DEMO;            
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL367_APPLICATION;            
             m_driver.m_currentview = Analog.DriverClasses.DriverClass.CurrentView.VIEW_ADXL367;
         }
 
@@ -68,8 +68,9 @@ namespace DataHandler.ADXL367
             {
                 // Ports and queues are discarded even if the stop command fails, so buffered data
                 // is lost either way; the result only reports the stop command.
-                status = m_driver.StopRawData();
-                uarttransferclass.DiscardSerialports();
+                m_driver.StopRawData();
+                status = true;
+                uarttransferclass.Discard_serialports();
                 uarttransferclass.ClearDataQueue_Buffers();
             }
             catch (Exception ex)
@@ -104,7 +105,7 @@ namespace DataHandler.ADXL367
         {
             try
             {
-                if (!uarttransferclass.psmHandler_Inst.Do_Clock_Calibration(clk_input))
+                if (!uarttransferclass.multiviewHandler_Inst.Do_Clock_Calibration(clk_input))
                 {
                     Console.WriteLine("DoClockCalibration_Multimode API Result Failed");
                 }

@@ -15,7 +15,7 @@ namespace DCBAccess
     /// Holds what is known of the board's DCB (device configuration blocks): the list of blocks present and the
     /// details of the last DCB operation, which the UDP controller reports to its client.
     /// </summary>
-    public class DcbManager
+    public partial class DcbManager
     {
         private static readonly DcbManager m_instance = new DcbManager();
 

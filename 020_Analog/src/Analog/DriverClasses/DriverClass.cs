@@ -230,7 +230,8 @@ namespace Analog.DriverClasses
             // Views the callers compare with and no code opens yet.
             Calibrated,
             View_BioZMathCalibrated,
-            CurrentView_FACTORY_TRIM
+            CurrentView_FACTORY_TRIM,
+            VIEW_ADXL367
         }
         /// <summary>
         /// Register addresses paired by position with the names in m_registersToupdate: 0x14 with

@@ -29,6 +29,7 @@ namespace Analog.NetworkTransferClass
             loggingHandler_Inst = new LoggingHandler(this);
             ppgLogging_Inst = new PPGLoggingHandler(this);
             adxlLogging_Inst = new ADXLLoggingHandler(this);
+            adxl367Logging_Inst = new ADXL367LoggingHandler(this);
             ad7156Logging_Inst = new AD7156LoggingHandler(this);
             multiviewHandler_Inst = new MultiviewSpO2Handler(this);
         }
