@@ -4,6 +4,8 @@ using System.Threading;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 using DataHandler.ADXL367;
+using DataHandler.MAX86178;
+using DataHandler.Util;
 using Xunit;
 
 namespace VSMTool.Tests
@@ -92,6 +94,39 @@ namespace VSMTool.Tests
             finally
             {
                 uart.is_not_responding = false;
+            }
+        }
+
+        [Fact]
+        public void Max86178App_OneSampleOfEachColourAndChannel_ReachesTheViewAsThreeSlots_StopAnswersAndEndsTheTransfer()
+        {
+            var records = new ConcurrentQueue<StreamData>();
+            var handler = new MAX86178DataHandler();
+            handler.CommandRequestParserAPI = o => records.Enqueue((StreamData)o);
+            handler.IsTransferDataTaskAlive = true;
+            var loop = System.Threading.Tasks.Task.Run(() => handler.TransferSlotData());
+            try
+            {
+                // green, red and IR are slots A, B and C; each has channels 1 and 2
+                var queues = new[] { uart.MAX86178_Slot_Green_Ch1, uart.MAX86178_Slot_Green_Ch2, uart.MAX86178_Slot_Red_Ch1,
+                    uart.MAX86178_Slot_Red_Ch2, uart.MAX86178_Slot_IR_Ch1, uart.MAX86178_Slot_IR_Ch2 };
+                // the channel-2 sample goes in first, so the loop takes the whole set in one packet
+                for (int i = 5; i >= 0; i--)
+                {
+                    queues[i].Enqueue(new DataPacketClass.CoolidgeData { DATA = 1000 * (i / 2 + 1) + 100 * (i % 2), Timestamp = 10 * (i / 2 + 1) });
+                }
+                var slots = Wait(records, s => s.StreamType == StreamType.MAX86178_PPG_STREAM).lst_streamValues.Cast<MAX86178DataModel>().ToArray();
+                Assert.Equal(new[] { "45056 10 1000 1100 True", "45057 20 2000 2100 True", "45058 30 3000 3100 True" },
+                    slots.Select(m => m.Slot_UID + " " + m.TimeStamp + " " + m.CH1_data.Signal + " " + m.CH2_data.Signal + " " + m.isDataAvailable));
+
+                handler.MAX86178RequestParser(new CommandRequest(ViewCommand.Stop, null));
+                Assert.Equal(new object[] { true, PSM_REQUEST.StopResp },
+                    Wait(records, s => s.StreamType == StreamType.Command_Response).lst_streamValues);
+                Assert.True(loop.Wait(2000));
+            }
+            finally
+            {
+                handler.IsTransferDataTaskAlive = false;
             }
         }
     }

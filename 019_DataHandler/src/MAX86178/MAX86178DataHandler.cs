@@ -164,12 +164,12 @@ namespace DataHandler.MAX86178
                             }
                             break;
                         }
-                    case (ViewCommand)PSM_REQUEST.StartRequest:
-                    case (ViewCommand)PSM_REQUEST.StopRequest:
+                    case ViewCommand.Start:
+                    case ViewCommand.Stop:
                         {
                             bool result = false;
                                 List<object> ResparamList = new List<object>();
-                            if (recvCommand == (ViewCommand)PSM_REQUEST.StartRequest)
+                            if (recvCommand == ViewCommand.Start)
                             {
                                 result = dataparser_Inst.OnStartMultimode();
                                 ResparamList.Clear();
@@ -191,7 +191,7 @@ namespace DataHandler.MAX86178
                                     Task.Run(TransferSlotData);
                                 }
                             }
-                            else if (recvCommand == (ViewCommand)PSM_REQUEST.StopRequest)
+                            else if (recvCommand == ViewCommand.Stop)
                             {
                                 result = dataparser_Inst.OnStopMultimode();
                                 ResparamList.Clear();
@@ -205,7 +205,7 @@ namespace DataHandler.MAX86178
                             }
                                 break;
                         }
-                    case (ViewCommand)PSM_REQUEST.LogSettings:
+                    case ViewCommand.Log:
                         {
                             dataparser_Inst.OnLogADPD();
                             break;
@@ -452,7 +452,7 @@ namespace DataHandler.MAX86178
         private bool[] Multi_plotData = new bool[24];
         public MAX86178DataParser() 
         {
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.MULTIMODE;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.MAX86178_APPLICATION;
             uarttransferclass.m_AdpdClCurrentTabName = "MultiSlot View";
         }
         private bool coolidgeReadStatus;
@@ -494,7 +494,8 @@ namespace DataHandler.MAX86178
             bool result = false;
             try
             {
-                result = m_driver.StopRawData();
+                m_driver.StopRawData();
+                result = true;
                 // Resets the timestamp capture so the next start records a fresh TS1/TS2 pair.
                 // Serial buffers and data queues are then emptied so stale samples are not
                 // plotted.
@@ -502,7 +503,7 @@ namespace DataHandler.MAX86178
                 isTS1_set = false;
                 TS1 = 0;
                 TS2 = 0;
-                uarttransferclass.DiscardSerialports();
+                uarttransferclass.Discard_serialports();
                 uarttransferclass.ClearDataQueue_Buffers();
             }
             catch (Exception ex)
@@ -523,7 +524,7 @@ namespace DataHandler.MAX86178
                 }
                 else
                 {
-                    uarttransferclass.psmHandler_Inst.LogSettings();
+                    uarttransferclass.multiviewHandler_Inst.LogSettings();
                 }
             }
             catch (Exception ex)
@@ -810,9 +811,9 @@ namespace DataHandler.MAX86178
 		
                 for (ushort slotnumber = 45056; slotnumber <= 45058; slotnumber++)
                 {
-                    // Converts the low nibble to SlotType by adding 1, so 0xB000 gives value 1,
-                    // taken here as SLOT_A.
-                    var slot = (SlotType)((0x000F & slotnumber) + 1);
+                    // Converts the low nibble to SlotType counting from SLOT_A, so 0xB000 gives
+                    // SLOT_A.
+                    var slot = (SlotType)((0x000F & slotnumber) + (int)SlotType.SLOT_A);
                     nSampleIndex = GetCoolidgeSampleIndex(slot);
                     nChannelIndex = GetCoolidgeChannelIndex(slot);
 

@@ -85,6 +85,15 @@ namespace Analog.Generic
     }
 
     /// <summary>
+    /// The multi-view control commands a data handler receives as a <see cref="ViewCommand"/> (cast), so their
+    /// values stand apart from ViewCommand's.
+    /// </summary>
+    public enum MULTIVIEW_CONTROL_COMMAND
+    {
+        CPU_RESET = 1000, Discard_Files, MULTIVIEW_CMD_SENSOR_VSM
+    }
+
+    /// <summary>
     /// The request a command response answers (the second item of a data handler's command response list).
     /// </summary>
     public enum PSM_REQUEST

@@ -33,7 +33,7 @@ namespace Analog.NetworkTransferClass
             SYS_FS_COUNT_RESP = 0x71
         }
 
-        /// <summary>Coolidge (ADPD4x00) slot layout the driver reads: per slot, its data sizes and channels.</summary>
+        /// <summary>Coolidge (ADPD4x00) slot layout the driver reads: per slot, its data sizes and channels; the last sample of each channel the data handlers read.</summary>
         public class CoolidgeSettings
         {
             public bool[] active_slot = new bool[12];
@@ -43,6 +43,9 @@ namespace Analog.NetworkTransferClass
             public int[] signal_size = new int[12];
             public int[] lit_size = new int[12];
             public int[] impulse = new int[12];
+            public double[] data_CH1 = new double[12];
+            public double[] data_CH2 = new double[12];
+            public double[] timeStamp = new double[12];
         }
 
         public CoolidgeSettings cl_settings = new CoolidgeSettings();

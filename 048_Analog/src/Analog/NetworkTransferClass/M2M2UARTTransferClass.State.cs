@@ -30,6 +30,7 @@ namespace Analog.NetworkTransferClass
             ppgLogging_Inst = new PPGLoggingHandler(this);
             adxlLogging_Inst = new ADXLLoggingHandler(this);
             adxl367Logging_Inst = new ADXL367LoggingHandler(this);
+            max86178Logging_Inst = new MAX86178LoggingHandler(this);
             ad7156Logging_Inst = new AD7156LoggingHandler(this);
             multiviewHandler_Inst = new MultiviewSpO2Handler(this);
         }

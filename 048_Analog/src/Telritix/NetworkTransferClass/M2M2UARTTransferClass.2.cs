@@ -42,6 +42,7 @@ namespace Analog.NetworkTransferClass
             // Board kinds the configuration windows compare with.
             VSM1_0,
             VSM_C_IMPLEMENTATION,
+            MAX86178_356,
             LVM2_0,
             ADPD107,
             COOLIDGE,
