@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
+using Analog.Register;
 using DataHandler.ADXL367;
 using DataHandler.MAX86178;
 using DataHandler.Util;
@@ -127,6 +128,31 @@ namespace VSMTool.Tests
             finally
             {
                 handler.IsTransferDataTaskAlive = false;
+            }
+        }
+
+        [Fact]
+        public void Adxl367ConfigWindow_OdrChosenThenApplied_IsWrittenToTheBoardsFilterControl()
+        {
+            var vm = HighLevelAdxl367.Adxl367HighlevelConfigViewModel.Instance;
+            RegisterClass rc = RegisterClass.ADXL367RegInstance;
+            using (new WpfAppsTests.ConnectedBoard(163))
+            {
+                // as the window does: parameters, then the register load when it is shown
+                Assert.True(rc.Initialize(InitializeRegisters.ADXL));
+                vm.init_params();
+                uart.is_xmlinitialized = false;
+                vm.InitRegisterUpdate();
+                Assert.Equal(0, vm.SelectedIndexODR);
+
+                vm.SelectedIndexODR = 3;
+                vm.CheckHighLevelChanges();
+                Assert.True(vm.IsHighLevelChanged);
+                vm.UpdateDeviceRegisters();
+
+                Assert.False(vm.IsHighLevelChanged);
+                Assert.Equal(100, uart.SAMP_FREQUENCY_ADXL);
+                Assert.Equal(3, rc.I2CGetRegisterValue("FILTER_CTL", true) & 0x07);
             }
         }
     }

@@ -43,7 +43,7 @@ namespace VSMTool.Tests
         static readonly string RepoRoot = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ".."));
 
         /// <summary>The board stand-in on its pty, connected through the UART bridge's connect dialog (as DeviceLinkTests).</summary>
-        sealed class ConnectedBoard : IDisposable
+        internal sealed class ConnectedBoard : IDisposable
         {
             readonly Process process;
 

@@ -70,6 +70,7 @@ namespace HighLevelAdxl367
         {
             if (!uarttransferclass.is_xmlinitialized)
             {
+                M2M2CommandSerializer.Instance.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION;
                 rc.UpdateRegisterView("All", true);
                 uarttransferclass.is_xmlinitialized = true;
             }
@@ -120,6 +121,8 @@ namespace HighLevelAdxl367
         {
             if (index < 0 || index >= ODRRates.Length)
                 return;
+            // the ADXL367 registers are the ADXL application's (as its log handler addresses them)
+            M2M2CommandSerializer.Instance.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION;
             int register = rc.m_regBindingList.GetValueInt32("FILTER_CTL");
             register = bvc.setBitValues(register, index, 0, 2);
             rc.I2CSetRegisterValue("FILTER_CTL", register);
