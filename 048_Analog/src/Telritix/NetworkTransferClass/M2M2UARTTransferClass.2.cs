@@ -41,6 +41,8 @@ namespace Analog.NetworkTransferClass
             NONE,
             // Board kinds the configuration windows compare with.
             VSM1_0,
+            VSM_C_IMPLEMENTATION,
+            MAX86178_356,
             LVM2_0,
             ADPD107,
             COOLIDGE,
