@@ -109,6 +109,26 @@ namespace VSMTool.Tests
             return window;
         }
 
+        /// <summary>
+        /// Answers OK to the message boxes the window shows (on this thread, while they are up); keeps their captions and
+        /// texts (Mono's message box form holds its text in msgbox_text).
+        /// </summary>
+        static System.Windows.Forms.Timer AnswerBoxes(System.Collections.Generic.List<string> captions)
+        {
+            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 };
+            answer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                {
+                    FieldInfo text = box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    captions.Add(box.Text + ": " + (text == null ? "" : text.GetValue(box)));
+                    box.DialogResult = DialogResult.OK;
+                }
+            };
+            answer.Start();
+            return answer;
+        }
+
         /// <summary>A failed step leaves the link up: it goes down as Disconnect takes it down.</summary>
         static void Close(VSM_Tool.MainWindow window)
         {
@@ -201,6 +221,82 @@ namespace VSMTool.Tests
                 Assert.Equal(BitConverter.ToString(System.Text.Encoding.ASCII.GetBytes("WATCH42000000000")).Replace("-", "").ToLower(), boxes[0].Text);
                 eeprom.Close();
                 Assert.False(eeprom.Visible);
+            }
+            finally
+            {
+                Close(window);
+                StopBoard(board);
+                File.Delete(boardLog);
+            }
+        }
+
+        /// <summary>
+        /// File > Turn OFF Watch, confirmed: the board is told to shut down, the link goes down and the window shows
+        /// "Turned OFF" with the disconnected labels and items.
+        /// </summary>
+        [Fact]
+        public void TurnOffWatch_ShutsTheBoardDownAndTakesTheLinkDown()
+        {
+            ViewHostCleanup.AtUnload();
+            string boardLog = Path.GetTempFileName();
+            Process board;
+            string port = StartBoard(out board, boardLog);
+            VSM_Tool.MainWindow window = null;
+            System.Collections.Generic.List<string> captions = new System.Collections.Generic.List<string>();
+            try
+            {
+                bool dialogShown;
+                window = ConnectWindow(port, out dialogShown);
+                using (AnswerBoxes(captions))
+                    Field<ToolStripMenuItem>(window, "turnOFFWatchToolStripMenuItem").PerformClick();
+
+                Assert.Equal(new[] { "Turn-OFF Watch: Are you sure, Do you want to turn off the watch" }, captions.ToArray());
+                Assert.Contains("power state SHUTDOWN", File.ReadAllText(boardLog));
+                Assert.Equal("Turned OFF", Field<ToolStripStatusLabel>(window, "toolStripStatusLabel1").Text);
+                Assert.Equal("--", Label(window, "lbl_Comport"));
+                Assert.True(Field<ToolStripMenuItem>(window, "connectToolStripMenuItem").Enabled);
+                Assert.False(Field<ToolStripMenuItem>(window, "turnOFFWatchToolStripMenuItem").Enabled);
+                Assert.False(Field<System.Windows.Forms.Timer>(window, "t").Enabled);
+                Assert.False(M2M2UARTTransferClass.Instance.comport.IsOpen);
+            }
+            finally
+            {
+                Close(window);
+                StopBoard(board);
+                File.Delete(boardLog);
+            }
+        }
+
+        /// <summary>
+        /// File > Remove Cable: the streams are left and the board's USB power turned off, the user is told the
+        /// cable can go, and the item becomes Reconnect Device with the View, Log and Tools menus off; the board
+        /// still answering, Reconnect Device reports it connected.
+        /// </summary>
+        [Fact]
+        public void RemoveCable_TurnsTheUsbPowerOffAndOffersReconnect()
+        {
+            ViewHostCleanup.AtUnload();
+            string boardLog = Path.GetTempFileName();
+            Process board;
+            string port = StartBoard(out board, boardLog);
+            VSM_Tool.MainWindow window = null;
+            System.Collections.Generic.List<string> captions = new System.Collections.Generic.List<string>();
+            try
+            {
+                bool dialogShown;
+                window = ConnectWindow(port, out dialogShown);
+                ToolStripMenuItem removeCable = Field<ToolStripMenuItem>(window, "removeCableToolStripMenuItem");
+                using (AnswerBoxes(captions))
+                {
+                    removeCable.PerformClick();
+                    Assert.Contains("USB power off", File.ReadAllText(boardLog));
+                    Assert.Equal("CABLE CAN BE REMOVED", Field<ToolStripStatusLabel>(window, "toolStripStatusLabel1").Text);
+                    Assert.Equal("Reconnect Device", removeCable.Text);
+                    Assert.False(Field<ToolStripMenuItem>(window, "toolsToolStripMenuItem").Enabled);
+
+                    removeCable.PerformClick();
+                }
+                Assert.Equal(new[] { "Remove Cable: The USB cable can be removed.", "Remove Cable: Device already in connected state" }, captions.ToArray());
             }
             finally
             {
