@@ -1,4 +1,4 @@
-// Stand-in for MaterialDesignThemes.Wpf (DialogHost, Snackbar, SnackbarMessage): plain WPF controls with the members the code uses.
+// Stand-in for MaterialDesignThemes.Wpf (DialogHost, Snackbar with its Message, SnackbarMessage): plain WPF controls with the members the code uses.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
@@ -37,6 +37,12 @@ namespace MaterialDesignThemes.Wpf
     /// <summary>A message bar holding a SnackbarMessage.</summary>
     public class Snackbar : ContentControl
     {
+        /// <summary>The message shown: the bar's content.</summary>
+        public SnackbarMessage Message
+        {
+            get { return Content as SnackbarMessage; }
+            set { Content = value; }
+        }
     }
 
     /// <summary>The text of a Snackbar with one action, whose click raises ActionClick.</summary>

@@ -1,4 +1,4 @@
-using DataClass;
+using Analog.DataClass;
 using TemplateView.Filter;
 using MVVM_Framework;
 using System.Collections.Concurrent;

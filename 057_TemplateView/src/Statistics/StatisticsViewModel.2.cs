@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Interop;
 using MahApps.Metro;
 using MahApps.Metro.Controls;
-using TemplateView.IG2;
-using TemplateView.SFR;
 
 namespace TemplateView.Statistics
 {

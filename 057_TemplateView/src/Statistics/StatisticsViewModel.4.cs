@@ -497,7 +497,7 @@ namespace TemplateView.Statistics
         /// Shared singletons. The flags read here (c_update, sboolUpdateStats, is_Math, slot
         /// checks) may be changed by other code between updates.
         /// </summary>
-        public NetworkTransferClass.M2M2UARTTransferClass uarttransferclass = NetworkTransferClass.M2M2UARTTransferClass.Instance;
+        public NetworkTransferClass::M2M2UARTTransferClass uarttransferclass = NetworkTransferClass::M2M2UARTTransferClass.Instance;
         private readonly DriverClass driverclass = DriverClass.Instance;
         private Settings settings_stat = Settings.Instance;
 

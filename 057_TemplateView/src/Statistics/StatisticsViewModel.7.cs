@@ -5,7 +5,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using Analog.NetworkTransferClass;
-using DataClass;
+using Analog.DataClass;
 using MVVM_Framework;
 using MaterialDesignThemes.Wpf;
 using Microsoft.Win32;

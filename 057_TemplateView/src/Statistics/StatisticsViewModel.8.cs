@@ -1,8 +1,3 @@
-using Analog.Adpd;
-using Analog.LANLADEX.DataAPI;
-using Analog.LANLADEX.DataLogger;
-using Analog.LANLADEX.DataParser;
-using RALDAREN_UartRegMap_Controller.LANLADEX.Driver;
 using System.Windows;
 using System;
 using System.Windows.Threading;

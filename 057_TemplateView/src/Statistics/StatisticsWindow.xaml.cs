@@ -1,6 +1,6 @@
 using Analog.Generic;
 using Analog.NetworkTransferClass;
-using DataClass;
+using Analog.DataClass;
 using MahApps.Metro.Controls;
 using System;
 using System.Collections.Generic;

@@ -24,7 +24,9 @@ namespace Analog.NetworkTransferClass
             FLASH_LOGGING_SUBSCRIBE, FUB_TYPE_CMD_APP_ADD_ECG, HRV_APP_EN, HR_HRV_ALGO, LOG_APPLICATION,
             M2M2_APP_DCFG_SET_ADPD_CONFIG, M2M2_APP_DCFG_SET_BCM_CONFIG, M2M2_APP_DCFG_SET_ECG_CONFIG,
             M2M2_APP_DCFG_SET_EDA_CONFIG, M2M2_APP_DCFG_SET_TEMP_CONFIG, PEDOMETER, PEDO_APP_EN, PPG, PPG_APP,
-            PPG_APP_EN, SYNC_DATA_ADXL_EN, TEMPERATURE, TEMPERATURE_APP_EN, USBEVAL, VSM };
+            PPG_APP_EN, SYNC_DATA_ADXL_EN, TEMPERATURE, TEMPERATURE_APP_EN, USBEVAL, VSM,
+            // the WPF ADPD applications' names (the math-operation and statistics windows ask for them)
+            ADPD, ADPD1080 };
         /// <summary>
         /// Values are sent as a single byte in the ADPD load-config payload, so any new member must
         /// stay at or below 0xFF.
