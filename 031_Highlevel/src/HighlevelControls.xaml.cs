@@ -4,12 +4,10 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 
 using MVVM_Framework;
-using DataClass;
-using RegisterClass;
+using Analog.DataClass;
 using ADPDServices;
-using DriverClass;
+using Analog.DriverClasses;
 using NetworkTransferClass;
-using CfgFileClass;
 
 namespace Highlevel
 {

@@ -7,17 +7,10 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Threading;
 using Analog.NetworkTransferClass;
-using Analog.APICommunication;
-using Analog.APIClass;
-using Analog.RegisterReadWrite;
-using Analog.APIConfig;
 using Newtonsoft.Json;
-using Analog.CFGFile;
-using Analog.Driver;
 using System.Linq.Expressions;
-using DataProcessingLib;
 using Analog.Generic;
-using DataClass;
+using Analog.DataClass;
 using System.Windows;
 
 

@@ -11,10 +11,7 @@ using MVVM_Framework;
 using RL = Analog.Register.RegisterClass;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using ChipViewApp;
 using Analog.CfgSupport;
-using Highlevel.Utils;
-using static ADPDServices.JsonDataParsers;
 
 namespace Highlevel
 {
@@ -836,7 +833,7 @@ namespace Highlevel
 
         private int lfOsc = 0;
 
-        public Slot_Status Slot_selection = new Slot_Status();
+        public HighlevelMAX86178.Slot_Status Slot_selection = new HighlevelMAX86178.Slot_Status();
         #region Classes and Strings
 
         #region Cfg generation inits
@@ -859,7 +856,7 @@ namespace Highlevel
         /// One entry per slot that takes part in decimation; when it is empty, the apply command's
         /// playback guard does not trigger.
         /// </summary>
-        public List<SLOTX> Dec_ControlList = new List<SLOTX>();
+        public List<ADPD4x00.Util.SLOTX> Dec_ControlList = new List<ADPD4x00.Util.SLOTX>();
 
         /// <summary>
         /// Fixed constants for the two LED phases.

@@ -1,15 +1,8 @@
-using RALDAREN.ChipViewApp.ViewModels;
 using Analog;
-using Analog.Driver;
 using Analog.Register;
-using Analog.UI.Controls.ConfigurationFile;
-using Analog.UI.Controls.ViewModels;
-using Analog.UI.Framework;
-using Analog.AppLogger;
 using LiveCharts;
 using LiveCharts.Wpf;
 using MahApps.Metro.Controls;
-using MahApps.Metro.Controls.Dialogs;
 using MVVM_Framework;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -19,13 +12,11 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
-using Analog.Exception;
-using Analog.Data.Common;
 using MaterialDesignThemes.Wpf;
 using Xceed.Wpf.Toolkit;
 using System.Xml.Serialization;
 
-using DataClass;
+using Analog.DataClass;
 
 
 namespace Highlevel

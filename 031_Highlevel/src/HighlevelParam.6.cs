@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using Analog;
 using Analog.Register;
 using System.Windows.Controls.Primitives;
-using Analog.ValueConverters;
 using MVVM_Framework;
 using System.Windows.Media;
 using MahApps.Metro.Controls;

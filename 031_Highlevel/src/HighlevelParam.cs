@@ -3,25 +3,13 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using Analog;
-using Analog.Aggregate.ViewModel.CommonOperations;
-using Analog.Aggregate.ViewModel.HighLevelOperations;
-using Analog.Aggregate.ViewModel.Services;
-using Analog.ChipViewApp;
 using Analog.DriverClasses;
-using Analog.FileUtility;
 using Analog.Generic;
-using Analog.Logging;
 using Analog.Register;
-using Analog.Shell;
-using Analog.Utils;
-using Highlevel.UserControls;
-using MahApps.Metro.Controls.Dialogs;
 using MVVM_Framework;
 using Newtonsoft.Json;
-using ADPDSrvRef = Analog.ADPDServices.M2M2DortaTor_ADPDClient;
 using System.Windows.Controls;
 using Analog.NetworkTransferClass;
-using Analog.ADCMeasurements.ViewModel.FastUpdateTask;
 
 namespace Highlevel
 {

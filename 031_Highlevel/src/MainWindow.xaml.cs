@@ -10,7 +10,6 @@ using Analog.Generic;
 using Newtonsoft.Json.Linq;
 using Analog.DriverClasses;
 using System.Linq;
-using List_ADPD4x00_V5;
 using System.Windows.Input;
 using System.Text.RegularExpressions;
 using System.Windows.Controls.Primitives;
@@ -23,12 +22,8 @@ using System.Windows.Media.Animation;
 using System.ComponentModel;
 using System.Windows.Threading;
 using System.Globalization;
-using static ADPDServices.FileProcess;
-using Analog.API;
-using List_SPO2_V5;
 using MahApps.Metro.Controls;
-using DataClass;
-using static DataClass.transformtest;
+using Analog.DataClass;
 using static Highlevel.HighlevelParam;
 
 namespace Highlevel
@@ -93,7 +88,7 @@ namespace Highlevel
 
         public RegisterClass rc = Analog.Register.RegisterClass.ADPDRegInstance;
         protected BitValuesClass m_bvc = new BitValuesClass();
-        InterruptStatus intstat = new InterruptStatus();
+        M2M2toJSON.SPO2AppStreamClass.InterruptStatus intstat = new M2M2toJSON.SPO2AppStreamClass.InterruptStatus();
 
         readonly DriverClass m_driverclass = DriverClass.Instance;
         M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;

@@ -11,7 +11,7 @@ using System.Threading;
 using System.Windows.Input;
 using ADPD4x00.Model;
 using ADPD4x00.Util;
-using DataClass;
+using Analog.DataClass;
 using MVVM_Framework;
 using System.Reflection;
 using System.Windows;

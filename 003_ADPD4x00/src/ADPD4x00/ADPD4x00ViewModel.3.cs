@@ -1,27 +1,22 @@
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 using Analog.Register;
-using Analog.Register.XAML.ViewModel;
 using ADPD4x00.Model;
-using ADPD4x00.Properties;
 using ADPD4x00.Util;
 using DataHandler;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using MVVM_Framework;
-using Highlevel;
 using System.Threading.Tasks;
 using LiveCharts.Wpf;
+using Highlevel;
 using DataHandler.Util;
 using LiveCharts;
 using System.Windows;
 using static ADPD4x00.Util.ADPD4x00Constants;
 using System.Configuration;
 using System.Windows.Input;
-using Analog.Generic.Validation;
-using Analog.Generic.Validation.ELF_File;
-using ADPD4x00.Views;
 
 namespace ADPD4x00
 {

@@ -1,12 +1,4 @@
-using ADPD4x00.mCustomControl;
-using ADPD4x00_App;
-using ADPD4x00CSharp;
-using ADPD4x00CSharpGUI;
-using ADPD_CSharp;
 using Analog.Generic;
-using Analog_Algo.Architecture;
-using Analog_Algo.Classes;
-using DataGridFilterLibrary.Support;
 using LiveCharts;
 using LiveCharts.Defaults;
 using LiveCharts.Wpf;

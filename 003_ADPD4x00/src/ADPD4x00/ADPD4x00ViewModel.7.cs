@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Runtime.InteropServices;
 using DataHandler.Util;
 using MVVM_Framework;
-using Analog.RegisterClass.Highlevel;
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
 using System.Collections.Concurrent;

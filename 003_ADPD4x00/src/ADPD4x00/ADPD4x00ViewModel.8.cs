@@ -1,12 +1,10 @@
-using CfgFileClass;
-using DataClass;
+using Analog.DataClass;
 using DataHandler;
-using DriverClass;
-using Highlevel;
+using Analog.DriverClasses;
 using MVVM_Framework;
+using Highlevel;
 using NetworkTransferClass;
 using Newtonsoft.Json.Linq;
-using RegisterClass;
 using System;
 using System.Collections.Generic;
 using System.Windows;

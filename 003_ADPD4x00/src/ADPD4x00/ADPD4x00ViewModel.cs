@@ -3,7 +3,6 @@ using System.Windows;
 using DataHandler;
 using DataHandler.ADPD4x00;
 using System.Windows.Media;
-using Analog.DataPattern;
 using Analog.CfgSupport;
 using Analog.Register;
 using Analog.DriverClasses;
@@ -14,25 +13,19 @@ using LiveCharts;
 using System.Collections.Generic;
 using DataHandler.Util;
 using Analog.NetworkDataTransfer;
-using Analog.File_Operation;
 using System.IO;
-using M2M2_Core;
-using Analog.Packet;
 using System.Collections.Concurrent;
 using LiveCharts.Defaults;
-using Analog.FileTransferClass;
 using MaterialDesignThemes.Wpf;
 using MVVM_Framework;
-using TemplateView.Statistics;
 using LiveCharts.Geared;
 using System.Windows.Forms;
-using Analog.UpdateFilter;
 using Newtonsoft.Json;
 using ADPD4x00.Util;
-using Highlevel;
-using Analog.RegisterIO;
 using TemplateView.MathOperation;
+using TemplateView.Statistics;
 using LiveCharts.Wpf;
+using Highlevel;
 
 namespace ADPD4x00
 {

@@ -8,7 +8,6 @@ namespace ADPD4x00
 {
     using ADPD4x00.Util;
     using ADPD4x00.View;
-    using DataClass.Util;
     using LiveCharts;
     using LiveCharts.Wpf;
     using System.Collections.Concurrent;

@@ -15,16 +15,17 @@ namespace TemplateView.MathOperation
     /// </summary>
     public class MathOperationViewModel : BaseViewModel
     {
+        /// <summary>Row defaults: constant 1, no brackets, no source, exponent 1, no filter, 8 taps, "+".</summary>
+        private static readonly string[] DefaultRow = { "1", "", "No source", "", "1", "0", "8", "+" };
+        private static readonly string[] SectionMessages = { "ConstantChanged", "OpenBracketChanged", "SourceValueChanged",
+            "CloseBracketChanged", "ExponentChanged", "SourceFilterChanged", "FilterTapChanged", "OperatorChanged" };
+
+        // after the row defaults and messages above, which its constructor reads
         private static readonly MathOperationViewModel m_instance = new MathOperationViewModel();
         public static MathOperationViewModel Instance
         {
             get { return m_instance; }
         }
-
-        /// <summary>Row defaults: constant 1, no brackets, no source, exponent 1, no filter, 8 taps, "+".</summary>
-        private static readonly string[] DefaultRow = { "1", "", "No source", "", "1", "0", "8", "+" };
-        private static readonly string[] SectionMessages = { "ConstantChanged", "OpenBracketChanged", "SourceValueChanged",
-            "CloseBracketChanged", "ExponentChanged", "SourceFilterChanged", "FilterTapChanged", "OperatorChanged" };
 
         public ObservableCollection<ExpressionClass> Lst_Expr { get; set; }
 

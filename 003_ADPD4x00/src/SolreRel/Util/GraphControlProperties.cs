@@ -1,4 +1,3 @@
-using SolreRel.View;
 using DataHandler.Util;
 using LiveCharts;
 using LiveCharts.Wpf;
