@@ -7,7 +7,6 @@ using System.Windows.Media;
 using Analog.Generic;
 using MVVM_Framework;
 using System.Windows.Input;
-using MVVM_Framework.State;
 using System.Text.RegularExpressions;
 using System.Reflection;
 using Analog.Register;

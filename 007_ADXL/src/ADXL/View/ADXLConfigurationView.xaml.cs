@@ -9,7 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 
-using ADXL.ViewModel;
+using HighLevelADXL;
 using Analog.Register;
 using Analog.Generic;
 using MahApps.Metro.Controls;
@@ -25,7 +25,7 @@ namespace ADXL.View
         {
             get { return m_instance; }
         }
-        private ADXLConfigViewModel vm_config = ADXLConfigViewModel.Instance;
+        private AdxlHighlevelConfigViewModel vm_config = AdxlHighlevelConfigViewModel.Instance;
         public RegisterClass rc = RegisterClass.ADXLRegInstance;
         private DataRowView rowBeingEdited = null;
         /// <summary>
@@ -37,7 +37,7 @@ namespace ADXL.View
         public ADXLConfigurationView()
         {
             InitializeComponent();
-            vm_config = ADXLConfigViewModel.Instance;
+            vm_config = AdxlHighlevelConfigViewModel.Instance;
             DataContext = vm_config;
             vm_config.init_params();
             RegisterdataGrid.ItemsSource = rc.m_regBindingList;

@@ -1,0 +1,174 @@
+using System;
+using System.Windows.Media;
+using Analog.CfgSupport;
+using Analog.Generic;
+using Analog.NetworkTransferClass;
+using Analog.Register;
+using MVVM_Framework;
+
+namespace HighLevelADXL
+{
+    /// <summary>
+    /// The view model of the ADXL configuration window (033 AdxlHighLevelConfiguration): the ODR the window selects,
+    /// written into FILTER_CTL bits 0..2 with the transport's ADXL sample rate kept to it (as the Windows Forms
+    /// ADXL_Highlevel does), the pending-change flags the window sets, the Apply button's state and colour, and the
+    /// callbacks through which it updates the window.
+    /// </summary>
+    public class AdxlHighlevelConfigViewModel : BaseViewModel
+    {
+        private static readonly AdxlHighlevelConfigViewModel m_instance = new AdxlHighlevelConfigViewModel();
+        public static AdxlHighlevelConfigViewModel Instance
+        {
+            get { return m_instance; }
+        }
+
+        /// <summary>The rates of the ODR codes 0..5 of FILTER_CTL bits 0..2, in Hz.</summary>
+        public static readonly double[] ODRRates = { 12.5, 25, 50, 100, 200, 400 };
+
+        public Action<bool> OnRegisterConfigUpdate;
+        public Action<int> OnApplyClicked;
+        public Action ODRUpdated;
+
+        public bool IsHighLevelChanged;
+        public bool IsOtherRegisterValueChanged;
+        public bool IsHighlevelRegisterValueChanged;
+
+        private RegisterClass rc = RegisterClass.ADXLRegInstance;
+        private readonly M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;
+        private readonly BitValuesClass bvc = new BitValuesClass();
+
+        /// <summary>The ODR index the device holds (read from FILTER_CTL or last written).</summary>
+        private int appliedODRIndex;
+
+        private AdxlHighlevelConfigViewModel()
+        {
+            // an edited register or high-level selection enables Apply
+            Mediator.Subscribe("UpdateADXLApplyButton", obj => IsApplyEnabled = true);
+        }
+
+        private int selectedIndexODR;
+        public int SelectedIndexODR
+        {
+            get { return selectedIndexODR; }
+            set
+            {
+                selectedIndexODR = value;
+                OnPropertyChanged("SelectedIndexODR");
+            }
+        }
+
+        private bool isApplyEnabled;
+        public bool IsApplyEnabled
+        {
+            get { return isApplyEnabled; }
+            set
+            {
+                isApplyEnabled = value;
+                Apply_HighlightBrush = new SolidColorBrush(value ? Colors.White : Colors.Gray);
+                OnPropertyChanged("IsApplyEnabled");
+            }
+        }
+
+        private Brush apply_HighlightBrush = new SolidColorBrush(Colors.Gray);
+        public Brush Apply_HighlightBrush
+        {
+            get { return apply_HighlightBrush; }
+            set
+            {
+                apply_HighlightBrush = value;
+                OnPropertyChanged("Apply_HighlightBrush");
+            }
+        }
+
+        public void init_params()
+        {
+            rc = RegisterClass.ADXLRegInstance;
+            IsHighLevelChanged = false;
+            IsOtherRegisterValueChanged = false;
+            IsHighlevelRegisterValueChanged = false;
+            IsApplyEnabled = false;
+        }
+
+        /// <summary>Loads the register view once (until ResetxmlInitialization), then takes the high-level values from it.</summary>
+        public void InitRegisterUpdate()
+        {
+            if (!uarttransferclass.is_xmlinitialized)
+            {
+                rc.UpdateRegisterView("All", true);
+                uarttransferclass.is_xmlinitialized = true;
+            }
+            InitRegLists();
+        }
+
+        public void ResetxmlInitialization()
+        {
+            uarttransferclass.is_xmlinitialized = false;
+        }
+
+        /// <summary>Writes the high-level selections that differ from what the device holds.</summary>
+        public void UpdateDeviceRegisters()
+        {
+            if (SelectedIndexODR != appliedODRIndex)
+            {
+                Write_ODR(SelectedIndexODR);
+            }
+        }
+
+        /// <summary>Takes the ODR from FILTER_CTL of the register view as selected and applied, and refreshes the window's grid.</summary>
+        public void InitRegLists()
+        {
+            int odr = bvc.getBitValues(rc.m_regBindingList.GetValueInt32("FILTER_CTL"), 0, 2);
+            if (odr < ODRRates.Length)
+            {
+                appliedODRIndex = odr;
+                SelectedIndexODR = odr;
+                uarttransferclass.SAMP_FREQUENCY_ADXL = ODRRates[odr];
+            }
+            IsHighLevelChanged = false;
+            OnRegisterConfigUpdate?.Invoke(true);
+        }
+
+        /// <summary>The ODR of a configuration the user applied elsewhere: the device holds it now.</summary>
+        public void UpdateODRIndex(int index)
+        {
+            if (index < 0 || index >= ODRRates.Length)
+                return;
+            appliedODRIndex = index;
+            SelectedIndexODR = index;
+            uarttransferclass.SAMP_FREQUENCY_ADXL = ODRRates[index];
+            IsHighLevelChanged = false;
+        }
+
+        /// <summary>Writes the ODR code into FILTER_CTL bits 0..2 and keeps the transport's ADXL sample rate to it.</summary>
+        public void Write_ODR(int index)
+        {
+            if (index < 0 || index >= ODRRates.Length)
+                return;
+            int register = rc.m_regBindingList.GetValueInt32("FILTER_CTL");
+            register = bvc.setBitValues(register, index, 0, 2);
+            rc.I2CSetRegisterValue("FILTER_CTL", register);
+            uarttransferclass.SAMP_FREQUENCY_ADXL = ODRRates[index];
+            appliedODRIndex = index;
+            IsHighLevelChanged = false;
+            IsApplyEnabled = false;
+            OnApplyClicked?.Invoke(1);
+            ODRUpdated?.Invoke();
+        }
+
+        /// <summary>A high-level selection that differs from what the device holds is a pending change: the Apply button is told.</summary>
+        public void CheckHighLevelChanges()
+        {
+            IsHighLevelChanged = SelectedIndexODR != appliedODRIndex;
+            if (IsHighLevelChanged)
+            {
+                Mediator.Notify("UpdateADXLApplyButton", "");
+            }
+        }
+
+        public void DisplayMessage(string message, object action = null, int alertLevel = (int)AlertLevel.ERROR)
+        {
+            string caption = alertLevel == (int)AlertLevel.ERROR ? "Invalid value" : "Change not allowed";
+            AlertDialog.MessageBoxShow(message, caption, AlertBoxForm.Buttons.OK, alertLevel == (int)AlertLevel.ERROR ? AlertBoxForm.Icons.Error : AlertBoxForm.Icons.Warning);
+        }
+    }
+}
