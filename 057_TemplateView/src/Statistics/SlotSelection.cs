@@ -107,5 +107,11 @@ namespace TemplateView.Statistics
             set { sum32_isChecked = value; }
         }
 
+        /// <summary>
+        /// The channel this entry puts in the statistics grid ("CH1".."CH12") and its column offset.
+        /// </summary>
+        public string Channel { get; set; }
+        public int id { get; set; }
+
     }
 }

@@ -302,7 +302,7 @@ namespace TemplateView.Statistics
                     double avg = 0;
                     if (uarttransferclass.c_update)
                     {
-                        Update_SD_Mean_Adpd(sc_A, sc_B, sc_C, sc_D);
+                        Update_SD_Mean_Adpd(sc_A, sc_B);
 
                         foreach (var chkSlt in lst_SlotSelection_Adpd)
                         {
@@ -389,7 +389,7 @@ namespace TemplateView.Statistics
                     {
                         // This is the one-shot path: same fills as above, followed by the flag
                         // reset and button re-enable.
-                        Update_SD_Mean_Adpd(sc_A, sc_B, sc_C, sc_D);
+                        Update_SD_Mean_Adpd(sc_A, sc_B);
 
                         foreach (var chkSlt in lst_SlotSelection_Adpd)
                         {

@@ -208,6 +208,11 @@ namespace TemplateView.Statistics
         public string SlotL_L1 { get; set; }
         public string SlotL_L2 { get; set; }
 
+        public string SlotAData_Adpd { get; set; }
+        public string SlotBData_Adpd { get; set; }
+        public string SlotAData_Calib { get; set; }
+        public string SlotBData_Calib { get; set; }
+
         public string SlotA_CH1 { get; set; }
         public string SlotA_CH2 { get; set; }
         public string SlotA_CH3 { get; set; }

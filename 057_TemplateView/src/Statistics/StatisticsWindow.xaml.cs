@@ -819,7 +819,7 @@ namespace TemplateView.Statistics
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            if (UDPStateManager.TEST_MODE == DataClass.AUTOMATION_MODE.ON)
+            if (UDPStateManager.TEST_MODE == Analog.DataClass.AUTOMATION_MODE.ON)
             {
                 tb_SampleWindow.Value = 50;
                 var stat_vm = DataContext as StatisticsViewModel;
