@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using Analog.ASICBridge.UartBridge;
+using Analog.NetworkTransferClass;
 using MVVM_Framework;
 using TemplateView.Filter;
 using TemplateView.MathOperation;
@@ -10,7 +12,7 @@ namespace VSMTool.Tests
 {
     /// <summary>
     /// The WPF applications' plain pieces: 057's math operation (the expression the ADPD views evaluate, built
-    /// from the messages of the math-operation window's source rows).
+    /// from the messages of the math-operation window's source rows) and 012's BLE connection handler.
     /// </summary>
     public class WpfAppsATests
     {
@@ -97,6 +99,22 @@ namespace VSMTool.Tests
                 vm.ResetMathOperation();
                 Assert.NotSame(expr, vm.Lst_Expr[0]);
             });
+        }
+    
+        [Fact]
+        public void BleScanWithoutADongleListsNothingAndStillTellsTheWindow()
+        {
+            var handler = ConnectionHandler.Instance;
+            handler.bleDetailslist.Add(new BLE_Details("Not connected", "00-11-22-33-44-55", "stale"));
+            bool told = false;
+            handler.OnBLEDevicesFound = () => told = true;
+            handler.GetBLEDevice();
+            Assert.True(told);
+            Assert.Empty(handler.bleDetailslist);
+
+            Assert.False(handler.ConnectToBLEDevice("00-11-22")); // not six octets
+            Assert.False(handler.ConnectToBLEDevice("00-11-22-33-44-55")); // no dongle
+            Assert.False(M2M2UARTTransferClass.Instance.is_BLE_connected);
         }
     }
 }

@@ -15,6 +15,7 @@ namespace BridgeHandler.BLEDevice
         public BLE_Device()
         {
             InitializeComponent(); 
+            connectionHandler.OnBLEDevicesFound = () => Dispatcher.Invoke(DeviceReload);
         }
 
         private async void ConfigdataGrid_Loaded(object sender, System.Windows.RoutedEventArgs e)
@@ -142,12 +143,4 @@ namespace BridgeHandler.BLEDevice
         public string BLEName { get; set; }
     }
 
-}
-
-namespace Analog.ASICBridge.UartBridge
-{
-    public interface ISingletonContainer
-    {
-        ADIBLEDongle GetBLEDongle(bool reinit);
-    }
 }
