@@ -1,8 +1,6 @@
 using Analog;
-using Analog.ADPD;
 using Analog.CfgSupport;
 using Analog.DriverClasses;
-using Analog.Functions;
 using Analog.Register;
 using System;
 

@@ -1,6 +1,4 @@
 using Analog;
-using Analog.ADPD;
-using Analog.Functions;
 
 namespace HighLevelADPD
 {
