@@ -33,5 +33,30 @@ namespace MetroFramework.Forms
         {
             FormBorderStyle = resizable ? FormBorderStyle.Sizable : FormBorderStyle.FixedSingle;
         }
+
+        // Hiding a form shown with ShowDialog ends the dialog and enables the other windows again, as on Windows.
+        // Under Mono a hide ends the modal loop but can leave the program's other windows disabled.
+        protected override void SetVisibleCore(bool value)
+        {
+            if (!value && Modal && DialogResult == DialogResult.None)
+            {
+                DialogResult = DialogResult.Cancel;
+                return;
+            }
+            bool endingDialog = !value && Modal;
+            base.SetVisibleCore(value);
+            if (endingDialog && IsHandleCreated)
+                BeginInvoke(new MethodInvoker(EnableOtherForms));
+        }
+
+        private void EnableOtherForms()
+        {
+            foreach (Form f in Application.OpenForms)
+                if (f != this && f.Modal && f.Visible)
+                    return;
+            foreach (Form f in Application.OpenForms)
+                if (f != this && !f.Enabled)
+                    f.Enabled = true;
+        }
     }
 }

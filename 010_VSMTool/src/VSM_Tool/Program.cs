@@ -58,6 +58,9 @@ namespace VSM_Tool
             bool createdNew; MainWindow main_window = null; Thread t_splash = null;
             // Windows Forms needs an STA thread. IsBackground keeps the splash thread from holding
             // the process open after Main returns.
+            // The synchronization context's marshalling control is made here, on the UI thread: Mono makes it once, on the
+            // first thread that creates a control, and one made on the splash thread would take the posts of every later await.
+            WindowsFormsSynchronizationContext.AutoInstall = true;
             t_splash = new Thread((ThreadStart)SplashScreenClass.ShowForm);
             t_splash.IsBackground = true;
             t_splash.Priority = ThreadPriority.Normal;
