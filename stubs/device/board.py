@@ -339,9 +339,10 @@ class Board:
                 self.log("   ADPD4000 slot %d enable %d format %04X channels %d" % (n, p[1], p[2] | p[3] << 8, p[4]))
             en, fmt, ch, _ = self.cl_slots[n - 1]
             return ok(struct.pack("<BBHB", n, en, fmt, ch))
-        if dest == ADPD4000 and cmd == 0x4A and len(p) >= 2:        # GET_SLOT_ACTIVE: slot, powered
+        if dest == ADPD4000 and cmd == 0x6E and len(p) >= 1:        # GET_SLOT_POWER: slot, TIA power, LED power
             n = p[0]
-            return ok(bytes([n, self.cl_slots[n - 1][3] if 1 <= n <= 12 else 0]))
+            on = self.cl_slots[n - 1][3] if 1 <= n <= 12 else 0
+            return ok(bytes([n, on, on]))
         if dest in (ADPD, ADPD4000) and cmd == 0x46:                # SET_SLOT: slot A, slot B modes
             if len(p) >= 2:
                 self.slots = [p[0], p[1]]

@@ -1473,5 +1473,10 @@ namespace Analog.Views
             return graph_prop_inst;
         }
 
+            // from Telritix/Views/ADPDCL.Designer.cs: the toolbar's configuration button opens the high-level window
+        protected override void ConfigurationOpen()
+        {
+            OpenConfiguration();
+        }
     }
 }

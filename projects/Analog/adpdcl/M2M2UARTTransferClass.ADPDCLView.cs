@@ -22,7 +22,7 @@ namespace Analog.NetworkTransferClass
         }
 
         const byte ADPDCL_GET_SLOT_REQ = 0x48, ADPDCL_SET_SLOT_REQ = 0x46;
-        const byte ADPDCL_GET_SLOT_ACTIVE_REQ = 0x4A;
+        const byte ADPDCL_GET_SLOT_POWER_REQ = 0x6E;
 
         public int CoolidgeImpuleStream1_SlotNum;
         public bool[] isBiquadInitializedArr = new bool[12];
@@ -78,14 +78,19 @@ namespace Analog.NetworkTransferClass
             }
         }
 
-        /// <summary>Asks which slots are powered (GET_SLOT_ACTIVE: slot, active); an unpowered slot is low power.</summary>
+        /// <summary>
+        /// Asks each slot's power (GET_SLOT_POWER: slot, TIA power, LED power, as slotPower keeps them); a slot
+        /// with neither powered is low power.
+        /// </summary>
         public void get_Slot_Power()
         {
             for (int slot = 1; slot <= 12; slot++)
             {
-                byte[] reply = SlotRequest(ADPDCL_GET_SLOT_ACTIVE_REQ, new byte[] { (byte)slot, 0 });
-                if (reply != null && reply.Length >= 12)
-                    cl_settings.low_power[slot - 1] = reply[11] == 0;
+                byte[] reply = SlotRequest(ADPDCL_GET_SLOT_POWER_REQ, new byte[] { (byte)slot, 0, 0 });
+                if (reply == null || reply.Length < 13)
+                    continue;
+                slotPower = new byte[] { reply[11], reply[12] };
+                cl_settings.low_power[slot - 1] = reply[11] == 0 && reply[12] == 0;
             }
         }
 
@@ -107,10 +112,11 @@ namespace Analog.NetworkTransferClass
         {
             if (is_not_responding)
                 return null;
-            Drain(registerDataQueue);
+            // The slot replies are queued in TestCommand_Queue by the receiver.
+            Drain(TestCommand_Queue);
             if (!SendAndWait(ViewRequest(m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPDCL, command, payload), "ADPDCL SLOT"))
                 return null;
-            return TakeReply(registerDataQueue, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPDCL, (byte)(command + 1));
+            return TakeReply(TestCommand_Queue, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPDCL, (byte)(command + 1));
         }
     }
 }

@@ -981,6 +981,7 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 Print_Command_Pkts(m2m2Packet, "REG_WRITE_RESP");
+                                                expectedEchoReceived.Set();
                                             }
                                             catch (Exception e)
                                             {
@@ -997,6 +998,8 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 Print_Command_Pkts(m2m2Packet, "REG_READ_RESP");
+                                                registerDataQueue.Enqueue(m2m2Packet);
+                                                expectedEchoReceived.Set();
 
                                                 dispatchToSDK(m2m2Packet);
                                             }
