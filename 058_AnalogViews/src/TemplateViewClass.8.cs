@@ -99,6 +99,11 @@ namespace Analog.Views
                     m_stopThread = false;
                     m_threadDelegate = () => ThreadProc_TEMPERATURE();
                 }
+                else if (currentview == DriverClass.CurrentView.HR_VIEW)
+                {
+                    // the ADPDCL view: its slot streams are read as the SpO2 view's
+                    m_threadDelegate = () => ThreadProc_SPO2();
+                }
                 else if (currentview == DriverClass.CurrentView.SPO2)
                 {
                     m_stopThread = false;

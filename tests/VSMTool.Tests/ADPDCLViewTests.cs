@@ -40,7 +40,7 @@ namespace VSMTool.Tests
             Assert.True(host.IsViewAvailable("ADPDCL Device"));
             ADPDCL view = Assert.IsType<ADPDCL>(host.GetLoadedView("ADPDCL Device"));
             string log = Path.GetTempFileName();
-            Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 72 " + log)
+            Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 72 " + log + " --adpd-chip-id 0xc0")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true
@@ -50,6 +50,8 @@ namespace VSMTool.Tests
             M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
             RegisterClass rc = RegisterClass.ADPDRegInstance;
             Form owner = new Form();
+            // The view resets the shared math window's constants; they are put back afterwards.
+            decimal[] constants = MathOperation.Instance.Num_Constant.Select(n => n.Value).ToArray();
             try
             {
                 Analog.ASICBridge.UartBridge.Connect.connectedComport = line.Substring("BOARD READY ".Length).Trim();
@@ -70,7 +72,6 @@ namespace VSMTool.Tests
                 Assert.True(rc.ConnectBridge("UART Bridge"));
                 clicker.Dispose();
                 uart.EQ_Thread_start();
-
                 owner.Show();
                 Assert.True(host.OpenView("ADPDCL Device", owner, rc, data => { }, 0, 0));
                 Application.DoEvents();
@@ -97,6 +98,31 @@ namespace VSMTool.Tests
                 Assert.Equal(new[] { "SLOT_A 1 50.00", "SLOT_B 1 50.00" },
                     slots.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray());
                 Assert.Equal("50.00", HighLevelADPDCL.calcODR_A);
+
+                // Play slot A: the ADPD4x00 application is started and slot A's stream subscribed,
+                // and the board's slot A signal reaches the time graph.
+                slotA.SelectedItem = "SLOT_A";
+                ToolbarButton(view, "toolStripPlay").PerformClick();
+                Control graph = view.Controls.Find("zedGraph_ADPD", true).Single();
+                GraphPane pane = (GraphPane)graph.GetType().GetProperty("GraphPane").GetValue(graph, null);
+                // The curves of plot 1: dark 1, signal 1, lit 1 (channel 1), then channel 2's.
+                Pump(() => pane.CurveList.Count > 1 && pane.CurveList[1].Points.Count > 10, 8000);
+                CurveItem curve = pane.CurveList[1];
+                Assert.True(curve.Points.Count > 10);
+                boardLog = File.ReadAllText(log);
+                Assert.Contains("C110 started", boardLog);
+                Assert.Contains("stream C211 subscribers 1", boardLog);
+                // Slot A's samples: 8192 + 2000 + 900 sin(2 pi 1.2 t), so between 9292 and 11092, not constant.
+                double[] ys = Enumerable.Range(0, curve.Points.Count).Select(i => curve.Points[i].Y).ToArray();
+                Assert.True(ys.All(y => y >= 9292 && y <= 11092), string.Join(",", ys));
+                Assert.True(ys.Distinct().Count() > 1);
+
+                // Stop: the stream is unsubscribed and the application stopped.
+                ToolbarButton(view, "toolStripStop").PerformClick();
+                Pump(() => File.ReadAllText(log).Contains("C110 stopped"), 5000);
+                boardLog = File.ReadAllText(log);
+                Assert.Contains("stream C211 subscribers 0", boardLog);
+                Assert.Contains("C110 stopped", boardLog);
             }
             finally
             {
@@ -107,6 +133,10 @@ namespace VSMTool.Tests
                 host.CloseView("ADPDCL Device");
                 rc.DisconnectBridge();
                 uart.is_not_responding = false;
+                // The next view reads the register map and chip of its own board again.
+                uart.is_xmlinitialized = false;
+                for (int i = 0; i < constants.Length; i++)
+                    MathOperation.Instance.Num_Constant[i].Value = constants[i];
                 owner.Dispose();
                 if (!board.HasExited)
                 {

@@ -56,12 +56,17 @@ namespace Analog.Views
             this.dgSlots.Name = "dgSlots";
             this.dgSlots.ReadOnly = true;
             this.dgSlots.Size = new System.Drawing.Size(600, 200);
-            // dgIntStatus: the interrupt status words (rows) of the twelve slots (columns)
+            // dgIntStatus: the interrupt status words (rows: level 0, level 1, threshold 1, threshold 2)
+            // of the twelve slots (columns 1..12; column 0 names the word)
             this.dgIntStatus.AllowUserToAddRows = false;
-            this.dgIntStatus.ColumnCount = 12;
+            this.dgIntStatus.ColumnCount = 13;
+            this.dgIntStatus.Columns[0].HeaderText = "Status";
             for (int i = 0; i < 12; i++)
-                this.dgIntStatus.Columns[i].HeaderText = ((char)('A' + i)).ToString();
-            this.dgIntStatus.Rows.Add(4);
+                this.dgIntStatus.Columns[i + 1].HeaderText = ((char)('A' + i)).ToString();
+            this.dgIntStatus.Rows.Add("LEVEL0");
+            this.dgIntStatus.Rows.Add("LEVEL1");
+            this.dgIntStatus.Rows.Add("THRESHOLD1");
+            this.dgIntStatus.Rows.Add("THRESHOLD2");
             this.dgIntStatus.Location = new System.Drawing.Point(20, 300);
             this.dgIntStatus.Name = "dgIntStatus";
             this.dgIntStatus.Size = new System.Drawing.Size(600, 140);

@@ -183,7 +183,8 @@ namespace Analog.Views
 
         /// <summary>
         /// The time-slot rate (the clock over TS_FREQ) and each slot's output rate after its decimation
-        /// (DECIMATE bits 4..10 plus one); these are also the calculated ODRs.
+        /// (DECIMATE bits 4..10 plus one, kept as the slot's decimation for the driver's read pattern);
+        /// these are also the calculated ODRs.
         /// </summary>
         public void UpdateSamplingFrequency()
         {
@@ -195,6 +196,7 @@ namespace Analog.Views
             for (int i = 0; i < NO_OF_SLOTS; i++)
             {
                 int decimate = m_bvc.getBitValues(ReadReg(SlotReg(i, DECIMATE)), 4, 10);
+                uarttransferclass.decimationADPDCL[i] = decimate + 1;
                 double rate = sbool_slotPowerStatus[i] ? 0 : tsRate / (decimate + 1);
                 SampleRates_AtoL[i] = rate.ToString("F2");
                 calc[i] = rate.ToString("F2");

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Collections.Concurrent;
+using Analog.Generic;
 
 namespace Analog.NetworkTransferClass
 {
@@ -117,6 +119,84 @@ namespace Analog.NetworkTransferClass
             if (!SendAndWait(ViewRequest(m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPDCL, command, payload), "ADPDCL SLOT"))
                 return null;
             return TakeReply(TestCommand_Queue, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPDCL, (byte)(command + 1));
+        }
+    
+        /// <summary>The slot streams subscribed by the last start, unsubscribed by the stop.</summary>
+        private readonly List<ushort> adpdclSubscribed = new List<ushort>();
+
+        /// <summary>True while the ADPD4x00 streams of the last start run.</summary>
+        bool ADPDCLStreaming { get { return adpdclSubscribed.Count > 0; } }
+
+        /// <summary>
+        /// Start, stop, pause and resume of the ADPD4x00 application: the start starts the application and
+        /// subscribes the stream of every active slot that is not low power (0xC211 + slot - 1), as the
+        /// driver reads the slots in the pattern of their rates; the stop unsubscribes them and stops it.
+        /// </summary>
+        bool ADPDCLStreamCommand(UARTCommands command)
+        {
+            ushort adpdcl = m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPDCL;
+            switch (command)
+            {
+                case UARTCommands.M2M2APP_COMM_START_STREAMING_CMD:
+                    adpdclSubscribed.Clear();
+                    for (int i = 0; i < 12; i++)
+                        if (cl_settings.active_slot[i] && !cl_settings.low_power[i])
+                            adpdclSubscribed.Add((ushort)(0xC211 + i));
+                    if (!SendAndWait(ViewRequest(adpdcl, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_START_REQ, new byte[0]), "ADPDCL Sensor START"))
+                        return false;
+                    return ADPDCLSubscribe(M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_REQ);
+                case UARTCommands.M2M2APP_COMM_STOP_STREAMING_CMD:
+                    ADPDCLSubscribe(M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_UNSUBSCRIBE_REQ);
+                    adpdclSubscribed.Clear();
+                    return SendAndWait(ViewRequest(adpdcl, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_STOP_REQ, new byte[0]), "ADPDCL Sensor STOP");
+                case UARTCommands.M2M2APP_COMM_PAUSE_STREAMING_CMD:
+                    return ADPDCLSubscribe(M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_UNSUBSCRIBE_REQ);
+                case UARTCommands.M2M2APP_COMM_RESUME_STREAMING_CMD:
+                    return ADPDCLSubscribe(M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_REQ);
+                default:
+                    return false;
+            }
+        }
+
+        bool ADPDCLSubscribe(byte command)
+        {
+            bool subscribe = command == M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_REQ;
+            foreach (ushort stream in adpdclSubscribed)
+            {
+                if (!SendAndWait(ViewRequest(m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPDCL, command, BitConverter.GetBytes(stream)), subscribe ? "ADPDCL Stream SUBSCRIBE" : "ADPDCL Stream UNSUBSCRIBE"))
+                    return false;
+                if (subscribe)
+                    no_of_subscribes++;
+                else if (no_of_subscribes > 0)
+                    no_of_subscribes--;
+            }
+            return true;
+        }
+
+        static bool IsADPDCLSlotStream(byte[] packet)
+        {
+            int source = (packet[0] << 8) | packet[1];
+            return packet.Length > 20 && source >= 0xC211 && source <= 0xC21C;
+        }
+
+        /// <summary>
+        /// A frame of an ADPD4x00 slot stream (source 0xC211 + slot - 1): sequence number at 10, then the
+        /// signal size (bytes), lit size, channel, the timestamp (u32 at 15), the sample count (at 19) and the
+        /// samples from 20. The bytes go into the slot's channel queue one entry each, with the frame's
+        /// timestamp, as the driver reads them back (Cl_data_Dequeue puts a value together from its size in bytes).
+        /// </summary>
+        void parseADPDCLSlotPacket(byte[] packet)
+        {
+            int slot = ((packet[0] << 8) | packet[1]) - 0xC210;
+            int size = packet[12] + packet[13];
+            int channel = packet[14];
+            double timestamp = ReadUInt32LE(packet, 15);
+            int count = packet[19];
+            ConcurrentQueue<DataPacketClass.CoolidgeData> queue = CoolidgeQueues()[(slot - 1) * 2 + (channel == 2 ? 1 : 0)];
+            for (int at = 20; at < 20 + count * size && at < packet.Length; at++)
+            {
+                queue?.Enqueue(new DataPacketClass.CoolidgeData { DATA = packet[at], adpd_data = packet[at], Timestamp = timestamp });
+            }
         }
     }
 }

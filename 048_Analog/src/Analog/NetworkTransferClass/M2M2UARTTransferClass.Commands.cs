@@ -16,6 +16,13 @@ namespace Analog.NetworkTransferClass
         /// <summary>Commands of the old streaming API (DriverClass.SendCommand).</summary>
         public bool SendCommand(UARTCommands command)
         {
+            // The ADPDCL view's application runs the ADPD4x00 and its slot streams; its stop names no
+            // application (NONE) and stops the streams it started.
+            if (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM ||
+                (m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.NONE && command == UARTCommands.M2M2APP_COMM_STOP_STREAMING_CMD && ADPDCLStreaming))
+            {
+                return ADPDCLStreamCommand(command);
+            }
             switch (command)
             {
                 case UARTCommands.M2M2APP_COMM_START_STREAMING_CMD:

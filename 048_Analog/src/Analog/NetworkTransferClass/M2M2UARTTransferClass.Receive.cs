@@ -46,7 +46,7 @@ namespace Analog.NetworkTransferClass
         }
 
         public CoolidgeSettings cl_settings = new CoolidgeSettings();
-        public string m_AdpdClCurrentTabName = "";
+        public string m_AdpdClCurrentTabName = "Time View";
         public int CoolidgeStream1_SlotNum;
         public int CoolidgeStream2_SlotNum;
         public uint nLcmValue = 1;
@@ -70,6 +70,10 @@ namespace Analog.NetworkTransferClass
             if (isMultiView)
             {
                 sdk_inst.dispatch_SdkPackets(packet);
+            }
+            else if (IsADPDCLSlotStream(packet))
+            {
+                parseADPDCLSlotPacket(packet);
             }
         }
 
