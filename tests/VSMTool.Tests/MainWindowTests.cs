@@ -25,7 +25,7 @@ namespace VSMTool.Tests
         [Fact]
         public void Splash_ShowsProgressAndClosesWhenTheWindowIsBuilt()
         {
-            // the main window tests built before this one have already asked the splash to close
+            // The splash shows once per program: a main window built by an earlier test has already asked it to close.
             typeof(SplashScreenClass).GetField("m_closeRequested", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
             SplashScreenClass.IncrementPerDll = 0.25;
             SplashScreenClass.CompletionFraction = 0;
