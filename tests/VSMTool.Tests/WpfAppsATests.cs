@@ -65,6 +65,10 @@ namespace VSMTool.Tests
                 double last = 0;
                 for (int i = 0; i < 60; i++) last = filter.ProcessSample(4.0);
                 Assert.Equal(4.0, last, 3);
+                Mediator.Notify("FilterTapChanged", new SourceProperty(0, "x")); // taps that are no number: no filter
+                Assert.Null(expr.ActiveSourceFilterList[0]);
+                Mediator.Notify("FilterTapChanged", new SourceProperty(0, "20"));
+                Assert.NotNull(expr.ActiveSourceFilterList[0]);
                 Mediator.Notify("SourceFilterChanged", new SourceProperty(0, "0"));
                 Assert.Null(expr.ActiveSourceFilterList[0]);
             });

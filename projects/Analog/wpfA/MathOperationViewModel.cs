@@ -89,15 +89,18 @@ namespace TemplateView.MathOperation
             expr.ExpressionFormulationString = string.Join(";", sections.Select(s => string.Join(",", s)));
             if (section == 5 || section == 6)
             {
-                expr.ActiveSourceFilterList[property.Index] = CreateFilter(Convert.ToInt32(sections[5][property.Index]), sections[6][property.Index]);
+                int filterIndex;
+                int.TryParse(sections[5][property.Index], out filterIndex);
+                expr.ActiveSourceFilterList[property.Index] = CreateFilter(filterIndex, sections[6][property.Index]);
             }
             UpdateExpression(expr);
         }
 
-        /// <summary>The filter at index filterIndex of lst_filterOptions with the given taps; null for "None".</summary>
+        /// <summary>The filter at index filterIndex of lst_filterOptions with the given taps; null for "None" (or taps that are no positive number).</summary>
         private IFilter CreateFilter(int filterIndex, string taps)
         {
-            if (filterIndex <= 0 || filterIndex >= lst_filterOptions.Count)
+            int tapCount;
+            if (filterIndex <= 0 || filterIndex >= lst_filterOptions.Count || !int.TryParse(taps, out tapCount) || tapCount <= 0)
             {
                 return null;
             }
@@ -115,7 +118,7 @@ namespace TemplateView.MathOperation
             double low, high;
             double.TryParse(property.LowFrequency_3db, out low);
             double.TryParse(property.HighFrequency_3db, out high);
-            filter.CreateFilter(Convert.ToInt32(taps), SampleRate, low, high);
+            filter.CreateFilter(tapCount, SampleRate, low, high);
             return filter;
         }
 
