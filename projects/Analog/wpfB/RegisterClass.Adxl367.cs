@@ -10,11 +10,5 @@ namespace Analog.Register
         {
             get { return ADXLReg_instance; }
         }
-
-        /// <summary>Reads the registers of a view from the device into the register grid (the windows' short form).</summary>
-        public void UpdateRegisterView(string viewname)
-        {
-            UpdateRegisterView(viewname, true);
-        }
     }
 }
