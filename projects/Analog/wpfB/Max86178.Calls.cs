@@ -9,12 +9,6 @@ namespace Analog.NetworkTransferClass
         /// <summary>The MAX86178 slots as the handler reads them: active slots and the last sample of each channel.</summary>
         public CoolidgeSettings max86178_settings = new CoolidgeSettings();
 
-        public partial class CoolidgeSettings
-        {
-            /// <summary>The timestamp of each channel's last sample (beside data_CH1/data_CH2).</summary>
-            public double[] timeStamp = new double[36];
-        }
-
         /// <summary>
         /// Sends the AGC on/off control (SET_AGC, 0x76) with the slots' status bytes to the optical sensor
         /// (0xC110, which answers SET_AGC_RESP) and waits for the reply.

@@ -231,10 +231,10 @@ namespace Analog.DriverClasses
             Calibrated,
             View_BioZMathCalibrated,
             CurrentView_FACTORY_TRIM,
-            VIEW_ADXL367,
             // the ADPDCL view (and the HR view it tells apart)
             ADPDCLView,
-            HR_VIEW
+            HR_VIEW,
+            VIEW_ADXL367
         }
         /// <summary>
         /// Register addresses paired by position with the names in m_registersToupdate: 0x14 with
