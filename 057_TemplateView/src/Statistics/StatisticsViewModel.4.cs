@@ -302,7 +302,7 @@ namespace TemplateView.Statistics
                     double avg = 0;
                     if (uarttransferclass.c_update)
                     {
-                        Update_SD_Mean_Adpd(sc_A, sc_B, sc_C, sc_D);
+                        Update_SD_Mean_Adpd(sc_A, sc_B);
 
                         foreach (var chkSlt in lst_SlotSelection_Adpd)
                         {
@@ -389,7 +389,7 @@ namespace TemplateView.Statistics
                     {
                         // This is the one-shot path: same fills as above, followed by the flag
                         // reset and button re-enable.
-                        Update_SD_Mean_Adpd(sc_A, sc_B, sc_C, sc_D);
+                        Update_SD_Mean_Adpd(sc_A, sc_B);
 
                         foreach (var chkSlt in lst_SlotSelection_Adpd)
                         {
@@ -497,7 +497,7 @@ namespace TemplateView.Statistics
         /// Shared singletons. The flags read here (c_update, sboolUpdateStats, is_Math, slot
         /// checks) may be changed by other code between updates.
         /// </summary>
-        public NetworkTransferClass.M2M2UARTTransferClass uarttransferclass = NetworkTransferClass.M2M2UARTTransferClass.Instance;
+        public NetworkTransferClass::M2M2UARTTransferClass uarttransferclass = NetworkTransferClass::M2M2UARTTransferClass.Instance;
         private readonly DriverClass driverclass = DriverClass.Instance;
         private Settings settings_stat = Settings.Instance;
 
