@@ -11,7 +11,7 @@ namespace ZedGraph
     /// auto/manual scale, line width, Q-offset, stats offset, sample count, capacitance and export to
     /// clipboard. Each item shows when its "...Enabled" flag is set, sets its flags when clicked and raises its event.
     /// </summary>
-    public class ZedGraphControl : ZG::ZedGraph.ZedGraphControl
+    public partial class ZedGraphControl : ZG::ZedGraph.ZedGraphControl
     {
         public delegate void ContextMenuClipBoardEventHandler();
         public delegate void ContextMenuScaleSecondsEventHandler(object sender, EventArgs e);

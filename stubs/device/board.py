@@ -76,6 +76,7 @@ class Board:
         self.hw_id, self.bom_id, self.batch = args.hw_id, args.bom_id, args.batch
         self.mac = bytes.fromhex(args.mac.replace(":", "").replace("-", ""))
         self.board_type = args.board_type
+        self.swipe = getattr(args, "adpd_4ch_swipe", False)
         # clock: the last SET_DATE_TIME (or the host clock at start) and when it was set
         now = datetime.datetime.now()
         self.clock_base = now.replace(microsecond=0)
@@ -399,6 +400,9 @@ class Board:
                 v = 80000 + int(6000 * math.sin(2 * math.pi * 1.2 * k / rate)) + (k % 7) * 3
                 if i:
                     body += struct.pack("<H", dt)
+                if self.swipe and not dtype & 0x02:
+                    body += self.swipe_values(dtype & 0x07, k)
+                    continue
                 body += self.adpd_values(dtype & 0x07, v)
             return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
         if stream in SLOT_STREAMS:                                  # ADPD4000 slot: widths, channel, ts(4), count, signal(4) each
@@ -436,6 +440,14 @@ class Board:
             t2 = 25.0 + 0.2 * math.sin(2 * math.pi * k0 / 300.0)
             return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + struct.pack("<IHH", ts, celsius_to_adc(t1), celsius_to_adc(t2)))
         return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + struct.pack("<I", ts))
+
+    @staticmethod
+    def swipe_values(kind, k):
+        # --adpd-4ch-swipe: the 4 channels (west, east, south, north) of a hand crossing from west to east once
+        # every 2 s at 50 Hz: 9 lit samples, the light moving from the west channel to the east one, then dark
+        p = k % 100
+        ch = (1000 - 100 * p, 200 + 100 * p, 300, 300) if p < 9 else (0, 0, 0, 0)
+        return struct.pack("<4I" if kind & 0x01 else "<4H", *ch)
 
     @staticmethod
     def adpd_values(kind, v):
@@ -567,6 +579,7 @@ def main():
     ap.add_argument("--mac", default="00:05:C2:3C:4D:5E")
     ap.add_argument("--adpd-chip-id", type=lambda s: int(s, 0), default=0x0916)
     ap.add_argument("--adpd4000-chip-id", type=lambda s: int(s, 0), default=0x00C0)
+    ap.add_argument("--adpd-4ch-swipe", action="store_true", help="ADPD 4-channel modes stream a west-to-east swipe every 2 s")
     ap.add_argument("--battery", type=int, default=80)
     ap.add_argument("--charging", action="store_true")
     ap.add_argument("--bootloader", action="store_true", help="the board is in boot mode: it speaks the serial downloader")

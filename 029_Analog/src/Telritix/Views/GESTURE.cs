@@ -750,6 +750,9 @@ namespace Telritix.Views
                     uarttransferclass.is_SlotA_checked = false;
                     Stats.UI_Update();
                 }
+                // The stream thread takes the four channel values of each sample from the chosen slot's queue.
+                uarttransferclass.samplesize_A = rb_modeA.Checked ? 4 : 0;
+                uarttransferclass.samplesize_B = rb_modeB.Checked ? 4 : 0;
                 #endregion
                 // The slot is sent to the device only when the slot mode was changed in the
                 // high-level window or the flag was raised elsewhere. Both flags are cleared

@@ -7,7 +7,7 @@ namespace HR_Applications.ECG
     using Analog.QRSDetector;
     using Analog.Register;
     using Analog.Views;
-    using Analog.Views.HR_Applications;
+    using static Analog.Views.HR_Applications;
     using MetroFramework;
     using MetroFramework.Controls;
     using System;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
 using Analog.Views;
-using Analog.Views.HR_Applications;
+using static Analog.Views.HR_Applications;
 using MetroFramework;
 using Analog.Generic;
 using System.Threading;

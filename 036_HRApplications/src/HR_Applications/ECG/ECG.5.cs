@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.ComponentModel.Composition;
 using System.Drawing;
 using System.Windows.Forms;
-using Analog.Views.HR_Applications;
+using static Analog.Views.HR_Applications;
 using MetroFramework.Controls;
 using ZedGraph;
 using Accord.Math;

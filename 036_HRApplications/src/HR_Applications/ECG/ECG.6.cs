@@ -3,7 +3,7 @@ using System.ComponentModel.Composition;
 using System.Windows.Forms;
 using Analog.NetworkTransferClass;
 using Analog.Views;
-using Analog.Views.HR_Applications;
+using static Analog.Views.HR_Applications;
 using MetroFramework.Controls;
 using ZedGraph;
 using Analog.CfgSupport;

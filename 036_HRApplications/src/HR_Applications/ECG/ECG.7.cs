@@ -12,7 +12,7 @@ using System.Xml.Serialization;
 
 
 using Analog;
-using Analog.Views.HR_Applications;
+using static Analog.Views.HR_Applications;
 
 namespace HR_Applications.ECG
 {

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using ZedGraph;
 using Analog.DataClass;
-using Analog.Views.HR_Applications;
+using static Analog.Views.HR_Applications;
 
 namespace HR_Applications.PPG
 {

@@ -4,7 +4,7 @@ using Analog.NetworkDataTransfer;
 using Analog.NetworkTransferClass;
 using Analog.Register;
 using Analog.Views;
-using Analog.Views.HR_Applications;
+using static Analog.Views.HR_Applications;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -33,8 +33,6 @@ namespace HR_Applications.PPG
         private bool collectRawData = false;
         public bool is_convert = true;
         public bool is_convert_hr = true;
-        public ViewsMEFHandler ViewHandler { get; set; }
-        public ClosingView ClosingDelegate { get; set; }
 
         #region"ZedGraph Unit Setting"
 

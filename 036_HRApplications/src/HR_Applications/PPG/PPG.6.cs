@@ -2,7 +2,7 @@ namespace HR_Applications.PPG
 {
     using Accord.Math;
     using Analog.Views;
-    using Analog.Views.HR_Applications;
+    using static Analog.Views.HR_Applications;
     using BiQuadFilter;
     using HR_Applications;
     using MetroFramework.Controls;

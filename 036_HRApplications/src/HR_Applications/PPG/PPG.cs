@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using ZedGraph;
-using Analog.Views.HR_Applications;
+using static Analog.Views.HR_Applications;
 using Analog.DriverClasses;
 using Analog.CfgSupport;
 using Analog.NetworkTransferClass;
@@ -96,7 +96,7 @@ namespace HR_Applications.PPG
         private MetroFramework.Controls.MetroLabel lblHrmInputRate;
         private MetroFramework.Controls.MetroComboBox cmbHrmInputRate;
         private PictureBox pbHrWaiting;
-        private Label lblHr;
+        private System.Windows.Forms.Label lblHr;
         private CheckBox cbSaveRawData;
         private GroupBox gb_filterSettingPPG;
         private MetroFramework.Controls.MetroLabel lbl_filterTypePPG;

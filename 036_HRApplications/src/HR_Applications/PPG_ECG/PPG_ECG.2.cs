@@ -3,7 +3,7 @@ using System.Configuration;
 using System.Windows.Forms;
 using ZedGraph;
 using System.Drawing;
-using Analog.Views.HR_Applications;
+using static Analog.Views.HR_Applications;
 
 namespace HR_Applications.PPG_ECG
 {

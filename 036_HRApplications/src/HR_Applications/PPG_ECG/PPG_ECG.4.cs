@@ -5,7 +5,7 @@ using ZedGraph;
 using Analog.Register;
 using System.IO;
 using Analog.Views;
-using Analog.Views.HR_Applications;
+using static Analog.Views.HR_Applications;
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
 using MetroFramework.Forms;

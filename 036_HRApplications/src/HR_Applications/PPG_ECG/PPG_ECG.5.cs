@@ -3,7 +3,7 @@ using Analog.Generic;
 using Analog.NetworkTransferClass;
 using Analog.Register;
 using Analog.Views;
-using Analog.Views.HR_Applications;
+using static Analog.Views.HR_Applications;
 using MetroFramework;
 using System;
 using System.ComponentModel.Composition;

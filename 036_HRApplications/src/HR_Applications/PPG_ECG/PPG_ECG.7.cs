@@ -8,9 +8,9 @@ using MetroFramework;
 using MetroFramework.Controls;
 using Analog.NetworkTransferClass;
 using Analog.DriverClasses;
-using Analog.Views.TemplateViewClass;
+using static Analog.Views.TemplateViewClass;
 using Analog.Views;
-using Analog.Views.HR_Applications;
+using static Analog.Views.HR_Applications;
 
 namespace HR_Applications.PPG_ECG
 {

@@ -11,7 +11,7 @@ using MetroFramework;
 using MetroFramework.Controls;
 
 using Analog.Views;
-using Analog.Views.HR_Applications;
+using static Analog.Views.HR_Applications;
 using Analog.NetworkTransferClass;
 using Analog.DriverClasses;
 using Analog.CfgSupport;

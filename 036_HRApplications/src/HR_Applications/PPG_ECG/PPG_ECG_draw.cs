@@ -8,7 +8,7 @@ using ZedGraph;
 using Analog.NetworkDataTransfer;
 using Analog.NetworkTransferClass;
 using Analog.Views;
-using Analog.Views.HR_Applications;
+using static Analog.Views.HR_Applications;
 using Analog.Generic;
 using BiQuadFilter;
 using MetroFramework;

@@ -15,6 +15,13 @@ using System.Windows.Forms;
 using Accord.Math;
 using System.Windows.Forms.VisualStyles;
 using System.Globalization;
+using Analog.CfgSupport;
+using Analog.DriverClasses;
+using Analog.Generic;
+using Analog.NetworkDataTransfer;
+using Analog.NetworkTransferClass;
+using Analog.QRSDetector;
+using Analog.Register;
 
 namespace Analog.Views
 {

@@ -1575,6 +1575,11 @@ namespace Analog.NetworkTransferClass
                         b1.Write(append_zero);
                     b1.Close();
                 }
+                else if (m_command == RALDAREN_MAIL_APPLICATION_SENSOR_ADPD_CMD_UPDATE_SLOT_PARAM_REQ)
+                {
+                    b1.Write(SlotModeA);
+                    b1.Write(SlotModeB);
+                }
                 return memorybuffer.ToArray();
             }
         }
@@ -1807,7 +1812,7 @@ namespace Analog.NetworkTransferClass
                     }
                     else if (m_command == RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_REQ || m_command == RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_UNSUBSCRIBE_REQ || m_command == RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_STATUS_REQ || m_command == M2M2_FILE_SYS_CMD_LOG_STREAM_REQ || m_command == M2M2_FILE_SYS_CMD_STOP_STREAM_REQ)
                     {
-                        if (ApplicationType == APPLICATION_TYPE.SENSORADPD_APPLICATION)
+                        if (ApplicationType == APPLICATION_TYPE.SENSORADPD_APPLICATION || ApplicationType == APPLICATION_TYPE.GESTURE)
                         {
                             b1.Write(RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM);
                             b1.Close();

@@ -340,6 +340,8 @@ namespace Analog.NetworkTransferClass
             {
                 return false;
             }
+            m2m2_cmd.SlotModeA = SlotModeByte(current_modeA);
+            m2m2_cmd.SlotModeB = SlotModeByte(current_modeB);
             return SendAndWait(m2m2_inst.m2m_SENSOR_ADPD_COMMAND_SET_SLOT_REQ(), "SET SLOT");
         }
 

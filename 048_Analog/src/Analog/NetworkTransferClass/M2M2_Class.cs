@@ -925,7 +925,7 @@ namespace Analog.NetworkTransferClass
                     header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
                 }
 
-                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE)
 
                 {
                     header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
@@ -1123,7 +1123,7 @@ namespace Analog.NetworkTransferClass
                 {
                     header = (byte[])m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
                 }
-                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+                else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE)
                 {
                     header = (byte[])m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
                 }
@@ -1517,7 +1517,7 @@ namespace Analog.NetworkTransferClass
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
@@ -1559,7 +1559,7 @@ namespace Analog.NetworkTransferClass
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
@@ -1628,7 +1628,7 @@ namespace Analog.NetworkTransferClass
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
@@ -1689,7 +1689,7 @@ namespace Analog.NetworkTransferClass
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
@@ -1730,7 +1730,7 @@ namespace Analog.NetworkTransferClass
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
@@ -1772,7 +1772,7 @@ namespace Analog.NetworkTransferClass
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
@@ -1823,7 +1823,7 @@ namespace Analog.NetworkTransferClass
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
@@ -2000,7 +2000,7 @@ namespace Analog.NetworkTransferClass
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
@@ -2038,7 +2038,7 @@ namespace Analog.NetworkTransferClass
             // The mask keeps the register index non-negative once it is widened to Int16.
             _address[0] = (Int16)(addr[0] & 0xFF);
 
-            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
@@ -2067,7 +2067,7 @@ namespace Analog.NetworkTransferClass
             byte[] _header = new byte[8];
             length = 15;
 
-            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY)
+            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
