@@ -15,19 +15,8 @@ using MetroFramework.Forms;
 using FTD2XX_NET;
 using Nordic.nRF.DFU;
 using Analog.NetworkTransferClass;
-using Analog.HRMObject;
-using Analog.Command;
-using Analog.ConfigObjects;
-using Analog.CommandResponse;
-using Analog.HeartRateCommand;
-using Analog.DecimationCommand;
-using Analog.Decimation_Command;
-using Analog.DFTCommand;
-using Analog.DFT_Command;
 using System.Drawing;
-using ADPDCLASS;
 using System.Management;
-using Analog.ADPDCONFIGPARAM;
 
 namespace Wavetool_Software
 {

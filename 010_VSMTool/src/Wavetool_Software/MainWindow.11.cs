@@ -1,15 +1,9 @@
-using Analog.ADPD;
-using Analog.ADPD.Views;
-using Analog.ADXL;
-using Analog.ADXL.Views;
 using Analog.ASICBridge.UartBridge;
 using Analog.Views;
 using Analog.DriverClasses;
 using Analog.Generic;
-using Analog.M2M2.Platform;
 using Analog.Register;
 using Analog.NetworkTransferClass;
-using DeviceDatatype;
 using FTD2XX_NET;
 using System;
 using System.Collections.Generic;
@@ -19,13 +13,9 @@ using System.Threading;
 using System.Windows.Forms;
 using VSM_Tool;
 using System.Management;
-using M2M2_Application.Common;
-using M2M2_Application.FETS;
 using System.IO.Ports;
 using static Analog.NetworkTransferClass.M2M2UARTTransferClass;
 using static Analog.NetworkTransferClass.M2M2CommandSerializer;
-using Analog.M2M2.App;
-using Analog.APP;
 using static Analog.DriverClasses.DriverClass;
 using System.Diagnostics;
 using System.IO;
@@ -34,10 +24,7 @@ using MetroFramework.Forms;
 using MetroFramework;
 using System.Linq;
 using static Wavetool_Software.FlashSettings;
-using Analog.ECG.Views;
-using Analog.ADXL.Controls.M2M2;
 using static Analog.Views.ViewsMEFHandler;
-using static Wavetool_Software.Application_Selection;
 
 namespace Wavetool_Software
 {

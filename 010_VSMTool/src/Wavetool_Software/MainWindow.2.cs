@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using Analog.ASICBridge.UartBridge;
 using Analog.DriverClasses;
-using Analog.DriverClasses.ADPD;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 using Analog.Register;

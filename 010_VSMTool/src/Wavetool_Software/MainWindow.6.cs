@@ -21,7 +21,6 @@ using Analog.NetworkDataTransfer;
 using MetroFramework.Forms;
 using MetroFramework.Controls;
 using FTD2XX_NET;
-using Analog.ExitView;
 using Wavetool_Software.Properties;
 using System.Runtime.Serialization.Json;
 using Nordic.Dfu.Update;

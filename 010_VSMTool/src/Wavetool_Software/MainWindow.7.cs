@@ -3,7 +3,6 @@ using Analog.AWSCloud;
 using Analog.CfgSupport;
 using Analog.DriverClasses;
 using Analog.Generic;
-using Analog.M2M2;
 using Analog.NetworkDataTransfer;
 using Analog.NetworkTransferClass;
 using Analog.Register;

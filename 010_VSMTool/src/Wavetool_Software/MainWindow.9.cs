@@ -2,7 +2,6 @@ using Analog.Generic;
 using Analog.NetworkTransferClass;
 using Analog.NetworkDataTransfer;
 using Analog.Register;
-using Analog.UARTBridge;
 using Analog.Views;
 using System;
 using System.Collections.Generic;

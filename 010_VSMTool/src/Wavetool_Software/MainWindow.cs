@@ -31,11 +31,11 @@ namespace Wavetool_Software
         private FlashProgrammer mFlashProgrammerInst;
         FlashPlatformSelection mFlashPlatformSelectionInst;
 
-        public const ToolTipHandler.JSON_TYPE controlNameMap = ToolTipHandler.JSON_TYPE.NAME_MAP_JSON;
-        public const ToolTipHandler.JSON_TYPE controlToolTip = ToolTipHandler.JSON_TYPE.CONTROL_TOOLTIP_JSON;
+        public const ToolTipHandler.JSON_TYPE controlNameMap = ToolTipHandler.JSON_TYPE.CONTROL_NAMEMAP;
+        public const ToolTipHandler.JSON_TYPE controlToolTip = ToolTipHandler.JSON_TYPE.CONTROL_TOOLTIP;
 
-        public const ToolTipHandler.CATEGORY GENERIC = ToolTipHandler.CATEGORY.GENERIC;//0
-        public const ToolTipHandler.CATEGORY CONFIG = ToolTipHandler.CATEGORY.CONFIGURATION;//1
+        public const ToolTipHandler.CATEGORY GENERIC = ToolTipHandler.CATEGORY.GenericControl;//0
+        public const ToolTipHandler.CATEGORY CONFIG = ToolTipHandler.CATEGORY.ConfigurationControl;//1
         Guid obj;
         private string m_currentView = "";
         string LogMsg;

@@ -9,21 +9,14 @@ using Analog;
 using Analog.ASICBridge.UartBridge;
 using Analog.DriverClasses;
 using Analog.Generic;
-using Analog.Generic.Settings;
 using Analog.NetworkDataTransfer;
 using Analog.NetworkTransferClass;
 using Analog.Register;
 using Analog.Views;
-using Analog.Wavetool;
 using MetroFramework.Forms;
-using Markdig;
 using Nordic.Dfu.Library.Downloader;
-using Wavetool_Software.Classes;
-using Analog.DGC;
 using MetroFramework;
-using Analog_MCU_SDK;
 using System.Runtime.Remoting.Channels;
-using Analog.UI;
 
 namespace Wavetool_Software
 {

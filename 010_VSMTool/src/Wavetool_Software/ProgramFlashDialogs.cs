@@ -10,11 +10,7 @@ using MetroFramework;
 using MetroFramework.Forms;
 using System.Management;
 using DataClass;
-using CfgFileClass;
-using DriverClass;
-using TemplateViewClass;
 using MetroFramework.Controls;
-using Wavetool_Software.WaveToolComponents;
 
 namespace Wavetool_Software
 {

@@ -137,12 +137,12 @@ namespace Wavetool_Software
         }//GetListControl
 
         // Contains json file name along with JSON Type 
-        public const ToolTipHandler.JSON_TYPE controlNameMap = ToolTipHandler.JSON_TYPE.CONTROL_MAP_NAME,
+        public const ToolTipHandler.JSON_TYPE controlNameMap = ToolTipHandler.JSON_TYPE.CONTROL_NAMEMAP,
                    controlToolTip = ToolTipHandler.JSON_TYPE.CONTROL_TOOLTIP;
 
         // Contains two categories of JSON like Generic and Config
-        public const ToolTipHandler.CATEGORY GENERIC = ToolTipHandler.CATEGORY.GENERIC,
-                                      CONFIG = ToolTipHandler.CATEGORY.CONFIG;
+        public const ToolTipHandler.CATEGORY GENERIC = ToolTipHandler.CATEGORY.GenericControl,
+                                      CONFIG = ToolTipHandler.CATEGORY.ConfigurationControl;
 
         /// <summary>
         /// Built during type initialization. Exceptions in the constructor body are caught there,

@@ -1,11 +1,8 @@
 using Analog.AWSCloud;
-using Analog.BluetoothUART;
-using Analog.Foreground;
 using Analog.Generic;
 using Analog.NetworkDataTransfer;
 using Analog.NetworkTransferClass;
 using Analog.Register;
-using Analog.Registry;
 using M2M2toJSON;
 using System;
 using System.Configuration;
