@@ -36,12 +36,6 @@ namespace Wavetool_Software
         /// <summary>
         /// Bridge Type that gives the Type of bridge connected
         /// </summary>
-        private enum COM_TYPE
-        {
-            UNKNOWN = 0,
-            I2C,
-            SPI
-        };
 
         /// <summary>
         /// HW_ID :: The Hardware ID
@@ -125,10 +119,6 @@ namespace Wavetool_Software
         /// </summary>
         private delegate void EnableControlsCallback();
 
-        /// <summary>
-        /// Delegate method for Turn Off
-        /// </summary>
-        private delegate void TurnOFFCallback();
 
         /// <summary>
         /// Delegate Method for DisableControlsCallback

@@ -23,7 +23,6 @@ using MetroFramework.Controls;
 using FTD2XX_NET;
 using Wavetool_Software.Properties;
 using System.Runtime.Serialization.Json;
-using Nordic.Dfu.Update;
 using Analog.AWSCloud;
 using VSM_Tool;
 namespace Wavetool_Software

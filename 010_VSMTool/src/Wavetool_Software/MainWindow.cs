@@ -40,7 +40,7 @@ namespace Wavetool_Software
         private string m_currentView = "";
         string LogMsg;
 
-        private DebugInfo debugInfo;
+        private VSM_Tool.DebugInfo debugInfo;
         private VSM_Tool.LoggingWindow loggingWindow;
         long Major = 0, Minor = 0, Patch = 0;
         int CHIP_ID, HW_ID, BOM_ID, BATCH, ResetTime;

@@ -14,7 +14,6 @@ using Analog.NetworkTransferClass;
 using Analog.Register;
 using Analog.Views;
 using MetroFramework.Forms;
-using Nordic.Dfu.Library.Downloader;
 using MetroFramework;
 using System.Runtime.Remoting.Channels;
 
