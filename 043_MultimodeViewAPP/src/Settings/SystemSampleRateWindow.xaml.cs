@@ -6,9 +6,7 @@ using CustomMessageBox;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Effects;
 using System.Windows.Controls;
-using DriverClass;
 using System.Windows.Input;
-using Xceed.Wpf.Toolkit.Primitives;
 
 using LogHandlerMultimode;
 using Xceed.Wpf.Toolkit;

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using RegisterClass;
 using System.Windows;
 using Xceed.Wpf.Toolkit;
 using LogHandlerMultimode;
