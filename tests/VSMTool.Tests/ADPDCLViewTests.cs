@@ -1,0 +1,151 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Analog.NetworkTransferClass;
+using Analog.Register;
+using Analog.Views;
+using Xunit;
+using ZedGraph;
+
+namespace VSMTool.Tests
+{
+    /// <summary>The ADPDCL (ADPD4x00) view as the main window finds, opens and plays it against the board stand-in.</summary>
+    [Collection("DeviceLink")]
+    public class ADPDCLViewTests
+    {
+        static readonly string RepoRoot = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ".."));
+
+        static void Pump(Func<bool> until, int ms)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!until() && sw.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        static ToolStripItem ToolbarButton(Form view, string name)
+        {
+            return view.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == name);
+        }
+
+        [Fact]
+        public void ADPDCLViewOpensWithTheBoardSlotsAndPlays()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            Assert.True(host.IsViewAvailable("ADPDCL Device"));
+            ADPDCL view = Assert.IsType<ADPDCL>(host.GetLoadedView("ADPDCL Device"));
+            string log = Path.GetTempFileName();
+            Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 72 " + log + " --adpd-chip-id 0xc0")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            string line = board.StandardOutput.ReadLine();
+            Assert.StartsWith("BOARD READY", line);
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            RegisterClass rc = RegisterClass.ADPDRegInstance;
+            Form owner = new Form();
+            // The view resets the shared math window's constants; they are put back afterwards.
+            decimal[] constants = MathOperation.Instance.Num_Constant.Select(n => n.Value).ToArray();
+            try
+            {
+                Analog.ASICBridge.UartBridge.Connect.connectedComport = line.Substring("BOARD READY ".Length).Trim();
+                uart.UDP_Connect = false;
+                uart.connectshow = false;
+                uart.m_ConnectType = M2M2UARTTransferClass.ConnectionType.COM;
+                var clicker = new System.Windows.Forms.Timer { Interval = 200 };
+                clicker.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.OfType<Analog.ASICBridge.UartBridge.Connect>().FirstOrDefault(f => f.Visible);
+                    if (dialog != null)
+                    {
+                        clicker.Stop();
+                        dialog.AcceptButton.PerformClick();
+                    }
+                };
+                clicker.Start();
+                Assert.True(rc.ConnectBridge("UART Bridge"));
+                clicker.Dispose();
+                uart.EQ_Thread_start();
+                owner.Show();
+                Assert.True(host.OpenView("ADPDCL Device", owner, rc, data => { }, 0, 0));
+                Application.DoEvents();
+                Assert.True(view.Visible);
+
+                // The slots the board reports (GET_SLOT per slot: A and B enabled) fill the plot selectors.
+                ComboBox slotA = (ComboBox)view.Controls.Find("cmb_getSlot_A", true).Single();
+                Assert.Equal(new object[] { "PLOT_OFF", "SLOT_A", "SLOT_B" }, slotA.Items.Cast<object>().ToArray());
+                string boardLog = File.ReadAllText(log);
+                Assert.Contains("RX src=C703 dest=C110 len=15 cmd=48", boardLog);
+
+                // The configuration button opens the high-level window, which shows the slot state
+                // it read from the ADPD4x00 registers: slots A and B on (OPMODE), one pulse each
+                // (COUNTS), 50 Hz each (32 kHz over TS_FREQ 640, no decimation).
+                ToolbarButton(view, "toolStripConfig").PerformClick();
+                Application.DoEvents();
+                HighLevelADPDCL hl = HighLevelADPDCL.Instance;
+                Assert.True(hl.Visible);
+                Assert.Equal("01", hl.check_slotEnable(1));
+                Assert.Equal("01", hl.check_slotEnable(2));
+                Assert.Equal("00", hl.check_slotEnable(3));
+                Assert.Equal(1, hl.numOfPulse[0]);
+                DataGridView slots = (DataGridView)hl.Controls.Find("dgSlots", true).Single();
+                Assert.Equal(new[] { "SLOT_A 1 50.00", "SLOT_B 1 50.00" },
+                    slots.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray());
+                Assert.Equal("50.00", HighLevelADPDCL.calcODR_A);
+
+                // Play slot A: the ADPD4x00 application is started and slot A's stream subscribed,
+                // and the board's slot A signal reaches the time graph.
+                slotA.SelectedItem = "SLOT_A";
+                ToolbarButton(view, "toolStripPlay").PerformClick();
+                Control graph = view.Controls.Find("zedGraph_ADPD", true).Single();
+                GraphPane pane = (GraphPane)graph.GetType().GetProperty("GraphPane").GetValue(graph, null);
+                // The curves of plot 1: dark 1, signal 1, lit 1 (channel 1), then channel 2's.
+                Pump(() => pane.CurveList.Count > 1 && pane.CurveList[1].Points.Count > 10, 8000);
+                CurveItem curve = pane.CurveList[1];
+                Assert.True(curve.Points.Count > 10);
+                boardLog = File.ReadAllText(log);
+                Assert.Contains("C110 started", boardLog);
+                Assert.Contains("stream C211 subscribers 1", boardLog);
+                // Slot A's samples: 8192 + 2000 + 900 sin(2 pi 1.2 t), so between 9292 and 11092, not constant.
+                double[] ys = Enumerable.Range(0, curve.Points.Count).Select(i => curve.Points[i].Y).ToArray();
+                Assert.True(ys.All(y => y >= 9292 && y <= 11092), string.Join(",", ys));
+                Assert.True(ys.Distinct().Count() > 1);
+
+                // Stop: the stream is unsubscribed and the application stopped.
+                ToolbarButton(view, "toolStripStop").PerformClick();
+                Pump(() => File.ReadAllText(log).Contains("C110 stopped"), 5000);
+                boardLog = File.ReadAllText(log);
+                Assert.Contains("stream C211 subscribers 0", boardLog);
+                Assert.Contains("C110 stopped", boardLog);
+            }
+            finally
+            {
+                if (HighLevelADPDCL.Instance.Visible)
+                    HighLevelADPDCL.Instance.Hide();
+                view.Close();
+                Application.DoEvents();
+                host.CloseView("ADPDCL Device");
+                rc.DisconnectBridge();
+                uart.is_not_responding = false;
+                // The next view reads the register map and chip of its own board again.
+                uart.is_xmlinitialized = false;
+                for (int i = 0; i < constants.Length; i++)
+                    MathOperation.Instance.Num_Constant[i].Value = constants[i];
+                owner.Dispose();
+                if (!board.HasExited)
+                {
+                    Process.Start("kill", board.Id.ToString()).WaitForExit();
+                    board.WaitForExit(5000);
+                }
+                Views7Support.KeepViewsToProcessEnd(ADPDCL.Instance, ADPD.Instance);
+                File.Delete(log);
+            }
+        }
+    }
+}
