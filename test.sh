@@ -21,8 +21,7 @@ done
 export VSM_BOARD_OFFSET=$((slot * 1000))
 # The board stand-in's pty opens in Mono only with the modem-line shim (stubs/device/ptyshim.c).
 shim=""; [ -f ptyshim.so ] && shim="$PWD/ptyshim.so"
-# the board stand-ins are fixed /dev/ttyUSB<n> links: one test run at a time on this machine
-LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all flock /tmp/vsmtool-tests.lock xvfb-run -a timeout -k 10 900 \
+LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all xvfb-run -a timeout -k 10 900 \
   mono xunit.console.exe VSMTool.Tests.dll -parallel none -noshadow -noappdomain "$@" 2>&1 | tee test-output.log
 cd ..
 python3 - <<'PY'
