@@ -2677,7 +2677,7 @@ namespace Analog.Views
                 }
 
                 GenerateM2M2Commands.ApplicationType = (APPLICATION_TYPE)Enum.Parse(typeof(APPLICATION_TYPE), ((int)APPLICATION_TYPE.RECORD_APPLICATION).ToString());
-                currentview = DriverClass.CurrentView.PPG_ECG_OPEN;
+                currentview = DriverClass.CurrentView.PPG_ECG;
 
                 cmb_hrm_InputRate.Enabled = false;
                 m_driverclass.is_ppg_ecg_playclicked = true;
@@ -2801,7 +2801,7 @@ namespace Analog.Views
             try
             {
                 GenerateM2M2Commands.ApplicationType = (APPLICATION_TYPE)Enum.Parse(typeof(APPLICATION_TYPE), ((int)APPLICATION_TYPE.RECORD_APPLICATION).ToString());
-                m_driverclass.m_currentview = DriverClass.CurrentView.PPG_ECG_OPEN;
+                m_driverclass.m_currentview = DriverClass.CurrentView.PPG_ECG;
                 m_driverclass.is_ppg_playclicked = false;
                 m_driverclass.is_ppg_ecg_playclicked = false;
                 time_ADPD = 0;

@@ -104,7 +104,8 @@ namespace VSMTool.Tests
             uart.Feed_SerialData(frame, frame.Length);
             WaitFor(() => uart.HRV_Queue_1.Count >= 1);
             M2M2UARTTransferClass.no_of_subscribes = 0;
-            Assert.Equal(new double[] { 72.5 }, uart.PPG_HRQueue.ToArray());
+            Assert.Equal(16, uart.PPG_HRQueue.Count);
+            Assert.Equal(72.5 * 16, uart.PPG_HRQueue.ToArray()[2]);
             Assert.Equal(new double[] { 828 }, uart.HRV_Queue_1.ToArray());
         }
     }

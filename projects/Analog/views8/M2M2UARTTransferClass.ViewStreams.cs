@@ -43,13 +43,17 @@ namespace Analog.NetworkTransferClass
 
         /// <summary>
         /// PPG (heart-rate algorithm) stream frame (0xC400): timestamp u32 at 12, library state u16, heart
-        /// rate u16 in Q4 (bpm * 16) at 18, confidence u16 in Q10, heart-rate type u16, RR interval u16 (ms) at 24.
+        /// rate u16 in Q4 (bpm * 16) at 18, confidence u16 in Q10, heart-rate type u16, RR interval u16 (ms) at 24,
+        /// ten debug words u16 from 26. The 16 values go to PPG_HRQueue in this order, as DriverClass reads them
+        /// in blocks of 16 for the PPG views (the heart rate as sent, in Q4).
         /// </summary>
         void parsePPGPacket(byte[] packet)
         {
             if (packet.Length < 26)
                 return;
-            PPG_HRQueue?.Enqueue((ushort)ReadInt16LE(packet, 18) / 16.0);
+            PPG_HRQueue?.Enqueue(ReadUInt32LE(packet, 12));
+            for (int i = 16; i < 46; i += 2)
+                PPG_HRQueue?.Enqueue(i + 2 <= packet.Length ? (ushort)ReadInt16LE(packet, i) : 0);
             HRV_Queue_1?.Enqueue((ushort)ReadInt16LE(packet, 24));
         }
     }

@@ -24,7 +24,10 @@ namespace Analog.NetworkTransferClass
             FLASH_LOGGING_SUBSCRIBE, FUB_TYPE_CMD_APP_ADD_ECG, HRV_APP_EN, HR_HRV_ALGO, LOG_APPLICATION,
             M2M2_APP_DCFG_SET_ADPD_CONFIG, M2M2_APP_DCFG_SET_BCM_CONFIG, M2M2_APP_DCFG_SET_ECG_CONFIG,
             M2M2_APP_DCFG_SET_EDA_CONFIG, M2M2_APP_DCFG_SET_TEMP_CONFIG, PEDOMETER, PEDO_APP_EN, PPG, PPG_APP,
-            PPG_APP_EN, SYNC_DATA_ADXL_EN, TEMPERATURE, TEMPERATURE_APP_EN, USBEVAL, VSM };
+            PPG_APP_EN, SYNC_DATA_ADXL_EN, TEMPERATURE, TEMPERATURE_APP_EN, USBEVAL, VSM,
+            // the PPG-ECG view's names: the PPG application's configuration (LCFG), and the recording it plays (the stream
+            // requests address one application: the PPG application, its heart-rate stream)
+            PPG_CFG_APPLICATION = PPG_APPLICATION, RECORD_APPLICATION = PPG_APPLICATION };
         /// <summary>
         /// Values are sent as a single byte in the ADPD load-config payload, so any new member must
         /// stay at or below 0xFF.
@@ -59,7 +62,10 @@ namespace Analog.NetworkTransferClass
             ADPD4100_185_2C_DEV_ID = M2M2_SENSOR_ADPD4100_DEVICE,
             ADPD410D_185_1d_DEV_ID = M2M2_SENSOR_ADPD4100_DEVICE,
             ADPD410E_185_1E_DEV_ID = M2M2_SENSOR_ADPD4100_DEVICE,
-            ADPD4101_1_188_DEV_ID = M2M2_SENSOR_ADPD4100_DEVICE
+            ADPD4101_1_188_DEV_ID = M2M2_SENSOR_ADPD4100_DEVICE,
+            // the PPG-ECG view's names of the ADPD4000 and ADPD105 ids
+            M2M2_SENSOR_ADPD4000_DEVICE_ID = M2M2_SENSOR_ADPD4000_DEVICE,
+            M2M2_SENSOR_ADPD105_DEVICE_ID = M2M2_SENSOR_ADPD_DEVICE_105
         };
         public enum SPO2_ACTION_TYPE { INITIAL_SPO2, WINDOW_SIZE, MOTION_THRESHOLD, PD_SELECT, NONE };
 

@@ -393,6 +393,8 @@ namespace Analog.NetworkTransferClass
                                                 // Source 0xC201 is parsed locally instead of being
                                                 // dispatched to the SDK.
                                                 parseADPDPacket(m2m2Packet);
+                                                if (is_ppg_started)
+                                                    parsePPGSignal(m2m2Packet);
 
                                                 if (is_UDPstreamEnable == true && is_UDPSendM2M2 == true)
                                                 {
@@ -408,6 +410,8 @@ namespace Analog.NetworkTransferClass
 
                                                 dispatchToSDK(m2m2Packet);
                                                 parseADXLPacket(m2m2Packet);
+                                                if (is_ppg_started)
+                                                    parsePPGMotion(m2m2Packet);
 
                                                 // The accelerometer stream uses its own UDP enable
                                                 // flag, together with is_UDPSendM2M2.

@@ -229,6 +229,7 @@ namespace Analog.NetworkTransferClass
             public bool IsBCM;
             public bool IsSQI;
             public bool IsBIAAlgo;
+            public bool IsAGC;
         }
     }
 }

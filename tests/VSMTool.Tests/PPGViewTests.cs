@@ -1,0 +1,169 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Analog.DriverClasses;
+using Analog.NetworkTransferClass;
+using Analog.Register;
+using Analog.Views;
+using Xunit;
+using ZedGraph;
+
+namespace VSMTool.Tests
+{
+    /// <summary>The PPG views as the main window finds, opens and plays them against the board stand-in.</summary>
+    [Collection("DeviceLink")]
+    public class PPGViewTests
+    {
+        static readonly string RepoRoot = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ".."));
+
+        static void Pump(Func<bool> until, int ms)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!until() && sw.ElapsedMilliseconds < ms)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        static ToolStripItem ToolbarButton(Form view, string name)
+        {
+            return view.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == name);
+        }
+
+        static IPointList Curve(Form view, string graph, int curve)
+        {
+            Control control = view.Controls.Find(graph, true).Single();
+            GraphPane pane = (GraphPane)control.GetType().GetProperty("GraphPane").GetValue(control, null);
+            return pane.CurveList.Count > curve ? pane.CurveList[curve].Points : null;
+        }
+
+        static int Count(IPointList points)
+        {
+            return points == null ? 0 : points.Count;
+        }
+
+        /// <summary>Connects the link to a board stand-in on ttyUSB23 as File > Connect does; returns the board process.</summary>
+        static Process ConnectBoard(string log, RegisterClass rc)
+        {
+            Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 23 " + log)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            string line = board.StandardOutput.ReadLine();
+            Assert.StartsWith("BOARD READY", line);
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            Analog.ASICBridge.UartBridge.Connect.connectedComport = line.Substring("BOARD READY ".Length).Trim();
+            uart.UDP_Connect = false;
+            uart.connectshow = false;
+            uart.m_ConnectType = M2M2UARTTransferClass.ConnectionType.COM;
+            var clicker = new System.Windows.Forms.Timer { Interval = 200 };
+            clicker.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.OfType<Analog.ASICBridge.UartBridge.Connect>().FirstOrDefault(f => f.Visible);
+                if (dialog != null)
+                {
+                    clicker.Stop();
+                    dialog.AcceptButton.PerformClick();
+                }
+            };
+            clicker.Start();
+            Assert.True(rc.ConnectBridge("UART Bridge"));
+            clicker.Dispose();
+            uart.EQ_Thread_start();
+            return board;
+        }
+
+        static void StopBoard(Process board)
+        {
+            if (!board.HasExited)
+            {
+                Process.Start("kill", board.Id.ToString()).WaitForExit();
+                board.WaitForExit(5000);
+            }
+        }
+
+        /// <summary>An ADPD stream frame (0xC201) of n slot-A sum samples (32 bit) from first on, 10 apart.</summary>
+        static byte[] AdpdSumFrame(ushort seq, uint first, int n)
+        {
+            MemoryStream body = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(body);
+            w.Write((byte)0x03);
+            w.Write((uint)(seq * 640));
+            for (int i = 0; i < n; i++)
+            {
+                if (i > 0)
+                    w.Write((ushort)640);
+                w.Write((uint)(first + i * 10));
+            }
+            return Views8StreamTests.StreamFrame(0xC201, seq, body.ToArray());
+        }
+
+        [Fact]
+        public void PpgEcgViewPlaysTheBoardStreamsShowsTheHeartRatesAndStops()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            Assert.True(host.IsViewAvailable("PPG ECG View"));
+            Analog.Views.PPG_ECG view = Assert.IsType<Analog.Views.PPG_ECG>(host.GetLoadedView("PPG ECG View"));
+            string log = Path.GetTempFileName();
+            RegisterClass rc = RegisterClass.ADPDRegInstance;
+            Process board = ConnectBoard(log, rc);
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            Form owner = new Form();
+            try
+            {
+                owner.Show();
+                Assert.True(host.OpenView("PPG ECG View", owner, rc, data => { }, 0, 0));
+                Application.DoEvents();
+                Assert.True(view.Visible);
+                Assert.True(DriverClass.Instance.is_ppg_ecgopen);
+
+                ToolbarButton(view, "toolStripPlay").PerformClick();
+                // The board streams the PPG application's heart rate once a second (16 values a frame, taken by the
+                // driver 16 at a time); the optical samples come as ADPD frames (slot A, sum, 32 bit), fed here into
+                // the receive path as the board sends them. The driver hands a reading on when a sample came.
+                Stopwatch sw = Stopwatch.StartNew();
+                uint k = 0;
+                while (Count(Curve(view, "zedGraph_PPG_HR", 0)) < 2 && sw.ElapsedMilliseconds < 12000)
+                {
+                    byte[] frame = AdpdSumFrame((ushort)k, 80000 + k * 10, 7);
+                    uart.Feed_SerialData(frame, frame.Length);
+                    k += 7;
+                    Pump(() => false, 100);
+                }
+                string boardLog = File.ReadAllText(log);
+                IPointList ppg = Curve(view, "zedGraph_ADPD", 0);
+                Assert.True(Count(ppg) > 10);
+                // The samples as sent, in order (the driver takes one sample a reading while more are queued).
+                Assert.Equal(80000.0, ppg[0].Y);
+                Assert.Equal(80010.0, ppg[1].Y);
+                IPointList hr = Curve(view, "zedGraph_PPG_HR", 0);
+                Assert.True(Count(hr) >= 2, boardLog);
+                // The board's heart rate: 70 +- 5 bpm, sent in Q4.
+                Assert.All(Enumerable.Range(0, hr.Count), i => Assert.InRange(hr[i].Y, 65.0, 75.0));
+                Assert.Contains("stream C400 subscribers 1", boardLog);
+
+                ToolbarButton(view, "toolStripStop").PerformClick();
+                Pump(() => File.ReadAllText(log).Contains("stream C400 subscribers 0"), 5000);
+                Assert.Contains("stream C400 subscribers 0", File.ReadAllText(log));
+            }
+            finally
+            {
+                view.Close();
+                Application.DoEvents();
+                host.CloseView("PPG ECG View");
+                rc.DisconnectBridge();
+                uart.is_not_responding = false;
+                owner.Dispose();
+                StopBoard(board);
+                Views7Support.KeepViewsToProcessEnd(Analog.Views.PPG_ECG.Instance);
+                File.Delete(log);
+            }
+        }
+    }
+}
