@@ -206,7 +206,10 @@ namespace Analog.Views
             SlotB_NoOverlap = 1,
             Raw_data_Graph = 2,
             HR_Graph = 3,
-            None = 4
+            None = 4,
+            // the PPG view's names
+            ADPD = Raw_data_Graph,
+            HR = HR_Graph
         }
 
         // ADPD400x definitions

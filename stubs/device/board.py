@@ -360,6 +360,11 @@ class Board:
             app = self.app_of(stream)
             if n > 0 and self.started.get(app, 0) > 0 and app not in self.paused and stream in STREAM_RATE:
                 yield stream
+        # the PPG application runs the ADPD and the ADXL: while its stream goes out, their samples go out too
+        if self.subs.get(0xC400, 0) > 0 and self.started.get(PPG, 0) > 0 and PPG not in self.paused:
+            for stream in (0xC201, 0xC202):
+                if not (self.subs.get(stream, 0) > 0 and self.started.get(self.app_of(stream), 0) > 0):
+                    yield stream
 
     def due_frames(self):
         now = time.monotonic()

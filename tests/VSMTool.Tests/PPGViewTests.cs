@@ -88,22 +88,6 @@ namespace VSMTool.Tests
             }
         }
 
-        /// <summary>An ADPD stream frame (0xC201) of n slot-A sum samples (32 bit) from first on, 10 apart.</summary>
-        static byte[] AdpdSumFrame(ushort seq, uint first, int n)
-        {
-            MemoryStream body = new MemoryStream();
-            BinaryWriter w = new BinaryWriter(body);
-            w.Write((byte)0x03);
-            w.Write((uint)(seq * 640));
-            for (int i = 0; i < n; i++)
-            {
-                if (i > 0)
-                    w.Write((ushort)640);
-                w.Write((uint)(first + i * 10));
-            }
-            return Views8StreamTests.StreamFrame(0xC201, seq, body.ToArray());
-        }
-
         [Fact]
         public void PpgEcgViewPlaysTheBoardStreamsShowsTheHeartRatesAndStops()
         {
@@ -125,23 +109,15 @@ namespace VSMTool.Tests
 
                 ToolbarButton(view, "toolStripPlay").PerformClick();
                 // The board streams the PPG application's heart rate once a second (16 values a frame, taken by the
-                // driver 16 at a time); the optical samples come as ADPD frames (slot A, sum, 32 bit), fed here into
-                // the receive path as the board sends them. The driver hands a reading on when a sample came.
-                Stopwatch sw = Stopwatch.StartNew();
-                uint k = 0;
-                while (Count(Curve(view, "zedGraph_PPG_HR", 0)) < 2 && sw.ElapsedMilliseconds < 12000)
-                {
-                    byte[] frame = AdpdSumFrame((ushort)k, 80000 + k * 10, 7);
-                    uart.Feed_SerialData(frame, frame.Length);
-                    k += 7;
-                    Pump(() => false, 100);
-                }
+                // driver 16 at a time) and, while the PPG application runs, its ADPD (slot A sum, the pulse) and ADXL
+                // samples; the driver hands a reading on when a sample came.
+                Pump(() => Count(Curve(view, "zedGraph_PPG_HR", 0)) >= 2 && Count(Curve(view, "zedGraph_ADPD", 0)) > 10, 12000);
                 string boardLog = File.ReadAllText(log);
                 IPointList ppg = Curve(view, "zedGraph_ADPD", 0);
-                Assert.True(Count(ppg) > 10);
-                // The samples as sent, in order (the driver takes one sample a reading while more are queued).
-                Assert.Equal(80000.0, ppg[0].Y);
-                Assert.Equal(80010.0, ppg[1].Y);
+                Assert.True(Count(ppg) > 10, boardLog);
+                // The board's pulse: 80000 +- 6000 counts, not a constant.
+                Assert.All(Enumerable.Range(0, ppg.Count), i => Assert.InRange(ppg[i].Y, 73000.0, 87000.0));
+                Assert.True(Enumerable.Range(0, ppg.Count).Select(i => ppg[i].Y).Distinct().Count() > 1);
                 IPointList hr = Curve(view, "zedGraph_PPG_HR", 0);
                 Assert.True(Count(hr) >= 2, boardLog);
                 // The board's heart rate: 70 +- 5 bpm, sent in Q4.
@@ -162,6 +138,59 @@ namespace VSMTool.Tests
                 owner.Dispose();
                 StopBoard(board);
                 Views7Support.KeepViewsToProcessEnd(Analog.Views.PPG_ECG.Instance);
+                File.Delete(log);
+            }
+        }
+
+        [Fact]
+        public void PpgViewPlaysTheBoardStreamsShowsTheHeartRateAndStops()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            Assert.True(host.IsViewAvailable("PPG View"));
+            Analog.Views.PPG view = Assert.IsType<Analog.Views.PPG>(host.GetLoadedView("PPG View"));
+            string log = Path.GetTempFileName();
+            RegisterClass rc = RegisterClass.ADPDRegInstance;
+            Process board = ConnectBoard(log, rc);
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            Form owner = new Form();
+            try
+            {
+                owner.Show();
+                Assert.True(host.OpenView("PPG View", owner, rc, data => { }, 0, 0));
+                Application.DoEvents();
+                Assert.True(view.Visible);
+                Assert.True(DriverClass.Instance.is_ppgopen);
+
+                ToolbarButton(view, "toolStripPlay").PerformClick();
+                Pump(() => Count(Curve(view, "zedGraphHR", 0)) >= 2 && Count(Curve(view, "zedGraphADPD", 0)) > 10, 12000);
+                string boardLog = File.ReadAllText(log);
+                IPointList ppg = Curve(view, "zedGraphADPD", 0);
+                Assert.True(Count(ppg) > 10, boardLog);
+                Assert.All(Enumerable.Range(0, ppg.Count), i => Assert.InRange(ppg[i].Y, 73000.0, 87000.0));
+                Assert.True(Enumerable.Range(0, ppg.Count).Select(i => ppg[i].Y).Distinct().Count() > 1);
+                IPointList hr = Curve(view, "zedGraphHR", 0);
+                Assert.True(Count(hr) >= 2, boardLog);
+                Assert.All(Enumerable.Range(0, hr.Count), i => Assert.InRange(hr[i].Y, 65.0, 75.0));
+                // The last heart rate is shown in bpm.
+                System.Windows.Forms.Label lblHr = (System.Windows.Forms.Label)view.Controls.Find("lblHr", true).Single();
+                Assert.InRange(double.Parse(lblHr.Text, System.Globalization.CultureInfo.CurrentCulture), 65.0, 75.0);
+                Assert.Contains("C300 started", boardLog);
+                Assert.Contains("stream C400 subscribers 1", boardLog);
+
+                ToolbarButton(view, "toolStripStop").PerformClick();
+                Pump(() => File.ReadAllText(log).Contains("stream C400 subscribers 0"), 5000);
+                Assert.Contains("stream C400 subscribers 0", File.ReadAllText(log));
+            }
+            finally
+            {
+                view.Close();
+                Application.DoEvents();
+                host.CloseView("PPG View");
+                rc.DisconnectBridge();
+                uart.is_not_responding = false;
+                owner.Dispose();
+                StopBoard(board);
+                Views7Support.KeepViewsToProcessEnd(Analog.Views.PPG.Instance);
                 File.Delete(log);
             }
         }

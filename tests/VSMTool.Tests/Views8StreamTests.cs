@@ -102,11 +102,11 @@ namespace VSMTool.Tests
             BitConverter.GetBytes((ushort)828).CopyTo(body, 12);
             byte[] frame = StreamFrame(0xC400, 1, body);
             uart.Feed_SerialData(frame, frame.Length);
-            WaitFor(() => uart.HRV_Queue_1.Count >= 1);
+            WaitFor(() => uart.HRV_Queue_1.Count >= 2);
             M2M2UARTTransferClass.no_of_subscribes = 0;
             Assert.Equal(16, uart.PPG_HRQueue.Count);
             Assert.Equal(72.5 * 16, uart.PPG_HRQueue.ToArray()[2]);
-            Assert.Equal(new double[] { 828 }, uart.HRV_Queue_1.ToArray());
+            Assert.Equal(new double[] { 828, 1 }, uart.HRV_Queue_1.ToArray());
         }
     }
 }

@@ -35,5 +35,15 @@ namespace Analog.NetworkTransferClass
             SPORT = 0,
             MONITOR = 1
         }
+
+        /// <summary>
+        /// The clients the PPG view addresses (cast to APPLICATION_TYPE): the physical sensors (the ADPD, whose
+        /// register it reads) and the system (the PM, through which logging runs).
+        /// </summary>
+        public enum APPLICATION_CLIENT_TYPE
+        {
+            PHYSICAL_SENSORS = APPLICATION_TYPE.SENSORADPD_APPLICATION,
+            SYSTEM = APPLICATION_TYPE.PM_APPLICATION
+        }
     }
 }

@@ -45,7 +45,7 @@ namespace Analog.NetworkTransferClass
         /// PPG (heart-rate algorithm) stream frame (0xC400): timestamp u32 at 12, library state u16, heart
         /// rate u16 in Q4 (bpm * 16) at 18, confidence u16 in Q10, heart-rate type u16, RR interval u16 (ms) at 24,
         /// ten debug words u16 from 26. The 16 values go to PPG_HRQueue in this order, as DriverClass reads them
-        /// in blocks of 16 for the PPG views (the heart rate as sent, in Q4).
+        /// in blocks of 16 for the PPG views (the heart rate as sent, in Q4); the RR interval and its validity to HRV_Queue_1.
         /// </summary>
         void parsePPGPacket(byte[] packet)
         {
@@ -54,7 +54,10 @@ namespace Analog.NetworkTransferClass
             PPG_HRQueue?.Enqueue(ReadUInt32LE(packet, 12));
             for (int i = 16; i < 46; i += 2)
                 PPG_HRQueue?.Enqueue(i + 2 <= packet.Length ? (ushort)ReadInt16LE(packet, i) : 0);
-            HRV_Queue_1?.Enqueue((ushort)ReadInt16LE(packet, 24));
+            // The RR interval and whether it holds one (1) or not (0): DriverClass takes the pair as HRV_DATA.
+            ushort rr = (ushort)ReadInt16LE(packet, 24);
+            HRV_Queue_1?.Enqueue(rr);
+            HRV_Queue_1?.Enqueue(rr != 0 ? 1 : 0);
         }
     }
 }

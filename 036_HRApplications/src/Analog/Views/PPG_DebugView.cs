@@ -2002,7 +2002,7 @@ namespace Analog.Views
             try
             {
                 byte[] regValue = new byte[length];
-                status = uarttransferclass.ReadRegister(regAddress, length, ref regValue);
+                status = uarttransferclass.ReadRegister(regAddress, length, out regValue);
                 if (status)
                 {
                     return regValue;

@@ -19,7 +19,9 @@ namespace Analog.NetworkDataTransfer
         public enum DataFormat
         {
             REGULAR,
-            M2M2Packets
+            M2M2Packets,
+            // the PPG view's name of the regular (raw values) format
+            UDP_DF_RAW = REGULAR
         }
 
         /// <summary>Which view's data a datagram carries; the first byte of the datagram.</summary>

@@ -27,7 +27,13 @@ namespace Analog.NetworkTransferClass
             PPG_APP_EN, SYNC_DATA_ADXL_EN, TEMPERATURE, TEMPERATURE_APP_EN, USBEVAL, VSM,
             // the PPG-ECG view's names: the PPG application's configuration (LCFG), and the recording it plays (the stream
             // requests address one application: the PPG application, its heart-rate stream)
-            PPG_CFG_APPLICATION = PPG_APPLICATION, RECORD_APPLICATION = PPG_APPLICATION };
+            PPG_CFG_APPLICATION = PPG_APPLICATION, RECORD_APPLICATION = PPG_APPLICATION,
+            // the PPG view's (049) names: the application it plays and configures (the PPG application: its algorithm,
+            // feature and VSM settings, its LCFG and mode), the ADPD sensor its high-level windows and DCFG address
+            APPLICATION_NONE = PPG_APPLICATION, APPLICATION_TYPE_IS_ALGO = PPG_APPLICATION, APPLICATION_TYPE_IS_FEATURE = PPG_APPLICATION,
+            APPLICATION_TYPE_IS_VSM = PPG_APPLICATION, LCFG_PURPOSE = PPG_APPLICATION, M2M2_APP_MODE = PPG_APPLICATION,
+            M2M2_APP_STOP = PPG_APPLICATION, M2M2_APP_DISABLE = PPG_APPLICATION, TINY_SENSOR_APP = SENSORADPD_APPLICATION,
+            TINY_SENSOR_APP_ADPD = SENSORADPD_APPLICATION, REFDES = SENSORADPD_APPLICATION, DCFG_PURPOSE = SENSORADPD_APPLICATION };
         /// <summary>
         /// Values are sent as a single byte in the ADPD load-config payload, so any new member must
         /// stay at or below 0xFF.
@@ -65,7 +71,11 @@ namespace Analog.NetworkTransferClass
             ADPD4101_1_188_DEV_ID = M2M2_SENSOR_ADPD4100_DEVICE,
             // the PPG-ECG view's names of the ADPD4000 and ADPD105 ids
             M2M2_SENSOR_ADPD4000_DEVICE_ID = M2M2_SENSOR_ADPD4000_DEVICE,
-            M2M2_SENSOR_ADPD105_DEVICE_ID = M2M2_SENSOR_ADPD_DEVICE_105
+            M2M2_SENSOR_ADPD105_DEVICE_ID = M2M2_SENSOR_ADPD_DEVICE_105,
+            // the PPG view's names: the ADPD4000 (4_2, ADPD4000, ADPD4000_0xa0), ADPD107 (2) and ADPD185 (3) ids
+            M2M2_SENSOR_ADPD_DEVICE_ID_2 = M2M2_SENSOR_ADPD_DEVICE_107, M2M2_SENSOR_ADPD_DEVICE_ID_3 = M2M2_SENSOR_ADPD_DEVICE_185,
+            M2M2_SENSOR_ADPD_DEVICE_ID_4_2 = M2M2_SENSOR_ADPD4000_DEVICE, ADPD4000 = M2M2_SENSOR_ADPD4000_DEVICE,
+            ADPD4000_0xa0 = M2M2_SENSOR_ADPD4000_DEVICE, ADPD107 = M2M2_SENSOR_ADPD_DEVICE_107
         };
         public enum SPO2_ACTION_TYPE { INITIAL_SPO2, WINDOW_SIZE, MOTION_THRESHOLD, PD_SELECT, NONE };
 

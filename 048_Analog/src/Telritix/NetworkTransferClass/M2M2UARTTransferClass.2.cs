@@ -45,7 +45,9 @@ namespace Analog.NetworkTransferClass
             ADPD107,
             COOLIDGE,
             // the ADXL board the ADXL high-level window names
-            IMU
+            IMU,
+            // the VSM 1.4 board the PPG view hides its calibration buttons on
+            VSM_TYPE_VSM14
         }
 
         public enum HR_APPLICATIONS
@@ -118,7 +120,10 @@ namespace Analog.NetworkTransferClass
             M2M2APP_COMM_STOP_STREAMING_CMD,
             M2M2APP_COMM_PAUSE_STREAMING_CMD,
             M2M2APP_COMM_RESUME_STREAMING_CMD,
-            GO
+            GO,
+            // the PPG view's names
+            COMMAND_START_STREAMING = M2M2APP_COMM_START_STREAMING_CMD,
+            COMMAND_STOP_STREAMING = M2M2APP_COMM_STOP_STREAMING_CMD
         };
 
         public enum Status
@@ -181,7 +186,11 @@ namespace Analog.NetworkTransferClass
             NONE,
             // the slot-mode names the logging window sets
             SLOT_A_16 = SLOTA_4CH_16bit, SLOT_B_16 = SLOTB_4CH_16bit, SUM_A_16 = SLOTA_SUM_16bit, SUM_B_16 = SLOTB_SUM_16bit,
-            SUM_A_32 = SLOTA_SUM_32bit, SUM_B_32 = SLOTB_SUM_32bit, SLOT_A_OFF = NONE + 1, SLOT_B_OFF
+            SUM_A_32 = SLOTA_SUM_32bit, SUM_B_32 = SLOTB_SUM_32bit, SLOT_A_OFF = NONE + 1, SLOT_B_OFF,
+            // the PPG view's names (the slot-agnostic ADPDDrv_ ones as the slot-mode boxes list them)
+            SLOTA_4CH_16 = SLOTA_4CH_16bit, SLOTB_4CH_16 = SLOTB_4CH_16bit, SLOTA_4CH_32 = SLOTA_4CH_32bit,
+            SLOTB_4CH_32 = SLOTB_4CH_32bit, SLOTA_SUM_16 = SLOTA_SUM_16bit, ADPDDrv_SUM_16 = SLOTB_SUM_16bit,
+            ADPDDrv_SUM_32 = SLOTA_SUM_32bit, ADPDDrv_SLOT_OFF = SLOT_A_OFF
         }
 
         public enum DATAMODE

@@ -587,7 +587,7 @@ namespace Analog.Views
             // is_conversion_started tracks whether status text may be written. It is set only when
             // plotting is active, and later steps check it before touching the labels.
             is_conversion_started = false;
-            Csv_writerClass csv_gen = null;
+            M2M2toJSON.csv_writerClass csv_gen = null;
 
 
             Cursor.Current = Cursors.WaitCursor;
@@ -640,7 +640,7 @@ namespace Analog.Views
                         {
                             toolStripLoggingStatus.Text = "JSON TO CSV Conversion is in progress...";
                         }
-                        csv_gen = Csv_writerClass.Instance;
+                        csv_gen = new M2M2toJSON.csv_writerClass();
                         d = csv_gen.Compute_Json;
                         string fspath = TemplateViewClass.FS_Out_FilePath + ".json";
                         // CSV conversion runs through the delegate's BeginInvoke, so
@@ -841,7 +841,7 @@ namespace Analog.Views
                 VerifyChildObject();
                 generateM2M2Commands.ApplicationType = (M2M2CommandSerializer.APPLICATION_TYPE)M2M2CommandSerializer.APPLICATION_CLIENT_TYPE.PHYSICAL_SENSORS;
 
-                bool result = uarttransferclass.ReadRegister(cmd_arr, 0x02, ref read_reg);
+                bool result = uarttransferclass.ReadRegister(cmd_arr, 0x02, out read_reg);
                 // For example, bytes 0x31 and 0x01 give 0x0131. A field value with no matching
                 // case leaves both combo boxes as they were.
                 reg_value = read_reg[0] | read_reg[1] << 8;

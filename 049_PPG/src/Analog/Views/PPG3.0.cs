@@ -348,7 +348,7 @@ namespace Analog.Views
                 if (driverclass.chipid == uarttransferclass.CHIP400x)
                 {
                     regFile = "COOLIDGE4000";
-                    if (!m_rc.Initialize(RegisterClass.InitializeRegisters.COOLIDGE4000))
+                    if (!m_rc.Initialize(InitializeRegisters.COOLIDGE4000))
                     {
                         ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name,
                             String.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "COOLIDGE4000"), true);
@@ -358,7 +358,7 @@ namespace Analog.Views
                 else if ((driverclass.chipid == uarttransferclass.CHIP410x) || (driverclass.chipid == uarttransferclass.CHIP410x_0xc1))
                 {
                     regFile = "COOLIDGE4100";
-                    if (!m_rc.Initialize(RegisterClass.InitializeRegisters.COOLIDGE4100))
+                    if (!m_rc.Initialize(InitializeRegisters.COOLIDGE4100))
                     {
                         ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name,
                             String.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "COOLIDGE4100"), true);
@@ -367,7 +367,7 @@ namespace Analog.Views
                 }
                 else
                 {
-                    if (!m_rc.Initialize(RegisterClass.InitializeRegisters.ADPD))
+                    if (!m_rc.Initialize(InitializeRegisters.ADPD))
                     {
                         ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name,
                             String.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "ADPD"), true);

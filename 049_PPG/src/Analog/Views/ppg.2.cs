@@ -438,9 +438,9 @@ namespace Analog.Views
                     LoadDefaultConfiguration();
                     Thread.Sleep(300);
                 }
-                // currentview is a ref parameter, so the caller sees SubView1 even if a later step
+                // currentview is a ref parameter, so the caller sees PPG even if a later step
                 // throws.
-                currentview = DriverClasses.DriverClass.CurrentView.SubView1;
+                currentview = DriverClasses.DriverClass.CurrentView.PPG;
                 PowerCalculationThreadStart();
                 Thread.Sleep(1);
                 lblHr.Visible = false;
