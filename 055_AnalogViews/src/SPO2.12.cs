@@ -13,8 +13,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ZedGraph;
-using LowLevelCall = Analog.NetworkTransferClass.M2M2UARTTransferClass.m2m2_ADPDCL_LOWLVL;
-using MidLevelCall = Analog.NetworkTransferClass.M2M2UARTTransferClass.m2m2_ADPDCL_MID_LVL;
+// (the aliases LowLevelCall and MidLevelCall named transport classes no file holds; nothing here uses them)
 
 #endregion NameSpaces
 

@@ -14,7 +14,7 @@ using System.Linq;
 using bitmapeditor;
 
 
-using DriverCommands = DataControl.DriverCommands;
+// (the alias DriverCommands named a DataControl class no file holds; nothing here uses it)
 using System.Drawing.Text;
 
 namespace Analog.Views

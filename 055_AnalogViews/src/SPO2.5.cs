@@ -15,7 +15,7 @@ using System.Globalization;
 
 namespace Analog.Views
 {
-    public partial class SPO2 : Analog.ViewHandler.TemplateViewClass, IViewsInterface
+    public partial class SPO2 : TemplateViewClass, IViewsInterface
     {     
 
         protected override bool OnClickStart(ref Analog.DriverClasses.DriverClass.CurrentView currentview)

@@ -50,7 +50,7 @@ namespace Analog.Views
         private ZedGraph.LineItem Lit1_stream2_ch1;
         private ZedGraph.LineItem Lit2_stream2_ch2;
         private ZedGraph.LineItem OprLine;
-        private PowerCalculationADPDCL powercalc;
+        private PowerCalculation powercalc;
         private ZedGraph.LineItem SumLine_A;
         private ZedGraph.LineItem SumLine_B;
         private ZedGraph.LineItem RoRLine;

@@ -177,6 +177,14 @@ namespace VSMTool.Tests
                 Assert.Contains("C300 started", boardLog);
                 Assert.Contains("stream C400 subscribers 1", boardLog);
 
+                // Configuration: the ADPD high-level window of the board's ADPD opens.
+                ToolbarButton(view, "toolStripConfig").PerformClick();
+                Pump(() => HighLevel.Instance.Visible, 5000);
+                Assert.True(HighLevel.Instance.Visible);
+                Assert.True(HighLevel.Instance.IsWindowOpen);
+                HighLevel.Instance.Close();
+                Application.DoEvents();
+
                 ToolbarButton(view, "toolStripStop").PerformClick();
                 Pump(() => File.ReadAllText(log).Contains("stream C400 subscribers 0"), 5000);
                 Assert.Contains("stream C400 subscribers 0", File.ReadAllText(log));
