@@ -1,8 +1,3 @@
-using Analog.Adpd;
-using Analog.LANLADEX.DataAPI;
-using Analog.LANLADEX.DataLogger;
-using Analog.LANLADEX.DataParser;
-using RALDAREN_UartRegMap_Controller.LANLADEX.Driver;
 using System.Windows;
 using System;
 using System.Windows.Threading;
@@ -212,6 +207,11 @@ namespace TemplateView.Statistics
         public string SlotL_D2 { get; set; }
         public string SlotL_L1 { get; set; }
         public string SlotL_L2 { get; set; }
+
+        public string SlotAData_Adpd { get; set; }
+        public string SlotBData_Adpd { get; set; }
+        public string SlotAData_Calib { get; set; }
+        public string SlotBData_Calib { get; set; }
 
         public string SlotA_CH1 { get; set; }
         public string SlotA_CH2 { get; set; }

@@ -20,6 +20,7 @@ namespace Analog.NetworkDataTransfer
         {
             REGULAR,
             M2M2Packets,
+            JSON,
             // the PPG view's name of the regular (raw values) format
             UDP_DF_RAW = REGULAR
         }
@@ -28,7 +29,8 @@ namespace Analog.NetworkDataTransfer
         public enum ViewHeader
         {
             VIEW_HEADER,
-            M2M2
+            M2M2,
+            ADPD_CL
         }
 
         public IPAddress remoteIP = IPAddress.Loopback;

@@ -25,6 +25,10 @@ namespace Analog.NetworkTransferClass
             M2M2_APP_DCFG_SET_ADPD_CONFIG, M2M2_APP_DCFG_SET_BCM_CONFIG, M2M2_APP_DCFG_SET_ECG_CONFIG,
             M2M2_APP_DCFG_SET_EDA_CONFIG, M2M2_APP_DCFG_SET_TEMP_CONFIG, PEDOMETER, PEDO_APP_EN, PPG, PPG_APP,
             PPG_APP_EN, SYNC_DATA_ADXL_EN, TEMPERATURE, TEMPERATURE_APP_EN, USBEVAL, VSM,
+            // the application names the ADPDCL view sets and compares with (ADPD also the WPF ADPD applications')
+            ADPD, ADPDCL_VSM, ADPD_DETECTOR, APP_HRM, M2M2_APP_MODE_ADPD_DCL, USB_APPLICATION,
+            // the WPF ADPD applications' names (the math-operation and statistics windows ask for them)
+            ADPD1080,
             // the PPG-ECG view's names: the PPG application's configuration (LCFG), and the recording it plays (the stream
             // requests address one application: the PPG application, its heart-rate stream)
             PPG_CFG_APPLICATION = PPG_APPLICATION, RECORD_APPLICATION = PPG_APPLICATION,
