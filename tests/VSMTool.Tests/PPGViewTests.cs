@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Analog.DriverClasses;
+using Analog.NetworkDataTransfer;
 using Analog.NetworkTransferClass;
 using Analog.Register;
 using Analog.Views;
@@ -142,6 +143,28 @@ namespace VSMTool.Tests
             }
         }
 
+        /// <summary>
+        /// The PPG view hands the remote control its handlers when it opens and keeps them when it closes (the next
+        /// view replaces them): the test takes them back, leaving the remote control without a view.
+        /// </summary>
+        static void ReleaseRemoteControl()
+        {
+            UDPTransferClass udp = UDPTransferClass.Instance;
+            udp.PlayDelValue = null;
+            udp.StopDelValue = null;
+            udp.UDPWriteDelValue = null;
+            udp.LoadConfigDelValue = null;
+            udp.LoggingDelValue = null;
+            udp.SlotSelectDelValue = null;
+            udp.tabViewSelectDelValue = null;
+            udp.ListCloudConfigDelValue = null;
+            udp.LojalnoVikConfigDelValue = null;
+            udp.ChannelSelectDelValue = null;
+            udp.resetDelValue = null;
+            udp.StreamDelValue = null;
+            udp.CurrentViewName = "No View";
+        }
+
         [Fact]
         public void PpgViewPlaysTheBoardStreamsShowsTheHeartRateAndStops()
         {
@@ -194,6 +217,7 @@ namespace VSMTool.Tests
                 view.Close();
                 Application.DoEvents();
                 host.CloseView("PPG View");
+                ReleaseRemoteControl();
                 rc.DisconnectBridge();
                 uart.is_not_responding = false;
                 owner.Dispose();
