@@ -20,7 +20,9 @@ namespace Analog.NetworkDataTransfer
         {
             REGULAR,
             M2M2Packets,
-            JSON
+            JSON,
+            // the PPG view's name of the regular (raw values) format
+            UDP_DF_RAW = REGULAR
         }
 
         /// <summary>Which view's data a datagram carries; the first byte of the datagram.</summary>

@@ -28,7 +28,16 @@ namespace Analog.NetworkTransferClass
             // the application names the ADPDCL view sets and compares with (ADPD also the WPF ADPD applications')
             ADPD, ADPDCL_VSM, ADPD_DETECTOR, APP_HRM, M2M2_APP_MODE_ADPD_DCL, USB_APPLICATION,
             // the WPF ADPD applications' names (the math-operation and statistics windows ask for them)
-            ADPD1080 };
+            ADPD1080,
+            // the PPG-ECG view's names: the PPG application's configuration (LCFG), and the recording it plays (the stream
+            // requests address one application: the PPG application, its heart-rate stream)
+            PPG_CFG_APPLICATION = PPG_APPLICATION, RECORD_APPLICATION = PPG_APPLICATION,
+            // the PPG view's (049) names: the application it plays and configures (the PPG application: its algorithm,
+            // feature and VSM settings, its LCFG and mode), the ADPD sensor its high-level windows and DCFG address
+            APPLICATION_NONE = PPG_APPLICATION, APPLICATION_TYPE_IS_ALGO = PPG_APPLICATION, APPLICATION_TYPE_IS_FEATURE = PPG_APPLICATION,
+            APPLICATION_TYPE_IS_VSM = PPG_APPLICATION, LCFG_PURPOSE = PPG_APPLICATION, M2M2_APP_MODE = PPG_APPLICATION,
+            M2M2_APP_STOP = PPG_APPLICATION, M2M2_APP_DISABLE = PPG_APPLICATION, TINY_SENSOR_APP = SENSORADPD_APPLICATION,
+            TINY_SENSOR_APP_ADPD = SENSORADPD_APPLICATION, REFDES = SENSORADPD_APPLICATION, DCFG_PURPOSE = SENSORADPD_APPLICATION };
         /// <summary>
         /// Values are sent as a single byte in the ADPD load-config payload, so any new member must
         /// stay at or below 0xFF.
@@ -63,7 +72,14 @@ namespace Analog.NetworkTransferClass
             ADPD4100_185_2C_DEV_ID = M2M2_SENSOR_ADPD4100_DEVICE,
             ADPD410D_185_1d_DEV_ID = M2M2_SENSOR_ADPD4100_DEVICE,
             ADPD410E_185_1E_DEV_ID = M2M2_SENSOR_ADPD4100_DEVICE,
-            ADPD4101_1_188_DEV_ID = M2M2_SENSOR_ADPD4100_DEVICE
+            ADPD4101_1_188_DEV_ID = M2M2_SENSOR_ADPD4100_DEVICE,
+            // the PPG-ECG view's names of the ADPD4000 and ADPD105 ids
+            M2M2_SENSOR_ADPD4000_DEVICE_ID = M2M2_SENSOR_ADPD4000_DEVICE,
+            M2M2_SENSOR_ADPD105_DEVICE_ID = M2M2_SENSOR_ADPD_DEVICE_105,
+            // the PPG view's names: the ADPD4000 (4_2, ADPD4000, ADPD4000_0xa0), ADPD107 (2) and ADPD185 (3) ids
+            M2M2_SENSOR_ADPD_DEVICE_ID_2 = M2M2_SENSOR_ADPD_DEVICE_107, M2M2_SENSOR_ADPD_DEVICE_ID_3 = M2M2_SENSOR_ADPD_DEVICE_185,
+            M2M2_SENSOR_ADPD_DEVICE_ID_4_2 = M2M2_SENSOR_ADPD4000_DEVICE, ADPD4000 = M2M2_SENSOR_ADPD4000_DEVICE,
+            ADPD4000_0xa0 = M2M2_SENSOR_ADPD4000_DEVICE, ADPD107 = M2M2_SENSOR_ADPD_DEVICE_107
         };
         public enum SPO2_ACTION_TYPE { INITIAL_SPO2, WINDOW_SIZE, MOTION_THRESHOLD, PD_SELECT, NONE };
 
