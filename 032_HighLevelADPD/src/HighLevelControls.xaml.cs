@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using ADPD;
 using Xceed.Wpf.Toolkit;
 
 namespace HighLevelADPD
