@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using MVVM_Framework;
-using TemplateView;
+using MathOperation = TemplateView.MathOperation;
 
 namespace ADPD4x00.View
 {
@@ -61,7 +61,7 @@ namespace ADPD4x00.View
 
         private void CheckBox_Indeterminate(object sender, RoutedEventArgs e)
         {
-            MathOperation.ExpressionCheckedData checkedData = new MathOperation.ExpressionCheckedData(Index - 1, MathOperation.CHECKBOX_STATE.HAFLCHECK);
+            MathOperation.ExpressionCheckedData checkedData = new MathOperation.ExpressionCheckedData(Index - 1, MathOperation.CHECKBOX_STATE.INTERMEDIATE);
             Mediator.Notify("MathOperationGraphCheckboxStateChanged", checkedData);
         }
     }

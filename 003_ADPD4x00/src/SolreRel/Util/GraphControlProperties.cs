@@ -1,3 +1,4 @@
+using ADPD4x00.View;
 using DataHandler.Util;
 using LiveCharts;
 using LiveCharts.Wpf;
@@ -38,7 +39,7 @@ namespace ADPD4x00.Util
             isSkipSampleEnabled = GetSubSamplePlotEnabledStaus();
 
             e_graphcontrol = GRAPH_CONTROLS.NONE;
-            dict_DataCollection = new Dictionary<SLOTX, ConcurrentQueue<SolreRelDataModel>>();
+            dict_DataCollection = new Dictionary<SLOTX, ConcurrentQueue<ADPD4x00DataModel>>();
 
             x1_slots_D1 = new List<SLOTX>();
             x2_slots_D1 = new List<SLOTX>();
@@ -208,7 +209,7 @@ namespace ADPD4x00.Util
         /// <summary>
         /// Holds one concurrent queue per slot, so samples can be queued from another thread.
         /// </summary>
-        public Dictionary<SLOTX, ConcurrentQueue<SolreRelDataModel>> dict_DataCollection { get; set; }
+        public Dictionary<SLOTX, ConcurrentQueue<ADPD4x00DataModel>> dict_DataCollection { get; set; }
 
         //Checks for enabling the Sub sample plot feature
         private bool GetSubSamplePlotEnabledStaus()
