@@ -123,6 +123,16 @@ namespace VSMTool.Tests
                 boardLog = File.ReadAllText(log);
                 Assert.Contains("stream C211 subscribers 0", boardLog);
                 Assert.Contains("C110 stopped", boardLog);
+
+                // A register write through the high-level window (as the UDP write command makes it):
+                // slot A's decimation to 2 halves its rate, and the slot is listed for the view's
+                // decimation update.
+                hl.udp_write_update(0x0112, 0x0010);
+                Assert.Contains("WRITE_REG C110[0112] = 0010", File.ReadAllText(log));
+                Assert.Equal("25.00", hl.SampleRates_AtoL[0]);
+                Assert.Equal("50.00", hl.SampleRates_AtoL[1]);
+                Assert.Equal(new[] { HighLevelADPDCL.SLOTX.SLOTA }, hl.Dec_ControlList.ToArray());
+                hl.Dec_ControlList.Clear();
             }
             finally
             {

@@ -1478,5 +1478,19 @@ namespace Analog.Views
         {
             OpenConfiguration();
         }
+    
+        // from Telritix/Views/ADPDCL.Designer.cs: the toolbar's log button logs the time view's or the multi-slot view's data
+        protected override void LogControl(bool status)
+        {
+            if (tabXYIGraphControl.TabPages[tabXYIGraphControl.SelectedIndex].Text == "Time View")  //Time View
+            {
+                LogOption(status);
+            }
+            else   // Multislot
+            {
+                MultiLogOption(status);
+            }
+            isLogEnabled = status;
+        }
     }
 }
