@@ -13,7 +13,7 @@ namespace Analog.Views
         public static double previouspsticks_bcm = 0;
         public static double G_PMDateTimeTicks = 0;
 
-        private static readonly BCM m_instance = new BCM();
+        private static BCM m_instance;
         private static uint bcm_stable = 0;
         private static uint bcm_info = 0;
 

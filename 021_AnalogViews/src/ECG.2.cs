@@ -107,7 +107,7 @@ namespace Analog.Views
                             // Unit conversion happens after heart rate, so the detector always
                             // sees counts rather than microvolts.
                             if (!zedGraph_ECG.IsUnitCount)
-                                CalculateUNIT(ref ECG, zedGraph_ECG.IsUnitCTR, zedGraph_ECG.IsUnitPTR, zedGraph_ECG.IsUnituV, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL1);
+                                CalculateUNIT(ref ECG, zedGraph_ECG.IsUnitCTR, zedGraph_ECG.IsUnitPTR, zedGraph_ECG.IsUnituV, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CH1);
                             #endregion
                             #region Get Q-Offset
                             if (zedGraph_ECG.IsQoffset)

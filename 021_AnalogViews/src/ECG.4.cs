@@ -10,6 +10,7 @@ using System.Linq;
 using System.Configuration;
 using System.Text.RegularExpressions;
 using DotNETRoutines;
+using M2M2toJSON;
 using Accord.Math;
 using ZedGraphControl = ZedGraph.ZedGraphControl;
 

@@ -110,7 +110,7 @@ namespace Analog.Views
         private readonly UVCalculation m_UVCalc = UVCalculation.UVInstance;
 
         private double dataDark1 = 0, dataSignal1 = 0, dataDark2 = 0, dataSignal2 = 0;
-        private readonly string m_viewName = "ECG App";
+        private readonly string m_viewName = "AD8233 ECG App";
 
         private System.IO.StreamWriter saveHR = null;
         private bool WriteStatus = false;
@@ -262,7 +262,7 @@ namespace Analog.Views
             // Reset on every call so a conversion left over from an earlier run does not drive the
             // status text. It is set again only when play was active.
             is_conversion_started = false;
-            Csv_writerClass conversion = null;
+            csv_writerClass conversion = null;
             Cursor.Current = Cursors.WaitCursor;
             try
             {
@@ -308,7 +308,7 @@ namespace Analog.Views
                     {
                         toolStripLoggingStatus.Text = "JSON TO CSV Conversion is in progress...";
                     }
-                    conversion = Csv_writerClass.Instance;
+                    conversion = new csv_writerClass();
                     csvConversionDelegate = new LogConversion_Delegate(conversion.Compute_Json);
                     // Compute_Json reads the JSON file the parser wrote next to FS_Out_FilePath.
                     // If the raw writer was already null, no new JSON is written here and an

@@ -9,7 +9,7 @@ namespace Analog.Views
     /// </summary>
     public enum OPERATING_MODE { UNKNOWN = 0x00, NORMAL = 0x01, FLOAT = 0x02, DIG_INT = 0x03 };
 
-    public enum FILTER_PASSTYPE { MOVING_AVG, DELAY, BPF, LPF, BSF, HPF, BIQUAD, NONE };
+    public enum FILTER_PASSTYPE { MOVING_AVG, DELAY, BPF, LPF, BSF, HPF, BIQUAD, NONE, ECG_QOffset };
 
     /// <summary>
     /// Contract: CreateFilter configures the filter once, then ProcessSample is called per sample,

@@ -134,7 +134,8 @@ namespace Analog.Views
             SOURCE3,
             SOURCE_OUTPUT,
             SOURCE_PPG,
-            NONE
+            NONE,
+            FILE
         }
 
         #endregion

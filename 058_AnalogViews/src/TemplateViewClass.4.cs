@@ -432,7 +432,7 @@ namespace Analog.Views
         /// than SUCCESS stops register loading. An exception is only logged and the method still
         /// returns true.
         /// </summary>
-        private bool initXMLRegData()
+        protected bool initXMLRegData()
         {
             try
             {

@@ -30,9 +30,14 @@ namespace Analog.Views
             }
         }
 
+        /// <summary>
+        /// The shared BCM form, built when first asked for: the view host builds its own through the export, and
+        /// a second form built with the class would only be finalized at exit, stopping a device it never
+        /// started from the finalizer thread through controls whose thread is gone (a hang at exit).
+        /// </summary>
         public static BCM Instance
         {
-            get { return m_instance; }
+            get { return m_instance ?? (m_instance = new BCM()); }
         }
 
         public ViewType GetViewType { get { return ViewType.MODE; } }

@@ -1,0 +1,195 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Analog.DriverClasses;
+using Analog.Generic;
+using Analog.NetworkTransferClass;
+using Analog.Register;
+using Analog.Views;
+using Xunit;
+using ZedGraph;
+
+namespace VSMTool.Tests
+{
+    /// <summary>The ECG view with its play, stop and data handler reachable, as the view base calls them.</summary>
+    class ECGViewUnderTest : Analog.Views.ECG
+    {
+        public bool Play()
+        {
+            DriverClass.CurrentView cv = DriverClass.CurrentView.NONE;
+            return OnClickStart(ref cv);
+        }
+
+        public bool Stop()
+        {
+            return OnClickStop();
+        }
+
+        public bool Handle(DataPacketClass packet)
+        {
+            return DataHandler(packet);
+        }
+    }
+
+    /// <summary>
+    /// The ECG view of 021 (the AD8233 ECG on an ADPD4000 slot) as the main window opens it through the view
+    /// host, fed slot data packets as the driver hands them over, its heart rate from the QRS detector plug-in.
+    /// </summary>
+    [Collection("DeviceLink")]
+    public class ECGViewTests
+    {
+        const string ViewName = "AD8233 ECG App";
+        readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+
+        static T Field<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null)
+                    return (T)f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        /// <summary>One slot A packet: the signal of channel 1 where the driver puts it.</summary>
+        static DataPacketClass SlotPacket(double signal)
+        {
+            DataPacketClass packet = new DataPacketClass();
+            int index = DriverClass.Instance.GetCoolidgeSampleIndex(M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_A);
+            packet.ADPDCL_DATA[index + 1] = signal;
+            return packet;
+        }
+
+        /// <summary>75 bpm at 250 Hz: an R wave every 200 samples on a wandering baseline.</summary>
+        static double SyntheticEcg(int n)
+        {
+            double x = 2048 + 40 * Math.Sin(2 * Math.PI * 0.3 * n / 250.0);
+            int phase = n % 200;
+            if (phase >= 100 && phase < 110)
+                x += 800 * (1 - Math.Abs(phase - 105) / 5.0);
+            return x;
+        }
+
+        /// <summary>The ECG view refuses to open beside the views that read the same slot stream.</summary>
+        static void NoOtherSlotView()
+        {
+            DriverClass d = DriverClass.Instance;
+            d.is_adpdclopen = d.is_ppgopen = d.is_ppg_ecgopen = d.is_spo2open = d.is_temperatureopen = false;
+        }
+
+        ECGViewUnderTest OpenPlaying(Form owner, string ecgType)
+        {
+            NoOtherSlotView();
+            ECGViewUnderTest view = new ECGViewUnderTest();
+            Assert.True(view.CreateView(owner, RegisterClass.ADPDRegInstance, 0, 0));
+            Application.DoEvents();
+            // No board: the slot's register reads and the stream start fail at once.
+            uart.is_not_responding = true;
+            view.cmb_getSlot_A.Items.Add("SLOT_A");
+            view.cmb_getSlot_A.SelectedItem = "SLOT_A";
+            Field<MetroFramework.Controls.MetroComboBox>(view, "cb_ecgtype").SelectedItem = ecgType;
+            MathOperation.activeFilterInst = null;
+            TemplateViewClass.eFilter_PassType = FILTER_PASSTYPE.NONE;
+            HighLevelADPDCL.Instance.datarate = 250;
+            Assert.True(view.Play());
+            return view;
+        }
+
+        void Close(ECGViewUnderTest view)
+        {
+            view.Stop();
+            view.DestroyView(true);
+            DriverClass.Instance.is_ecgopen = false;
+            DriverClass.Instance.is_ecg_playclicked = false;
+            uart.is_not_responding = false;
+            view.Dispose();
+            GC.SuppressFinalize(view);
+        }
+
+        [Fact]
+        public void ECGView_OpenedByTheHost_PlotsTheSlotAndGivesTheHeartRateOfTheQRSDetector()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            ViewHostCleanup.AtUnload();
+            Assert.True(host.IsViewAvailable(ViewName));
+            NoOtherSlotView();
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                Assert.True(host.OpenView(ViewName, owner, RegisterClass.ADPDRegInstance, name => { }, 0, 0));
+                Application.DoEvents();
+                Assert.True(DriverClass.Instance.is_ecgopen);
+                host.CloseView(ViewName);
+                DriverClass.Instance.is_ecgopen = false;
+            }
+
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                ECGViewUnderTest view = OpenPlaying(owner, "MONITOR");
+                try
+                {
+                    const int samples = 250 * 12;
+                    for (int n = 0; n < samples; n++)
+                        Assert.True(view.Handle(SlotPacket(SyntheticEcg(n))));
+
+                    // The plot keeps the last 500 samples (its rolling buffer), x counting the samples.
+                    IPointList ecg = Field<LineItem>(view, "ECGLine").Points;
+                    Assert.Equal(500, ecg.Count);
+                    Assert.Equal(samples - 1, ecg[ecg.Count - 1].X);
+                    Assert.Equal(SyntheticEcg(samples - 1), ecg[ecg.Count - 1].Y, 6);
+                    Assert.Equal(SyntheticEcg(samples - 500 + 105), ecg[105].Y, 6);
+                    Assert.Equal(75, uart.ECGHR);
+                    Assert.Equal("75", Field<System.Windows.Forms.Label>(view, "lbl_hr").Text);
+                    IPointList hr = Field<LineItem>(view, "HRLine").Points;
+                    Assert.True(hr.Count > 0);
+                    Assert.Equal(75.0, hr[hr.Count - 1].Y);
+                }
+                finally
+                {
+                    Close(view);
+                }
+            }
+        }
+
+        [Fact]
+        public void ECGView_DataRules_NegativeSamplesAreDropped_OffECGTypeGivesNoRate_QOffsetTakesTheBaselineOff()
+        {
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                ECGViewUnderTest view = OpenPlaying(owner, "OFF");
+                try
+                {
+                    LineItem line = Field<LineItem>(view, "ECGLine");
+                    // A negative signal is no sample.
+                    Assert.False(view.Handle(SlotPacket(-5)));
+                    Assert.Equal(0, line.Points.Count);
+
+                    // With the ECG type off the detector is not asked: the samples plot, the rate stays 0.
+                    uart.ECGHR = -1;
+                    for (int n = 0; n < 250 * 4; n++)
+                        view.Handle(SlotPacket(SyntheticEcg(n)));
+                    Assert.Equal(250 * 4 - 1, line.Points[line.Points.Count - 1].X);
+                    Assert.Equal(0, uart.ECGHR);
+
+                    // Q-offset: the first samples make the baseline and are not plotted; later ones plot less it.
+                    object graph = Field<object>(view, "zedGraph_ECG");
+                    graph.GetType().GetProperty("IsQoffset").SetValue(graph, true);
+                    int baselineCount = Field<int>(view, "sampleQOffset");
+                    for (int n = 0; n < baselineCount; n++)
+                        Assert.False(view.Handle(SlotPacket(1000 + 2 * n)));
+                    Assert.Equal(250 * 4 - 1, line.Points[line.Points.Count - 1].X);
+                    double baseline = 1000 + (baselineCount - 1);
+                    Assert.True(view.Handle(SlotPacket(1500)));
+                    Assert.Equal(1500 - baseline, line.Points[line.Points.Count - 1].Y, 6);
+                }
+                finally
+                {
+                    Close(view);
+                }
+            }
+        }
+    }
+}
