@@ -35,8 +35,8 @@ namespace Analog.Views
                     return false;
                 }
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSOR_AIO;
-                currentview = DriverClass.CurrentView.AD7689_VIEW;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.AD7689_APPLICATION;
+                currentview = DriverClass.CurrentView.ECG_EDA;
                 cb_ECG_ADC_Selection.Enabled = false;
                 cb_ecg.Enabled = false;
                 cb_eda.Enabled = false;
@@ -396,8 +396,8 @@ namespace Analog.Views
             try
             {
                 IsStopClicked = true;
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSOR_AIO;
-                m_driverclass.m_currentview = DriverClass.CurrentView.AD7689_VIEW;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.AD7689_APPLICATION;
+                m_driverclass.m_currentview = DriverClass.CurrentView.ECG_EDA;
                 m_driverclass.is_ecg_eda_playclicked = false;
                 /*Stop Calculating Power*/
                 PowerCalculationThreadStop();

@@ -228,7 +228,7 @@ namespace Analog.Views
         {
             get
             {
-                return m_instance;
+                return m_instance ?? (m_instance = new AD7689());
             }
         } 
 

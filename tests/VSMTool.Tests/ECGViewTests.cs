@@ -31,6 +31,26 @@ namespace VSMTool.Tests
         }
     }
 
+    /// <summary>The AD7689 view with its play, stop and data handler reachable, as the view base calls them.</summary>
+    class AD7689ViewUnderTest : AD7689
+    {
+        public bool Play()
+        {
+            DriverClass.CurrentView cv = DriverClass.CurrentView.NONE;
+            return OnClickStart(ref cv);
+        }
+
+        public bool Stop()
+        {
+            return OnClickStop();
+        }
+
+        public bool Handle(DataPacketClass packet)
+        {
+            return DataHandler(packet);
+        }
+    }
+
     /// <summary>
     /// The ECG view of 021 (the AD8233 ECG on an ADPD4000 slot) as the main window opens it through the view
     /// host, fed slot data packets as the driver hands them over, its heart rate from the QRS detector plug-in.
@@ -105,6 +125,9 @@ namespace VSMTool.Tests
             uart.is_not_responding = false;
             view.Dispose();
             GC.SuppressFinalize(view);
+            // The view's shared form (built with the class) is left without its finalizer too: the
+            // program destroys its views at exit, the test host would stop it from the finalizer thread.
+            Analog.Views.ECG.Instance.Dispose();
         }
 
         [Fact]
@@ -188,6 +211,89 @@ namespace VSMTool.Tests
                 finally
                 {
                     Close(view);
+                }
+            }
+        }
+    
+        /// <summary>The temperature the AD7689 view gives for an NTC count (its divider and beta equation).</summary>
+        static double NtcCelsius(double count)
+        {
+            double v = 2.5 / 65535 * count;
+            double r = (390000.0 / 470000.0) * (v / (2.5 - v));
+            return (float)((4025 * (273.16f + 25)) / (4025 + Math.Log(r) * (273.16f + 25)) - 273.15f);
+        }
+
+        [Fact]
+        public void AD7689View_OpenedByTheHost_PlotsTheECGAndHeartRateOfTheBoardAndTheNtcTemperatures()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            ViewHostCleanup.AtUnload();
+            DriverClass d = DriverClass.Instance;
+            d.is_ecgopen = d.is_ppg_ecgopen = d.is_bcmopen = false;
+            Assert.True(host.IsViewAvailable("AD7689 View"), "listed");
+            // An ECG board: the view lists its electrode types (case, lateral).
+            M2M2UARTTransferClass.VSM_TYPE boardKind = uart.e_vsmtype;
+            uart.e_vsmtype = M2M2UARTTransferClass.VSM_TYPE.VSM_ECG;
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                Assert.True(host.OpenView("AD7689 View", owner, RegisterClass.ADPDRegInstance, name => { }, 0, 0), "opened");
+                Application.DoEvents();
+                Assert.True(d.is_ecg_edaopen, "open flag");
+                host.CloseView("AD7689 View");
+                d.is_ecg_edaopen = false;
+            }
+
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                AD7689ViewUnderTest view = new AD7689ViewUnderTest();
+                Assert.True(view.CreateView(owner, RegisterClass.ADPDRegInstance, 0, 0));
+                Application.DoEvents();
+                uart.is_not_responding = true;
+                try
+                {
+                    Field<MetroFramework.Controls.MetroCheckBox>(view, "cb_temp").Checked = true;
+                    Assert.True(view.Play());
+                    double[] counts = { 30000, 33000, 36000 };
+                    for (int i = 0; i < counts.Length; i++)
+                    {
+                        DataPacketClass packet = new DataPacketClass();
+                        packet.ECG_DATA = 1000 + i;
+                        packet.ECG_DATA_SPORT = -1;
+                        packet.ECG_HR_DATA = 72;
+                        packet.TEMP_DATA[0] = counts[i];
+                        packet.TEMP_DATA[1] = counts[i] + 1000;
+                        Assert.True(view.Handle(packet));
+                    }
+
+                    IPointList ecg = Field<LineItem>(view, "ECG_Line").Points;
+                    Assert.Equal(3, ecg.Count);
+                    Assert.Equal(1002, ecg[2].Y);
+                    IPointList hr = Field<LineItem>(view, "ECG_HR_Line").Points;
+                    Assert.Equal(3, hr.Count);
+                    Assert.Equal(72, hr[0].Y);
+                    IPointList body = Field<LineItem>(view, "TEMP_Line").Points;
+                    IPointList board = Field<LineItem>(view, "TEMP_Line_1").Points;
+                    Assert.Equal(3, body.Count);
+                    for (int i = 0; i < counts.Length; i++)
+                    {
+                        Assert.Equal(NtcCelsius(counts[i]), body[i].Y, 3);
+                        Assert.Equal(NtcCelsius(counts[i] + 1000), board[i].Y, 3);
+                    }
+                    // A higher count is a larger NTC resistance: a colder reading.
+                    Assert.True(body[2].Y < body[0].Y);
+                }
+                finally
+                {
+                    view.Stop();
+                    view.DestroyView(true);
+                    d.is_ecg_edaopen = false;
+                    d.is_ecg_eda_playclicked = false;
+                    uart.is_not_responding = false;
+                    uart.e_vsmtype = boardKind;
+                    view.Dispose();
+                    GC.SuppressFinalize(view);
                 }
             }
         }

@@ -18,7 +18,9 @@ namespace Analog
                MONITOR,
                NONE,
                // the ECG and EDA front ends the logging window selects
-               AD8232_ECG, ECG, EDA, RALDAREN_ECG
+               AD8232_ECG, ECG, EDA, RALDAREN_ECG,
+               // the AD7689 view's (022) stream choices: ECG alone, ECG with EDA
+               ECG_ONLY, ECG_EDA
             }
 
             /// <summary>
@@ -31,7 +33,9 @@ namespace Analog
               SIXTY_HZ = 60,
               NONE,
               EDA50hz = FIFTY_HZ, EDA_FILTER_50 = FIFTY_HZ, EDA_FILTER_50hz = FIFTY_HZ,
-              EDA60hz = SIXTY_HZ, EDA_FILTER_60 = SIXTY_HZ, EDA_FILTER_60hz = SIXTY_HZ
+              EDA60hz = SIXTY_HZ, EDA_FILTER_60 = SIXTY_HZ, EDA_FILTER_60hz = SIXTY_HZ,
+              // the AD7689 view's (022) names
+              FREQ_50HZ = FIFTY_HZ, FREQ_60HZ = SIXTY_HZ
             }
 
             public bool is_logging_inprogress = false;

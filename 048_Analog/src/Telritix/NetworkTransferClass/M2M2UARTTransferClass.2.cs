@@ -45,7 +45,9 @@ namespace Analog.NetworkTransferClass
             ADPD107,
             COOLIDGE,
             // the ADXL board the ADXL high-level window names
-            IMU
+            IMU,
+            // the board kinds the AD7689 view (022) tells apart (VSM_OPTICAL: the OPTICAL board)
+            VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL
         }
 
         public enum HR_APPLICATIONS
