@@ -51,6 +51,26 @@ namespace VSMTool.Tests
         }
     }
 
+    /// <summary>The BCM view with its play, stop and data handler reachable, as the view base calls them.</summary>
+    class BCMViewUnderTest : BCM
+    {
+        public bool Play()
+        {
+            DriverClass.CurrentView cv = DriverClass.CurrentView.NONE;
+            return OnClickStart(ref cv);
+        }
+
+        public bool Stop()
+        {
+            return OnClickStop();
+        }
+
+        public bool Handle(DataPacketClass packet)
+        {
+            return DataHandler(packet);
+        }
+    }
+
     /// <summary>
     /// The ECG view of 021 (the AD8233 ECG on an ADPD4000 slot) as the main window opens it through the view
     /// host, fed slot data packets as the driver hands them over, its heart rate from the QRS detector plug-in.
@@ -292,6 +312,65 @@ namespace VSMTool.Tests
                     d.is_ecg_eda_playclicked = false;
                     uart.is_not_responding = false;
                     uart.e_vsmtype = boardKind;
+                    view.Dispose();
+                    GC.SuppressFinalize(view);
+                }
+            }
+        }
+    
+        [Fact]
+        public void BCMView_OpenedByTheHost_PlotsTheImpedanceMagnitudeAndPhaseOfTheBoardsRealAndImaginaryParts()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            ViewHostCleanup.AtUnload();
+            Assert.True(host.IsViewAvailable("BCM View"));
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                Assert.True(host.OpenView("BCM View", owner, RegisterClass.ADPDRegInstance, name => { }, 0, 0));
+                Application.DoEvents();
+                Assert.True(DriverClass.Instance.is_bcmopen);
+                host.CloseView("BCM View");
+                DriverClass.Instance.is_bcmopen = false;
+            }
+
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                BCMViewUnderTest view = new BCMViewUnderTest();
+                Assert.True(view.CreateView(owner, RegisterClass.ADPDRegInstance, 0, 0));
+                Application.DoEvents();
+                uart.is_not_responding = true;
+                try
+                {
+                    Assert.True(view.Play());
+                    // The board sends the parts in 1/1024 ohm: 500 - 50j ohm, then 300 + 400j ohm.
+                    foreach (double[] z in new[] { new[] { 500.0, -50.0 }, new[] { 300.0, 400.0 } })
+                    {
+                        DataPacketClass packet = new DataPacketClass();
+                        packet.m_BCM_DATA.real = z[0] * 1024;
+                        packet.m_BCM_DATA.imaginary = z[1] * 1024;
+                        view.Handle(packet);
+                    }
+                    Application.DoEvents();
+
+                    // Impedance shown (the default): |Z| and its angle in degrees (the code's 180/3.14).
+                    IPointList module = Field<LineItem>(view, "Line_Module").Points;
+                    IPointList phase = Field<LineItem>(view, "Line_Phase").Points;
+                    Assert.Equal(2, module.Count);
+                    Assert.Equal(Math.Sqrt(500 * 500 + 50 * 50), module[0].Y, 6);
+                    Assert.Equal(500.0, module[1].Y, 6);
+                    Assert.Equal(Math.Atan2(-50, 500) * (180 / 3.14), phase[0].Y, 6);
+                    Assert.Equal(Math.Atan2(400, 300) * (180 / 3.14), phase[1].Y, 6);
+                    Assert.Equal("300.00", Field<MetroFramework.Controls.MetroLabel>(view, "lbl_real").Text);
+                }
+                finally
+                {
+                    view.Stop();
+                    view.DestroyView(true);
+                    DriverClass.Instance.is_bcmopen = false;
+                    DriverClass.Instance.is_bcm_playclicked = false;
+                    uart.is_not_responding = false;
                     view.Dispose();
                     GC.SuppressFinalize(view);
                 }

@@ -57,6 +57,9 @@ namespace Analog.Views
             try
             {
                 m_driverclass.is_bcmopen = true;
+                // The panes play draws its magnitude and phase curves on (and the titles are set on).
+                DataXYPane_Module = zedGraph_Module.GraphPane;
+                DataXYPane_Phase = zedGraph_Phase.GraphPane;
                 Show();
                 if (WindowState == FormWindowState.Minimized)
                     WindowState = FormWindowState.Normal;
