@@ -74,6 +74,8 @@ namespace Analog.Views
 
                 TEMP_Line = DataXYPane_TEMP.AddCurve("", rpPointList_TEMP, Color.DarkCyan, SymbolType.None);
                 TEMP_Line_1 = DataXYPane_TEMP.AddCurve("", rpPointList_TEMP_1, Color.RoyalBlue, SymbolType.None);
+                pList_TEMP = rpPointList_TEMP;
+                pList_TEMP_1 = rpPointList_TEMP_1;
                 ECG_HR_Line = DataXYPane_ECG_HR.AddCurve("", rpPointList_ECG_HR, Color.Plum, SymbolType.None);
                 ECG_HR_Line_SPORT = DataXYPane_ECG_HR.AddCurve("", rpPointList_ECG_HR_SPORT, Color.YellowGreen, SymbolType.None);
                 ZedGraph_Setting();

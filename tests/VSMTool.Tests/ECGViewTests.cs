@@ -303,6 +303,11 @@ namespace VSMTool.Tests
                     }
                     // A higher count is a larger NTC resistance: a colder reading.
                     Assert.True(body[2].Y < body[0].Y);
+
+                    // Stop clears the temperature plot and frees the stream choices for the next start.
+                    Assert.True(view.Stop());
+                    Assert.Equal(0, body.Count);
+                    Assert.False(Field<bool>(view, "is_play_started"));
                 }
                 finally
                 {
