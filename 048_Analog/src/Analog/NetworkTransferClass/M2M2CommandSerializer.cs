@@ -29,8 +29,10 @@ namespace Analog.NetworkTransferClass
             M2M2_APP_DCFG_SET_ADPD_CONFIG, M2M2_APP_DCFG_SET_BCM_CONFIG, M2M2_APP_DCFG_SET_ECG_CONFIG,
             M2M2_APP_DCFG_SET_EDA_CONFIG, M2M2_APP_DCFG_SET_TEMP_CONFIG, PEDOMETER, PEDO_APP_EN, PPG, PPG_APP,
             PPG_APP_EN, SYNC_DATA_ADXL_EN, TEMPERATURE, TEMPERATURE_APP_EN, USBEVAL, VSM,
-            // the application names the ADPDCL view sets and compares with
-            ADPD, ADPDCL_VSM, ADPD_DETECTOR, APP_HRM, M2M2_APP_MODE_ADPD_DCL, USB_APPLICATION };
+            // the application names the ADPDCL view sets and compares with (ADPD also the WPF ADPD applications')
+            ADPD, ADPDCL_VSM, ADPD_DETECTOR, APP_HRM, M2M2_APP_MODE_ADPD_DCL, USB_APPLICATION,
+            // the WPF ADPD applications' names (the math-operation and statistics windows ask for them)
+            ADPD1080 };
         /// <summary>
         /// Values are sent as a single byte in the ADPD load-config payload, so any new member must
         /// stay at or below 0xFF.
@@ -1581,6 +1583,11 @@ namespace Analog.NetworkTransferClass
                         b1.Write(append_zero);
                     b1.Close();
                 }
+                else if (m_command == RALDAREN_MAIL_APPLICATION_SENSOR_ADPD_CMD_UPDATE_SLOT_PARAM_REQ)
+                {
+                    b1.Write(SlotModeA);
+                    b1.Write(SlotModeB);
+                }
                 return memorybuffer.ToArray();
             }
         }
@@ -1813,7 +1820,7 @@ namespace Analog.NetworkTransferClass
                     }
                     else if (m_command == RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_REQ || m_command == RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_UNSUBSCRIBE_REQ || m_command == RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_STATUS_REQ || m_command == M2M2_FILE_SYS_CMD_LOG_STREAM_REQ || m_command == M2M2_FILE_SYS_CMD_STOP_STREAM_REQ)
                     {
-                        if (ApplicationType == APPLICATION_TYPE.SENSORADPD_APPLICATION)
+                        if (ApplicationType == APPLICATION_TYPE.SENSORADPD_APPLICATION || ApplicationType == APPLICATION_TYPE.GESTURE)
                         {
                             b1.Write(RALDAREN_MAIL_ADDR_SENSOR_ADPD_STREAM);
                             b1.Close();
