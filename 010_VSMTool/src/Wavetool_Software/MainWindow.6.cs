@@ -21,10 +21,8 @@ using Analog.NetworkDataTransfer;
 using MetroFramework.Forms;
 using MetroFramework.Controls;
 using FTD2XX_NET;
-using Analog.ExitView;
 using Wavetool_Software.Properties;
 using System.Runtime.Serialization.Json;
-using Nordic.Dfu.Update;
 using Analog.AWSCloud;
 using VSM_Tool;
 namespace Wavetool_Software
