@@ -139,6 +139,7 @@ namespace Analog.Views
             NONE,
             // the ADPDCL view's own live stream (its filter combo), and its names of the sources
             Source_LiveStreaming,
+            FILE,
             Source0 = SOURCE0, Source1 = SOURCE1, Source2 = SOURCE2, Source3 = SOURCE3
         }
 

@@ -52,7 +52,9 @@ namespace Analog.NetworkTransferClass
             CHIPBIO,
             CHIPBIO_DCB,
             // the VSM 1.4 board the PPG view hides its calibration buttons on
-            VSM_TYPE_VSM14
+            VSM_TYPE_VSM14,
+            // the board kinds the AD7689 view (022) tells apart (VSM_OPTICAL: the OPTICAL board)
+            VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL
         }
 
         public enum HR_APPLICATIONS

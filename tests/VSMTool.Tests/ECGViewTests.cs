@@ -1,0 +1,385 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Analog.DriverClasses;
+using Analog.Generic;
+using Analog.NetworkTransferClass;
+using Analog.Register;
+using Analog.Views;
+using Xunit;
+using ZedGraph;
+
+namespace VSMTool.Tests
+{
+    /// <summary>The ECG view with its play, stop and data handler reachable, as the view base calls them.</summary>
+    class ECGViewUnderTest : Analog.Views.ECG
+    {
+        public bool Play()
+        {
+            DriverClass.CurrentView cv = DriverClass.CurrentView.NONE;
+            return OnClickStart(ref cv);
+        }
+
+        public bool Stop()
+        {
+            return OnClickStop();
+        }
+
+        public bool Handle(DataPacketClass packet)
+        {
+            return DataHandler(packet);
+        }
+    }
+
+    /// <summary>The AD7689 view with its play, stop and data handler reachable, as the view base calls them.</summary>
+    class AD7689ViewUnderTest : AD7689
+    {
+        public bool Play()
+        {
+            DriverClass.CurrentView cv = DriverClass.CurrentView.NONE;
+            return OnClickStart(ref cv);
+        }
+
+        public bool Stop()
+        {
+            return OnClickStop();
+        }
+
+        public bool Handle(DataPacketClass packet)
+        {
+            return DataHandler(packet);
+        }
+    }
+
+    /// <summary>The BCM view with its play, stop and data handler reachable, as the view base calls them.</summary>
+    class BCMViewUnderTest : BCM
+    {
+        public bool Play()
+        {
+            DriverClass.CurrentView cv = DriverClass.CurrentView.NONE;
+            return OnClickStart(ref cv);
+        }
+
+        public bool Stop()
+        {
+            return OnClickStop();
+        }
+
+        public bool Handle(DataPacketClass packet)
+        {
+            return DataHandler(packet);
+        }
+    }
+
+    /// <summary>
+    /// The ECG view of 021 (the AD8233 ECG on an ADPD4000 slot) as the main window opens it through the view
+    /// host, fed slot data packets as the driver hands them over, its heart rate from the QRS detector plug-in.
+    /// </summary>
+    [Collection("DeviceLink")]
+    public class ECGViewTests
+    {
+        const string ViewName = "AD8233 ECG App";
+        readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+
+        static T Field<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null)
+                    return (T)f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        /// <summary>One slot A packet: the signal of channel 1 where the driver puts it.</summary>
+        static DataPacketClass SlotPacket(double signal)
+        {
+            DataPacketClass packet = new DataPacketClass();
+            int index = DriverClass.Instance.GetCoolidgeSampleIndex(M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_A);
+            packet.ADPDCL_DATA[index + 1] = signal;
+            return packet;
+        }
+
+        /// <summary>75 bpm at 250 Hz: an R wave every 200 samples on a wandering baseline.</summary>
+        static double SyntheticEcg(int n)
+        {
+            double x = 2048 + 40 * Math.Sin(2 * Math.PI * 0.3 * n / 250.0);
+            int phase = n % 200;
+            if (phase >= 100 && phase < 110)
+                x += 800 * (1 - Math.Abs(phase - 105) / 5.0);
+            return x;
+        }
+
+        /// <summary>The ECG view refuses to open beside the views that read the same slot stream.</summary>
+        static void NoOtherSlotView()
+        {
+            DriverClass d = DriverClass.Instance;
+            d.is_adpdclopen = d.is_ppgopen = d.is_ppg_ecgopen = d.is_spo2open = d.is_temperatureopen = false;
+        }
+
+        ECGViewUnderTest OpenPlaying(Form owner, string ecgType)
+        {
+            NoOtherSlotView();
+            ECGViewUnderTest view = new ECGViewUnderTest();
+            Assert.True(view.CreateView(owner, RegisterClass.ADPDRegInstance, 0, 0));
+            Application.DoEvents();
+            // No board: the slot's register reads and the stream start fail at once.
+            uart.is_not_responding = true;
+            view.cmb_getSlot_A.Items.Add("SLOT_A");
+            view.cmb_getSlot_A.SelectedItem = "SLOT_A";
+            Field<MetroFramework.Controls.MetroComboBox>(view, "cb_ecgtype").SelectedItem = ecgType;
+            MathOperation.activeFilterInst = null;
+            TemplateViewClass.eFilter_PassType = FILTER_PASSTYPE.NONE;
+            HighLevelADPDCL.Instance.datarate = 250;
+            Assert.True(view.Play());
+            return view;
+        }
+
+        void Close(ECGViewUnderTest view)
+        {
+            view.Stop();
+            view.DestroyView(true);
+            DriverClass.Instance.is_ecgopen = false;
+            DriverClass.Instance.is_ecg_playclicked = false;
+            uart.is_not_responding = false;
+            view.Dispose();
+            GC.SuppressFinalize(view);
+            // The view's shared form (built with the class) is left without its finalizer too: the
+            // program destroys its views at exit, the test host would stop it from the finalizer thread.
+            Analog.Views.ECG.Instance.Dispose();
+        }
+
+        [Fact]
+        public void ECGView_OpenedByTheHost_PlotsTheSlotAndGivesTheHeartRateOfTheQRSDetector()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            ViewHostCleanup.AtUnload();
+            Assert.True(host.IsViewAvailable(ViewName));
+            NoOtherSlotView();
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                Assert.True(host.OpenView(ViewName, owner, RegisterClass.ADPDRegInstance, name => { }, 0, 0));
+                Application.DoEvents();
+                Assert.True(DriverClass.Instance.is_ecgopen);
+                host.CloseView(ViewName);
+                DriverClass.Instance.is_ecgopen = false;
+            }
+
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                ECGViewUnderTest view = OpenPlaying(owner, "MONITOR");
+                try
+                {
+                    const int samples = 250 * 12;
+                    for (int n = 0; n < samples; n++)
+                        Assert.True(view.Handle(SlotPacket(SyntheticEcg(n))));
+
+                    // The plot keeps the last 500 samples (its rolling buffer), x counting the samples.
+                    IPointList ecg = Field<LineItem>(view, "ECGLine").Points;
+                    Assert.Equal(500, ecg.Count);
+                    Assert.Equal(samples - 1, ecg[ecg.Count - 1].X);
+                    Assert.Equal(SyntheticEcg(samples - 1), ecg[ecg.Count - 1].Y, 6);
+                    Assert.Equal(SyntheticEcg(samples - 500 + 105), ecg[105].Y, 6);
+                    Assert.Equal(75, uart.ECGHR);
+                    Assert.Equal("75", Field<System.Windows.Forms.Label>(view, "lbl_hr").Text);
+                    IPointList hr = Field<LineItem>(view, "HRLine").Points;
+                    Assert.True(hr.Count > 0);
+                    Assert.Equal(75.0, hr[hr.Count - 1].Y);
+                }
+                finally
+                {
+                    Close(view);
+                }
+            }
+        }
+
+        [Fact]
+        public void ECGView_DataRules_NegativeSamplesAreDropped_OffECGTypeGivesNoRate_QOffsetTakesTheBaselineOff()
+        {
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                ECGViewUnderTest view = OpenPlaying(owner, "OFF");
+                try
+                {
+                    LineItem line = Field<LineItem>(view, "ECGLine");
+                    // A negative signal is no sample.
+                    Assert.False(view.Handle(SlotPacket(-5)));
+                    Assert.Equal(0, line.Points.Count);
+
+                    // With the ECG type off the detector is not asked: the samples plot, the rate stays 0.
+                    uart.ECGHR = -1;
+                    for (int n = 0; n < 250 * 4; n++)
+                        view.Handle(SlotPacket(SyntheticEcg(n)));
+                    Assert.Equal(250 * 4 - 1, line.Points[line.Points.Count - 1].X);
+                    Assert.Equal(0, uart.ECGHR);
+
+                    // Q-offset: the first samples make the baseline and are not plotted; later ones plot less it.
+                    object graph = Field<object>(view, "zedGraph_ECG");
+                    graph.GetType().GetProperty("IsQoffset").SetValue(graph, true);
+                    int baselineCount = Field<int>(view, "sampleQOffset");
+                    for (int n = 0; n < baselineCount; n++)
+                        Assert.False(view.Handle(SlotPacket(1000 + 2 * n)));
+                    Assert.Equal(250 * 4 - 1, line.Points[line.Points.Count - 1].X);
+                    double baseline = 1000 + (baselineCount - 1);
+                    Assert.True(view.Handle(SlotPacket(1500)));
+                    Assert.Equal(1500 - baseline, line.Points[line.Points.Count - 1].Y, 6);
+                }
+                finally
+                {
+                    Close(view);
+                }
+            }
+        }
+    
+        /// <summary>The temperature the AD7689 view gives for an NTC count (its divider and beta equation).</summary>
+        static double NtcCelsius(double count)
+        {
+            double v = 2.5 / 65535 * count;
+            double r = (390000.0 / 470000.0) * (v / (2.5 - v));
+            return (float)((4025 * (273.16f + 25)) / (4025 + Math.Log(r) * (273.16f + 25)) - 273.15f);
+        }
+
+        [Fact]
+        public void AD7689View_OpenedByTheHost_PlotsTheECGAndHeartRateOfTheBoardAndTheNtcTemperatures()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            ViewHostCleanup.AtUnload();
+            DriverClass d = DriverClass.Instance;
+            d.is_ecgopen = d.is_ppg_ecgopen = d.is_bcmopen = false;
+            Assert.True(host.IsViewAvailable("AD7689 View"), "listed");
+            // An ECG board: the view lists its electrode types (case, lateral).
+            M2M2UARTTransferClass.VSM_TYPE boardKind = uart.e_vsmtype;
+            uart.e_vsmtype = M2M2UARTTransferClass.VSM_TYPE.VSM_ECG;
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                Assert.True(host.OpenView("AD7689 View", owner, RegisterClass.ADPDRegInstance, name => { }, 0, 0), "opened");
+                Application.DoEvents();
+                Assert.True(d.is_ecg_edaopen, "open flag");
+                host.CloseView("AD7689 View");
+                d.is_ecg_edaopen = false;
+            }
+
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                AD7689ViewUnderTest view = new AD7689ViewUnderTest();
+                Assert.True(view.CreateView(owner, RegisterClass.ADPDRegInstance, 0, 0));
+                Application.DoEvents();
+                uart.is_not_responding = true;
+                try
+                {
+                    Field<MetroFramework.Controls.MetroCheckBox>(view, "cb_temp").Checked = true;
+                    Assert.True(view.Play());
+                    double[] counts = { 30000, 33000, 36000 };
+                    for (int i = 0; i < counts.Length; i++)
+                    {
+                        DataPacketClass packet = new DataPacketClass();
+                        packet.ECG_DATA = 1000 + i;
+                        packet.ECG_DATA_SPORT = -1;
+                        packet.ECG_HR_DATA = 72;
+                        packet.TEMP_DATA[0] = counts[i];
+                        packet.TEMP_DATA[1] = counts[i] + 1000;
+                        Assert.True(view.Handle(packet));
+                    }
+
+                    IPointList ecg = Field<LineItem>(view, "ECG_Line").Points;
+                    Assert.Equal(3, ecg.Count);
+                    Assert.Equal(1002, ecg[2].Y);
+                    IPointList hr = Field<LineItem>(view, "ECG_HR_Line").Points;
+                    Assert.Equal(3, hr.Count);
+                    Assert.Equal(72, hr[0].Y);
+                    IPointList body = Field<LineItem>(view, "TEMP_Line").Points;
+                    IPointList board = Field<LineItem>(view, "TEMP_Line_1").Points;
+                    Assert.Equal(3, body.Count);
+                    for (int i = 0; i < counts.Length; i++)
+                    {
+                        Assert.Equal(NtcCelsius(counts[i]), body[i].Y, 3);
+                        Assert.Equal(NtcCelsius(counts[i] + 1000), board[i].Y, 3);
+                    }
+                    // A higher count is a larger NTC resistance: a colder reading.
+                    Assert.True(body[2].Y < body[0].Y);
+
+                    // Stop clears the temperature plot and frees the stream choices for the next start.
+                    Assert.True(view.Stop());
+                    Assert.Equal(0, body.Count);
+                    Assert.False(Field<bool>(view, "is_play_started"));
+                }
+                finally
+                {
+                    view.Stop();
+                    view.DestroyView(true);
+                    d.is_ecg_edaopen = false;
+                    d.is_ecg_eda_playclicked = false;
+                    uart.is_not_responding = false;
+                    uart.e_vsmtype = boardKind;
+                    view.Dispose();
+                    GC.SuppressFinalize(view);
+                }
+            }
+        }
+    
+        [Fact]
+        public void BCMView_OpenedByTheHost_PlotsTheImpedanceMagnitudeAndPhaseOfTheBoardsRealAndImaginaryParts()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            ViewHostCleanup.AtUnload();
+            Assert.True(host.IsViewAvailable("BCM View"));
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                Assert.True(host.OpenView("BCM View", owner, RegisterClass.ADPDRegInstance, name => { }, 0, 0));
+                Application.DoEvents();
+                Assert.True(DriverClass.Instance.is_bcmopen);
+                host.CloseView("BCM View");
+                DriverClass.Instance.is_bcmopen = false;
+            }
+
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                BCMViewUnderTest view = new BCMViewUnderTest();
+                Assert.True(view.CreateView(owner, RegisterClass.ADPDRegInstance, 0, 0));
+                Application.DoEvents();
+                uart.is_not_responding = true;
+                try
+                {
+                    Assert.True(view.Play());
+                    // The board sends the parts in 1/1024 ohm: 500 - 50j ohm, then 300 + 400j ohm.
+                    foreach (double[] z in new[] { new[] { 500.0, -50.0 }, new[] { 300.0, 400.0 } })
+                    {
+                        DataPacketClass packet = new DataPacketClass();
+                        packet.m_BCM_DATA.real = z[0] * 1024;
+                        packet.m_BCM_DATA.imaginary = z[1] * 1024;
+                        view.Handle(packet);
+                    }
+                    Application.DoEvents();
+
+                    // Impedance shown (the default): |Z| and its angle in degrees (the code's 180/3.14).
+                    IPointList module = Field<LineItem>(view, "Line_Module").Points;
+                    IPointList phase = Field<LineItem>(view, "Line_Phase").Points;
+                    Assert.Equal(2, module.Count);
+                    Assert.Equal(Math.Sqrt(500 * 500 + 50 * 50), module[0].Y, 6);
+                    Assert.Equal(500.0, module[1].Y, 6);
+                    Assert.Equal(Math.Atan2(-50, 500) * (180 / 3.14), phase[0].Y, 6);
+                    Assert.Equal(Math.Atan2(400, 300) * (180 / 3.14), phase[1].Y, 6);
+                    Assert.Equal("300.00", Field<MetroFramework.Controls.MetroLabel>(view, "lbl_real").Text);
+                }
+                finally
+                {
+                    view.Stop();
+                    view.DestroyView(true);
+                    DriverClass.Instance.is_bcmopen = false;
+                    DriverClass.Instance.is_bcm_playclicked = false;
+                    uart.is_not_responding = false;
+                    view.Dispose();
+                    GC.SuppressFinalize(view);
+                }
+            }
+        }
+    }
+}
