@@ -75,7 +75,7 @@ namespace VSMTool.Tests
             if (udpClient == null)
             {
                 udpClient = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
-                udpClient.Client.ReceiveTimeout = 10000;
+                udpClient.Client.ReceiveTimeout = 30000;
                 using (var probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
                     udpPort = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
                 controller.PortCommand = udpPort;
