@@ -233,7 +233,8 @@ namespace Analog.DriverClasses
             CurrentView_FACTORY_TRIM,
             // the ADPDCL view (and the HR view it tells apart)
             ADPDCLView,
-            HR_VIEW
+            HR_VIEW,
+            VIEW_ADXL367
         }
         /// <summary>
         /// Register addresses paired by position with the names in m_registersToupdate: 0x14 with

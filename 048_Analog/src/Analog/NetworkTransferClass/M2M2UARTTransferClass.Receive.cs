@@ -43,10 +43,11 @@ namespace Analog.NetworkTransferClass
             public int[] signal_size = new int[12];
             public int[] lit_size = new int[12];
             public int[] impulse = new int[12];
+            public double[] timeStamp = new double[12];
         }
 
         public CoolidgeSettings cl_settings = new CoolidgeSettings();
-        public string m_AdpdClCurrentTabName = "";
+        public string m_AdpdClCurrentTabName = "Time View";
         public int CoolidgeStream1_SlotNum;
         public int CoolidgeStream2_SlotNum;
         public uint nLcmValue = 1;
@@ -70,6 +71,10 @@ namespace Analog.NetworkTransferClass
             if (isMultiView)
             {
                 sdk_inst.dispatch_SdkPackets(packet);
+            }
+            else if (IsADPDCLSlotStream(packet))
+            {
+                parseADPDCLSlotPacket(packet);
             }
         }
 
