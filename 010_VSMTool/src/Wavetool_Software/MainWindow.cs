@@ -31,16 +31,16 @@ namespace Wavetool_Software
         private FlashProgrammer mFlashProgrammerInst;
         FlashPlatformSelection mFlashPlatformSelectionInst;
 
-        public const ToolTipHandler.JSON_TYPE controlNameMap = ToolTipHandler.JSON_TYPE.NAME_MAP_JSON;
-        public const ToolTipHandler.JSON_TYPE controlToolTip = ToolTipHandler.JSON_TYPE.CONTROL_TOOLTIP_JSON;
+        public const ToolTipHandler.JSON_TYPE controlNameMap = ToolTipHandler.JSON_TYPE.CONTROL_NAMEMAP;
+        public const ToolTipHandler.JSON_TYPE controlToolTip = ToolTipHandler.JSON_TYPE.CONTROL_TOOLTIP;
 
-        public const ToolTipHandler.CATEGORY GENERIC = ToolTipHandler.CATEGORY.GENERIC;//0
-        public const ToolTipHandler.CATEGORY CONFIG = ToolTipHandler.CATEGORY.CONFIGURATION;//1
+        public const ToolTipHandler.CATEGORY GENERIC = ToolTipHandler.CATEGORY.GenericControl;//0
+        public const ToolTipHandler.CATEGORY CONFIG = ToolTipHandler.CATEGORY.ConfigurationControl;//1
         Guid obj;
         private string m_currentView = "";
         string LogMsg;
 
-        private DebugInfo debugInfo;
+        private VSM_Tool.DebugInfo debugInfo;
         private VSM_Tool.LoggingWindow loggingWindow;
         long Major = 0, Minor = 0, Patch = 0;
         int CHIP_ID, HW_ID, BOM_ID, BATCH, ResetTime;
