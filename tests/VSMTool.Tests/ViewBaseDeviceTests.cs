@@ -111,6 +111,9 @@ namespace VSMTool.Tests
                     cfg.ApplyDevCfg(m_rc);
                     Assert.Equal(0x30A9, m_rc.I2CRawGetRegisterValue((byte)0x11));
                     Assert.Equal(0x1A2B, m_rc.I2CRawGetRegisterValue((byte)0x34));
+                    // The configuration window refreshes from the register list "All" (its sampling frequency from SAMPLING_FREQ).
+                    m_rc.UpdateRegisterView("All", true);
+                    Assert.Equal(0x0050, m_rc.m_regBindingList.GetValueInt32("SAMPLING_FREQ"));
 
                     Assert.True(cfg.SaveDevCfg(m_rc, saved));
                     string[] lines = File.ReadAllLines(saved);

@@ -49,7 +49,7 @@ namespace Analog.Register
 
         /// <summary>
         /// Builds the register map of the device: its definitions by name, its fields by
-        /// register and field name, and its registers by category (the view names).
+        /// register and field name, and its registers by category (the view names) and all under "All".
         /// </summary>
         private bool GenerateRegisterSet(InitializeRegisters classtype)
         {
@@ -91,6 +91,13 @@ namespace Analog.Register
                     names = new List<string>();
                     m_regcatmappings[definition.r_categoryField] = names;
                     m_listofViews.Add(definition.r_categoryField);
+                }
+                names.Add(definition.r_nameField);
+                // "All" (the register list every view asks for) holds every register of the set.
+                if (!m_regcatmappings.TryGetValue("All", out names))
+                {
+                    names = new List<string>();
+                    m_regcatmappings["All"] = names;
                 }
                 names.Add(definition.r_nameField);
             }
