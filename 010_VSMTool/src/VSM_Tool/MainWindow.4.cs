@@ -710,6 +710,7 @@ namespace VSM_Tool
 
                    string GetVersionPS = Major.ToString() + "." + Minor.ToString() + "." + Patch.ToString();
                    ps_version = GetVersionPS;
+                   uarttransferclass.is_no_ps = GetVersionPS == "0.0.0";
                    if (GetVersionPS != "0.0.0")
                    {
                        lbl_PS_Version.Text = Major.ToString() + "." + Minor.ToString() + "." + Patch.ToString() + Watch_name.ToString();

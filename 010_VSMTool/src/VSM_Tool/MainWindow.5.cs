@@ -412,6 +412,7 @@ namespace VSM_Tool
 
                 // The JSON is written next to the raw file as "<name>.m2m2.json", since LogDir
                 // still carries the .m2m2 extension.
+                uarttransferclass.jsonLog.ParseM2M2LogFile(uarttransferclass.Enc_Password, LogDir, LogDir, uarttransferclass.JSON_Version, uarttransferclass.App_Version, false);
                 m_csvwriter = new M2M2toJSON.csv_writerClass();
                 m_csvwriter.Compute_Json(LogDir + ".json");
                 Cursor.Current = Cursors.Default;

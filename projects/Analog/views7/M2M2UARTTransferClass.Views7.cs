@@ -11,7 +11,15 @@ namespace Analog.NetworkTransferClass
 
         /// <summary>The ADPD view's state: the board's ADPD is the 107 device, its form was closed, its logging
         /// (and a stop request of it), register logging, and a board without the PS application.</summary>
-        public bool is_ADPD107_device, is_adpd_formclosed = true, is_LogADPDEnable, is_LogADPDEnable_Stop, Log_Reg_ADPD, is_no_ps;
+        public bool is_ADPD107_device, is_adpd_formclosed = true, is_LogADPDEnable_Stop, Log_Reg_ADPD, is_no_ps;
+
+        /// <summary>The view's ADPD logging option: the flag the receive path reads (LogLocal.IsADPD) to write the
+        /// ADPD frames to the PC log.</summary>
+        public bool is_LogADPDEnable
+        {
+            get { return LogLocal.IsADPD; }
+            set { LogLocal.IsADPD = value; }
+        }
 
         public SLOT_MODE m_slotmode_A = SLOT_MODE.SLOTA_4CH_16bit, m_slotmode_B = SLOT_MODE.NONE;
 
