@@ -2526,6 +2526,7 @@ namespace Analog.NetworkTransferClass
                                             // but the waiter has already been signalled.
                                             Array.Clear(adpdInfo, 0, adpdInfo.Length);
                                             Array.Copy(m2m2Packet, adpdInfo, m2m2Packet.Length);
+                                            Info_DataQueue.Enqueue(m2m2Packet);
                                             Save_Rawdata_Pkts(m2m2Packet, "parsedata");
                                             dispatchToSDK(m2m2Packet);
                                             Print_Command_Pkts(m2m2Packet, "GET DATE");
