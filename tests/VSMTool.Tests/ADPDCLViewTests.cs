@@ -145,6 +145,7 @@ namespace VSMTool.Tests
                 uart.is_not_responding = false;
                 // The next view reads the register map and chip of its own board again.
                 uart.is_xmlinitialized = false;
+                Analog.DriverClasses.DriverClass.Instance.chipid = uart.chipid = 0;
                 for (int i = 0; i < constants.Length; i++)
                     MathOperation.Instance.Num_Constant[i].Value = constants[i];
                 owner.Dispose();
