@@ -77,6 +77,8 @@ class Board:
         self.mac = bytes.fromhex(args.mac.replace(":", "").replace("-", ""))
         self.board_type = args.board_type
         self.swipe = getattr(args, "adpd_4ch_swipe", False)
+        # --ecg-slot: the ADPD4000 slot (1 = A) whose stream carries the AD8233 ECG instead of the pulse
+        self.ecg_slot = " ABCDEFGHIJKL".find((getattr(args, "ecg_slot", None) or "?").upper()[-1])
         # clock: the last SET_DATE_TIME (or the host clock at start) and when it was set
         now = datetime.datetime.now()
         self.clock_base = now.replace(microsecond=0)
@@ -437,6 +439,9 @@ class Board:
             body = bytearray([0x04, 0x00, 0x01]) + struct.pack("<I", ts) + bytes([n])
             for i in range(n):
                 k = k0 + i
+                if slot == self.ecg_slot:
+                    body += struct.pack("<I", self.ecg_sample(k, rate, 72))
+                    continue
                 body += struct.pack("<I", 8192 * slot + 2000 + int(900 * math.sin(2 * math.pi * 1.2 * k / rate)))
             return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + body)
         if stream == 0xC202:                                        # ADXL: type, ts(4), x y z, then (dts(2), x y z)
@@ -606,6 +611,7 @@ def main():
     ap.add_argument("--mac", default="00:05:C2:3C:4D:5E")
     ap.add_argument("--adpd-chip-id", type=lambda s: int(s, 0), default=0x0916)
     ap.add_argument("--adpd4000-chip-id", type=lambda s: int(s, 0), default=0x00C0)
+    ap.add_argument("--ecg-slot", help="ADPD4000 slot (A..L) whose stream carries an ECG at 72 bpm (the AD8233 on a slot)")
     ap.add_argument("--adpd-4ch-swipe", action="store_true", help="ADPD 4-channel modes stream a west-to-east swipe every 2 s")
     ap.add_argument("--battery", type=int, default=80)
     ap.add_argument("--charging", action="store_true")

@@ -1,5 +1,9 @@
 using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Analog.DriverClasses;
 using Analog.Generic;
@@ -193,6 +197,108 @@ namespace VSMTool.Tests
                 {
                     Close(view);
                 }
+            }
+        }
+
+        [Fact]
+        public void ECGView_PlaysTheBoardsECGSlot_PlotsItAndShowsTheHeartRate_StopStopsTheSlotStream()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            ViewHostCleanup.AtUnload();
+            NoOtherSlotView();
+            Analog.Views.ECG view = Assert.IsType<Analog.Views.ECG>(host.GetLoadedView(ViewName));
+            string repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ".."));
+            string log = Path.GetTempFileName();
+            // An ADPD4x00 board whose slot A carries the AD8233 ECG (72 bpm).
+            Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(repo, "stubs/device/start-board.sh") + " 32 " + log + " --adpd-chip-id 0xc0 --ecg-slot A")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            string line = board.StandardOutput.ReadLine();
+            Assert.StartsWith("BOARD READY", line);
+            RegisterClass rc = RegisterClass.ADPDRegInstance;
+            Form owner = new Form();
+            Func<string> boardLog = () => File.ReadAllText(log);
+            Action<Func<bool>, int> pump = (until, ms) =>
+            {
+                Stopwatch sw = Stopwatch.StartNew();
+                while (!until() && sw.ElapsedMilliseconds < ms)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+            };
+            try
+            {
+                Analog.ASICBridge.UartBridge.Connect.connectedComport = line.Substring("BOARD READY ".Length).Trim();
+                uart.UDP_Connect = false;
+                uart.connectshow = false;
+                uart.m_ConnectType = M2M2UARTTransferClass.ConnectionType.COM;
+                var clicker = new System.Windows.Forms.Timer { Interval = 200 };
+                clicker.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.OfType<Analog.ASICBridge.UartBridge.Connect>().FirstOrDefault(f => f.Visible);
+                    if (dialog != null)
+                    {
+                        clicker.Stop();
+                        dialog.AcceptButton.PerformClick();
+                    }
+                };
+                clicker.Start();
+                Assert.True(rc.ConnectBridge("UART Bridge"));
+                clicker.Dispose();
+                uart.EQ_Thread_start();
+                // The chip check of the main window's connect: the board's ADPD4x00.
+                DriverClass.Instance.checkASICRevision();
+                Assert.Equal(0xC0, DriverClass.Instance.chipid);
+                owner.Show();
+                Assert.True(host.OpenView(ViewName, owner, rc, data => { }, 0, 0));
+                Application.DoEvents();
+
+                // The board's slots fill the slot selector; slot A and the monitor type are chosen, then Play.
+                Assert.Equal(new object[] { "PLOT_OFF", "SLOT_A", "SLOT_B" }, view.cmb_getSlot_A.Items.Cast<object>().ToArray());
+                view.cmb_getSlot_A.SelectedItem = "SLOT_A";
+                Field<MetroFramework.Controls.MetroComboBox>(view, "cb_ecgtype").SelectedItem = "MONITOR";
+                MathOperation.activeFilterInst = null;
+                TemplateViewClass.eFilter_PassType = FILTER_PASSTYPE.NONE;
+                view.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "toolStripPlay").PerformClick();
+                System.Windows.Forms.Label hrLabel = Field<System.Windows.Forms.Label>(view, "lbl_hr");
+                // 72 bpm at the slot's 50 Hz: an RR interval of 41 or 42 samples, 71 or 73 bpm.
+                Func<bool> rateShown = () => int.TryParse(hrLabel.Text, out int bpm) && bpm >= 70 && bpm <= 74;
+                pump(rateShown, 20000);
+                Assert.Contains("C110 started", boardLog());
+                Assert.Contains("stream C211 subscribers 1", boardLog());
+
+                // The ECG trace is the board's (R waves about 9000 LSBs over a 32768 baseline), the rate about 72 bpm.
+                IPointList ecg = Field<LineItem>(view, "ECGLine").Points;
+                Assert.True(ecg.Count > 50, ecg.Count.ToString());
+                double[] ys = Enumerable.Range(0, ecg.Count).Select(i => ecg[i].Y).ToArray();
+                Assert.True(ys.Max() > 32768 + 5000 && ys.Min() > 28000 && ys.Min() < 34000, ys.Min() + " " + ys.Max());
+                Assert.True(rateShown(), hrLabel.Text);
+
+                view.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "toolStripStop").PerformClick();
+                pump(() => boardLog().Contains("C110 stopped"), 5000);
+                Assert.Contains("stream C211 subscribers 0", boardLog());
+                Assert.Contains("C110 stopped", boardLog());
+            }
+            finally
+            {
+                host.CloseView(ViewName);
+                Application.DoEvents();
+                DriverClass.Instance.is_ecgopen = false;
+                DriverClass.Instance.is_ecg_playclicked = false;
+                rc.DisconnectBridge();
+                uart.is_not_responding = false;
+                uart.is_xmlinitialized = false;
+                owner.Dispose();
+                if (!board.HasExited)
+                {
+                    Process.Start("kill", board.Id.ToString()).WaitForExit();
+                    board.WaitForExit(5000);
+                }
+                File.Delete(log);
+                Views7Support.KeepViewsToProcessEnd(Analog.Views.ECG.Instance);
             }
         }
 

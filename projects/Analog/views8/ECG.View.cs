@@ -1,4 +1,5 @@
 using Analog.DriverClasses;
+using Analog.Generic;
 using Analog.NetworkTransferClass;
 using Analog.QRSDetector;
 using Analog.Register;
@@ -66,6 +67,8 @@ namespace Analog.Views
                 //this method should be called at the end after form's getting visible state
                 ZedGraph_Initialize();
                 m_driverclass.is_ecgopen = true;
+                // The slots the board reports fill the slot selector, as the ADPDCL view's open does.
+                Coolidge_getSlot_Update();
                 ssTemplateViewText.Text = "";
             }
             catch (Exception ex)
@@ -79,14 +82,18 @@ namespace Analog.Views
         {
             try
             {
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
-                currentview = DriverClass.CurrentView.ECG;
+                // The ECG is a slot of the ADPD4x00 application, read by the Coolidge reader of the view
+                // base (HR_VIEW), as the ADPDCL view plays.
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
+                currentview = DriverClass.CurrentView.HR_VIEW;
                 zedGraph_ECG.IsSampleCountEnabled = false;
                 zedGraph_ECG.IsLineWidthEnabled = true;
 
                 // The detector is set up for the sample rate of the slot before the first sample.
                 if (currentEcgPlugin != null)
                 {
+                    if (!uarttransferclass.is_not_responding)
+                        highlevelwindow.UpdateSamplingFrequency();
                     uint frequency = (uint)highlevelwindow.datarate;
                     Init_ECG_ALGO(ref frequency, ref ECG_MEDIAN);
                 }
@@ -101,6 +108,9 @@ namespace Analog.Views
                 FFTLine = DataXYPane_FFT.AddCurve("", pFFT_Ch1, Color.Blue, SymbolType.None);
                 ZedGraph_Setting();
 
+                // The driver reads the slots in the pattern of their rates, as for the ADPDCL view.
+                adpd400xDrv_slot_t slot = new adpd400xDrv_slot_t();
+                UpdatePatternProperties(ref slot);
                 m_driverclass.is_ecg_playclicked = true;
                 PowerCalculationThreadStart();
                 m_driverclass.Start_RawData();
@@ -111,6 +121,12 @@ namespace Analog.Views
                 Console.WriteLine(ex.Message);
             }
             return base.OnClickStart(ref currentview);
+        }
+
+        /// <summary>The Coolidge reader hands the slot packets in pairs; the ECG reads its slot from the first.</summary>
+        protected override bool DataHandler(DataPacketClass datapacket_CL, DataPacketClass datapacket_I)
+        {
+            return DataHandler(datapacket_CL);
         }
 
         protected override bool OnClickStop()
