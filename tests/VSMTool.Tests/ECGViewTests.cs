@@ -291,6 +291,8 @@ namespace VSMTool.Tests
                 rc.DisconnectBridge();
                 uart.is_not_responding = false;
                 uart.is_xmlinitialized = false;
+                // The next view finds the chip of its own board.
+                DriverClass.Instance.chipid = uart.chipid = 0;
                 owner.Dispose();
                 if (!board.HasExited)
                 {
