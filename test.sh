@@ -33,6 +33,8 @@ if not m:
     raise SystemExit(1)
 total, errors, failed, skipped = map(int, m[-1])
 passed = total - errors - failed - skipped
-print(f"{passed} passed, {failed + errors} failed" + (f", {skipped} skipped" if skipped else ""))
+if skipped:
+    print(f"{skipped} skipped")
+print(f"{passed} passed, {failed + errors} failed")
 raise SystemExit(1 if failed + errors or not total else 0)
 PY
