@@ -330,5 +330,16 @@ namespace VSMTool.Tests
             Assert.True(ConvertToCsv(outputfile + ".json"));
             Assert.Contains("ADXL packet loss,2", File.ReadAllLines(Path.Combine(Path.GetDirectoryName(outputfile), "CSV", "loss_Summary.csv")));
         }
+
+        [Fact]
+        public void LogWithoutDateTime_AfterALogWithOne_KeepsItsSamples()
+        {
+            // A PC log holds no date-time record: the start time of the log converted before it is not its own.
+            Assert.Equal(0, ConvertToJson(StandardLog("dated.m2m2"), out string _));
+            string pcLog = WriteLog("12140608.m2m2", AdpdSum32(1, 3200, 1600, Sums(0)), AdpdSum32(2, 3200 + 7 * 1600, 1600, Sums(1)));
+
+            Assert.Equal(0, ConvertToJson(pcLog, out string outputfile));
+            Assert.Equal(2, JsonRecords(outputfile + ".json").Count(r => r["ADPDAppStream"] != null));
+        }
     }
 }

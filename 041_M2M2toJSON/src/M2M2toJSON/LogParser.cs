@@ -211,6 +211,9 @@ namespace M2M2toJSON
             {
                 DisassemblePacket.InitTicks();
                 DisassemblePacket.BatTimeZone_sec = 0;
+                // A log without a date-time record (PC logging) takes no start time from the log converted before it.
+                ParseM2M2headerClass.datetime = default(DateTime);
+                ParseM2M2headerClass.epochdatetime = 0;
                 CalculatePacketLoss.adpdFirstrun = true;
                 CalculatePacketLoss.adxlFirstrun = true;
                 CalculatePacketLoss.adpdclFirstrun = true;
