@@ -75,7 +75,6 @@ namespace VSMTool.Tests
             if (udpClient == null)
             {
                 udpClient = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
-                udpClient.Client.ReceiveTimeout = 30000;
                 using (var probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
                     udpPort = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
                 controller.PortCommand = udpPort;
@@ -85,16 +84,22 @@ namespace VSMTool.Tests
             return controller;
         }
 
+        // The reply is awaited while this thread serves its messages: earlier tests run program code that makes windows
+        // on pool threads (the firmware programmer's message boxes), which leaves a WinForms context on them; under Mono
+        // such a context posts to the thread of the process's first window, this one, so the controller's receive
+        // callback, when it lands on such a thread, goes on after its awaits only while this thread serves its messages.
         private static byte[] SendCommand(params byte[] packet)
         {
             udpClient.Send(packet, packet.Length, new IPEndPoint(IPAddress.Loopback, udpPort));
-            IPEndPoint from = null;
-            return udpClient.Receive(ref from);
+            Task<UdpReceiveResult> reply = udpClient.ReceiveAsync();
+            for (int i = 0; i < 1500 && !reply.Wait(20); i++)
+                System.Windows.Forms.Application.DoEvents();
+            if (!reply.IsCompleted)
+                throw new TimeoutException("no reply from the UDP controller");
+            return reply.Result.Buffer;
         }
 
-        // Skipped: in a full run its first reply times out now and then (2 of the last 3 clean-clone runs), never in a run
-        // of this class alone; the earlier test whose state causes it is not found yet.
-        [Fact(Skip = "times out after some earlier test of the full run; cause not found")]
+        [Fact]
         public void UdpController_ConnectsThroughItsCallback_ThenReportsTheBoardsDcbList()
         {
             UDPController controller = StartedController();
