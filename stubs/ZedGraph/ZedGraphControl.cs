@@ -92,6 +92,21 @@ namespace ZedGraph
             ContextMenuBuilder += AddProjectMenuItems;
         }
 
+        /// <summary>
+        /// Recomputes the scales. The views call it from their redraw threads; libgdiplus (GDI+ under Mono) does not
+        /// stand text measuring on two threads at once (its font heap breaks), so a call from another thread runs on
+        /// the control's own thread.
+        /// </summary>
+        public new void AxisChange()
+        {
+            if (InvokeRequired && IsHandleCreated && !IsDisposed)
+            {
+                BeginInvoke(new Action(base.AxisChange));
+                return;
+            }
+            base.AxisChange();
+        }
+
         private void AddProjectMenuItems(ZG::ZedGraph.ZedGraphControl sender, ContextMenuStrip menuStrip, Point mousePt, ZG::ZedGraph.ZedGraphControl.ContextMenuObjectState objState)
         {
             if (IsUnitEnabled && showUnit)
