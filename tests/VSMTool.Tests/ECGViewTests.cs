@@ -249,7 +249,7 @@ namespace VSMTool.Tests
                 Assert.True(rc.ConnectBridge("UART Bridge"));
                 clicker.Dispose();
                 uart.EQ_Thread_start();
-                // The chip check of the main window's connect: the board's ADPD4x00.
+                // The chip check an ADPD Device view's open makes (the HC window reads no chip id): the board's ADPD4x00.
                 DriverClass.Instance.checkASICRevision();
                 Assert.Equal(0xC0, DriverClass.Instance.chipid);
                 owner.Show();
@@ -276,6 +276,8 @@ namespace VSMTool.Tests
                 double[] ys = Enumerable.Range(0, ecg.Count).Select(i => ecg[i].Y).ToArray();
                 Assert.True(ys.Max() > 32768 + 5000 && ys.Min() > 28000 && ys.Min() < 34000, ys.Min() + " " + ys.Max());
                 Assert.True(rateShown(), hrLabel.Text);
+                // The rate label replaces the waiting indicator once a rate came.
+                Assert.True(hrLabel.Visible);
 
                 view.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "toolStripStop").PerformClick();
                 pump(() => boardLog().Contains("C110 stopped"), 5000);

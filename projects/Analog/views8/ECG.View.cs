@@ -177,8 +177,8 @@ namespace Analog.Views
         }
 
         /// <summary>
-        /// Adds one ECG sample and, once the detector gives one, the heart rate to their graphs, on
-        /// the UI thread.
+        /// Adds one ECG sample and, once the detector gives one, the heart rate to their graphs and to the rate
+        /// label (which then replaces the waiting indicator), on the UI thread.
         /// </summary>
         private void UpdateGraphView_ECG(double data, double data_sport, double dataHR, double dataHR_1, uint ECG_Info)
         {
@@ -199,7 +199,7 @@ namespace Analog.Views
                 {
                     ((IPointListEdit)HRLine.Points).Add(time_HR, dataHR_1);
                     time_HR++;
-                    lbl_hr.Text = ((uint)dataHR_1).ToString();
+                    SetZeroCount((uint)dataHR_1);
                 }
             }
             catch (Exception ex)
