@@ -15,6 +15,9 @@ using System.Windows;
 
 
 
+using static HighlevelMAX86178.HighlevelMAX86178Param;
+using static Highlevel.MainWindow;
+using static Analog.Register.RegisterClass;
 namespace Highlevel
 {
     public partial class HighlevelParam : BaseViewModel, INotifyPropertyChanged
@@ -423,7 +426,7 @@ namespace Highlevel
                     }
                     else if(m_driverclass.is_spo2_playclicked)
                     {
-                        m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SPO2;
+                        m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SPO2_APPLICATION;
                     }
                     else
                     {
@@ -664,7 +667,7 @@ namespace Highlevel
                     }
                     else if (m_driverclass.is_spo2_playclicked)
                     {
-                        m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SPO2;
+                        m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SPO2_APPLICATION;
                     }
                     else
                     {

@@ -19,6 +19,8 @@ using System.Xml.Serialization;
 using Analog.DataClass;
 
 
+using static HighlevelMAX86178.HighlevelMAX86178Param;
+using static Analog.Register.RegisterClass;
 namespace Highlevel
 {
     public partial class HighlevelParam : BaseViewModel, INotifyPropertyChanged
@@ -40,10 +42,10 @@ namespace Highlevel
                 // Slot A's decimation is read before the loop because op_Mode_disp needs a
                 // decimation value for the first slot before the per-slot read below overwrites
                 // it; later slots see the previous slot's value at that call.
-                decimationRate = base.m_rc.m_regBindingList.GetValueInt32("DECIMATE_A");
+                decimationRate = m_rc.m_regBindingList.GetValueInt32("DECIMATE_A");
                 decimationRate = m_bvc.getBitValues(decimationRate, 4, BIT_POSITION_10);
-                ts_freqVal = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQ);
-                ts_freqH = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQH);
+                ts_freqVal = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQ);
+                ts_freqH = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQH);
                 // TSFREQ is the 32-bit timeslot period built from two 16-bit registers: high word
                 // shifted up 16, low word masked to 16 bits. Example: TS_FREQH = 0x0001 and
                 // TS_FREQ = 0x86A0 give 0x186A0 = 100000. The & binds tighter than |, so only the
@@ -54,7 +56,7 @@ namespace Highlevel
                            00 - Bit 0 = 0 For both LFOSC and HFOSC Modes, Low Frequency Oscillator Clock = 32.00 kHz
                            01 - For HFOSC Mode, Low Frequency Oscillator Clock = 1.00 MHz
                            */
-                LFOS = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_SYS_CTL);
+                LFOS = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_SYS_CTL);
                 oscFreqMode = m_bvc.getBitValues(LFOS, 2, 2);
                 oscFreqSelX = m_bvc.getBitValues(LFOS, 1, 1);
                 intOscSel = m_bvc.getBitValues(LFOS, 0, 0);
@@ -112,7 +114,7 @@ namespace Highlevel
                     // Decimate           
                     if (regControlList.Contains(ADPDCL_REG_DECIMATE_X + slotText) || bitMapControlList.Contains(ADPDCL_REG_DECIMATE_X + slotText))//Update for UI-Register Controls Mapping
                     {
-                        decimationRate = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotText);
+                        decimationRate = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotText);
                         decimationRate = m_bvc.getBitValues(decimationRate, 4, BIT_POSITION_10);
                         // The field holds decimation minus one, so the UI shows field + 1 (field 0
                         // shows 1, field 3 shows 4).
@@ -122,7 +124,7 @@ namespace Highlevel
                     // Number of Pulses/Impulses
                     if (regControlList.Contains(ADPDCL_REG_COUNTS_X + slotText) || bitMapControlList.Contains(ADPDCL_REG_COUNTS_X + slotText))
                     {
-                        reg_Value = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_COUNTS_X + slotText);
+                        reg_Value = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_COUNTS_X + slotText);
                         num_Counts = m_bvc.getBitValues(reg_Value, 0, 7);
                         ts_Counts = m_bvc.getBitValues(reg_Value, 8, BIT_POSITION_15);
                         num_pulses_update(j, num_Counts);
@@ -132,7 +134,7 @@ namespace Highlevel
                     // Signal Value , Lit Value, Dark Value
                     if (regControlList.Contains(ADPDCL_REG_DATA_FORMAT_X + slotText) || bitMapControlList.Contains(ADPDCL_REG_DATA_FORMAT_X + slotText))
                     {
-                        dataF_reg = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DATA_FORMAT_X + slotText);
+                        dataF_reg = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DATA_FORMAT_X + slotText);
                         sigVal = m_bvc.getBitValues(dataF_reg, 8, BIT_POSITION_10);
                         darkVal = m_bvc.getBitValues(dataF_reg, 0, 2);
                         // The dark field (bits 0..2) is passed to signal_value_update and the
@@ -144,7 +146,7 @@ namespace Highlevel
                         
                     if (regControlList.Contains(ADPDCL_REG_DATA2_X + slotText) || bitMapControlList.Contains(ADPDCL_REG_DATA2_X + slotText))
                     {
-                        data2 = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DATA2_X + slotText);
+                        data2 = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DATA2_X + slotText);
                         litVal = m_bvc.getBitValues(data2, 0, 2);
                         lit_value_update(j, litVal);
                     }
@@ -152,14 +154,14 @@ namespace Highlevel
                     // AFE Window Start Offset and AFE Width
                     if (regControlList.Contains(ADPDCL_REG_INTEG_SETUP_X + slotText) || bitMapControlList.Contains(ADPDCL_REG_INTEG_SETUP_X + slotText))
                     {
-                        int_Setup = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_INTEG_SETUP_X + slotText);
+                        int_Setup = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_INTEG_SETUP_X + slotText);
                         afeVal = m_bvc.getBitValues(int_Setup, 0, 4);
                         afe_width_update(j, afeVal); //AFE Width
                     }
 
                     if (regControlList.Contains(ADPDCL_REG_INTEG_OS_X + slotText) || bitMapControlList.Contains(ADPDCL_REG_INTEG_OS_X + slotText))
                     {
-                        int_Os = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_INTEG_OS_X + slotText);
+                        int_Os = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_INTEG_OS_X + slotText);
 
                         string logMessage = "SetOpmode Coolidge: Integ Offset Reg Value:- " + int_Os.ToString("X4");
                         Analog.Generic.ExceptionPrint.PrintInfo(logMessage);
@@ -189,7 +191,7 @@ namespace Highlevel
                     // For EG Slot TIA gain
                     if (regControlList.Contains(ADPDCL_REG_AFE_TRIM_X + slotText) || bitMapControlList.Contains(ADPDCL_REG_AFE_TRIM_X + slotText))
                     {
-                        afeVal = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_AFE_TRIM_X + slotText);
+                        afeVal = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_AFE_TRIM_X + slotText);
                         tiaRadj = m_bvc.getBitValues(afeVal, 0, 2);
                         cfiltVal = m_bvc.getBitValues(afeVal, 3, 5);
                         tiaGainUpdate(j, tiaRadj, cfiltVal);
@@ -198,7 +200,7 @@ namespace Highlevel
                     // Led Slot LED Width for PPG, Impulses
                     if (regControlList.Contains(ADPDCL_REG_LED_PULSE_X + slotText) || bitMapControlList.Contains(ADPDCL_REG_LED_PULSE_X + slotText))
                     {
-                        driveVal = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_PULSE_X + slotText);
+                        driveVal = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_PULSE_X + slotText);
                         pulseWidth = m_bvc.getBitValues(driveVal, 8, BIT_POSITION_15);
                         pulseOffset = m_bvc.getBitValues(driveVal, 0, 7);
                         pulseUpdate(j - 1, pulseWidth, pulseOffset);
@@ -208,7 +210,7 @@ namespace Highlevel
                     // EG Slot Impulse offset
                     if (regControlList.Contains(ADPDCL_REG_DIGINT_LIT_X + slotText) || bitMapControlList.Contains(ADPDCL_REG_DIGINT_LIT_X + slotText))
                     {
-                        integ_value = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DIGINT_LIT_X + slotText);
+                        integ_value = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DIGINT_LIT_X + slotText);
                         impulseOffset = m_bvc.getBitValues(integ_value, 0, 8);
                         impulse_offset_Update(j - 1, impulseOffset);
                     }
@@ -216,14 +218,14 @@ namespace Highlevel
                     // EG Slot Period
                     if (regControlList.Contains(ADPDCL_REG_PERIOD_X + slotText) || bitMapControlList.Contains(ADPDCL_REG_PERIOD_X + slotText))
                     {
-                        period_value = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_PERIOD_X + slotText);
+                        period_value = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_PERIOD_X + slotText);
                         impMin = m_bvc.getBitValues(period_value, 0, 9);
                         min_period_Update(j - 1, impMin);
                     }
 
                     if (regControlList.Contains(ADPDCL_REG_LED_POW12_X + slotText) || bitMapControlList.Contains(ADPDCL_REG_LED_POW12_X + slotText))
                     {
-                        ledPulse = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_POW12_X + slotText);
+                        ledPulse = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_POW12_X + slotText);
                         // Bit 7 selects LED A/B for the first channel and bit 15 for the second;
                         // the currents are the 7-bit fields 0..6 and 8..14.
                         reg_val = m_bvc.getBitValues(ledPulse, 7, 7);
@@ -237,7 +239,7 @@ namespace Highlevel
 
                     if (regControlList.Contains(ADPDCL_REG_LED_POW34_X + slotText) || bitMapControlList.Contains(ADPDCL_REG_LED_POW34_X + slotText))
                     {
-                        ledPulse = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_POW34_X + slotText);
+                        ledPulse = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_POW34_X + slotText);
                         reg_val = m_bvc.getBitValues(ledPulse, 7, 7);
                         ledCurrent3 = m_bvc.getBitValues(ledPulse, 0, 6);
                         ledSelect3 = m_bvc.getBitValues(ledPulse, 7, 7);
@@ -250,7 +252,7 @@ namespace Highlevel
                     // Subsample enable & Subsample phase update
                     if (regControlList.Contains(ADPDCL_REG_TS_CTRL_X + slotText) || bitMapControlList.Contains(ADPDCL_REG_TS_CTRL_X + slotText))
                     {
-                        cntrl_Reg = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_CTRL_X + slotText);
+                        cntrl_Reg = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_CTRL_X + slotText);
                         subSampleValue = m_bvc.getBitValues(cntrl_Reg, BIT_POSITION_14, BIT_POSITION_14) /* SUBSAMPLE_PHASE */;
                         subSampleXEnable = m_bvc.getBitValues(cntrl_Reg, BIT_POSITION_15, BIT_POSITION_15) /* SUBSAMPLE_EN */;
                     }
@@ -283,16 +285,16 @@ namespace Highlevel
                 string opMode = "None";
                 char slotText = 'A';
 
-                decimationRate = base.m_rc.m_regBindingList.GetValueInt32("DECIMATE_A");
+                decimationRate = m_rc.m_regBindingList.GetValueInt32("DECIMATE_A");
                 decimationRate = m_bvc.getBitValues(decimationRate, 4, BIT_POSITION_10);
-                ts_freqVal = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQ);
-                ts_freqH = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQH);
+                ts_freqVal = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQ);
+                ts_freqH = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQH);
                 // The combined period is assigned to ts_Counts, not TSFREQ, so the rate below
                 // still uses the TSFREQ value set earlier. ts_Counts is overwritten per slot
                 // inside the loop.
                 ts_Counts = (ts_freqH << 16) | (ts_freqVal) & (0xffff);
 
-                LFOS = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_SYS_CTL);
+                LFOS = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_SYS_CTL);
                 oscFreqMode = m_bvc.getBitValues(LFOS, 2, 2);
                 oscFreqSelX = m_bvc.getBitValues(LFOS, 1, 1);
                 intOscSel = m_bvc.getBitValues(LFOS, 0, 0);
@@ -340,12 +342,12 @@ namespace Highlevel
                     op_Mode_disp(j, opMode, decimationRate);
 
                     // Number of decimation
-                    decimationRate = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotText);
+                    decimationRate = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotText);
                     decimationRate = m_bvc.getBitValues(decimationRate, 4, BIT_POSITION_10);
                     Decimation_update(j, decimationRate + 1);
 
                     // Num of pulses/ Num of impulses
-                    reg_Value = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_COUNTS_X + slotText);
+                    reg_Value = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_COUNTS_X + slotText);
 
                     num_Counts = m_bvc.getBitValues(reg_Value, 0, 7);
                     ts_Counts = m_bvc.getBitValues(reg_Value, 8, BIT_POSITION_15);
@@ -354,22 +356,22 @@ namespace Highlevel
                         
 
                     // Signal Value, Lit Value, Dark Value
-                    dataF_reg = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DATA_FORMAT_X + slotText);
+                    dataF_reg = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DATA_FORMAT_X + slotText);
                     sigVal = m_bvc.getBitValues(dataF_reg, 8, BIT_POSITION_10);
                     darkVal = m_bvc.getBitValues(dataF_reg, 0, 2);
                     signal_value_update(j, darkVal);
                     dark_value_update(j, sigVal);
 
-                    data2 = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DATA2_X + slotText);
+                    data2 = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DATA2_X + slotText);
                     litVal = m_bvc.getBitValues(data2, 0, 2);
                     lit_value_update(j, litVal);
 
                     // AFE Window Start Offset and AFE Width
-                    int_Setup = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_INTEG_SETUP_X + slotText);
+                    int_Setup = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_INTEG_SETUP_X + slotText);
                     afeVal = m_bvc.getBitValues(int_Setup, 0, 4);
                     afe_width_update(j, afeVal); //AFE Width
 
-                    int_Os = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_INTEG_OS_X + slotText);
+                    int_Os = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_INTEG_OS_X + slotText);
                     /* AFE Window Start Offset - This register is 13-bit, unsigned, and provides the offset in 31.25ns steps for the start of the AFE integration window */
                     if ((m_driverclass.chipid == uarttransferclass.CHIP400x))
                     {
@@ -382,7 +384,7 @@ namespace Highlevel
                         reg_val = m_bvc.getBitValues(int_Os, 0, BIT_POSITION_12);
                     }
 
-                    afeVal = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_AFE_TRIM_X + slotText);
+                    afeVal = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_AFE_TRIM_X + slotText);
                     tiaRadj = m_bvc.getBitValues(afeVal, 0, 2);
                     cfiltVal = m_bvc.getBitValues(afeVal, 3, 5);
                     // This call passes j - 1 while set_OpmodeCoolidge passes j for the same
@@ -390,24 +392,24 @@ namespace Highlevel
                     tiaGainUpdate(j - 1, tiaRadj, cfiltVal);
 
                     // Led Pulse, Impulse Width
-                    driveVal = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_PULSE_X + slotText);
+                    driveVal = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_PULSE_X + slotText);
                     pulseWidth = m_bvc.getBitValues(driveVal, 8, BIT_POSITION_15);
                     pulseOffset = m_bvc.getBitValues(driveVal, 0, 7);
                     pulseUpdate(j - 1, pulseWidth, pulseOffset);
                     LEDPulse_widthUpdate(j - 1, pulseWidth);
 
                     // Impulse offset
-                    integ_value = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DIGINT_LIT_X + slotText);
+                    integ_value = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DIGINT_LIT_X + slotText);
                     impulseOffset = m_bvc.getBitValues(integ_value, 0, 8);
                     impulse_offset_Update(j - 1, impulseOffset);
 
                     // Period
-                    period_value = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_PERIOD_X + slotText);
+                    period_value = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_PERIOD_X + slotText);
                     impMin = m_bvc.getBitValues(period_value, 0, 9);
                     min_period_Update(j - 1, impMin);
 
                     // Led Pulse
-                    ledPulse = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_POW12_X + slotText);
+                    ledPulse = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_POW12_X + slotText);
                     reg_val = m_bvc.getBitValues(ledPulse, 7, 7);
                     ledCurrent12 = m_bvc.getBitValues(ledPulse, 0, 6);
                     ledSelect1 = m_bvc.getBitValues(ledPulse, 7, 7);
@@ -416,7 +418,7 @@ namespace Highlevel
                     led12_current_update(j - 1, ledCurrent12, ledSelect1, ledCurrent2, ledSelect2);
                     Led_Current12_Update(j - 1);
 
-                    ledPulse = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_POW34_X + slotText);
+                    ledPulse = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_POW34_X + slotText);
                     reg_val = m_bvc.getBitValues(ledPulse, 7, 7);
                     ledCurrent3 = m_bvc.getBitValues(ledPulse, 0, 6);
                     ledSelect3 = m_bvc.getBitValues(ledPulse, 7, 7);
@@ -426,7 +428,7 @@ namespace Highlevel
                     Led_Current34_Update(j - 1);
 
                     // Subsample enable & Subsample phase
-                    cntrl_Reg = base.m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_CTRL_X + slotText);
+                    cntrl_Reg = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_CTRL_X + slotText);
                     subSampleValue = m_bvc.getBitValues(cntrl_Reg, BIT_POSITION_14, BIT_POSITION_14) /* SUBSAMPLE_PHASE */;
                     subSampleXEnable = m_bvc.getBitValues(cntrl_Reg, BIT_POSITION_15, BIT_POSITION_15) /* SUBSAMPLE_EN */;
                     slotText++;
@@ -459,16 +461,16 @@ namespace Highlevel
                     {
                         // The PPG stream is addressed through the default application, and the
                         // others through the ADPD application.
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.DEFAULT;
+                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                     }
                     else
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.ADPD_APPLICATION;
+                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                     }
                     uarttransferclass.SendCommand(e_state);
 
                     //Again make it 2, for next lib
-                    m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.ADPD_APPLICATION;
+                    m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
 
                     // After a channel change while sampling is enabled, each slot's output format
                     // is re-sent and its mode, control, format and count registers are re-read

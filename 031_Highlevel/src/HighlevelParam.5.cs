@@ -12,6 +12,9 @@ using Microsoft.Win32;
 using MVVM_Framework;
 using RadioButton = System.Windows.Controls.RadioButton;
 
+using static HighlevelMAX86178.HighlevelMAX86178Param;
+using static Highlevel.MainWindow;
+using static Analog.Register.RegisterClass;
 namespace Highlevel
 {
     public partial class HighlevelParam : BaseViewModel, System.ComponentModel.INotifyPropertyChanged
@@ -467,7 +470,7 @@ namespace Highlevel
             int float_width, mod_offset, mod_width, offset12,min_period,impulse_offset;
             int tia_led12, tia_led34, tia1, tia2, dark_enable, sig_enable, lit_enable, pulse_or_const;
             int adpdtimeslotpath;
-            m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.APP_SRC_DEFAULT;
+            m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             if (m_driverclass.chipid == uarttransferclass.CHIP400x)
             {
                 ADPDCL_REG_FIFO_STATUS = ADPDCL400x_REG_FIFO_STATUS;

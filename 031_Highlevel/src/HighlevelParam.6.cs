@@ -8,6 +8,9 @@ using System.Windows.Controls.Primitives;
 using MVVM_Framework;
 using System.Windows.Media;
 using MahApps.Metro.Controls;
+using static HighlevelMAX86178.HighlevelMAX86178Param;
+using static Highlevel.MainWindow;
+using static Analog.Register.RegisterClass;
 namespace Highlevel
 {
     public partial class HighlevelParam : BaseViewModel

@@ -7,10 +7,13 @@ using Analog.DriverClasses;
 using Analog.Generic;
 using Analog.Register;
 using MVVM_Framework;
+using MahApps.Metro.Controls.Dialogs;
 using Newtonsoft.Json;
 using System.Windows.Controls;
 using Analog.NetworkTransferClass;
 
+using static HighlevelMAX86178.HighlevelMAX86178Param;
+using static Highlevel.MainWindow;
 namespace Highlevel
 {
 	public partial class HighlevelParam : BaseViewModel, INotifyPropertyChanged
@@ -172,7 +175,7 @@ namespace Highlevel
                     return;
                 }
 
-                var MetroDialogSettings = new MetroDialogSettings()
+                var dialogSettings = new MetroDialogSettings()
                 {
                     AffirmativeButtonText = "Yes",
                     NegativeButtonText = "No"
@@ -184,7 +187,7 @@ namespace Highlevel
                 char slot = 'A';
                 // Slot letters are 'A' plus the index, so source index 0 and target index 3 show
                 // "from SLOT_A to SLOT_D".
-                var messageBoxresult = AlertDialog.ShowModalMessageExternal(m_highlevelParams, "Warning", "Going to paste the register settings from SLOT_" + (char)(slot + previous_tab_track) + " to SLOT_" + (char)(slot + SELECTEDSLOT) + ". Confirm?", MessageDialogStyle.AffirmativeAndNegative, MetroDialogSettings);
+                var messageBoxresult = DialogCoordinator.Instance.ShowModalMessageExternal(m_highlevelParams, "Warning", "Going to paste the register settings from SLOT_" + (char)(slot + previous_tab_track) + " to SLOT_" + (char)(slot + SELECTEDSLOT) + ". Confirm?", MessageDialogStyle.AffirmativeAndNegative, dialogSettings);
 
                 if (messageBoxresult == MessageDialogResult.Affirmative)
                 {

@@ -26,6 +26,7 @@ using MahApps.Metro.Controls;
 using Analog.DataClass;
 using static Highlevel.HighlevelParam;
 
+using static HighlevelMAX86178.HighlevelMAX86178Param;
 namespace Highlevel
 {
     /// <summary>
@@ -192,6 +193,7 @@ namespace Highlevel
             {
                 selectedTabIndex = selectedTabControl.SelectedIndex;
                 nSlotSel = selectedTabIndex;
+                m_highlevelParams.SELECTEDSLOT = selectedTabIndex;
             }
         }
 
@@ -201,26 +203,26 @@ namespace Highlevel
             e.Handled = regex.IsMatch(e.Text);
         }
 
-        public bool Set_bit_status(ref ushort Slot, int pos)
+        public static bool Set_bit_status(ref ushort Slot, int pos)
         {
             Slot |= (ushort)(Math.Pow(2, pos));
 
             return true;
         }
 
-        public bool Clear_bit_status(ref ushort Slot, int pos)
+        public static bool Clear_bit_status(ref ushort Slot, int pos)
         {
             ushort x = (ushort)(Math.Pow(2, pos));
             Slot &= (ushort)~x;
             return true;
         }
 
-        public bool Get_bit_status(ushort Slot, int pos)
+        public static bool Get_bit_status(ushort Slot, int pos)
         {
             return (((Slot >> pos) & 1) == 0) ? false : true;
         }
 
-        public int Get_bit_value(ushort Slot, int pos)
+        public static int Get_bit_value(ushort Slot, int pos)
         {
             return (Slot >> pos) & 1;
         }

@@ -7,14 +7,10 @@ using System.IO.MemoryMappedFiles;
 using System.Windows.Forms;
 using System.Numerics;
 using System.Runtime.CompilerServices;
-using MaterialDesignColors;
 using MaterialDesignThemes.Wpf;
-using MaterialDesignColors.ColorManipulation;
 using MahApps.Metro.Controls;
 using Dragablz;
 using Xceed.Wpf.Toolkit;
-using System.Printing;
-using DAT_Register_Definitions;
 
 namespace HighlevelMAX86178
 {
@@ -183,7 +179,7 @@ namespace HighlevelMAX86178
         /// This shares one settings-state instance across every user of this class. Changes made
         /// through it are seen everywhere rather than per panel.
         /// </summary>
-        public static NetworkTransferClass.VSM_Settings_State settingsState = NetworkTransferClass.VSM_Settings_State.Instance;
+        public static Analog.NetworkTransferClass.VSM_Settings_State settingsState = Analog.NetworkTransferClass.VSM_Settings_State.Instance;
 
         /// <summary>
         /// REMOTE is fixed at 0 and the others follow at 1 and 2. Reordering members changes any

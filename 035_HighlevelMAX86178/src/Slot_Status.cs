@@ -1,16 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
-using Xceed.Wpf.Toolkit.PropertyGrid.Attributes;
-using MahApps.Metro.Controls.Dialogs;
 using Newtonsoft.Json;
-using Panels.AFE4400;
-using CfgFileClass;
 using NetworkTransferClass;
 using Analog;
 using System.Numerics;
-using DAT_Register_Definitions;
-using ControlzEx;
 
 namespace HighlevelMAX86178
 {
