@@ -231,7 +231,7 @@ namespace ADPD4x00
         /// <summary>
         /// Maps a channel type to the matching dark, signal or lit value of the sample.
         /// </summary>
-        private double GetData(SLOT_CHANNEL_TYPE e_channelType, DataHandler.Util.ADPD4x00DataModel slotData)
+        private double GetData(SLOT_CHANNEL_TYPE e_channelType, global::DataHandler.Util.ADPD4x00DataModel slotData)
         {
             if (e_channelType == SLOT_CHANNEL_TYPE.SLOT_CH1_DARK) return slotData.CH1_data.Dark;
             else if (e_channelType == SLOT_CHANNEL_TYPE.SLOT_CH1_SIGNAL) return slotData.CH1_data.Signal;
@@ -247,7 +247,7 @@ namespace ADPD4x00
         /// Feeds one sample per slot into the noise statistics queues. Entry 0 is slot A and entry
         /// 11 is slot L, so the list must hold at least 12 entries.
         /// </summary>
-        private void AddStaticData(IList<DataHandler.Util.ADPD4x00DataModel> Adpd_datasamples)
+        private void AddStaticData(IList<global::DataHandler.Util.ADPD4x00DataModel> Adpd_datasamples)
         {
             int index = 0;
             try

@@ -17,7 +17,7 @@ using LiveCharts;
 using LiveCharts.Defaults;
 using TemplateView;
 using System.Collections.ObjectModel;
-using static TemplateView.MathOperation;
+using TemplateView.MathOperation;
 using static TemplateView.ScatterPlot;
 
 

@@ -63,7 +63,7 @@ namespace Highlevel
         #region Slot controls
         /// <summary>
         /// The output state of a slot (1..12) for SET_SLOT: "01" when the slot is enabled, else "00"; the slot's layout
-        /// that SET_SLOT sends goes to the transport's cl_settings: its channels (2 with channel 2) and data format
+        /// that SET_SLOT sends goes to the transport's cl_settings: its channels (bit map: 1, or 3 with channel 2) and data format
         /// (impulse mode: the number of points and the impulse flag, else the dark/signal/lit byte counts). A channel 2
         /// change during playback is refused and the control set back.
         /// </summary>
@@ -90,7 +90,7 @@ namespace Highlevel
                         prev_channel2_status[i] = slot.CHANNEL2CONTROL_X;
                     }
                 }
-                uarttransferclass.cl_settings.channel_num[i] = slot.CHANNEL2CONTROL_X ? 2 : 1;
+                uarttransferclass.cl_settings.channel_num[i] = slot.CHANNEL2CONTROL_X ? 3 : 1;
 
                 if (sbool_impulseModeStatus[i])
                 {
