@@ -97,7 +97,7 @@ namespace MultimodeView_APP.View
         /// <param name="content">Text content</param>
         public void SetProgressTextMessage(CustomMessageBox.MessageType type, string content)
         {
-            // Exactly one result label becomes visible. Any type other than Success or Alert is
+            // Exactly one result label becomes visible. Any type other than Success or Warning (the alert) is
             // shown as Failure.
             if (type == CustomMessageBox.MessageType.Success)
             {
@@ -107,7 +107,7 @@ namespace MultimodeView_APP.View
                 this.FailureVisibility = Visibility.Collapsed;
                 this.AlertVisibility = Visibility.Collapsed;
             }
-            else if (type == CustomMessageBox.MessageType.Alert)
+            else if (type == CustomMessageBox.MessageType.Warning)
             {
                 this.TextMessage = content;
                 this.ProgressVisibility = Visibility.Collapsed;

@@ -423,7 +423,7 @@ namespace Mainwindow.Utils
                 //  Update COMPORT details for ADPDUCZ used by PM channels
                 if (selectedTarget == "EVAL-ADPDUCZ")
                 {
-                    Analog.ASICBridge.UartBridge.ConnectionHandler.connectedComport = comport;
+                    Analog.ASICBridge.UartBridge.Connect.connectedComport = comport;
                 }
 
                 if (selectedTarget == "EVAL-ADPDUCZ")
@@ -1276,7 +1276,7 @@ namespace Mainwindow.Utils
             // The reconnect and the UICR read run before the M2M2 serial port is closed.
             ConnectPort?.Invoke();
             m2m2UartTransferClass.ReadUICR_Callback?.Invoke();
-            m2m2UartTransferClass.CloseSerialPort();
+            m2m2UartTransferClass.DestroyClients();
         }
 
         public async void DoFirmwareUpdate(string serialPort)
@@ -1312,7 +1312,7 @@ namespace Mainwindow.Utils
                     Application.Current.Dispatcher.Invoke(new Action(() =>
                     {
                         Mediator.Notify("GoToWelcomePage", null);
-                        m2m2UartTransferClass.CloseSerialPort();
+                        m2m2UartTransferClass.DestroyClients();
                     }));
                     return;
                 }
@@ -1326,7 +1326,7 @@ namespace Mainwindow.Utils
                     Application.Current.Dispatcher.Invoke(new Action(() =>
                     {
                         Mediator.Notify("GoToWelcomePage", null);
-                        m2m2UartTransferClass.CloseSerialPort();
+                        m2m2UartTransferClass.DestroyClients();
                     }));
                     return;
                 }
