@@ -46,6 +46,42 @@ namespace VSMTool.Tests
             o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly).SetValue(o, value);
         }
 
+        // Log ADPD on a board without its PS application (PS version 0.0.0): the ADPD frames are marked for the PC log
+        // (Log > Start Logging), nothing is subscribed on the board; unticking takes the mark off.
+        [Fact]
+        public void LogAdpdOnABoardWithoutPSMarksTheAdpdFramesForThePcLog()
+        {
+            bool marked = false, unmarked = true;
+            Exception error = null;
+            bool noPs = uart.is_no_ps;
+            uart.is_no_ps = true;
+            ViewUiThread.Run(() =>
+            {
+                try
+                {
+                    Form owner = new Form();
+                    owner.Show();
+                    SMOKE view = SMOKE.Instance;
+                    view.CreateView(owner, RegisterClass.ADPDRegInstance, 0, 0);
+                    CheckBox log = (CheckBox)Field(view, "cb_AdpdLogging");
+                    log.Checked = true;
+                    marked = uart.is_LogADPDEnable;
+                    log.Checked = false;
+                    unmarked = uart.is_LogADPDEnable;
+                    view.DestroyView();
+                    owner.Close();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            });
+            uart.is_no_ps = noPs;
+            Assert.Null(error);
+            Assert.True(marked, "marked for the PC log");
+            Assert.False(unmarked, "unmarked");
+        }
+
         // The view's stream thread builds a DataPacketClass per sample (slot A and B, four channels each) and hands it
         // to DataHandler; 128 samples of a 6.25 Hz wave at 50 Hz fill one spectrum.
         [Fact]

@@ -146,7 +146,10 @@ namespace Analog.Views
             }
         }
 
-        /// <summary>Logging of the smoke stream to the board's file system: subscribe while checked.</summary>
+        /// <summary>
+        /// The smoke stream's logging, as the ADPD view's: the ADPD frames go to the PC log (Log > Start Logging) while
+        /// checked, and to the board's file system (subscribed) when the board has its PS application.
+        /// </summary>
         private void cb_AdpdLogging_CheckedChanged(object sender, EventArgs e)
         {
             m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
@@ -154,9 +157,22 @@ namespace Analog.Views
             try
             {
                 if (cb_AdpdLogging.Checked)
-                    uarttransferclass.FS_Subscribe();
+                {
+                    uarttransferclass.is_LogADPDEnable = true;
+                    if (!uarttransferclass.is_no_ps)
+                        uarttransferclass.FS_Subscribe();
+                }
                 else
-                    uarttransferclass.FS_UnSubscribe();
+                {
+                    // An uncheck that follows a stop handled elsewhere leaves logging and the subscription alone.
+                    if (!uarttransferclass.is_LogADPDEnable_Stop)
+                    {
+                        uarttransferclass.is_LogADPDEnable = false;
+                        if (!uarttransferclass.is_no_ps)
+                            uarttransferclass.FS_UnSubscribe();
+                    }
+                    uarttransferclass.is_LogADPDEnable_Stop = false;
+                }
             }
             catch (Exception E)
             {
