@@ -770,7 +770,9 @@ namespace Analog.Views
         {
             // The 50 pixel margin allows for the window frame and row header around the visible
             // columns. For example, visible columns totalling 600 give a window width of 650.
-            int WindowWidth = dgStat.Columns.GetColumnsWidth(DataGridViewElementStates.Visible) + 50;
+            // The visible widths are summed here: under Mono GetColumnsWidth(Visible) gives 0.
+            int WindowWidth = 50;
+            foreach (DataGridViewColumn column in dgStat.Columns) if (column.Visible) WindowWidth += column.Width;
 
             if (m_driverclass.is_adpdclopen && (this.uarttransferclass.m_AdpdClCurrentTabName == "MultiSlot View"))
             {

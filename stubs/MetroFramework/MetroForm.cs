@@ -49,6 +49,18 @@ namespace MetroFramework.Forms
                 BeginInvoke(new MethodInvoker(EnableOtherForms));
         }
 
+        // A shown form is kept at least MinimumSize, as on Windows. Mono leaves that to the window manager, so where there
+        // is none (Xvfb) a shown form set narrower stays narrower (the statistics window sized to one column).
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (Visible)
+            {
+                width = System.Math.Max(width, MinimumSize.Width);
+                height = System.Math.Max(height, MinimumSize.Height);
+            }
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
+
         private void EnableOtherForms()
         {
             foreach (Form f in Application.OpenForms)
