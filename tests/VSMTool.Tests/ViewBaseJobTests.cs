@@ -89,7 +89,7 @@ namespace VSMTool.Tests
             {
                 view.StopStatistics();
                 uart.sboolUpdateStats = false;
-                Statistics.Instance.Hide();
+                Statistics.Instance.Close();
                 view.Close();
             }
         }

@@ -36,7 +36,51 @@ namespace Analog.Views
             uarttransferclass.samplesize_B = ValuesPerSample(modeB);
             m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             uarttransferclass.SetSelected_SlotMode(modeA, modeB);
+            RefreshList();
             btn_setslotmode.Enabled = false;
+        }
+
+        /// <summary>
+        /// Lists the channels of the modes just applied as the math window's sources (slot A's, led by
+        /// "No source", then slot B's) and selects "No source" in each row.
+        /// </summary>
+        public void RefreshList()
+        {
+            m_Operation.SourceClear_Timeview();
+            if (uarttransferclass.current_modeA.Contains("4CH"))
+                m_Operation.AddSource_4CH_SlotA();
+            else if (uarttransferclass.current_modeA.Contains("SUM"))
+                m_Operation.AddSource_SUM_SlotA();
+            else
+                m_Operation.Add_NoSource();
+            if (uarttransferclass.current_modeB.Contains("4CH"))
+                m_Operation.AddSource_4CH_SlotB();
+            else if (uarttransferclass.current_modeB.Contains("SUM"))
+                m_Operation.AddSource_SUM_SlotB();
+            m_Operation.Set_Default_Source();
+        }
+
+        /// <summary>
+        /// The math window's expression on one sample: each row's source (SA_Ch1..SA_Ch4, SA_Sum, SB_Ch1..SB_Ch4,
+        /// SB_Sum; "No source" counts 1) is taken from the slots' channels, then the window computes the rows
+        /// and joins them with its operations.
+        /// </summary>
+        private double MathResult(double[] slotA, double[] slotB)
+        {
+            MathParameters math = m_Operation.math_list[m_Operation.expression_index];
+            for (int i = 0; i < math.sourceSelected_lst.Count; i++)
+            {
+                string source = math.sourceSelected_lst[i];
+                double[] slot = source.StartsWith("SB_") ? slotB : slotA;
+                if (source.EndsWith("_Sum"))
+                    math.sourceInput_lst[i] = slot[0] + slot[1] + slot[2] + slot[3];
+                else if (source.StartsWith("SA_Ch") || source.StartsWith("SB_Ch"))
+                    math.sourceInput_lst[i] = slot[source[source.Length - 1] - '1'];
+                else
+                    math.sourceInput_lst[i] = 1;
+            }
+            m_Operation.Calculate_SourceResult();
+            return m_Operation.Calculate_MathOprResult();
         }
 
         private static int ValuesPerSample(string mode)
@@ -118,6 +162,21 @@ namespace Analog.Views
             Add(y3Line, x, dataY3);
             Add(y4Line, x, dataY4);
             Add(SumLine_B, x, dataX3 + dataX4 + dataY3 + dataY4);
+            // In the Operation view the second graph shows the math window's result, which the
+            // statistics take as the math channel.
+            if (OprSelect)
+            {
+                double result = MathResult(new double[] { dataX1, dataX2, dataY1, dataY2 }, new double[] { dataX3, dataX4, dataY3, dataY4 });
+                Add(OprLine, x, result);
+                if ((uarttransferclass.sboolUpdateStats || uarttransferclass.c_update) && !m_driverclass.nSampleUpdate)
+                {
+                    // The math values keep the window of the slots' queues, which already hold this
+                    // sample: when those were emptied (a full window, or cleared), so is this one.
+                    if (cqMath.Count >= Math.Max(cqX1.Count, cqX3.Count))
+                        while (cqMath.TryDequeue(out _)) { }
+                    cqMath.Enqueue(result);
+                }
+            }
             zedGraph_ADPD.AxisChange();
             zedGraph_ADPD.Invalidate();
             zedGraph_double_slot.AxisChange();

@@ -1,0 +1,114 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Analog.DriverClasses;
+using Analog.NetworkTransferClass;
+using Analog.Views;
+using Xunit;
+
+namespace VSMTool.Tests
+{
+    /// <summary>A view derived from the view base that hands its two slots' samples to the base's statistics.</summary>
+    class StatisticsJobsView : TemplateViewClass
+    {
+        public void Sample(double slotA, double slotB)
+        {
+            StatisticsDataEnqueue(new ADPD_SAMPLE { CH1_A = slotA, CH1_B = slotB });
+        }
+
+        public void OpenStatistics()
+        {
+            toolStripStatistics.PerformClick();
+        }
+
+        public void StartStatistics()
+        {
+            PowerCalculationThreadStart();
+        }
+
+        public void StopStatistics()
+        {
+            PowerCalculationThreadStop();
+        }
+    }
+
+    /// <summary>The statistics window of the view base as a view opens it, on the samples the view hands it.</summary>
+    [Collection("DeviceLink")]
+    public class ViewBaseJobsTests
+    {
+        static string Cell(DataGridView grid, int row, int column)
+        {
+            return Convert.ToString(grid.Rows[row].Cells[column].Value);
+        }
+
+        [Fact]
+        public void StatisticsWindowShowsTheSlotStatisticsAndFitsItsColumns()
+        {
+            // Both slots in sum mode, their sums checked, playing: the window shows their two columns and,
+            // each window of samples, the statistics the view's calculation hands it.
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            DriverClass driver = DriverClass.Instance;
+            uart.current_modeA = uart.current_modeB = "ADPDDrv_SUM_16";
+            uart.samplesize_A = uart.samplesize_B = 1;
+            uart.is_SlotA_checked = uart.is_SlotB_checked = true;
+            uart.is_ch1_Achecked = uart.is_ch1_Bchecked = true;
+            uart.is_ch2_Achecked = uart.is_ch3_Achecked = uart.is_ch4_Achecked = uart.is_chSum_Achecked = false;
+            uart.is_ch2_Bchecked = uart.is_ch3_Bchecked = uart.is_ch4_Bchecked = uart.is_chSum_Bchecked = false;
+            uart.is_Math = false;
+            uart.sboolstatsOffset = false;
+            uart.chA1offset = uart.chB1offset = 0;
+            uart.view_sweep_skip_count = 1;
+            uart.sweep_skip_value = 1;
+            driver.is_adpdclopen = false;
+            driver.is_playclicked = true;
+            driver.is_paused = false;
+            driver.nSampleUpdate = false;
+
+            StatisticsJobsView view = new StatisticsJobsView();
+            view.Show();
+            view.OpenStatistics();
+            Application.DoEvents();
+            Statistics stats = Statistics.Instance;
+            DataGridView grid = (DataGridView)typeof(Statistics).GetField("dgStat", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(stats);
+            try
+            {
+                // The row titles and the two sum columns, plus the window's margin.
+                int columns = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Sum(c => c.Width);
+                Assert.Equal(3, grid.Columns.Cast<DataGridViewColumn>().Count(c => c.Visible));
+                Assert.Equal(columns + 50, stats.Width);
+
+                uart.c_update = true;
+                foreach (double v in new double[] { 2, 4, 4, 4, 5, 5, 7, 9 })
+                    view.Sample(v, 100 - v);
+                driver.nSampleUpdate = true;
+                view.StartStatistics();
+                Stopwatch watch = Stopwatch.StartNew();
+                while (Cell(grid, 1, 1) != "5.0" && watch.ElapsedMilliseconds < 5000)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+                Assert.Equal("5.0", Cell(grid, 1, 1));   // mean
+                Assert.Equal("2.00", Cell(grid, 2, 1));  // standard deviation
+                Assert.Equal("7.96", Cell(grid, 3, 1));  // SNR, 20 log10(5 / 2)
+                Assert.Equal("2.0", Cell(grid, 4, 1));   // minimum
+                Assert.Equal("9.0", Cell(grid, 5, 1));   // maximum
+                Assert.Equal("95.0", Cell(grid, 1, 11));  // slot B: 100 - each sample
+                Assert.Equal("2.00", Cell(grid, 2, 11));
+                Assert.Equal("91.0", Cell(grid, 4, 11));
+                Assert.Equal("98.0", Cell(grid, 5, 11));
+            }
+            finally
+            {
+                view.StopStatistics();
+                uart.c_update = false;
+                driver.is_playclicked = false;
+                stats.Close();
+                view.Close();
+            }
+        }
+    }
+}
