@@ -15,11 +15,6 @@ namespace Analog.Views
         private fifo_data_pattern p_adpd_cl_datapattern;
         private double timeX1X2Y1Y2_A_temp;
 
-        private void ZedgraphScaleUnitInitialize()
-        {
-            ZedgraphScaleUnitInitialize(zedGraph_ADPD, zedGraph_double_slot, zedGraphControl_FFT_SlotA, zedGraphControl_FFT_SlotB);
-        }
-
         static void AddPoint(LineItem curve, double x, double y)
         {
             IPointListEdit points = curve == null ? null : curve.Points as IPointListEdit;

@@ -45,6 +45,7 @@ namespace Analog.Views
 
         /// <summary>Time-slot rate divided by the decimation (Hz).</summary>
         public double datarate;
+        public double timeinsec_incPlot1, timeinsec_incPlot2;
         public double constantCap;
         public int Sampling_DecimateA, Sampling_DecimateB;
         /// <summary>Pulses (integrations) of each slot, from its COUNTS register.</summary>

@@ -42,6 +42,12 @@ namespace Analog.NetworkTransferClass
         public bool isADPD400x;
         public bool isSetControl, isGetControl;
 
+        /// <summary>Adds the µV conversion settings (capacitance, K adjust) to the open raw-data log.</summary>
+        public void ADPDCL_Log_Settings()
+        {
+            WriteLogSettings(string.Format("uV cap {0} kadjust {1}", uVCap, uVKadjust));
+        }
+
         /// <summary>A timestamp in 32 kHz ticks as milliseconds.</summary>
         public string tickCalculation(double ticks)
         {

@@ -1,31 +1,17 @@
-using Telritix.Generic;
-using Telritix.Log;
-using Telritix.Plugin;
-using Telritix.UdpNetwork;
-using Telritix.Window;
-using Telritix.Driver;
-using Telritix.FilterProperty;
+using Analog.Generic;
 using System;
 using System.Linq;
 using System.Windows.Forms;
 using ZedGraph;
-using ExceptionMessageBox = SyroTiaDotNet.DotNetCommon.MessageBox.ExceptionMessageBox;
-using ExceptionMessageBoxButtons = SyroTiaDotNet.DotNetCommon.MessageBox.ExceptionMessageBoxButtons;
-using ExceptionMessageBoxIcon = SyroTiaDotNet.DotNetCommon.MessageBox.ExceptionMessageBoxIcon;
-using ExceptionMessageBoxDefaultButton = SyroTiaDotNet.DotNetCommon.MessageBox.ExceptionMessageBoxDefaultButton;
-using ExceptionMessageBoxSymbol = SyroTiaDotNet.DotNetCommon.MessageBox.ExceptionMessageBoxSymbol;
-using ExceptionMessageBoxOptions = SyroTiaDotNet.DotNetCommon.MessageBox.ExceptionMessageBoxOptions;
 using System.Reflection;
 using System.Configuration;
-using M2M2toJSONconvertion;
-using Telritix.Register;
+using Analog.Register;
 using BiQuadFilter;
-using DriverClass;
 using System.ComponentModel.Composition;
 using Accord.Math;
 using bitmapeditor;
 
-namespace Telritix.Views
+namespace Analog.Views
 {
     public partial class ADPDCL : TemplateViewClass, IViewsInterface
     {
@@ -152,7 +138,7 @@ namespace Telritix.Views
             try
             {
                 int SlotIndex = 0;
-                var slotid = new Telritix.NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT();
+                var slotid = new Analog.NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT();
                 Console.WriteLine("Export to clipboard");
                 if (m_driverclass.is_adpd_playclicked == true && m_Pause == false)
                     exporttoclipboard = true;
@@ -305,7 +291,7 @@ namespace Telritix.Views
             try
             {
                 int SlotIndex = 0;
-                Telritix.NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT slotid = Telritix.NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.COOLIDGE_SLOT_A;
+                Analog.NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT slotid = Analog.NetworkTransferClass.M2M2UARTTransferClass.COOLIDGE_SLOT.COOLIDGE_SLOT_A;
                 slotid = GetSlot(uarttransferclass.CoolidgeStream1_SlotNum - 1);
                 SlotIndex = m_driverclass.GetCoolidgeSampleIndex(slotid);
                 uarttransferclass.listX_slot[SlotIndex++].Clear();
@@ -687,12 +673,13 @@ namespace Telritix.Views
         public bool initXMLRegData()
         {
             m_driverclass.m_checkRevision = 8;
+            m_driverclass.checkASICRevision();
 
             String Registername;
             if (m_driverclass.chipid == uarttransferclass.CHIP400x)
             {
                 Registername = "COOLIDGE4000";
-                if (!m_rc.Initialize(RegisterClass.InitializeRegisters.COOLIDGE4000))
+                if (!m_rc.Initialize(InitializeRegisters.COOLIDGE4000))
                 {
                     ExceptionPrint.PrintError(GetType().Name, MethodInfo.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "COOLIDGE4000"), true);
                     return false;
@@ -701,7 +688,7 @@ namespace Telritix.Views
             else
             {
                 Registername = "COOLIDGE4100";
-                if (!m_rc.Initialize(RegisterClass.InitializeRegisters.COOLIDGE4100))
+                if (!m_rc.Initialize(InitializeRegisters.COOLIDGE4100))
                 {
                     ExceptionPrint.PrintError(GetType().Name, MethodInfo.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "COOLIDGE4100"), true);
                     return false;

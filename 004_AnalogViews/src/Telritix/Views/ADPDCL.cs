@@ -1,16 +1,7 @@
 #region IMPORTS
 
-using HighLevelADPDCL;
+using static Analog.Views.HighLevelADPDCL;
 
-using Telritix.CfgFileCommon;
-using Telritix.CfgFileCommon.Views;
-using Telritix.UartAnalyzerClass;
-using Telritix.ViewsCommon;
-using Telritix.ViewsCommon.Operation;
-using Telritix.ViewsCommon.Views;
-using Telritix.UartDriver.Class;
-using Telritix.UartDriver.Enum;
-using Telritix.ViewsCommon.Views.FORMS;
 
 using BiQuadFilter;
 
@@ -25,7 +16,6 @@ using System.Timers;
 using ZedGraph;
 using bitmapeditor;
 
-using ADPDCL.Properties;
 
 using Color = System.Drawing.Color;
 using Label = System.Windows.Forms.Label;
@@ -33,9 +23,8 @@ using Timer = System.Windows.Forms.Timer;
 
 #endregion IMPORTS
 
-using UVCalculation = ViewsCommon.UVCalculation;
 
-namespace Telritix.Views
+namespace Analog.Views
 {
     public partial class ADPDCL : TemplateViewClass, IViewsInterface
     {

@@ -6,13 +6,13 @@ using System.Windows.Forms;
 
 using ZedGraph;
 
-using Telritix.NetworkTransferClass;
-using static Telritix.NetworkTransferClass.M2M2UARTTransferClass;
+using Analog.NetworkTransferClass;
+using static Analog.NetworkTransferClass.M2M2UARTTransferClass;
 
 #endregion
 
 
-namespace Telritix.Views
+namespace Analog.Views
 {
     public partial class ADPDCL : TemplateViewClass, IViewsInterface
     {
