@@ -29,7 +29,7 @@ namespace Analog.Views
                     Y1 = datapacket.ADPD_DATA_A[2];
                     Y2 = datapacket.ADPD_DATA_A[3];
                 }
-                else if (uarttransferclass.current_modeB.Contains("4CH)"))
+                else if (uarttransferclass.current_modeB.Contains("4CH"))
                 {
                     X3 = datapacket.ADPD_DATA_B[0];
                     X4 = datapacket.ADPD_DATA_B[1];

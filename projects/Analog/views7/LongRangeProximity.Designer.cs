@@ -137,7 +137,9 @@ namespace Analog.Views
             this.button2.Name = "button2";
             this.button2.Text = "button2";
             this.tbProxiTH2Off.Name = "tbProxiTH2Off";
+            this.tbProxiTH2Off.Text = "-50";
             this.tbProxiTH2On.Name = "tbProxiTH2On";
+            this.tbProxiTH2On.Text = "100";
             this.btn_switchview.Name = "btn_switchview";
             this.btn_switchview.Text = "btn_switchview";
             this.lbProxiTH2Off.Name = "lbProxiTH2Off";
@@ -184,7 +186,9 @@ namespace Analog.Views
             this.tBMRP_PeakI.Name = "tBMRP_PeakI";
             this.tbMRP_Avg_I.Name = "tbMRP_Avg_I";
             this.tbProxiTH1Off.Name = "tbProxiTH1Off";
+            this.tbProxiTH1Off.Text = "900";
             this.tbProxiTH1On.Name = "tbProxiTH1On";
+            this.tbProxiTH1On.Text = "1000";
             this.lbProxiTh1Off.Name = "lbProxiTh1Off";
             this.lbProxiTh1Off.Text = "lbProxiTh1Off";
             this.lbProxiTh1On.Name = "lbProxiTh1On";

@@ -349,6 +349,9 @@ namespace Analog.NetworkTransferClass
             }
             m2m2_cmd.SlotModeA = SlotModeByte(current_modeA);
             m2m2_cmd.SlotModeB = SlotModeByte(current_modeB);
+            // The driver takes each slot's samples off the stream queues by these counts: 4 channels, their sum, none.
+            samplesize_A = current_modeA.Contains("4CH") ? 4 : current_modeA.Contains("SUM") ? 1 : 0;
+            samplesize_B = current_modeB.Contains("4CH") ? 4 : current_modeB.Contains("SUM") ? 1 : 0;
             return SendAndWait(m2m2_inst.m2m_SENSOR_ADPD_COMMAND_SET_SLOT_REQ(), "SET SLOT");
         }
 

@@ -128,7 +128,8 @@ namespace Analog.NetworkTransferClass
         #endregion
 
         #region Device and link state
-        public VSM_TYPE e_vsmtype;
+        /// <summary>The board kind the appSetting VSM_TYPE names (HC, OPTICAL, CHIPBIO, ...); HC when it names none.</summary>
+        public VSM_TYPE e_vsmtype = Enum.TryParse(System.Configuration.ConfigurationManager.AppSettings["VSM_TYPE"], out VSM_TYPE vsmtype) ? vsmtype : VSM_TYPE.HC;
         public bool isMultiView = false;
         public bool is_sensorboard3 = false;
         public bool is_Cheststrap_device = false;
