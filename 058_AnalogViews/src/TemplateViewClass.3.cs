@@ -171,7 +171,10 @@ namespace Analog.Views
         /// </summary>
         ~TemplateViewClass()
         {
-            InvokeStop();
+            // Only a playing view is stopped: a view never played (one the host built and never showed) has
+            // nothing to stop, and its controls cannot be reached from this thread.
+            if (m_state != STATE.STOP)
+                InvokeStop();
             OnClosing();
         }
         #endregion

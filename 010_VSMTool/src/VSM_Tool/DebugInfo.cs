@@ -9,7 +9,7 @@ namespace VSM_Tool
     /// <summary>
     /// The Debug Info dialog: the tool's version, where it runs and where it writes its logs.
     /// </summary>
-    public class DebugInfo : MetroForm
+    public partial class DebugInfo : MetroForm
     {
         private TextBox tb_info;
         private Button btn_ok;

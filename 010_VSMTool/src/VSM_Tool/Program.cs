@@ -20,8 +20,7 @@ namespace VSM_Tool
     {
         private static string _mutexID = "{VSMWaveTool-Tool_AEBF1EB2-C10D-4208-ADB5-B7F6CD91B116}";
         // The Wavetool_Software window, when it is the one started; it applies its tooltips through it.
-        // (Wavetool_Software is not in VSM_Tool.exe yet: it waits for the Nordic DFU, template-view and cloud parts.)
-        // public static Wavetool_Software.MainWindow m_FormMainWindow;
+        public static Wavetool_Software.MainWindow m_FormMainWindow;
         [DllImport("user32.dll")]
         static extern bool SetProcessDPIAware();
         /// <summary>

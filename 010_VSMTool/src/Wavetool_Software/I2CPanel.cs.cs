@@ -62,7 +62,7 @@ namespace Wavetool_Software
                 m2m2UartTransferClass.BATCH = BATCH;
                 if (debugInfo == null)
                 {
-                    debugInfo = DebugInfo.Instance;
+                    debugInfo = VSM_Tool.DebugInfo.Instance;
                 }
                 debugInfo.Enable_CopyUI(true);
                 debugInfo.Device_ID = MAC_ID.ToUpper();
@@ -141,7 +141,7 @@ namespace Wavetool_Software
                     disconnect();
                     if (debugInfo == null)
                     {
-                        debugInfo = DebugInfo.Instance;
+                        debugInfo = VSM_Tool.DebugInfo.Instance;
                     }
                     // PM_Version is still written to the debug panel on the failure path, after
                     // disconnect().

@@ -47,7 +47,7 @@ namespace Wavetool_Software
 
         LogParser lp = new LogParser();
         // M2M2 to JSON
-        Csv_writerClass m_csvwriter = null;
+        csv_writerClass m_csvwriter = null;
         IAsyncResult R = null;
         LogConversion_Delegate d = null;
         System.Windows.Forms.Timer progress_timer = new System.Windows.Forms.Timer();
@@ -256,7 +256,7 @@ namespace Wavetool_Software
                     // JSON - CSV Conversion starts here
                     if (cb_json_csv.Checked)
                     {
-                        m_csvwriter = new Csv_writerClass();
+                        m_csvwriter = new csv_writerClass();
                         m_csvwriter.isConvertorEnabled = true;
                         // The CSV step reads outputfile with ".json" appended, e.g.
                         // "C:\logs\run1\run1.LOG.json".
@@ -573,7 +573,7 @@ namespace Wavetool_Software
         {
             try
             {
-                m_csvwriter = new Csv_writerClass();
+                m_csvwriter = new csv_writerClass();
 
                 if (textBox1.Text != "" && filetype == ".json")
                 {
@@ -812,7 +812,7 @@ namespace Wavetool_Software
                 if (ConvertClick)
                 {
                     if (m_csvwriter != null)
-                        m_csvwriter.Close_filestream();
+                        m_csvwriter.close_filestream();
                 }
                 is_conversionthreadactive = true;
 
@@ -936,7 +936,7 @@ namespace Wavetool_Software
                         InputFIle1.Enabled = false;
                         // A new writer per run; isConversionStopped is reset because closing the
                         // form leaves it true.
-                        m_csvwriter = new Csv_writerClass();
+                        m_csvwriter = new csv_writerClass();
                         m_csvwriter.isConvertorEnabled = true;
                         string convert_status_text = "JSON - CSV Conversion in progress...";
                         this.BeginInvoke(new SetTextCallback(SetText), new object[] { convert_status_text });

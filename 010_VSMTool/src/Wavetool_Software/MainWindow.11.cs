@@ -323,7 +323,7 @@ namespace Wavetool_Software
                         m_rc.ConnectBridge(bridgeName);
                         connect.Port_reconnect();
                         m2m2UartTransferClass.EQ_Thread_start();
-                        m2m2UartTransferClass.DiscardSerialports();
+                        m2m2UartTransferClass.Discard_serialports();
                         // Both flags are cleared so the board type comes only from the board info
                         // read below.
                         IsSensorBoard2 = false;
@@ -346,7 +346,7 @@ namespace Wavetool_Software
                                 m_views.CleanUp();
                                 UARTIsAliveThreadStop();
                                 m_rc.DisconnectBridge();
-                                m2m2UartTransferClass.DiscardSerialports();
+                                m2m2UartTransferClass.Discard_serialports();
                                 m2m2UartTransferClass.connectshow = false;
                                 toolStripStatusLabel1.Text = "Disconnected";
                                 Connect.connectedComport = "";
@@ -381,7 +381,7 @@ namespace Wavetool_Software
                         m_views.CleanUp();
                         UARTIsAliveThreadStop();
                         m_rc.DisconnectBridge();
-                        m2m2UartTransferClass.DiscardSerialports();
+                        m2m2UartTransferClass.Discard_serialports();
                         Connect.connectedComport = "";
                         m2m2UartTransferClass.EQ_Thread_stop();
                         ftdi_cbus.OpenBySerialNumber(serial_ID);
@@ -642,7 +642,7 @@ namespace Wavetool_Software
                         Thread.Sleep(20);
                         UARTIsAliveThreadStop();
                         m_rc.DisconnectBridge();
-                        m2m2UartTransferClass.DiscardSerialports();
+                        m2m2UartTransferClass.Discard_serialports();
                         m2m2UartTransferClass.EQ_Thread_stop();
                         if (m2m2UartTransferClass.e_vsmtype == VSM_TYPE.WATCH)
                         {
@@ -789,7 +789,7 @@ namespace Wavetool_Software
             // the same value.
             if (debugInfo == null)
             {
-                debugInfo = DebugInfo.Instance;
+                debugInfo = VSM_Tool.DebugInfo.Instance;
             }
             debugInfo.Sensor_Name = Sensor_Name;
             debugInfo.Evalboard_Name = Sensor_Name;
@@ -844,7 +844,7 @@ namespace Wavetool_Software
                 m2m2UartTransferClass.is_about_window_open = true;
                 if (debugInfo == null)
                 {
-                    debugInfo = DebugInfo.Instance;
+                    debugInfo = VSM_Tool.DebugInfo.Instance;
                 }
                 debugInfo.ShowDialog();
             }

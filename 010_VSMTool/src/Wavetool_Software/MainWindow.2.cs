@@ -68,7 +68,7 @@ namespace Wavetool_Software
 
                     UARTIsAliveThreadStop();
 
-                    m2m2UartTransferClass.viewList.Clear();
+                    m2m2UartTransferClass.viewlist.Clear();
                     m2m2UartTransferClass.is_xmlinitialized = false;
                     m2m2UartTransferClass.is_low_touch = false;
                     m2m2UartTransferClass.is_low_touch_support = false;
@@ -282,14 +282,14 @@ namespace Wavetool_Software
                     Connect.connectedComport = "";
                 }
                 m2m2UartTransferClass.is_BLE_connected = false;
-                m2m2UartTransferClass.ClearResponseQueue();
+                m2m2UartTransferClass.Clear_ResponseQueue();
                 m2m2UartTransferClass.playList.Clear();
                 m2m2UartTransferClass.sensorList.Clear();
                 //Call disable resource function
                 DisableViews();
                 //clear debug info window when disconnected
                 if (debugInfo == null)
-                { debugInfo = DebugInfo.Instance; }
+                { debugInfo = VSM_Tool.DebugInfo.Instance; }
                 // debugInfo may still be null if the window was never created, so the singleton is
                 // fetched first.
                 debugInfo.Clear_Info();
@@ -586,7 +586,7 @@ namespace Wavetool_Software
                     }
 
                     //discard serial port for first time
-                    m2m2UartTransferClass.DiscardSerialports();
+                    m2m2UartTransferClass.Discard_serialports();
 
                     //Restart the poling thread
                     UARTIsAliveThreadStart();

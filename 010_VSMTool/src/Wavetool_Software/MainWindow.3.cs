@@ -341,7 +341,7 @@ namespace Wavetool_Software
         {
             try
             {
-                m_csvwriter = M2M2toJSON.Csv_writerClass.Instance;
+                m_csvwriter = M2M2toJSON.csv_writerClass.Instance;
 
                 // CHIP400x, CHIP410x and CHIP410x_0xc1 all map to "ADPDCL". Every other chip id
                 // maps to "ADPD".
@@ -514,7 +514,7 @@ namespace Wavetool_Software
         {
             try
             {
-                m_csvwriter = M2M2toJSON.Csv_writerClass.Instance;
+                m_csvwriter = M2M2toJSON.csv_writerClass.Instance;
             }
             catch (Exception)
             {
@@ -552,9 +552,9 @@ namespace Wavetool_Software
                     if (driverClass.is_adpdopen) { m_views.Update("ADPD Device", true); }
                     if (driverClass.is_smokeopen) { m_views.Update("Smoke Device", true); }
 
-                    // The JSON is computed by a fresh Csv_writerClass instance, not the shared
+                    // The JSON is computed by a fresh csv_writerClass instance, not the shared
                     // Instance, using LogDir plus ".json".
-                    m_csvwriter = new M2M2toJSON.Csv_writerClass();
+                    m_csvwriter = new M2M2toJSON.csv_writerClass();
                     m_csvwriter.Compute_Json(LogDir + ".json");
 
                     Cursor.Current = Cursors.Default;
@@ -847,7 +847,7 @@ namespace Wavetool_Software
 
                     m_rc.DisconnectBridge();
 
-                    m2m2UartTransferClass.DiscardSerialports();
+                    m2m2UartTransferClass.Discard_serialports();
                     m2m2UartTransferClass.EQ_Thread_stop();
                     mFlashProgrammerInst.firmware_pm(portname, serial_ID, this, FlashPlatformSelection.TARGET_PLATFORM.M4);
                 }
@@ -864,7 +864,7 @@ namespace Wavetool_Software
 
                         m_rc.DisconnectBridge();
 
-                        m2m2UartTransferClass.DiscardSerialports();
+                        m2m2UartTransferClass.Discard_serialports();
 
                         // connectedComport is replaced with portname only when it already holds a
                         // value. It is cleared after the flash either way.

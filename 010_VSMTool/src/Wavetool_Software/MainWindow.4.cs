@@ -195,7 +195,7 @@ namespace Wavetool_Software
                     }
                     m2m2UartTransferClass.IsTurnOFFWatch = false;
                     toolStripStatusLabel1.Text = "Turning OFF...";
-                    m2m2UartTransferClass.viewList.Clear();
+                    m2m2UartTransferClass.viewlist.Clear();
                     m2m2UartTransferClass._currentbatterylevel = -1;
                     m2m2UartTransferClass.Connection_Established = false;
                     if (m2m2UartTransferClass.is_pedo_opened)
@@ -284,12 +284,12 @@ namespace Wavetool_Software
                         // A 5 ms interval makes the first battery tick come almost at once after
                         // EnableOptions calls Start again, since Start does not set an interval.
                         timerBatteryMonitor.Interval = 5;
-                        m2m2UartTransferClass.ClearResponseQueue();
+                        m2m2UartTransferClass.Clear_ResponseQueue();
                         // DebugInfo is fetched lazily because this path can run before it was ever
                         // opened.
                         if (debugInfo == null)
                         {
-                            debugInfo = DebugInfo.Instance;
+                            debugInfo = VSM_Tool.DebugInfo.Instance;
                         }
                         debugInfo.Clear_Info();
                         debugInfo.Enable_CopyUI(false);
@@ -433,8 +433,8 @@ namespace Wavetool_Software
         public static string GetToolTipName(string ControlName, ToolTipHandler.CATEGORY category)
         {
             ToolTipName = string.Empty;
-            ControlMapName = ToolTipHandler.GetToolTipInfo(ControlName, ToolTipHandler.JSON_TYPE.CONTROL_MAP, category);
-            ToolTipName = ToolTipHandler.GetToolTipInfo(ControlMapName, ToolTipHandler.JSON_TYPE.TOOLTIP, category);
+            ControlMapName = ToolTipHandler.GetToolTipInfo(ControlName, ToolTipHandler.JSON_TYPE.CONTROL_NAMEMAP, category);
+            ToolTipName = ToolTipHandler.GetToolTipInfo(ControlMapName, ToolTipHandler.JSON_TYPE.CONTROL_TOOLTIP, category);
             return ToolTipName;
         }
 
@@ -547,7 +547,7 @@ namespace Wavetool_Software
                 // which passes the PPG check below.
                 if (ConfigurationManager.AppSettings["VSM_TYPE"] == "OPTICAL")
                 {
-                   McuType = m2m2UartTransferClass.GetMcuType();
+                   McuType = m2m2UartTransferClass.GetMcuType() ? m2m2UartTransferClass.MCU_Type : 0;
                 }
                 // A button is shown only when the firmware reports the item and Viewnamelist also
                 // holds the matching view name.
@@ -946,7 +946,7 @@ namespace Wavetool_Software
                     m2m2UartTransferClass.Set_DateTime();
                     m2m2UartTransferClass.Get_DateTime();
                 }
-                m2m2UartTransferClass.DiscardSerialports();
+                m2m2UartTransferClass.Discard_serialports();
                 // The is-alive thread is started only when no instance exists, so a reconnect does
                 // not start a second one.
                 if (uartIsAliveThreadInstance == null)

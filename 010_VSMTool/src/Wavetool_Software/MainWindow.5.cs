@@ -55,7 +55,7 @@ namespace Wavetool_Software
                 {
                     if (m2m2UartTransferClass.e_vsmtype == VSM_TYPE.ADPD4003_VSM)  //ADPD4003
                     {
-                        RootObject_HardwareInfoClass newgen_deviceInfo = m2m2UartTransferClass.Fetch_DeviceDetails_JSON(m2m2UartTransferClass.Json_DeviceInfoPath);
+                        RootObject_HardwareInfoClass newgen_deviceInfo = m2m2UartTransferClass.Fetch_DeviceDetails_JSON();
                         DeviceInfo devices = m2m2UartTransferClass.getDeviceInformation(newgen_deviceInfo);
                         // An exception while reading device info is only logged here. The chip ID
                         // checks below still run, with whatever names and power settings had been
@@ -671,7 +671,7 @@ namespace Wavetool_Software
                     // none yet.
                     if (debugInfo == null)
                     {
-                        debugInfo = DebugInfo.Instance;
+                        debugInfo = VSM_Tool.DebugInfo.Instance;
                     }
                     debugInfo.Sensor_Name = Sensor_Name;
                     debugInfo.Evalboard_Name = EvalBoard_Name;

@@ -124,6 +124,7 @@ namespace Wavetool_Software
                 }
                 // The UDP callbacks are assigned only after Start has returned.
                 m_udp.ConnectDelValue = new UDPTransferClass.CallConnect(AutoConnect);
+                m_udp.DisConnectDelValue = new UDPTransferClass.CallConnect(AutoDisConnect);
                 m_udp.m2m2PacketsDelValue = new UDPTransferClass.SetSendM2M2Packets(AutoViewSettings);
                 m_udp.RegoperationsDelValue = new UDPTransferClass.LogRegOperations(Enable_Reg_Operations);
                 m_udp.delegate_udptransfercontrols_enable = new UDPTransferClass.UDP_TransferControlsEnable(settings.Set_TransferControlsEnable);
@@ -137,17 +138,17 @@ namespace Wavetool_Software
                 {
                     m2m2UartTransferClass.IsLitSupported = false;
                 }
-                m_csvwriter = Csv_writerClass.Instance;
+                m_csvwriter = csv_writerClass.Instance;
                 // Locales whose list separator is ";" (for example German, where "," is the
                 // decimal mark) get semicolon-separated CSV. Every other separator falls back to
                 // comma.
                 if (separator == ";")
                 {
-                    m_csvwriter.SeparatorType = Csv_writerClass.SEPARATOR_TYPE.SEMICOLON;
+                    m_csvwriter.SeparatorType = csv_writerClass.SEPARATOR_TYPE.SEMICOLON;
                 }
                 else
                 {
-                    m_csvwriter.SeparatorType = Csv_writerClass.SEPARATOR_TYPE.COMMA;
+                    m_csvwriter.SeparatorType = csv_writerClass.SEPARATOR_TYPE.COMMA;
                 }
                 //ChipviewApp
                 //Close opened Chipview app process
@@ -256,7 +257,7 @@ namespace Wavetool_Software
             {
                 // The task is started before the log line, so the download is already running when
                 // the message is printed.
-                var downloadTask = ToolTipHandler.Download_ControlToolTipJSON(ToolTipHandler.JSON_TYPE.TOOL_TIP);
+                var downloadTask = ToolTipHandler.Download_ControlToolTipJSON(ToolTipHandler.JSON_TYPE.CONTROL_TOOLTIP);
                 Console.WriteLine("Trying to Download ToolTipSetting JSON file from ADPD Services");
                 var downloadStatus = await downloadTask;
                 if (downloadStatus)
@@ -361,7 +362,7 @@ namespace Wavetool_Software
         private readonly M2M2toJSONForm converter = new M2M2toJSONForm();
         private readonly ConfigSettingManager m_configsetting = ConfigSettingManager.Instance;
         string LogDir = null;
-        public M2M2toJSON.Csv_writerClass m_csvwriter = null;
+        public M2M2toJSON.csv_writerClass m_csvwriter = null;
         private Thread reconnect_Thread = null;
         private readonly FTDI ftdi_cbus = new FTDI();
         private readonly ReleaseNote releasenote = new ReleaseNote();
@@ -393,7 +394,7 @@ namespace Wavetool_Software
         readonly private M2M2CommandSerializer m2m2CommandSerializer = M2M2CommandSerializer.Instance;
         readonly private DriverClass driverClass = DriverClass.Instance;
         private Analog.Views.ADPDCL adpdclView = null;
-        public EEPROMInfoClass eepromInfoClass = EEPROMInfoClass.Instance;
+        public EEPROMWindow eepromInfoClass = new EEPROMWindow();
         public Efuse m_efuse = Efuse.Instance;
         private Analog.Views.ADXL_Highlevel adxlHighLevel = Analog.Views.ADXL_Highlevel.Instance;
         private Analog.Views.ADXL adxlView = Analog.Views.ADXL.Instance;

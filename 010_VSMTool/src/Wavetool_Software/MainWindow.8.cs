@@ -100,7 +100,7 @@ namespace Wavetool_Software
                 Thread.Sleep(500);
 
                 int getMcu = 0;
-                getMcu = m2m2UartTransferClass.GetMcuType();
+                getMcu = m2m2UartTransferClass.GetMcuType() ? m2m2UartTransferClass.MCU_Type : 0;
 
                 // isSetControl must be true while Retrieve_Controls runs, since only then does it
                 // apply the HW_ID checks that show or hide the PPG button. Both flags are cleared

@@ -28,7 +28,7 @@ namespace Wavetool_Software
             {
 
                 Cursor.Current = Cursors.WaitCursor; // Display hour glass for the application
-                Options.Default.Save();
+                Settings.Default.Save();
                 m_views.CleanUp();
                 if ((ConfigurationManager.AppSettings["VSM_TYPE"] == "OPTICAL") && (m2m2UartTransferClass.MCU_Type == MCU_M3))
                 {

@@ -137,7 +137,7 @@ namespace Wavetool_Software
                 int lineNumber = lastFrame.GetFileLineNumber();
                 string sourceFileName = lastFrame.GetFileName();
                 string message = "Exception in " + sourceFileName + " and Linenumber: " + lineNumber + "\n";
-                ExceptionPrint.PrintException(message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, exc.Message);
+                ExceptionPrint.PrintException(message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, exc.Message, false);
             }
         }
 
@@ -191,7 +191,7 @@ namespace Wavetool_Software
                         int lineNumber = lastFrame.GetFileLineNumber();
                         string sourceFileName = lastFrame.GetFileName();
                         string message = "Exception in " + sourceFileName + " and Linenumber: " + lineNumber + "\n";
-                        ExceptionPrint.PrintException(message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, exc.Message);
+                        ExceptionPrint.PrintException(message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, exc.Message, false);
                     }
                 }
             }
@@ -440,7 +440,7 @@ namespace Wavetool_Software
                 int lineNumber = lastFrame.GetFileLineNumber();
                 string sourceFileName = lastFrame.GetFileName();
                 string message = "Exception in " + sourceFileName + " and Linenumber: " + lineNumber + "\n";
-                ExceptionPrint.PrintException(message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, exc.Message);
+                ExceptionPrint.PrintException(message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, exc.Message, false);
             }
         }
 
@@ -536,7 +536,7 @@ namespace Wavetool_Software
                 int lineNumber = lastFrame.GetFileLineNumber();
                 string sourceFileName = lastFrame.GetFileName();
                 string message = "Exception in " + sourceFileName + " and Linenumber: " + lineNumber + "\n";
-                ExceptionPrint.PrintException(message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, exc.Message);
+                ExceptionPrint.PrintException(message, this.GetType().Name, MethodBase.GetCurrentMethod().Name, exc.Message, false);
             }
         }
 
@@ -563,7 +563,7 @@ namespace Wavetool_Software
             {
                 string log_path = ApplicationDirectory + "log";
                 toolStripStatusLabel1.Text = "Disconnecting...";
-                m2m2UartTransferClass.viewList.Clear();
+                m2m2UartTransferClass.viewlist.Clear();
 
                 // The battery unsubscribe talks to the watch, so it is skipped when the watch is
                 // flagged not responding.
@@ -631,11 +631,11 @@ namespace Wavetool_Software
                     // Only sets the interval used the next time the timer starts; the timer stays
                     // stopped.
                     timerBatteryMonitor.Interval = 5;
-                    m2m2UartTransferClass.ClearResponseQueue();
+                    m2m2UartTransferClass.Clear_ResponseQueue();
                     // DebugInfo is a singleton, fetched here on first use.
                     if (debugInfo == null)
                     {
-                        debugInfo = DebugInfo.Instance;
+                        debugInfo = VSM_Tool.DebugInfo.Instance;
                     }
                     debugInfo.Clear_Info();
                     debugInfo.Enable_CopyUI(false);

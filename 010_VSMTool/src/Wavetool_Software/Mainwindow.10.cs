@@ -81,7 +81,7 @@ namespace Wavetool_Software
             string LogPath = ApplicationDirectory + "log";
                 toolStripStatusLabel1.Text = "Disconnecting...";
                 lblPlatform.Text = "";
-                m2m2UartTransferClass.viewList.Clear();
+                m2m2UartTransferClass.viewlist.Clear();
                 m2m2UartTransferClass.is_remove_initiated = false;
                 m2m2UartTransferClass.isForceClosed = true;
                 m2m2UartTransferClass.is_ppg_started = false;
@@ -211,10 +211,10 @@ namespace Wavetool_Software
                     // The interval is in milliseconds and takes effect only when the timer is
                     // started again.
                     timerBatteryMonitor.Interval = 5;
-                    m2m2UartTransferClass.ClearResponseQueue();
+                    m2m2UartTransferClass.Clear_ResponseQueue();
                     if (debugInfo == null)
                     {
-                        debugInfo = DebugInfo.Instance;
+                        debugInfo = VSM_Tool.DebugInfo.Instance;
                     }
                     debugInfo.Clear_Info();
                     debugInfo.Enable_CopyUI(false);

@@ -705,14 +705,14 @@ namespace Wavetool_Software
             }
         }
 
-        public M2M2toJSON.Csv_writerClass m_csvwriter = null;
+        public M2M2toJSON.csv_writerClass m_csvwriter = null;
         private void cb_VerboseCSV_CheckedChanged(object sender, EventArgs e)
         {
             try
             {
                 if (m_csvwriter == null)
                 {
-                    m_csvwriter = M2M2toJSON.Csv_writerClass.Instance;
+                    m_csvwriter = M2M2toJSON.csv_writerClass.Instance;
                 }
                 if (cb_VerboseCSV.Checked)
                 {
@@ -860,7 +860,7 @@ namespace Wavetool_Software
             converter.Show();
             if (m_csvwriter == null)
             {
-                m_csvwriter = M2M2toJSON.Csv_writerClass.Instance;
+                m_csvwriter = M2M2toJSON.csv_writerClass.Instance;
             }
             m_csvwriter.isConvertorEnabled = false;
             converter.BringToFront();

@@ -10,7 +10,7 @@ namespace M2M2toJSON
     /// stream type keeps its own writer and packet-loss count for the whole run, so an instance is
     /// meant for a single log.
     /// </summary>
-    public class csv_writerClass
+    public partial class csv_writerClass
     {
         ECGAppStreamClass m_ecginst = new ECGAppStreamClass();
         ADXLAppStreamClass m_adxlinst = new ADXLAppStreamClass();
@@ -84,6 +84,7 @@ namespace M2M2toJSON
                     return false;
                 using (StreamReader sr = new StreamReader(File_Name))
                 {
+                    csv_reader = sr;
 
                     string line, filePath;
                     filePath = jsonpath;
@@ -95,7 +96,7 @@ namespace M2M2toJSON
                         Directory.CreateDirectory(filePath);
                     }
 
-                    while ((line = sr.ReadLine()) != null)
+                    while (!isConversionStopped && (line = sr.ReadLine()) != null)
                     {
                         // Splitting on double quotes makes element 1 the first quoted string in
                         // the line, which is taken as the record type; a line without a quote is

@@ -132,13 +132,19 @@ namespace Analog.NetworkTransferClass
             Clear_ResponseQueue();
         }
 
-        /// <summary>Asks the PM for its MCU type (GET_MCU_VERSION; the reply, 0x59, goes to adpdInfoQueue).</summary>
+        /// <summary>Asks the PM for its MCU type (GET_MCU_VERSION; the reply, 0x59, goes to adpdInfoQueue) and keeps it in MCU_Type.</summary>
         public bool GetMcuType()
         {
             if (is_not_responding)
                 return false;
             ushort pm = (ushort)m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM;
-            return SendAndWait(m2m2_inst.m2m_PM_SYS_COMMAND_GET_MCU_TYPE_REQ(), "GET MCU TYPE", () => HasReply(adpdInfoQueue, pm, 0x59));
+            if (!SendAndWait(m2m2_inst.m2m_PM_SYS_COMMAND_GET_MCU_TYPE_REQ(), "GET MCU TYPE", () => HasReply(adpdInfoQueue, pm, 0x59)))
+                return false;
+            // The type (byte 10) is kept in MCU_Type, which the boost settings read; the reply stays queued.
+            foreach (byte[] packet in adpdInfoQueue)
+                if (IsReply(packet, pm, 0x59))
+                    MCU_Type = packet[10];
+            return true;
         }
 
         /// <summary>Unsubscribes the battery stream (STREAM_UNSUBSCRIBE to the PM for RALDAREN_MAIL_ADDR_SYS_BATT_STREAM).</summary>

@@ -232,6 +232,9 @@ namespace Analog.NetworkTransferClass
             public bool IsSQI;
             public bool IsBIAAlgo;
             public bool IsAGC;
+            // the EDA and pedometer logs the Wavetool_Software main window starts
+            public bool IsEDA;
+            public bool IsPEDO;
         }
     }
 }

@@ -53,8 +53,10 @@ namespace Analog.NetworkTransferClass
             CHIPBIO_DCB,
             // the VSM 1.4 board the PPG view hides its calibration buttons on
             VSM_TYPE_VSM14,
+            // the board kinds the Wavetool_Software main window tells apart
+            WATCH, VSM_VERSION_1, APOLLO3_OPTICAL, APOLLO2_OPTICAL_BETABOX_BEETLE, AD5940, ADPD4003_VSM, ADPD4004_VSM, ADPD107_HC, WRIST_VSM,
             // the board kinds the AD7689 view (022) tells apart (VSM_OPTICAL: the OPTICAL board)
-            VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL
+            VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL, VSM_Optical = OPTICAL
         }
 
         public enum HR_APPLICATIONS
@@ -62,7 +64,9 @@ namespace Analog.NetworkTransferClass
             PPG,
             ECG,
             HR,
-            NONE
+            NONE,
+            // the PPG-ECG view the Wavetool_Software main window opens
+            PPG_ECG
         }
 
         /// <summary>
