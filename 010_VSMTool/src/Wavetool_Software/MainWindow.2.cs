@@ -793,7 +793,7 @@ namespace Wavetool_Software
 
                 // Dev_ID is shared state that Load_configuration puts into the packet, so it must
                 // be set first. It stays at ADPD_ID_4 afterwards.
-                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD_ID_4;
+                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ECG_PPG_185;
                 //set device id byte as 4 in the given packet and send to communicate with system components
                 is_load = m2m2UartTransferClass.Load_configuration();
 
@@ -835,7 +835,7 @@ namespace Wavetool_Software
                 }
                 bool is_load = false;
 
-                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD_ID_5;
+                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ECG_185;
                 is_load = m2m2UartTransferClass.Load_configuration();
                 if (!is_load)
                 {
@@ -874,7 +874,7 @@ namespace Wavetool_Software
                     MetroMessageBox.Show(this, "Stop Playback and then try Load Configuration");
                     return;
                 }
-                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD_ID_8;
+                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_108;
                 is_load = m2m2UartTransferClass.Load_configuration();
                 if (!is_load)
                 {
@@ -912,7 +912,7 @@ namespace Wavetool_Software
                     MetroMessageBox.Show(this, "Stop Playback and then try Load Configuration");
                     return;
                 }
-                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD_ID_7;
+                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_188;
                 is_load = m2m2UartTransferClass.Load_configuration();
                 if (!is_load)
                 {

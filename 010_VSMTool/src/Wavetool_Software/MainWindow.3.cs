@@ -185,7 +185,7 @@ namespace Wavetool_Software
 
                 // Dev_ID has to be set before Load_configuration. Clock calibration and slot setup
                 // run only after the load succeeds.
-                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.SENSOR_ADPD185_DEV_ID;
+                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_185;
                 sub = m2m2UartTransferClass.Load_configuration();
                 if (!sub)
                 {
@@ -241,8 +241,8 @@ namespace Wavetool_Software
                 }
 
                 // ApplicationType and Dev_ID are both set before Load_configuration uses them.
-                m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_APPLICATION;
-                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.SENSOR_ADPD107_DEV_ID;
+                m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;
                 sub = m2m2UartTransferClass.Load_configuration();
                 if (!sub)
                 {
@@ -414,7 +414,7 @@ namespace Wavetool_Software
                 // flags stay set.
                 if (m2m2UartTransferClass.LogNAND.IsADPD)
                 {
-                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_APPLICATION;
+                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     m2m2UartTransferClass.LogNAND.IsADPD = false;
                     m2m2UartTransferClass.FS_UnSubscribe();
                     m2m2UartTransferClass.LogStopNAND.IsADPD = true;
@@ -422,7 +422,7 @@ namespace Wavetool_Software
 
                 if (m2m2UartTransferClass.LogNAND.IsADXL)
                 {
-                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADXL_APPLICATION;
+                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION;
                     m2m2UartTransferClass.LogNAND.IsADXL = false;
                     m2m2UartTransferClass.FS_UnSubscribe();
                     m2m2UartTransferClass.LogStopNAND.IsADXL = true;
@@ -477,7 +477,7 @@ namespace Wavetool_Software
 
                 if (m2m2UartTransferClass.LogNAND.IsPEDO)
                 {
-                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PEDOMETER_APPLICATION;
+                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PEDO_APPLICATION;
                     m2m2UartTransferClass.FS_UnSubscribe();
                     m2m2UartTransferClass.LogStopNAND.IsPEDO = true;
                 }
@@ -545,7 +545,7 @@ namespace Wavetool_Software
                     // refreshed.
                     m2m2UartTransferClass.is_save_rawdata = false;
 
-                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_APPLICATION;
+                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     m2m2UartTransferClass.LogNAND.IsADPD = false;
                     m2m2UartTransferClass.LogStopNAND.IsADPD = true;
                     m2m2UartTransferClass.closerawdata();
@@ -728,7 +728,7 @@ namespace Wavetool_Software
                         return;
                     }
 
-                    m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.SENSOR_ADPD107_DEV_ID;
+                    m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;
 
                 }
 

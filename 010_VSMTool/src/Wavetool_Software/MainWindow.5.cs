@@ -184,7 +184,7 @@ namespace Wavetool_Software
                         // the final else.
                         if (driverClass.chipid == 1302)     //ADPD105
                         {
-                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD105;
+                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_105;
                             // An ADPD105 is not one of the ADPD185, chest strap or ADPD107 boards,
                             // so their flags are cleared before later code checks them.
                             m2m2UartTransferClass.is_ADPD185_device = false;
@@ -230,7 +230,7 @@ namespace Wavetool_Software
                         {
                             // Any chip at or above 0x916 reaching this test, such as 0xA16, is
                             // treated as ADPD108.
-                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD108;  //for ADPD108
+                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_108;  //for ADPD108
                             m2m2UartTransferClass.is_Optical = true;
                             if (Sensor_Name == "Unknown")
                             {
@@ -244,7 +244,7 @@ namespace Wavetool_Software
                         {
                             // ADPD103 uses the ADPD105 device ID, as the existing note says. Only
                             // the displayed name differs.
-                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD105;  /* For ADPD103 */
+                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_105;  /* For ADPD103 */
                             m2m2UartTransferClass.is_ADPD185_device = false;
                             m2m2UartTransferClass.is_Cheststrap_device = false;
                             m2m2UartTransferClass.is_ADPD107_device = false;
@@ -259,7 +259,7 @@ namespace Wavetool_Software
                         }
                         else if (driverClass.chipid == 0x00 || driverClass.chipid == 0xFF)    //UNKNOWN DEVICE
                         {
-                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD107_CORE;
+                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;
                             // This replaces any names already taken from device info, so the board
                             // is reported as unknown even if its HW_ID matched.
                             Sensor_Name = "Unknown";
@@ -269,7 +269,7 @@ namespace Wavetool_Software
                         {
                             // This catches IDs from 0x417 to 0x915 other than 0x516 and any ID
                             // with both 0xC0 bits set.
-                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD105;
+                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_105;
                             Sensor_Name = "Unknown";
                             EvalBoard_Name = "Unknown Device";
                         }
@@ -332,15 +332,15 @@ namespace Wavetool_Software
                         {
                             if (driverClass.chipid == 0xA16)   //ADPD108
                             {
-                                m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD108;  //for ADPD108_SB3
+                                m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_108;  //for ADPD108_SB3
                             }
                             else if (driverClass.chipid == 0x516)  //ADPD107,1081
                             {
-                                m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD107_CORE;  /* For ADPD107 */
+                                m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;  /* For ADPD107 */
                             }
                             else
                             {
-                                m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD107_CORE;  /* For ADPD107 */
+                                m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;  /* For ADPD107 */
                             }
                             // Each board branch sets its own flag and clears the other device
                             // flags, so code that reads them sees a single board type.
@@ -360,7 +360,7 @@ namespace Wavetool_Software
                             if ((BOM_ID == 0x01) || (BOM_ID == 0x02) || (BOM_ID == 0x03))  //ADPD107 / ADPD132
                             {
                                 m2m2CommandSerializer.ApplicationType = APPLICATION_TYPE.M2M2_APP_TYPE_ADPD107_1081_DUAL_MODE_BP;
-                                m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD107_CORE;  /* For ADPD107 */
+                                m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;  /* For ADPD107 */
                                 m2m2UartTransferClass.is_ADPD107_device = true;
                                 m2m2UartTransferClass.is_Cheststrap_device = false;
                                 m2m2UartTransferClass.is_ADPD185_device = false;
@@ -401,7 +401,7 @@ namespace Wavetool_Software
                         }
                         else if (HW_ID == 0x8002)  //for triwatch ADPD185
                         {
-                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD185;
+                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_185;
                             m2m2UartTransferClass.is_ADPD185_device = true;
                             m2m2UartTransferClass.is_Cheststrap_device = false;
                             m2m2UartTransferClass.is_ADPD107_device = false;
@@ -411,7 +411,7 @@ namespace Wavetool_Software
                             // 0xA16 switch this board to ADPD188 and clear the ADPD185 flag again.
                             if (driverClass.chipid == 0x916 || driverClass.chipid == 0xA16)
                             {
-                                m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD188;
+                                m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_188;
                                 m2m2UartTransferClass.is_ADPD185_device = false;
                                 m2m2UartTransferClass.is_Cheststrap_device = false;
                                 m2m2UartTransferClass.is_ADPD107_device = false;
@@ -420,7 +420,7 @@ namespace Wavetool_Software
                             }
                             else
                             {
-                                m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD185;
+                                m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_185;
                                 m2m2UartTransferClass.is_ADPD185_device = true;
                                 m2m2UartTransferClass.is_Cheststrap_device = false;
                                 m2m2UartTransferClass.is_ADPD107_device = false;
@@ -441,7 +441,7 @@ namespace Wavetool_Software
                         }
                         else if ((HW_ID == 0x9010 || HW_ID == 0x9011) && ((BOM_ID == 0x01) || (BOM_ID == 0x0101) || (BOM_ID == 0x0201)))     //EVAL-ADPD188Z-PPG
                         {
-                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD188;
+                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_188;
                             m2m2UartTransferClass.is_sensorboard3 = false;
                             m2m2UartTransferClass.is_Cheststrap_device = false;
                             m2m2UartTransferClass.is_ADPD107_device = false;
@@ -458,7 +458,7 @@ namespace Wavetool_Software
                         }
                         else if (HW_ID == 0x9020 && ((BOM_ID == 0x01) || (BOM_ID == 0x0101)))     //EVAL-ADPD1080Z-TRNG
                         {
-                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD108;
+                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_108;
                             m2m2UartTransferClass.is_sensorboard3 = false;
                             m2m2UartTransferClass.is_Cheststrap_device = false;
                             m2m2UartTransferClass.is_ADPD107_device = false;
@@ -475,7 +475,7 @@ namespace Wavetool_Software
                         }
                         else if ((HW_ID == 0x9030 || HW_ID == 0x9031) && ((BOM_ID == 0x01) || (BOM_ID == 0x0101)))     //EVAL-ADPD1080Z-PPG / EVAL-ADPD1081Z-PPG
                         {
-                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD108;
+                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_108;
                             m2m2UartTransferClass.is_sensorboard3 = false;
                             m2m2UartTransferClass.is_Cheststrap_device = false;
                             m2m2UartTransferClass.is_ADPD107_device = false;
@@ -495,7 +495,7 @@ namespace Wavetool_Software
                         }
                         else if (HW_ID == 0x9040 && ((BOM_ID == 0x01) || (BOM_ID == 0x0101)))      //EVAL-ADPD1080Z-GEN
                         {
-                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD108;
+                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_108;
                             m2m2UartTransferClass.is_sensorboard3 = false;
                             m2m2UartTransferClass.is_Cheststrap_device = false;
                             m2m2UartTransferClass.is_ADPD107_device = false;
@@ -512,7 +512,7 @@ namespace Wavetool_Software
                         }
                         else if ((HW_ID == 0x9050 || HW_ID == 0x9051) && ((BOM_ID == 0x01) || (BOM_ID == 0x0101)))      //EVAL-ADPD1080Z-LPGB
                         {
-                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD108;
+                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_108;
                             m2m2UartTransferClass.is_sensorboard3 = false;
                             m2m2UartTransferClass.is_Cheststrap_device = false;
                             m2m2UartTransferClass.is_ADPD107_device = false;
@@ -529,7 +529,7 @@ namespace Wavetool_Software
                         }
                         else if (HW_ID == 0x9060 && ((BOM_ID == 0x01) || (BOM_ID == 0x0101)))   //EVAL-ADPD1080Z-PROX
                         {
-                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD108;
+                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_108;
                             m2m2UartTransferClass.is_sensorboard3 = false;
                             m2m2UartTransferClass.is_Cheststrap_device = false;
                             m2m2UartTransferClass.is_ADPD107_device = false;
@@ -546,7 +546,7 @@ namespace Wavetool_Software
                         }
                         else if ((HW_ID == 0x9070) && ((BOM_ID == 0x01) || (BOM_ID == 0x0101)))    //EVAL-ADPD188Z-SMOK
                         {
-                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD188;
+                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_188;
                             m2m2UartTransferClass.is_sensorboard3 = false;
                             m2m2UartTransferClass.is_Cheststrap_device = false;
                             m2m2UartTransferClass.is_ADPD107_device = false;
@@ -567,7 +567,7 @@ namespace Wavetool_Software
                             // the name, and Dev_ID is set only when views exist.
                             if (viewlist.Count != 0)
                             {
-                                m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD107_CORE;  /* For ADPD107 */
+                                m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;  /* For ADPD107 */
                                 m2m2UartTransferClass.is_ADPD107_device = true;
                                 m2m2UartTransferClass.is_ADPD185_device = false;
                                 m2m2UartTransferClass.is_Cheststrap_device = false;
@@ -630,7 +630,7 @@ namespace Wavetool_Software
                         // but they load no configuration and run no calibration.
                         if (viewlist.Count != 0)
                         {
-                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ADPD107_CORE;  /* For ADPD107 */
+                            m2m2CommandSerializer.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;  /* For ADPD107 */
                             m2m2UartTransferClass.is_ADPD107_device = true;
                             m2m2UartTransferClass.is_ADPD185_device = false;
                             m2m2UartTransferClass.is_Cheststrap_device = false;

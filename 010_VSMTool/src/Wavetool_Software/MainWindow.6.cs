@@ -755,11 +755,11 @@ namespace Wavetool_Software
                         Minor = 0;
                         Patch = 0;
                         m2m2UartTransferClass.m_PM_PS_REQ = (byte)128;
-                        if (m2m2UartTransferClass.e_vsmtype == M2M2UARTTransferClass.VSM_TYPE.VSM_Optical)
+                        if (m2m2UartTransferClass.e_vsmtype == M2M2UARTTransferClass.VSM_TYPE.VSM_OPTICAL)
                         {
                             try
                             {
-                                m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_TYPE_ECG;
+                                m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION;
                                 m2m2UartTransferClass.FirmwareStatus(ref Major, ref Minor, ref Patch, ref String_name, ref Watch_name);
                             }
                             catch (Exception ex)

@@ -22,10 +22,7 @@ namespace Analog.NetworkTransferClass
         /// <summary>The applications unsubscribed when the cable was removed, subscribed again on reconnect.</summary>
         public List<string> unsubscriberList = new List<string>();
 
-        /// <summary>The HR application view opened (PPG, ECG or both).</summary>
-        public HR_APPLICATIONS e_HRview = HR_APPLICATIONS.NONE;
-
-        public bool is_response_check, isForceStopView, isADXL_no_ps;
+        public bool is_response_check, isADXL_no_ps;
 
         /// <summary>The PM firmware version ("Major.Minor.Patch") read at connect.</summary>
         public string version_pm = "";

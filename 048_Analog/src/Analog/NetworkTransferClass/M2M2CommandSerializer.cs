@@ -20,6 +20,10 @@ namespace Analog.NetworkTransferClass
             ADPD_185_APP, ADPD_107_APP, ADPD_2x7_APP,
             // the application names the VSM_Tool main window sets (the watch firmware's applications)
             BIO_APP, BOOTLOADER_APP, HRS_APP, AD5940_WEARABLE_APP, DATA_LOGGER_APPLICATION,
+            // the Wavetool_Software main window's (the older firmware's: the glance, off-mode, generic, analog, OptRhythm,
+            // streaming, memory-access, bridge and register-set applications)
+            APP_GLANCE, OFF_MODE_PS_APPLICATION, GENERIC_APPLICATION, ANALOG_APP, M2M2_APP_TYPE_OPTRHYTHM, M2M2_APP_TYPE_OPTRHYTHM_GEN2,
+            M2M2_APP_TYPE_ADPD107_1081_DUAL_MODE_BP, APP_TYPE_STREAMING, ADPDAPP, MEM_ACCESS, BRIDGE_APP, APPLICATION1, APPLICATION2,
             // the application and register-set names the logging window gives (the older firmware's)
             ADPD1080_SINGLEIF, ADPD4000, ADPD4000_APP_EN, ADPD_APP, ADPD_APP_EN, ADXL, ADXL_APP, ADXL_APP_EN,
             AEC_DATA_APP_EN, AGC, AGC_APP_EN, APP_ADPD107, APP_ADPD1080, APP_ADXL362, APP_ECG, APP_HR_ALGO,
@@ -33,10 +37,6 @@ namespace Analog.NetworkTransferClass
             ADPD, ADPDCL_VSM, ADPD_DETECTOR, APP_HRM, M2M2_APP_MODE_ADPD_DCL, USB_APPLICATION,
             // the WPF ADPD applications' names (the math-operation and statistics windows ask for them)
             ADPD1080,
-            // the Wavetool_Software main window's application names (the older firmware's: the glance, off-mode, generic,
-            // analog, OptRhythm, streaming, memory-access, bridge and register-set applications)
-            APP_GLANCE, OFF_MODE_PS_APPLICATION, GENERIC_APPLICATION, ANALOG_APP, M2M2_APP_TYPE_OPTRHYTHM, M2M2_APP_TYPE_OPTRHYTHM_GEN2,
-            M2M2_APP_TYPE_ADPD107_1081_DUAL_MODE_BP, APP_TYPE_STREAMING, ADPDAPP, MEM_ACCESS, BRIDGE_APP, APPLICATION1, APPLICATION2,
             // the PPG-ECG view's names: the PPG application's configuration (LCFG), and the recording it plays (the stream
             // requests address one application: the PPG application, its heart-rate stream)
             PPG_CFG_APPLICATION = PPG_APPLICATION, RECORD_APPLICATION = PPG_APPLICATION,
@@ -45,10 +45,7 @@ namespace Analog.NetworkTransferClass
             APPLICATION_NONE = PPG_APPLICATION, APPLICATION_TYPE_IS_ALGO = PPG_APPLICATION, APPLICATION_TYPE_IS_FEATURE = PPG_APPLICATION,
             APPLICATION_TYPE_IS_VSM = PPG_APPLICATION, LCFG_PURPOSE = PPG_APPLICATION, M2M2_APP_MODE = PPG_APPLICATION,
             M2M2_APP_STOP = PPG_APPLICATION, M2M2_APP_DISABLE = PPG_APPLICATION, TINY_SENSOR_APP = SENSORADPD_APPLICATION,
-            TINY_SENSOR_APP_ADPD = SENSORADPD_APPLICATION, REFDES = SENSORADPD_APPLICATION, DCFG_PURPOSE = SENSORADPD_APPLICATION,
-            // the Wavetool_Software main window's names of the ADPD, ADXL, pedometer and ECG applications
-            ADPD_APPLICATION = SENSORADPD_APPLICATION, ADXL_APPLICATION = SENSORADXL_APPLICATION, PEDOMETER_APPLICATION = PEDO_APPLICATION,
-            APP_TYPE_ECG = SENSORECG_APPLICATION };
+            TINY_SENSOR_APP_ADPD = SENSORADPD_APPLICATION, REFDES = SENSORADPD_APPLICATION, DCFG_PURPOSE = SENSORADPD_APPLICATION };
         /// <summary>
         /// Values are sent as a single byte in the ADPD load-config payload, so any new member must
         /// stay at or below 0xFF.
@@ -90,13 +87,7 @@ namespace Analog.NetworkTransferClass
             // the PPG view's names: the ADPD4000 (4_2, ADPD4000, ADPD4000_0xa0), ADPD107 (2) and ADPD185 (3) ids
             M2M2_SENSOR_ADPD_DEVICE_ID_2 = M2M2_SENSOR_ADPD_DEVICE_107, M2M2_SENSOR_ADPD_DEVICE_ID_3 = M2M2_SENSOR_ADPD_DEVICE_185,
             M2M2_SENSOR_ADPD_DEVICE_ID_4_2 = M2M2_SENSOR_ADPD4000_DEVICE, ADPD4000 = M2M2_SENSOR_ADPD4000_DEVICE,
-            ADPD4000_0xa0 = M2M2_SENSOR_ADPD4000_DEVICE, ADPD107 = M2M2_SENSOR_ADPD_DEVICE_107,
-            // the Wavetool_Software main window's names of these ids (ADPD_ID_n: the id n)
-            M2M2_SENSOR_ADPD_DEVICE_ADPD107_CORE = M2M2_SENSOR_ADPD_DEVICE_107, M2M2_SENSOR_ADPD_DEVICE_ADPD185 = M2M2_SENSOR_ADPD_DEVICE_185,
-            M2M2_SENSOR_ADPD_DEVICE_ADPD105 = M2M2_SENSOR_ADPD_DEVICE_105, M2M2_SENSOR_ADPD_DEVICE_ADPD188 = M2M2_SENSOR_ADPD_DEVICE_188,
-            M2M2_SENSOR_ADPD_DEVICE_ADPD108 = M2M2_SENSOR_ADPD_DEVICE_108, SENSOR_ADPD107_DEV_ID = M2M2_SENSOR_ADPD_DEVICE_107,
-            SENSOR_ADPD185_DEV_ID = M2M2_SENSOR_ADPD_DEVICE_185, ADPD_ID_4 = M2M2_SENSOR_ADPD_DEVICE_ECG_PPG_185,
-            ADPD_ID_5 = M2M2_SENSOR_ADPD_DEVICE_ECG_185, ADPD_ID_7 = M2M2_SENSOR_ADPD_DEVICE_188, ADPD_ID_8 = M2M2_SENSOR_ADPD_DEVICE_108
+            ADPD4000_0xa0 = M2M2_SENSOR_ADPD4000_DEVICE, ADPD107 = M2M2_SENSOR_ADPD_DEVICE_107
         };
         public enum SPO2_ACTION_TYPE { INITIAL_SPO2, WINDOW_SIZE, MOTION_THRESHOLD, PD_SELECT, NONE };
 

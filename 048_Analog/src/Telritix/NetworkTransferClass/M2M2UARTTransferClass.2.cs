@@ -39,6 +39,8 @@ namespace Analog.NetworkTransferClass
             MULTIMODE,
             VSM_PLUS_BITM,
             NONE,
+            // the board kinds the Wavetool_Software main window tells apart
+            WATCH, VSM_VERSION_1, APOLLO3_OPTICAL, APOLLO2_OPTICAL_BETABOX_BEETLE, AD5940, ADPD4003_VSM, ADPD4004_VSM, ADPD107_HC, WRIST_VSM,
             // Board kinds the configuration windows compare with.
             VSM1_0,
             VSM_C_IMPLEMENTATION,
@@ -53,10 +55,10 @@ namespace Analog.NetworkTransferClass
             CHIPBIO_DCB,
             // the VSM 1.4 board the PPG view hides its calibration buttons on
             VSM_TYPE_VSM14,
-            // the board kinds the Wavetool_Software main window tells apart
-            WATCH, VSM_VERSION_1, APOLLO3_OPTICAL, APOLLO2_OPTICAL_BETABOX_BEETLE, AD5940, ADPD4003_VSM, ADPD4004_VSM, ADPD107_HC, WRIST_VSM,
             // the board kinds the AD7689 view (022) tells apart (VSM_OPTICAL: the OPTICAL board)
-            VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL, VSM_Optical = OPTICAL
+            VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL,
+            // the ADPD4x00 (Coolidge) board as the ADPD4x00 high-level window (031) names it
+            ADPD = COOLIDGE, VSMTYPE_ADPD = COOLIDGE, VSM_TYPE_ADPD4XXX = COOLIDGE
         }
 
         public enum HR_APPLICATIONS
@@ -65,7 +67,7 @@ namespace Analog.NetworkTransferClass
             ECG,
             HR,
             NONE,
-            // the PPG-ECG view the Wavetool_Software main window opens
+            // the HR Apps view's PPG and ECG panel (036)
             PPG_ECG
         }
 
@@ -136,7 +138,10 @@ namespace Analog.NetworkTransferClass
             GO,
             // the PPG view's names
             COMMAND_START_STREAMING = M2M2APP_COMM_START_STREAMING_CMD,
-            COMMAND_STOP_STREAMING = M2M2APP_COMM_STOP_STREAMING_CMD
+            COMMAND_STOP_STREAMING = M2M2APP_COMM_STOP_STREAMING_CMD,
+            // the ADPD4x00 high-level window's (031) names: stop and start (again) the playing application's stream
+            UART_STOP_PERIODIC = M2M2APP_COMM_STOP_STREAMING_CMD, UART_START_STREAMING = M2M2APP_COMM_START_STREAMING_CMD,
+            ENABLE_SAMPLE = M2M2APP_COMM_START_STREAMING_CMD
         };
 
         public enum Status
