@@ -171,10 +171,11 @@ namespace Analog.Views
         /// </summary>
         ~TemplateViewClass()
         {
-            // Only a playing view is stopped: a view never played (one the host built and never showed) has
-            // nothing to stop, and its controls cannot be reached from this thread.
-            if (m_state != STATE.STOP)
-                InvokeStop();
+            // A view whose window was never made (one the host built and never showed) has nothing to stop or
+            // close, and its controls cannot be reached from this thread.
+            if (!IsHandleCreated)
+                return;
+            InvokeStop();
             OnClosing();
         }
         #endregion

@@ -9,14 +9,14 @@ namespace VSMTool.Tests
 {
     /// <summary>
     /// Exit: when the program ends, Mono finalizes every view the host built through its export, shown or not, after it
-    /// has closed the console. The finalizer must not stop a view that does not play: the stop of a form with no window
-    /// fails and writes its error to that console (a fatal exception at every Exit).
+    /// has closed the console. The finalizer must leave a view never shown alone: the stop of a form with no window fails
+    /// and writes its error to that console (a fatal exception at every Exit).
     /// </summary>
     [Collection("DeviceLink")]
     public class ProgramExitTests
     {
         [Fact]
-        public void AViewNeverPlayedIsFinalizedWithoutBeingStopped()
+        public void AViewNeverShownIsFinalizedWithoutBeingStopped()
         {
             using (CompositionContainer container = new CompositionContainer(new TypeCatalog(typeof(SMOKE))))
             {
