@@ -20,6 +20,10 @@ namespace Analog.NetworkTransferClass
             ADPD_185_APP, ADPD_107_APP, ADPD_2x7_APP,
             // the application names the VSM_Tool main window sets (the watch firmware's applications)
             BIO_APP, BOOTLOADER_APP, HRS_APP, AD5940_WEARABLE_APP, DATA_LOGGER_APPLICATION,
+            // the Wavetool_Software main window's (the older firmware's: the glance, off-mode, generic, analog, OptRhythm,
+            // streaming, memory-access, bridge and register-set applications)
+            APP_GLANCE, OFF_MODE_PS_APPLICATION, GENERIC_APPLICATION, ANALOG_APP, M2M2_APP_TYPE_OPTRHYTHM, M2M2_APP_TYPE_OPTRHYTHM_GEN2,
+            M2M2_APP_TYPE_ADPD107_1081_DUAL_MODE_BP, APP_TYPE_STREAMING, ADPDAPP, MEM_ACCESS, BRIDGE_APP, APPLICATION1, APPLICATION2,
             // the application and register-set names the logging window gives (the older firmware's)
             ADPD1080_SINGLEIF, ADPD4000, ADPD4000_APP_EN, ADPD_APP, ADPD_APP_EN, ADXL, ADXL_APP, ADXL_APP_EN,
             AEC_DATA_APP_EN, AGC, AGC_APP_EN, APP_ADPD107, APP_ADPD1080, APP_ADXL362, APP_ECG, APP_HR_ALGO,

@@ -39,6 +39,8 @@ namespace Analog.NetworkTransferClass
             MULTIMODE,
             VSM_PLUS_BITM,
             NONE,
+            // the board kinds the Wavetool_Software main window tells apart
+            WATCH, VSM_VERSION_1, APOLLO3_OPTICAL, APOLLO2_OPTICAL_BETABOX_BEETLE, AD5940, ADPD4003_VSM, ADPD4004_VSM, ADPD107_HC, WRIST_VSM,
             // Board kinds the configuration windows compare with.
             VSM1_0,
             VSM_C_IMPLEMENTATION,
@@ -64,7 +66,9 @@ namespace Analog.NetworkTransferClass
             PPG,
             ECG,
             HR,
-            NONE
+            NONE,
+            // the HR Apps view's PPG and ECG panel (036)
+            PPG_ECG
         }
 
         /// <summary>
