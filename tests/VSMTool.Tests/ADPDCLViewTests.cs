@@ -50,6 +50,8 @@ namespace VSMTool.Tests
             M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
             RegisterClass rc = RegisterClass.ADPDRegInstance;
             Form owner = new Form();
+            string logDir = Path.Combine(Path.GetTempPath(), "adpdcllog_" + Guid.NewGuid().ToString("N"));
+            string oldLogDir = uart.LogDir;
             // The view resets the shared math window's constants; they are put back afterwards.
             decimal[] constants = MathOperation.Instance.Num_Constant.Select(n => n.Value).ToArray();
             try
@@ -117,6 +119,19 @@ namespace VSMTool.Tests
                 Assert.True(ys.All(y => y >= 9292 && y <= 11092), string.Join(",", ys));
                 Assert.True(ys.Distinct().Count() > 1);
 
+                // The log button of a chip-evaluation board without PS: on, the slot frames go to a
+                // new .m2m2 log under the log folder; off, it is closed and converted to JSON.
+                uart.e_vsmtype = M2M2UARTTransferClass.VSM_TYPE.CHIPBIO;
+                uart.is_no_ps = true;
+                uart.LogDir = logDir;
+                ToolbarButton(view, "toolStripLog").PerformClick();
+                Pump(() => Directory.GetFiles(logDir, "*.m2m2", SearchOption.AllDirectories).Any(f => new FileInfo(f).Length > 10 * 44), 8000);
+                ToolbarButton(view, "toolStripLog").PerformClick();
+                byte[] raw = File.ReadAllBytes(Directory.GetFiles(logDir, "*.m2m2", SearchOption.AllDirectories).Single());
+                // Slot A's stream frames (source 0xC211, 44 bytes) are in the log.
+                Assert.Contains(Enumerable.Range(0, raw.Length - 4), i => raw[i] == 0xC2 && raw[i + 1] == 0x11 && raw[i + 2] == 0xC7 && raw[i + 3] == 0x03);
+                Assert.Single(Directory.GetFiles(logDir, "*.m2m2.json", SearchOption.AllDirectories));
+
                 // Stop: the stream is unsubscribed and the application stopped.
                 ToolbarButton(view, "toolStripStop").PerformClick();
                 Pump(() => File.ReadAllText(log).Contains("C110 stopped"), 5000);
@@ -136,6 +151,12 @@ namespace VSMTool.Tests
             }
             finally
             {
+                uart.e_vsmtype = M2M2UARTTransferClass.VSM_TYPE.HC;
+                uart.is_no_ps = false;
+                uart.is_save_rawdata = false;
+                uart.LogDir = oldLogDir;
+                if (Directory.Exists(logDir))
+                    Directory.Delete(logDir, true);
                 if (HighLevelADPDCL.Instance.Visible)
                     HighLevelADPDCL.Instance.Hide();
                 view.Close();

@@ -129,11 +129,13 @@ namespace Analog.Views
             this.num_samplecount.Name = "num_samplecount";
             this.num_samplecount.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             this.num_samplecount.Minimum = new decimal(new int[] { 1000000, 0, 0, -2147483648 });
+            this.num_samplecount.Value = 50;
             this.tableLayoutPanel8.Name = "tableLayoutPanel8";
             this.tableLayoutPanel11.Name = "tableLayoutPanel11";
             this.msample.Name = "msample";
             this.msample.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
             this.msample.Minimum = new decimal(new int[] { 1000000, 0, 0, -2147483648 });
+            this.msample.Value = 50;
             this.button2.Name = "button2";
             this.button2.Text = "button2";
             this.tbProxiTH2Off.Name = "tbProxiTH2Off";
