@@ -313,10 +313,10 @@ namespace ADPD4x00
                     m_highlevelParams.load_dcfg(autoModeTest: true, disableMessage: false, ADPDTestcaseConfig_file);
                     using var reader = new StreamReader(ADPDTestcaseConfigPath);
                     var json = reader.ReadToEnd();
-                    testcase_jsoninfo = JsonConvert.DeserializeObject<ADPD4x00TestCases>(json);
+                    testcase_jsoninfo = JsonConvert.DeserializeObject<SolreRelTestCases>(json);
                     // Only the first test case is used. An empty ADPD_Testcases list makes
                     // ElementAt throw, and the exception is not caught in this method.
-                    var testcase_info = testcase_jsoninfo.ADPD_Testcases.ElementAt(0);
+                    var testcase_info = testcase_jsoninfo.RENNEZO_Testcases.ElementAt(0);
                     foreach (var slotinfo in testcase_info.SlotInfo)
                     {
                         // slotinfo.index is zero-based and must be under 12, the length of

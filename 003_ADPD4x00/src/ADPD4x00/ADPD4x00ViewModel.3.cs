@@ -665,15 +665,15 @@ namespace ADPD4x00
                 {
                     AlertDialog.MessageBoxShow("User0 and ADPD DCB Present. Click OK to delete the DCB and continue", "User0/ADPD DCB Status", AlertBoxForm.Buttons.OK, AlertBoxForm.Icons.WARNING);
                     Mouse.OverrideCursor = Cursors.Wait;
-                    // DCB_erase is called once per application type, so the type is switched
+                    // DCB_Erase is called once per application type, so the type is switched
                     // before each call.
                     m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4x00;
-                    uarttransferclass.DCB_erase();
+                    uarttransferclass.DCB_Erase();
                     ADPD_DCB_Erase_Update();
 
                     // The application type is left as Algo_Generic after this branch.
                     m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.Algo_Generic;
-                    uarttransferclass.DCB_erase();
+                    uarttransferclass.DCB_Erase();
 
                 }
                 else if (is_USER0_dcb_present == true)
@@ -681,20 +681,20 @@ namespace ADPD4x00
                     AlertDialog.MessageBoxShow("User0 DCB Present. Click OK to delete the DCB and continue", "User0 DCB Status", AlertBoxForm.Buttons.OK, AlertBoxForm.Icons.WARNING);
                     Mouse.OverrideCursor = Cursors.Wait;
                     m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.Algo_Generic;
-                    uarttransferclass.DCB_erase();
+                    uarttransferclass.DCB_Erase();
                 }
                 else if (is_ADPD_dcb_present == true)
                 {
                     AlertDialog.MessageBoxShow("ADPD DCB Present. Click OK to delete the DCB and continue", "ADPD DCB Status", AlertBoxForm.Buttons.OK, AlertBoxForm.Icons.WARNING);
                     Mouse.OverrideCursor = Cursors.Wait;
                     m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4x00;
-                    uarttransferclass.DCB_erase();
+                    uarttransferclass.DCB_Erase();
                     ADPD_DCB_Erase_Update();
                 }
             }
             catch (Exception ex)
             {
-                ExceptionPrint.PrintException(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, ex.ToString(), is_exit: false);
+                ExceptionPrint.PrintException(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, ex.ToString(), msgbox: false);
             }
         }
 

@@ -699,7 +699,7 @@ namespace ADPD4x00
 
                 // Statistics are saved automatically only in normal mode, not in automation test
                 // modes.
-                if (DataClass.UDPStateManager.TEST_MODE == DataClass.AUTOMATION_MODE.NORMAL_MODE)
+                if (Analog.DataClass.UDPStateManager.TEST_MODE == Analog.DataClass.AUTOMATION_MODE.NORMAL_MODE)
                 {
                     if (statistics_Inst != null)
                     {

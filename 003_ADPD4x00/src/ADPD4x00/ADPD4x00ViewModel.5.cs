@@ -34,10 +34,10 @@ using Xceed.Wpf.Toolkit;
 using System.Linq.Expressions;
 using TemplateView.MathOperation;
 using Brushes = System.Windows.Media.Brushes;
-using DataPoint = DataHandler.Util.DataPoint;
 using TemplateView.Statistics;
 using Point = System.Windows.Point;
 using Shape = System.Windows.Shapes.Shape;
+using SlotSelection = TemplateView.Statistics.SlotSelection;
 
 namespace ADPD4x00
 {
@@ -537,7 +537,7 @@ namespace ADPD4x00
             if (m_driverclass.chipid == uarttransferclass.CHIP400x)
             {
                 register_setting = "COOLIDGE4000";
-                if (false == m_rc.Initialize(RegisterClass.InitializeRegisters.ADPD4x00_4000))
+                if (false == m_rc.Initialize(InitializeRegisters.COOLIDGE4000))
                 {
                     Analog.Generic.ExceptionPrint.PrintError(this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, String.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "COOLIDGE4000"), true);
                     return false;
@@ -546,7 +546,7 @@ namespace ADPD4x00
             else
             {
                 register_setting = "COOLIDGE4100";
-                if (false == m_rc.Initialize(RegisterClass.InitializeRegisters.ADPD4x00_4100))
+                if (false == m_rc.Initialize(InitializeRegisters.COOLIDGE4100))
                 {
                     Analog.Generic.ExceptionPrint.PrintError(this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, String.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "COOLIDGE4100"), true);
                     return false;

@@ -19,7 +19,6 @@ using System.Windows.Threading;
 using System.Windows.Forms;
 using TemplateView;
 using TemplateView.MathOperation;
-using static ADPD4x00CSharpGUI.ProgressModalDialogue;
 
 namespace ADPD4x00
 {
@@ -398,7 +397,7 @@ namespace ADPD4x00
         /// <summary>
         /// This event displays message to be displayed on snack-bar.
         /// </summary>
-        public void DisplayMessage(string content, string action, int timerSec)
+        public void DisplayMessage(string content, string action = null, int timerSec = 3)
         {
             SnackBarContent = content;
             SnackBarActionContent = action;

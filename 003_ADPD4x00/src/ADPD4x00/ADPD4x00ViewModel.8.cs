@@ -18,7 +18,6 @@ using LiveCharts.Defaults;
 using TemplateView;
 using System.Collections.ObjectModel;
 using TemplateView.MathOperation;
-using static TemplateView.ScatterPlot;
 
 
 namespace ADPD4x00
@@ -60,7 +59,7 @@ namespace ADPD4x00
 
             // Entry i is the per-term filter, or null for none. The same instance is reused on
             // every call, so any state it keeps carries over from one evaluation to the next.
-            List<Filter.IFilter> ActiveFilterList = expressionObj.ActiveSourceFilterList;
+            List<TemplateView.Filter.IFilter> ActiveFilterList = expressionObj.ActiveSourceFilterList;
 
             // Each term takes one of four bracket forms: no parentheses, "( " before it, " )"
             // after it, or both flags set. The numeric part is worked out the same way in every

@@ -11,6 +11,7 @@ using Analog.Generic;
 using DataHandler.Util;
 using System.Windows.Media;
 using UDPTransferClass = Analog.NetworkDataTransfer.UDPTransferClass;
+using CHECKBOX_STATE = TemplateView.MathOperation.CHECKBOX_STATE;
 
 namespace ADPD4x00
 {

@@ -1,5 +1,6 @@
 using Analog.NetworkTransferClass;
 using DataHandler.Util;
+using DataClass.Util;
 using System;
 using System.Globalization;
 using System.Windows.Media;

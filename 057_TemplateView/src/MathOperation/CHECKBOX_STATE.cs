@@ -9,5 +9,6 @@ namespace TemplateView.MathOperation
     /// <summary>
     /// Three-state checkbox values.
     /// </summary>
-    public enum CHECKBOX_STATE { CHECKED, INTERMEDIATE, UNCHECKED };
+    // DEFAULT: no box set yet; INDETERMINATE: the ADPD4x00 view's name of INTERMEDIATE.
+    public enum CHECKBOX_STATE { CHECKED, INTERMEDIATE, UNCHECKED, DEFAULT, INDETERMINATE = INTERMEDIATE };
 }

@@ -405,9 +405,27 @@ namespace Highlevel
             }
             if (string.IsNullOrEmpty(path))
                 return;
+            LoadDcfgFile(path, true);
+        }
+
+        /// <summary>
+        /// Loads a .dcfg file the caller names (the remote control, the ADPD4x00 view's test case: autoModeTest);
+        /// without a path, the file dialog's. disableMessage: no snack bar message on a failure.
+        /// </summary>
+        public void load_dcfg(bool autoModeTest, bool disableMessage, string cfgFilePath = "")
+        {
+            if (autoModeTest && !string.IsNullOrEmpty(cfgFilePath))
+                LoadDcfgFile(cfgFilePath, !disableMessage);
+            else
+                LoadDcfg(false);
+        }
+
+        private void LoadDcfgFile(string path, bool showMessage)
+        {
             if (!m_cfgsupport.IsValidFile(path))
             {
-                DisplayMessage("Invalid Configuration File", null, 5);
+                if (showMessage)
+                    DisplayMessage("Invalid Configuration File", null, 5);
                 return;
             }
             if (m_cfgsupport.LoadDevCfg(path))
@@ -427,7 +445,8 @@ namespace Highlevel
             }
             else
             {
-                DisplayMessage("Unable to Load Device Configuration File", null, 5);
+                if (showMessage)
+                    DisplayMessage("Unable to Load Device Configuration File", null, 5);
             }
         }
 

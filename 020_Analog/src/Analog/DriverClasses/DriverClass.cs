@@ -234,7 +234,9 @@ namespace Analog.DriverClasses
             // the ADPDCL view (and the HR view it tells apart)
             ADPDCLView,
             HR_VIEW,
-            VIEW_ADXL367
+            VIEW_ADXL367,
+            // the WPF ADPD4x00 view (003): the ADPDCL view's chip and slot streams
+            ADPD4x00 = ADPDCLView
         }
         /// <summary>
         /// Register addresses paired by position with the names in m_registersToupdate: 0x14 with

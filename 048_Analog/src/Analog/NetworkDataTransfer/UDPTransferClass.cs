@@ -22,7 +22,9 @@ namespace Analog.NetworkDataTransfer
             M2M2Packets,
             JSON,
             // the PPG view's name of the regular (raw values) format
-            UDP_DF_RAW = REGULAR
+            UDP_DF_RAW = REGULAR,
+            // the ADPD4x00 view's (003) name of the raw values format
+            Bytes = REGULAR
         }
 
         /// <summary>Which view's data a datagram carries; the first byte of the datagram.</summary>
@@ -30,7 +32,9 @@ namespace Analog.NetworkDataTransfer
         {
             VIEW_HEADER,
             M2M2,
-            ADPD_CL
+            ADPD_CL,
+            // the ADPD4x00 view's (003) name of the ADPD CL header
+            ADPD4000 = ADPD_CL
         }
 
         public IPAddress remoteIP = IPAddress.Loopback;

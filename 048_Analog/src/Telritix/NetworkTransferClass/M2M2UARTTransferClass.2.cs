@@ -56,7 +56,9 @@ namespace Analog.NetworkTransferClass
             // the board kinds the AD7689 view (022) tells apart (VSM_OPTICAL: the OPTICAL board)
             VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL,
             // the ADPD4x00 (Coolidge) board as the ADPD4x00 high-level window (031) names it
-            ADPD = COOLIDGE, VSMTYPE_ADPD = COOLIDGE, VSM_TYPE_ADPD4XXX = COOLIDGE
+            ADPD = COOLIDGE, VSMTYPE_ADPD = COOLIDGE, VSM_TYPE_ADPD4XXX = COOLIDGE,
+            // the ADPD4x00 view (003): the Coolidge board on USB, and the watch/USB boards it tells apart
+            USB_COOLIDGE = COOLIDGE, VSM_L12, VSM_USB, VSM_DV_V2
         }
 
         public enum HR_APPLICATIONS
@@ -217,7 +219,9 @@ namespace Analog.NetworkTransferClass
         public enum SUBSCRIBEMODE
         {
             SUBSCRIBE,
-            UNSUBSCRIBE
+            UNSUBSCRIBE,
+            // the ADPD4x00 view's (003) subscription of its selected slot streams
+            SUBSCRIBE_ADPD_SLOTS = SUBSCRIBE, UNSUBSCRIBE_ADPD_SLOTS = UNSUBSCRIBE
         }
 
         /// <summary>

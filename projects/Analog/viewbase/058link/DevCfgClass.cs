@@ -170,6 +170,13 @@ namespace Analog.CfgSupport
             }
         }
 
+        /// <summary>Writes the loaded configuration to the device as the given application's registers (its ApplicationType).</summary>
+        public void ApplyDevCfg(RegisterClass rc, M2M2CommandSerializer.APPLICATION_TYPE appType)
+        {
+            M2M2CommandSerializer.Instance.ApplicationType = appType;
+            ApplyDevCfg(rc);
+        }
+
         /// <summary>
         /// Saves the configurable registers of rc (every defined register with a writable field),
         /// each read from the device, as a configuration file.
