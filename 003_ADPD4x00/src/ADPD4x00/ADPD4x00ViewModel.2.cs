@@ -461,7 +461,7 @@ namespace ADPD4x00
                     {
                         // Registers are written before the register view refreshes and before the
                         // loaded-file label is updated, so the label only changes on success.
-                        m_cfgsupport.ApplyDevCfg(m_rc, M2M2CommandSerializer.APPLICATION_TYPE.APP_TYPE_ADPD);
+                        m_cfgsupport.ApplyDevCfg(m_rc, M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION);
                         ret = true;
 
                         m_rc.UpdateRegisterView("All", true);

@@ -42,9 +42,9 @@ namespace Analog.NetworkTransferClass
             APPLICATION_TYPE_IS_VSM = PPG_APPLICATION, LCFG_PURPOSE = PPG_APPLICATION, M2M2_APP_MODE = PPG_APPLICATION,
             M2M2_APP_STOP = PPG_APPLICATION, M2M2_APP_DISABLE = PPG_APPLICATION, TINY_SENSOR_APP = SENSORADPD_APPLICATION,
             TINY_SENSOR_APP_ADPD = SENSORADPD_APPLICATION, REFDES = SENSORADPD_APPLICATION, DCFG_PURPOSE = SENSORADPD_APPLICATION,
-            // the ADPD4x00 view's (003) names: its application (the ADPD4x00 and its slot streams, as the ADPDCL view's), the ADPD4x00
-            // sensor its DCFG addresses, the USER0 DCB it erases
-            ADPD4x00 = APP_HRM, ADPD4X00_RALDAREN = APP_HRM, SIMULATION_3SLOTA = APP_HRM, APP_TYPE_ADPD = SENSORADPDCL_APPLICATION,
+            // the ADPD4x00 view's (003) names: its application (the ADPD4x00 and its slot streams, as the ADPDCL view's), the USER0
+            // DCB it erases
+            ADPD4x00 = APP_HRM, ADPD4X00_RALDAREN = APP_HRM, SIMULATION_3SLOTA = APP_HRM,
             Algo_Generic = USER0_CONFIG_APPLICATION };
         /// <summary>
         /// Values are sent as a single byte in the ADPD load-config payload, so any new member must
