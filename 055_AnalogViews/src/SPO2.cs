@@ -211,7 +211,8 @@ namespace Analog.Views
         private enum GraphType
         {
             SlotA_NoOverlap = 1,
-            SlotB_NoOverlap
+            SlotB_NoOverlap,
+            None,
         };
 
         /// <summary>

@@ -16,7 +16,6 @@ namespace Analog.Views
     {
 
         #region Application Declarations
-        private delegate void LogConversion_Delegate();
         #endregion
         #region Application Methods
 

@@ -4,17 +4,16 @@ using System.Drawing;
 using System.ComponentModel.Composition;
 using System.Linq;
 using System.Windows.Forms;
-using M2M2toJSONconvertion;
 using MetroFramework.Controls;
 using ZedGraph;
 using BiQuadFilter;
-using Telritix.NetworkTransferClass;
-using Telritix.DriverClasses;
-using Telritix.CfgFileClasses;
-using RegisterClass;
-using HighLevelADPDCL;
+using Analog.NetworkTransferClass;
+using Analog.DriverClasses;
+using Analog.CfgSupport;
+using Analog.Register;
+using static Analog.Views.HighLevelADPDCL;
 
-namespace Telritix.Views
+namespace Analog.Views
 {
     public partial class SPO2 : TemplateViewClass, IViewsInterface
     {

@@ -1,21 +1,16 @@
 using System;
 using System.ComponentModel.Composition;
 using System.Windows.Forms;
-using Telritix.Views;
 using ZedGraph;
 using System.Collections.Concurrent;
-using Telritix.Generic;
+using Analog.Generic;
 using System.Collections.Generic;
-using Telritix.Register;
-using Telritix.Controls;
-using Telritix.Driver;
-using Telritix.CfgFileClass;
-using RS;
-using M2M2toJSONconvertion;
-using Telritix.NetworkTransferClass;
-using DataClass;
+using Analog.Register;
+using Analog.DriverClasses;
+using Analog.CfgSupport;
+using Analog.NetworkTransferClass;
 
-namespace Telritix.Views
+namespace Analog.Views
 {
     public partial class SPO2 : TemplateViewClass, IViewsInterface
     {
@@ -192,12 +187,6 @@ namespace Telritix.Views
                 isPlotB_CH2 = false;
             }
         }
-        private enum GraphType
-        {
-            SlotA_NoOverlap,
-            SlotB_NoOverlap,
-            None,
-        };
 
         /// <summary>
         /// Puts all four graph controls on medium lines, width 2. The three flags are set so that
@@ -298,12 +287,10 @@ namespace Telritix.Views
         void z() => m_rc.LogRegisterDump("All", uarttransferclass.save_rawdata_path, "ADPDCL");
         private delegate int CalculateODRCallback();
         public delegate bool LogConversion_Delegate(string filename);
-        private delegate void PrintLabelCallback1(SPO2_DebugStream SPO2Stream);
         private delegate void SetMotionStatusCallback(bool status);
         private delegate void SetTextCallback(string text);
         private delegate void UpdateGraphViewADPDCL_Callback(CoolidgeDataPacket adpdclData, PlotData plotData, TemplateViewClass.IntStatusData intStatusData);
         private delegate void UpdateMultislotGraphADPDCL_Callback(ref double[] CL_data_CH1, ref double[] CL_data_CH2, ref double[] SPO2_data_CH1, ref double[] SPO2_data_CH2, bool[] Multi_plotData, SPO2_DebugStream SPO2Stream);
-    }
 
     /// <summary>
     /// One debug reading from the sensor stream. DEBUG_INFO always starts as ten zeroed entries,
@@ -329,50 +316,6 @@ namespace Telritix.Views
     }
 
 
-
-    class ADPDCLSource7
-    {
-    }
-
-    class ADPDCLSource1
-    {
-    }
-
-    class ADPDCLSource3
-    {
-    }
-
-    class UpdateGraphData
-    {
-        public double dataDark1 = 0.0;
-        public double dataSignal1 = 0.0;
-        public double dataLit1 = 0.0;
-        public double dataDark2 = 0.0;
-        public double dataSignal2 = 0.0;
-        public double dataLit2 = 0.0;
-        public double data2Dark1 = 0.0;
-        public double data2Signal1 = 0.0;
-        public double data2Lit1 = 0.0;
-        public double data2Dark2 = 0.0;
-        public double data2Signal2 = 0.0;
-        public double data2Lit2 = 0.0;
-        public double dataImpulse1 = 0.0;
-        public double dataImpulse2 = 0.0;
-
-
-        /// <summary>
-        /// Point-count choices, from 25 up to 100000, shared by both lists.
-        /// </summary>
-        int[] Graphxy_CountList = { 25, 50, 100, 200, 300, 400, 500, 1000, 10000, 100000 };
-        int[] GraphIt_CountList = { 25, 50, 100, 200, 300, 400, 500, 1000, 10000, 100000 };
-        String[] Graph_ColorList = { "Black", "Blue", "Green", "Magenta", "Pink", "Orange", "Red", "Indigo", "Violet" };
-
-        String[] Graph_BgColorList = { "Aqua", "LightGray", "LightCoral", "LightSeaGreen", "LightSkyBlue", "LightSlateGray", "LightSteelBlue", "LightYellow", "Olive" };
-
-        String[] GraphNames = { "Intensity", "X Ratio", "Y Ratio", "dI/dt" };
-        String[] YAxisNames = { "I Value", "X Value", "Y Value", "dI Value" };
-        String[] GraphModes = { "Basic", "Advanced" };
-    }
 
     /// <summary>
     /// Settings and state for one graph control. The slot lists start empty, so callers can add to
@@ -466,26 +409,5 @@ namespace Telritix.Views
         }
     }
 
-    class GraphControl_Status
-    {
-        public GRAPH_CONTROLS e_graphcontrol { get; set; }
-
-        public bool is_enabled { get; set; }
-    }
-
-    /// <summary>
-    /// Checked state of the D, S and L curves for each of the two channels of one slot.
-    /// </summary>
-    class Channel_Status
-    {
-        public HighLevelADPDCL.SLOTX e_slotstatus { get; set; }
-
-        public bool is_D1_checked { get; set; }
-        public bool is_S1_checked { get; set; }
-        public bool is_L1_checked { get; set; }
-
-        public bool is_D2_checked { get; set; }
-        public bool is_S2_checked { get; set; }
-        public bool is_L2_checked { get; set; }
     }
 }

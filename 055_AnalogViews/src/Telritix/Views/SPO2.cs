@@ -3,15 +3,13 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Timers;
 using ZedGraph;
-using M2M2;
 using MetroFramework;
 using MetroFramework.Controls;
-using Telritix.NetworkTransferClass;
-using Telritix.DriverClasses;
+using Analog.NetworkTransferClass;
+using Analog.DriverClasses;
 using System.ComponentModel.Composition;
-using static Telritix.Network_Mgmt.CommandLogParsingAssist;
 
-namespace Telritix.Views
+namespace Analog.Views
 {
     public partial class SPO2 : TemplateViewClass, IViewsInterface
     {
