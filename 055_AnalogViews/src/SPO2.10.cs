@@ -62,7 +62,7 @@ namespace Analog.Views
                     // offset samples are not meant to be collected for the cleared lists.
                     uarttransferclass.isQOffsetEnabled = false;
                     int i = 0;
-                    M2M2UARTTransferClass.COOLIDGE_SLOT CoolidgeSlot = M2M2UARTTransferClass.COOLIDGE_SLOT.S0;
+                    M2M2UARTTransferClass.COOLIDGE_SLOT CoolidgeSlot = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_A;
                     if (zedGraph_ADPD.IsQoffset == false)
                     {
                         // The stream slot numbers are 1-based, and GetSlot takes a 0-based value,

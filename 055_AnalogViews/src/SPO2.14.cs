@@ -124,19 +124,19 @@ namespace Analog.Views
             {
                 switch (OperationType)
                 {
-                    case (MathOperation.MathOperationType.OP0_TYPE):
+                    case (MathOperation.MathOperationType.OPERATION0):
                         {
                             SetOperationType_0(m_Operation.Operation0, ref operation0);
                         }
                         break;
 
-                    case (MathOperation.MathOperationType.OP1_TYPE):
+                    case (MathOperation.MathOperationType.OPERATION1):
                         {
                             SetOperationType_1(m_Operation.Operation1, ref operation0, ref operation1);
                         }
                         break;
 
-                    case (MathOperation.MathOperationType.OP2_TYPE):
+                    case (MathOperation.MathOperationType.OPERATION2):
                         {
                             SetOperationType_2(m_Operation.Operation2, ref operation1, ref operation2);
                         }
@@ -323,25 +323,25 @@ namespace Analog.Views
             {
                 switch (SourceType)
                 {
-                    case (MathOperation.MathSourceType.SOURCE0_TYPE):
+                    case (MathOperation.MathSourceType.SOURCE0):
                         {
                             SetSourceType_0(m_Operation.Source0, CoolidgeData);
                         }
                         break;
 
-                    case (MathOperation.MathSourceType.SOURCE1_TYPE):
+                    case (MathOperation.MathSourceType.SOURCE1):
                         {
                             SetSourceType_1(m_Operation.Source1, CoolidgeData);
                         }
                         break;
 
-                    case (MathOperation.MathSourceType.SOURCE2_TYPE):
+                    case (MathOperation.MathSourceType.SOURCE2):
                         {
                             SetSourceType_2(m_Operation.Source2, CoolidgeData);
                         }
                         break;
 
-                    case (MathOperation.MathSourceType.SOURCE3_TYPE):
+                    case (MathOperation.MathSourceType.SOURCE3):
                         {
                             SetSourceType_3(m_Operation.Source3, CoolidgeData);
                         }

@@ -228,7 +228,7 @@ namespace Analog.Views
             // select. SPO2ActionType is set right before each call to say which field the value
             // is. Keep each assignment directly ahead of its write, or a value will be sent as the
             // wrong field.
-            m2m2_class.SPO2ActionType = M2M2CommandSerializer.SPO2_ACTION_TYPE.APP_SPO2_INITIAL_SPO2;
+            m2m2_class.SPO2ActionType = M2M2CommandSerializer.SPO2_ACTION_TYPE.INITIAL_SPO2;
             if ((tb_initialSpO2.Text == ""))
             {
                 tb_initialSpO2.Text = "98";                
@@ -238,7 +238,7 @@ namespace Analog.Views
             initialSpO2 = Convert.ToUInt16(tb_initialSpO2.Text);
             uarttransferclass.WriteRegisters_SpO2(initialSpO2);
 
-            m2m2_class.SPO2ActionType = M2M2CommandSerializer.SPO2_ACTION_TYPE.APP_SPO2_WINDOW_SIZE;          
+            m2m2_class.SPO2ActionType = M2M2CommandSerializer.SPO2_ACTION_TYPE.WINDOW_SIZE;          
             if (tb_windowSize.Text == "")
             {
                 tb_windowSize.Text = "10";              
@@ -246,7 +246,7 @@ namespace Analog.Views
             windowSize = Convert.ToUInt16(tb_windowSize.Text);
             uarttransferclass.WriteRegisters_SpO2(windowSize);
 
-            m2m2_class.SPO2ActionType = M2M2CommandSerializer.SPO2_ACTION_TYPE.APP_SPO2_PD_SELECT;
+            m2m2_class.SPO2ActionType = M2M2CommandSerializer.SPO2_ACTION_TYPE.PD_SELECT;
             // The two selector indexes are packed into one 16-bit value: the PD index goes in the
             // low byte and the channel index in the high byte. BitConverter reads little-endian
             // here, so PD index 2 with channel index 1 gives 0x0102, which is 258. Each index must

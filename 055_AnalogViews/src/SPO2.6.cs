@@ -289,9 +289,9 @@ namespace Analog.Views
             {
                 int slotIndex = 0;
                 // The pass type decides both the spinner range and whether it is enabled at all.
-                // FILTER_CLEAR also resets filterTypeECG to 0.
+                // FILTER_NONE also resets filterTypeECG to 0.
                 eFilter_PassType = mathOperationInst.GetFilterType(cmb_Filter.Text);
-                if (eFilter_PassType == FILTER_PASSTYPE.FILTER_CLEAR)
+                if (eFilter_PassType == FILTER_PASSTYPE.FILTER_NONE)
                 {
                     nud_filtertap.Enabled = false;
                     uarttransferclass.filterTypeECG = 0;
@@ -303,7 +303,7 @@ namespace Analog.Views
 
                 // IIR uses an order from 1 to 2, defaulting to 2. Every other type uses a tap
                 // count from 5 to 255, defaulting to 8.
-                if (eFilter_PassType == FILTER_PASSTYPE.FILTER_IIR)
+                if (eFilter_PassType == FILTER_PASSTYPE.IIR2_LOWPASS)
                 {
                     nud_filtertap.Minimum = 1;
                     nud_filtertap.Maximum = 2;
@@ -329,7 +329,7 @@ namespace Analog.Views
 
                 // Only Butterworth rebuilds per-slot filter instances here. Other types depend on
                 // the ValueChanged path.
-                if (eFilter_PassType == FILTER_PASSTYPE.FILTER_BUTTERWORTH)
+                if (eFilter_PassType == FILTER_PASSTYPE.BAND)
                 {
                     // The loop over all slots is repeated for each pane with the X1 axis enabled,
                     // so the same instances can be rebuilt more than once.
@@ -339,10 +339,10 @@ namespace Analog.Views
                         {
                             for (int slot = 0; slot < NO_OF_SLOTS; slot++)
                             {
-                                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInstSignalCH1[slot], MathOperation.MathSourceType.CH1_CH2_SQ);
-                                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInstSignalCH2[slot], MathOperation.MathSourceType.CH1_CH2_SQ);
-                                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInstSignalCH1_SPO2[slot], MathOperation.MathSourceType.CH1_CH2_SQ);
-                                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInstSignalCH2_SPO2[slot], MathOperation.MathSourceType.CH1_CH2_SQ);
+                                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInstSignalCH1[slot], MathOperation.MathSourceType.Source_LiveStreaming);
+                                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInstSignalCH2[slot], MathOperation.MathSourceType.Source_LiveStreaming);
+                                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInstSignalCH1_SPO2[slot], MathOperation.MathSourceType.Source_LiveStreaming);
+                                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInstSignalCH2_SPO2[slot], MathOperation.MathSourceType.Source_LiveStreaming);
                             }
                         }
                     }
@@ -390,10 +390,10 @@ namespace Analog.Views
                             slotIndex = m_driverclass.GetCoolidgeChannelIndex(slot_t);
                             channelIndex = m_driverclass.GetSlotIndex(slot_t);
 
-                            mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInstSignalCH1[channelIndex], MathOperation.MathSourceType.CH1_CH2_SQ);
-                            mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInstSignalCH2[channelIndex], MathOperation.MathSourceType.CH1_CH2_SQ);
-                            mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInstSignalCH1_SPO2[channelIndex], MathOperation.MathSourceType.CH1_CH2_SQ);
-                            mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInstSignalCH2_SPO2[channelIndex], MathOperation.MathSourceType.CH1_CH2_SQ);
+                            mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInstSignalCH1[channelIndex], MathOperation.MathSourceType.Source_LiveStreaming);
+                            mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInstSignalCH2[channelIndex], MathOperation.MathSourceType.Source_LiveStreaming);
+                            mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInstSignalCH1_SPO2[channelIndex], MathOperation.MathSourceType.Source_LiveStreaming);
+                            mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInstSignalCH2_SPO2[channelIndex], MathOperation.MathSourceType.Source_LiveStreaming);
 
                         }
                     }

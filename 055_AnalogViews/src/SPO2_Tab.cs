@@ -319,7 +319,7 @@ namespace Analog.Views
                         {
                             FILTER_PASSTYPE filterPassType = TemplateViewClass.eFilter_PassType;
 
-                            if (filterPassType != FILTER_PASSTYPE.BYPASS)
+                            if (filterPassType != FILTER_PASSTYPE.DC)
                             {
                                 for (int roundIndex = 0; roundIndex < graphcontrol_list.Count; roundIndex++)
                                 {
@@ -345,7 +345,7 @@ namespace Analog.Views
                                             l = m_driverclass.GetCoolidgeChannelIndex(coolidgeSlot);
                                             slotIndexSum = m_driverclass.GetSlotIndex(coolidgeSlot);
 
-                                            if(filterPassType == FILTER_PASSTYPE.BIQUAD_)
+                                            if(filterPassType == FILTER_PASSTYPE.BAND)
                                             {
                                                 // Filter state and coefficients for a slot are reset
                                                 // and recomputed once, the first time the slot is

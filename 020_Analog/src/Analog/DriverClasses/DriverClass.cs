@@ -234,7 +234,9 @@ namespace Analog.DriverClasses
             // the ADPDCL view (and the HR view it tells apart)
             ADPDCLView,
             HR_VIEW,
-            VIEW_ADXL367
+            VIEW_ADXL367,
+            // the SpO2 view's names: itself, and the ADPD4x00 optical view (the ADPDCL view) it opens and stops as
+            EnumSpO2 = SPO2, ADPD400x_OpticalViewer = ADPDCLView, ADPD_CL_VIEW = ADPDCLView
         }
         /// <summary>
         /// Register addresses paired by position with the names in m_registersToupdate: 0x14 with

@@ -41,7 +41,11 @@ namespace Analog.NetworkTransferClass
             APPLICATION_NONE = PPG_APPLICATION, APPLICATION_TYPE_IS_ALGO = PPG_APPLICATION, APPLICATION_TYPE_IS_FEATURE = PPG_APPLICATION,
             APPLICATION_TYPE_IS_VSM = PPG_APPLICATION, LCFG_PURPOSE = PPG_APPLICATION, M2M2_APP_MODE = PPG_APPLICATION,
             M2M2_APP_STOP = PPG_APPLICATION, M2M2_APP_DISABLE = PPG_APPLICATION, TINY_SENSOR_APP = SENSORADPD_APPLICATION,
-            TINY_SENSOR_APP_ADPD = SENSORADPD_APPLICATION, REFDES = SENSORADPD_APPLICATION, DCFG_PURPOSE = SENSORADPD_APPLICATION };
+            TINY_SENSOR_APP_ADPD = SENSORADPD_APPLICATION, REFDES = SENSORADPD_APPLICATION, DCFG_PURPOSE = SENSORADPD_APPLICATION,
+            // the SpO2 view's (055) names: the SpO2 application it configures and logs, the ADPD4000 acquisition it streams,
+            // the application it sets on opening and loading registers, on stop and for calibration
+            APP_SPO2 = SENSORSPO2_APPLICATION, SPO2 = SENSORSPO2_APPLICATION, SPO2_APP = SENSORSPO2_APPLICATION,
+            APP_ACQUISITION = SENSORADPDCL_APPLICATION, APP_MSBAND2, ECG_ADPD_SD_APP, CALIBRATION_APP };
         /// <summary>
         /// Values are sent as a single byte in the ADPD load-config payload, so any new member must
         /// stay at or below 0xFF.

@@ -54,7 +54,9 @@ namespace Analog.NetworkTransferClass
             // the VSM 1.4 board the PPG view hides its calibration buttons on
             VSM_TYPE_VSM14,
             // the board kinds the AD7689 view (022) tells apart (VSM_OPTICAL: the OPTICAL board)
-            VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL
+            VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL,
+            // the boards the SpO2 view (055) hides its calibration selection on
+            VSM_SIFTNEURON, VSM_EXODISK
         }
 
         public enum HR_APPLICATIONS
