@@ -496,7 +496,7 @@ namespace Analog.Views
         {
             is_conversion_started = false;
             M2M2CommandSerializer cl_serial = M2M2CommandSerializer.Instance;
-            Csv_writerClass csv_con = null;
+            csv_writerClass csv_con = null;
             Cursor.Current = Cursors.WaitCursor;
             try
             {
@@ -558,7 +558,7 @@ namespace Analog.Views
                     {
                         toolStripLoggingStatus.Text = "JSON TO CSV Conversion is in progress...";
                     }
-                    csv_con = Csv_writerClass.Instance;
+                    csv_con = new csv_writerClass();
                     /*START:JSON TO CSV conversion has to stared in different thread in batch mode for faster conversion RLED 850NM*/
                     d = new LogConversion_Delegate(csv_con.Compute_Json);
                     // The parser wrote its output to FS_Out_FilePath. The CSV converter reads that

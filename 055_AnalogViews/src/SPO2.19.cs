@@ -45,7 +45,7 @@ namespace Analog.Views
                 {
                     // Stream 1 feeds the plot1 sources. The slot letter picks the channel_num
                     // entry in order: SLOT_A uses index 0 and SLOT_L uses index 11.
-                    switch (uarttransferclass.CoolidgeStream1_SlotNum)
+                    switch ((UInt32)uarttransferclass.CoolidgeStream1_SlotNum)
                     {
                         case (UInt32)M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_A:
                             
@@ -206,7 +206,7 @@ namespace Analog.Views
                     // Stream 2 feeds the plot2 sources with the same slot-to-index and value-3
                     // rule. This switch has no default, so a slot outside SLOT_A..SLOT_L,
                     // including 0, adds nothing for plot2.
-                    switch (uarttransferclass.CoolidgeStream2_SlotNum)
+                    switch ((UInt32)uarttransferclass.CoolidgeStream2_SlotNum)
                     {
                         case (UInt32)M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_A:
                             if (uarttransferclass.cl_settings.channel_num[0] != 3)

@@ -327,7 +327,7 @@ namespace Analog.Views
                 base.AssignDelegatesUDP();
                 m_udp.StreamDelValue = new UDPTransferClass.CallStreamData(StreamRawDataUDP);
 
-                highlevelwindow = ADPD400xDrv_viewer.HighLevelADPDCL.Instance;
+                highlevelwindow = HighLevelADPDCL.Instance;
                 Thread.Sleep(1);
                 LitControl();
                 Show();
@@ -600,7 +600,7 @@ namespace Analog.Views
                 // The checkbox and sample-rate callbacks are connected after the slot selection is
                 // refreshed.
                 m_slotselection.del_cb_slotX = new SlotSelection.cb_SlotX_CheckedChanged(cb_SlotX_CheckedChanged);
-                highlevelwindow.del_OnSampleRateChanged = new HighLevelADPDCL.Del_OnSampleRateChanged(OnSampleRateChanged);
+                highlevelwindow.del_OnSampleRateChanged = new HighLevelADPDCL.OnSampleRateChangedDelegate(OnSampleRateChanged);
                 UpdateMultiSlotBuffer();
 
                 filter_property_inst.InitFilterProperty();
@@ -623,7 +623,7 @@ namespace Analog.Views
                 {
                     m_slotselection = SlotSelection.Instance;
                 }
-                ((UserControl)m_slotselection).Show();
+                m_slotselection.Show();
                 // Only slots 0 and 2 are preselected. slot_List holds six entries per slot, so
                 // slot 2 uses indices 13 and 16.
                 for (int i = 0; i < 4; i++)

@@ -696,7 +696,7 @@ namespace Analog.Views
             //InvokeRequired required compares the thread ID of the
             //calling thread to the thread ID of the creating thread.
             //If these threads are different, it returns true.
-            if (this.m_instance.InvokeRequired)
+            if (m_instance.InvokeRequired)
             {
                 this.Invoke(highlevelwindow.UpdateUVParameterDelValue, new object[] { });
             }
@@ -792,7 +792,7 @@ namespace Analog.Views
             if (m_driverclass.chipid == uarttransferclass.CHIP400x)
             {
                 String strConfigfile = "COOLIDGE4000";
-                if (!m_rc.Initialize(Analog.Register.RegisterClass.InitializeRegisters.COOLIDGE4000_INITIALIZE_A))
+                if (!m_rc.Initialize(Analog.Register.InitializeRegisters.COOLIDGE4000))
                 {
                     ExceptionPrint.PrintError(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name,
                         string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", strConfigfile), true);
@@ -807,7 +807,7 @@ namespace Analog.Views
             else
             {
                 String strConfigfile = "COOLIDGE4100";
-                if (!m_rc.Initialize(Analog.Register.RegisterClass.InitializeRegisters.COOLIDGE4100_INITIALIZE))
+                if (!m_rc.Initialize(Analog.Register.InitializeRegisters.COOLIDGE4100))
                 {
                     ExceptionPrint.PrintError(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name,
                         string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", strConfigfile), true);

@@ -333,8 +333,8 @@ namespace Analog.Views
                 else return false;
               
                 // In multislot mode both streams are marked as running in this mode.
-                uarttransferclass.current_modeA = ADPDMODE.Coolidge.ToString();
-                uarttransferclass.current_modeB = ADPDMODE.Coolidge.ToString();
+                uarttransferclass.current_modeA = "Coolidge";
+                uarttransferclass.current_modeB = "Coolidge";
                 
             }
 
@@ -366,7 +366,7 @@ namespace Analog.Views
             mathOperationInst.CreateAllFilterTypeInstance();
             ssTemplateView.Refresh();
 
-            base.UpdatePatternProperties(ref TemplateViewClass.slot);
+            base.UpdatePatternProperties(ref slot);
 
             m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_ACQUISITION;
 
@@ -728,7 +728,7 @@ namespace Analog.Views
                 string cFilename = cDate + "_" + cTime + "_" + cledconfig;
                 TemplateViewClass.SaveDCFG_FilePath = CfgDir + "\\" + cFilename;
 
-                highlevelwindow.RefreshLEDCurrent(TemplateViewClass.SaveDCFGList);
+                highlevelwindow.RefreshLEDCurrent(SaveDCFGList);
                 highlevelwindow.SaveDCFG_Timer(TemplateViewClass.SaveDCFG_FilePath);
 
             }

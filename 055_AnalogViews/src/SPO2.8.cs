@@ -8,6 +8,7 @@ using Analog.Generic;
 using Analog.DriverClasses;
 using Analog.NetworkDataTransfer;
 using Analog.NetworkTransferClass;
+using CheckboxState = bitmapeditor.CheckBox_ThreeState.CheckBox_State;
 using bitmapeditor;
 using MetroFramework.Controls;
 namespace Analog.Views

@@ -554,7 +554,7 @@ namespace Analog.Views
                 List.Add(ConvertStringToInt("000E"));
                 List.Add(ConvertStringToInt("000F"));
                 List.Add(ConvertStringToInt("0112"));
-                read_status = uarttransferclass.ReadMultiRegister(List, 2, ref RegResult);
+                read_status = uarttransferclass.ReadMultiRegister(List, 2, out RegResult);
 
                 PPG_FS_BASE_CLOCK = GetRegValue(RegResult, ConvertStringToInt("000D"));
                 HIGH_FREQ_BASE_CLOCK = GetRegValue(RegResult, ConvertStringToInt("000E"));

@@ -105,7 +105,7 @@ namespace Analog.Views
         public double source0;
         public double source1;
         public double source2;
-        private double timeX1X2Y1Y2_BtimeX1X2Y1Y2_A;
+        private double timeX1X2Y1Y2_A;
         private int RATE_FFT;
         private int dec_rate;
         public const int regWidth = 2;

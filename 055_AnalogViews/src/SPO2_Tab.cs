@@ -110,15 +110,15 @@ namespace Analog.Views
                         if (!zedGraph_ADPD.IsUnitCount)
                         {
                             //count Unit add
-                            CalculateUNIT(ref dataImpulse1, CTRCalculation.isCTREnabled_A, CTRCalculation.isPTREnabled_A, UVCalculation.isuVEnabled_A, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
+                            CalculateUNIT(ref dataImpulse1, CTRCalculation.isCTREnabled_A, CTRCalculation.isPTREnabled_A, UVCalculation.isuVEnabled_A, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CH1);
 
                             //RAW Chart-A
-                            CalculateUNIT(ref dataDark1, CTRCalculation.isCTREnabled_A, CTRCalculation.isPTREnabled_A, UVCalculation.isuVEnabled_A, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
-                            CalculateUNIT(ref dataSignal1, CTRCalculation.isCTREnabled_A, CTRCalculation.isPTREnabled_A, UVCalculation.isuVEnabled_A, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
-                            CalculateUNIT(ref dataLit1, CTRCalculation.isCTREnabled_A, CTRCalculation.isPTREnabled_A, UVCalculation.isuVEnabled_A, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
-                            CalculateUNIT(ref dataDark2, CTRCalculation.isCTREnabled_A, CTRCalculation.isPTREnabled_A, UVCalculation.isuVEnabled_A, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
-                            CalculateUNIT(ref dataSignal2, CTRCalculation.isCTREnabled_A, CTRCalculation.isPTREnabled_A, UVCalculation.isuVEnabled_A, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
-                            CalculateUNIT(ref dataLit2, CTRCalculation.isCTREnabled_A, CTRCalculation.isPTREnabled_A, UVCalculation.isuVEnabled_A, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
+                            CalculateUNIT(ref dataDark1, CTRCalculation.isCTREnabled_A, CTRCalculation.isPTREnabled_A, UVCalculation.isuVEnabled_A, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CH1);
+                            CalculateUNIT(ref dataSignal1, CTRCalculation.isCTREnabled_A, CTRCalculation.isPTREnabled_A, UVCalculation.isuVEnabled_A, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CH1);
+                            CalculateUNIT(ref dataLit1, CTRCalculation.isCTREnabled_A, CTRCalculation.isPTREnabled_A, UVCalculation.isuVEnabled_A, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CH1);
+                            CalculateUNIT(ref dataDark2, CTRCalculation.isCTREnabled_A, CTRCalculation.isPTREnabled_A, UVCalculation.isuVEnabled_A, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CH2);
+                            CalculateUNIT(ref dataSignal2, CTRCalculation.isCTREnabled_A, CTRCalculation.isPTREnabled_A, UVCalculation.isuVEnabled_A, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CH2);
+                            CalculateUNIT(ref dataLit2, CTRCalculation.isCTREnabled_A, CTRCalculation.isPTREnabled_A, UVCalculation.isuVEnabled_A, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CH2);
                         }
                         // Slot B values are also converted when chart A is not showing counts and
                         // overlap or an operation is active. That way both operands of an overlap
@@ -126,15 +126,15 @@ namespace Analog.Views
                         if (!zedGraph_double_slot.IsUnitCount || (!zedGraph_ADPD.IsUnitCount && (is_overlap_enabled || OprSelect)))
                         {
                             //count Unit add
-                            CalculateUNIT(ref dataImpulse2, CTRCalculation.isCTREnabled_B, CTRCalculation.isPTREnabled_B, UVCalculation.isuVEnabled_B, cmb_getSlot_B.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
+                            CalculateUNIT(ref dataImpulse2, CTRCalculation.isCTREnabled_B, CTRCalculation.isPTREnabled_B, UVCalculation.isuVEnabled_B, cmb_getSlot_B.Text, UVCalculation.ENABLED_CHANNEL.CH1);
 
                             //RAW Chart-B
-                            CalculateUNIT(ref data2Dark1, CTRCalculation.isCTREnabled_B, CTRCalculation.isPTREnabled_B, UVCalculation.isuVEnabled_B, cmb_getSlot_B.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
-                            CalculateUNIT(ref data2Signal1, CTRCalculation.isCTREnabled_B, CTRCalculation.isPTREnabled_B, UVCalculation.isuVEnabled_B, cmb_getSlot_B.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
-                            CalculateUNIT(ref data2Lit1, CTRCalculation.isCTREnabled_B, CTRCalculation.isPTREnabled_B, UVCalculation.isuVEnabled_B, cmb_getSlot_B.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
-                            CalculateUNIT(ref data2Dark2, CTRCalculation.isCTREnabled_B, CTRCalculation.isPTREnabled_B, UVCalculation.isuVEnabled_B, cmb_getSlot_B.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
-                            CalculateUNIT(ref data2Signal2, CTRCalculation.isCTREnabled_B, CTRCalculation.isPTREnabled_B, UVCalculation.isuVEnabled_B, cmb_getSlot_B.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
-                            CalculateUNIT(ref data2Lit2, CTRCalculation.isCTREnabled_B, CTRCalculation.isPTREnabled_B, UVCalculation.isuVEnabled_B, cmb_getSlot_B.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
+                            CalculateUNIT(ref data2Dark1, CTRCalculation.isCTREnabled_B, CTRCalculation.isPTREnabled_B, UVCalculation.isuVEnabled_B, cmb_getSlot_B.Text, UVCalculation.ENABLED_CHANNEL.CH1);
+                            CalculateUNIT(ref data2Signal1, CTRCalculation.isCTREnabled_B, CTRCalculation.isPTREnabled_B, UVCalculation.isuVEnabled_B, cmb_getSlot_B.Text, UVCalculation.ENABLED_CHANNEL.CH1);
+                            CalculateUNIT(ref data2Lit1, CTRCalculation.isCTREnabled_B, CTRCalculation.isPTREnabled_B, UVCalculation.isuVEnabled_B, cmb_getSlot_B.Text, UVCalculation.ENABLED_CHANNEL.CH1);
+                            CalculateUNIT(ref data2Dark2, CTRCalculation.isCTREnabled_B, CTRCalculation.isPTREnabled_B, UVCalculation.isuVEnabled_B, cmb_getSlot_B.Text, UVCalculation.ENABLED_CHANNEL.CH2);
+                            CalculateUNIT(ref data2Signal2, CTRCalculation.isCTREnabled_B, CTRCalculation.isPTREnabled_B, UVCalculation.isuVEnabled_B, cmb_getSlot_B.Text, UVCalculation.ENABLED_CHANNEL.CH2);
+                            CalculateUNIT(ref data2Lit2, CTRCalculation.isCTREnabled_B, CTRCalculation.isPTREnabled_B, UVCalculation.isuVEnabled_B, cmb_getSlot_B.Text, UVCalculation.ENABLED_CHANNEL.CH2);
                         }
 
                         #region "Update value for overlab Opr"
@@ -484,21 +484,21 @@ namespace Analog.Views
                                             l = m_driverclass.GetCoolidgeChannelIndex(coolidgeSlot);
 
                                             //RAW Chart-A
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1[l + 0], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1[l + 1], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1[l + 2], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1[l + 0], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH1);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1[l + 1], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH1);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1[l + 2], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH1);
 
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2[l + 0], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2[l + 1], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2[l + 2], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2[l + 0], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH2);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2[l + 1], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH2);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2[l + 2], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH2);
 
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1_SPO2[l + 0], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1_SPO2[l + 1], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1_SPO2[l + 2], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1_SPO2[l + 0], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH1);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1_SPO2[l + 1], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH1);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1_SPO2[l + 2], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH1);
 
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2_SPO2[l + 0], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2_SPO2[l + 1], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2_SPO2[l + 2], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2_SPO2[l + 0], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH2);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2_SPO2[l + 1], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH2);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2_SPO2[l + 2], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH2);
                                         }
                                     }
                                     // When both axes are enabled, the CH1 and CH2 values of each
@@ -518,13 +518,13 @@ namespace Analog.Views
                                             l = m_driverclass.GetCoolidgeChannelIndex(coolidgeSlot);
 
                                             //RAW Chart-A
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1[l + 0], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1[l + 1], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1[l + 2], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION1);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1[l + 0], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH1);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1[l + 1], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH1);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH1[l + 2], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH1);
 
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2[l + 0], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2[l + 1], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
-                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2[l + 2], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CHANNEL_OPTION2);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2[l + 0], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH2);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2[l + 1], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH2);
+                                            CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2[l + 2], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH2);
                                         }
                                     }
                                 }

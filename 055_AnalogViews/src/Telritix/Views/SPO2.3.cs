@@ -213,8 +213,8 @@ namespace Analog.Views
                 zedGraph_ROR.IsLineThin = false;
                 zedGraph_ROR.IsLineThick = false;
 
-                GraphLineWidth(lineWidth: 2);
-                GraphLineWidthMultiGraph(lineWidth: 2);
+                GraphLineWidth(width: 2);
+                GraphLineWidthMultiGraph(width: 2);
             }
             catch (Exception ex)
             {
