@@ -33,6 +33,8 @@ namespace Analog.NetworkTransferClass
             ADPD, ADPDCL_VSM, ADPD_DETECTOR, APP_HRM, M2M2_APP_MODE_ADPD_DCL, USB_APPLICATION,
             // the WPF ADPD applications' names (the math-operation and statistics windows ask for them)
             ADPD1080,
+            // the SpO2 view's (055) names of the application it sets on opening and loading registers, and for calibration
+            APP_MSBAND2, CALIBRATION_APP,
             // the PPG-ECG view's names: the PPG application's configuration (LCFG), and the recording it plays (the stream
             // requests address one application: the PPG application, its heart-rate stream)
             PPG_CFG_APPLICATION = PPG_APPLICATION, RECORD_APPLICATION = PPG_APPLICATION,
@@ -42,10 +44,10 @@ namespace Analog.NetworkTransferClass
             APPLICATION_TYPE_IS_VSM = PPG_APPLICATION, LCFG_PURPOSE = PPG_APPLICATION, M2M2_APP_MODE = PPG_APPLICATION,
             M2M2_APP_STOP = PPG_APPLICATION, M2M2_APP_DISABLE = PPG_APPLICATION, TINY_SENSOR_APP = SENSORADPD_APPLICATION,
             TINY_SENSOR_APP_ADPD = SENSORADPD_APPLICATION, REFDES = SENSORADPD_APPLICATION, DCFG_PURPOSE = SENSORADPD_APPLICATION,
-            // the SpO2 view's (055) names: the SpO2 application it configures and logs, the ADPD4000 acquisition it streams,
-            // the application it sets on opening and loading registers, on stop and for calibration
+            // the SpO2 view's (055) names: the SpO2 application it configures and logs, the ADPD4000 acquisition it streams
+            // (what the ADPDCL view plays as APP_HRM), its stop naming no application (as the ADPDCL view's)
             APP_SPO2 = SENSORSPO2_APPLICATION, SPO2 = SENSORSPO2_APPLICATION, SPO2_APP = SENSORSPO2_APPLICATION,
-            APP_ACQUISITION = SENSORADPDCL_APPLICATION, APP_MSBAND2, ECG_ADPD_SD_APP, CALIBRATION_APP };
+            APP_ACQUISITION = APP_HRM, ECG_ADPD_SD_APP = NONE };
         /// <summary>
         /// Values are sent as a single byte in the ADPD load-config payload, so any new member must
         /// stay at or below 0xFF.

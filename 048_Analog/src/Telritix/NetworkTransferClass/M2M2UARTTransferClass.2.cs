@@ -46,6 +46,8 @@ namespace Analog.NetworkTransferClass
             LVM2_0,
             ADPD107,
             COOLIDGE,
+            // the boards the SpO2 view (055) hides its calibration selection on
+            VSM_SIFTNEURON, VSM_EXODISK,
             // the ADXL board the ADXL high-level window names
             IMU,
             // the chip-evaluation boards the ADPDCL view tells apart
@@ -54,9 +56,7 @@ namespace Analog.NetworkTransferClass
             // the VSM 1.4 board the PPG view hides its calibration buttons on
             VSM_TYPE_VSM14,
             // the board kinds the AD7689 view (022) tells apart (VSM_OPTICAL: the OPTICAL board)
-            VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL,
-            // the boards the SpO2 view (055) hides its calibration selection on
-            VSM_SIFTNEURON, VSM_EXODISK
+            VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL
         }
 
         public enum HR_APPLICATIONS
