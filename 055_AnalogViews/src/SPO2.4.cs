@@ -785,8 +785,9 @@ namespace Analog.Views
         #region Register Intialization
         public bool initXMLRegData()
         {
-            // m_checkRevision is set before the register map is loaded.
+            // m_checkRevision is set before the register map is loaded; the chip ID is read from it.
             m_driverclass.m_checkRevision = 0x8;
+            m_driverclass.checkASICRevision();
             // The chip ID chooses the register map. Any chip other than CHIP400x loads the 4100
             // map. Returning false leaves the registers uninitialized.
             if (m_driverclass.chipid == uarttransferclass.CHIP400x)

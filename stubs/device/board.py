@@ -38,6 +38,18 @@ STREAM_RATE = {0xC201: (50, 7), 0xC202: (50, 5), 0xC400: (1, 1), 0xC401: (250, 1
 # ADPD4000 slot streams 0xC211 (slot A) .. 0xC21C (slot L), fed by the ADPD4000 application: 44-byte frames
 SLOT_STREAMS = range(0xC211, 0xC21D)
 STREAM_RATE.update({s: (50, 6) for s in SLOT_STREAMS})
+# the SpO2 application: once its settings are written (0x50 initial SpO2, 0x52 window size, 0x54 motion threshold,
+# 0x56 PD select, 0x58/0x5A calibration slope/shift) it runs on the ADPD4000 slots that stream: per slot a SpO2 stream
+# 0xC21E (slot A) .. 0xC229 with the slot's PPG (slot A the red LED, slot B the IR LED): count, ts(4), then
+# (slot << 4 | channel, value(4)) each; and once a second its debug record on 0xC408 as 15 frames of one 16-bit value
+# each (timestamp, library state, HR, SpO2, ten debug words, RR interval), the SpO2 computed from the last window of
+# red and IR samples (ratio of ratios R = (AC/DC red) / (AC/DC IR), SpO2 = 110 - 25 R)
+SPO2_APP, SPO2_DEBUG = 0xC308, 0xC408
+SPO2_STREAMS = range(0xC21E, 0xC22A)
+SPO2_SETTINGS = {0x50: ("initial", "<H"), 0x52: ("window", "<H"), 0x54: ("motion", "<i"), 0x56: ("pd", "<H"),
+                 0x58: ("slope", "<f"), 0x5A: ("shift", "<f")}
+STREAM_RATE.update({s: (50, 6) for s in SPO2_STREAMS})
+STREAM_RATE[SPO2_DEBUG] = (1, 1)
 
 # ADPD slot mode (SET_SLOT) -> raw data type byte of the slot A stream frame (slot B adds 8)
 SLOT_TO_TYPE = {0x01: 0x00, 0x04: 0x01, 0x11: 0x02, 0x14: 0x03}
@@ -116,6 +128,8 @@ class Board:
         self.power = {"boost": (0, 0), "rdac": 0, "m3": 0x7F, "m4": 0x7F}
         self.fs_files = 0
         self.fs_logging = False
+        self.spo2 = {}                 # SpO2 application settings by name
+        self.spo2_hist = {}            # slot (1 = A) -> its last SpO2 samples
 
     # ---- state helpers -------------------------------------------------------------------------------
     def ticks(self, t=None):
@@ -243,6 +257,12 @@ class Board:
             if len(p) >= 3:
                 self.decimation[p[0] | p[1] << 8] = max(1, p[2])
             return (0x2C, STATUS_OK, bytes(p))
+        if dest == SPO2_APP and cmd in SPO2_SETTINGS:
+            name, fmt = SPO2_SETTINGS[cmd]
+            if len(p) >= struct.calcsize(fmt):
+                self.spo2[name] = struct.unpack_from(fmt, p)[0]
+                self.log("   SpO2 %s = %s" % (name, self.spo2[name]))
+            return ok(p)
         if dest in (PM, PS):
             r = self.pm(cmd, p, ok)
             if r is not None:
@@ -390,6 +410,17 @@ class Board:
             for stream in (0xC201, 0xC202):
                 if not (self.subs.get(stream, 0) > 0 and self.started.get(self.app_of(stream), 0) > 0):
                     yield stream
+        for stream in self.spo2_streams():
+            yield stream
+
+    def spo2_streams(self):
+        # the SpO2 application, once set up, runs on the ADPD4000 slots that stream; its record needs slots A and B
+        if self.spo2 and self.started.get(ADPD4000, 0) > 0 and ADPD4000 not in self.paused:
+            slots = [s for s in SLOT_STREAMS if self.subs.get(s, 0) > 0]
+            for s in slots:
+                yield s + 0x0D
+            if 0xC211 in slots and 0xC212 in slots:
+                yield SPO2_DEBUG
 
     def due_frames(self):
         now = time.monotonic()
@@ -471,7 +502,43 @@ class Board:
             t1 = 33.0 + 0.5 * math.sin(2 * math.pi * k0 / 120.0)
             t2 = 25.0 + 0.2 * math.sin(2 * math.pi * k0 / 300.0)
             return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + struct.pack("<IHH", ts, celsius_to_adc(t1), celsius_to_adc(t2)))
+        if stream in SPO2_STREAMS:                                  # SpO2: count, ts(4), (slot << 4 | channel, value(4)) each
+            slot = stream - 0xC21D
+            body = bytearray([n]) + struct.pack("<I", ts)
+            hist = self.spo2_hist.setdefault(slot, [])
+            for i in range(n):
+                v = self.spo2_sample(slot, k0 + i, rate)
+                hist.append(v)
+                body += bytes([slot << 4 | 1]) + struct.pack("<I", v)
+            del hist[:-max(1, int(self.spo2.get("window", 10) * rate))]
+            return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + body)
+        if stream == SPO2_DEBUG:                                    # 15 frames: index, ts(4), value(2), pad
+            record = self.spo2_record(ts)
+            return b"".join(frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + bytes([i]) + struct.pack("<IH", ts, v & 0xFFFF) + b"\0")
+                            for i, v in enumerate(record))
         return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + struct.pack("<I", ts))
+
+    @staticmethod
+    def spo2_sample(slot, k, rate):
+        # slot A the red LED (DC 40000, AC 400), slot B the IR LED (DC 60000, AC 1150): a pulse at 1.2 Hz (72 bpm)
+        dc, ac = {1: (40000, 400), 2: (60000, 1150)}.get(slot, (50000, 500))
+        return int(dc + ac * math.sin(2 * math.pi * 1.2 * k / rate))
+
+    def spo2_ratio(self):
+        red, ir = self.spo2_hist.get(1), self.spo2_hist.get(2)
+        if not red or not ir:
+            return None
+        ratio = lambda h: ((max(h) - min(h)) / 2.0) / (sum(h) / float(len(h)))
+        return ratio(red) / ratio(ir) if ratio(ir) else None
+
+    def spo2_record(self, ts):
+        r = self.spo2_ratio()
+        if r is None:
+            return []
+        spo2 = int(round(min(100.0, max(0.0, 110.0 - 25.0 * r))))
+        hr = 72
+        return [max(1, (ts >> 5) & 0xFFFF), 1, hr, spo2, int(r * 1000), self.spo2.get("window", 10),
+                self.spo2.get("pd", 0), 0, 0, 0, 0, 0, 0, 0, int(60000 / hr)]
 
     @staticmethod
     def swipe_values(kind, k):

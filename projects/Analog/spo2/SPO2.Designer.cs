@@ -305,8 +305,8 @@ namespace Analog.Views
             this.tlp_multislot.RowCount = 2;
             this.tlp_multislot.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
             this.tlp_multislot.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 0F));
-            this.tlp_multislot.Controls.Add(this.tlp_multi_zedgraph);
             this.tlp_multislot.Controls.Add(this.flowLayoutPanel1);
+            this.tlp_multislot.Controls.Add(this.tlp_multi_zedgraph);
             this.tlp_multi_zedgraph.Controls.Add(this.zedGraph_multislot);
             this.metroTabPage1.Controls.Add(this.zedGraph_ROR);
             this.pnl_Label.Controls.Add(this.pb_hr_waiting);

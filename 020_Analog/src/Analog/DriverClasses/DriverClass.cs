@@ -2028,10 +2028,9 @@ namespace Analog.DriverClasses
                     }
                 }
                 TotalNumberOfBytesIn_SPO2_DEBUGQueue = m2m_uartTransClassInst.SPO2_DEBUGQueue.Count;
-                // This dequeues indices 0 through 14, which is 15 values, while only 14 are
-                // required. If exactly 14 are queued, the last TryDequeue fails and irdata keeps
-                // its previous value.
-                if (TotalNumberOfBytesIn_SPO2_DEBUGQueue >= spo2DebugIndex)
+                // This dequeues indices 0 through 14, which is 15 values, so it waits for a whole
+                // record of 15 values.
+                if (TotalNumberOfBytesIn_SPO2_DEBUGQueue > spo2DebugIndex)
                 {
                     for (int index = 0; index <= spo2DebugIndex; index++)
                     {
