@@ -289,9 +289,9 @@ namespace Analog.Views
             this.tb_MotionTH.Text = "100000";
             this.tb_slope.Text = "-42.5443";
             this.tb_shift.Text = "0";
-            this.tabXYIGraphControl.TabPages.Add(this.tab_TimeView);
             this.tabXYIGraphControl.TabPages.Add(this.tab_multislot);
             this.tabXYIGraphControl.TabPages.Add(this.metroTabPage1);
+            this.tabXYIGraphControl.TabPages.Add(this.tab_TimeView);
             this.tab_TimeView.Controls.Add(this.tlp_graph_slot);
             this.tlp_graph_slot.ColumnCount = 2;
             this.tlp_graph_slot.RowCount = 1;
@@ -308,7 +308,8 @@ namespace Analog.Views
             this.tlp_multislot.Controls.Add(this.flowLayoutPanel1);
             this.tlp_multislot.Controls.Add(this.tlp_multi_zedgraph);
             this.tlp_multi_zedgraph.Controls.Add(this.zedGraph_multislot);
-            this.metroTabPage1.Controls.Add(this.zedGraph_ROR);
+            this.gb_RoR.Controls.Add(this.zedGraph_ROR);
+            this.gb_RoR.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnl_Label.Controls.Add(this.pb_hr_waiting);
             this.pb_hr_waiting.Dock = System.Windows.Forms.DockStyle.Left;
             this.pb_hr_waiting.AutoSize = false;
@@ -350,7 +351,7 @@ namespace Analog.Views
             this.pnl_Label.Height = 60;
             this.pnl_HRGraph.Controls.Add(this.gb_RoR);
             this.pnl_HRGraph.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.pnl_HRGraph.Height = 0;
+            this.pnl_HRGraph.Height = 180;
             this.pnl_Graph.Controls.Add(this.tabXYIGraphControl);
             this.pnl_Graph.Controls.Add(this.pnl_HRGraph);
             this.pnl_Graph.Controls.Add(this.pnl_Label);

@@ -118,7 +118,7 @@ namespace Analog.Views
                 {
                     PrintSpO2(SPO2Stream);
                     AddPoint(RoRLine, timeRoR, SPO2Stream.RR_INTERVEL);
-                    timeRoR += timeinsec_inc_spo2;
+                    timeRoR++;
                     zedGraph_ROR.AxisChange();
                     zedGraph_ROR.Invalidate();
                 }

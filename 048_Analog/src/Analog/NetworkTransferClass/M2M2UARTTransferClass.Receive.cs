@@ -302,7 +302,9 @@ namespace Analog.NetworkTransferClass
 
         /// <summary>
         /// SpO2 stream frame: timestamp at Start_byte_ts, then per sample a slot channel (byte,
-        /// high nibble slot 1-12, low nibble channel 1-2) and a 32-bit value.
+        /// high nibble slot 1-12, low nibble channel 1-2) and a 32-bit value. The value's bytes go
+        /// into the slot's channel queue one entry each, low byte first, as the driver reads them
+        /// back (SPO2_data_Dequeue puts a value together from its size in bytes).
         /// </summary>
         void parseSPO2Packet(byte[] packet)
         {
@@ -312,7 +314,10 @@ namespace Analog.NetworkTransferClass
                 int slot = packet[i] >> 4;
                 int channel = packet[i] & 0x0F;
                 ConcurrentQueue<DataPacketClass.SPO2Data> queue = SPO2Queue(slot, channel);
-                queue?.Enqueue(new DataPacketClass.SPO2Data { DATA = ReadUInt32LE(packet, i + 1), Timestamp = timestamp });
+                for (int b = i + 1; b < i + 5; b++)
+                {
+                    queue?.Enqueue(new DataPacketClass.SPO2Data { DATA = packet[b], Timestamp = timestamp });
+                }
             }
         }
 
