@@ -83,8 +83,8 @@ namespace Analog.Views
         /// <summary>
         /// Plots the channel values of every slot (CL_data_CH1/CH2: dark, signal, lit at slot * 3) whose check
         /// box is set (Multi_plotData: D1, S1, L1, D2, S2, L2 at slot * 6) onto the multi-slot curves, and the
-        /// slot's SpO2 signal (SPO2_data_CH1/CH2 at slot * 3 + 1) onto its filtered signal curve, at the next
-        /// sample index. A debug record with a timestamp shows the device's SpO2 and adds its RR interval to
+        /// slot's SpO2 signal (SPO2_data_CH1/CH2 at slot * 3 + 1), where the packet has one (Multi_plotDataSPO2),
+        /// onto its filtered signal curve, at the next sample index. A debug record with a timestamp shows the device's SpO2 and adds its RR interval to
         /// the RoR curve. Then the multi-slot graphs are redrawn.
         /// </summary>
         private void UpdateMultislotGraphADPDCL(ref double[] CL_data_CH1, ref double[] CL_data_CH2, ref double[] SPO2_data_CH1, ref double[] SPO2_data_CH2, bool[] Multi_plotData, SPO2_DebugStream SPO2Stream)
@@ -108,9 +108,9 @@ namespace Analog.Views
                             continue;
                         AddPoint(curves[k], time_counter_Multislot, k < 3 ? CL_data_CH1[i * 3 + k] : CL_data_CH2[i * 3 + k - 3]);
                     }
-                    if (Multi_plotData[i * 6 + 1])
+                    if (Multi_plotData[i * 6 + 1] && Multi_plotDataSPO2[i * 6 + 1])
                         AddPoint(MultiSlot_lineItem_S1_Filter[i], time_counter_Multislot, SPO2_data_CH1[i * 3 + 1]);
-                    if (Multi_plotData[i * 6 + 4])
+                    if (Multi_plotData[i * 6 + 4] && Multi_plotDataSPO2[i * 6 + 4])
                         AddPoint(MultiSlot_lineItem_S2_Filter[i], time_counter_Multislot, SPO2_data_CH2[i * 3 + 1]);
                 }
                 time_counter_Multislot++;
