@@ -84,19 +84,25 @@ namespace Analog.Views
         /// Plots the channel values of every slot (CL_data_CH1/CH2: dark, signal, lit at slot * 3) whose check
         /// box is set (Multi_plotData: D1, S1, L1, D2, S2, L2 at slot * 6) onto the multi-slot curves, and the
         /// slot's SpO2 signal (SPO2_data_CH1/CH2 at slot * 3 + 1), where the packet has one (Multi_plotDataSPO2),
-        /// onto its filtered signal curve, at the next sample index. A debug record with a timestamp shows the device's SpO2 and adds its RR interval to
-        /// the RoR curve. Then the multi-slot graphs are redrawn.
+        /// onto its filtered signal curve, at the next sample index. A debug record with a timestamp shows the
+        /// device's SpO2 and adds its RR interval to the RoR curve. Then the multi-slot graphs are redrawn, on the
+        /// view's thread.
         /// </summary>
         private void UpdateMultislotGraphADPDCL(ref double[] CL_data_CH1, ref double[] CL_data_CH2, ref double[] SPO2_data_CH1, ref double[] SPO2_data_CH2, bool[] Multi_plotData, SPO2_DebugStream SPO2Stream)
         {
+            // The packet's values and flags are taken now: the reader fills the same arrays with the next packet.
+            double[] ch1 = (double[])CL_data_CH1.Clone(), ch2 = (double[])CL_data_CH2.Clone();
+            double[] spo2ch1 = (double[])SPO2_data_CH1.Clone(), spo2ch2 = (double[])SPO2_data_CH2.Clone();
+            bool[] spo2Plot = (bool[])Multi_plotDataSPO2.Clone();
+            SPO2_DebugStream stream = new SPO2_DebugStream { TIMESTAMP = SPO2Stream.TIMESTAMP, ADPD_LIBSTATE = SPO2Stream.ADPD_LIBSTATE, HR = SPO2Stream.HR, SPO2 = SPO2Stream.SPO2, RR_INTERVEL = SPO2Stream.RR_INTERVEL };
             if (InvokeRequired)
-            {
-                double[] ch1 = (double[])CL_data_CH1.Clone(), ch2 = (double[])CL_data_CH2.Clone();
-                double[] spo2ch1 = (double[])SPO2_data_CH1.Clone(), spo2ch2 = (double[])SPO2_data_CH2.Clone();
-                SPO2_DebugStream stream = new SPO2_DebugStream { TIMESTAMP = SPO2Stream.TIMESTAMP, ADPD_LIBSTATE = SPO2Stream.ADPD_LIBSTATE, HR = SPO2Stream.HR, SPO2 = SPO2Stream.SPO2, RR_INTERVEL = SPO2Stream.RR_INTERVEL };
-                BeginInvoke(new Action(() => UpdateMultislotGraphADPDCL(ref ch1, ref ch2, ref spo2ch1, ref spo2ch2, Multi_plotData, stream)));
-                return;
-            }
+                BeginInvoke(new Action(() => DrawMultislotGraph(ch1, ch2, spo2ch1, spo2ch2, Multi_plotData, spo2Plot, stream)));
+            else
+                DrawMultislotGraph(ch1, ch2, spo2ch1, spo2ch2, Multi_plotData, spo2Plot, stream);
+        }
+
+        private void DrawMultislotGraph(double[] CL_data_CH1, double[] CL_data_CH2, double[] SPO2_data_CH1, double[] SPO2_data_CH2, bool[] Multi_plotData, bool[] Multi_plotDataSPO2, SPO2_DebugStream SPO2Stream)
+        {
             try
             {
                 for (int i = 0; i < NO_OF_SLOTS && i * 6 + 5 < Multi_plotData.Length; i++)
