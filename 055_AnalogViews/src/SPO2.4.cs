@@ -696,7 +696,7 @@ namespace Analog.Views
             //InvokeRequired required compares the thread ID of the
             //calling thread to the thread ID of the creating thread.
             //If these threads are different, it returns true.
-            if (this.m_instance.InvokeRequired)
+            if (m_instance.InvokeRequired)
             {
                 this.Invoke(highlevelwindow.UpdateUVParameterDelValue, new object[] { });
             }
@@ -785,14 +785,15 @@ namespace Analog.Views
         #region Register Intialization
         public bool initXMLRegData()
         {
-            // m_checkRevision is set before the register map is loaded.
+            // m_checkRevision is set before the register map is loaded; the chip ID is read from it.
             m_driverclass.m_checkRevision = 0x8;
+            m_driverclass.checkASICRevision();
             // The chip ID chooses the register map. Any chip other than CHIP400x loads the 4100
             // map. Returning false leaves the registers uninitialized.
             if (m_driverclass.chipid == uarttransferclass.CHIP400x)
             {
                 String strConfigfile = "COOLIDGE4000";
-                if (!m_rc.Initialize(Analog.Register.RegisterClass.InitializeRegisters.COOLIDGE4000_INITIALIZE_A))
+                if (!m_rc.Initialize(Analog.Register.InitializeRegisters.COOLIDGE4000))
                 {
                     ExceptionPrint.PrintError(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name,
                         string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", strConfigfile), true);
@@ -807,7 +808,7 @@ namespace Analog.Views
             else
             {
                 String strConfigfile = "COOLIDGE4100";
-                if (!m_rc.Initialize(Analog.Register.RegisterClass.InitializeRegisters.COOLIDGE4100_INITIALIZE))
+                if (!m_rc.Initialize(Analog.Register.InitializeRegisters.COOLIDGE4100))
                 {
                     ExceptionPrint.PrintError(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name,
                         string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", strConfigfile), true);

@@ -228,7 +228,7 @@ namespace Analog.Views
             // select. SPO2ActionType is set right before each call to say which field the value
             // is. Keep each assignment directly ahead of its write, or a value will be sent as the
             // wrong field.
-            m2m2_class.SPO2ActionType = M2M2CommandSerializer.SPO2_ACTION_TYPE.APP_SPO2_INITIAL_SPO2;
+            m2m2_class.SPO2ActionType = M2M2CommandSerializer.SPO2_ACTION_TYPE.INITIAL_SPO2;
             if ((tb_initialSpO2.Text == ""))
             {
                 tb_initialSpO2.Text = "98";                
@@ -238,7 +238,7 @@ namespace Analog.Views
             initialSpO2 = Convert.ToUInt16(tb_initialSpO2.Text);
             uarttransferclass.WriteRegisters_SpO2(initialSpO2);
 
-            m2m2_class.SPO2ActionType = M2M2CommandSerializer.SPO2_ACTION_TYPE.APP_SPO2_WINDOW_SIZE;          
+            m2m2_class.SPO2ActionType = M2M2CommandSerializer.SPO2_ACTION_TYPE.WINDOW_SIZE;          
             if (tb_windowSize.Text == "")
             {
                 tb_windowSize.Text = "10";              
@@ -246,7 +246,7 @@ namespace Analog.Views
             windowSize = Convert.ToUInt16(tb_windowSize.Text);
             uarttransferclass.WriteRegisters_SpO2(windowSize);
 
-            m2m2_class.SPO2ActionType = M2M2CommandSerializer.SPO2_ACTION_TYPE.APP_SPO2_PD_SELECT;
+            m2m2_class.SPO2ActionType = M2M2CommandSerializer.SPO2_ACTION_TYPE.PD_SELECT;
             // The two selector indexes are packed into one 16-bit value: the PD index goes in the
             // low byte and the channel index in the high byte. BitConverter reads little-endian
             // here, so PD index 2 with channel index 1 gives 0x0102, which is 258. Each index must
@@ -333,8 +333,8 @@ namespace Analog.Views
                 else return false;
               
                 // In multislot mode both streams are marked as running in this mode.
-                uarttransferclass.current_modeA = ADPDMODE.Coolidge.ToString();
-                uarttransferclass.current_modeB = ADPDMODE.Coolidge.ToString();
+                uarttransferclass.current_modeA = "Coolidge";
+                uarttransferclass.current_modeB = "Coolidge";
                 
             }
 
@@ -366,7 +366,7 @@ namespace Analog.Views
             mathOperationInst.CreateAllFilterTypeInstance();
             ssTemplateView.Refresh();
 
-            base.UpdatePatternProperties(ref TemplateViewClass.slot);
+            base.UpdatePatternProperties(ref slot);
 
             m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_ACQUISITION;
 
@@ -728,7 +728,7 @@ namespace Analog.Views
                 string cFilename = cDate + "_" + cTime + "_" + cledconfig;
                 TemplateViewClass.SaveDCFG_FilePath = CfgDir + "\\" + cFilename;
 
-                highlevelwindow.RefreshLEDCurrent(TemplateViewClass.SaveDCFGList);
+                highlevelwindow.RefreshLEDCurrent(SaveDCFGList);
                 highlevelwindow.SaveDCFG_Timer(TemplateViewClass.SaveDCFG_FilePath);
 
             }

@@ -37,6 +37,8 @@ namespace Analog.NetworkTransferClass
             ADPD, ADPDCL_VSM, ADPD_DETECTOR, APP_HRM, M2M2_APP_MODE_ADPD_DCL, USB_APPLICATION,
             // the WPF ADPD applications' names (the math-operation and statistics windows ask for them)
             ADPD1080,
+            // the SpO2 view's (055) names of the application it sets on opening and loading registers, and for calibration
+            APP_MSBAND2, CALIBRATION_APP,
             // the PPG-ECG view's names: the PPG application's configuration (LCFG), and the recording it plays (the stream
             // requests address one application: the PPG application, its heart-rate stream)
             PPG_CFG_APPLICATION = PPG_APPLICATION, RECORD_APPLICATION = PPG_APPLICATION,
@@ -49,7 +51,11 @@ namespace Analog.NetworkTransferClass
             // the ADPD4x00 view's (003) names: its application (the ADPD4x00 and its slot streams, as the ADPDCL view's), the USER0
             // DCB it erases
             ADPD4x00 = APP_HRM, ADPD4X00_RALDAREN = APP_HRM, SIMULATION_3SLOTA = APP_HRM,
-            Algo_Generic = USER0_CONFIG_APPLICATION };
+            Algo_Generic = USER0_CONFIG_APPLICATION,
+            // the SpO2 view's (055) names: the SpO2 application it configures and logs, the ADPD4000 acquisition it streams
+            // (what the ADPDCL view plays as APP_HRM), its stop naming no application (as the ADPDCL view's)
+            APP_SPO2 = SENSORSPO2_APPLICATION, SPO2 = SENSORSPO2_APPLICATION, SPO2_APP = SENSORSPO2_APPLICATION,
+            APP_ACQUISITION = APP_HRM, ECG_ADPD_SD_APP = NONE };
         /// <summary>
         /// Values are sent as a single byte in the ADPD load-config payload, so any new member must
         /// stay at or below 0xFF.

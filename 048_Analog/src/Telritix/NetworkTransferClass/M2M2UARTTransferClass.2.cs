@@ -48,6 +48,8 @@ namespace Analog.NetworkTransferClass
             LVM2_0,
             ADPD107,
             COOLIDGE,
+            // the boards the SpO2 view (055) hides its calibration selection on
+            VSM_SIFTNEURON, VSM_EXODISK,
             // the ADXL board the ADXL high-level window names
             IMU,
             // the chip-evaluation boards the ADPDCL view tells apart
