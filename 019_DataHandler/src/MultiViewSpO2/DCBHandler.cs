@@ -29,7 +29,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.DCB_Read() != true)
+                if (uarttransferclass.multiviewHandler_Inst.DCB_Read() != true)
                 {
                     Console.WriteLine("DCB_Read API Result Failed");
                 }
@@ -50,7 +50,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.DCB_Write(reg_info) != true)
+                if (uarttransferclass.multiviewHandler_Inst.DCB_Write(reg_info) != true)
                 {
                     Console.WriteLine("DCB_Write API Result Failed");
                 }
@@ -71,7 +71,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.DCB_Erase() != true)
+                if (uarttransferclass.multiviewHandler_Inst.DCB_Erase() != true)
                 {
                     Console.WriteLine("DCB_Erase API Result Failed");
                 }

@@ -28,7 +28,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.FS_ConfigLogStream(stream) != true)
+                if (uarttransferclass.multiviewHandler_Inst.FS_ConfigLogStream(stream) != true)
                 {
                     Console.WriteLine("FS_ConfigLogStream API Result Failed");
                 }
@@ -49,7 +49,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.Get_Low_Touch_Status() != true)
+                if (uarttransferclass.multiviewHandler_Inst.Get_Low_Touch_Status() != true)
                 {
                     Console.WriteLine("Get_Low_Touch_Status API Result Failed");
                 }
@@ -66,7 +66,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.Get_LowTouch_CurrentCapacitance() != true)
+                if (uarttransferclass.multiviewHandler_Inst.Get_LowTouch_CurrentCapacitance() != true)
                 {
                     Console.WriteLine("Get_LowTouch_CurrentCapacitance API Result Failed");
                 }
@@ -86,7 +86,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.LowTouch_Lcfg_ReadRegiser(reg_Address) != true)
+                if (uarttransferclass.multiviewHandler_Inst.LowTouch_Lcfg_ReadRegiser(reg_Address) != true)
                 {
                     Console.WriteLine("LowTouch_Lcfg_ReadRegiser API Result Failed");
                 }
@@ -107,7 +107,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.LowTouch_Lcfg_WriteRegiser(lcfg_write_info.Address, lcfg_write_info.Value) != true)
+                if (uarttransferclass.multiviewHandler_Inst.LowTouch_Lcfg_WriteRegiser(lcfg_write_info.Address, lcfg_write_info.Value) != true)
                 {
                     Console.WriteLine("LowTouch_Lcfg_WriteRegiser API Result Failed");
                 }
@@ -128,7 +128,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.FS_ConfigLogStream_EOF(stream) != true)
+                if (uarttransferclass.multiviewHandler_Inst.FS_ConfigLogStream_EOF(stream) != true)
                 {
                     Console.WriteLine("FS_ConfigLogStream_EOF API Result Failed");
                 }
@@ -149,7 +149,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.FS_ConfigLogStop() != true)
+                if (uarttransferclass.multiviewHandler_Inst.FS_ConfigLogStop() != true)
                 {
                     Console.WriteLine("FS_ConfigLogStop API Result Failed");
                 }
@@ -169,7 +169,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.FS_ConfigLogStart() != true)
+                if (uarttransferclass.multiviewHandler_Inst.FS_ConfigLogStart() != true)
                 {
                     Console.WriteLine("FS_ConfigLogStart API Result Failed");
                 }
@@ -190,7 +190,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.FS_FileCount() != true)
+                if (uarttransferclass.multiviewHandler_Inst.FS_FileCount() != true)
                 {
                     Console.WriteLine("FS_File_Count API Result Failed");
                 }
@@ -210,7 +210,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.FS_Vol_Info() != true)
+                if (uarttransferclass.multiviewHandler_Inst.FS_Vol_Info() != true)
                 {
                     Console.WriteLine("FS_Volume_Info API Result Failed");
                 }
@@ -230,7 +230,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.FS_Format() != true)
+                if (uarttransferclass.multiviewHandler_Inst.FS_Format() != true)
                 {
                     Console.WriteLine("FS_Format API Result Failed");
                 }
@@ -251,7 +251,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.FS_Reset() != true)
+                if (uarttransferclass.multiviewHandler_Inst.FS_Reset() != true)
                 {
                     Console.WriteLine("FS_Reset API Result Failed");
                 }
@@ -268,7 +268,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.LowTouch_File_Found() != true)
+                if (uarttransferclass.multiviewHandler_Inst.LowTouch_File_Found() != true)
                 {
                     Console.WriteLine("LowTouch_File_Found API Result Failed");
                 }
@@ -289,7 +289,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.LowTouch_File_Delete() != true)
+                if (uarttransferclass.multiviewHandler_Inst.LowTouch_File_Delete() != true)
                 {
                     Console.WriteLine("LowTouch_File_Delete API Result Failed");
                 }
@@ -310,7 +310,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.LT_User0_Lcfg_ReadRegiser(reg_Address) != true)
+                if (uarttransferclass.multiviewHandler_Inst.LT_User0_Lcfg_ReadRegiser(reg_Address) != true)
                 {
                     Console.WriteLine("LT_User0_Lcfg_ReadRegiser API Result Failed");
                 }
@@ -331,7 +331,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.LT_User0_Lcfg_WriteRegiser(lcfg_write_info.Address, lcfg_write_info.Value) != true)
+                if (uarttransferclass.multiviewHandler_Inst.LT_User0_Lcfg_WriteRegiser(lcfg_write_info.Address, lcfg_write_info.Value) != true)
                 {
                     Console.WriteLine("LT_User0_Lcfg_WriteRegiser API Result Failed");
                 }
@@ -352,7 +352,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.LT_User0_Lcfg_WriteRegiser(lcfg_write_info.Address, lcfg_write_info.Value) != true)
+                if (uarttransferclass.multiviewHandler_Inst.LT_User0_Lcfg_WriteRegiser(lcfg_write_info.Address, lcfg_write_info.Value) != true)
                 {
                     Console.WriteLine("LT_User0_Lcfg_WriteRegiser API Result Failed");
                 }
@@ -372,7 +372,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.Set_User0_Config_App_State(state) != true)
+                if (uarttransferclass.multiviewHandler_Inst.Set_User0_Config_App_State(state) != true)
                 {
                     Console.WriteLine("Set_User0_Config_App_State API Result Failed");
                 }
@@ -389,7 +389,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.Get_User0_Config_App_State() != true)
+                if (uarttransferclass.multiviewHandler_Inst.Get_User0_Config_App_State() != true)
                 {
                     Console.WriteLine("Get_User0_Config_App_State API Result Failed");
                 }
@@ -410,7 +410,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.Deactivate_LowTouch() != true)
+                if (uarttransferclass.multiviewHandler_Inst.Deactivate_LowTouch() != true)
                 {
                     Console.WriteLine("Deactivate_LowTouch API Result Failed");
                 }
@@ -427,7 +427,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.Activate_LowTouch() != true)
+                if (uarttransferclass.multiviewHandler_Inst.Activate_LowTouch() != true)
                 {
                     Console.WriteLine("Activate_LowTouch API Result Failed");
                 }

@@ -59,7 +59,7 @@ namespace DataHandler.MultiViewSpO2
                 // into this one.
                 Array.Clear(uarttransferclass.coolidgePrevious_ts, 0, uarttransferclass.coolidgePrevious_ts.Length);
                 {
-                    apiResult = uarttransferclass.multiviewSpO2Handler_Inst.Subscribe_Start_Apps(dict_ActiveApps);
+                    apiResult = uarttransferclass.multiviewHandler_Inst.Subscribe_Start_Apps(dict_ActiveApps);
                     if (apiResult == false)
                         Console.WriteLine("Start_RawData API Result Failed");
                 }
@@ -82,7 +82,7 @@ namespace DataHandler.MultiViewSpO2
             try
             {
                 {
-                    apiResult = uarttransferclass.multiviewSpO2Handler_Inst.Unsubscribe_Stop_Apps(dict_ActiveApps);
+                    apiResult = uarttransferclass.multiviewHandler_Inst.Unsubscribe_Stop_Apps(dict_ActiveApps);
 
                     if (apiResult == false)
                         Console.WriteLine("Stop_RawData API Result Failed");
@@ -110,7 +110,7 @@ namespace DataHandler.MultiViewSpO2
             try
             {
                 {
-                    if (uarttransferclass.multiviewSpO2Handler_Inst.Do_Clock_Calibration(clk_input) == false)
+                    if (uarttransferclass.multiviewHandler_Inst.Do_Clock_Calibration(clk_input) == false)
                         Console.WriteLine("DoClockCalibration_Multimode API Result Failed");
                 }
             }
@@ -150,7 +150,7 @@ namespace DataHandler.MultiViewSpO2
             try
             {
                 {
-                    apiResult = uarttransferclass.multiviewSpO2Handler_Inst.LogSettings();
+                    apiResult = uarttransferclass.multiviewHandler_Inst.LogSettings();
                 }
             }
             catch (Exception ex)
@@ -187,7 +187,7 @@ namespace DataHandler.MultiViewSpO2
             bool apiResult = false;
             try
             {
-                apiResult = uarttransferclass.multiviewSpO2Handler_Inst.WriteSampleRate(samplerate_info);
+                apiResult = uarttransferclass.multiviewHandler_Inst.WriteSampleRate(samplerate_info);
                 if (apiResult == false)
                     Console.WriteLine("WriteSampleRate API Result Failed");
             }
@@ -206,7 +206,7 @@ namespace DataHandler.MultiViewSpO2
         {
             try
             {
-                if (uarttransferclass.multiviewSpO2Handler_Inst.SetDefaultDCFG() == false)
+                if (uarttransferclass.multiviewHandler_Inst.SetDefaultDCFG() == false)
                     Console.WriteLine("Set_Default_DCFG API Result Failed");
             }
 
@@ -436,7 +436,7 @@ namespace DataHandler.MultiViewSpO2
 
         /// <summary>
         /// Copies each slot's samples from the packet into the shared buffers at that slot's
-        /// channel index. The slot type is the low nibble plus one, giving 1 to 3. If that cast
+        /// channel index. The slot type is the low nibble counted from SLOTA, giving SLOTA to SLOTC. If that cast
         /// yields SLOTB, CH1 and its timestamp come from MAX86178_DATA[2] and MAX86178_TS[2], CH2
         /// comes from MAX86178_DATA[3], and both are stored at index 1. Any slot type the mappers
         /// do not handle maps to index 0 and overwrites slot A's entries.
@@ -450,7 +450,7 @@ namespace DataHandler.MultiViewSpO2
                 SlotType slotType;
                 for (ushort slot = 0xB000; slot <= 0xB002; slot++)
                 {
-                    slotType = (SlotType)((0b00001111 & slot) + 1);
+                    slotType = (SlotType)((0b00001111 & slot) + (int)SlotType.SLOTA);
 
                     data_index = GetCoolidgeSampleIndex(slotType);
                     channel_index = GetCoolidgeChannelIndex(slotType);
@@ -467,10 +467,10 @@ namespace DataHandler.MultiViewSpO2
                         Console.WriteLine("Error");
                     }
 
-                    // is_ch2_enabled is indexed 0 to 2 by slot type minus one. When CH2 is
+                    // is_ch2_enabled is indexed 0 to 2 by slot type minus SLOTA. When CH2 is
                     // disabled, that slot's CH2 buffer entry keeps whatever it held, which is 0
                     // after a clear.
-                    if(uarttransferclass.max86178_settings.is_ch2_enabled[((int)slotType - 1)])
+                    if(uarttransferclass.max86178_settings.is_ch2_enabled[((int)slotType - (int)SlotType.SLOTA)])
                         uarttransferclass.max86178_settings.data_CH2[channel_index] = datapacket_CL.MAX86178_DATA[data_index++];
                 }
             }

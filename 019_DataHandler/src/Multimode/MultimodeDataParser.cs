@@ -541,7 +541,7 @@ namespace DataHandler.Multimode
 
                 //Clear Data Queues and other buffers 
 
-                uarttransferclass.DiscardSerialports();
+                uarttransferclass.Discard_serialports();
                 // Runs after the serial ports are discarded, so bytes already buffered cannot
                 // refill the queues once they are cleared.
                 uarttransferclass.ClearDataQueue_Buffers();
@@ -965,9 +965,9 @@ namespace DataHandler.Multimode
 
                     if (slotinfo != null)
                     {
-                        // SlotType numbers are one-based. Low nibble 0 (slot A) maps to value 1,
-                        // and the other sample code subtracts 1 to get back the zero-based index.
-                        SlotType slotType = (SlotType)((0xf & i) + 1);
+                        // Low nibble 0 (slot A) maps to Slot_A, and the other sample code subtracts
+                        // Slot_A to get back the zero-based index.
+                        SlotType slotType = (SlotType)((0xf & i) + (int)SlotType.Slot_A);
                         // Example for slot B: packet entries start at 6 and channel arrays start
                         // at 3. So dark, signal and lit for channel 1 go to entries 6, 7, 8, and
                         // channel 2 reads entries 9, 10, 11.
@@ -1249,7 +1249,7 @@ namespace DataHandler.Multimode
                             {
                                 Cl_data_Dequeue(ref ADPDCL_Slot_X_Ch1
                                 , slotInfo.DarkSize, ref datapacket
-                                , ADPDqueue_index++, ((int)StreamType - 1));
+                                , ADPDqueue_index++, ((int)StreamType - (int)SlotType.Slot_A));
                             }
                             else
                             {
@@ -1265,7 +1265,7 @@ namespace DataHandler.Multimode
                             {
                                 Cl_data_Dequeue(ref ADPDCL_Slot_X_Ch1
                                 , slotInfo.SignalSize, ref datapacket
-                                , ADPDqueue_index++, ((int)StreamType - 1));
+                                , ADPDqueue_index++, ((int)StreamType - (int)SlotType.Slot_A));
                             }
                             else
                             {
@@ -1278,7 +1278,7 @@ namespace DataHandler.Multimode
                             {
                                 Cl_data_Dequeue(ref ADPDCL_Slot_X_Ch1
                                 , slotInfo.LitSize, ref datapacket
-                                , ADPDqueue_index++, ((int)StreamType - 1));
+                                , ADPDqueue_index++, ((int)StreamType - (int)SlotType.Slot_A));
                             }
                             else
                             {
@@ -1295,7 +1295,7 @@ namespace DataHandler.Multimode
                             // fixed offset. Zeroing the slot timestamp marks the round as not
                             // read.
                             ADPDqueue_index += 3;
-                            datapacket.CoolidgeTimestamp[((int)StreamType - 1)] = 0;
+                            datapacket.CoolidgeTimestamp[((int)StreamType - (int)SlotType.Slot_A)] = 0;
                         }
                     }
 
@@ -1324,7 +1324,7 @@ namespace DataHandler.Multimode
                                 {
                                     Cl_data_Dequeue(ref ADPDCL_Slot_X_Ch2
                                     , slotInfo.DarkSize, ref datapacket
-                                    , ADPDqueue_index++, ((int)StreamType - 1));
+                                    , ADPDqueue_index++, ((int)StreamType - (int)SlotType.Slot_A));
                                 }
                                 else
                                 {
@@ -1338,7 +1338,7 @@ namespace DataHandler.Multimode
                                 {
                                     Cl_data_Dequeue(ref ADPDCL_Slot_X_Ch2
                                     , slotInfo.SignalSize, ref datapacket
-                                    , ADPDqueue_index++, ((int)StreamType - 1));
+                                    , ADPDqueue_index++, ((int)StreamType - (int)SlotType.Slot_A));
                                 }
                                 else
                                 {
@@ -1350,7 +1350,7 @@ namespace DataHandler.Multimode
                                 {
                                     Cl_data_Dequeue(ref ADPDCL_Slot_X_Ch2
                                     , slotInfo.LitSize, ref datapacket
-                                    , ADPDqueue_index++, ((int)StreamType - 1));
+                                    , ADPDqueue_index++, ((int)StreamType - (int)SlotType.Slot_A));
                                 }
                                 else
                                 {
@@ -1365,7 +1365,7 @@ namespace DataHandler.Multimode
                                 // Only the index advance and timestamp reset happen here. Channel
                                 // 2 entries keep their -1 start value and show as absent.
                                 ADPDqueue_index += 3;
-                                datapacket.CoolidgeTimestamp[((int)StreamType - 1)] = 0;
+                                datapacket.CoolidgeTimestamp[((int)StreamType - (int)SlotType.Slot_A)] = 0;
                             }
                         }
                     }

@@ -234,7 +234,9 @@ namespace Analog.DriverClasses
             // the ADPDCL view (and the HR view it tells apart)
             ADPDCLView,
             HR_VIEW,
-            VIEW_ADXL367
+            VIEW_ADXL367,
+            // the multimode, multiview and multiview-SpO2 data handlers of 019
+            Multimode, MULTIVIEW, MultiviewSpO2
         }
         /// <summary>
         /// Register addresses paired by position with the names in m_registersToupdate: 0x14 with

@@ -18,6 +18,8 @@ namespace Analog.NetworkTransferClass
             ECG, APP_ID_SYSTEM_APP,
             // the AD7689 view's (022) board-logging subscriptions of its ADPD streams
             ADPD_185_APP, ADPD_107_APP, ADPD_2x7_APP,
+            // the multimode (ADPD4x00 PSM), multiview and multiview-SpO2 data handlers of 019
+            ADPD4x00, COOLIDGE_RAW_MULTIVIEW, APP_COOL_MULTIVIEW, ADPD_BIOZ_APP_SELECT,
             // the application names the VSM_Tool main window sets (the watch firmware's applications)
             BIO_APP, BOOTLOADER_APP, HRS_APP, AD5940_WEARABLE_APP, DATA_LOGGER_APPLICATION,
             // the application and register-set names the logging window gives (the older firmware's)

@@ -194,7 +194,7 @@ namespace Analog.NetworkTransferClass
         public ConcurrentQueue<PRAlgoStreamData> PR_AlgoQueue = new ConcurrentQueue<PRAlgoStreamData>();
         public ConcurrentQueue<RRAlgoStreamData> RR_AlgoQueue = new ConcurrentQueue<RRAlgoStreamData>();
         public ConcurrentQueue<SPO2StreamData> SPO2_DataQueue = new ConcurrentQueue<SPO2StreamData>();
-        public ConcurrentQueue<ECGStreamData> SH_ECG_DataQueue = new ConcurrentQueue<ECGStreamData>();
+        public ConcurrentQueue<SH_ECGStreamData> SH_ECG_DataQueue = new ConcurrentQueue<SH_ECGStreamData>();
         public ConcurrentQueue<DataPacketClass.CoolidgeData> MAX86178_Slot_Red_Ch1 = new ConcurrentQueue<DataPacketClass.CoolidgeData>();
         public ConcurrentQueue<DataPacketClass.CoolidgeData> MAX86178_Slot_Red_Ch2 = new ConcurrentQueue<DataPacketClass.CoolidgeData>();
         public ConcurrentQueue<DataPacketClass.CoolidgeData> MAX86178_Slot_Green_Ch1 = new ConcurrentQueue<DataPacketClass.CoolidgeData>();

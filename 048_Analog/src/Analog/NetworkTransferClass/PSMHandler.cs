@@ -9,7 +9,7 @@ namespace Analog.NetworkTransferClass
     /// sources that stream through them, their info, data rates, and the replies of clock
     /// calibration and AGC, which it hands on to the handlers the data handlers set.
     /// </summary>
-    public class PSMHandler
+    public partial class PSMHandler
     {
         private readonly M2M2UARTTransferClass uarttransferclass;
 
