@@ -4,8 +4,8 @@ namespace Analog.Generic
 {
     /// <summary>
     /// One decoded sample set handed from the transport queues to the driver and the views. The
-    /// arrays are sized as the driver fills them (Coolidge and SpO2 data: 12 slots of 6 values,
-    /// their timestamps one per slot; PPG debug blocks of 16); the nested structs are the records
+    /// arrays are sized as the driver fills them (Coolidge and SpO2 data: 12 slots of 6 values, each with its timestamp (ADPDCL_TS),
+    /// and timestamps one per slot; PPG debug blocks of 16); the nested structs are the records
     /// the transport queues per stream.
     /// </summary>
     public class DataPacketClass
@@ -13,7 +13,7 @@ namespace Analog.Generic
         public double[] ADPDCL_DATA = new double[72];
         public double[] ADPDCL_DATA_I = new double[12];
         public double[] ADPDCL_INT_STATUS = new double[8];
-        public double[] ADPDCL_TS = new double[12];
+        public double[] ADPDCL_TS = new double[72];
         public double[] CoolidgeTimestamp = new double[12];
         public double[] ADPD_DATA_A = new double[4];
         public double[] ADPD_DATA_B = new double[4];

@@ -650,6 +650,15 @@ namespace Analog.NetworkTransferClass
                                 case 0xC001:
                                     break;
 
+                                // The multimode (PSM) application: its subscribe, start, stop and
+                                // default-DCFG replies signal the waiter here (the others below).
+                                case 0xC111:
+                                    if (0x0D == m2m2Packet[cmd_index] || 0x05 == m2m2Packet[cmd_index] || 0x07 == m2m2Packet[cmd_index] || 0x33 == m2m2Packet[cmd_index])
+                                    {
+                                        expectedEchoReceived.Set();
+                                    }
+                                    break;
+
                                 case 0xD500:
                                     // Command 0x70 from 0xD500 is only saved in TEST mode. It
                                     // never signals a waiter.

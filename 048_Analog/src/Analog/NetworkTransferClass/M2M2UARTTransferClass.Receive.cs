@@ -43,7 +43,7 @@ namespace Analog.NetworkTransferClass
             public int[] signal_size = new int[12];
             public int[] lit_size = new int[12];
             public int[] impulse = new int[12];
-            public double[] timeStamp = new double[12];
+            public double[] timeStamp = new double[36];
         }
 
         public CoolidgeSettings cl_settings = new CoolidgeSettings();
