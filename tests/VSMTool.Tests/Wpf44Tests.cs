@@ -45,8 +45,9 @@ namespace VSMTool.Tests
         public void Multimode_PsmStartIsAnswered_SlotSamplesGoOutAsRecordsOfTheirSlot_StopIsAnswered()
         {
             var psm = uart.psmHandler_Inst;
+            var app = uart.m2m2_cmd.ApplicationType;
+            var view = Analog.DriverClasses.DriverClass.Instance.m_currentview;
             psm.lst_PSMinfo.Clear();
-            uart.ClearDataQueue_Buffers();
             // PSM 1 as the board reports it: slot C (dark, signal, lit of 1 sample each, channel 2 on) and slot E (signal only)
             psm.lst_PSMinfo.Add(new PSMInfo
             {
@@ -66,7 +67,8 @@ namespace VSMTool.Tests
                     handler.MultimodeRequestParser(new CommandRequest(ViewCommand.Start_psm_streaming, new List<int> { 1 }));
                     Assert.Equal(new object[] { true, PSM_REQUEST.PSM_START }, Next(s => s.StreamType == StreamType.PSM_CMD_RESPONSE_INFO)?.lst_streamValues);
 
-                    uart.ClearDataQueue_Buffers();
+                    // empty slot queues, as the transport's stream parsers fill them (a view's stop leaves them null)
+                    uart.CreateAdpdClDataQueue();
                     Put(uart.ADPDCL_Slot_C_Ch1, 11, 100); Put(uart.ADPDCL_Slot_C_Ch1, 12, 101); Put(uart.ADPDCL_Slot_C_Ch1, 13, 102);
                     Put(uart.ADPDCL_Slot_C_Ch2, 21, 100); Put(uart.ADPDCL_Slot_C_Ch2, 22, 101); Put(uart.ADPDCL_Slot_C_Ch2, 23, 102);
                     Put(uart.ADPDCL_Slot_E_Ch1, 500, 100);
@@ -86,6 +88,55 @@ namespace VSMTool.Tests
             finally
             {
                 psm.lst_PSMinfo.Clear();
+                // the handler's parser switched the shared serializer and driver to multimode
+                uart.m2m2_cmd.ApplicationType = app;
+                Analog.DriverClasses.DriverClass.Instance.m_currentview = view;
+            }
+        }
+        [Fact]
+        public void Multimode_SlotWithChannel2WaitsForBothChannels_LastSlotGoesToItsOwnPlace()
+        {
+            var psm = uart.psmHandler_Inst;
+            var app = uart.m2m2_cmd.ApplicationType;
+            var view = Analog.DriverClasses.DriverClass.Instance.m_currentview;
+            psm.lst_PSMinfo.Clear();
+            psm.lst_PSMinfo.Add(new PSMInfo
+            {
+                PSMID = 2, PSM_Name = "PPG",
+                lst_slotinfo = new List<SlotInfo> { new SlotInfo { Slot_UID = ADPD4k_SLOT_ID.ADPD4K_SLOT_L, SignalSize = 1, IsChannel2Enabled = true, isSlotActive = true } }
+            });
+            try
+            {
+                using (new WpfAppsTests.ConnectedBoard(151))
+                {
+                    var handler = new MultimodeDataHandler();
+                    handler.CommandRequestParserAPI = o => received.Enqueue((StreamData)o);
+                    handler.MultimodeRequestParser(new CommandRequest(ViewCommand.Start_psm_streaming, new List<int> { 2 }));
+                    Assert.NotNull(Next(s => s.StreamType == StreamType.PSM_CMD_RESPONSE_INFO));
+                    // empty slot queues, as the transport's stream parsers fill them (a view's stop leaves them null)
+                    uart.CreateAdpdClDataQueue();
+                    Func<StreamData, bool> slotData = s => s.StreamType == StreamType.HOST_DEBUG_OUT && s.lst_streamValues != null && s.lst_streamValues.Count > 0;
+
+                    Put(uart.ADPDCL_Slot_L_Ch1, 700, 100);
+                    Thread.Sleep(300);
+                    Assert.DoesNotContain(received, s => slotData(s));
+                    Put(uart.ADPDCL_Slot_L_Ch2, 800, 100);
+                    StreamData data = Next(slotData);
+                    handler.MultimodeRequestParser(new CommandRequest(ViewCommand.Stop_psm_streaming, new List<int> { 2 }));
+
+                    Assert.NotNull(data);
+                    var record = Assert.Single(data.lst_streamValues.Cast<ADPD4x00DataModel>());
+                    Assert.Equal(ADPD4k_SLOT_ID.ADPD4K_SLOT_L, record.Slot_UID);
+                    Assert.Equal(700, record.CH1_data.Signal);
+                    Assert.Equal(800, record.CH2_data.Signal);
+                }
+            }
+            finally
+            {
+                psm.lst_PSMinfo.Clear();
+                // the handler's parser switched the shared serializer and driver to multimode
+                uart.m2m2_cmd.ApplicationType = app;
+                Analog.DriverClasses.DriverClass.Instance.m_currentview = view;
             }
         }
     }

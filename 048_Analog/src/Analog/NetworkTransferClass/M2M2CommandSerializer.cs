@@ -18,8 +18,6 @@ namespace Analog.NetworkTransferClass
             ECG, APP_ID_SYSTEM_APP,
             // the AD7689 view's (022) board-logging subscriptions of its ADPD streams
             ADPD_185_APP, ADPD_107_APP, ADPD_2x7_APP,
-            // the multimode (ADPD4x00 PSM), multiview and multiview-SpO2 data handlers of 019
-            ADPD4x00, COOLIDGE_RAW_MULTIVIEW, APP_COOL_MULTIVIEW, ADPD_BIOZ_APP_SELECT,
             // the application names the VSM_Tool main window sets (the watch firmware's applications)
             BIO_APP, BOOTLOADER_APP, HRS_APP, AD5940_WEARABLE_APP, DATA_LOGGER_APPLICATION,
             // the application and register-set names the logging window gives (the older firmware's)
@@ -43,6 +41,8 @@ namespace Analog.NetworkTransferClass
             APPLICATION_NONE = PPG_APPLICATION, APPLICATION_TYPE_IS_ALGO = PPG_APPLICATION, APPLICATION_TYPE_IS_FEATURE = PPG_APPLICATION,
             APPLICATION_TYPE_IS_VSM = PPG_APPLICATION, LCFG_PURPOSE = PPG_APPLICATION, M2M2_APP_MODE = PPG_APPLICATION,
             M2M2_APP_STOP = PPG_APPLICATION, M2M2_APP_DISABLE = PPG_APPLICATION, TINY_SENSOR_APP = SENSORADPD_APPLICATION,
+            // the multimode (ADPD4x00 PSM), multiview and multiview-SpO2 data handlers of 019
+            ADPD4x00, COOLIDGE_RAW_MULTIVIEW, APP_COOL_MULTIVIEW, ADPD_BIOZ_APP_SELECT,
             TINY_SENSOR_APP_ADPD = SENSORADPD_APPLICATION, REFDES = SENSORADPD_APPLICATION, DCFG_PURPOSE = SENSORADPD_APPLICATION };
         /// <summary>
         /// Values are sent as a single byte in the ADPD load-config payload, so any new member must
