@@ -235,6 +235,8 @@ namespace Analog.DriverClasses
             ADPDCLView,
             HR_VIEW,
             VIEW_ADXL367,
+            // the multimode, multiview and multiview-SpO2 data handlers of 019
+            Multimode, MULTIVIEW, MultiviewSpO2,
             // the WPF ADPD4x00 view (003): the ADPDCL view's chip and slot streams
             ADPD4x00 = ADPDCLView,
             // the SpO2 view's names: itself, and the ADPD4x00 optical view (the ADPDCL view) it opens and stops as
