@@ -7,10 +7,13 @@ using System.Data;
 using System.Linq;
 using Microsoft.Win32;
 using Analog.Generic;
+using UART_M2M2CommandClass = Analog.NetworkTransferClass.M2M2CommandSerializer;
 namespace VSM_Tool
 {
-    public partial class FS_Sub_Window : MetroFramework.Forms.MetroForm
+    public partial class LoggingWindow : MetroFramework.Forms.MetroForm
     {
+         // Left out: LoggingWindow.5.cs and LoggingWindow.6.cs hold these members (built there).
+#if FS_SUB_WINDOW_COPY
          /// <summary>
          /// Sends settings for each checked sensor whose view is closed and flags it for logging.
          /// An open view is refreshed instead.
@@ -752,6 +755,7 @@ namespace VSM_Tool
             // streams. Boxes for streams not reported are left as they were.
             cb_logging.Checked = true;
         }
+#endif
         /// <summary>
         /// Unsubscribes each listed stream, then the log stream.
         /// </summary>
@@ -764,53 +768,53 @@ namespace VSM_Tool
                     string value = item.ToString();
                     if (value == "SENSORADPD_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     }
                     else
                         if (value == "SENSORADXL_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION;
                     }
                     else
                         if (value == "SENSORECG_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION;
                     }
                     else
                         if (value == "SENSOREDA_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION;
                     }
                     else
                         if (value == "SYNC_DATA_ADXL_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.SYNC_DATA_ADXL_APPLICATION;
                     }
                     else
                         if (value == "PPG_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION;
                     }
                     else
                         if (value == "AGC_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.AGC_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.AGC_APPLICATION;
                     }
                     else
                         if (value == "PEDO_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION;
                     }
                     else
                         if (value == "TEMPERATURE_APPLICATION")
                     {
-                        m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
+                        m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION;
                     }
                     uarttransferclass.FS_UnSubscribe();
                 }
                 // Unlike the subscribe path, the log stream is unsubscribed only when FS_SUB_List
                 // has entries. With an empty list nothing is sent.
-                m2m2_class.ApplicationType = Analog.NetworkTransferClass.UART_M2M2CommandClass.APPLICATION_TYPE.LOG_APPLICATION;
+                m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.LOG_APPLICATION;
                 uarttransferclass.FS_UnSubscribe();
             }
         }

@@ -11,26 +11,17 @@ using System.Data;
 
 using System.Security.Cryptography;
 
-using VSM_Tool.LCFG.MODE.Module;
 
 using Analog.NetworkTransferClass;
-using Analog.CfgFileClass;
+using UART_M2M2CommandClass = Analog.NetworkTransferClass.M2M2CommandSerializer;
 using Analog.DriverClasses;
 using Analog.Generic;
-using Analog.Abstract;
 using Analog.DataClass;
-using Analog.Common.ApplicationPath;
-using Analog.Common.Logger;
-using Analog.View_Importer;
-using Analog.Common.Typewrapper;
 
 using Analog.Views;
 
 
 using LiteDB;
-using ShortcutPro;
-using M2M2toJSONconvertion;
-using Analog.Enums;
 using System.Reflection;
 using MetroFramework.Forms;
 using MetroFramework;
@@ -40,7 +31,7 @@ using VSM_Tool.Properties;
 
 namespace VSM_Tool
 {
-    public partial class FS_Sub_Window : MetroForm
+    public partial class LoggingWindow : MetroForm
     {
         /// <summary>
         /// Writes each "register value" pair in a .dcfg file to the device, both fields read as
@@ -609,7 +600,7 @@ namespace VSM_Tool
             if (uarttransferclass.is_adxl_highlevel_opened)
             {
                 highlevel_adxl = ADXL_Highlevel.Instance;
-                highlevel_adxl.btn_loadcfg_Click(null, null);
+                highlevel_adxl.Btn_loadcfg_Click(null, null);
             }
             else
             {
@@ -826,6 +817,8 @@ namespace VSM_Tool
                 MetroMessageBox.Show(this as IWin32Window, "To Load the DCFG, PPG should be in STOP condition", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
+// Left out: LoggingWindow.7.cs holds these members (built there).
+#if FS_SUB_WINDOW_COPY
 
         private void btn_default_adxl_Click(object sender, EventArgs e)
         {
@@ -951,5 +944,6 @@ namespace VSM_Tool
             R = d_fileread.BeginInvoke(new AsyncCallback(ConfigFileread_TaskCompleted), null);
         }
         #endregion
+#endif
     }
 }

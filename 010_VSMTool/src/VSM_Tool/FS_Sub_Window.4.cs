@@ -3,29 +3,21 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using Analog.ADPDLibrary;
-using Analog.ADPDLibrary_Driver;
 using Analog.NetworkTransferClass;
-using Analog.ADXLLibrary;
 using System.IO.Ports;
-using Analog.GestureLibrary;
 using MetroFramework.Forms;
 using MetroFramework.Interfaces;
-using Analog.ADICUPD;
 using System.Management;
 using System.Reflection;
-using Analog.Abstract;
-using Analog.ECG;
-using Analog.LibTransport;
 using Analog.DriverClasses;
-using Analog.Sleep;
 using Analog.Generic;
-using Analog.FileHandler;
 
 namespace VSM_Tool
 {
-    public partial class FS_Sub_Window : MetroForm
+    public partial class LoggingWindow : MetroForm
     {
+        // Left out: LoggingWindow.7.cs and LoggingWindow.8.cs hold these members (built there).
+#if FS_SUB_WINDOW_COPY
         #region M2M2 COMMAND log File creation
         public void open_M2M2_Configfile(string save_m2m2cmd_path)
         {
@@ -632,6 +624,7 @@ namespace VSM_Tool
             }
             btn_apply.ForeColor = System.Drawing.Color.Black;
         }
+#endif
 
         // UI control handlers
         private void metroLabel7_Click(object sender, EventArgs e)
@@ -663,6 +656,8 @@ namespace VSM_Tool
         {
         }
 
+        // Left out: LoggingWindow.8.cs holds Dispose (built there).
+#if FS_SUB_WINDOW_COPY
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -671,5 +666,6 @@ namespace VSM_Tool
             }
             base.Dispose(disposing);
         }
+#endif
     }
 }
