@@ -116,6 +116,9 @@ class Board:
         self.power = {"boost": (0, 0), "rdac": 0, "m3": 0x7F, "m4": 0x7F}
         self.fs_files = 0
         self.fs_logging = False
+        # the board's log files (name, bytes): one from its own stream frames at start, one more per logging start
+        self.fs_logs = []
+        self.fs_add_log()
 
     # ---- state helpers -------------------------------------------------------------------------------
     def ticks(self, t=None):
@@ -164,6 +167,10 @@ class Board:
             self.log("   no application at address 0000, not answered")
             return []
         reply_to = src if src else TOOL
+        if dest == FS and cmd in (0x48, 0x4C):                      # LS and GET_STREAM answer with several frames
+            out = self.fs_list() if cmd == 0x48 else self.fs_stream(payload)
+            self.log("TX %d frames, first %s" % (len(out), out[0][:16].hex()))
+            return out
         h = self.dispatch(dest, cmd, payload)
         if h is None:
             return []
@@ -364,20 +371,68 @@ class Board:
             return ok(struct.pack("<H", self.fs_files))
         if cmd in (0x04, 0x76, 0x66):                               # start logging
             if not self.fs_logging:
-                self.fs_files += 1
+                self.fs_add_log()
             self.fs_logging = True
             return ok(p)
         if cmd in (0x06, 0x78, 0x68):                               # stop logging
             self.fs_logging = False
             return ok(p)
         if cmd == 0x46:                                             # format
+            self.fs_logs = []
             self.fs_files = 0
             return ok(p)
         if cmd == 0x4E:                                             # VOL_INFO: total, used (u32), free % (u16)
             total = 512 * 1024 * 1024
-            used = min(total, self.fs_files * 256 * 1024)
+            used = min(total, sum(len(data) for _, data in self.fs_logs))
             return ok(struct.pack("<IIH", total, used, (total - used) * 100 // total))
         return None
+
+    # ---- log files ------------------------------------------------------------------------------------
+    def fs_add_log(self):
+        # a log as the board writes it: the PM date-time record, then 5 s of its ADPD, ADXL and temperature
+        # frames, one stream after the other; the name is MMDD and the time as 4 hex digits of HHMM*10 + tens of seconds
+        now = self.clock_now()
+        name = "%02d%02d%04X.LOG" % (now.month, now.day, now.hour * 1000 + now.minute * 10 + now.second // 10)
+        data = bytearray(frame(PM, FS, 83, STATUS_OK, struct.pack("<HBBBBBi", now.year, now.month, now.day,
+                                                                  now.hour, now.minute, now.second, self.clock_tz)))
+        seq, sample = dict(self.seq), dict(self.sample)
+        # the frames' timestamps count 32 kHz ticks from midnight, as the log's date-time record sets the day
+        t = self.t0 + (now - now.replace(hour=0, minute=0, second=0)).total_seconds() + 0.1
+        for stream in (0xC201, 0xC202, 0xC406):
+            rate, per_frame = STREAM_RATE[stream]
+            for i in range(int(5 * rate / per_frame)):
+                data += self.stream_frame(stream, per_frame, rate, t + i * per_frame / rate)
+        self.seq, self.sample = seq, sample
+        self.fs_logs = [f for f in self.fs_logs if f[0] != name] + [(name, bytes(data))]
+        self.fs_files = len(self.fs_logs)
+        self.log("   log file %s (%d bytes)" % (name, len(data)))
+
+    def fs_list(self):
+        # LS (0x48): one reply per file, status FS_STATUS_OK (65) with name (40, NUL padded), type, size (u32),
+        # then one with FS_END_OF_DIR (68)
+        out = [frame(FS, TOOL, 0x49, 65, name.encode().ljust(40, b"\0") + struct.pack("<BI", 0, len(data)))
+               for name, data in self.fs_logs]
+        out.append(frame(FS, TOOL, 0x49, 68, b"\0" * 40 + struct.pack("<BI", 0, 0)))
+        return out
+
+    def fs_stream(self, p):
+        # GET_STREAM (0x4C, the file name): chunks 0x4D of 512 bytes, status 0: page chunk number, page number
+        # (u16), length (u16), data, CRC16; the header's checksum field carries the sequence number; then
+        # FS_END_OF_FILE (67). An unknown name gets FS_ERR_INVALID (69).
+        name = bytes(p).split(b"\0")[0].decode(errors="replace")
+        data = dict(self.fs_logs).get(name)
+        if data is None:
+            return [frame(FS, TOOL, 0x4D, 69)]
+        out = []
+        for seq, off in enumerate(range(0, len(data), 512)):
+            chunk = data[off:off + 512]
+            body = struct.pack("<BHH", seq % 4, seq // 4, len(chunk)) + chunk
+            f = bytearray(struct.pack(">HHHH", FS, TOOL, 10 + len(body) + 2, seq & 0xFFFF) + bytes([0x4D, 0]) + body)
+            f += struct.pack("<H", crc16(f))
+            out.append(bytes(f))
+        out.append(frame(FS, TOOL, 0x4D, 67))
+        self.log("   stream %s: %d bytes in %d chunks" % (name, len(data), len(out) - 1))
+        return out
 
     # ---- streams --------------------------------------------------------------------------------------
     def active_streams(self):
@@ -578,6 +633,20 @@ class Bootloader:
             if self.flash:
                 lo, hi = min(self.flash), max(self.flash)
                 f.write(bytes(self.flash.get(a, 0xFF) for a in range(lo, hi + 1)))
+
+
+def crc16(data):
+    # the FS chunk CRC the download checks (048 FS_StreamValidationClass): from 0xFFFF, reflected polynomial
+    # 0x8408, over the frame with the byte pairs of its 8-byte header swapped
+    d = bytearray(data)
+    for i in range(0, 8, 2):
+        d[i], d[i + 1] = d[i + 1], d[i]
+    crc = 0xFFFF
+    for b in d:
+        crc ^= b
+        for _ in range(8):
+            crc = (crc >> 1) ^ 0x8408 if crc & 1 else crc >> 1
+    return crc
 
 
 def celsius_to_adc(c):

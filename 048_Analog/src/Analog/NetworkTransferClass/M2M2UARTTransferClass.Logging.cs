@@ -139,9 +139,22 @@ namespace Analog.NetworkTransferClass
             return multiviewHandler_Inst.Multiview_REQ_API(MULTIVIEW_REQUEST.FS_FORMAT);
         }
 
+        /// <summary>Whether the SDK has the link: its requests go out through Send_EncodedCmd, the frames received go to it.</summary>
+        bool is_sdk_linked;
+
+        /// <summary>Hands the link to the SDK (initialize_sdk), once, before its first file-system request.</summary>
+        void Link_SDK()
+        {
+            if (is_sdk_linked)
+                return;
+            sdk_inst.initialize_sdk(packet => Send_EncodedCmd(packet, "SDK"), alert => Console.WriteLine("SDK alert " + alert));
+            is_sdk_linked = true;
+        }
+
         /// <summary>Lists the board's files into fileInfo.</summary>
         public bool Get_FS_Files()
         {
+            Link_SDK();
             FS_FileList.Clear();
             bool status = m2m_PM_SYS_CMD_GET_FS_FILES_REQ();
             if (status)
@@ -160,8 +173,14 @@ namespace Analog.NetworkTransferClass
         {
             try
             {
+                Link_SDK();
                 Directory.CreateDirectory(LogDir);
-                m2m2Writer = new BinaryWriter(new FileStream(Path.Combine(LogDir, fileName), FileMode.Create));
+                // The counters the chunks are counted against start again; a cancel removes this file and its JSON.
+                bytescount = 0;
+                CancelDownload = false;
+                is_fs_eof_reached = false;
+                FS_In_FilePath = FS_In_FilePath_Cancel = Path.Combine(LogDir, fileName);
+                m2m2Writer = new BinaryWriter(new FileStream(FS_In_FilePath, FileMode.Create));
                 is_fs_started = true;
                 return m2m_PM_SYS_CMD_GET_FS_STREAM_REQ(fileName);
             }

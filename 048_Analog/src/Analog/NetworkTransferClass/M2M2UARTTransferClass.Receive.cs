@@ -64,15 +64,16 @@ namespace Analog.NetworkTransferClass
 
         /// <summary>
         /// Hands a frame to the native SDK. The SDK is used by the multi-view windows
-        /// (isMultiView); otherwise the frames are handled by the parsers here.
+        /// (isMultiView) and, once it has the link, for the board's file list (Get_FS_Files);
+        /// outside the multi-view windows the slot frames are handled by the parsers here.
         /// </summary>
         void dispatchToSDK(byte[] packet)
         {
-            if (isMultiView)
+            if (isMultiView || is_sdk_linked)
             {
                 sdk_inst.dispatch_SdkPackets(packet);
             }
-            else if (IsADPDCLSlotStream(packet))
+            if (!isMultiView && IsADPDCLSlotStream(packet))
             {
                 parseADPDCLSlotPacket(packet);
             }
@@ -389,17 +390,33 @@ namespace Analog.NetworkTransferClass
             }
         }
 
-        /// <summary>A file-system stream chunk: kept for the download in fsInfoQueue.</summary>
+        /// <summary>
+        /// Header of a file-system stream chunk, as FS_StreamValidationClass reads it: the frame
+        /// header, command and status, page chunk number (10), page number (11, u16) and payload
+        /// length (13, u16); the payload starts at 15 and a CRC16 ends the frame.
+        /// </summary>
+        const int FS_CHUNK_HEADER = 15;
+
+        /// <summary>A file-system stream chunk: its payload goes to the download file, the log window shows the progress.</summary>
         void parseFSStreamResponse(byte[] packet)
         {
-            fsInfoQueue.Enqueue(packet);
-            if (m2m2Writer != null && packet.Length > Start_byte)
+            if (m2m2Writer == null || CancelDownload || packet.Length < FS_CHUNK_HEADER)
             {
-                m2m2Writer.Write(packet, Start_byte, packet.Length - Start_byte);
+                return;
+            }
+            int size = Math.Min(packet[13] | packet[14] << 8, packet.Length - FS_CHUNK_HEADER);
+            m2m2Writer.Write(packet, FS_CHUNK_HEADER, size);
+            bytescount += size;
+            if (getLogWindow != null && !getLogWindow.IsDisposed)
+            {
+                int percent = current_FSfilesize > 0 ? (int)Math.Min(100, bytescount * 100 / current_FSfilesize) : 100;
+                getLogWindow.updateprogress(percent);
+                getLogWindow.update("Transferring " + current_FSfilename + " (" + filecount + " of " + Selected_File + ")", 3);
+                getLogWindow.update((bytescount / 1024).ToString("F1") + " KB of " + (current_FSfilesize / 1024).ToString("F1") + " KB", 4);
             }
         }
 
-        /// <summary>End of a file-system stream: the download file is closed.</summary>
+        /// <summary>End of a file-system stream: the download file is closed, then converted and the next file fetched.</summary>
         void parseFSEndOfStream(byte[] packet)
         {
             if (m2m2Writer != null)
@@ -408,8 +425,48 @@ namespace Analog.NetworkTransferClass
                 m2m2Writer = null;
             }
             is_fs_started = false;
+            is_fs_eof_reached = true;
             expectedEchoReceived.Set();
+            if (!CancelDownload && File.Exists(FS_In_FilePath))
+            {
+                string path = FS_In_FilePath;
+                System.Threading.Tasks.Task.Run(() => FS_Log_Downloaded(path));
+            }
         }
+
+        /// <summary>
+        /// A board log is down: it is converted to JSON beside it and from there to CSV (as the PC
+        /// logging's stop converts), then the next checked file is fetched, or the log window is
+        /// told the transfer is complete. The window takes the first file off fsFileName itself,
+        /// some time after it started it, so the next file is the one after the current one.
+        /// </summary>
+        void FS_Log_Downloaded(string path)
+        {
+            GetLogWindowClass window = (getLogWindow != null && !getLogWindow.IsDisposed) ? getLogWindow : null;
+            try
+            {
+                window?.update("M2M2 to JSON conversion of " + Path.GetFileName(path) + " ...", 3);
+                jsonLog.ParseM2M2LogFile(Enc_Password, path, path, JSON_Version, App_Version, false);
+                new M2M2toJSON.csv_writerClass().Compute_Json(path + ".json");
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("Exception in the conversion of " + path + " = " + e.Message);
+            }
+            int index = fsFileName.IndexOf(current_FSfilename);
+            int next = index + 1;
+            if (next < fsFileName.Count)
+            {
+                filecount++;
+                current_FSfilename = fsFileName[next];
+                current_FSfilesize = fsFileSize[next];
+                Get_FS_Stream(current_FSfilename);
+                return;
+            }
+            window?.update("Downloaded and converted to JSON and CSV: " + Path.GetFileName(path), 3);
+            window?.update("Transfer completed", 4);
+        }
+
             /// <summary>Files the board lists (the SDK's file list callback), with their sizes.</summary>
         public List<KeyValuePair<string, uint>> FS_FileList = new List<KeyValuePair<string, uint>>();
 

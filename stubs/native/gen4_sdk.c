@@ -1,0 +1,121 @@
+/* Stand-in for gen4_sdk.dll (048 CSharpSdkWrapper): the file-system calls of Get Log File (fsapp_ls, fsapp_get) over the link initializesdk hands it. */
+#include <pthread.h>
+#include <stdint.h>
+#include <string.h>
+#include <time.h>
+
+#define ADDR_TOOL 0xC703         /* RALDAREN_MAIL_ADDR_APP_WT: the requests' source */
+#define ADDR_FS 0xC501           /* RALDAREN_MAIL_ADDR_SYS_FS */
+#define FS_LS_REQ 0x48
+#define FS_LS_RESP 0x49
+#define FS_GET_STREAM_REQ 0x4C
+#define FS_STATUS_OK 65          /* FSSTATUS */
+#define FS_END_OF_DIR 68
+#define LS_NAME_LEN 40           /* file name field of an LS reply: name, NUL padded */
+#define LS_WAIT_MS 5000
+
+typedef void (*tx_cb_t)(const uint8_t *packet, int length);
+typedef void (*sys_alert_cb_t)(int alert);
+
+/* CSharpSdkWrapper.fs_ls_data (sequential layout) */
+typedef struct {
+    uint8_t status;
+    char filename[80];
+    uint8_t filetype;
+    uint32_t filesize;
+} fs_ls_data;
+
+typedef struct fs_stream_cb_data fs_stream_cb_data;
+typedef void (*fs_ls_cb_t)(fs_ls_data *data);
+typedef void (*fs_stream_cb_t)(fs_stream_cb_data *data);
+
+static tx_cb_t tx;
+static sys_alert_cb_t sys_alert;
+static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
+static pthread_cond_t ls_done_cond = PTHREAD_COND_INITIALIZER;
+static fs_ls_cb_t ls_cb;         /* set while an fsapp_ls waits for its replies */
+static int ls_done;
+
+void initializesdk(tx_cb_t fn, sys_alert_cb_t sys_fn)
+{
+    tx = fn;
+    sys_alert = sys_fn;
+}
+
+/* Builds a request from the tool to the file system: header (src, dest, length big-endian, checksum 0), command, status OK, payload. */
+static void send_fs(uint8_t cmd, const uint8_t *payload, int n)
+{
+    uint8_t pkt[10 + 256];
+    int len;
+    if (!tx || n > 256)
+        return;
+    len = 10 + n;
+    pkt[0] = ADDR_TOOL >> 8; pkt[1] = ADDR_TOOL & 0xFF;
+    pkt[2] = ADDR_FS >> 8; pkt[3] = ADDR_FS & 0xFF;
+    pkt[4] = len >> 8; pkt[5] = len & 0xFF;
+    pkt[6] = 0; pkt[7] = 0;
+    pkt[8] = cmd; pkt[9] = 0;
+    if (n)
+        memcpy(pkt + 10, payload, n);
+    tx(pkt, len);
+}
+
+/* An LS reply: status FS_STATUS_OK with name[40], type u8, size u32 (little-endian), or FS_END_OF_DIR after the last file. */
+static void on_ls_resp(const uint8_t *pkt, int length)
+{
+    fs_ls_data d;
+    uint8_t status = pkt[9];
+    pthread_mutex_lock(&lock);
+    if (ls_cb && status == FS_STATUS_OK && length >= 10 + LS_NAME_LEN + 5) {
+        memset(&d, 0, sizeof d);
+        d.status = status;
+        memcpy(d.filename, pkt + 10, LS_NAME_LEN);
+        d.filetype = pkt[10 + LS_NAME_LEN];
+        d.filesize = (uint32_t)pkt[11 + LS_NAME_LEN] | (uint32_t)pkt[12 + LS_NAME_LEN] << 8
+                   | (uint32_t)pkt[13 + LS_NAME_LEN] << 16 | (uint32_t)pkt[14 + LS_NAME_LEN] << 24;
+        ls_cb(&d);
+    } else if (status != FS_STATUS_OK) {
+        ls_done = 1;
+        pthread_cond_broadcast(&ls_done_cond);
+    }
+    pthread_mutex_unlock(&lock);
+}
+
+/* Every frame the link receives comes here; the SDK takes the file-system replies it waits for. */
+void dispatch_SDK(const uint8_t *pkt, int length)
+{
+    uint16_t src;
+    if (!pkt || length < 10)
+        return;
+    src = (uint16_t)(pkt[0] << 8 | pkt[1]);
+    if (src == ADDR_FS && pkt[8] == FS_LS_RESP)
+        on_ls_resp(pkt, length);
+}
+
+/* Lists the board's files: one callback per file; returns after the end of the directory (or the wait). */
+void fsapp_ls(fs_ls_cb_t cb)
+{
+    static const uint8_t payload[2] = { 1, 1 };
+    struct timespec until;
+    pthread_mutex_lock(&lock);
+    ls_cb = cb;
+    ls_done = 0;
+    pthread_mutex_unlock(&lock);
+    send_fs(FS_LS_REQ, payload, 2);
+    clock_gettime(CLOCK_REALTIME, &until);
+    until.tv_sec += LS_WAIT_MS / 1000;
+    pthread_mutex_lock(&lock);
+    while (!ls_done)
+        if (pthread_cond_timedwait(&ls_done_cond, &lock, &until) != 0)
+            break;
+    ls_cb = 0;
+    pthread_mutex_unlock(&lock);
+}
+
+/* Asks the board to stream a file; its chunks (0x4D) go to the transport's own parser. */
+void fsapp_get(const char *filename, fs_stream_cb_t cb)
+{
+    (void)cb;
+    if (filename)
+        send_fs(FS_GET_STREAM_REQ, (const uint8_t *)filename, (int)strlen(filename));
+}
