@@ -83,6 +83,10 @@ namespace VSMTool.Tests
                 long size = uart.fileInfo[name];
                 Assert.Equal(Math.Max(1, Math.Round(size / 1024.0)).ToString("F0"), list.Items[0].SubItems[1].Text);
                 Assert.Equal(": 1", Field<Control>(logWindow, "lbl_file_count").Text);
+                // The volume: 512 MB, the log's bytes used, in KB; free in %.
+                Assert.Equal(": 524288 KB", Field<Control>(logWindow, "lbl_mem_size").Text);
+                Assert.Equal(": " + (size / 1024) + " KB", Field<Control>(logWindow, "lbl_used_mem").Text);
+                Assert.Equal(": 99%", Field<Control>(logWindow, "lbl_free_size").Text);
 
                 list.Items[0].Checked = true;
                 Field<Control>(logWindow, "Btn_GetLog").Select();

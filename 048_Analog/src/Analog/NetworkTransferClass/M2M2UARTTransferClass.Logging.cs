@@ -123,13 +123,14 @@ namespace Analog.NetworkTransferClass
                 return false;
             }
             byte[] reply;
-            if (!fsVolumeInfoQueue.TryDequeue(out reply) || reply.Length < 22)
+            // total and used (u32), free in % (u16), as the SDK's fsapp_volume_info hands them
+            if (!fsVolumeInfoQueue.TryDequeue(out reply) || reply.Length < 20)
             {
                 return false;
             }
             total = BitConverter.ToUInt32(reply, 10);
             used = BitConverter.ToUInt32(reply, 14);
-            free = BitConverter.ToUInt32(reply, 18);
+            free = BitConverter.ToUInt16(reply, 18);
             return true;
         }
 
