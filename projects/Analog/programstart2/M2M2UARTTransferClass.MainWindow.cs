@@ -55,10 +55,32 @@ namespace Analog.NetworkTransferClass
         public string m_GettingView_Response = "";
 
         GetLogWindowClass getLogWindow;
+        /// <summary>The log window with the cloud upload (opened while the cloud is enabled).</summary>
+        Filelog_Progress_new filelogWindow;
 
-        /// <summary>Opens the window that fetches log files from the watch.</summary>
+        /// <summary>The log window open now: the cloud one while the cloud is enabled, else the local one.</summary>
+        System.Windows.Forms.Form LogWindow
+        {
+            get
+            {
+                if (filelogWindow != null && !filelogWindow.IsDisposed)
+                    return filelogWindow;
+                if (getLogWindow != null && !getLogWindow.IsDisposed)
+                    return getLogWindow;
+                return null;
+            }
+        }
+
+        /// <summary>Opens the window that fetches log files from the watch (with the cloud upload unless DisableCloud).</summary>
         public void open_Getlog_window()
         {
+            if (!DisableCloud)
+            {
+                if (filelogWindow == null || filelogWindow.IsDisposed)
+                    filelogWindow = new Filelog_Progress_new();
+                filelogWindow.Show();
+                return;
+            }
             if (getLogWindow == null || getLogWindow.IsDisposed)
                 getLogWindow = new GetLogWindowClass();
             getLogWindow.Show();
@@ -66,22 +88,37 @@ namespace Analog.NetworkTransferClass
 
         public void Close_Getlog_window()
         {
-            if (getLogWindow != null && !getLogWindow.IsDisposed)
-                getLogWindow.Close();
+            LogWindow?.Close();
             is_log_window_open = false;
             is_GetLogOpen = false;
         }
 
         public void log_window_hide()
         {
-            if (getLogWindow != null && !getLogWindow.IsDisposed)
-                getLogWindow.Hide();
+            LogWindow?.Hide();
         }
 
         public void log_window_unhide()
         {
-            if (getLogWindow != null && !getLogWindow.IsDisposed)
-                getLogWindow.Show();
+            LogWindow?.Show();
+        }
+
+        /// <summary>A status line of the open log window (update's label numbers: 3 the status strip, 4 the transfer line).</summary>
+        void LogWindow_Update(string data, int lblnumber)
+        {
+            if (LogWindow == filelogWindow && filelogWindow != null)
+                filelogWindow.update(data, lblnumber);
+            else
+                getLogWindow?.update(data, lblnumber);
+        }
+
+        /// <summary>The download's progress (%) in the open log window.</summary>
+        void LogWindow_Progress(int percent)
+        {
+            if (LogWindow == filelogWindow && filelogWindow != null)
+                filelogWindow.updateprogress(percent);
+            else if (LogWindow != null)
+                getLogWindow.updateprogress(percent);
         }
 
         /// <summary>The pedometer window: shown with the PPG view, hidden with it, closed when the pedometer stops.</summary>

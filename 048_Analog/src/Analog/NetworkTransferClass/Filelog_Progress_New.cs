@@ -8,6 +8,7 @@ using System.Diagnostics;
 using System.Threading;
 using System.Threading.Tasks;
 using M2M2toJSON;
+using M2M_UARTTransferClass = Analog.NetworkTransferClass.M2M2UARTTransferClass;
 using System.IO;
 using System.Linq;
 using System.Configuration;
@@ -15,6 +16,7 @@ using NetworkTransferClass.Properties;
 using MetroFramework.Controls;
 using MetroFramework.Forms;
 using LiteDB;
+using LogHandlerSpO2;
 using MetroFramework;
 using System.Timers;
 
@@ -178,7 +180,7 @@ namespace Analog.NetworkTransferClass
             }
             double byte_size = 0;
 
-            foreach (KeyValuePair<string, long> values in uarttransferclass.fileinfo)
+            foreach (KeyValuePair<string, long> values in uarttransferclass.fileInfo)
             {
                 try
                 {
@@ -254,7 +256,7 @@ namespace Analog.NetworkTransferClass
                 // This loop walks fileinfo but reads rows from net by position. When USER_CONFIG
                 // entries were skipped, the last rows are null, and the exception ends the loop
                 // early.
-                foreach (KeyValuePair<string, long> values in uarttransferclass.fileinfo)
+                foreach (KeyValuePair<string, long> values in uarttransferclass.fileInfo)
                 {
                     m2m2_name = net[i, 0];
                     // Device names end with ".LOG" followed by a NUL. The cloud list is matched on
@@ -448,8 +450,8 @@ namespace Analog.NetworkTransferClass
                     uarttransferclass.filecount = 1;
                     uarttransferclass.lines_count = 1;
                     uarttransferclass.bytescount = 0;
-                    uarttransferclass.fs_file_name.Clear();
-                    uarttransferclass.fs_file_size.Clear();
+                    uarttransferclass.fsFileName.Clear();
+                    uarttransferclass.fsFileSize.Clear();
                     pnl_status.Visible = false;
                     listView1.Enabled = true;
                     progressBar1.Value = 0;
@@ -555,11 +557,11 @@ namespace Analog.NetworkTransferClass
                                     MessageBoxIcon.Information);
                                 if (result == DialogResult.OK)
                                 {
-                                    if (m_jalnovik.current_upload_option == JalnoVik.upload_option.Local_UI_Upload)
+                                    if (m_jalnovik.current_upload_option == JalnoVik.upload_option.VSM)
                                     {
                                         UploadLogFile("Uploading already downloaded log file to Nexa cloud");
                                     }
-                                    else if(m_jalnovik.current_upload_option == JalnoVik.upload_option.Browser_UI_Upload)
+                                    else if(m_jalnovik.current_upload_option == JalnoVik.upload_option.WEB)
                                     {
                                         DialogResult result_open = MetroMessageBox.Show(this, "You are about to upload file via Web Nexa Health connect page using Browser.\nClick OK to open browser and explorer where file available to upload",
                                             "Alert Info", MessageBoxButtons.OKCancel, MessageBoxIcon.Information);
@@ -609,13 +611,13 @@ namespace Analog.NetworkTransferClass
         {
            // Local mode: the checked files are queued, but only the first one is streamed, as the
            // comment below says.
-           uarttransferclass.fs_file_name.Clear();
-            uarttransferclass.fs_file_size.Clear();
+           uarttransferclass.fsFileName.Clear();
+            uarttransferclass.fsFileSize.Clear();
             uarttransferclass.filecount = 1;
             foreach (ListViewItem itemRow in listView1.CheckedItems)
             {
                 string selected_item = itemRow.SubItems[0].Text;
-                foreach (KeyValuePair<string, long> values in uarttransferclass.fileinfo)
+                foreach (KeyValuePair<string, long> values in uarttransferclass.fileInfo)
                 {
                     if (values.Key == selected_item)
                     {
@@ -625,13 +627,13 @@ namespace Analog.NetworkTransferClass
                         // The size is cut to a whole number of bytes before it is queued.
                         file_size = (int)file_size;
                         Console.WriteLine("Selected : " + file_name);                       
-                        uarttransferclass.fs_file_name.Add(file_name);
-                        uarttransferclass.fs_file_size.Add(file_size);
+                        uarttransferclass.fsFileName.Add(file_name);
+                        uarttransferclass.fsFileSize.Add(file_size);
                     }
 
                 }
             }
-            if (uarttransferclass.fs_file_name.Count != 0)
+            if (uarttransferclass.fsFileName.Count != 0)
             {
                 progressBar1.Value = 0;
                 pnl_status.Visible = true;
@@ -641,7 +643,7 @@ namespace Analog.NetworkTransferClass
                 cb_select_all.Enabled = false;
                 listView1.Enabled = false;
 
-                uarttransferclass.Selected_File = uarttransferclass.fs_file_name.Count;
+                uarttransferclass.Selected_File = uarttransferclass.fsFileName.Count;
                 uarttransferclass.filecount = 1;
 
                 uarttransferclass.TempDir = Path.GetTempPath();
@@ -650,15 +652,15 @@ namespace Analog.NetworkTransferClass
                 try
                 {
                     //only one file data collection
-                    uarttransferclass.current_FSfilename = uarttransferclass.fs_file_name[0];
-                    uarttransferclass.current_FSfilesize = uarttransferclass.fs_file_size[0];
+                    uarttransferclass.current_FSfilename = uarttransferclass.fsFileName[0];
+                    uarttransferclass.current_FSfilesize = uarttransferclass.fsFileSize[0];
                     Task.Run(() => uarttransferclass.Get_FS_Stream(uarttransferclass.current_FSfilename));
 
                     // The queue head is removed only after the pause, while the background stream
                     // still reads current_FSfilename. The pause is 2 s here and 1 s in GetLog.
                     Thread.Sleep(2000);
-                    uarttransferclass.fs_file_name.RemoveAt(0);
-                    uarttransferclass.fs_file_size.RemoveAt(0);
+                    uarttransferclass.fsFileName.RemoveAt(0);
+                    uarttransferclass.fsFileSize.RemoveAt(0);
                 }
                 catch (Exception ex)
                 {
@@ -819,11 +821,11 @@ namespace Analog.NetworkTransferClass
 
                             if (result == DialogResult.OK)
                             {
-                                if(m_jalnovik.current_upload_option == JalnoVik.upload_option.Local_UI_Upload)
+                                if(m_jalnovik.current_upload_option == JalnoVik.upload_option.VSM)
                                 {
                                     UploadLogFile("Uploading last downloaded log file to Nexa cloud");
                                 }
-                                else if(m_jalnovik.current_upload_option == JalnoVik.upload_option.Browser_UI_Upload)
+                                else if(m_jalnovik.current_upload_option == JalnoVik.upload_option.WEB)
                                 {
                                     DialogResult result_open = MetroMessageBox.Show(this, "You are about to upload file via Web Nexa Health connect page using Browser.\nClick OK to open browser and explorer where file available to upload", 
                                         "Alert Info", MessageBoxButtons.OKCancel, MessageBoxIcon.Information);
@@ -937,7 +939,7 @@ namespace Analog.NetworkTransferClass
                 Console.WriteLine("File uploaded to Health connect");
                 stop_Updatedchecktimer();
                 MetroMessageBox.Show(this, "File successfully uploaded to Nexa Health connect", "Upload Status", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                if (m_jalnovik.current_upload_option == JalnoVik.upload_option.Browser_UI_Upload)
+                if (m_jalnovik.current_upload_option == JalnoVik.upload_option.WEB)
                 {
                     // Only browser uploads count toward the spot check, because only those records
                     // are picked for the random integrity download.
@@ -968,7 +970,7 @@ namespace Analog.NetworkTransferClass
                     var col = db.GetCollection<UploadFileinfo>("cloudupload");
                     // Only uploads made through the browser are candidates for the integrity spot
                     // check.
-                    var results = col.Find(x => x.e_upload_option == M2M2toJSON.Cloud.JalnoVik.upload_option.Browser_UI_Upload);
+                    var results = col.Find(x => x.e_upload_option == UploadFileinfo.DB_upload_option.WEB);
                     Random random = new Random();
                     db_list.Clear();
                     foreach (UploadFileinfo db_item in results)
@@ -1230,14 +1232,14 @@ namespace Analog.NetworkTransferClass
         /// </summary>
         public void GetLog()
         {
-            uarttransferclass.fs_file_name.Clear();
-            uarttransferclass.fs_file_size.Clear();
+            uarttransferclass.fsFileName.Clear();
+            uarttransferclass.fsFileSize.Clear();
             uarttransferclass.filecount = 1;
 
             foreach (ListViewItem itemRow in listView1.CheckedItems)
             {
                 string selected_item = itemRow.SubItems[0].Text;
-                foreach (KeyValuePair<string, long> values in uarttransferclass.fileinfo)
+                foreach (KeyValuePair<string, long> values in uarttransferclass.fileInfo)
                 {
                     if (values.Key == selected_item)
                     {
@@ -1246,12 +1248,12 @@ namespace Analog.NetworkTransferClass
                         double file_size = Convert.ToDouble(val);
                         file_size = (int)file_size;
                         Console.WriteLine("Selected : " + file_name);
-                        uarttransferclass.fs_file_name.Add(file_name);
-                        uarttransferclass.fs_file_size.Add(file_size);
+                        uarttransferclass.fsFileName.Add(file_name);
+                        uarttransferclass.fsFileSize.Add(file_size);
                     }
                 }
             }
-            if (uarttransferclass.fs_file_name.Count != 0)
+            if (uarttransferclass.fsFileName.Count != 0)
             {
                 progressBar1.Value = 0;
                 pnl_status.Visible = true;
@@ -1261,7 +1263,7 @@ namespace Analog.NetworkTransferClass
                 cb_select_all.Enabled = false;
                 listView1.Enabled = false;
 
-                uarttransferclass.Selected_File = uarttransferclass.fs_file_name.Count;
+                uarttransferclass.Selected_File = uarttransferclass.fsFileName.Count;
                 uarttransferclass.filecount = 1;
 
                 uarttransferclass.TempDir = Path.GetTempPath();
@@ -1270,12 +1272,12 @@ namespace Analog.NetworkTransferClass
                 try
                 {
                     //only one file data collection
-                    uarttransferclass.current_FSfilename = uarttransferclass.fs_file_name[0];
-                    uarttransferclass.current_FSfilesize = uarttransferclass.fs_file_size[0];
+                    uarttransferclass.current_FSfilename = uarttransferclass.fsFileName[0];
+                    uarttransferclass.current_FSfilesize = uarttransferclass.fsFileSize[0];
                     Task.Run(() => uarttransferclass.Get_FS_Stream(uarttransferclass.current_FSfilename));
                     Thread.Sleep(1000);
-                    uarttransferclass.fs_file_name.RemoveAt(0);
-                    uarttransferclass.fs_file_size.RemoveAt(0);
+                    uarttransferclass.fsFileName.RemoveAt(0);
+                    uarttransferclass.fsFileSize.RemoveAt(0);
                 }
                 catch (Exception ex)
                 {

@@ -256,6 +256,9 @@ namespace Analog.NetworkTransferClass
             return PS_BoardInfo(ref HW_ID, ref BOM_ID, ref BATCH, ref CHIP_ID, ref MAC_ID);
         }
 
+        /// <summary>The board's MAC address as the last board information read it (the log window's upload names the device by it).</summary>
+        public string MAC_ID = "";
+
         /// <summary>The board information with the device id (32 bit at 18) as CHIP_ID.</summary>
         public bool PS_BoardInfo(ref int HW_ID, ref int BOM_ID, ref int BATCH, ref int CHIP_ID, ref string MAC_ID)
         {
@@ -280,7 +283,7 @@ namespace Analog.NetworkTransferClass
             {
                 mac.Append(reply[i].ToString("X2"));
             }
-            MAC_ID = mac.ToString();
+            this.MAC_ID = MAC_ID = mac.ToString();
             CHIP_ID = (int)BitConverter.ToUInt32(reply, 18);
             HW_ID = BitConverter.ToUInt16(reply, 26);
             BOM_ID = BitConverter.ToUInt16(reply, 28);

@@ -407,12 +407,11 @@ namespace Analog.NetworkTransferClass
             int size = Math.Min(packet[13] | packet[14] << 8, packet.Length - FS_CHUNK_HEADER);
             m2m2Writer.Write(packet, FS_CHUNK_HEADER, size);
             bytescount += size;
-            if (getLogWindow != null && !getLogWindow.IsDisposed)
+            if (LogWindow != null)
             {
-                int percent = current_FSfilesize > 0 ? (int)Math.Min(100, bytescount * 100 / current_FSfilesize) : 100;
-                getLogWindow.updateprogress(percent);
-                getLogWindow.update("Transferring " + current_FSfilename + " (" + filecount + " of " + Selected_File + ")", 3);
-                getLogWindow.update((bytescount / 1024).ToString("F1") + " KB of " + (current_FSfilesize / 1024).ToString("F1") + " KB", 4);
+                LogWindow_Progress(current_FSfilesize > 0 ? (int)Math.Min(100, bytescount * 100 / current_FSfilesize) : 100);
+                LogWindow_Update("Transferring " + current_FSfilename + " (" + filecount + " of " + Selected_File + ")", 3);
+                LogWindow_Update((bytescount / 1024).ToString("F1") + " KB of " + (current_FSfilesize / 1024).ToString("F1") + " KB", 4);
             }
         }
 
@@ -437,15 +436,17 @@ namespace Analog.NetworkTransferClass
         /// <summary>
         /// A board log is down: it is converted to JSON beside it and from there to CSV (as the PC
         /// logging's stop converts), then the next checked file is fetched, or the log window is
-        /// told the transfer is complete. The window takes the first file off fsFileName itself,
-        /// some time after it started it, so the next file is the one after the current one.
+        /// told the transfer is complete; the cloud log window then uploads the log. The window
+        /// takes the first file off fsFileName itself, some time after it started it, so the next
+        /// file is the one after the current one.
         /// </summary>
         void FS_Log_Downloaded(string path)
         {
-            GetLogWindowClass window = (getLogWindow != null && !getLogWindow.IsDisposed) ? getLogWindow : null;
+            bool open = LogWindow != null;
             try
             {
-                window?.update("M2M2 to JSON conversion of " + Path.GetFileName(path) + " ...", 3);
+                if (open)
+                    LogWindow_Update("M2M2 to JSON conversion of " + Path.GetFileName(path) + " ...", 3);
                 jsonLog.ParseM2M2LogFile(Enc_Password, path, path, JSON_Version, App_Version, false);
                 new M2M2toJSON.csv_writerClass().Compute_Json(path + ".json");
             }
@@ -463,16 +464,24 @@ namespace Analog.NetworkTransferClass
                 Get_FS_Stream(current_FSfilename);
                 return;
             }
-            window?.update("Downloaded and converted to JSON and CSV: " + Path.GetFileName(path), 3);
-            window?.update("Transfer completed", 4);
+            if (!open)
+                return;
+            LogWindow_Update("Downloaded and converted to JSON and CSV: " + Path.GetFileName(path), 3);
+            LogWindow_Update("Transfer completed", 4);
+            if (LogWindow == filelogWindow && !DisableCloud)
+                filelogWindow.Log_Downloaded(path);
         }
 
             /// <summary>Files the board lists (the SDK's file list callback), with their sizes.</summary>
         public List<KeyValuePair<string, uint>> FS_FileList = new List<KeyValuePair<string, uint>>();
 
+        /// <summary>
+        /// A file the board listed; its name is kept as the board names it, with its terminating NUL
+        /// ("....LOG\0"), as the log windows read the names (they drop the NUL for the request).
+        /// </summary>
         void fslsCb(CSharpSdkWrapper.fs_ls_data fslsData)
         {
-            FS_FileList.Add(new KeyValuePair<string, uint>(fslsData.filename, fslsData.filesize));
+            FS_FileList.Add(new KeyValuePair<string, uint>(fslsData.filename + "\0", fslsData.filesize));
         }
 
         /// <summary>A chunk of the file being downloaded through the SDK: written to the download file.</summary>
