@@ -49,6 +49,22 @@ namespace MetroFramework.Forms
                 BeginInvoke(new MethodInvoker(EnableOtherForms));
         }
 
+        // Disposing a form shown with ShowDialog (the log window disposes its busy box) ends the dialog as well:
+        // the other windows are enabled again once the modal loop is left.
+        protected override void Dispose(bool disposing)
+        {
+            bool endingDialog = disposing && Modal;
+            base.Dispose(disposing);
+            if (!endingDialog)
+                return;
+            foreach (Form f in Application.OpenForms)
+                if (f != this && f.IsHandleCreated && !f.IsDisposed)
+                {
+                    f.BeginInvoke(new MethodInvoker(EnableOtherForms));
+                    return;
+                }
+        }
+
         private void EnableOtherForms()
         {
             foreach (Form f in Application.OpenForms)
