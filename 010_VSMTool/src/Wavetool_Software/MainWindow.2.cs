@@ -68,7 +68,7 @@ namespace Wavetool_Software
 
                     UARTIsAliveThreadStop();
 
-                    m2m2UartTransferClass.viewList.Clear();
+                    m2m2UartTransferClass.viewlist.Clear();
                     m2m2UartTransferClass.is_xmlinitialized = false;
                     m2m2UartTransferClass.is_low_touch = false;
                     m2m2UartTransferClass.is_low_touch_support = false;
@@ -282,14 +282,14 @@ namespace Wavetool_Software
                     Connect.connectedComport = "";
                 }
                 m2m2UartTransferClass.is_BLE_connected = false;
-                m2m2UartTransferClass.ClearResponseQueue();
+                m2m2UartTransferClass.Clear_ResponseQueue();
                 m2m2UartTransferClass.playList.Clear();
                 m2m2UartTransferClass.sensorList.Clear();
                 //Call disable resource function
                 DisableViews();
                 //clear debug info window when disconnected
                 if (debugInfo == null)
-                { debugInfo = DebugInfo.Instance; }
+                { debugInfo = VSM_Tool.DebugInfo.Instance; }
                 // debugInfo may still be null if the window was never created, so the singleton is
                 // fetched first.
                 debugInfo.Clear_Info();
@@ -586,7 +586,7 @@ namespace Wavetool_Software
                     }
 
                     //discard serial port for first time
-                    m2m2UartTransferClass.DiscardSerialports();
+                    m2m2UartTransferClass.Discard_serialports();
 
                     //Restart the poling thread
                     UARTIsAliveThreadStart();
@@ -793,7 +793,7 @@ namespace Wavetool_Software
 
                 // Dev_ID is shared state that Load_configuration puts into the packet, so it must
                 // be set first. It stays at ADPD_ID_4 afterwards.
-                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD_ID_4;
+                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ECG_PPG_185;
                 //set device id byte as 4 in the given packet and send to communicate with system components
                 is_load = m2m2UartTransferClass.Load_configuration();
 
@@ -835,7 +835,7 @@ namespace Wavetool_Software
                 }
                 bool is_load = false;
 
-                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD_ID_5;
+                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ECG_185;
                 is_load = m2m2UartTransferClass.Load_configuration();
                 if (!is_load)
                 {
@@ -874,7 +874,7 @@ namespace Wavetool_Software
                     MetroMessageBox.Show(this, "Stop Playback and then try Load Configuration");
                     return;
                 }
-                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD_ID_8;
+                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_108;
                 is_load = m2m2UartTransferClass.Load_configuration();
                 if (!is_load)
                 {
@@ -912,7 +912,7 @@ namespace Wavetool_Software
                     MetroMessageBox.Show(this, "Stop Playback and then try Load Configuration");
                     return;
                 }
-                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD_ID_7;
+                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_188;
                 is_load = m2m2UartTransferClass.Load_configuration();
                 if (!is_load)
                 {

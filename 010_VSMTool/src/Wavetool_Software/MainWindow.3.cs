@@ -185,7 +185,7 @@ namespace Wavetool_Software
 
                 // Dev_ID has to be set before Load_configuration. Clock calibration and slot setup
                 // run only after the load succeeds.
-                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.SENSOR_ADPD185_DEV_ID;
+                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_185;
                 sub = m2m2UartTransferClass.Load_configuration();
                 if (!sub)
                 {
@@ -241,8 +241,8 @@ namespace Wavetool_Software
                 }
 
                 // ApplicationType and Dev_ID are both set before Load_configuration uses them.
-                m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_APPLICATION;
-                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.SENSOR_ADPD107_DEV_ID;
+                m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;
                 sub = m2m2UartTransferClass.Load_configuration();
                 if (!sub)
                 {
@@ -341,7 +341,7 @@ namespace Wavetool_Software
         {
             try
             {
-                m_csvwriter = M2M2toJSON.Csv_writerClass.Instance;
+                m_csvwriter = M2M2toJSON.csv_writerClass.Instance;
 
                 // CHIP400x, CHIP410x and CHIP410x_0xc1 all map to "ADPDCL". Every other chip id
                 // maps to "ADPD".
@@ -414,7 +414,7 @@ namespace Wavetool_Software
                 // flags stay set.
                 if (m2m2UartTransferClass.LogNAND.IsADPD)
                 {
-                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_APPLICATION;
+                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     m2m2UartTransferClass.LogNAND.IsADPD = false;
                     m2m2UartTransferClass.FS_UnSubscribe();
                     m2m2UartTransferClass.LogStopNAND.IsADPD = true;
@@ -422,7 +422,7 @@ namespace Wavetool_Software
 
                 if (m2m2UartTransferClass.LogNAND.IsADXL)
                 {
-                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADXL_APPLICATION;
+                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADXL_APPLICATION;
                     m2m2UartTransferClass.LogNAND.IsADXL = false;
                     m2m2UartTransferClass.FS_UnSubscribe();
                     m2m2UartTransferClass.LogStopNAND.IsADXL = true;
@@ -477,7 +477,7 @@ namespace Wavetool_Software
 
                 if (m2m2UartTransferClass.LogNAND.IsPEDO)
                 {
-                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PEDOMETER_APPLICATION;
+                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PEDO_APPLICATION;
                     m2m2UartTransferClass.FS_UnSubscribe();
                     m2m2UartTransferClass.LogStopNAND.IsPEDO = true;
                 }
@@ -514,7 +514,7 @@ namespace Wavetool_Software
         {
             try
             {
-                m_csvwriter = M2M2toJSON.Csv_writerClass.Instance;
+                m_csvwriter = M2M2toJSON.csv_writerClass.Instance;
             }
             catch (Exception)
             {
@@ -545,16 +545,16 @@ namespace Wavetool_Software
                     // refreshed.
                     m2m2UartTransferClass.is_save_rawdata = false;
 
-                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_APPLICATION;
+                    m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     m2m2UartTransferClass.LogNAND.IsADPD = false;
                     m2m2UartTransferClass.LogStopNAND.IsADPD = true;
                     m2m2UartTransferClass.closerawdata();
                     if (driverClass.is_adpdopen) { m_views.Update("ADPD Device", true); }
                     if (driverClass.is_smokeopen) { m_views.Update("Smoke Device", true); }
 
-                    // The JSON is computed by a fresh Csv_writerClass instance, not the shared
+                    // The JSON is computed by a fresh csv_writerClass instance, not the shared
                     // Instance, using LogDir plus ".json".
-                    m_csvwriter = new M2M2toJSON.Csv_writerClass();
+                    m_csvwriter = new M2M2toJSON.csv_writerClass();
                     m_csvwriter.Compute_Json(LogDir + ".json");
 
                     Cursor.Current = Cursors.Default;
@@ -728,7 +728,7 @@ namespace Wavetool_Software
                         return;
                     }
 
-                    m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.SENSOR_ADPD107_DEV_ID;
+                    m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;
 
                 }
 
@@ -847,7 +847,7 @@ namespace Wavetool_Software
 
                     m_rc.DisconnectBridge();
 
-                    m2m2UartTransferClass.DiscardSerialports();
+                    m2m2UartTransferClass.Discard_serialports();
                     m2m2UartTransferClass.EQ_Thread_stop();
                     mFlashProgrammerInst.firmware_pm(portname, serial_ID, this, FlashPlatformSelection.TARGET_PLATFORM.M4);
                 }
@@ -864,7 +864,7 @@ namespace Wavetool_Software
 
                         m_rc.DisconnectBridge();
 
-                        m2m2UartTransferClass.DiscardSerialports();
+                        m2m2UartTransferClass.Discard_serialports();
 
                         // connectedComport is replaced with portname only when it already holds a
                         // value. It is cleared after the flash either way.

@@ -234,7 +234,11 @@ namespace Analog.DriverClasses
             // the ADPDCL view (and the HR view it tells apart)
             ADPDCLView,
             HR_VIEW,
-            VIEW_ADXL367
+            VIEW_ADXL367,
+            // the WPF ADPD4x00 view (003): the ADPDCL view's chip and slot streams
+            ADPD4x00 = ADPDCLView,
+            // the SpO2 view's names: itself, and the ADPD4x00 optical view (the ADPDCL view) it opens and stops as
+            EnumSpO2 = SPO2, ADPD400x_OpticalViewer = ADPDCLView, ADPD_CL_VIEW = ADPDCLView
         }
         /// <summary>
         /// Register addresses paired by position with the names in m_registersToupdate: 0x14 with
@@ -2026,10 +2030,9 @@ namespace Analog.DriverClasses
                     }
                 }
                 TotalNumberOfBytesIn_SPO2_DEBUGQueue = m2m_uartTransClassInst.SPO2_DEBUGQueue.Count;
-                // This dequeues indices 0 through 14, which is 15 values, while only 14 are
-                // required. If exactly 14 are queued, the last TryDequeue fails and irdata keeps
-                // its previous value.
-                if (TotalNumberOfBytesIn_SPO2_DEBUGQueue >= spo2DebugIndex)
+                // This dequeues indices 0 through 14, which is 15 values, so it waits for a whole
+                // record of 15 values.
+                if (TotalNumberOfBytesIn_SPO2_DEBUGQueue > spo2DebugIndex)
                 {
                     for (int index = 0; index <= spo2DebugIndex; index++)
                     {

@@ -39,6 +39,8 @@ namespace Analog.NetworkTransferClass
             MULTIMODE,
             VSM_PLUS_BITM,
             NONE,
+            // the board kinds the Wavetool_Software main window tells apart
+            WATCH, VSM_VERSION_1, APOLLO3_OPTICAL, APOLLO2_OPTICAL_BETABOX_BEETLE, AD5940, ADPD4003_VSM, ADPD4004_VSM, ADPD107_HC, WRIST_VSM,
             // Board kinds the configuration windows compare with.
             VSM1_0,
             VSM_C_IMPLEMENTATION,
@@ -46,6 +48,8 @@ namespace Analog.NetworkTransferClass
             LVM2_0,
             ADPD107,
             COOLIDGE,
+            // the boards the SpO2 view (055) hides its calibration selection on
+            VSM_SIFTNEURON, VSM_EXODISK,
             // the ADXL board the ADXL high-level window names
             IMU,
             // the chip-evaluation boards the ADPDCL view tells apart
@@ -56,7 +60,9 @@ namespace Analog.NetworkTransferClass
             // the board kinds the AD7689 view (022) tells apart (VSM_OPTICAL: the OPTICAL board)
             VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL,
             // the ADPD4x00 (Coolidge) board as the ADPD4x00 high-level window (031) names it
-            ADPD = COOLIDGE, VSMTYPE_ADPD = COOLIDGE, VSM_TYPE_ADPD4XXX = COOLIDGE
+            ADPD = COOLIDGE, VSMTYPE_ADPD = COOLIDGE, VSM_TYPE_ADPD4XXX = COOLIDGE,
+            // the ADPD4x00 view (003): the Coolidge board on USB, and the watch/USB boards it tells apart
+            USB_COOLIDGE = COOLIDGE, VSM_L12, VSM_USB, VSM_DV_V2
         }
 
         public enum HR_APPLICATIONS
@@ -64,7 +70,9 @@ namespace Analog.NetworkTransferClass
             PPG,
             ECG,
             HR,
-            NONE
+            NONE,
+            // the HR Apps view's PPG and ECG panel (036)
+            PPG_ECG
         }
 
         /// <summary>
@@ -217,7 +225,9 @@ namespace Analog.NetworkTransferClass
         public enum SUBSCRIBEMODE
         {
             SUBSCRIBE,
-            UNSUBSCRIBE
+            UNSUBSCRIBE,
+            // the ADPD4x00 view's (003) subscription of its selected slot streams
+            SUBSCRIBE_ADPD_SLOTS = SUBSCRIBE, UNSUBSCRIBE_ADPD_SLOTS = UNSUBSCRIBE
         }
 
         /// <summary>
