@@ -64,15 +64,18 @@ namespace Analog.NetworkTransferClass
 
         /// <summary>
         /// Hands a frame to the native SDK. The SDK is used by the multi-view windows
-        /// (isMultiView); otherwise the frames are handled by the parsers here.
+        /// (isMultiView) and, once it has the link, for the board's file list (Get_FS_Files: the
+        /// file-system replies go to it); outside the multi-view windows the slot frames are
+        /// handled by the parsers here.
         /// </summary>
         void dispatchToSDK(byte[] packet)
         {
-            if (isMultiView)
+            ushort src = (ushort)(packet[0] << 8 | packet[1]);
+            if (isMultiView || (is_sdk_linked && (src == RALDAREN_MAIL_ADDR_SYS_FS || src == RALDAREN_MAIL_ADDR_SYS_FS_STREAM)))
             {
                 sdk_inst.dispatch_SdkPackets(packet);
             }
-            else if (IsADPDCLSlotStream(packet))
+            if (!isMultiView && IsADPDCLSlotStream(packet))
             {
                 parseADPDCLSlotPacket(packet);
             }
@@ -394,17 +397,32 @@ namespace Analog.NetworkTransferClass
             }
         }
 
-        /// <summary>A file-system stream chunk: kept for the download in fsInfoQueue.</summary>
+        /// <summary>
+        /// Header of a file-system stream chunk, as FS_StreamValidationClass reads it: the frame
+        /// header, command and status, page chunk number (10), page number (11, u16) and payload
+        /// length (13, u16); the payload starts at 15 and a CRC16 ends the frame.
+        /// </summary>
+        const int FS_CHUNK_HEADER = 15;
+
+        /// <summary>A file-system stream chunk: its payload goes to the download file, the log window shows the progress.</summary>
         void parseFSStreamResponse(byte[] packet)
         {
-            fsInfoQueue.Enqueue(packet);
-            if (m2m2Writer != null && packet.Length > Start_byte)
+            if (m2m2Writer == null || CancelDownload || packet.Length < FS_CHUNK_HEADER)
             {
-                m2m2Writer.Write(packet, Start_byte, packet.Length - Start_byte);
+                return;
+            }
+            int size = Math.Min(packet[13] | packet[14] << 8, packet.Length - FS_CHUNK_HEADER);
+            m2m2Writer.Write(packet, FS_CHUNK_HEADER, size);
+            bytescount += size;
+            if (LogWindow != null)
+            {
+                LogWindow_Progress(current_FSfilesize > 0 ? (int)Math.Min(100, bytescount * 100 / current_FSfilesize) : 100);
+                LogWindow_Update("Transferring " + current_FSfilename + " (" + filecount + " of " + Selected_File + ")", 3);
+                LogWindow_Update((bytescount / 1024).ToString("F1") + " KB of " + (current_FSfilesize / 1024).ToString("F1") + " KB", 4);
             }
         }
 
-        /// <summary>End of a file-system stream: the download file is closed.</summary>
+        /// <summary>End of a file-system stream: the download file is closed, then converted and the next file fetched.</summary>
         void parseFSEndOfStream(byte[] packet)
         {
             if (m2m2Writer != null)
@@ -413,14 +431,64 @@ namespace Analog.NetworkTransferClass
                 m2m2Writer = null;
             }
             is_fs_started = false;
+            is_fs_eof_reached = true;
             expectedEchoReceived.Set();
+            if (!CancelDownload && File.Exists(FS_In_FilePath))
+            {
+                string path = FS_In_FilePath;
+                System.Threading.Tasks.Task.Run(() => FS_Log_Downloaded(path));
+            }
         }
+
+        /// <summary>
+        /// A board log is down: it is converted to JSON beside it and from there to CSV (as the PC
+        /// logging's stop converts), then the next checked file is fetched, or the log window is
+        /// told the transfer is complete; the cloud log window then uploads the log. The window
+        /// takes the first file off fsFileName itself, some time after it started it, so the next
+        /// file is the one after the current one.
+        /// </summary>
+        void FS_Log_Downloaded(string path)
+        {
+            bool open = LogWindow != null;
+            try
+            {
+                if (open)
+                    LogWindow_Update("M2M2 to JSON conversion of " + Path.GetFileName(path) + " ...", 3);
+                jsonLog.ParseM2M2LogFile(Enc_Password, path, path, JSON_Version, App_Version, false);
+                new M2M2toJSON.csv_writerClass().Compute_Json(path + ".json");
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("Exception in the conversion of " + path + " = " + e.Message);
+            }
+            int index = fsFileName.IndexOf(current_FSfilename);
+            int next = index + 1;
+            if (next < fsFileName.Count)
+            {
+                filecount++;
+                current_FSfilename = fsFileName[next];
+                current_FSfilesize = fsFileSize[next];
+                Get_FS_Stream(current_FSfilename);
+                return;
+            }
+            if (!open)
+                return;
+            LogWindow_Update("Downloaded and converted to JSON and CSV: " + Path.GetFileName(path), 3);
+            LogWindow_Update("Transfer completed", 4);
+            if (LogWindow == filelogWindow && !DisableCloud)
+                filelogWindow.Log_Downloaded(path);
+        }
+
             /// <summary>Files the board lists (the SDK's file list callback), with their sizes.</summary>
         public List<KeyValuePair<string, uint>> FS_FileList = new List<KeyValuePair<string, uint>>();
 
+        /// <summary>
+        /// A file the board listed; its name is kept as the board names it, with its terminating NUL
+        /// ("....LOG\0"), as the log windows read the names (they drop the NUL for the request).
+        /// </summary>
         void fslsCb(CSharpSdkWrapper.fs_ls_data fslsData)
         {
-            FS_FileList.Add(new KeyValuePair<string, uint>(fslsData.filename, fslsData.filesize));
+            FS_FileList.Add(new KeyValuePair<string, uint>(fslsData.filename + "\0", fslsData.filesize));
         }
 
         /// <summary>A chunk of the file being downloaded through the SDK: written to the download file.</summary>
