@@ -20,7 +20,9 @@ namespace Analog
                // the ECG and EDA front ends the logging window selects
                AD8232_ECG, ECG, EDA, RALDAREN_ECG,
                // the AD7689 view's (022) stream choices: ECG alone, ECG with EDA
-               ECG_ONLY, ECG_EDA
+               ECG_ONLY, ECG_EDA,
+               // the HR Apps view's (036) ECG front-end modes: the AD8233 (advanced), normal and high frequency
+               ECG_AD8233, NORMAL_FREQUENCY, HIGH_FREQUENCY
             }
 
             /// <summary>

@@ -172,7 +172,7 @@ namespace HR_Applications.ECG
 
                 this.highlevelwindow.UpdateUVParameterDelValue = new HighLevelADPDCL.ADPDCL_UpdateUVParameterDelegate(this.ECG_UpdateUVParameter);
                 
-                this.GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ECG_APP;
+                this.GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                 // Hour glass, wait cursor
                 Cursor.Current = Cursors.WaitCursor;
                 // This null check comes after the combo boxes and the application type have been
@@ -719,7 +719,7 @@ namespace HR_Applications.ECG
                     //Ver 2 now
                     fileSource = "COOLIDGE4000";
                     // Janus & Coolidge device
-                    if (this.m_rc.Initialize(RegisterClass.InitializeRegisters.REG_COOLIDGE_ADPD400x) == false)
+                    if (this.m_rc.Initialize(InitializeRegisters.COOLIDGE4000) == false)
                     {
                         ExceptionPrint.PrintError(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", fileSource), true);
                         return false;
@@ -730,7 +730,7 @@ namespace HR_Applications.ECG
                     //Ver 4 now
                     fileSource = "COOLIDGE4100";
                     // Janus & Coolidge device
-                    if (this.m_rc.Initialize(RegisterClass.InitializeRegisters.REG_COOLIDGE_ADPD4100) == false)
+                    if (this.m_rc.Initialize(InitializeRegisters.COOLIDGE4100) == false)
                     {
                         ExceptionPrint.PrintError(GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", fileSource), true);
                         return false;

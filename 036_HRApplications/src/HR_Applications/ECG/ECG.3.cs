@@ -52,8 +52,8 @@ namespace HR_Applications.ECG
                 }
 
                 uarttransferclass.is_ecg_enable = true;
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ECG;
-                currentview = DriverClass.CurrentView.CurrentView_ECG;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
+                currentview = DriverClass.CurrentView.HR_VIEW;
 
                 if (uarttransferclass.e_vsmtype == M2M2UARTTransferClass.VSM_TYPE.UART_COOLIDGE_SSAGE3)
                     highlevelwindow.RefreshCopyPasteEvent();
@@ -137,10 +137,10 @@ namespace HR_Applications.ECG
                         {
                             if (m_driverclass.is_adpd_playclicked)
                             {
-                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ADPD;
+                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                                 uarttransferclass.Stream_UnSub();
                                 uarttransferclass.Sensor_Stop();
-                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ECG;
+                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                                 uarttransferclass.PPG_INITIALIZE();
                                 // The short pause gives the device time after PPG_INITIALIZE
                                 // before set_slot is sent.
@@ -198,9 +198,9 @@ namespace HR_Applications.ECG
                         {
                             if (m_driverclass.is_adpd_playclicked)
                             {
-                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ADPD;
+                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                                 uarttransferclass.Stream_Sub();
-                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ECG;
+                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                             }
                         }
                     }
@@ -273,10 +273,10 @@ namespace HR_Applications.ECG
                     {
                         if (m_driverclass.is_adpd_playclicked)
                         {
-                            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ADPD;
+                            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
 
                             uarttransferclass.Sensor_Start();
-                            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ECG;
+                            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                         }
                     }
                     if (m_driverclass.is_adpdopen)
@@ -301,7 +301,7 @@ namespace HR_Applications.ECG
                 }
                 // The filter is rebuilt from the current combo and tap values on every start.
                 // OnClickStop clears it to null.
-                mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInst, MathOperation.MathSourceType.SOURCE_INT_A);
+                mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInst, MathOperation.MathSourceType.Source_LiveStreaming);
                 if (currentEcgPlugin != null)
                 {
                     ECG_MEDIAN = (Int32)nud_median_avg.Value;
@@ -341,8 +341,8 @@ namespace HR_Applications.ECG
             try
             {
    
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ECG;
-                m_driverclass.m_currentview = DriverClass.CurrentView.CurrentView_ECG;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
+                m_driverclass.m_currentview = DriverClass.CurrentView.HR_VIEW;
                 m_driverclass.is_ecg_playclicked = false;
                 timeX1X2Y1Y2 = 0;
                 time_HR = 0;
@@ -525,7 +525,7 @@ namespace HR_Applications.ECG
             int clktype = 0;
             try
             {
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_MODE;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                 // Later checks override earlier ones. For example, 32k with 32M gives 5, 32M with
                 // 1M gives 6, and all three checked also gives 6, because the last match wins.
                 if (m_driverclass.is_32kclockchecked || m_driverclass.is_32Mclockchecked || m_driverclass.is_1Mclockchecked)
@@ -554,7 +554,7 @@ namespace HR_Applications.ECG
                 }
                 // ApplicationType was just set to APPL_MODE. This block therefore runs only if
                 // clock_status changes it to APPL_ADPD.
-                if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.APPL_ADPD)
+                if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION)
                 {
                     if (m_driverclass.is_ZerooffsetSlotAchecked)
                     {
@@ -636,7 +636,7 @@ namespace HR_Applications.ECG
                 // mode.
                 if (m_driverclass.is_32kclockchecked || m_driverclass.is_32Mclockchecked)
                 {
-                    if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.APPL_ADPD) uarttransferclass.set_slot();
+                    if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION) uarttransferclass.set_slot();
                 }
             }
             catch (Exception ex)
@@ -721,7 +721,7 @@ namespace HR_Applications.ECG
                             {
                                 // The sport pass type skips filtering, so those signals are
                                 // plotted unfiltered.
-                                if (TemplateViewClass.eFilter_PassType != FILTER_PASSTYPE.FILTER_PASSTYPE_SPORT)
+                                if (TemplateViewClass.eFilter_PassType != FILTER_PASSTYPE.NONE)
                                 {
                                     if (MathOperation.activeFilterInst != null)
                                     {

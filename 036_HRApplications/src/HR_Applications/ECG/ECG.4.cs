@@ -104,7 +104,7 @@ namespace HR_Applications.ECG
 
                 if (uarttransferclass.e_vsmtype == M2M2UARTTransferClass.VSM_TYPE.VSM2)
                 {
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD188;
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 }
 
                 uarttransferclass.SlotA_Adpdcl = cmb_getSlot_A.Text;
@@ -136,7 +136,7 @@ namespace HR_Applications.ECG
                 // The pass type is set before the filter instance is rebuilt with the tap count
                 // from nud_filtertap.
                 Analog.Views.TemplateViewClass.eFilter_PassType = mathOperationInst.GetFilterType(cmb_Filter.Text);
-                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInst, MathOperation.MathSourceType.ECG);
+                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInst, MathOperation.MathSourceType.Source_LiveStreaming);
                 // This restarts the warm-up count that ApplyQOffset uses to skip samples after the
                 // filter changes.
                 icount = 0;
@@ -236,7 +236,7 @@ namespace HR_Applications.ECG
                 {
                     case "SLOT_A":
                         {
-                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_A, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT1))
+                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_A, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_A))
                             {
                                 return false;
                             }
@@ -244,7 +244,7 @@ namespace HR_Applications.ECG
                         break;
                     case "SLOT_B":
                         {
-                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_B, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT2))
+                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_B, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_B))
                             {
                                 return false;
                             }
@@ -252,7 +252,7 @@ namespace HR_Applications.ECG
                         break;
                     case "SLOT_C":
                         {
-                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_C, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT3))
+                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_C, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_C))
                             {
                                 return false;
                             }
@@ -260,7 +260,7 @@ namespace HR_Applications.ECG
                         break;
                     case "SLOT_D":
                         {
-                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_D, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT4))
+                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_D, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_D))
                             {
                                 return false;
                             }
@@ -268,7 +268,7 @@ namespace HR_Applications.ECG
                         break;
                     case "SLOT_E":
                         {
-                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_E, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT5))
+                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_E, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_E))
                             {
                                 return false;
                             }
@@ -276,7 +276,7 @@ namespace HR_Applications.ECG
                         break;
                     case "SLOT_F":
                         {
-                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_F, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT6))
+                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_F, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_F))
                             {
                                 return false;
                             }
@@ -284,7 +284,7 @@ namespace HR_Applications.ECG
                         break;
                     case "SLOT_G":
                         {
-                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_G, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT7))
+                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_G, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_G))
                             {
                                 return false;
                             }
@@ -292,7 +292,7 @@ namespace HR_Applications.ECG
                         break;
                     case "SLOT_H":
                         {
-                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_H, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT8))
+                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_H, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_H))
                             {
                                 return false;
                             }
@@ -300,7 +300,7 @@ namespace HR_Applications.ECG
                         break;
                     case "SLOT_I":
                         {
-                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_I, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT9))
+                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_I, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_I))
                             {
                                 return false;
                             }
@@ -309,7 +309,7 @@ namespace HR_Applications.ECG
 
                     case "SLOT_J":
                         {
-                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_J, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT10))
+                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_J, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_J))
                             {
                                 return false;
                             }
@@ -317,7 +317,7 @@ namespace HR_Applications.ECG
                         break;
                     case "SLOT_K":
                         {
-                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_K, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT11))
+                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_K, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_K))
                             {
                                 return false;
                             }
@@ -325,7 +325,7 @@ namespace HR_Applications.ECG
                         break;
                     case "SLOT_L":
                         {
-                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_L, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT12))
+                            if (!GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, uarttransferclass.m2m2CommandSerializerInst.GetI_L, M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_L))
                             {
                                 return false;
                             }
@@ -411,7 +411,7 @@ namespace HR_Applications.ECG
         }
         protected bool ApplyQOffset(ref double ECG)
         {
-            M2M2UARTTransferClass.COOLIDGE_SLOT SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT1;
+            M2M2UARTTransferClass.COOLIDGE_SLOT SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_A;
             int index = 0;
             int num_of_pulse = 0;
             try
@@ -579,68 +579,68 @@ namespace HR_Applications.ECG
 
         public M2M2UARTTransferClass.COOLIDGE_SLOT GetSlot(int slot)
         {
-            M2M2UARTTransferClass.COOLIDGE_SLOT SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT1;
+            M2M2UARTTransferClass.COOLIDGE_SLOT SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_A;
             // Values 0 to 11 map to SLOT1 to SLOT12; any other value returns SLOT1.
             switch (slot)
             {
                 case 0:
                     {
-                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT1;
+                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_A;
                     }
                     break;
                 case 1:
                     {
-                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT2;
+                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_B;
                     }
                     break;
                 case 2:
                     {
-                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT3;
+                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_C;
                     }
                     break;
                 case 3:
                     {
-                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT4;
+                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_D;
                     }
                     break;
                 case 4:
                     {
-                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT5;
+                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_E;
                     }
                     break;
                 case 5:
                     {
-                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT6;
+                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_F;
                     }
                     break;
                 case 6:
                     {
-                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT7;
+                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_G;
                     }
                     break;
                 case 7:
                     {
-                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT8;
+                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_H;
                     }
                     break;
                 case 8:
                     {
-                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT9;
+                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_I;
                     }
                     break;
                 case 9:
                     {
-                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT10;
+                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_J;
                     }
                     break;
                 case 10:
                     {
-                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT11;
+                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_K;
                     }
                     break;
                 case 11:
                     {
-                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT12;
+                        SLOTX = M2M2UARTTransferClass.COOLIDGE_SLOT.SLOT_L;
                     }
                     break;
             }

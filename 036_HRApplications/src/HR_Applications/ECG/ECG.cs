@@ -418,7 +418,7 @@ namespace HR_Applications.ECG
                         // the set-control path below can pick it up again.
                         if (m_driverclass.is_ecg_playclicked == true)
                         {
-                            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG;
+                            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                             uarttransferclass.viewplayList.Add(GenerateM2M2Commands.ApplicationType.ToString());
                             
 
@@ -440,8 +440,8 @@ namespace HR_Applications.ECG
 
                         // ApplicationType is set back to SENSORECG only when this view's entry is
                         // in the play list.
-                        if (uarttransferclass.viewplayList.Contains(M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG.ToString()))
-                            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG;
+                        if (uarttransferclass.viewplayList.Contains(M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM.ToString()))
+                            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                        
                     }
                 }

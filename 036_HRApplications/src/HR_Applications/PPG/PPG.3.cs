@@ -402,7 +402,7 @@ namespace HR_Applications.PPG
                     }
                 }
                 Cursor.Current = Cursors.WaitCursor;
-                generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.MIDDLEWARE;
+                generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                 // The check on rc comes after the wait cursor and the MIDDLEWARE application type
                 // are set, so returning here leaves both of them changed.
                 if (rc == null)
@@ -442,19 +442,19 @@ namespace HR_Applications.PPG
                     // path and the HighLevel window.
                     if (driverclass.chipid == uarttransferclass.CHIP400x || driverclass.chipid == uarttransferclass.CHIP410x || driverclass.chipid == uarttransferclass.CHIP410x_0xc1)
                     {
-                        generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.COOLIDGE;
-                        GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.DCBIAS_RALDAREN_COOLIDGE_RESAMPLED;
+                        generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
+                        GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD400x;
                         highlevelwindow_CL = HighLevelADPDCL.Instance;
                         if (driverclass.chipid == uarttransferclass.CHIP400x)
                         {
                             // The 400x chip keeps the COOLIDGE device ID set above; every other
                             // chip in this group takes the BAHAMA ID and the 4100 label.
-                            GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.DCBIAS_RALDAREN_COOLIDGE_RESAMPLED;
+                            GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD400x;
                             cb_ADPD.Text = "ADPD400x";
                         }
                         else
                         {
-                            GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.DCBIAS_RALDAREN_BAHAMA_RESAMPLED;
+                            GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_188;
                             cb_ADPD.Text = "ADPD4100";
                         }
                         // The clock value is passed to Clock_calibration1 by
@@ -464,8 +464,8 @@ namespace HR_Applications.PPG
                     }
                     else
                     {
-                        generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.MCUDEVICE;
-                        GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.DCBIAS_RALDAREN_ADPD185_RESAMPLED;
+                        generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                        GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_185;
                         highlevelwindow = HighLevel.Instance;
                         cb_ADPD.Text = "ADPD";
                         clock = 5;
@@ -475,7 +475,7 @@ namespace HR_Applications.PPG
                         {
                             case 0x9010:
                             case 0x9011:
-                                GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.DCBIAS_RALDAREN_ADPD108_RESAMPLED;
+                                GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_108;
                                 break;
                         }
                     }
@@ -488,11 +488,11 @@ namespace HR_Applications.PPG
                     Cursor.Current = Cursors.WaitCursor;
                     if (driverclass.chipid == uarttransferclass.CHIP400x || driverclass.chipid == uarttransferclass.CHIP410x || driverclass.chipid == uarttransferclass.CHIP410x_0xc1)
                     {
-                        generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.COOLIDGE;
+                        generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                     }
                     else
                     {
-                        generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.MCUDEVICE;
+                        generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     }
                     
                     // Register XML is loaded only once per connection. A failed load shows a
@@ -561,7 +561,7 @@ namespace HR_Applications.PPG
                     cmb_FilterPPG.SelectedIndex = 0;
                 // The application type goes back to MIDDLEWARE for the rest of the session,
                 // whatever chip-specific type was set above.
-                generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.MIDDLEWARE;
+                generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                 cmbHrmInputRate.SelectedIndex = 1;
                 // This is only a warning; the view still opens, but the PPG configuration should
                 // not be changed while that log is being recorded.

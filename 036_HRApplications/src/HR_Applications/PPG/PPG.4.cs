@@ -320,7 +320,7 @@ namespace HR_Applications.PPG
 
                 // After the slot update, the application type is left at LOGICCHAL, not PPG.
                 uarttransferclass.Reg_ADPD = true;
-                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.LOGICCHAL;
+                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.SENSORADPD_APPLICATION;
 
                 // This always goes through highlevelwindow, even for 400x or 410x chips, where
                 // VerifyChildObject fills only highlevelwindow_CL.
@@ -372,14 +372,14 @@ namespace HR_Applications.PPG
 
                         if (driverclass.chipid == uarttransferclass.CHIP400x || driverclass.chipid == uarttransferclass.CHIP410x || driverclass.chipid == uarttransferclass.CHIP410x_0xc1)
                         {
-                            generateM2M2Commands.ApplicationType = APPLICATION_TYPE.TIA;
-                            GenerateM2M2Commands.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD400XTIA;
+                            generateM2M2Commands.ApplicationType = APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
+                            GenerateM2M2Commands.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD400x;
                             clock = 6;
                         }
                         else
                         {
-                            generateM2M2Commands.ApplicationType = APPLICATION_TYPE.LOGICCHAL;
-                            GenerateM2M2Commands.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD1080;
+                            generateM2M2Commands.ApplicationType = APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                            GenerateM2M2Commands.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_108;
                             clock = 5;
 
                         }
@@ -457,7 +457,7 @@ namespace HR_Applications.PPG
         {
             try
             {
-                currentview = DriverClass.CurrentView.ADPDWindow;
+                currentview = DriverClass.CurrentView.PPG;
                 generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG;
                 uarttransferclass.IsADXLStopped = false;
                 driverclass.is_ppg_playclicked = true;
@@ -523,7 +523,7 @@ namespace HR_Applications.PPG
                 cmbHrmInputRate.Enabled = false;
                 isPlayStarted = true;
                 uarttransferclass.is_ppg_started = true;
-                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.LOGICCHAL;
+                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 if (driverclass.chipid == uarttransferclass.CHIP400x || driverclass.chipid == uarttransferclass.CHIP410x || driverclass.chipid == uarttransferclass.CHIP410x_0xc1)
                 {
                     highlevelwindow_CL.StartOdRCount();
@@ -769,7 +769,7 @@ namespace HR_Applications.PPG
                             // the active filter instance runs first, and after it the optional
                             // biquad stage. Zero and -1 are skipped, so placeholders never enter
                             // the filter state.
-                            if (eFilter_PassTypePPG != FILTER_PASSTYPE.LTFILTER)
+                            if (eFilter_PassTypePPG != FILTER_PASSTYPE.NONE)
                             {
                                 if (MathOperation.activeFilterInstPPG != null)
                                 {

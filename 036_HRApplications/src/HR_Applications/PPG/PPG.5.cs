@@ -27,7 +27,7 @@ namespace HR_Applications.PPG
                 generateM2M2Commands.ApplicationType = 0;
                 isDataAvailable = false;
                 hrvHistolist.Clear();
-                driverclass.m_currentview = DriverClass.CurrentView.SlotData;
+                driverclass.m_currentview = DriverClass.CurrentView.NONE;
                 this.timeADPD = 0;
                 this.timeADXL = 0;
                 this.timeHR = 0;
@@ -106,7 +106,7 @@ namespace HR_Applications.PPG
                 if (driverclass.chipid == uarttransferclass.CHIP400x)
                 {
                     device_name = "COOLIDGE4000";
-                    if (m_rc.Initialize(RegisterClass.InitializeRegisters.COOLIDGE4000) == false)
+                    if (m_rc.Initialize(InitializeRegisters.COOLIDGE4000) == false)
                     {
                         ExceptionPrint.PrintError(this.GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", device_name), true);
                         // Returns false only when a register map fails to load; other exceptions
@@ -117,7 +117,7 @@ namespace HR_Applications.PPG
                 else if (driverclass.chipid == uarttransferclass.CHIP410x || driverclass.chipid == uarttransferclass.CHIP410x_0xc1)
                 {
                     device_name = "COOLIDGE4100";
-                    if (m_rc.Initialize(RegisterClass.InitializeRegisters.COOLIDGE4100) == false)
+                    if (m_rc.Initialize(InitializeRegisters.COOLIDGE4100) == false)
                     {
                         ExceptionPrint.PrintError(this.GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", device_name), true);
                         return false;
@@ -125,7 +125,7 @@ namespace HR_Applications.PPG
                 }
                 else
                 {
-                    if (m_rc.Initialize(RegisterClass.InitializeRegisters.ADPD) == false)
+                    if (m_rc.Initialize(InitializeRegisters.ADPD) == false)
                     {
                         ExceptionPrint.PrintError(this.GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "ADPD"), true);
                         return false;
@@ -726,8 +726,8 @@ namespace HR_Applications.PPG
             {
                 uarttransferclass.filterTypePPG = 0;
                 eFilter_PassTypePPG = mathOperationInst.GetFilterType(cmb_FilterPPG.Text);
-                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_FilterPPG.Text, nud_filtertapPPG, ref activeFilterInstPPG, MathSourceType.PPG);
-                if (eFilter_PassTypePPG == FILTER_PASSTYPE.IIR)
+                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_FilterPPG.Text, nud_filtertapPPG, ref activeFilterInstPPG, MathSourceType.SOURCE_PPG);
+                if (eFilter_PassTypePPG == FILTER_PASSTYPE.IIR2_LOWPASS)
                 {
                     // Minimum and Maximum are set before Value, because NumericUpDown throws if
                     // Value falls outside the current range.
@@ -763,7 +763,7 @@ namespace HR_Applications.PPG
             {
                 // Rebuilds the active PPG filter each time the tap count or order changes.
                 mathOperationInst.CreateFilter_SingleSource(cmb_FilterPPG.Text, (int)nud_filtertapPPG.Value,
-                                                               ref activeFilterInstPPG, MathOperation.MathSourceType.PPG);
+                                                               ref activeFilterInstPPG, MathOperation.MathSourceType.SOURCE_PPG);
             }
             catch (Exception ex)
             {

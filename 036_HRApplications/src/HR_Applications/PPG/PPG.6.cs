@@ -28,12 +28,12 @@ namespace HR_Applications.PPG
         /// <summary>
         /// All filter pass types start as low-pass and are shared across instances.
         /// </summary>
-        public static FILTER_PASSTYPE eFilter_PassType_0 = FILTER_PASSTYPE.LOW_PASS_FILTER_TYPE;
-        public static FILTER_PASSTYPE eFilter_PassType_1 = FILTER_PASSTYPE.LOW_PASS_FILTER_TYPE;
-        public static FILTER_PASSTYPE eFilter_PassType_2 = FILTER_PASSTYPE.LOW_PASS_FILTER_TYPE;
-        public static FILTER_PASSTYPE eFilter_PassType_3 = FILTER_PASSTYPE.LOW_PASS_FILTER_TYPE;
-        public static FILTER_PASSTYPE eFilter_PassType = FILTER_PASSTYPE.LOW_PASS_FILTER_TYPE;
-        public static FILTER_PASSTYPE eFilter_PassTypePPG = FILTER_PASSTYPE.LOW_PASS_FILTER_TYPE;
+        public static FILTER_PASSTYPE eFilter_PassType_0 = FILTER_PASSTYPE.LPF;
+        public static FILTER_PASSTYPE eFilter_PassType_1 = FILTER_PASSTYPE.LPF;
+        public static FILTER_PASSTYPE eFilter_PassType_2 = FILTER_PASSTYPE.LPF;
+        public static FILTER_PASSTYPE eFilter_PassType_3 = FILTER_PASSTYPE.LPF;
+        public static FILTER_PASSTYPE eFilter_PassType = FILTER_PASSTYPE.LPF;
+        public static FILTER_PASSTYPE eFilter_PassTypePPG = FILTER_PASSTYPE.LPF;
 
         /// <summary>
         /// Built after the filter fields, so its constructor sees their assigned values.

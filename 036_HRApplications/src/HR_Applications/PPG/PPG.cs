@@ -422,7 +422,7 @@ namespace HR_Applications.PPG
         #region ZedGraph Context Menu implementation for ADPD --* USEDINHRV
         void zedGraphADPD_ContextMenuScale(object sender, EventArgs e)
         {
-            initXAxisOnzedgraphMenuClicked(sender, zedGraphADPD, dataXYPaneADPD, TemplateViewClass.GraphType.ADPDA);
+            initXAxisOnzedgraphMenuClicked(sender, zedGraphADPD, dataXYPaneADPD, TemplateViewClass.GraphType.SlotA_NoOverlap);
         }
         #endregion
 
@@ -552,11 +552,11 @@ namespace HR_Applications.PPG
         {
             // Only the two ADPD graph types keep a seconds flag; any other type, such as HR,
             // leaves both flags unchanged.
-            if (eGraphType == TemplateViewClass.GraphType.ADPDA) // ADPD
+            if (eGraphType == TemplateViewClass.GraphType.SlotA_NoOverlap) // ADPD
             {
                 is_SecondsClickedA = Enabled;
             }
-            else if (eGraphType == TemplateViewClass.GraphType.ADPDB)// ADPD
+            else if (eGraphType == TemplateViewClass.GraphType.SlotB_NoOverlap)// ADPD
             {
                 is_SecondsClickedB = Enabled;
             }
@@ -729,7 +729,7 @@ namespace HR_Applications.PPG
                 VerifyChildObject();
                 // The application type must be set before the read so the request is built for
                 // this application.
-                generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SMOKE;
+                generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORSMOKE_APPLICATION;
                 bool readregisterstatus = uarttransferclass.ReadRegister(buffer, 2, ref RegRead);
                 // The two bytes read back arrive low byte first; the second byte is shifted up 8
                 // bits, so bytes {0x21, 0x01} give 0x0121.
@@ -864,7 +864,7 @@ namespace HR_Applications.PPG
         #region Delegate Methods for UpdateSettings API after slot mode Bit Read
         void slotA_4Ch_16Update()
         {
-            uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_4CH_16;
+            uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.SLOTA_4CH_16bit;
             // The enum mode and its string name are kept in step; both are set together in each of
             // these methods.
             uarttransferclass.current_modeA = "ADPDDrv_4CH_16";
@@ -873,19 +873,19 @@ namespace HR_Applications.PPG
         void slotB_4Ch_16Update()
         {
             // Slot B uses its own _B enum members while keeping the same string names as slot A.
-            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_4CH_16_B;
+            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_4CH_16bit;
             uarttransferclass.current_modeB = "ADPDDrv_4CH_16";
 
         }
 
         void slotA_4Ch_32Update()
         {
-            uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_4CH_32;
+            uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.SLOTA_4CH_32bit;
             uarttransferclass.current_modeA = "ADPDDrv_4CH_32";
         }
         void slotB_4Ch_32Update()
         {
-            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_4CH_32_B;
+            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_4CH_32bit;
             uarttransferclass.current_modeB = "ADPDDrv_4CH_32";
         }
         void slotA_Sum_16Update()
@@ -895,7 +895,7 @@ namespace HR_Applications.PPG
         }
         void slotB_Sum_16Update()
         {
-            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_SUM_16_B;
+            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_SUM_16bit;
             uarttransferclass.current_modeB = "ADPDDrv_SUM_16";
         }
         void slotA_Sum_32Update()
@@ -905,7 +905,7 @@ namespace HR_Applications.PPG
         }
         void slotB_Sum_32Update()
         {
-            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_SUM_32_B;
+            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_SUM_32bit;
             uarttransferclass.current_modeB = "ADPDDrv_SUM_32";
         }
         void slotA_OffUpdate()

@@ -112,7 +112,7 @@ namespace HR_Applications.PPG_ECG
                 // The delegate and the application type are set before the null check on rc. An
                 // early return on a null rc therefore still leaves them changed.
                 highlevelwindowCL.UpdateUVParameterDelValue = new HighLevelADPDCL.ADPDCL_UpdateUVParameterDelegate(ECG_UpdateUVParameter);
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPLICATION_PPG_ECG;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                 Cursor.Current = Cursors.WaitCursor;
 
                 // The wait cursor set just above is not reset on this return.
@@ -176,8 +176,8 @@ namespace HR_Applications.PPG_ECG
                 // LoadDefaultConfiguration.
                 if ((driverclass.chipid == uarttransferclass.CHIP400x) || (driverclass.chipid == uarttransferclass.CHIP410x) || (driverclass.chipid == uarttransferclass.CHIP410x_0xc1))
                 {
-                   generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPLICATION_ADPD_CL;                  
-                   GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.SENSOR_ADPD400x_DEVID;
+                   generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;                  
+                   GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD400x;
                    highlevelwindowCL = HighLevelADPDCL.Instance;
                     if (driverclass.chipid == uarttransferclass.CHIP400x)
                     {
@@ -191,8 +191,8 @@ namespace HR_Applications.PPG_ECG
                 }
                 else
                 {
-                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPLICATION_ADPD;
-                    GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.SENSOR_ADPD107_DEVID;
+                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                    GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;
                     highlevelwindow = HighLevel.Instance;
                     cb_ADPD.Text = "ADPD";
                     clock = 5;
@@ -204,26 +204,26 @@ namespace HR_Applications.PPG_ECG
                 {
                    if ((driverclass.chipid == uarttransferclass.CHIP400x) || (driverclass.chipid == uarttransferclass.CHIP410x) || (driverclass.chipid == uarttransferclass.CHIP410x_0xc1))
                    {
-                       generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPLICATION_ADPD_CL;
-                       GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.SENSOR_ADPD400x_DEVID;
+                       generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
+                       GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD400x;
                        if (driverclass.chipid == uarttransferclass.CHIP400x)
                         {
-                            GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.SENSOR_ADPD400x_DEVID;
+                            GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD400x;
                             cb_ADPD.Text = "ADPD400x";
                         }
                         else
                         {
                             // This overrides the 400x device ID set two lines above for 410x
                             // variants.
-                            GenerateM2M2Commands.Dev_ID = (M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.SENSOR_ADPD4100_DEVID);
+                            GenerateM2M2Commands.Dev_ID = (M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD400x);
                             cb_ADPD.Text = "ADPD4100";
                         }
                        clock = 6;
                    }
                    else
                    {
-                       generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPLICATION_ADPD;
-                       GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.SENSOR_ADPD107_DEVID;
+                       generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                       GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;
                        highlevelwindow = HighLevel.Instance;
                        cb_ADPD.Text = "ADPD";
                        clock = 5;
@@ -233,7 +233,7 @@ namespace HR_Applications.PPG_ECG
                             case 0x9010:
                             case 0x9011:
                                 {
-                                    GenerateM2M2Commands.Dev_ID = (M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.SENSOR_ADPD3000_DEVID);
+                                    GenerateM2M2Commands.Dev_ID = (M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD400x);
                                     break;
                                 }
                         }
@@ -248,8 +248,8 @@ namespace HR_Applications.PPG_ECG
                     Thread.Sleep(10);
                     loadLCFG();
                     Update_Datarate();
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPLICATION_ADPD_CL;
-                    m_driverclass.m_currentview = DriverClass.CurrentView.CURRENT_ADPDCL_VIEW;
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
+                    m_driverclass.m_currentview = DriverClass.CurrentView.ADPDCLView;
 
                     // Register XML is parsed only once per connection. On failure the flag stays
                     // false, so the next open tries again.
@@ -280,8 +280,8 @@ namespace HR_Applications.PPG_ECG
 
                 // The ADPD_CL application type and current view set above are replaced here. From
                 // this point the PPG_ECG application type and view are in effect.
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPLICATION_PPG_ECG;
-                m_driverclass.m_currentview = DriverClass.CurrentView.CURRENT_PPG_ECG_VIEW;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
+                m_driverclass.m_currentview = DriverClass.CurrentView.HR_VIEW;
                 Show();
 
                 m_driverclass.is_ppg_ecgopen = true;

@@ -186,8 +186,8 @@ namespace HR_Applications.PPG_ECG
 
                 // The 400x chip id loads the COOLIDGE4000 register set. Every other chip id loads
                 // COOLIDGE4100.
-                var Status=(m_driverclass.chipid == uarttransferclass.CHIP400x) ? m_rc.Initialize(RegisterClass.InitializeRegisters.COOLIDGE4000)
-                 : m_rc.Initialize(RegisterClass.InitializeRegisters.COOLIDGE4100);
+                var Status=(m_driverclass.chipid == uarttransferclass.CHIP400x) ? m_rc.Initialize(InitializeRegisters.COOLIDGE4000)
+                 : m_rc.Initialize(InitializeRegisters.COOLIDGE4100);
                 // This name is computed with the same condition as the set above, so the message
                 // names the file that was actually attempted.
                 var RegFile = (m_driverclass.chipid == uarttransferclass.CHIP400x) ? "COOLIDGE4000" : "COOLIDGE4100";
@@ -297,7 +297,7 @@ namespace HR_Applications.PPG_ECG
                 uarttransferclass.is_ecg_enable = true;
 
                 GenerateM2M2Commands.ApplicationType = APPLICATION_TYPE.ECG;
-                currentview = DriverClass.CurrentView.View_ECG;
+                currentview = DriverClass.CurrentView.HR_VIEW;
 
                 is_HRStage_registers_updated = false;
                 
@@ -477,7 +477,7 @@ namespace HR_Applications.PPG_ECG
                     // streaming starts.
                     if (uarttransferclass.isPPGEnabled)
                     {
-                        GenerateM2M2Commands.ApplicationType = APPLICATION_TYPE.HR;
+                        GenerateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG_APPLICATION;
                         GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.Dev0;
                         /* Load the Default Configuration of the HRM Files */
                         LoadDefaultConfiguration();
@@ -508,7 +508,7 @@ namespace HR_Applications.PPG_ECG
                     highlevelwindowCL.prev_seqN_A = uarttransferclass.SeqNum_A;
                     highlevelwindowCL.prev_seqN_B = uarttransferclass.SeqNum_B;
                     // Update the Filter Object to create the filter
-                    mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInst, MathOperation.MathSourceType.Source_Math3);
+                    mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInst, MathOperation.MathSourceType.Source_LiveStreaming);
                     if (currentEcgPlugin != null)
                     {
                         // On 4010 boards the algorithm is initialised with the measured rate from
@@ -572,7 +572,7 @@ namespace HR_Applications.PPG_ECG
             try
             {
                 GenerateM2M2Commands.ApplicationType = APPLICATION_TYPE.ECG;
-                m_driverclass.m_currentview = DriverClass.CurrentView.View_ECG;
+                m_driverclass.m_currentview = DriverClass.CurrentView.HR_VIEW;
 
                 m_driverclass.is_ppg_ecg_playclicked = false;
                 is_HRStage_registers_updated = false;
@@ -684,7 +684,7 @@ namespace HR_Applications.PPG_ECG
                 // The application type is set to HR here and nothing in this method changes it. So
                 // the ADPD-only branches below, and the slot update at the end, do not run from
                 // this view.
-                GenerateM2M2Commands.ApplicationType = APPLICATION_TYPE.HR;
+                GenerateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG_APPLICATION;
                 if ((m_driverclass.is_32kclockchecked == true || m_driverclass.is_32Mclockchecked == true) || m_driverclass.is_1Mclockchecked == true)
                 {
                     // When several clocks are checked, the later assignments win. Both 32k and 32M

@@ -143,7 +143,7 @@ namespace HR_Applications.PPG_ECG
                             }
                             if (!(dataECG == -1 && dataECG1 == -1 && dataECGHR_Algo == 0) || dataECGHR != 0)
                             {
-                                if (TemplateViewClass.eFilter_PassType != FILTER_PASSTYPE.FILTER_PASSTYPE_NONE)
+                                if (TemplateViewClass.eFilter_PassType != FILTER_PASSTYPE.NONE)
                                 {
                                     if (MathOperation.activeFilterInst != null)
                                     {
@@ -160,7 +160,7 @@ namespace HR_Applications.PPG_ECG
                                 if (!zedGraph_ECG.IsUnitCount)
                                 {
                                     CalculateUNIT(ref dataECG, zedGraph_ECG.IsUnitCTR, zedGraph_ECG.IsUnitPTR,
-                                        zedGraph_ECG.IsUnituV, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.CHANNEL_4CHANNEL);
+                                        zedGraph_ECG.IsUnituV, cmb_getSlot_A.Text, UVCalculation.ENABLED_CHANNEL.NONE);
                                 }
                                 if (zedGraph_ECG.IsQoffset)
                                 {
@@ -252,7 +252,7 @@ namespace HR_Applications.PPG_ECG
                                 isDataAvailable = true;
 
                                 #region Post Filtering in ADPD Data
-                                if (TemplateViewClass.eFilter_PassTypePPG != FILTER_PASSTYPE.FILTER_PASSTYPE_NONE)
+                                if (TemplateViewClass.eFilter_PassTypePPG != FILTER_PASSTYPE.NONE)
                                 {
                                     if (MathOperation.activeFilterInstPPG != null)
                                     {
@@ -265,7 +265,7 @@ namespace HR_Applications.PPG_ECG
                                     }
                                     if (dataADPD_A != 0 && dataADPD_A != -1)
                                     {
-                                        if (TemplateViewClass.eFilter_PassTypePPG == FILTER_PASSTYPE.FILTER_PASSTYPE_BIQUAD)
+                                        if (TemplateViewClass.eFilter_PassTypePPG == FILTER_PASSTYPE.BIQUAD)
                                         {                                        
                                             // The biquad is built once, on the first sample after
                                             // BIQUAD is selected, and it uses whatever cutoffs are
@@ -313,7 +313,7 @@ namespace HR_Applications.PPG_ECG
                             }
                             if (!(dataECG == -1 && dataECG1 == -1 && dataECGHR_Algo == 0) || dataECGHR != 0)
                             {
-                                if (TemplateViewClass.eFilter_PassType != FILTER_PASSTYPE.FILTER_PASSTYPE_NONE)
+                                if (TemplateViewClass.eFilter_PassType != FILTER_PASSTYPE.NONE)
                                 {
                                     if (MathOperation.activeFilterInst != null)
                                     {
@@ -615,7 +615,7 @@ namespace HR_Applications.PPG_ECG
                 // The pass type must be set before the filter instance is rebuilt, because
                 // DataHandler checks the pass type before it uses activeFilterInst.
                 TemplateViewClass.eFilter_PassType = mathOperationInst.GetFilterType(cmb_Filter.Text);                
-                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInst, MathOperation.MathSourceType.MATH_SOURCE_ECG);
+                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInst, MathOperation.MathSourceType.Source_LiveStreaming);
                 icount = 0;
             }
             catch (Exception ex)

@@ -75,7 +75,7 @@ namespace HR_Applications.PPG_ECG
                     dataXYPaneADPD.XAxis.Title.Text = strSeconds;
                     // In heart-rate mode the pane carries two x axes, PPG on XAxis and ECG on
                     // X2Axis, so both titles replace the generic one.
-                    if (eGraphType == GraphType.Heart_Rate_Graph_Mode)
+                    if (eGraphType == GraphType.HR)
                     {
                         dataXYPaneADPD.X2Axis.Title.Text = "ECG Seconds ";
                         dataXYPaneADPD.XAxis.Title.Text = "PPG Seconds ";
@@ -84,7 +84,7 @@ namespace HR_Applications.PPG_ECG
                 else
                 {
                     dataXYPaneADPD.XAxis.Title.Text = strSamples;
-                    if (eGraphType == GraphType.Heart_Rate_Graph_Mode)
+                    if (eGraphType == GraphType.HR)
                     {
                         dataXYPaneADPD.X2Axis.Title.Text = "ECG Samples ";
                         dataXYPaneADPD.XAxis.Title.Text = "PPG Samples ";
@@ -103,11 +103,11 @@ namespace HR_Applications.PPG_ECG
         /// </summary>
         protected void UpdateGraph_XAxis(GraphType eGraphType, bool Enabled)
         {
-            if (eGraphType == GraphType.HRV_Graph_Mode)
+            if (eGraphType == GraphType.None)
             {
                 is_SecondsClickedB = Enabled;
             }
-            else if (eGraphType == GraphType.Heart_Rate_Graph_Mode)
+            else if (eGraphType == GraphType.HR)
             {
                 is_SecondsClickedHR = Enabled;
             }

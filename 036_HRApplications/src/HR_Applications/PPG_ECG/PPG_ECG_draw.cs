@@ -345,7 +345,7 @@ namespace HR_Applications.PPG_ECG
                 }
                 if (m_udp != null)
                 {
-                    m_udp.SendPacketThroughUDP(dataBuffer, ts, UDPTransferClass.DataFormat.DATAFORMAT_DOUBLE, UDPTransferClass.ViewHeader.GREENECGHR);
+                    m_udp.SendPacketThroughUDP(dataBuffer, ts, UDPTransferClass.DataFormat.FORMAT_DOUBLE, UDPTransferClass.ViewHeader.GREENECGHR);
                 }
             }
             catch (Exception e)
@@ -367,7 +367,7 @@ namespace HR_Applications.PPG_ECG
                 {
                     // The application type is set to ADPD400x_CL only for the register read and
                     // put back to NONE at the end; an exception in between skips the reset.
-                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD400x_CL;
+                    generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
 
                     uint reg_field_val = GetRegisterValue(1);
                     int val = (int)reg_field_val;
@@ -651,7 +651,7 @@ namespace HR_Applications.PPG_ECG
         {
             try
             {
-                mathOperationInst.CreateFilter_SingleSource(cmb_FilterPPG.Text, (int)nud_filtertapPPG.Value, ref MathOperation.activeFilterInstPPG, MathOperation.MathSourceType.PPG);
+                mathOperationInst.CreateFilter_SingleSource(cmb_FilterPPG.Text, (int)nud_filtertapPPG.Value, ref MathOperation.activeFilterInstPPG, MathOperation.MathSourceType.SOURCE_PPG);
 
                 // The biquad must be rebuilt after the tap count changes, so the flag is cleared
                 // for the streaming path to reinitialise it.
@@ -698,7 +698,7 @@ namespace HR_Applications.PPG_ECG
                 }
 
                 mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_FilterPPG.Text,
-                   nud_filtertapPPG, ref MathOperation.activeFilterInstPPG, MathOperation.MathSourceType.PPG);
+                   nud_filtertapPPG, ref MathOperation.activeFilterInstPPG, MathOperation.MathSourceType.SOURCE_PPG);
 
                 // Resets the warm-up counter so the new filter's first taps pass again before
                 // Q-offset resumes.

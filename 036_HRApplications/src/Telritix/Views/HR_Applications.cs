@@ -223,7 +223,7 @@ namespace Analog.Views
             bool status = false;
             try
             {
-                currentview = DriverClass.CurrentView.ADPDRegInstance;
+                currentview = DriverClass.CurrentView.HR_VIEW;
                 status = hr_application_inst.OnClickCalibration(ref currentview);
             }
             catch (Exception ex)
@@ -345,8 +345,8 @@ namespace Analog.Views
             try
             {
                 Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_PPG_ECG_VITALS;
-                currentview = DriverClass.CurrentView.ADPDRegInstance;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
+                currentview = DriverClass.CurrentView.HR_VIEW;
                 status = hr_application_inst.OnClickStart(ref currentview);
                 if (status)
                 {
@@ -374,15 +374,15 @@ namespace Analog.Views
                     // unchanged.
                     if (cmb_Applicationtype.Text == ppgView)
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_SYSTEM;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                     }
                     else if (cmb_Applicationtype.Text == ecgView)
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.VSM_ECG_SYSTEM;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                     }
                     else if (cmb_Applicationtype.Text == ppg_ecgView)
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_PPG_ECG_VITALS;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                     }
 
                     OnClickStopUIHandler();
@@ -976,7 +976,7 @@ namespace Analog.Views
                 {
                     xmlName = "COOLIDGE4000";
                     // Instantiate and load the Meta Data XML file to HDD.
-                    if (!m_rc.Initialize(RegisterClass.InitializeRegisters.COOLIDGE4000))
+                    if (!m_rc.Initialize(InitializeRegisters.COOLIDGE4000))
                     {
                         ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name,
                             string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "COOLIDGE4000"), true);
@@ -986,7 +986,7 @@ namespace Analog.Views
                 else
                 {
                     xmlName = "COOLIDGE4100";
-                    if (!m_rc.Initialize(RegisterClass.InitializeRegisters.COOLIDGE4100))
+                    if (!m_rc.Initialize(InitializeRegisters.COOLIDGE4100))
                     {
                         ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name,
                             string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "COOLIDGE4100"), true);
@@ -1211,7 +1211,7 @@ namespace Analog.Views
                 VerifyChildObject();
                 if (!highlevelwindow.IsWindowOpen)
                 {
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_SYSTEM;
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     VerifyChildObject();
                     ssTemplateViewText.Text = "Loading....";
                     ssTemplateView.Refresh();
@@ -1283,7 +1283,7 @@ namespace Analog.Views
                 if (!uarttransferclass.is_adpd_highlevel_opened)
                 {
                    
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL_SYSTEM;
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                     highlevelwindow_CL =HighLevelADPDCL.Instance;
                     ssTemplateViewText.Text = "Loading....";
                     ssTemplateView.Refresh();
@@ -1303,7 +1303,7 @@ namespace Analog.Views
                             }
                             if (!highlevelwindow_CL.IsDisposed)
                             {
-                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL_SYSTEM;
+                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                                 highlevelwindow_CL.updateOpmodeCoolidge();
 
 
@@ -1590,12 +1590,12 @@ namespace Analog.Views
             string reg_set = "";
             if (m_driverclass.chipid == (int)uarttransferclass.CHIP400x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x_0xc1)
             {
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL_SYSTEM;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                 reg_set = "ADPDCL";
             }
             else
             {
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_SYSTEM;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 reg_set = "ADPD";
             }
             Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
@@ -1869,7 +1869,7 @@ namespace Analog.Views
         private void OnLoggingPPG(bool status)
         {
 
-            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_SYSTEM;
+            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
             Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
             try
             {
@@ -2044,12 +2044,12 @@ namespace Analog.Views
                 uarttransferclass.is_save_rawdata = false;
                 if (m_driverclass.chipid == (int)uarttransferclass.CHIP400x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x_0xc1)
                 {
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL_SYSTEM;
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                     reg_set = "ADPDCL";
                 }
                 else
                 {
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_SYSTEM;
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     reg_set = "ADPD";
                 }
 
@@ -2476,29 +2476,29 @@ namespace Analog.Views
                 {
                     if (m_driverclass.is_ppg_playclicked == true)
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_SYSTEM;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                         InvokeStop();
-                        uarttransferclass.viewplayList.Add((M2M2CommandSerializer.APPLICATION_TYPE.PPG_SYSTEM).ToString());
+                        uarttransferclass.viewplayList.Add((M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION).ToString());
                     }
                 }
                 if (uarttransferclass.isSetControl)
                 {
                     if (m_driverclass.chipid == (int)uarttransferclass.CHIP400x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x_0xc1)
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL_SYSTEM;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                         GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD400x;
                         clock = 6;
                     }
                     else
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_SYSTEM;
-                        GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                        GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;
                         clock = 5;
                     }
                     LoadDefaultConfiguration();
                     loadLCFG();
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_SYSTEM;
-                    if (uarttransferclass.viewplayList.Contains((M2M2CommandSerializer.APPLICATION_TYPE.PPG_SYSTEM).ToString()))
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
+                    if (uarttransferclass.viewplayList.Contains((M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION).ToString()))
                     {
                         InvokePlay();
                     }
@@ -2519,9 +2519,9 @@ namespace Analog.Views
                 {
                     if (m_driverclass.is_ecg_playclicked == true)
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.VSM_ECG_SYSTEM;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                         InvokeStop();
-                        uarttransferclass.viewplayList.Add((M2M2CommandSerializer.APPLICATION_TYPE.VSM_ECG_SYSTEM).ToString());
+                        uarttransferclass.viewplayList.Add((M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM).ToString());
                     }
                 }
                 if (uarttransferclass.isSetControl)
@@ -2535,9 +2535,9 @@ namespace Analog.Views
                         uarttransferclass.setSlot_outputFormat(i.ToString("x"), slot_type);
                         Thread.Sleep(2);
                     }
-                    if (uarttransferclass.viewplayList.Contains((M2M2CommandSerializer.APPLICATION_TYPE.VSM_ECG_SYSTEM).ToString()))
+                    if (uarttransferclass.viewplayList.Contains((M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM).ToString()))
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.VSM_ECG_SYSTEM;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                         InvokePlay();
                     }
 
@@ -2558,23 +2558,23 @@ namespace Analog.Views
                 {
                     if (((m_driverclass.is_ecg_playclicked == true || m_driverclass.is_ppg_ecg_playclicked == true)) || (m_driverclass.is_ppg_playclicked == true))
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_PPG_ECG_VITALS;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                         InvokeStop();
-                        uarttransferclass.viewplayList.Add((M2M2CommandSerializer.APPLICATION_TYPE.ADPD_PPG_ECG_VITALS).ToString());
+                        uarttransferclass.viewplayList.Add((M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION).ToString());
                     }
                 }
                 if (uarttransferclass.isSetControl)
                 {
                     if (m_driverclass.chipid == (int)uarttransferclass.CHIP400x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x_0xc1)
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL_SYSTEM;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                         GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD400x;
                         clock = 6;
                     }
                     else
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_SYSTEM;
-                        GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                        GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;
                         clock = 5;
                     }
                     loadLCFG();
@@ -2584,9 +2584,9 @@ namespace Analog.Views
                         uarttransferclass.setSlot_outputFormat(i.ToString("x"), slot_type);
                         Thread.Sleep(2);
                     }
-                    if (uarttransferclass.viewplayList.Contains((M2M2CommandSerializer.APPLICATION_TYPE.ADPD_PPG_ECG_VITALS).ToString()))
+                    if (uarttransferclass.viewplayList.Contains((M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION).ToString()))
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_PPG_ECG_VITALS;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                         InvokePlay();
                     }
                 }
@@ -2739,7 +2739,7 @@ namespace Analog.Views
                 // are written.
                 if (isPlayStarted)
                 {
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_SYSTEM;
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                     uarttransferclass.SendCommand(M2M2UARTTransferClass.UARTCommands.Set_Operation_Mode);
                     System.Threading.Thread.Sleep(50);
                     uarttransferclass.set_slot();
@@ -2753,7 +2753,7 @@ namespace Analog.Views
                     System.Threading.Thread.Sleep(10);
                 }
                 uarttransferclass.Reg_ADPD = true;
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_SYSTEM;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 highlevelwindow.Reset_ODRMeasurement();
                 highlevelwindow.Reset();
                 uarttransferclass.SlotA_SD_Mean_Updated = false;
@@ -2783,7 +2783,7 @@ namespace Analog.Views
                 bool status;
                 VerifyChildObject();
 
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_SYSTEM;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 status = uarttransferclass.ReadRegister(regaddress1, 2, ref reg_value);
                 ADPD_val = ((int)reg_value[0] | ((int)reg_value[1] << 8));
                 slot_1 = m_bvc.getBitValues(ADPD_val, 0, 11);
@@ -2926,22 +2926,22 @@ namespace Analog.Views
 
         private void slotA_4Ch_16Update()
         {
-            uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_4CH_16;
+            uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.SLOTA_4CH_16bit;
             uarttransferclass.current_modeA = "ADPDDrv_4CH_16";
         }
         private void slotB_4Ch_16Update()
         {
-            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_4CH_16_SLOTB;
+            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_4CH_16bit;
             uarttransferclass.current_modeB = "ADPDDrv_4CH_16";
         }
         private void slotA_4Ch_32Update()
         {
-            uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_4CH_32;
+            uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.SLOTA_4CH_32bit;
             uarttransferclass.current_modeA = "ADPDDrv_4CH_32";
         }
         private void slotB_4Ch_32Update()
         {
-            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_4CH_32_SLOTB;
+            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_4CH_32bit;
             uarttransferclass.current_modeB = "ADPDDrv_4CH_32";
         }
         private void slotA_Sum_16Update()
@@ -2951,7 +2951,7 @@ namespace Analog.Views
         }
         private void slotB_Sum_16Update()
         {
-            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_SUM_16_SLOTB;
+            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_SUM_16bit;
             uarttransferclass.current_modeB = "ADPDDrv_SUM_16";
         }
         private void slotA_Sum_32Update()
@@ -2961,7 +2961,7 @@ namespace Analog.Views
         }
         private void slotB_Sum_32Update()
         {
-            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_SUM_32_SLOTB;
+            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_SUM_32bit;
             uarttransferclass.current_modeB = "ADPDDrv_SUM_32";
         }
         private void slotA_OffUpdate()
@@ -3107,7 +3107,7 @@ namespace Analog.Views
                 if (uarttransferclass.e_vsmtype == M2M2UARTTransferClass.VSM_TYPE.V2)
                 {
                     VerifyChildObject();
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL_SYSTEM;
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                     int LCTR_1 = 0, LCTR_2 = 0, readback = 0, readback_1 = 0;
                     double max_Clock = 0;
                     LCTR_1 = ReadRegisteValue("000D");

@@ -22,7 +22,9 @@ namespace Analog.NetworkDataTransfer
             M2M2Packets,
             JSON,
             // the PPG view's name of the regular (raw values) format
-            UDP_DF_RAW = REGULAR
+            UDP_DF_RAW = REGULAR,
+            // the HR Apps view's (036) samples as doubles
+            FORMAT_DOUBLE = JSON + 1
         }
 
         /// <summary>Which view's data a datagram carries; the first byte of the datagram.</summary>
@@ -30,7 +32,10 @@ namespace Analog.NetworkDataTransfer
         {
             VIEW_HEADER,
             M2M2,
-            ADPD_CL
+            ADPD_CL,
+            // the HR Apps view's (036) PPG panel and its PPG-ECG panel's ECG heart rate
+            HR_APP_PPG,
+            GREENECGHR
         }
 
         public IPAddress remoteIP = IPAddress.Loopback;

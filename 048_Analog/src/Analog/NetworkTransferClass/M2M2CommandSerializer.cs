@@ -58,6 +58,8 @@ namespace Analog.NetworkTransferClass
             M2M2_SENSOR_ADPD_DEVICE_188F = 0x09,
             M2M2_SENSOR_ADPD_DEVICE_ECG_PPG_188 = 0x0A,
             M2M2_SENSOR_ADPD_DEVICE_ECG_188 = 0x0B,
+            // the HR Apps view's (036) ADPD4x00 family (DeviceID.ADPD4000, 40) and no device
+            ADPD400x = 0x28, Dev0 = 0x00,
             M2M2_SENSOR_ADPD4000_DEVICE = 0x28,
             M2M2_SENSOR_ADPD4100_DEVICE = 0x29,
             // The logging window's names for the device ids its DCB block 0 holds.

@@ -54,7 +54,12 @@ namespace Analog.NetworkTransferClass
             // the VSM 1.4 board the PPG view hides its calibration buttons on
             VSM_TYPE_VSM14,
             // the board kinds the AD7689 view (022) tells apart (VSM_OPTICAL: the OPTICAL board)
-            VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL
+            VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL,
+            // the board kinds, links and firmware generations the HR Apps view (036) tells apart
+            VSM_ST = VSM_HIBERNATE + 1, ECG_CHEST, ECG_H10, ECG_30005, USB_E4_STREAMING, USB_STANDARD, UART_COOLIDGE_SSAGE3, VSM2, NEW, OLD, V1, V2, V3,
+            VSM_GEN3, VSM_GEN4, EVALUATION_MODE, PRODUCTION_MODE, EVAL_SMOKE, VSM_ADPD, VSM_ADPD_CL, VSM_TYPE_4000_SENSOR_BOARD1,
+            VSM_TYPE_4010_SENSOR_BOARD1, VSM_TYPE_4010_SENSOR_BOARD3, VSM_TYPE_SpO2, VSM_TYPE_ECG, VSM_TYPE_PPG, VSM_4000, VSM_17,
+            VSM_14, Coolidge_Gen1, Coolidge_Gen2, DC_HR_TYPE
         }
 
         public enum HR_APPLICATIONS
@@ -62,7 +67,9 @@ namespace Analog.NetworkTransferClass
             PPG,
             ECG,
             HR,
-            NONE
+            NONE,
+            // the HR Apps view's PPG and ECG panel (036)
+            PPG_ECG
         }
 
         /// <summary>
@@ -86,7 +93,9 @@ namespace Analog.NetworkTransferClass
             SLOTA = SLOT_A, SLOTB = SLOT_B, SLOTC = SLOT_C, SLOTD = SLOT_D, SLOTE = SLOT_E, SLOTF = SLOT_F,
             SLOTG = SLOT_G, SLOTH = SLOT_H, SLOTI = SLOT_I, SLOTJ = SLOT_J, SLOTK = SLOT_K, SLOTL = SLOT_L,
             // the names the ADPDCL view uses
-            COOLIDGE_SLOT_1 = SLOT_A, COOLIDGE_SLOT_A = SLOT_A, COOLIDGE_Slot_A_Num = SLOT_A, COOLIDGE_SLOTB = SLOT_B
+            COOLIDGE_SLOT_1 = SLOT_A, COOLIDGE_SLOT_A = SLOT_A, COOLIDGE_Slot_A_Num = SLOT_A, COOLIDGE_SLOTB = SLOT_B,
+            // no slot chosen (the HR Apps view's ECG panel, 036)
+            SLOT_INVALID = 0
         };
 
         /// <summary>
@@ -132,7 +141,9 @@ namespace Analog.NetworkTransferClass
             GO,
             // the PPG view's names
             COMMAND_START_STREAMING = M2M2APP_COMM_START_STREAMING_CMD,
-            COMMAND_STOP_STREAMING = M2M2APP_COMM_STOP_STREAMING_CMD
+            COMMAND_STOP_STREAMING = M2M2APP_COMM_STOP_STREAMING_CMD,
+            // the HR Apps view's (036) commands the old streaming API has no request for
+            DOWNLOAD_STREAM_DISABLE = GO + 1, DOWNLOAD_STREAM_ENABLE, Set_Operation_Mode, Start_device
         };
 
         public enum Status
