@@ -157,10 +157,10 @@ namespace HR_Applications.ECG
                     {
                         // Lead-off detection is written with the selected ADC value, and the
                         // sampling rate is written and also stored in the config manager.
-                        RegAddr = (ushort)ECG_REGISTER.LadOff;
+                        RegAddr = (byte)ECG_REGISTER.LadOff;
                         WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, ADC);
 
-                        RegAddr = (ushort)ECG_REGISTER.FS;
+                        RegAddr = (byte)ECG_REGISTER.FS;
                         WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, FS);
                         m_configmanager.ECG_FS = FS;
 
@@ -168,24 +168,24 @@ namespace HR_Applications.ECG
                         // mode. Other indices write no mode register.
                         if (cb_ecgtype.SelectedIndex == 0)
                         {
-                            RegAddr = (ushort)ECG_REGISTER.EcgMode;
+                            RegAddr = (byte)ECG_REGISTER.EcgMode;
                             WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, (ushort)(ECG_MODE.ECG_BASIC_MODE));
                             m_configmanager.m_ecgtype = ConfigSettingManager.ECG_TYPE.ECG;
                         }
                         else if (cb_ecgtype.SelectedIndex == 1)
                         {
-                            RegAddr = (ushort)ECG_REGISTER.EcgMode;
+                            RegAddr = (byte)ECG_REGISTER.EcgMode;
                             WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, (ushort)(ECG_MODE.ECG_ADVANCED_MODE));
                             m_configmanager.m_ecgtype = ConfigSettingManager.ECG_TYPE.ECG_AD8233;
                         }
                         if (cmb_electrode_type.SelectedIndex == 0)
                         {
-                            RegAddr = (ushort)ECG_REGISTER.ELECTRODE_TYPE;
+                            RegAddr = (byte)ECG_REGISTER.ELECTRODE_TYPE;
                             WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, (ushort)(ECG_ELECTRODE_TYPE.Eletrode_Dry));
                         }
                         else
                         {
-                            RegAddr = (ushort)ECG_REGISTER.ELECTRODE_TYPE;
+                            RegAddr = (byte)ECG_REGISTER.ELECTRODE_TYPE;
                             WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, (ushort)(ECG_ELECTRODE_TYPE.Electode_Gel));
                         }
                     }
@@ -222,7 +222,7 @@ namespace HR_Applications.ECG
                 }
                 else if (uarttransferclass.e_vsmtype == M2M2UARTTransferClass.VSM_TYPE.USB_E4_STREAMING)
                 {
-                    RegAddr = (ushort)ECG_REGISTER.FS;
+                    RegAddr = (byte)ECG_REGISTER.FS;
                     WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, FS);
                     m_configmanager.ECG_FS = FS;
                     if (uarttransferclass.is_sensorboard3 || uarttransferclass.is_ADPD188_device)
@@ -304,7 +304,7 @@ namespace HR_Applications.ECG
                 mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInst, MathOperation.MathSourceType.Source_LiveStreaming);
                 if (currentEcgPlugin != null)
                 {
-                    ECG_MEDIAN = (Int32)nud_median_avg.Value;
+                    ECG_MEDIAN = (UInt32)nud_median_avg.Value;
                     // The HR algorithm is initialised only when an ECG plugin is loaded, using the
                     // current sampling rate and the median-average count.
                     Init_ECG_ALGO(ref uarttransferclass.sampling_frequency_rate,ref ECG_MEDIAN);

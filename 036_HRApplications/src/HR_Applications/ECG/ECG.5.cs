@@ -344,8 +344,8 @@ namespace HR_Applications.ECG
             this.cb_ecgtype.FormattingEnabled = true;
             this.cb_ecgtype.ItemHeight = 23;
             this.cb_ecgtype.Items.AddRange(new object[] {
-            this.ECG_TYPE_SPORT,
-            this.ECG_TYPE_MONITOR,
+            ECG_TYPE_SPORT,
+            ECG_TYPE_MONITOR,
             "OFF"});
             this.cb_ecgtype.Location = new System.Drawing.Point(25, 38);
             this.cb_ecgtype.Name = "cb_ecgtype";

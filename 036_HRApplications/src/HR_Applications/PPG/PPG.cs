@@ -730,7 +730,7 @@ namespace HR_Applications.PPG
                 // The application type must be set before the read so the request is built for
                 // this application.
                 generateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORSMOKE_APPLICATION;
-                bool readregisterstatus = uarttransferclass.ReadRegister(buffer, 2, ref RegRead);
+                bool readregisterstatus = uarttransferclass.ReadRegister(buffer, 2, out RegRead);
                 // The two bytes read back arrive low byte first; the second byte is shifted up 8
                 // bits, so bytes {0x21, 0x01} give 0x0121.
                 regRead = RegRead[0] | (RegRead[1] << 8);

@@ -31,7 +31,7 @@ namespace Analog.Views
     /// in cmb_Applicationtype.
     /// </summary>
     [Export(typeof(IViewsInterface))]
-    public class HR_Applications : TemplateViewClass, IViewsInterface, IDisposable
+    public partial class HR_Applications : TemplateViewClass, IViewsInterface, IDisposable
     {
         #region Properties
         /// <summary>
@@ -1066,13 +1066,13 @@ namespace Analog.Views
             {
                 Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
-                using (Telritix.NetworkTransferClass.Pedometer sw = new Telritix.NetworkTransferClass.Pedometer())
+                using (Pedometer sw = new Pedometer())
                 {
 
                     if (cb_pedometer.Checked)
                     {
-                        uarttransferclass.Pedometer_Start();
-                        uarttransferclass.open_pedometerwindow();
+                        uarttransferclass.ADXL_Start_Pedometer();
+                        uarttransferclass.visible_on_pedometer();
 
                     }
                     else
@@ -2034,7 +2034,7 @@ namespace Analog.Views
         {
             string reg_set = "";
             is_conversion_started = false;
-            Csv_writerClass csv_write = null;
+            csv_writerClass csv_write = null;
             Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
             try
@@ -2110,7 +2110,7 @@ namespace Analog.Views
 
 
 
-                csv_write = Csv_writerClass.Instance;
+                csv_write = new csv_writerClass();
 
                 d = new LogConversion_Delegate(csv_write.Compute_Json);
                 // Compute_Json reads the path with ".json" appended to FS_Out_FilePath.
@@ -2784,7 +2784,7 @@ namespace Analog.Views
                 VerifyChildObject();
 
                 GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
-                status = uarttransferclass.ReadRegister(regaddress1, 2, ref reg_value);
+                status = uarttransferclass.ReadRegister(regaddress1, 2, out reg_value);
                 ADPD_val = ((int)reg_value[0] | ((int)reg_value[1] << 8));
                 slot_1 = m_bvc.getBitValues(ADPD_val, 0, 11);
                 switch (slot_1)

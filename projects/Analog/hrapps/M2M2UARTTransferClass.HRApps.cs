@@ -1,0 +1,23 @@
+namespace Analog.NetworkTransferClass
+{
+    /// <summary>
+    /// The state of the HR Apps view (036) that it keeps on the transport: which of its applications the main
+    /// window asked for, and the PPG, ECG and temperature streams its check boxes choose.
+    /// </summary>
+    public partial class M2M2UARTTransferClass
+    {
+        /// <summary>The revision register the views read before choosing a register set.</summary>
+        public enum REVID
+        {
+            NEMOSENS = 0x08
+        }
+
+        /// <summary>The HR application the view opens with (its PPG, ECG or PPG-ECG panel).</summary>
+        public HR_APPLICATIONS e_HRview = HR_APPLICATIONS.PPG;
+
+        public bool isPPGEnabled, isECGEnabled, isTemperatureEnabled;
+
+        /// <summary>Set while another window stops the running view; the view then skips its own stop commands.</summary>
+        public bool isForceStopView;
+    }
+}
