@@ -830,7 +830,7 @@ Console.WriteLine("**** Exception occurred in filtfilt ****" + ex.Message);
 /// Band-pass numerator: the high-pass coefficients of order n are spread onto the even positions of
 /// a 2n+1 array, with zeros between them. For n = 4, [1,-4,6,-4,1] becomes [1,0,-4,0,6,0,-4,0,1].
 /// </summary>
-private static int[] ccof_bwbp(int n)
+internal static int[] ccof_bwbp(int n)
 {
 int[] wcof;
 int[] ccof = new int[(2 * n) + 1];
@@ -910,7 +910,7 @@ return ccof;
 /// Scaling factor that gives the band-pass filter unit gain in the passband. f1f and f2f are
 /// normalized cutoffs with f1f &lt; f2f, so the tangent argument stays between 0 and pi/2.
 /// </summary>
-private static double sf_bwbp(int n, double f1f, double f2f)
+internal static double sf_bwbp(int n, double f1f, double f2f)
 {
 int i;
 double r, tw, tan2, ctan, re, im;
@@ -948,7 +948,7 @@ return 1.0 / s;
 /// Band-pass denominator: each of the n pole pairs adds a quadratic term. trinomial_mult multiplies
 /// these out into a complex polynomial, and the real parts are then compacted.
 /// </summary>
-private static double[] dcof_bwbp(int n, double f1f, double f2f)
+internal static double[] dcof_bwbp(int n, double f1f, double f2f)
 {
 int k;
 double cp, st, a, sa, c1, c2, sp, parx, sparx, cparx;
@@ -1045,7 +1045,7 @@ return tri;
 /// sparse layout of that matrix: the first column is 1+a1 followed by a2..a8, the superdiagonal
 /// holds -1, and the subdiagonal holds 1.
 /// </summary>
-private static void b_a_coeffgen(int n, double[] b, double[] a, ref double[] zi_data)
+internal static void b_a_coeffgen(int n, double[] b, double[] a, ref double[] zi_data)
 {
 try
 {

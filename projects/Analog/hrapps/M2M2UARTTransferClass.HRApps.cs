@@ -19,5 +19,14 @@ namespace Analog.NetworkTransferClass
 
         /// <summary>Set while another window stops the running view; the view then skips its own stop commands.</summary>
         public bool isForceStopView;
+
+        /// <summary>Subscribes the ECG application's stream (the PPG-ECG panel, once its HR registers are set).</summary>
+        public void Stream_Sub_ECG()
+        {
+            M2M2CommandSerializer.APPLICATION_TYPE application = m2m2_cmd.ApplicationType;
+            m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION;
+            Stream_Sub();
+            m2m2_cmd.ApplicationType = application;
+        }
     }
 }

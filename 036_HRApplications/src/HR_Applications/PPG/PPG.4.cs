@@ -298,7 +298,7 @@ namespace HR_Applications.PPG
                 if (isPlayStarted)
                 {
                     #region Restarting the stream with the new slot settings only if play has started
-                    generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG;
+                    generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG_APPLICATION;
                     // While streaming, the stream is disabled around set_slot and enabled again
                     // afterwards. The 50 ms pauses give the board time to handle each command
                     // before the next one arrives.
@@ -386,7 +386,7 @@ namespace HR_Applications.PPG
                         LoadDefaultConfiguration();
                         loadLCFG();
 
-                        generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG;
+                        generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG_APPLICATION;
 
                         #endregion
                     }
@@ -458,7 +458,7 @@ namespace HR_Applications.PPG
             try
             {
                 currentview = DriverClass.CurrentView.PPG;
-                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG;
+                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG_APPLICATION;
                 uarttransferclass.IsADXLStopped = false;
                 driverclass.is_ppg_playclicked = true;
                 is_HRStage_registers_updated = false;
@@ -558,7 +558,7 @@ namespace HR_Applications.PPG
                     datarate = highlevelwindow.datarate;
                 }
 
-                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG;
+                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG_APPLICATION;
                 if (zedGraphADPD.IsScaleSeconds && zedGraphHR.IsScaleSeconds)
                 {
                     // Scaling the x-axis in seconds needs more buffered samples than one second of

@@ -172,9 +172,9 @@ namespace HR_Applications.PPG_ECG
                 // The scale factor, the integer numerator and the denominator all use order 4 and
                 // the same normalised band edges, so a change to NormFreq only takes effect after
                 // this method runs again.
-                Scalfac = sf_bwbp(4, NormFreq[0], NormFreq[1]);
-                int[] ccof = ccof_bwbp(4);
-                dv3 = dcof_bwbp(4, NormFreq[0], NormFreq[1]);
+                Scalfac = global::Analog.Views.ECG.sf_bwbp(4, NormFreq[0], NormFreq[1]);
+                int[] ccof = global::Analog.Views.ECG.ccof_bwbp(4);
+                dv3 = global::Analog.Views.ECG.dcof_bwbp(4, NormFreq[0], NormFreq[1]);
 
                 // A 4th-order band-pass has 2 × 4 + 1 = 9 numerator terms, so j runs from 0 to 8.
                 // dv2 must hold at least 9 entries.
@@ -186,7 +186,7 @@ namespace HR_Applications.PPG_ECG
                 }
 
                 // Runs last because it takes the finished dv2 and dv3.
-                b_a_coeffgen(4, dv2, dv3, ref b_a);
+                global::Analog.Views.ECG.b_a_coeffgen(4, dv2, dv3, ref b_a);
             }
             catch (Exception e)
             {

@@ -773,7 +773,7 @@ namespace HR_Applications.PPG_ECG
                     if (menuItem.Checked)
                     {
                         SetGraphTitle();
-                        uarttransferclass.unitTypeECG = (int)TemplateViewClass.UNIT_TYPE.COUNT;
+                        uarttransferclass.unitTypeECG = (int)UNIT_TYPE.COUNT;
                     }
                 }
                 else if (menuItem.Name == "PTR")
@@ -798,7 +798,7 @@ namespace HR_Applications.PPG_ECG
                         }
                         // The microvolt unit type is stored even when setup failed and the graph
                         // was set back to counts.
-                        uarttransferclass.unitTypeECG = (int)TemplateViewClass.UNIT_TYPE.MICROVOLT;
+                        uarttransferclass.unitTypeECG = (int)UNIT_TYPE.MICROVOLT;
                     }
                     else
                     {

@@ -43,10 +43,10 @@ namespace Analog.Views
         private readonly ViewsMEFHandler views = ViewsMEFHandler.Instance;
         private readonly ConfigSettingManager m_configmanager = ConfigSettingManager.Instance;
         /// <summary>
-        /// Shared instance returned by Instance. Created when the type is first initialised, so
-        /// InitializeComponent runs at that point.
+        /// Shared instance returned by Instance, built on the first ask (the view host builds its
+        /// own view through the export; a form built with the type was stopped by its finalizer at exit).
         /// </summary>
-        static readonly HR_Applications m_instance = new HR_Applications();
+        static HR_Applications m_instance;
 
         MathOperation mathOperationInst = MathOperation.Instance;
         private Point location;
@@ -178,7 +178,7 @@ namespace Analog.Views
         /// </summary>
         public static HR_Applications Instance
         {
-            get { return m_instance; }
+            get { return m_instance ?? (m_instance = new HR_Applications()); }
         }
 
         /// <summary>
