@@ -295,6 +295,7 @@ namespace HR_Applications.ECG
                     highlevelwindow.StartOdRCount();
                     highlevelwindow.Reset_ODRMeasurement();
                     highlevelwindow.UpdateSamplingFrequency();
+                    uarttransferclass.sampling_frequency_rate = (UInt32)highlevelwindow.datarate;
                     highlevelwindow.RefreshViewControl();
                     highlevelwindow.prev_seqN_A = uarttransferclass.SeqNum_A;
                     highlevelwindow.prev_seqN_B = uarttransferclass.SeqNum_B;

@@ -56,10 +56,14 @@ namespace Analog.NetworkTransferClass
             // the board kinds the AD7689 view (022) tells apart (VSM_OPTICAL: the OPTICAL board)
             VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL,
             // the board kinds, links and firmware generations the HR Apps view (036) tells apart
-            VSM_ST = VSM_HIBERNATE + 1, ECG_CHEST, ECG_H10, ECG_30005, USB_E4_STREAMING, USB_STANDARD, UART_COOLIDGE_SSAGE3, VSM2, NEW, OLD, V1, V2, V3,
+            VSM_ST = VSM_HIBERNATE + 1, ECG_CHEST, ECG_H10, ECG_30005, USB_E4_STREAMING, USB_STANDARD, VSM2, NEW, OLD, V1, V3,
             VSM_GEN3, VSM_GEN4, EVALUATION_MODE, PRODUCTION_MODE, EVAL_SMOKE, VSM_ADPD, VSM_ADPD_CL, VSM_TYPE_4000_SENSOR_BOARD1,
             VSM_TYPE_4010_SENSOR_BOARD1, VSM_TYPE_4010_SENSOR_BOARD3, VSM_TYPE_SpO2, VSM_TYPE_ECG, VSM_TYPE_PPG, VSM_4000, VSM_17,
-            VSM_14, Coolidge_Gen1, Coolidge_Gen2, DC_HR_TYPE
+            VSM_14, Coolidge_Gen1, Coolidge_Gen2, DC_HR_TYPE,
+            // the ADPD4x00 board on the UART link under the HR Apps view's other names for it: the view's V2 (its slot
+            // read pattern, ADPDCL data rate), the ECG panel's chest device whose ECG is read through the slots (ECG_CHEST)
+            // and its data path's UART_COOLIDGE_SSAGE3
+            UART_COOLIDGE_SSAGE3 = ECG_CHEST, V2 = ECG_CHEST
         }
 
         public enum HR_APPLICATIONS
