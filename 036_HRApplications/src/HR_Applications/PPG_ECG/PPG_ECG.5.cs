@@ -296,7 +296,7 @@ namespace HR_Applications.PPG_ECG
                 }
                 uarttransferclass.is_ecg_enable = true;
 
-                GenerateM2M2Commands.ApplicationType = APPLICATION_TYPE.ECG;
+                GenerateM2M2Commands.ApplicationType = APPLICATION_TYPE.APP_HRM;
                 currentview = DriverClass.CurrentView.HR_VIEW;
 
                 is_HRStage_registers_updated = false;
@@ -488,7 +488,7 @@ namespace HR_Applications.PPG_ECG
                         WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, SAMP_FREQUENCY);     
                         m_configmanager.ECG_FS = SAMP_FREQUENCY;
                     }
-                    GenerateM2M2Commands.ApplicationType = APPLICATION_TYPE.ECG;
+                    GenerateM2M2Commands.ApplicationType = APPLICATION_TYPE.APP_HRM;
                 }
                 // Call start data of the slot selected
                 m_driverclass.Start_RawData();
@@ -571,7 +571,7 @@ namespace HR_Applications.PPG_ECG
         {
             try
             {
-                GenerateM2M2Commands.ApplicationType = APPLICATION_TYPE.ECG;
+                GenerateM2M2Commands.ApplicationType = APPLICATION_TYPE.APP_HRM;
                 m_driverclass.m_currentview = DriverClass.CurrentView.HR_VIEW;
 
                 m_driverclass.is_ppg_ecg_playclicked = false;
