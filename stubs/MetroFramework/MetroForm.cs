@@ -17,6 +17,13 @@ namespace MetroFramework.Forms
         public int BackMaxSize { get; set; }
         public bool ApplyImageInvert { get; set; }
 
+        // The Metro form keeps a 60 pixel header (its title) and a 20 pixel margin round its controls: the designers
+        // place a top-docked strip at (20, 60) and size it 40 narrower than the form.
+        protected override Padding DefaultPadding
+        {
+            get { return new Padding(20, 60, 20, 20); }
+        }
+
         public MetroFormBorderStyle BorderStyle
         {
             get { return borderStyle; }
@@ -47,6 +54,18 @@ namespace MetroFramework.Forms
             base.SetVisibleCore(value);
             if (endingDialog && IsHandleCreated)
                 BeginInvoke(new MethodInvoker(EnableOtherForms));
+        }
+
+        // A shown form is kept at least MinimumSize, as on Windows. Mono leaves that to the window manager, so where there
+        // is none (Xvfb) a shown form set narrower stays narrower (the statistics window sized to one column).
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if (Visible)
+            {
+                width = System.Math.Max(width, MinimumSize.Width);
+                height = System.Math.Max(height, MinimumSize.Height);
+            }
+            base.SetBoundsCore(x, y, width, height, specified);
         }
 
         private void EnableOtherForms()
