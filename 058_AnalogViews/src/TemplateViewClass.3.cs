@@ -171,6 +171,10 @@ namespace Analog.Views
         /// </summary>
         ~TemplateViewClass()
         {
+            // A view whose window was never made (one the host built and never showed) has nothing to stop or
+            // close, and its controls cannot be reached from this thread.
+            if (!IsHandleCreated)
+                return;
             InvokeStop();
             OnClosing();
         }

@@ -23,6 +23,8 @@ namespace Analog.NetworkDataTransfer
             JSON,
             // the PPG view's name of the regular (raw values) format
             UDP_DF_RAW = REGULAR,
+            // the ADPD4x00 view's (003) name of the raw values format
+            Bytes = REGULAR,
             // the HR Apps view's (036) samples as doubles
             FORMAT_DOUBLE = JSON + 1
         }
@@ -35,7 +37,9 @@ namespace Analog.NetworkDataTransfer
             ADPD_CL,
             // the HR Apps view's (036) PPG panel and its PPG-ECG panel's ECG heart rate
             HR_APP_PPG,
-            GREENECGHR
+            GREENECGHR,
+            // the ADPD4x00 view's (003) name of the ADPD CL header
+            ADPD4000 = ADPD_CL
         }
 
         public IPAddress remoteIP = IPAddress.Loopback;

@@ -20,6 +20,10 @@ namespace Analog.NetworkTransferClass
             ADPD_185_APP, ADPD_107_APP, ADPD_2x7_APP,
             // the application names the VSM_Tool main window sets (the watch firmware's applications)
             BIO_APP, BOOTLOADER_APP, HRS_APP, AD5940_WEARABLE_APP, DATA_LOGGER_APPLICATION,
+            // the Wavetool_Software main window's (the older firmware's: the glance, off-mode, generic, analog, OptRhythm,
+            // streaming, memory-access, bridge and register-set applications)
+            APP_GLANCE, OFF_MODE_PS_APPLICATION, GENERIC_APPLICATION, ANALOG_APP, M2M2_APP_TYPE_OPTRHYTHM, M2M2_APP_TYPE_OPTRHYTHM_GEN2,
+            M2M2_APP_TYPE_ADPD107_1081_DUAL_MODE_BP, APP_TYPE_STREAMING, ADPDAPP, MEM_ACCESS, BRIDGE_APP, APPLICATION1, APPLICATION2,
             // the application and register-set names the logging window gives (the older firmware's)
             ADPD1080_SINGLEIF, ADPD4000, ADPD4000_APP_EN, ADPD_APP, ADPD_APP_EN, ADXL, ADXL_APP, ADXL_APP_EN,
             AEC_DATA_APP_EN, AGC, AGC_APP_EN, APP_ADPD107, APP_ADPD1080, APP_ADXL362, APP_ECG, APP_HR_ALGO,
@@ -41,7 +45,11 @@ namespace Analog.NetworkTransferClass
             APPLICATION_NONE = PPG_APPLICATION, APPLICATION_TYPE_IS_ALGO = PPG_APPLICATION, APPLICATION_TYPE_IS_FEATURE = PPG_APPLICATION,
             APPLICATION_TYPE_IS_VSM = PPG_APPLICATION, LCFG_PURPOSE = PPG_APPLICATION, M2M2_APP_MODE = PPG_APPLICATION,
             M2M2_APP_STOP = PPG_APPLICATION, M2M2_APP_DISABLE = PPG_APPLICATION, TINY_SENSOR_APP = SENSORADPD_APPLICATION,
-            TINY_SENSOR_APP_ADPD = SENSORADPD_APPLICATION, REFDES = SENSORADPD_APPLICATION, DCFG_PURPOSE = SENSORADPD_APPLICATION };
+            TINY_SENSOR_APP_ADPD = SENSORADPD_APPLICATION, REFDES = SENSORADPD_APPLICATION, DCFG_PURPOSE = SENSORADPD_APPLICATION,
+            // the ADPD4x00 view's (003) names: its application (the ADPD4x00 and its slot streams, as the ADPDCL view's), the USER0
+            // DCB it erases
+            ADPD4x00 = APP_HRM, ADPD4X00_RALDAREN = APP_HRM, SIMULATION_3SLOTA = APP_HRM,
+            Algo_Generic = USER0_CONFIG_APPLICATION };
         /// <summary>
         /// Values are sent as a single byte in the ADPD load-config payload, so any new member must
         /// stay at or below 0xFF.
@@ -85,7 +93,9 @@ namespace Analog.NetworkTransferClass
             // the PPG view's names: the ADPD4000 (4_2, ADPD4000, ADPD4000_0xa0), ADPD107 (2) and ADPD185 (3) ids
             M2M2_SENSOR_ADPD_DEVICE_ID_2 = M2M2_SENSOR_ADPD_DEVICE_107, M2M2_SENSOR_ADPD_DEVICE_ID_3 = M2M2_SENSOR_ADPD_DEVICE_185,
             M2M2_SENSOR_ADPD_DEVICE_ID_4_2 = M2M2_SENSOR_ADPD4000_DEVICE, ADPD4000 = M2M2_SENSOR_ADPD4000_DEVICE,
-            ADPD4000_0xa0 = M2M2_SENSOR_ADPD4000_DEVICE, ADPD107 = M2M2_SENSOR_ADPD_DEVICE_107
+            ADPD4000_0xa0 = M2M2_SENSOR_ADPD4000_DEVICE, ADPD107 = M2M2_SENSOR_ADPD_DEVICE_107,
+            // the ADPD4x00 view's (003) name of the ADPD4000 id
+            M2M2_SENSOR_ADPD_DEV_A = M2M2_SENSOR_ADPD4000_DEVICE
         };
         public enum SPO2_ACTION_TYPE { INITIAL_SPO2, WINDOW_SIZE, MOTION_THRESHOLD, PD_SELECT, NONE };
 

@@ -39,6 +39,8 @@ namespace Analog.NetworkTransferClass
             MULTIMODE,
             VSM_PLUS_BITM,
             NONE,
+            // the board kinds the Wavetool_Software main window tells apart
+            WATCH, VSM_VERSION_1, APOLLO3_OPTICAL, APOLLO2_OPTICAL_BETABOX_BEETLE, AD5940, ADPD4003_VSM, ADPD4004_VSM, ADPD107_HC, WRIST_VSM,
             // Board kinds the configuration windows compare with.
             VSM1_0,
             VSM_C_IMPLEMENTATION,
@@ -65,7 +67,9 @@ namespace Analog.NetworkTransferClass
             // and its data path's UART_COOLIDGE_SSAGE3
             V2 = COOLIDGE, ECG_CHEST = COOLIDGE, UART_COOLIDGE_SSAGE3 = COOLIDGE,
             // the ADPD4x00 (Coolidge) board as the ADPD4x00 high-level window (031) names it
-            ADPD = COOLIDGE, VSMTYPE_ADPD = COOLIDGE, VSM_TYPE_ADPD4XXX = COOLIDGE
+            ADPD = COOLIDGE, VSMTYPE_ADPD = COOLIDGE, VSM_TYPE_ADPD4XXX = COOLIDGE,
+            // the ADPD4x00 view (003): the Coolidge board on USB, and the watch/USB boards it tells apart
+            USB_COOLIDGE = COOLIDGE, VSM_L12, VSM_USB, VSM_DV_V2
         }
 
         public enum HR_APPLICATIONS
@@ -232,7 +236,9 @@ namespace Analog.NetworkTransferClass
         public enum SUBSCRIBEMODE
         {
             SUBSCRIBE,
-            UNSUBSCRIBE
+            UNSUBSCRIBE,
+            // the ADPD4x00 view's (003) subscription of its selected slot streams
+            SUBSCRIBE_ADPD_SLOTS = SUBSCRIBE, UNSUBSCRIBE_ADPD_SLOTS = UNSUBSCRIBE
         }
 
         /// <summary>
