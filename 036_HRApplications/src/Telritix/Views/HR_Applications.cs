@@ -550,7 +550,7 @@ namespace Analog.Views
                 //This thread is for HR
                 if (m_driverclass.chipid == (int)uarttransferclass.CHIP400x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x_0xc1)
                 {
-                    if (highlevelwindowCL.InvokeRequired)
+                    if (this.InvokeRequired)
                     {
                         CalculateODRCallback d = new CalculateODRCallback(CalculateODR);
                         this.Invoke(d);
@@ -589,7 +589,7 @@ namespace Analog.Views
                 }
                 else
                 {
-                    if (highlevelwindow.InvokeRequired)
+                    if (this.InvokeRequired)
                     {
                         CalculateODRCallback d = new CalculateODRCallback(CalculateODR);
                         this.Invoke(d);
