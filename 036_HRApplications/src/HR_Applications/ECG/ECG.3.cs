@@ -52,8 +52,8 @@ namespace HR_Applications.ECG
                 }
 
                 uarttransferclass.is_ecg_enable = true;
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ECG;
-                currentview = DriverClass.CurrentView.CurrentView_ECG;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
+                currentview = DriverClass.CurrentView.HR_VIEW;
 
                 if (uarttransferclass.e_vsmtype == M2M2UARTTransferClass.VSM_TYPE.UART_COOLIDGE_SSAGE3)
                     highlevelwindow.RefreshCopyPasteEvent();
@@ -137,10 +137,10 @@ namespace HR_Applications.ECG
                         {
                             if (m_driverclass.is_adpd_playclicked)
                             {
-                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ADPD;
+                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                                 uarttransferclass.Stream_UnSub();
                                 uarttransferclass.Sensor_Stop();
-                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ECG;
+                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                                 uarttransferclass.PPG_INITIALIZE();
                                 // The short pause gives the device time after PPG_INITIALIZE
                                 // before set_slot is sent.
@@ -157,10 +157,10 @@ namespace HR_Applications.ECG
                     {
                         // Lead-off detection is written with the selected ADC value, and the
                         // sampling rate is written and also stored in the config manager.
-                        RegAddr = (ushort)ECG_REGISTER.LadOff;
+                        RegAddr = (byte)ECG_REGISTER.LadOff;
                         WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, ADC);
 
-                        RegAddr = (ushort)ECG_REGISTER.FS;
+                        RegAddr = (byte)ECG_REGISTER.FS;
                         WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, FS);
                         m_configmanager.ECG_FS = FS;
 
@@ -168,24 +168,24 @@ namespace HR_Applications.ECG
                         // mode. Other indices write no mode register.
                         if (cb_ecgtype.SelectedIndex == 0)
                         {
-                            RegAddr = (ushort)ECG_REGISTER.EcgMode;
+                            RegAddr = (byte)ECG_REGISTER.EcgMode;
                             WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, (ushort)(ECG_MODE.ECG_BASIC_MODE));
                             m_configmanager.m_ecgtype = ConfigSettingManager.ECG_TYPE.ECG;
                         }
                         else if (cb_ecgtype.SelectedIndex == 1)
                         {
-                            RegAddr = (ushort)ECG_REGISTER.EcgMode;
+                            RegAddr = (byte)ECG_REGISTER.EcgMode;
                             WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, (ushort)(ECG_MODE.ECG_ADVANCED_MODE));
                             m_configmanager.m_ecgtype = ConfigSettingManager.ECG_TYPE.ECG_AD8233;
                         }
                         if (cmb_electrode_type.SelectedIndex == 0)
                         {
-                            RegAddr = (ushort)ECG_REGISTER.ELECTRODE_TYPE;
+                            RegAddr = (byte)ECG_REGISTER.ELECTRODE_TYPE;
                             WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, (ushort)(ECG_ELECTRODE_TYPE.Eletrode_Dry));
                         }
                         else
                         {
-                            RegAddr = (ushort)ECG_REGISTER.ELECTRODE_TYPE;
+                            RegAddr = (byte)ECG_REGISTER.ELECTRODE_TYPE;
                             WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, (ushort)(ECG_ELECTRODE_TYPE.Electode_Gel));
                         }
                     }
@@ -198,9 +198,9 @@ namespace HR_Applications.ECG
                         {
                             if (m_driverclass.is_adpd_playclicked)
                             {
-                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ADPD;
+                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                                 uarttransferclass.Stream_Sub();
-                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ECG;
+                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                             }
                         }
                     }
@@ -222,7 +222,7 @@ namespace HR_Applications.ECG
                 }
                 else if (uarttransferclass.e_vsmtype == M2M2UARTTransferClass.VSM_TYPE.USB_E4_STREAMING)
                 {
-                    RegAddr = (ushort)ECG_REGISTER.FS;
+                    RegAddr = (byte)ECG_REGISTER.FS;
                     WriteStatus = uarttransferclass.ECG_WriteRegiser(RegAddr, FS);
                     m_configmanager.ECG_FS = FS;
                     if (uarttransferclass.is_sensorboard3 || uarttransferclass.is_ADPD188_device)
@@ -273,10 +273,10 @@ namespace HR_Applications.ECG
                     {
                         if (m_driverclass.is_adpd_playclicked)
                         {
-                            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ADPD;
+                            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
 
                             uarttransferclass.Sensor_Start();
-                            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ECG;
+                            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                         }
                     }
                     if (m_driverclass.is_adpdopen)
@@ -295,16 +295,17 @@ namespace HR_Applications.ECG
                     highlevelwindow.StartOdRCount();
                     highlevelwindow.Reset_ODRMeasurement();
                     highlevelwindow.UpdateSamplingFrequency();
+                    uarttransferclass.sampling_frequency_rate = (UInt32)highlevelwindow.datarate;
                     highlevelwindow.RefreshViewControl();
                     highlevelwindow.prev_seqN_A = uarttransferclass.SeqNum_A;
                     highlevelwindow.prev_seqN_B = uarttransferclass.SeqNum_B;
                 }
                 // The filter is rebuilt from the current combo and tap values on every start.
                 // OnClickStop clears it to null.
-                mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInst, MathOperation.MathSourceType.SOURCE_INT_A);
+                mathOperationInst.CreateFilter_SingleSource(cmb_Filter.Text, (int)nud_filtertap.Value, ref MathOperation.activeFilterInst, MathOperation.MathSourceType.Source_LiveStreaming);
                 if (currentEcgPlugin != null)
                 {
-                    ECG_MEDIAN = (Int32)nud_median_avg.Value;
+                    ECG_MEDIAN = (UInt32)nud_median_avg.Value;
                     // The HR algorithm is initialised only when an ECG plugin is loaded, using the
                     // current sampling rate and the median-average count.
                     Init_ECG_ALGO(ref uarttransferclass.sampling_frequency_rate,ref ECG_MEDIAN);
@@ -341,8 +342,8 @@ namespace HR_Applications.ECG
             try
             {
    
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_ECG;
-                m_driverclass.m_currentview = DriverClass.CurrentView.CurrentView_ECG;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
+                m_driverclass.m_currentview = DriverClass.CurrentView.HR_VIEW;
                 m_driverclass.is_ecg_playclicked = false;
                 timeX1X2Y1Y2 = 0;
                 time_HR = 0;
@@ -525,7 +526,7 @@ namespace HR_Applications.ECG
             int clktype = 0;
             try
             {
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APPL_MODE;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                 // Later checks override earlier ones. For example, 32k with 32M gives 5, 32M with
                 // 1M gives 6, and all three checked also gives 6, because the last match wins.
                 if (m_driverclass.is_32kclockchecked || m_driverclass.is_32Mclockchecked || m_driverclass.is_1Mclockchecked)
@@ -554,7 +555,7 @@ namespace HR_Applications.ECG
                 }
                 // ApplicationType was just set to APPL_MODE. This block therefore runs only if
                 // clock_status changes it to APPL_ADPD.
-                if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.APPL_ADPD)
+                if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION)
                 {
                     if (m_driverclass.is_ZerooffsetSlotAchecked)
                     {
@@ -636,7 +637,7 @@ namespace HR_Applications.ECG
                 // mode.
                 if (m_driverclass.is_32kclockchecked || m_driverclass.is_32Mclockchecked)
                 {
-                    if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.APPL_ADPD) uarttransferclass.set_slot();
+                    if (GenerateM2M2Commands.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION) uarttransferclass.set_slot();
                 }
             }
             catch (Exception ex)
@@ -721,7 +722,7 @@ namespace HR_Applications.ECG
                             {
                                 // The sport pass type skips filtering, so those signals are
                                 // plotted unfiltered.
-                                if (TemplateViewClass.eFilter_PassType != FILTER_PASSTYPE.FILTER_PASSTYPE_SPORT)
+                                if (TemplateViewClass.eFilter_PassType != FILTER_PASSTYPE.NONE)
                                 {
                                     if (MathOperation.activeFilterInst != null)
                                     {

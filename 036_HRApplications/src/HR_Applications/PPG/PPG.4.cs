@@ -298,7 +298,7 @@ namespace HR_Applications.PPG
                 if (isPlayStarted)
                 {
                     #region Restarting the stream with the new slot settings only if play has started
-                    generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG;
+                    generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG_APPLICATION;
                     // While streaming, the stream is disabled around set_slot and enabled again
                     // afterwards. The 50 ms pauses give the board time to handle each command
                     // before the next one arrives.
@@ -320,7 +320,7 @@ namespace HR_Applications.PPG
 
                 // After the slot update, the application type is left at LOGICCHAL, not PPG.
                 uarttransferclass.Reg_ADPD = true;
-                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.LOGICCHAL;
+                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.SENSORADPD_APPLICATION;
 
                 // This always goes through highlevelwindow, even for 400x or 410x chips, where
                 // VerifyChildObject fills only highlevelwindow_CL.
@@ -372,21 +372,21 @@ namespace HR_Applications.PPG
 
                         if (driverclass.chipid == uarttransferclass.CHIP400x || driverclass.chipid == uarttransferclass.CHIP410x || driverclass.chipid == uarttransferclass.CHIP410x_0xc1)
                         {
-                            generateM2M2Commands.ApplicationType = APPLICATION_TYPE.TIA;
-                            GenerateM2M2Commands.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD400XTIA;
+                            generateM2M2Commands.ApplicationType = APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
+                            GenerateM2M2Commands.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD400x;
                             clock = 6;
                         }
                         else
                         {
-                            generateM2M2Commands.ApplicationType = APPLICATION_TYPE.LOGICCHAL;
-                            GenerateM2M2Commands.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD1080;
+                            generateM2M2Commands.ApplicationType = APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                            GenerateM2M2Commands.Dev_ID = M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_108;
                             clock = 5;
 
                         }
                         LoadDefaultConfiguration();
                         loadLCFG();
 
-                        generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG;
+                        generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG_APPLICATION;
 
                         #endregion
                     }
@@ -457,8 +457,8 @@ namespace HR_Applications.PPG
         {
             try
             {
-                currentview = DriverClass.CurrentView.ADPDWindow;
-                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG;
+                currentview = DriverClass.CurrentView.PPG;
+                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG_APPLICATION;
                 uarttransferclass.IsADXLStopped = false;
                 driverclass.is_ppg_playclicked = true;
                 is_HRStage_registers_updated = false;
@@ -523,7 +523,7 @@ namespace HR_Applications.PPG
                 cmbHrmInputRate.Enabled = false;
                 isPlayStarted = true;
                 uarttransferclass.is_ppg_started = true;
-                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.LOGICCHAL;
+                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 if (driverclass.chipid == uarttransferclass.CHIP400x || driverclass.chipid == uarttransferclass.CHIP410x || driverclass.chipid == uarttransferclass.CHIP410x_0xc1)
                 {
                     highlevelwindow_CL.StartOdRCount();
@@ -558,7 +558,7 @@ namespace HR_Applications.PPG
                     datarate = highlevelwindow.datarate;
                 }
 
-                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG;
+                generateM2M2Commands.ApplicationType = APPLICATION_TYPE.PPG_APPLICATION;
                 if (zedGraphADPD.IsScaleSeconds && zedGraphHR.IsScaleSeconds)
                 {
                     // Scaling the x-axis in seconds needs more buffered samples than one second of
@@ -769,7 +769,7 @@ namespace HR_Applications.PPG
                             // the active filter instance runs first, and after it the optional
                             // biquad stage. Zero and -1 are skipped, so placeholders never enter
                             // the filter state.
-                            if (eFilter_PassTypePPG != FILTER_PASSTYPE.LTFILTER)
+                            if (eFilter_PassTypePPG != FILTER_PASSTYPE.NONE)
                             {
                                 if (MathOperation.activeFilterInstPPG != null)
                                 {

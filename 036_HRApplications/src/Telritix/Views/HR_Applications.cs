@@ -31,7 +31,7 @@ namespace Analog.Views
     /// in cmb_Applicationtype.
     /// </summary>
     [Export(typeof(IViewsInterface))]
-    public class HR_Applications : TemplateViewClass, IViewsInterface, IDisposable
+    public partial class HR_Applications : TemplateViewClass, IViewsInterface, IDisposable
     {
         #region Properties
         /// <summary>
@@ -43,10 +43,10 @@ namespace Analog.Views
         private readonly ViewsMEFHandler views = ViewsMEFHandler.Instance;
         private readonly ConfigSettingManager m_configmanager = ConfigSettingManager.Instance;
         /// <summary>
-        /// Shared instance returned by Instance. Created when the type is first initialised, so
-        /// InitializeComponent runs at that point.
+        /// Shared instance returned by Instance, built on the first ask (the view host builds its
+        /// own view through the export; a form built with the type was stopped by its finalizer at exit).
         /// </summary>
-        static readonly HR_Applications m_instance = new HR_Applications();
+        static HR_Applications m_instance;
 
         MathOperation mathOperationInst = MathOperation.Instance;
         private Point location;
@@ -178,7 +178,7 @@ namespace Analog.Views
         /// </summary>
         public static HR_Applications Instance
         {
-            get { return m_instance; }
+            get { return m_instance ?? (m_instance = new HR_Applications()); }
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace Analog.Views
             bool status = false;
             try
             {
-                currentview = DriverClass.CurrentView.ADPDRegInstance;
+                currentview = DriverClass.CurrentView.HR_VIEW;
                 status = hr_application_inst.OnClickCalibration(ref currentview);
             }
             catch (Exception ex)
@@ -345,8 +345,8 @@ namespace Analog.Views
             try
             {
                 Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_PPG_ECG_VITALS;
-                currentview = DriverClass.CurrentView.ADPDRegInstance;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
+                currentview = DriverClass.CurrentView.HR_VIEW;
                 status = hr_application_inst.OnClickStart(ref currentview);
                 if (status)
                 {
@@ -374,15 +374,15 @@ namespace Analog.Views
                     // unchanged.
                     if (cmb_Applicationtype.Text == ppgView)
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_SYSTEM;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                     }
                     else if (cmb_Applicationtype.Text == ecgView)
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.VSM_ECG_SYSTEM;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                     }
                     else if (cmb_Applicationtype.Text == ppg_ecgView)
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_PPG_ECG_VITALS;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                     }
 
                     OnClickStopUIHandler();
@@ -550,7 +550,7 @@ namespace Analog.Views
                 //This thread is for HR
                 if (m_driverclass.chipid == (int)uarttransferclass.CHIP400x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x_0xc1)
                 {
-                    if (highlevelwindowCL.InvokeRequired)
+                    if (this.InvokeRequired)
                     {
                         CalculateODRCallback d = new CalculateODRCallback(CalculateODR);
                         this.Invoke(d);
@@ -589,7 +589,7 @@ namespace Analog.Views
                 }
                 else
                 {
-                    if (highlevelwindow.InvokeRequired)
+                    if (this.InvokeRequired)
                     {
                         CalculateODRCallback d = new CalculateODRCallback(CalculateODR);
                         this.Invoke(d);
@@ -976,7 +976,7 @@ namespace Analog.Views
                 {
                     xmlName = "COOLIDGE4000";
                     // Instantiate and load the Meta Data XML file to HDD.
-                    if (!m_rc.Initialize(RegisterClass.InitializeRegisters.COOLIDGE4000))
+                    if (!m_rc.Initialize(InitializeRegisters.COOLIDGE4000))
                     {
                         ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name,
                             string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "COOLIDGE4000"), true);
@@ -986,7 +986,7 @@ namespace Analog.Views
                 else
                 {
                     xmlName = "COOLIDGE4100";
-                    if (!m_rc.Initialize(RegisterClass.InitializeRegisters.COOLIDGE4100))
+                    if (!m_rc.Initialize(InitializeRegisters.COOLIDGE4100))
                     {
                         ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name,
                             string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "COOLIDGE4100"), true);
@@ -1066,13 +1066,13 @@ namespace Analog.Views
             {
                 Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
-                using (Telritix.NetworkTransferClass.Pedometer sw = new Telritix.NetworkTransferClass.Pedometer())
+                using (Pedometer sw = new Pedometer())
                 {
 
                     if (cb_pedometer.Checked)
                     {
-                        uarttransferclass.Pedometer_Start();
-                        uarttransferclass.open_pedometerwindow();
+                        uarttransferclass.ADXL_Start_Pedometer();
+                        uarttransferclass.visible_on_pedometer();
 
                     }
                     else
@@ -1211,7 +1211,7 @@ namespace Analog.Views
                 VerifyChildObject();
                 if (!highlevelwindow.IsWindowOpen)
                 {
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_SYSTEM;
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     VerifyChildObject();
                     ssTemplateViewText.Text = "Loading....";
                     ssTemplateView.Refresh();
@@ -1283,7 +1283,7 @@ namespace Analog.Views
                 if (!uarttransferclass.is_adpd_highlevel_opened)
                 {
                    
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL_SYSTEM;
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                     highlevelwindow_CL =HighLevelADPDCL.Instance;
                     ssTemplateViewText.Text = "Loading....";
                     ssTemplateView.Refresh();
@@ -1303,7 +1303,7 @@ namespace Analog.Views
                             }
                             if (!highlevelwindow_CL.IsDisposed)
                             {
-                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL_SYSTEM;
+                                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                                 highlevelwindow_CL.updateOpmodeCoolidge();
 
 
@@ -1590,12 +1590,12 @@ namespace Analog.Views
             string reg_set = "";
             if (m_driverclass.chipid == (int)uarttransferclass.CHIP400x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x_0xc1)
             {
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL_SYSTEM;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                 reg_set = "ADPDCL";
             }
             else
             {
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_SYSTEM;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 reg_set = "ADPD";
             }
             Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
@@ -1869,7 +1869,7 @@ namespace Analog.Views
         private void OnLoggingPPG(bool status)
         {
 
-            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_SYSTEM;
+            GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
             Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
             try
             {
@@ -2034,7 +2034,7 @@ namespace Analog.Views
         {
             string reg_set = "";
             is_conversion_started = false;
-            Csv_writerClass csv_write = null;
+            csv_writerClass csv_write = null;
             Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
             try
@@ -2044,12 +2044,12 @@ namespace Analog.Views
                 uarttransferclass.is_save_rawdata = false;
                 if (m_driverclass.chipid == (int)uarttransferclass.CHIP400x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x_0xc1)
                 {
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL_SYSTEM;
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                     reg_set = "ADPDCL";
                 }
                 else
                 {
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_SYSTEM;
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     reg_set = "ADPD";
                 }
 
@@ -2110,7 +2110,7 @@ namespace Analog.Views
 
 
 
-                csv_write = Csv_writerClass.Instance;
+                csv_write = new csv_writerClass();
 
                 d = new LogConversion_Delegate(csv_write.Compute_Json);
                 // Compute_Json reads the path with ".json" appended to FS_Out_FilePath.
@@ -2476,29 +2476,29 @@ namespace Analog.Views
                 {
                     if (m_driverclass.is_ppg_playclicked == true)
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_SYSTEM;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                         InvokeStop();
-                        uarttransferclass.viewplayList.Add((M2M2CommandSerializer.APPLICATION_TYPE.PPG_SYSTEM).ToString());
+                        uarttransferclass.viewplayList.Add((M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION).ToString());
                     }
                 }
                 if (uarttransferclass.isSetControl)
                 {
                     if (m_driverclass.chipid == (int)uarttransferclass.CHIP400x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x_0xc1)
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL_SYSTEM;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                         GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD400x;
                         clock = 6;
                     }
                     else
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_SYSTEM;
-                        GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                        GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;
                         clock = 5;
                     }
                     LoadDefaultConfiguration();
                     loadLCFG();
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_SYSTEM;
-                    if (uarttransferclass.viewplayList.Contains((M2M2CommandSerializer.APPLICATION_TYPE.PPG_SYSTEM).ToString()))
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
+                    if (uarttransferclass.viewplayList.Contains((M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION).ToString()))
                     {
                         InvokePlay();
                     }
@@ -2519,9 +2519,9 @@ namespace Analog.Views
                 {
                     if (m_driverclass.is_ecg_playclicked == true)
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.VSM_ECG_SYSTEM;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                         InvokeStop();
-                        uarttransferclass.viewplayList.Add((M2M2CommandSerializer.APPLICATION_TYPE.VSM_ECG_SYSTEM).ToString());
+                        uarttransferclass.viewplayList.Add((M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM).ToString());
                     }
                 }
                 if (uarttransferclass.isSetControl)
@@ -2535,9 +2535,9 @@ namespace Analog.Views
                         uarttransferclass.setSlot_outputFormat(i.ToString("x"), slot_type);
                         Thread.Sleep(2);
                     }
-                    if (uarttransferclass.viewplayList.Contains((M2M2CommandSerializer.APPLICATION_TYPE.VSM_ECG_SYSTEM).ToString()))
+                    if (uarttransferclass.viewplayList.Contains((M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM).ToString()))
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.VSM_ECG_SYSTEM;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                         InvokePlay();
                     }
 
@@ -2558,23 +2558,23 @@ namespace Analog.Views
                 {
                     if (((m_driverclass.is_ecg_playclicked == true || m_driverclass.is_ppg_ecg_playclicked == true)) || (m_driverclass.is_ppg_playclicked == true))
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_PPG_ECG_VITALS;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                         InvokeStop();
-                        uarttransferclass.viewplayList.Add((M2M2CommandSerializer.APPLICATION_TYPE.ADPD_PPG_ECG_VITALS).ToString());
+                        uarttransferclass.viewplayList.Add((M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION).ToString());
                     }
                 }
                 if (uarttransferclass.isSetControl)
                 {
                     if (m_driverclass.chipid == (int)uarttransferclass.CHIP400x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x || m_driverclass.chipid == (int)uarttransferclass.CHIP410x_0xc1)
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL_SYSTEM;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                         GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD400x;
                         clock = 6;
                     }
                     else
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_SYSTEM;
-                        GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.ADPD;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                        GenerateM2M2Commands.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_107;
                         clock = 5;
                     }
                     loadLCFG();
@@ -2584,9 +2584,9 @@ namespace Analog.Views
                         uarttransferclass.setSlot_outputFormat(i.ToString("x"), slot_type);
                         Thread.Sleep(2);
                     }
-                    if (uarttransferclass.viewplayList.Contains((M2M2CommandSerializer.APPLICATION_TYPE.ADPD_PPG_ECG_VITALS).ToString()))
+                    if (uarttransferclass.viewplayList.Contains((M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION).ToString()))
                     {
-                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_PPG_ECG_VITALS;
+                        GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                         InvokePlay();
                     }
                 }
@@ -2739,7 +2739,7 @@ namespace Analog.Views
                 // are written.
                 if (isPlayStarted)
                 {
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_SYSTEM;
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION;
                     uarttransferclass.SendCommand(M2M2UARTTransferClass.UARTCommands.Set_Operation_Mode);
                     System.Threading.Thread.Sleep(50);
                     uarttransferclass.set_slot();
@@ -2753,7 +2753,7 @@ namespace Analog.Views
                     System.Threading.Thread.Sleep(10);
                 }
                 uarttransferclass.Reg_ADPD = true;
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_SYSTEM;
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 highlevelwindow.Reset_ODRMeasurement();
                 highlevelwindow.Reset();
                 uarttransferclass.SlotA_SD_Mean_Updated = false;
@@ -2783,8 +2783,8 @@ namespace Analog.Views
                 bool status;
                 VerifyChildObject();
 
-                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD_SYSTEM;
-                status = uarttransferclass.ReadRegister(regaddress1, 2, ref reg_value);
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                status = uarttransferclass.ReadRegister(regaddress1, 2, out reg_value);
                 ADPD_val = ((int)reg_value[0] | ((int)reg_value[1] << 8));
                 slot_1 = m_bvc.getBitValues(ADPD_val, 0, 11);
                 switch (slot_1)
@@ -2926,22 +2926,22 @@ namespace Analog.Views
 
         private void slotA_4Ch_16Update()
         {
-            uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_4CH_16;
+            uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.SLOTA_4CH_16bit;
             uarttransferclass.current_modeA = "ADPDDrv_4CH_16";
         }
         private void slotB_4Ch_16Update()
         {
-            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_4CH_16_SLOTB;
+            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_4CH_16bit;
             uarttransferclass.current_modeB = "ADPDDrv_4CH_16";
         }
         private void slotA_4Ch_32Update()
         {
-            uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_4CH_32;
+            uarttransferclass.m_slotmode_A = M2M2UARTTransferClass.SLOT_MODE.SLOTA_4CH_32bit;
             uarttransferclass.current_modeA = "ADPDDrv_4CH_32";
         }
         private void slotB_4Ch_32Update()
         {
-            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_4CH_32_SLOTB;
+            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_4CH_32bit;
             uarttransferclass.current_modeB = "ADPDDrv_4CH_32";
         }
         private void slotA_Sum_16Update()
@@ -2951,7 +2951,7 @@ namespace Analog.Views
         }
         private void slotB_Sum_16Update()
         {
-            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_SUM_16_SLOTB;
+            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_SUM_16bit;
             uarttransferclass.current_modeB = "ADPDDrv_SUM_16";
         }
         private void slotA_Sum_32Update()
@@ -2961,7 +2961,7 @@ namespace Analog.Views
         }
         private void slotB_Sum_32Update()
         {
-            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.ADPDDrv_SUM_32_SLOTB;
+            uarttransferclass.m_slotmode_B = M2M2UARTTransferClass.SLOT_MODE.SLOTB_SUM_32bit;
             uarttransferclass.current_modeB = "ADPDDrv_SUM_32";
         }
         private void slotA_OffUpdate()
@@ -3107,7 +3107,7 @@ namespace Analog.Views
                 if (uarttransferclass.e_vsmtype == M2M2UARTTransferClass.VSM_TYPE.V2)
                 {
                     VerifyChildObject();
-                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL_SYSTEM;
+                    GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                     int LCTR_1 = 0, LCTR_2 = 0, readback = 0, readback_1 = 0;
                     double max_Clock = 0;
                     LCTR_1 = ReadRegisteValue("000D");

@@ -24,7 +24,9 @@ namespace Analog.NetworkDataTransfer
             // the PPG view's name of the regular (raw values) format
             UDP_DF_RAW = REGULAR,
             // the ADPD4x00 view's (003) name of the raw values format
-            Bytes = REGULAR
+            Bytes = REGULAR,
+            // the HR Apps view's (036) samples as doubles
+            FORMAT_DOUBLE = JSON + 1
         }
 
         /// <summary>Which view's data a datagram carries; the first byte of the datagram.</summary>
@@ -33,6 +35,9 @@ namespace Analog.NetworkDataTransfer
             VIEW_HEADER,
             M2M2,
             ADPD_CL,
+            // the HR Apps view's (036) PPG panel and its PPG-ECG panel's ECG heart rate
+            HR_APP_PPG,
+            GREENECGHR,
             // the ADPD4x00 view's (003) name of the ADPD CL header
             ADPD4000 = ADPD_CL
         }

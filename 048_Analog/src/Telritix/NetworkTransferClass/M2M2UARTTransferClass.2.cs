@@ -59,6 +59,15 @@ namespace Analog.NetworkTransferClass
             VSM_TYPE_VSM14,
             // the board kinds the AD7689 view (022) tells apart (VSM_OPTICAL: the OPTICAL board)
             VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL,
+            // the board kinds, links and firmware generations the HR Apps view (036) tells apart
+            VSM_ST = VSM_HIBERNATE + 1, ECG_H10, ECG_30005, USB_E4_STREAMING, USB_STANDARD, VSM2, NEW, OLD, V1, V3,
+            VSM_GEN3, VSM_GEN4, EVALUATION_MODE, PRODUCTION_MODE, EVAL_SMOKE, VSM_ADPD, VSM_ADPD_CL, VSM_TYPE_4000_SENSOR_BOARD1,
+            VSM_TYPE_4010_SENSOR_BOARD1, VSM_TYPE_4010_SENSOR_BOARD3, VSM_TYPE_SpO2, VSM_TYPE_ECG, VSM_TYPE_PPG, VSM_4000, VSM_17,
+            VSM_14, Coolidge_Gen1, Coolidge_Gen2, DC_HR_TYPE,
+            // the ADPD4x00 (Coolidge) board on the UART link under the HR Apps view's names for it: the view's V2 (its slot
+            // read pattern, ADPDCL data rate), the ECG panel's chest device whose ECG is read through the slots (ECG_CHEST)
+            // and its data path's UART_COOLIDGE_SSAGE3
+            V2 = COOLIDGE, ECG_CHEST = COOLIDGE, UART_COOLIDGE_SSAGE3 = COOLIDGE,
             // the ADPD4x00 (Coolidge) board as the ADPD4x00 high-level window (031) names it
             ADPD = COOLIDGE, VSMTYPE_ADPD = COOLIDGE, VSM_TYPE_ADPD4XXX = COOLIDGE,
             // the ADPD4x00 view (003): the Coolidge board on USB, and the watch/USB boards it tells apart
@@ -96,7 +105,9 @@ namespace Analog.NetworkTransferClass
             SLOTA = SLOT_A, SLOTB = SLOT_B, SLOTC = SLOT_C, SLOTD = SLOT_D, SLOTE = SLOT_E, SLOTF = SLOT_F,
             SLOTG = SLOT_G, SLOTH = SLOT_H, SLOTI = SLOT_I, SLOTJ = SLOT_J, SLOTK = SLOT_K, SLOTL = SLOT_L,
             // the names the ADPDCL view uses
-            COOLIDGE_SLOT_1 = SLOT_A, COOLIDGE_SLOT_A = SLOT_A, COOLIDGE_Slot_A_Num = SLOT_A, COOLIDGE_SLOTB = SLOT_B
+            COOLIDGE_SLOT_1 = SLOT_A, COOLIDGE_SLOT_A = SLOT_A, COOLIDGE_Slot_A_Num = SLOT_A, COOLIDGE_SLOTB = SLOT_B,
+            // no slot chosen (the HR Apps view's ECG panel, 036)
+            SLOT_INVALID = 0
         };
 
         /// <summary>
@@ -145,7 +156,9 @@ namespace Analog.NetworkTransferClass
             COMMAND_STOP_STREAMING = M2M2APP_COMM_STOP_STREAMING_CMD,
             // the ADPD4x00 high-level window's (031) names: stop and start (again) the playing application's stream
             UART_STOP_PERIODIC = M2M2APP_COMM_STOP_STREAMING_CMD, UART_START_STREAMING = M2M2APP_COMM_START_STREAMING_CMD,
-            ENABLE_SAMPLE = M2M2APP_COMM_START_STREAMING_CMD
+            ENABLE_SAMPLE = M2M2APP_COMM_START_STREAMING_CMD,
+            // the HR Apps view's (036) commands the old streaming API has no request for
+            DOWNLOAD_STREAM_DISABLE = GO + 1, DOWNLOAD_STREAM_ENABLE, Set_Operation_Mode, Start_device
         };
 
         public enum Status
