@@ -17,6 +17,13 @@ namespace MetroFramework.Forms
         public int BackMaxSize { get; set; }
         public bool ApplyImageInvert { get; set; }
 
+        // The Metro form keeps a 60 pixel header (its title) and a 20 pixel margin round its controls: the designers
+        // place a top-docked strip at (20, 60) and size it 40 narrower than the form.
+        protected override Padding DefaultPadding
+        {
+            get { return new Padding(20, 60, 20, 20); }
+        }
+
         public MetroFormBorderStyle BorderStyle
         {
             get { return borderStyle; }
