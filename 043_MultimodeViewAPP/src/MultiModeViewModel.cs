@@ -4,10 +4,8 @@ using System.Runtime.ConstrainedExecution;
 using System.Windows;
 using System.Windows.Threading;
 using Analog.Generic;
-using Analog.Logger;
 using CustomMessageBox;
 using DataHandler;
-using DriverClass;
 using MultimodeView_APP.Model;
 using Newtonsoft.Json;
 

@@ -4,7 +4,6 @@ using Analog.DriverClasses;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 using Analog.Register;
-using DataHandler.Multimode.MM_PPG;
 using MultimodeView_APP.View;
 using System;
 using System.Collections.Generic;
@@ -51,7 +50,7 @@ namespace MultimodeView_APP.Model
 
         public Action ClosePopUpWindow;
         DataHandler datahandler_Instance = null;
-        DataHandler.Multimode.MultimodeDataHandler _multimodeDataHandlerInst = null;
+        global::DataHandler.Multimode.MultimodeDataHandler _multimodeDataHandlerInst = null;
         private string snackContent;
         private string snackAction;
 
@@ -110,8 +109,8 @@ namespace MultimodeView_APP.Model
         public Boolean isTiaGainCh1Modified = false;
         public Boolean isTiaGainCh2Modified = false;
         /*========Class Objects Definition==========*/
-        private NetworkTransferClass.M2M2UARTTransferClass uarttransferclass = NetworkTransferClass.M2M2UARTTransferClass.Instance;
-        private NetworkTransferClass.M2M2CommandSerializer m2m2_class = NetworkTransferClass.M2M2CommandSerializer.Instance;
+        private M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;
+        private M2M2CommandSerializer m2m2_class = M2M2CommandSerializer.Instance;
         private readonly DriverClass m_driverclass = DriverClass.Instance;
         //For Coolidge, the Register Class for ADIOPMODE==0 is used 
         public RegisterClass m_rc = RegisterClass.ADPDRegInstance;
@@ -218,7 +217,7 @@ namespace MultimodeView_APP.Model
                 datahandler_Instance = value;
             }
         }
-        public DataHandler.Multimode.MultimodeDataHandler MM_DataHandlerInst
+        public global::DataHandler.Multimode.MultimodeDataHandler MM_DataHandlerInst
         {
             get { return _multimodeDataHandlerInst; }
             set { _multimodeDataHandlerInst = value; }
@@ -227,7 +226,7 @@ namespace MultimodeView_APP.Model
         /// Must be called before validation, GetSlot or AGC queries, which all read
         /// datahandler_Instance.
         /// </summary>
-        public void SetDependencyInstances(DataHandler _dataHandler, DataHandler.Multimode.MultimodeDataHandler _multimodeDataHandler)
+        public void SetDependencyInstances(DataHandler _dataHandler, global::DataHandler.Multimode.MultimodeDataHandler _multimodeDataHandler)
         {
             _multimodeDataHandlerInst = _multimodeDataHandler;
             datahandler_Instance = _dataHandler;
@@ -846,7 +845,7 @@ namespace MultimodeView_APP.Model
                     uarttransferclass.is_xmlinitialized = true;
                 }
 
-                m2m2_class.ApplicationType = NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.ADPDCL;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                 // nSize depends on the link: 14 over BLE, 50 otherwise.
                 if (uarttransferclass.is_BLE_connected)
                     m_rc.nSize = 14;
@@ -866,7 +865,7 @@ namespace MultimodeView_APP.Model
             {
                 l_msg = "COOLIDGE4000";
 
-                if (false == m_rc.Initialize(RegisterClass.InitializeRegisters.COOLCG_4000))
+                if (false == m_rc.Initialize(InitializeRegisters.COOLIDGE4000))
                 {
                     ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "COOLIDGE4000"), true);
                     return false;
@@ -876,7 +875,7 @@ namespace MultimodeView_APP.Model
             {
                 l_msg = "COOLIDGE4100";
 
-                if (false == m_rc.Initialize(RegisterClass.InitializeRegisters.COOLCG_4100))
+                if (false == m_rc.Initialize(InitializeRegisters.COOLIDGE4100))
                 {
                     ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", "COOLIDGE4100"), true);
                     return false;

@@ -1,4 +1,4 @@
-using MacroDefinition;
+using MultimodeView_APP.Util;
 using MultimodeView_APP.Model;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 
 using MultimodeView_APP.Model;
-using MultimodeView_APP.View_Model;
 using MultimodeView_APP.Util;
 using Analog.Register;
 

@@ -6,7 +6,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using MultimodeView_APP.Model;
 using MultimodeView_APP.Util;
-using MultimodeView_APP.Devices;
 
 namespace MultimodeView_APP.Settings
 {

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using CustomMessageBox = Controls.CustomMessageBox;
 
 namespace MultimodeView_APP.Settings
 {

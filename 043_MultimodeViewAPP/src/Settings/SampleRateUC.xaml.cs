@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using MultimodeView_APP.Model;
 using MultimodeView_APP.Filter;
-using MultimodeView_APP.Devices;
 
 namespace MultimodeView_APP.Settings
 {

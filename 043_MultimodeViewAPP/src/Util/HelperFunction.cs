@@ -1,10 +1,8 @@
 using Analog.Generic;
-using MultimodeView_APP.Factory;
 using MultimodeView_APP.ViewModel;
 using System.Windows;
 using MaterialDesignThemes.Wpf;
 using System.Windows.Controls;
-using MacroDefinition;
 
 namespace MultimodeView_APP.Util
 {

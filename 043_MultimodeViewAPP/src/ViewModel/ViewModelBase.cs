@@ -1,7 +1,6 @@
 namespace MultimodeView_APP.ViewModel
 {
     using Analog.Generic;
-    using MacroDefinition;
     using System;
     using System.Collections.Concurrent;
     using System.Collections.Generic;
@@ -18,9 +17,8 @@ namespace MultimodeView_APP.ViewModel
     using System.Windows.Threading;
     using LiveCharts;
     using LiveCharts.Wpf;
-    using Tools;
-    using Services.Logging;
-    using DataHandler;
+    using LiveCharts.Definitions.Series;
+    using global::DataHandler;
     using Newtonsoft.Json;
     using CustomMessageBox;
     /// <summary>
@@ -124,7 +122,7 @@ namespace MultimodeView_APP.ViewModel
             }
         }
 
-        public abstract void UpdateGraphView(List<DataHandler.Util.ADPD4x00DataModel> lstdata);
+        public abstract void UpdateGraphView(List<global::DataHandler.Util.ADPD4x00DataModel> lstdata);
 
         public abstract void UpdateAlgoResult(object algoResult);
 

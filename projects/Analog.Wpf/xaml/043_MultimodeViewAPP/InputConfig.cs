@@ -46,3 +46,12 @@ namespace MultimodeView_APP.Settings
         }
     }
 }
+
+namespace MultimodeView_APP.Settings
+{
+    /// <summary>One input pair's row of the input mux (its corner check boxes) with the pair's mode, "Single" or "Differential".</summary>
+    public class InputPair : System.Windows.Controls.StackPanel
+    {
+        public string PairMode { get; set; }
+    }
+}
