@@ -475,11 +475,11 @@ namespace DataHandler.MultiView
 
                 for (int i = 0; i < 12; ++i)
                 {
-                    // SlotType is 1-based (SLOT_A is 1), while active_slot is 0-based, so slot - 1
+                    // SlotType counts from SLOT_A, while active_slot is 0-based, so slot - SLOT_A
                     // equals i.
-                    SlotType slot = (SlotType)i + 1;
+                    SlotType slot = (SlotType)(i + (int)SlotType.SLOT_A);
 
-                    if (uarttransferclass.cl_settings.active_slot[(int)slot - 1] == true)
+                    if (uarttransferclass.cl_settings.active_slot[(int)slot - (int)SlotType.SLOT_A] == true)
                     {
 
                         ADPD4x00DataModel data_model_obj = GetSlotData(uarttransferclass.cl_settings.data_CH1, uarttransferclass.cl_settings.data_CH2, uarttransferclass.cl_settings.timeStamp, Multi_plotData, i);
@@ -720,9 +720,9 @@ namespace DataHandler.MultiView
             {
                 for (int i = 0; i < 12; i++)
                 {
-                    SlotType slot = (SlotType)(i + 1);
+                    SlotType slot = (SlotType)(i + (int)SlotType.SLOT_A);
 
-                    if (uarttransferclass.cl_settings.active_slot[(int)slot - 1] == true)
+                    if (uarttransferclass.cl_settings.active_slot[(int)slot - (int)SlotType.SLOT_A] == true)
                     {
                         streamSampleIndex = GetCoolidgeSampleIndex(slot);
                         streamChannelIndex = GetCoolidgeChannelIndex(slot);
@@ -737,9 +737,9 @@ namespace DataHandler.MultiView
                         uarttransferclass.cl_settings.data_CH1[streamChannelIndex + 2] = datapacket_CL.ADPDCL_DATA[streamSampleIndex];
                         uarttransferclass.cl_settings.timeStamp[streamChannelIndex + 2] = datapacket_CL.ADPDCL_TS[streamSampleIndex++];
 
-                        // channel_num is indexed by slot - 1, the same 0-based index used for
+                        // channel_num is indexed by slot - SLOT_A, the same 0-based index used for
                         // active_slot.
-                        if (uarttransferclass.cl_settings.channel_num[(int)slot - 1] == 3)
+                        if (uarttransferclass.cl_settings.channel_num[(int)slot - (int)SlotType.SLOT_A] == 3)
                         {
                             // CH2 timestamps are not copied. GetSlotData takes its timestamp from
                             // CH1 only.
@@ -986,7 +986,7 @@ namespace DataHandler.MultiView
         public List<object> GetBCMData()
         {
             List<object> lst = null;
-            DataPacketClass.BCMData obj = null;
+            DataPacketClass.BCMData obj = default(DataPacketClass.BCMData);
             try
             {
                 if (uarttransferclass.BCMData_Queue != null && !uarttransferclass.BCMData_Queue.IsEmpty)

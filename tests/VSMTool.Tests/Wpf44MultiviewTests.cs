@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Analog.Generic;
+using Analog.NetworkTransferClass;
+using DataHandler.MultiView;
+using DataHandler.Util;
+using Xunit;
+
+namespace VSMTool.Tests
+{
+    /// <summary>
+    /// The multiview application's data path (019's MultiviewDataParser, 044's): the start of the apps by their ADPD
+    /// slots on the transport's multiview handler, the slot streams it subscribes, and the optical packet (as the
+    /// driver fills it: six values a slot, -1 where none was read) turned into one record per active slot.
+    /// </summary>
+    [Collection("DeviceLink")]
+    public class Wpf44MultiviewTests
+    {
+        readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+
+        [Fact]
+        public void Multiview_StartSubscribesOnlyTheAppsSlotStreams_StopEndsThem()
+        {
+            var app = uart.m2m2_cmd.ApplicationType;
+            var view = Analog.DriverClasses.DriverClass.Instance.m_currentview;
+            var slots = new Dictionary<M2M2UARTTransferClass.COOLIDGE_SLOT, int>(uart.dict_MS_activeSlots);
+            var apps = new Dictionary<AppName, SlotType[]> { { AppName.ADPD, new[] { SlotType.SLOT_B } } };
+            try
+            {
+                using (new WpfAppsTests.ConnectedBoard(154))
+                {
+                    var parser = new MultiviewDataParser();
+                    Assert.True(parser.OnStartMultimode(apps));
+                    for (int i = 0; i < 80 && uart.ADPDCL_Slot_B_Ch1.Count < 40; i++)
+                        Thread.Sleep(25);
+                    Assert.True(uart.ADPDCL_Slot_B_Ch1.Count >= 40, uart.ADPDCL_Slot_B_Ch1.Count + " bytes of slot B");
+                    // the board runs slot A too, but no app named it
+                    Assert.Empty(uart.ADPDCL_Slot_A_Ch1);
+
+                    Assert.True(parser.OnStopMultimode(apps));
+                    Thread.Sleep(200);
+                    int count = uart.ADPDCL_Slot_B_Ch1.Count;
+                    Thread.Sleep(400);
+                    Assert.Equal(count, uart.ADPDCL_Slot_B_Ch1.Count);
+                }
+            }
+            finally
+            {
+                foreach (var slot in slots)
+                    uart.dict_MS_activeSlots[slot.Key] = slot.Value;
+                uart.m2m2_cmd.ApplicationType = app;
+                Analog.DriverClasses.DriverClass.Instance.m_currentview = view;
+            }
+        }
+
+        [Fact]
+        public void Multiview_PacketGoesOutAsOneRecordPerActiveSlot_AtItsOwnPlace()
+        {
+            var settings = uart.cl_settings;
+            var active = (bool[])settings.active_slot.Clone();
+            var channels = (int[])settings.channel_num.Clone();
+            var app = uart.m2m2_cmd.ApplicationType;
+            var view = Analog.DriverClasses.DriverClass.Instance.m_currentview;
+            try
+            {
+                for (int i = 0; i < 12; i++)
+                {
+                    settings.active_slot[i] = i == 1 || i == 3;
+                    settings.channel_num[i] = 1;
+                }
+                settings.channel_num[1] = 3;
+                var packet = new DataPacketClass();
+                for (int i = 0; i < packet.ADPDCL_DATA.Length; i++)
+                    packet.ADPDCL_DATA[i] = -1;
+                // slot B (from 6): dark, signal, lit of channel 1 at ts 100..102, then channel 2; slot D (from 18): its signal only
+                for (int k = 0; k < 6; k++)
+                {
+                    packet.ADPDCL_DATA[6 + k] = 10 + k;
+                    packet.ADPDCL_TS[6 + k] = 100 + k;
+                }
+                packet.ADPDCL_DATA[19] = 500;
+                packet.ADPDCL_TS[19] = 300;
+
+                var records = new MultiviewDataParser().PacketizeADPDData(packet).Cast<ADPD4x00DataModel>().ToList();
+
+                Assert.Equal(new ushort[] { 1, 3 }, records.Select(r => r.Slot_UID).ToArray());
+                Assert.Equal(new double[] { 10, 11, 12 }, new[] { records[0].CH1_data.Dark, records[0].CH1_data.Signal, records[0].CH1_data.Lit });
+                Assert.Equal(new double[] { 13, 14, 15 }, new[] { records[0].CH2_data.Dark, records[0].CH2_data.Signal, records[0].CH2_data.Lit });
+                Assert.Equal(102, records[0].TimeStamp);
+                Assert.Equal(500, records[1].CH1_data.Signal);
+                Assert.Equal(300, records[1].TimeStamp);
+                Assert.False(records[1].isCh2Enabled);
+                // an all-absent packet gives no records
+                for (int i = 0; i < packet.ADPDCL_DATA.Length; i++)
+                    packet.ADPDCL_DATA[i] = -1;
+                Assert.Null(new MultiviewDataParser().PacketizeADPDData(packet));
+            }
+            finally
+            {
+                active.CopyTo(settings.active_slot, 0);
+                channels.CopyTo(settings.channel_num, 0);
+                uart.m2m2_cmd.ApplicationType = app;
+                Analog.DriverClasses.DriverClass.Instance.m_currentview = view;
+            }
+        }
+    }
+}
