@@ -5,6 +5,7 @@ using Analog.Generic;
 using Analog.NetworkTransferClass;
 using DataHandler.MultiView;
 using DataHandler.Util;
+using MultiviewApp.Model;
 using Xunit;
 
 namespace VSMTool.Tests
@@ -102,6 +103,39 @@ namespace VSMTool.Tests
                 channels.CopyTo(settings.channel_num, 0);
                 uart.m2m2_cmd.ApplicationType = app;
                 Analog.DriverClasses.DriverClass.Instance.m_currentview = view;
+            }
+        }
+        [Fact]
+        public void MultiviewSettings_RtiaAutoScaleTheBoardTookIsWhereCancelGoesBack_ARefusedOneIsNot()
+        {
+            var setting = SettingModel.Instance;
+            var app = uart.m2m2_cmd.ApplicationType;
+            try
+            {
+                using (new WpfAppsTests.ConnectedBoard(155))
+                {
+                    setting.EDA_MinScale = 1;
+                    setting.EDA_MaxScale = 5;
+                    setting.EDA_LpRtiaSel = 3;
+                    setting.IsAutoScaleChecked = true;
+                    Assert.True(setting.RtiaAutoScaling());
+
+                    // a board that stopped answering refuses the next choice
+                    uart.is_not_responding = true;
+                    setting.EDA_MinScale = 0;
+                    setting.EDA_MaxScale = 2;
+                    setting.EDA_LpRtiaSel = 2;
+                    Assert.False(setting.RtiaAutoScaling());
+                    uart.is_not_responding = false;
+
+                    setting.EDA_RTIAReCalibrationCancelClicked(null, System.EventArgs.Empty);
+                    Assert.Equal(new[] { 1, 5, 3 }, new[] { setting.EDA_MinScale, setting.EDA_MaxScale, setting.EDA_LpRtiaSel });
+                }
+            }
+            finally
+            {
+                uart.is_not_responding = false;
+                uart.m2m2_cmd.ApplicationType = app;
             }
         }
     }

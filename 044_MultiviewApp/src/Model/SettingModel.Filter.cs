@@ -6,12 +6,12 @@ using Newtonsoft.Json.Linq;
 namespace MultiviewApp.Model
 {
     /// <summary>
-    /// The part of the multiview settings the Gen2 UDP controller uses: the shared instance and the filter list.
-    /// Model/SettingModel.cs, the rest of this class, is not in the build yet; when it is, Instance returns its m_instance.
+    /// The part of the multiview settings the Gen2 UDP controller uses: the shared instance and the filter list
+    /// (the rest of this class: Model/SettingModel.cs and projects/Analog.Wpf/wpf44).
     /// </summary>
     public partial class SettingModel
     {
-        public static SettingModel Instance { get; } = new SettingModel();
+        public static SettingModel Instance { get { return m_instance; } }
 
         /// <summary>
         /// Names of the filters the settings windows offer, from etc\FilterConfig\FilterProperty.json (one

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
-using Ixbevel.LowTouch.DataClass;
 using MultiviewApp.Settings;
 
 namespace MultiviewApp.Settings

@@ -5,9 +5,6 @@ using System.Windows;
 using System.Windows.Input;
 using System.Text.RegularExpressions;
 
-using Ixbevel.LowTouch.DataClass;
-using Ixbevel.LowTouch.Driver;
-using Ixbevel.LowTouch.Highlevel;
 using System.Windows.Forms;
 using MultiviewApp.Settings;
 

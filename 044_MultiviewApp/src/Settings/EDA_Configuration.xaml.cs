@@ -6,8 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.ComponentModel;
-using Ixbevel.LowTouch.DataClass;
-using Ixbevel.LowTouch.Driver;
 using MultiviewApp.Settings;
 
 namespace MultiviewApp.Settings

@@ -1,5 +1,5 @@
 using MahApps.Metro.Controls;
-using MultiviewApp.Analog.Generic;
+using Analog.Generic;
 using MultiviewApp.Model;
 using System;
 using System.Windows;

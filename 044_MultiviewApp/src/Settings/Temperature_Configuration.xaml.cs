@@ -1,10 +1,7 @@
 using Analog.Generic;
-using Analog.HeartRate;
 using Analog.NetworkTransferClass;
-using Analog.TemperatureData;
 using MaterialDesignThemes.Wpf;
 using MultiviewApp.Model;
-using MultiviewApp.Resources;
 using System;
 using System.Collections.Generic;
 using System.IO;

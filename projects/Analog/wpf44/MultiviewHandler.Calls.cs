@@ -173,3 +173,56 @@ namespace Analog.NetworkTransferClass
         }
     }
 }
+
+namespace Analog.NetworkTransferClass
+{
+    /// <summary>The EDA RTIA and sync-timer requests of the multiview settings (044's SettingModel).</summary>
+    public partial class MultiviewSpO2Handler
+    {
+        /// <summary>An EDA RTIA request (recalibration, table delete) with its payload.</summary>
+        public bool EDA_RTIA_Request(byte command, byte[] payload)
+        {
+            return uartTransferClass.MultiviewRequest(uartTransferClass.m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, command, payload, "EDA RTIA");
+        }
+
+        /// <summary>The EDA RTIA auto-scale (dynamic scaling): min scale, max scale, low-power RTIA, enable, as the values give them.</summary>
+        public bool LCFG_Multi_AutoScaleEnableWrite_RTIA(List<byte[]> values)
+        {
+            return EDA_RTIA_Request(uartTransferClass.m2m2_cmd.M2M2_EDA_APP_CMD_DYNAMIC_SCALE_REQ, values.SelectMany(v => v).ToArray());
+        }
+
+        /// <summary>Enables or disables the board's sync timer (the one byte the value gives); its reply wakes no waiter, so it is only sent.</summary>
+        public bool UC2_Enable_Sync_Timer(List<byte[]> values)
+        {
+            return uartTransferClass.MultiviewSend(uartTransferClass.m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, (byte)(M2M2UARTTransferClass.M2M2_SENSOR_COMMON_CMD_SYNC_TIMER_ENABLE_RESP - 1), values[0], "SYNC TIMER ENABLE");
+        }
+
+        /// <summary>Starts or stops the board's sync timer (the one byte the value gives); only sent, as the enable.</summary>
+        public bool UC2_Start_Stop_Sync_Timer(List<byte[]> values)
+        {
+            return uartTransferClass.MultiviewSend(uartTransferClass.m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, (byte)(M2M2UARTTransferClass.M2M2_SENSOR_COMMON_CMD_SYNC_TIMER_START_STOP_RESP - 1), values[0], "SYNC TIMER START STOP");
+        }
+    }
+
+    public partial class M2M2UARTTransferClass
+    {
+        /// <summary>A request to an application address whose reply nobody waits for.</summary>
+        internal bool MultiviewSend(ushort destination, byte command, byte[] payload, string name)
+        {
+            return !is_not_responding && Send_EncodedCmd(ViewRequest(destination, command, payload), name);
+        }
+    }
+}
+
+namespace Analog.NetworkTransferClass
+{
+    /// <summary>What the multiview settings windows (044) keep on the transport.</summary>
+    public partial class M2M2UARTTransferClass
+    {
+        /// <summary>The temperature application's settings: per slot (C, D, J, K, L) the thermistor's impedance table the temperature window loads.</summary>
+        public global::NetworkTransferClass.UART.DataModel.TemperatureSettings_Info temperatureSettings_Info = new global::NetworkTransferClass.UART.DataModel.TemperatureSettings_Info();
+
+        /// <summary>The ADPD slot the multiview ADPD settings chose (1: slot A).</summary>
+        public int SelectedSlot;
+    }
+}

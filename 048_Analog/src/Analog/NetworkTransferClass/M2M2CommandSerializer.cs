@@ -41,6 +41,8 @@ namespace Analog.NetworkTransferClass
             APP_MSBAND2, CALIBRATION_APP,
             // the multimode (ADPD4x00 PSM: its ADPD4x00 is the 003 name below), multiview and multiview-SpO2 data handlers of 019
             COOLIDGE_RAW_MULTIVIEW, APP_COOL_MULTIVIEW, ADPD_BIOZ_APP_SELECT,
+            // the multiview settings (044) before their EDA RTIA auto-scale write
+            DEFAULT_APP,
             // the PPG-ECG view's names: the PPG application's configuration (LCFG), and the recording it plays (the stream
             // requests address one application: the PPG application, its heart-rate stream)
             PPG_CFG_APPLICATION = PPG_APPLICATION, RECORD_APPLICATION = PPG_APPLICATION,
