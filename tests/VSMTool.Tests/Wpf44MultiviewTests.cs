@@ -5,6 +5,7 @@ using Analog.Generic;
 using Analog.NetworkTransferClass;
 using DataHandler.MultiView;
 using DataHandler.Util;
+using MultiviewApp;
 using MultiviewApp.Model;
 using Xunit;
 
@@ -137,6 +138,30 @@ namespace VSMTool.Tests
                 uart.is_not_responding = false;
                 uart.m2m2_cmd.ApplicationType = app;
             }
+        }
+        [Fact]
+        public void MultiviewUsecases_ComeFromTheUsecaseFile_NoFileGivesNone()
+        {
+            string dir = System.IO.Path.Combine(System.AppContext.BaseDirectory, "etc", "UsecaseConfig");
+            System.IO.Directory.CreateDirectory(dir);
+            string file = System.IO.Path.Combine(dir, "MultiViewInfo.json");
+            System.IO.File.WriteAllText(file, "{\"MultiviewInfo\":[{\"CaseInfo\":{\"Name\":\"Usecase 1\",\"Description\":\"PPG and ADXL\"},"
+                + "\"ViewsInfo\":[{\"Name\":\"PPG\",\"Freq\":100},{\"Name\":\"ADXL\",\"Freq\":50}],\"CombineADXL\":true,"
+                + "\"DefaultConfig_USB\":[{\"Enabled_Slots\":[\"SLOT_F\"],\"CH1_Selection\":[\"SLOT_F\"],\"CH2_Selection\":[]}]}]}");
+            try
+            {
+                var usecase = Assert.Single(new UsecaseHandler().GetUsecaseInfoInstance());
+                Assert.Equal("Usecase 1", usecase.CaseInfo.Name);
+                Assert.Equal(new[] { "PPG:100", "ADXL:50" }, usecase.ViewsInfo.Select(v => v.Name + ":" + v.Freq).ToArray());
+                Assert.True(usecase.CombineADXL);
+                Assert.Equal("SLOT_F", Assert.Single(usecase.DefaultConfig_USB).Enabled_Slots.Single());
+                Assert.Null(usecase.AlternateConfig_BLE);
+            }
+            finally
+            {
+                System.IO.File.Delete(file);
+            }
+            Assert.Null(new UsecaseHandler().GetUsecaseInfoInstance());
         }
     }
 }

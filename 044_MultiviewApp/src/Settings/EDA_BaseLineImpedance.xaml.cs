@@ -1,5 +1,4 @@
 using MultiviewApp.Model;
-using MultiviewApp.ViewModel;
 using System;
 using System.Windows;
 using System.Windows.Input;

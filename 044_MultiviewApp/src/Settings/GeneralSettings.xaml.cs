@@ -18,7 +18,7 @@ namespace MultiviewApp.Settings
     {
         private UsecaseDataHandler dataHandlerInst;
 
-        private MultiviewApp.Filter.FilterPropertyClass filter_property_inst = MultiviewApp.Filter.FilterPropertyClass.Instance;
+        private TemplateView.Filter.FilterPropertyClass filter_property_inst = TemplateView.Filter.FilterPropertyClass.Instance;
         public void SetDatahandlerInstance(UsecaseDataHandler _DataHandlerInstance)
         {
             dataHandlerInst = _DataHandlerInstance;

@@ -31,6 +31,15 @@ namespace MultiviewApp.Model
         /// </summary>
         public Action Update_Temp_Config = () => { };
 
+        /// <summary>The settings window open now (the filters a window lists are those whose SupportedView names it).</summary>
+        public ACTIVE_SETTINGWINDOW e_ActiveSettingsWindow = ACTIVE_SETTINGWINDOW.NONE;
+
+        /// <summary>Enables the general settings' recalibration button for the view's state (the general settings put their updater here).</summary>
+        public Action<bool> UpdateRecalibrationEnabled;
+
+        /// <summary>Starts the recalibration the SpO2 and general settings ask for: the view model that runs it puts it here (none in the build yet).</summary>
+        public Action OnRecalibration = () => { };
+
         /// <summary>The multiview view's state (playing, recalibrating, ...), which the settings windows look at.</summary>
         public AppState e_viewState = AppState.NONE;
 

@@ -1,0 +1,16 @@
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+
+namespace MultiviewApp
+{
+    /// <summary>
+    /// The multiview application's data handler, as far as its callers use it (no 044 file holds it; 045's twin is
+    /// MultiviewMAX86178.UsecaseDataHandler): the general settings keep the instance they are given, the SwO2 view model
+    /// empties its slot and ADXL record queues. Nothing in the build fills the queues yet (the filling handler is not written).
+    /// </summary>
+    public class UsecaseDataHandler
+    {
+        public static ConcurrentQueue<List<object>> slotDataQueue = new ConcurrentQueue<List<object>>();
+        public static ConcurrentQueue<List<object>> adxl_Queue = new ConcurrentQueue<List<object>>();
+    }
+}
