@@ -22,12 +22,13 @@ namespace VSMTool.Tests
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
 
         [Fact]
-        public void Multiview_StartSubscribesOnlyTheAppsSlotStreams_StopEndsThem()
+        public void Multiview_StartSubscribesTheAppsSlotAndOwnStreams_StopEndsThem()
         {
             var app = uart.m2m2_cmd.ApplicationType;
             var view = Analog.DriverClasses.DriverClass.Instance.m_currentview;
             var slots = new Dictionary<M2M2UARTTransferClass.COOLIDGE_SLOT, int>(uart.dict_MS_activeSlots);
-            var apps = new Dictionary<AppName, SlotType[]> { { AppName.ADPD, new[] { SlotType.SLOT_B } } };
+            // the ADPD app on its slot B, the ADXL app on its own stream
+            var apps = new Dictionary<AppName, SlotType[]> { { AppName.ADPD, new[] { SlotType.SLOT_B } }, { AppName.ADXL, null } };
             try
             {
                 using (new WpfAppsTests.ConnectedBoard(154))
@@ -39,12 +40,19 @@ namespace VSMTool.Tests
                     Assert.True(uart.ADPDCL_Slot_B_Ch1.Count >= 40, uart.ADPDCL_Slot_B_Ch1.Count + " bytes of slot B");
                     // the board runs slot A too, but no app named it
                     Assert.Empty(uart.ADPDCL_Slot_A_Ch1);
+                    List<object> adxl = null;
+                    for (int i = 0; i < 80 && adxl == null; i++, Thread.Sleep(25))
+                        adxl = parser.GetADXLData();
+                    Assert.IsType<ADXLStreamData>(Assert.Single(adxl));
 
                     Assert.True(parser.OnStopMultimode(apps));
                     Thread.Sleep(200);
                     int count = uart.ADPDCL_Slot_B_Ch1.Count;
                     Thread.Sleep(400);
                     Assert.Equal(count, uart.ADPDCL_Slot_B_Ch1.Count);
+                    while (parser.GetADXLData() != null) { }
+                    Thread.Sleep(400);
+                    Assert.Null(parser.GetADXLData());
                 }
             }
             finally
