@@ -1,13 +1,9 @@
 using MultiviewApp.Model;
-using MultiviewApp.ViewModel;
 using System;
 using System.Windows;
 using System.Windows.Input;
 using System.Text.RegularExpressions;
 
-using Ixbevel.LowTouch.DataClass;
-using Ixbevel.LowTouch.Driver;
-using Ixbevel.LowTouch.Highlevel;
 using System.Windows.Forms;
 using MultiviewApp.Settings;
 
