@@ -2,7 +2,6 @@ using AD7156.Settings;
 using Analog.DriverClasses;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
-using Analog.PacketStructures;
 using AD7156.Logging;
 using AD7156;
 using AD7156.Util;

@@ -226,7 +226,8 @@ namespace CustomMessageBox
     {
         Success,
         Warning,
-        Error
+        Error,
+        Information
     }
     /// <summary>
     /// YES is the first member, value 0, and is therefore the default for an unset field.

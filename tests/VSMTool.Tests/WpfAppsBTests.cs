@@ -20,7 +20,7 @@ namespace VSMTool.Tests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
 
-        static T Wait<T>(ConcurrentQueue<T> queue, System.Func<T, bool> match) where T : class
+        internal static T Wait<T>(ConcurrentQueue<T> queue, System.Func<T, bool> match) where T : class
         {
             for (int i = 0; i < 80; i++)
             {

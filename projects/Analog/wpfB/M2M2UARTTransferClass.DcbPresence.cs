@@ -26,7 +26,7 @@ namespace Analog.NetworkTransferClass
             get { return dcb_status_info.is_DCB_Present_AD7156; }
         }
 
-        /// <summary>The AD7156 view is open (the view sets it), and its NAND flash logging runs.</summary>
-        public bool isAD7156ViewOpen, isAD7156_nandflash_enabled_state;
+        /// <summary>The AD7156 view is open (the view sets it), its NAND flash logging runs, its stream plays (its data handler sets it).</summary>
+        public bool isAD7156ViewOpen, isAD7156_nandflash_enabled_state, isAD7156_playing_state;
     }
 }

@@ -57,7 +57,9 @@ namespace Analog.NetworkTransferClass
             // the SpO2 view's (055) names: the SpO2 application it configures and logs, the ADPD4000 acquisition it streams
             // (what the ADPDCL view plays as APP_HRM), its stop naming no application (as the ADPDCL view's)
             APP_SPO2 = SENSORSPO2_APPLICATION, SPO2 = SENSORSPO2_APPLICATION, SPO2_APP = SENSORSPO2_APPLICATION,
-            APP_ACQUISITION = APP_HRM, ECG_ADPD_SD_APP = NONE };
+            APP_ACQUISITION = APP_HRM, ECG_ADPD_SD_APP = NONE,
+            // the AD7156 view's (001) flash-log names: the system application, its own application
+            APP_OSAL = APP_ID_SYSTEM_APP, APP_AD7156 = AD7156_APPLICATION };
         /// <summary>
         /// Values are sent as a single byte in the ADPD load-config payload, so any new member must
         /// stay at or below 0xFF.
