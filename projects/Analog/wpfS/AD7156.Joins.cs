@@ -1,9 +1,9 @@
 using System;
 using DataHandler.AD7156;
 
-namespace Analog.Generic
+namespace DataHandler.AD7156
 {
-    /// <summary>The state a view model sets on its data handler before a request (001's AD7156 view, 045's use cases).</summary>
+    /// <summary>The state the AD7156 view's data handler sets on the AD7156 data handler before a request.</summary>
     public enum OPERATION_STATE
     {
         M2M2_APP_SYNC,
