@@ -43,6 +43,13 @@ namespace MaterialDesignThemes.Wpf
             get { return Content as SnackbarMessage; }
             set { Content = value; }
         }
+
+        /// <summary>Whether the bar is shown.</summary>
+        public bool IsActive
+        {
+            get { return Visibility == Visibility.Visible; }
+            set { Visibility = value ? Visibility.Visible : Visibility.Collapsed; }
+        }
     }
 
     /// <summary>The text of a Snackbar with one action, whose click raises ActionClick.</summary>

@@ -3,6 +3,7 @@ using System.Linq;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 using DataHandler.AD7156;
+using DataHandler.PPG;
 using Xunit;
 
 namespace VSMTool.Tests
@@ -44,6 +45,29 @@ namespace VSMTool.Tests
                 }
                 finally
                 {
+                    handler.IsTransferDataTaskAlive = false;
+                }
+            }
+        }
+        [Fact]
+        public void PpgView_ItsStartGoesToTheBoardAsTheStreamSidesRawDataStart_IsAnsweredAndStartsTheTransfer()
+        {
+            var records = new ConcurrentQueue<StreamData>();
+            using (new WpfAppsTests.ConnectedBoard(172))
+            {
+                var handler = new PPGDataHandler();
+                handler.CommandRequestParserAPI = o => records.Enqueue((StreamData)o);
+                try
+                {
+                    // what 049's view-side DataHandler sends on Play (OnClickStart)
+                    handler.PPGRequestParser(new CommandRequest(ViewCommand.RAW_DATA_START, null));
+                    Assert.Equal(new object[] { true, PSM_REQUEST.START_RESP_MULTIMODE },
+                        WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.COMMAND_RESPONSE).lst_streamValues);
+                    Assert.True(handler.IsTransferDataTaskAlive);
+                }
+                finally
+                {
+                    handler.PPGRequestParser(new CommandRequest(ViewCommand.RAW_DATA_STOP, null));
                     handler.IsTransferDataTaskAlive = false;
                 }
             }

@@ -13,7 +13,6 @@ using HighLevelADPD;
 using DataHandler.PPG;
 using DataHandler.Util;
 using System.Windows.Input;
-using PPG.DataClass;
 using System.Windows.Controls;
 using PPG.Model;
 
@@ -317,7 +316,7 @@ namespace PPG
                     {
                         EmptyQueueValues(ppg_debuginfo_Queue);
                     }
-                    SendViewCommand(ViewCommand.CMD_START);
+                    SendViewCommand(ViewCommand.RAW_DATA_START);
                 }
             }
             catch (Exception exception)
@@ -351,7 +350,7 @@ namespace PPG
                 {
                     // The stop command goes out first, then the plotter is stopped, then the
                     // queues are emptied, so no late sample is left behind for the next session.
-                    SendViewCommand(ViewCommand.CMD_STOP, lst_active_PSM_ID);
+                    SendViewCommand(ViewCommand.RAW_DATA_STOP, lst_active_PSM_ID);
                     Stop_DataPlotterThread();
 
                     // The queues are emptied twice, which also drops anything the receive side

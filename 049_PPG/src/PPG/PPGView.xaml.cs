@@ -1,7 +1,6 @@
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 using Analog.Register;
-using Analog.Status;
 using LiveCharts;
 using LiveCharts.Configurations;
 using LiveCharts.Defaults;
@@ -9,10 +8,9 @@ using LiveCharts.Helpers;
 using LiveCharts.Wpf;
 using MaterialDesignThemes.Wpf;
 using PPG;
-using PPG.DataClass;
 using PPG.Model;
 using PPG.Settings;
-using PPG.Util;
+using PPGMAX86178.Util;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -51,7 +49,7 @@ namespace PPG
     public partial class PPGView : UserControl
     {
         // Globalvariables   
-        public Util.CLOCK_FREQUENCY ClockFrequency { get; set; }
+        public CLOCK_FREQUENCY ClockFrequency { get; set; }
 
         M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;
 

@@ -16,7 +16,7 @@ using Analog.Register;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 
-using PPG.View;
+using MultimodeView_APP.View;
 
 namespace PPG.Model
 {
@@ -78,7 +78,7 @@ namespace PPG.Model
         private bool IsPPG_Filter_Changed = false;
         private bool IsSPO2_Filter_Changed = false;
 
-        private DataHandler.DataHandler datahandler_Instance;
+        private DataHandler datahandler_Instance;
 
         public Action OnInputMuxChanged;
         public Action OnMuxSelectionChanged;
@@ -138,7 +138,7 @@ namespace PPG.Model
             }
         }
 
-        public DataHandler.DataHandler DataHandlerInstance
+        public DataHandler DataHandlerInstance
         {
             get
             {
@@ -175,7 +175,7 @@ namespace PPG.Model
             }
         }
 
-        public void SetDependencyInstances(DataHandler.DataHandler _dataHandler, PPGDataHandler _ppgDataHandler)
+        public void SetDependencyInstances(DataHandler _dataHandler, PPGDataHandler _ppgDataHandler)
         {
             _ppgDataHandlerInst = _ppgDataHandler;
             datahandler_Instance = _dataHandler;
@@ -348,7 +348,7 @@ namespace PPG.Model
                 if (this.m_driverclass.chipid == this.uarttransferclass.CHIP400x)
                 {
                     sReg = "COOLIDGE4000";
-                    if (!m_rc.Initialize(RegisterClass.InitializeRegisters.COOLIDGE4000))
+                    if (!m_rc.Initialize(InitializeRegisters.COOLIDGE4000))
                     {
                         ExceptionPrint.PrintError(this.GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", sReg), true);
                         return false;
@@ -358,7 +358,7 @@ namespace PPG.Model
                     || this.m_driverclass.chipid == this.uarttransferclass.CHIP410x_0xc1)
                 {
                     sReg = "COOLIDGE4100";
-                    if (!m_rc.Initialize(RegisterClass.InitializeRegisters.COOLIDGE4100))
+                    if (!m_rc.Initialize(InitializeRegisters.COOLIDGE4100))
                     {
                         ExceptionPrint.PrintError(this.GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", sReg), true);
                         return false;
@@ -367,7 +367,7 @@ namespace PPG.Model
                 else
                 {
                     sReg = "ADPD";
-                    if (!m_rc.Initialize(RegisterClass.InitializeRegisters.ADPD))
+                    if (!m_rc.Initialize(InitializeRegisters.ADPD))
                     {
                         ExceptionPrint.PrintError(this.GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", sReg), true);
                         return false;
