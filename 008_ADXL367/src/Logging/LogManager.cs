@@ -66,7 +66,7 @@ namespace ADXL367.Logging
                 {
                     Sensor_Stop();
                     Send_FS_UnSubcribe();
-                    uarttransferclass.multiviewSpO2Handler_Inst.FS_Stop();
+                    uarttransferclass.multiviewHandler_Inst.FS_Stop();
                     uarttransferclass.is_LogfileOpen = false;
                 }
             }
@@ -223,7 +223,7 @@ namespace ADXL367.Logging
                 if (!(uarttransferclass.sensorList.Contains((m2m2_class.ApplicationType.ToString()))))
                 {
                     m2m2_class.ApplicationType = APPLICATION_TYPE.SENSORADXL367_APPLICATION;
-                    uarttransferclass.multiviewSpO2Handler_Inst.Sensor_Start(AppName.ADXL367);
+                    uarttransferclass.multiviewHandler_Inst.Sensor_Start(AppName.ADXL367);
                     uarttransferclass.sensorList.Add(m2m2_class.ApplicationType.ToString());
 
                 }
@@ -250,7 +250,7 @@ namespace ADXL367.Logging
                 {
                     uarttransferclass.is_LogfileOpen = true;
                     uarttransferclass.getBattery();
-                    uarttransferclass.multiviewSpO2Handler_Inst.FS_Start();
+                    uarttransferclass.multiviewHandler_Inst.FS_Start();
 
                 }
             }
@@ -282,7 +282,7 @@ namespace ADXL367.Logging
                 if (uarttransferclass.sensorList.Contains((m2m2_class.ApplicationType.ToString())))
                 {
                     m2m2_class.ApplicationType = APPLICATION_TYPE.SENSORADXL367_APPLICATION;
-                    uarttransferclass.multiviewSpO2Handler_Inst.Sensor_Stop(AppName.ADXL367);
+                    uarttransferclass.multiviewHandler_Inst.Sensor_Stop(AppName.ADXL367);
 
                     uarttransferclass.sensorList.Remove(m2m2_class.ApplicationType.ToString());
 
