@@ -50,6 +50,26 @@ namespace VSMTool.Tests
             }
         }
         [Fact]
+        public void Ad7156App_StartTheBoardDoesNotAnswer_TheViewIsToldItFailedAndNoTransferRuns()
+        {
+            var records = new ConcurrentQueue<StreamData>();
+            var handler = new AD7156DataHandler();
+            handler.CommandRequestParserAPI = o => records.Enqueue((StreamData)o);
+            try
+            {
+                handler.AD7156RequestParser(new CommandRequest(ViewCommand.START, null));
+                Assert.Equal(new object[] { false, PSM_REQUEST.START },
+                    WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.STREAM_COMMAND_RESPONSE).lst_streamValues);
+                Assert.False(handler.IsTransferDataTaskAlive);
+                Assert.False(uart.isAD7156_playing_state);
+            }
+            finally
+            {
+                uart.is_not_responding = false;
+            }
+        }
+
+        [Fact]
         public void PpgView_ItsStartGoesToTheBoardAsTheStreamSidesRawDataStart_IsAnsweredAndStartsTheTransfer()
         {
             var records = new ConcurrentQueue<StreamData>();
