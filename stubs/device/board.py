@@ -35,6 +35,8 @@ APP_STREAM = {ADPD: 0xC201, ADXL: 0xC202, PPG: 0xC400, ECG: 0xC401, EDA: 0xC402,
 # stream -> (samples per second, samples per frame); the frame sizes match the lengths the log parser knows
 # (041 M2M2Packet lenInfo: 0xC201 57, 0xC202 55, 0xC400 46, 0xC401 61, 0xC406 20)
 STREAM_RATE = {0xC201: (50, 7), 0xC202: (50, 5), 0xC400: (1, 1), 0xC401: (250, 11), 0xC406: (1, 1)}
+# the AD7156 capacitance stream: 50 Hz, one sample a frame (20 bytes, as 041's lenInfo)
+STREAM_RATE[0xC815] = (50, 1)
 # ADPD4000 slot streams 0xC211 (slot A) .. 0xC21C (slot L), fed by the ADPD4000 application: 44-byte frames
 SLOT_STREAMS = range(0xC211, 0xC21D)
 STREAM_RATE.update({s: (50, 6) for s in SLOT_STREAMS})
@@ -557,6 +559,11 @@ class Board:
             t1 = 33.0 + 0.5 * math.sin(2 * math.pi * k0 / 120.0)
             t2 = 25.0 + 0.2 * math.sin(2 * math.pi * k0 / 300.0)
             return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + struct.pack("<IHH", ts, celsius_to_adc(t1), celsius_to_adc(t2)))
+        if stream == 0xC815:                                        # AD7156: ts(4), CH1 and CH2 capacitance codes
+            # a finger on the top sensor (CH1) for 1 s of every 4 s, on the bottom electrodes (CH2) 2 s later
+            t = k0 / rate
+            caps = [20000 + (6000 if (t - 2 * c) % 4 < 1 else 0) + (k0 * (c + 3)) % 5 for c in (0, 1)]
+            return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + struct.pack("<IHH", ts, *caps))
         if stream in SPO2_STREAMS:                                  # SpO2: count, ts(4), (slot << 4 | channel, value(4)) each
             slot = stream - 0xC21D
             body = bytearray([n]) + struct.pack("<I", ts)

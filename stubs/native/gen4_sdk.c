@@ -1,4 +1,4 @@
-/* Stand-in for gen4_sdk.dll (048 CSharpSdkWrapper): the file-system calls of Get Log File (fsapp_ls, fsapp_get) over the link initializesdk hands it. */
+/* Stand-in for gen4_sdk.dll (048 CSharpSdkWrapper): the file-system calls of Get Log File (fsapp_ls, fsapp_get) over the link initializesdk hands it, and the AD7156 stream callback. */
 #include <pthread.h>
 #include <stdint.h>
 #include <string.h>
@@ -13,6 +13,9 @@
 #define FS_END_OF_DIR 68
 #define LS_NAME_LEN 40           /* file name field of an LS reply: name, NUL padded */
 #define LS_WAIT_MS 5000
+
+#define ADDR_AD7156_STREAM 0xC815 /* RALDAREN_MAIL_ADDR_MED_AD7156_STREAM */
+#define SENSOR_AD7156 19          /* Sensors.AD7156 */
 
 typedef void (*tx_cb_t)(const uint8_t *packet, int length);
 typedef void (*sys_alert_cb_t)(int alert);
@@ -29,6 +32,16 @@ typedef struct fs_stream_cb_data fs_stream_cb_data;
 typedef void (*fs_ls_cb_t)(fs_ls_data *data);
 typedef void (*fs_stream_cb_t)(fs_stream_cb_data *data);
 
+/* CSharpSdkWrapper.ad7156_stream_cb_data (sequential layout) */
+typedef struct {
+    uint16_t seqNum;
+    double timestamp;
+    uint16_t CH1_cap;
+    uint16_t CH2_cap;
+} ad7156_stream_cb_data;
+typedef void (*ad7156_cb_t)(ad7156_stream_cb_data *data);
+
+static ad7156_cb_t ad7156_cb;
 static tx_cb_t tx;
 static sys_alert_cb_t sys_alert;
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
@@ -81,7 +94,32 @@ static void on_ls_resp(const uint8_t *pkt, int length)
     pthread_mutex_unlock(&lock);
 }
 
-/* Every frame the link receives comes here; the SDK takes the file-system replies it waits for. */
+void set_ad7156_callback(ad7156_cb_t cb)
+{
+    ad7156_cb = cb;
+}
+
+void reset_callback(int sensor)
+{
+    if (sensor == SENSOR_AD7156)
+        ad7156_cb = 0;
+}
+
+static uint16_t le16(const uint8_t *p) { return (uint16_t)(p[0] | p[1] << 8); }
+
+/* An AD7156 stream frame: sequence number, time stamp (32 kHz ticks, u32), the CH1 and CH2 capacitance codes (all little-endian). */
+static void on_ad7156(const uint8_t *pkt)
+{
+    ad7156_stream_cb_data d;
+    d.seqNum = le16(pkt + 10);
+    d.timestamp = (double)((uint32_t)le16(pkt + 12) | (uint32_t)le16(pkt + 14) << 16);
+    d.CH1_cap = le16(pkt + 16);
+    d.CH2_cap = le16(pkt + 18);
+    if (ad7156_cb)
+        ad7156_cb(&d);
+}
+
+/* Every frame the link receives comes here; the SDK takes the file-system replies it waits for and decodes the AD7156 stream. */
 void dispatch_SDK(const uint8_t *pkt, int length)
 {
     uint16_t src;
@@ -90,6 +128,8 @@ void dispatch_SDK(const uint8_t *pkt, int length)
     src = (uint16_t)(pkt[0] << 8 | pkt[1]);
     if (src == ADDR_FS && pkt[8] == FS_LS_RESP)
         on_ls_resp(pkt, length);
+    else if (src == ADDR_AD7156_STREAM && length >= 20)
+        on_ad7156(pkt);
 }
 
 /* Lists the board's files: one callback per file; returns after the end of the directory (or the wait). */

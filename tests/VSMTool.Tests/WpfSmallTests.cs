@@ -1,5 +1,6 @@
 using System.Collections.Concurrent;
 using System.Linq;
+using System.Threading;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 using DataHandler.AD7156;
@@ -18,7 +19,7 @@ namespace VSMTool.Tests
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
 
         [Fact]
-        public void Ad7156App_StartIsAnswered_TheQueuedSamplesReachTheView_StopIsAnsweredAndEndsTheTransfer()
+        public void Ad7156App_StartIsAnswered_TheBoardsSamplesReachTheViewInOrder_StopIsAnsweredAndEndsTheTransfer()
         {
             var records = new ConcurrentQueue<StreamData>();
             using (new WpfAppsTests.ConnectedBoard(171))
@@ -32,10 +33,18 @@ namespace VSMTool.Tests
                         WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.STREAM_COMMAND_RESPONSE).lst_streamValues);
                     Assert.True(uart.isAD7156_playing_state);
 
-                    // what the SDK's AD7156 callback queues for each decoded sample (the SDK stand-in decodes no sensor stream)
-                    uart.AD7156_DataQueue.Enqueue(new AD7156StreamData(3200, 7, 2048, 4095));
-                    var sample = (AD7156StreamData)WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.STREAM_AD7156).lst_streamValues.Single();
-                    Assert.Equal(new double[] { 3200, 7, 2048, 4095 }, new[] { sample.timeStamp, sample.seqNo, sample.ch1Cap, sample.ch2Cap });
+                    // the board's AD7156 frames (50 Hz), decoded by the SDK's AD7156 callback into the transport's AD7156 queue
+                    Thread.Sleep(500);
+                    var samples = records.Where(s => s.StreamType == StreamType.STREAM_AD7156)
+                        .Select(s => (AD7156StreamData)s.lst_streamValues.Single()).ToList();
+                    Assert.True(samples.Count >= 10, samples.Count + " samples");
+                    for (int i = 1; i < samples.Count; i++)
+                    {
+                        Assert.Equal(samples[i - 1].seqNo + 1, samples[i].seqNo);
+                        Assert.InRange(samples[i].timeStamp - samples[i - 1].timeStamp, 600, 680);
+                    }
+                    // a sensor reads about 20000, 26000 while touched
+                    Assert.All(samples, s => Assert.True((s.ch1Cap - 20000) % 6000 < 5 && (s.ch2Cap - 20000) % 6000 < 5, s.ch1Cap + " " + s.ch2Cap));
 
                     handler.AD7156RequestParser(new CommandRequest(ViewCommand.STOP, null));
                     Assert.Equal(new object[] { true, PSM_REQUEST.STOP },
@@ -49,6 +58,7 @@ namespace VSMTool.Tests
                 }
             }
         }
+
         [Fact]
         public void Ad7156App_StartTheBoardDoesNotAnswer_TheViewIsToldItFailedAndNoTransferRuns()
         {

@@ -62,6 +62,11 @@ namespace DataHandler.AD7156
                     var commands = uarttransferclass.generateM2M2CommandInst;
                     bool result = uarttransferclass.SendRequest(commands.m2m_AD7156_START_REQ, null, APP_REQUEST.APP_REQ_START)
                         && uarttransferclass.SendRequest(commands.m2m_AD7156_SUBSCRIBE_REQ, null, APP_REQUEST.APP_REQ_START);
+                    if (result)
+                    {
+                        // the receiver takes stream frames only while a stream is subscribed (as Stream_Sub counts)
+                        M2M2UARTTransferClass.no_of_subscribes++;
+                    }
                     uarttransferclass.isAD7156_playing_state = result;
                     Send_StreamData(StreamType.STREAM_COMMAND_RESPONSE, new List<object> { result, PSM_REQUEST.START });
                     if (result)
@@ -78,6 +83,10 @@ namespace DataHandler.AD7156
                     var commands = uarttransferclass.generateM2M2CommandInst;
                     bool result = uarttransferclass.SendRequest(commands.m2m_AD7156_UNSUBSCRIBE_REQ, null, APP_REQUEST.APP_REQ_STOP)
                         & uarttransferclass.SendRequest(commands.m2m_AD7156_STOP_REQ, null, APP_REQUEST.APP_REQ_STOP);
+                    if (M2M2UARTTransferClass.no_of_subscribes > 0)
+                    {
+                        M2M2UARTTransferClass.no_of_subscribes--;
+                    }
                     uarttransferclass.m2m_SDK_reset_Callbacks();
                     uarttransferclass.isAD7156_playing_state = false;
                     Send_StreamData(StreamType.STREAM_COMMAND_RESPONSE, new List<object> { result, PSM_REQUEST.STOP });
