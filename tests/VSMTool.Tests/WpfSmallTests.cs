@@ -1,5 +1,7 @@
 using System.Collections.Concurrent;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
@@ -76,6 +78,44 @@ namespace VSMTool.Tests
             finally
             {
                 uart.is_not_responding = false;
+            }
+        }
+
+        [Fact]
+        public void Ad7156App_PcLogWhilePlaying_TheBoardsFramesAreLoggedAndConverted_TheViewIsTold()
+        {
+            var records = new ConcurrentQueue<StreamData>();
+            using (new WpfAppsTests.ConnectedBoard(173))
+            {
+                var handler = new AD7156DataHandler();
+                handler.CommandRequestParserAPI = o => records.Enqueue((StreamData)o);
+                try
+                {
+                    handler.AD7156RequestParser(new CommandRequest(ViewCommand.START, null));
+                    Assert.True((bool)WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.STREAM_COMMAND_RESPONSE).lst_streamValues[0]);
+                    handler.AD7156RequestParser(new CommandRequest(ViewCommand.GET_LOG, null));
+                    string raw = uart.save_rawdata_path.Replace('\\', '/');
+                    Thread.Sleep(1000);
+                    handler.AD7156RequestParser(new CommandRequest(ViewCommand.GET_LOG, null));
+
+                    StreamData done = null;
+                    for (int i = 0; i < 60 && done == null; i++)
+                    {
+                        done = WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.STREAM_LOGSTATUS);
+                    }
+                    Assert.Equal(new object[] { true }, done.lst_streamValues);
+                    // the JSON the log converts to: one AD7156Stream record per frame, with the board's capacitance codes
+                    string json = File.ReadAllText(Path.Combine(Path.GetDirectoryName(raw), "JSON", Path.GetFileName(raw) + ".json"));
+                    var caps = Regex.Matches(json, "\"ch1Cap\":\\s*(\\d+)").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToList();
+                    Assert.InRange(caps.Count, 30, 70);
+                    Assert.All(caps, c => Assert.True((c - 20000) % 6000 < 5, c.ToString()));
+                }
+                finally
+                {
+                    uart.is_save_rawdata = false;
+                    handler.AD7156RequestParser(new CommandRequest(ViewCommand.STOP, null));
+                    handler.IsTransferDataTaskAlive = false;
+                }
             }
         }
 

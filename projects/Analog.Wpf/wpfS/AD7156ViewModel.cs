@@ -162,7 +162,7 @@ namespace AD7156
             }
         }
 
-        /// <summary>What the stream side sends: command responses ([status, request]) and AD7156 samples.</summary>
+        /// <summary>What the stream side sends: command responses ([status, request]), AD7156 samples, the PC log's conversion result.</summary>
         private void OnStreamData(object obj)
         {
             StreamData streamData = obj as StreamData;
@@ -192,6 +192,10 @@ namespace AD7156
                 {
                     viewDataHandler.isStopResponseReceived = true;
                 }
+            }
+            else if (streamData.StreamType == StreamType.STREAM_LOGSTATUS)
+            {
+                DisplayMessage("Log conversion completed");
             }
             else if (streamData.StreamType == StreamType.STREAM_AD7156)
             {

@@ -10,8 +10,8 @@ namespace DataHandler.AD7156
     /// The AD7156 application's data handler (missing in the first commit; written from its callers: 001's
     /// AD7156ViewDataHandler and view model, the DCB window's DcbManager). START starts and subscribes the AD7156
     /// stream and answers [result, PSM_REQUEST.START]; its transfer loop hands each sample of the transport's AD7156
-    /// queue to the view; STOP stops the stream; GET_LOG toggles the PC log; the DCB requests go to the board as the
-    /// AD7156 application's.
+    /// queue to the view; STOP stops the stream; GET_LOG toggles the PC log, whose conversion result goes to the view; the
+    /// DCB requests go to the board as the AD7156 application's.
     /// </summary>
     public class AD7156DataHandler
     {
@@ -21,6 +21,12 @@ namespace DataHandler.AD7156
 
         private readonly M2M2UARTTransferClass uarttransferclass = M2M2UARTTransferClass.Instance;
         private readonly M2M2CommandSerializer m2m2_class = M2M2CommandSerializer.Instance;
+
+        public AD7156DataHandler()
+        {
+            // the PC log's conversion result goes to the view (its snackbar opens the log folder)
+            uarttransferclass.ad7156Logging_Inst.OnLogCompletionRespAD7156_Received = status => Send_StreamData(StreamType.STREAM_LOGSTATUS, status);
+        }
 
         public void SetAD7156OperationState(OPERATION_STATE state)
         {
