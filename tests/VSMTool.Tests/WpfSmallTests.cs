@@ -142,5 +142,35 @@ namespace VSMTool.Tests
                 }
             }
         }
+
+        [Fact]
+        public void PpgView_ItsLogTogglesThePcLog_TheSecondClickStopsAndConvertsIt()
+        {
+            var records = new ConcurrentQueue<StreamData>();
+            using (new WpfAppsTests.ConnectedBoard(174))
+            {
+                var handler = new PPGDataHandler();
+                handler.CommandRequestParserAPI = o => records.Enqueue((StreamData)o);
+                try
+                {
+                    // what 049's view-side DataHandler sends on Log (OnClickLog)
+                    handler.PPGRequestParser(new CommandRequest(ViewCommand.CMD_LOG, null));
+                    Assert.True(uart.is_save_rawdata);
+                    Assert.True(Directory.Exists(Path.GetDirectoryName(uart.save_rawdata_path.Replace('\\', '/'))));
+                    handler.PPGRequestParser(new CommandRequest(ViewCommand.CMD_LOG, null));
+                    Assert.False(uart.is_save_rawdata);
+                    StreamData done = null;
+                    for (int i = 0; i < 30 && done == null; i++)
+                    {
+                        done = WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.PPG_Log_ConversionCompleted);
+                    }
+                    Assert.NotNull(done);
+                }
+                finally
+                {
+                    uart.is_save_rawdata = false;
+                }
+            }
+        }
     }
 }

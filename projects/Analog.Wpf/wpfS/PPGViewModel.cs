@@ -79,9 +79,10 @@ namespace PPG
             dataHandlerInst.SendViewCommand(ViewCommand.CALIBRATION, (ushort)PPGMAX86178.Util.CLOCK_FREQUENCY._1Mhz);
         }
 
+        /// <summary>The view's data handler toggles the PC log (the view asks with the state it wants, which is always the other).</summary>
         public void OnClickLog(bool start)
         {
-            dataHandlerInst.SendViewCommand(start ? ViewCommand.LOGGING_START : ViewCommand.LOGGING_STOP);
+            dataHandlerInst.OnClickLog();
         }
 
         public void closeConfig()
