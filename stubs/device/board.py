@@ -50,6 +50,13 @@ SPO2_SETTINGS = {0x50: ("initial", "<H"), 0x52: ("window", "<H"), 0x54: ("motion
                  0x58: ("slope", "<f"), 0x5A: ("shift", "<f")}
 STREAM_RATE.update({s: (50, 6) for s in SPO2_STREAMS})
 STREAM_RATE[SPO2_DEBUG] = (1, 1)
+# the BCM application (0xC307): its stream 0xC407 carries the impedance of a body segment at the excitation frequency
+# (BCM WRITE_LCFG 0x46 field 0, 50 kHz at start), or once the sweep is enabled (0x42; 0x44 ends it) at its 100 sweep
+# points in turn, one a sample, 10 kHz to 150 kHz log-spaced (the point's index goes out, 0xFF without the sweep):
+# a Cole model R0 600, Rinf 400 ohm, fc 50 kHz, alpha 0.8, breathing +-0.5 ohm at 0.25 Hz; type, info, then ts(4),
+# real, imaginary (i32, 1/1024 ohm), index (i32) each, 4 per frame, 20 Hz
+BCM, BCM_STREAM = 0xC307, 0xC407
+STREAM_RATE[BCM_STREAM] = (20, 4)
 
 # ADPD slot mode (SET_SLOT) -> raw data type byte of the slot A stream frame (slot B adds 8)
 SLOT_TO_TYPE = {0x01: 0x00, 0x04: 0x01, 0x11: 0x02, 0x14: 0x03}
@@ -130,6 +137,7 @@ class Board:
         self.fs_logging = False
         self.spo2 = {}                 # SpO2 application settings by name
         self.spo2_hist = {}            # slot (1 = A) -> its last SpO2 samples
+        self.bcm_sweep = None          # BCM frequency sweep: the sample count when enabled (0x42), None when off
         # the board's log files (name, bytes): one from its own stream frames at start, one more per logging start
         self.fs_logs = []
         self.fs_add_log()
@@ -269,6 +277,14 @@ class Board:
             if len(p) >= struct.calcsize(fmt):
                 self.spo2[name] = struct.unpack_from(fmt, p)[0]
                 self.log("   SpO2 %s = %s" % (name, self.spo2[name]))
+            return ok(p)
+        if dest == BCM and cmd in (0x42, 0x44):                     # SWEEP_FREQ_ENABLE / DISABLE
+            self.bcm_sweep = self.sample.get(BCM_STREAM, 0) if cmd == 0x42 else None
+            self.log("   BCM sweep %s" % ("on" if cmd == 0x42 else "off"))
+            return ok(p)
+        if dest == BCM and cmd == 0x46 and len(p) >= 6:             # BCM WRITE_LCFG: count, then field(1) value(4)
+            self.lcfg.setdefault(BCM, {})[p[1]] = struct.unpack_from("<I", p, 2)[0]
+            self.log("   LCFG %04X[%02X] = %d" % (BCM, p[1], self.lcfg[BCM][p[1]]))
             return ok(p)
         if dest in (PM, PS):
             r = self.pm(cmd, p, ok)
@@ -571,7 +587,19 @@ class Board:
             record = self.spo2_record(ts)
             return b"".join(frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + bytes([i]) + struct.pack("<IH", ts, v & 0xFFFF) + b"\0")
                             for i, v in enumerate(record))
+        if stream == BCM_STREAM:                                    # BCM: type, info, (ts(4), real, imaginary, index)
+            body = bytearray([0x00, 0x00])
+            for i in range(n):
+                k = k0 + i
+                index = k - self.bcm_sweep if self.bcm_sweep is not None and k - self.bcm_sweep < 100 else 0xFF
+                z = self.bcm_impedance(index, k / rate)
+                body += struct.pack("<Iiii", ts + i * dt, int(round(z.real * 1024)), int(round(z.imag * 1024)), index)
+            return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + body)
         return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + struct.pack("<I", ts))
+
+    def bcm_impedance(self, index, t):
+        f = 10000.0 * 15.0 ** (index / 99.0) if index != 0xFF else self.lcfg.get(BCM, {}).get(0, 50000)
+        return 400.0 + 200.0 / (1 + (1j * f / 50000.0) ** 0.8) + 0.5 * math.sin(2 * math.pi * 0.25 * t)
 
     @staticmethod
     def spo2_sample(slot, k, rate):

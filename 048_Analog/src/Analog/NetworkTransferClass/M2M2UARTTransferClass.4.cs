@@ -548,6 +548,7 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 dispatchToSDK(m2m2Packet);
+                                                parseBCMPacket(m2m2Packet);
                                                 break;
 
                                             case 0xC814:

@@ -1610,6 +1610,10 @@ namespace Analog.NetworkTransferClass
                 // with the zero header.
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_HRV_STREAM, length, checksum);
             }
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.BCM_APPLICATION)
+            {
+                _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_BCM, length, checksum);
+            }
 
             byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_START_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             // The append_zero array supplies the two trailing bytes that length 12 counts.
@@ -1671,6 +1675,10 @@ namespace Analog.NetworkTransferClass
             else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.AGC_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
+            }
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.BCM_APPLICATION)
+            {
+                _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_BCM, length, checksum);
             }
 
             byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_STOP_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
@@ -1804,6 +1812,10 @@ namespace Analog.NetworkTransferClass
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PED, length, checksum);
             }
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.BCM_APPLICATION)
+            {
+                _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_BCM, length, checksum);
+            }
             byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] _payload = m2m2_cmd.serialize_Other_COMMON_APPLICATION_TASK();
             byte[] _cmd = concatbytearray(_header, _cmd_status, _payload);
@@ -1862,6 +1874,10 @@ namespace Analog.NetworkTransferClass
             else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.ADP_APPLICATION)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_ADP, length, checksum);
+            }
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.BCM_APPLICATION)
+            {
+                _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_BCM, length, checksum);
             }
             byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_UNSUBSCRIBE_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] _payload = m2m2_cmd.serialize_Other_COMMON_APPLICATION_TASK();

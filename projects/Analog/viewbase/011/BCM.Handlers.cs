@@ -21,8 +21,8 @@ namespace Analog.Views
         private long plotIndex;
 
         /// <summary>
-        /// Plots the magnitude and phase of a measurement against time (or sample number) and shows
-        /// its real and imaginary parts.
+        /// Plots the magnitude and phase of a measurement against time (or sample number) and hands it
+        /// to the view's readouts (its delegate's BCM_Info is the stability bit).
         /// </summary>
         private void UpdateGraphView_BCM(double module, double phase, double real, double imaginary, UInt16 stabilityBit, uint bcmStable, double sweepFrequency)
         {
@@ -45,11 +45,13 @@ namespace Analog.Views
                 }
                 if (IsHandleCreated)
                 {
-                    BeginInvoke((Action)(() =>
-                    {
-                        lbl_real.Text = real.ToString("F2");
-                        lbl_img.Text = imaginary.ToString("F2");
-                    }));
+                    // The view's own readouts of the measurement: its parts, the contact image from the
+                    // stability bit, FFM, FP and BMI from the profile, and during a sweep a row of the sweep log.
+                    Get_Real_Img(real, imaginary);
+                    SetZeroCount_BCM_Info(stabilityBit);
+                    Get_FFM(bcmStable, stabilityBit);
+                    if (uarttransferclass.IsBCMSweepEnabled)
+                        Invoke((Action)(() => LogWrite(sweepFrequency, bcmStable)));
                 }
             }
             catch (Exception ex)

@@ -23,6 +23,10 @@ namespace Analog.Views
                 ClosingDelegate = null;
                 ViewHandler = null;
                 InitializeComponent();
+                // Metric at start (the designer checks rb_metrics before it wires its handler): the feet and
+                // inch boxes, laid over the cm box, show only in imperial units.
+                tb_height_ft.Visible = false;
+                tb_height_inch.Visible = false;
             }
             catch (Exception exc)
             {
