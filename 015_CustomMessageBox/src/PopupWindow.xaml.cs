@@ -127,7 +127,7 @@ namespace CustomMessageBox
                 FailureVisibility = Visibility.Collapsed;
                 AlertVisibility = Visibility.Collapsed;    
             }
-            else if (type == MessageType.Warning)
+            else if (type == MessageType.Warning || type == MessageType.INFO)
             {
                 TextMessage = content;
                 ProgressVisibility = Visibility.Collapsed;
@@ -204,6 +204,7 @@ namespace CustomMessageBox
     {
         Success,
         Warning,
-        Error
+        Error,
+        INFO
     }
 }

@@ -68,6 +68,7 @@ namespace LiveCharts.Definitions.Series
     public interface ISeriesView
     {
         string Title { get; set; }
+        int ScalesYAt { get; set; }
     }
 }
 

@@ -1,14 +1,9 @@
 using Analog.CfgSupport;
-using Analog.CfgSupport.DevCfgClass;
-using Analog.CustomMessageBox;
 using Analog.Generic;
 using LiveCharts;
 using LiveCharts.Configurations;
 using LiveCharts.Defaults;
 using MaterialDesignThemes.Wpf;
-using MultiviewApp.DriverClass;
-using MultiviewApp.Handler;
-using MultiviewApp.PlottingHandler;
 using MultiviewApp.Util;
 using MultiviewApp.ViewModel;
 using Newtonsoft.Json;

@@ -7,15 +7,10 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Media;
 using Analog.Generic;
-using static Analog.Generic.CommonData;
-using static Analog.Generic.Logger;
 using Analog.NetworkTransferClass;
 using static Analog.CfgSupport.DevCfgClass;
 using MultiviewApp.Model;
-using static MultiviewApp.View.SWO2_UI;
-using static Analog.Utility.GlobalVariables;
-using static MultiviewApp.Model.MultiView;
-using static Analog.Driver.AnalogDeviceIntegrationClass;
+using static MultiviewApp.MultiView;
 using System.Windows.Input;
 
 namespace MultiviewApp.ViewModel

@@ -1,10 +1,6 @@
-using Analog.CfgSupport.DevCfgClass;
-using Analog.CfgSupport.SignalPath;
-using Analog.CfgSupport.WrSettings;
 using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
 using Analog.NetworkDataTransfer;
-using Analog.Util;
 using BiQuadFilter;
 using CustomMessageBox;
 using DataHandler.Util;
@@ -12,9 +8,7 @@ using LiveCharts;
 using LiveCharts.Configurations;
 using LiveCharts.Defaults;
 using LiveCharts.Wpf;
-using MultiviewApp.Interface;
 using MultiviewApp.Model;
-using MultiviewApp.Service;
 using MultiviewApp.Util;
 using MultiviewApp.View;
 using System;
@@ -27,7 +21,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using System.Windows.Controls;
 using System.Configuration;
-using MultiviewApp.Model.MAX86178Events;
 using Analog.Generic;
 using Newtonsoft.Json;
 

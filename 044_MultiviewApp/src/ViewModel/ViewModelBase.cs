@@ -1,7 +1,9 @@
 namespace MultiviewApp.ViewModel
 {
     using System;
-    using MultiviewApp.Filter;
+    using TemplateView.Filter;
+    using FILTER_PASSTYPE = MultimodeView_APP.ViewModel.FILTER_PASSTYPE;
+    using FloatingWindow = MultimodeView_APP.View.FloatingWindow;
     using System.IO;
     using System.Collections.Generic;
     using System.Threading;

@@ -22,7 +22,8 @@ namespace Analog.Generic
             ALERT,
             Error,
             ERROR,
-            Stop
+            Stop,
+            WARNING_YELLOW
         }
     }
 
@@ -38,6 +39,7 @@ namespace Analog.Generic
                 case AlertBoxForm.Icons.WARNING:
                 case AlertBoxForm.Icons.Alert:
                 case AlertBoxForm.Icons.ALERT:
+                case AlertBoxForm.Icons.WARNING_YELLOW:
                     boxIcon = MessageBoxIcon.Warning;
                     break;
                 case AlertBoxForm.Icons.Error:

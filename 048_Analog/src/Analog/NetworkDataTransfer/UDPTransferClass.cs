@@ -26,7 +26,9 @@ namespace Analog.NetworkDataTransfer
             // the ADPD4x00 view's (003) name of the raw values format
             Bytes = REGULAR,
             // the HR Apps view's (036) samples as doubles
-            FORMAT_DOUBLE = JSON + 1
+            FORMAT_DOUBLE = JSON + 1,
+            // the multiview SwO2 view's (044) name of the doubles format
+            FLOAT = FORMAT_DOUBLE
         }
 
         /// <summary>Which view's data a datagram carries; the first byte of the datagram.</summary>
@@ -38,6 +40,8 @@ namespace Analog.NetworkDataTransfer
             // the HR Apps view's (036) PPG panel and its PPG-ECG panel's ECG heart rate
             HR_APP_PPG,
             GREENECGHR,
+            // the multiview SwO2 view's (044) slot data
+            MULTIVIEW,
             // the ADPD4x00 view's (003) name of the ADPD CL header
             ADPD4000 = ADPD_CL
         }
