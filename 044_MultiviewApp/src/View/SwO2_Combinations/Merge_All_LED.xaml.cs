@@ -3,11 +3,8 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using LiveCharts;
 using LiveCharts.Wpf;
-using DictionaryClass;
-using MultiviewApp.MVVM.ViewModel.DSP;
 using MultiviewApp.Properties;
 using BiQuadFilter;
-using MultiviewApp.MVVM.ViewModel;
 using System.Windows.Controls.Primitives;
 using MahApps.Metro;
 

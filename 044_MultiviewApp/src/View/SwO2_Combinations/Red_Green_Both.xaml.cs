@@ -1,11 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using DictionaryClass;
-using MultiviewApp.MVVM.ViewModel.DSP;
 using MultiviewApp.Properties;
 using BiQuadFilter;
-using MultiviewApp.MVVM.ViewModel;
 using System.Windows.Controls.Primitives;
 using MahApps.Metro;
 
