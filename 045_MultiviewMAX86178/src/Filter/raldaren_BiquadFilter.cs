@@ -2,7 +2,6 @@ using System;
 using System.Timers;
 using System.Windows;
 using System.Windows.Forms;
-using System.Windows.Controls;
 
 namespace MultiviewMAX86178.Filter
 {

@@ -1,4 +1,3 @@
-using MaterialDesignColors;
 using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Windows.Annotations;

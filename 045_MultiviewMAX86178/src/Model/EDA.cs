@@ -1,4 +1,3 @@
-using MaterialDesignColors;
 using MultiviewMAX86178.Util;
 using System.Collections.Concurrent;
 using System.ComponentModel;

@@ -6,7 +6,6 @@ using System.Windows.Automation;
 using Analog.NetworkTransferClass;
 using Newtonsoft.Json;
 using Analog.Generic;
-using Analog.RegisterClass;
 using MultiviewMAX86178.Model;
 
 namespace MultiviewMAX86178.Settings

@@ -10,6 +10,7 @@ using MahApps.Metro.Controls;
 using System.Windows.Forms;
 using System.Collections.ObjectModel;
 using MultiviewMAX86178.Model;
+using RTIA_Calib = MultiviewApp.Model.RTIA_Calib;
 using System.ComponentModel;
 
 namespace MultiviewMAX86178.Settings

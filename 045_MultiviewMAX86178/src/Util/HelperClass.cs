@@ -1,6 +1,5 @@
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using static Analog.M2M2Driver.DriverClass.DriverValues;
 using MultiviewMAX86178.Model;
 
 namespace MultiviewMAX86178.Util

@@ -1,7 +1,6 @@
 using MultiviewMAX86178.Model;
 using System;
 using System.Windows.Data;
-using static Analog.M2M2Driver.DriverClass.DriverValues;
 
 namespace MultiviewMAX86178.Util
 {

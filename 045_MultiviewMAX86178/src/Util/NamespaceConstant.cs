@@ -129,7 +129,8 @@ namespace MultiviewMAX86178.Util
     public enum BIOZ_TYPE
     {
         EDA = 0,
-        RESPIRATION
+        RESPIRATION,
+        BIOZ
     }
 
     /// <summary>
