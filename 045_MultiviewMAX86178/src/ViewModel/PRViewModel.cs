@@ -1,7 +1,4 @@
-using Analog.CommunicationClass;
-using Analog.DataHandlerNS;
 using Analog.Generic;
-using Analog.HighLevelMAX86178;
 using Analog.NetworkDataTransfer;
 using Analog.NetworkTransferClass;
 using MathNet.Filtering;

@@ -37,6 +37,13 @@ namespace MultiviewMAX86178.Model
         /// <summary>The state of the application the windows configure.</summary>
         public AppState e_viewState = AppState.NONE;
 
+        /// <summary>The sample rate choices (Hz): ADPD as 031's high level twin, ADXL as the tool's logging window offers them (as 044's twin model).</summary>
+        public double[] adpdSamplerate = { 50, 100, 200, 250, 300, 400, 500, 1000 };
+        public double[] adxlSampleRate = { 12.5, 25, 50, 100, 200, 400 };
+
+        /// <summary>The chosen sample rate of each app: an index into its choices (ADPD/SpO2 50 Hz, ADXL 50 Hz at first).</summary>
+        public int Adpd_SampleRateIndex, SpO2_SampleRateIndex, Adxl_SamplingRateIndex = 2;
+
         /// <summary>The BIOZ model's measurement type, as last chosen.</summary>
         public BIOZ_TYPE BioZType = BIOZ_TYPE.RESPIRATION;
     }

@@ -28,7 +28,9 @@ namespace Analog.NetworkDataTransfer
             // the HR Apps view's (036) samples as doubles
             FORMAT_DOUBLE = JSON + 1,
             // the multiview SwO2 view's (044) name of the doubles format
-            FLOAT = FORMAT_DOUBLE
+            FLOAT = FORMAT_DOUBLE,
+            // the multiview MAX86178 temperature view model's (045) readings
+            INT32
         }
 
         /// <summary>Which view's data a datagram carries; the first byte of the datagram.</summary>
@@ -42,6 +44,8 @@ namespace Analog.NetworkDataTransfer
             GREENECGHR,
             // the multiview SwO2 view's (044) slot data
             MULTIVIEW,
+            // the multiview MAX86178 temperature view model's (045) readings
+            TEMP,
             // the ADPD4x00 view's (003) name of the ADPD CL header
             ADPD4000 = ADPD_CL
         }
