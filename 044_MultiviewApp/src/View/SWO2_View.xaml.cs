@@ -1,4 +1,3 @@
-using HighLevelClass.HighLevel_API;
 using LiveCharts;
 using LiveCharts.Wpf;
 using MultiviewApp.Model;
@@ -265,7 +264,7 @@ namespace MultiviewApp.View
             swo2Config.OnConfigClicked += new EventHandler(SwO_OnConfigClicked);
             // The dialog is shown modally only in data-load mode. In other modes only its load
             // handler is run, and no window is shown.
-            if (DataClass.UDPStateManager.TEST_MODE == DataClass.AUTOMATION_MODE.DATALOAD)
+            if (Analog.DataClass.UDPStateManager.TEST_MODE == Analog.DataClass.AUTOMATION_MODE.DATALOAD)
             {
                 swo2Config.ShowDialog();
             }
@@ -289,7 +288,7 @@ namespace MultiviewApp.View
             switch (LEDName)
             {
 
-                case "B(IR1)":
+                case "B (IR1)":
                     selectedSlot = "Slot B";
                     break;
                 case "C (R1)":

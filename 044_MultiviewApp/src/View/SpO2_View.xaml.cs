@@ -1,10 +1,8 @@
-using Analog.Applications.MultiLed;
 using Analog.Generic;
-using DataClass;
+using Analog.DataClass;
 using MaterialDesignThemes.Wpf;
 using MultiviewApp.Model;
 using MultiviewApp.Util;
-using MultiviewApp.ViewModel.Interface;
 using System;
 using System.Windows;
 using System.Windows.Controls;
