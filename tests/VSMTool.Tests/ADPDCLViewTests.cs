@@ -163,6 +163,7 @@ namespace VSMTool.Tests
                 Application.DoEvents();
                 host.CloseView("ADPDCL Device");
                 rc.DisconnectBridge();
+                ViewHostCleanup.Disconnected();
                 uart.is_not_responding = false;
                 // The next view reads the register map and chip of its own board again.
                 uart.is_xmlinitialized = false;

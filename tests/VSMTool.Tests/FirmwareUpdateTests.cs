@@ -110,17 +110,25 @@ namespace VSMTool.Tests
             ftdi.Close();
 
             // On the test's own thread, where the other tests make their windows (under Mono a second window thread
-            // makes the windows of the first wait for their map events); the programmer's Invoke calls are served here.
+            // makes the windows of the first wait for their map events); the programmer's Invoke calls are served here,
+            // its message boxes among them (shown inside DoEvents, so a timer answers them).
             FlashProgrammer programmer = new FlashProgrammer();
             programmer.firmware_PS(port, Serial, new MainWindow());
-            for (int i = 0; i < 600 && !FlashProgrammer.is_firmwareUpgrade_completed && !FlashProgrammer.is_bootmode_notset; i++)
+            using (System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 100 })
             {
-                Application.DoEvents();
-                Thread.Sleep(100);
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                answer.Tick += (s, e) =>
                 {
-                    lock (boxes) boxes.Add(box.Text);
-                    box.Invoke((Action)(() => box.DialogResult = DialogResult.OK));
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                    {
+                        lock (boxes) boxes.Add(box.Text);
+                        box.Invoke((Action)(() => box.DialogResult = DialogResult.OK));
+                    }
+                };
+                answer.Start();
+                for (int i = 0; i < 600 && !FlashProgrammer.is_firmwareUpgrade_completed && !FlashProgrammer.is_bootmode_notset; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(100);
                 }
             }
             // The programmer then closes its window (an Invoke onto this thread).

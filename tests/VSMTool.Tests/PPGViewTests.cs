@@ -219,6 +219,7 @@ namespace VSMTool.Tests
                 host.CloseView("PPG View");
                 ReleaseRemoteControl();
                 rc.DisconnectBridge();
+                ViewHostCleanup.Disconnected();
                 uart.is_not_responding = false;
                 owner.Dispose();
                 StopBoard(board);

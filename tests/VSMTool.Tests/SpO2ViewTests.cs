@@ -157,6 +157,7 @@ namespace VSMTool.Tests
                 Application.DoEvents();
                 host.CloseView("SPO2");
                 rc.DisconnectBridge();
+                ViewHostCleanup.Disconnected();
                 uart.is_not_responding = false;
                 uart.is_no_ps = false;
                 uart.LogDir = savedLogDir;

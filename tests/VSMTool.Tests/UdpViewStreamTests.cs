@@ -44,7 +44,7 @@ namespace VSMTool.Tests
             return Encoding.ASCII.GetString(remote.Receive(ref from));
         }
 
-        [Fact(Skip = "aborts the test process in libgdiplus (heap damage in fontconfig) in some full runs since the merges of 2026-12-14; cause not found")]
+        [Fact]
         public void TheRemoteTurnsOnTheAdpdViewsUdpTransferAndPlays_TheSamplesReachTheRawDataPort()
         {
             ViewsMEFHandler host = ViewsMEFHandler.Instance;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Reflection;
+using Analog.NetworkTransferClass;
 using Analog.Views;
 
 namespace VSMTool.Tests
@@ -13,6 +14,17 @@ namespace VSMTool.Tests
     static class ViewHostCleanup
     {
         static bool registered;
+
+        /// <summary>
+        /// The main window's Disconnect clears the open flag of the ADPD high-level windows (MainWindow.3.cs); a view test
+        /// that opened one takes the bridge down itself. Left set, the flag makes a view opened later close
+        /// HighLevel.Instance, which no test has shown: a form closed before it has a window is disposed, and every later
+        /// view then works on the disposed window.
+        /// </summary>
+        public static void Disconnected()
+        {
+            M2M2UARTTransferClass.Instance.is_adpd_highlevel_opened = false;
+        }
 
         public static void AtUnload()
         {

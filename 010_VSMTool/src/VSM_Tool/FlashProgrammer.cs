@@ -126,8 +126,8 @@ namespace VSM_Tool
 
                     }));
                     Thread.Sleep(1500);
-                    MetroMessageBox.Show(new FlashProgrammer(), "Please Reset the Watch and Wait until Green LED on watch blinks before clicking OK",
-                         "Firmware Upgraded Successfully", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    Invoke(new Action(() => MetroMessageBox.Show(new FlashProgrammer(), "Please Reset the Watch and Wait until Green LED on watch blinks before clicking OK",
+                         "Firmware Upgraded Successfully", MessageBoxButtons.OK, MessageBoxIcon.Information)));
                     is_firmwareUpgrade_completed = true;
                     form_close();
                 }
@@ -496,8 +496,8 @@ namespace VSM_Tool
                 else
                 {
                     Debug.WriteLine("Device not in boot mode");
-                    MetroMessageBox.Show(new FlashProgrammer(), "Couldn't connect to the device!\nDevice is not in BOOT Mode.Please Try Again ",
-                        "Firmware upgrade failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Invoke(new Action(() => MetroMessageBox.Show(new FlashProgrammer(), "Couldn't connect to the device!\nDevice is not in BOOT Mode.Please Try Again ",
+                        "Firmware upgrade failed", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                     is_bootmode_notset = true;
                     is_PSflash_completed = (is_PMflash_completed) = false;
                 }

@@ -174,13 +174,13 @@ namespace VSM_Tool
                     DialogResult dialogResult;
                     if (uarttransferclass.is_turnedoff == false)
                     {
-                        // A new TopMost form is used as the owner so the box shows above every
-                        // window, even though it is raised from the worker thread.
-                        dialogResult = MessageBox.Show(new Form { TopMost = true }, uarttransferclass.m_Response + "\nPlease Reset the Watch", "Reset & Connect the Watch", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        // The box is shown on the window's thread (Invoke, as Disconnect does); a new
+                        // TopMost form is used as the owner so the box shows above every window.
+                        dialogResult = (DialogResult)Invoke(new Func<DialogResult>(() => MessageBox.Show(new Form { TopMost = true }, uarttransferclass.m_Response + "\nPlease Reset the Watch", "Reset & Connect the Watch", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                     }
                     else
                     {
-                        dialogResult = MessageBox.Show(new Form { TopMost = true }, "Watch will be disconnected as it went to shutdown", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        dialogResult = (DialogResult)Invoke(new Func<DialogResult>(() => MessageBox.Show(new Form { TopMost = true }, "Watch will be disconnected as it went to shutdown", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation)));
 
                     }
                     // The shutdown flag is cleared so the next failure shows the reset message

@@ -68,6 +68,12 @@ namespace Analog.NetworkTransferClass
                     int remaining = (int)(deadline - DateTime.Now).TotalMilliseconds;
                     if (remaining <= 0 || !expectedEchoReceived.WaitOne(remaining))
                     {
+                        // Another waiter (the main window's ping thread) may have taken the wake-up:
+                        // a reply that is in its queue counts.
+                        if (replied != null && replied())
+                        {
+                            return true;
+                        }
                         break;
                     }
                     if (replied == null || replied())
