@@ -237,6 +237,9 @@ namespace Analog.Views
             this.tbProxiTH2On.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbProxiTH2On_KeyPress_1);
             this.tbProxiTH2On.Validating += new System.ComponentModel.CancelEventHandler(this.tbProxiTH2On_Validating);
             this.trbMRP_xyGraphRange.ValueChanged += new System.EventHandler(this.trbMRP_xyGraphRange_ValueChanged_1);
+            // The intensity and di/dt graphs start auto-scaled (their handlers disable the limit boxes, which stay 0..0 until set).
+            this.chkbMRP_IntensityverticalAutoScale.Checked = true;
+            this.chkbMRPdi_dt_verticalAutoScale.Checked = true;
             this.gb_SlotSelect.Controls.Add(this.radioButton1);
             this.gb_SlotSelect.Controls.Add(this.radioButton2);
             this.radioButton2.Top = 40;
