@@ -107,6 +107,25 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void HRApps_ApplicationList_IsFilledFromTheVSMToolWindowsViewMenu()
+        {
+            // The VSM_Tool window lists its views in the View menu; the HR Apps view offers the applications among them.
+            ViewHostCleanup.AtUnload();
+            UDPTransferClass.Instance.Viewslist.Clear();
+            VSM_Tool.MainWindow window = new VSM_Tool.MainWindow();
+            try
+            {
+                Assert.Contains("PPG View", UDPTransferClass.Instance.Viewslist);
+                Assert.DoesNotContain("ECG App", UDPTransferClass.Instance.Viewslist);
+            }
+            finally
+            {
+                window.Hide();
+                UDPTransferClass.Instance.Viewslist.Clear();
+            }
+        }
+
+        [Fact]
         public void HRApps_PPGPanel_PlaysTheBoardsPPGApplication_ShowsItsHeartRate_StopStopsIt()
         {
             ViewsMEFHandler host = ViewsMEFHandler.Instance;

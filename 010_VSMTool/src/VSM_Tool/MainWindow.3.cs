@@ -573,6 +573,7 @@ namespace VSM_Tool
                     if (viewname== "ADPD Device" || viewname == "Angle Device" || viewname == "Long Range Proximity" || viewname == "Gesture Device" || viewname=="Smoke Device" || viewname=="ADXL Device")  
                     {
                         Viewnamelist.Add(viewname);
+                        m_udp.Viewslist.Add(viewname);
                         System.Windows.Forms.ToolStripMenuItem tempitem = new System.Windows.Forms.ToolStripMenuItem();
                         // New entries start disabled. Name holds the view name, which
                         // ViewSelectHandler passes to OpenView.
@@ -588,6 +589,7 @@ namespace VSM_Tool
                 else if(viewname != "Angle Device" && viewname != "Long Range Proximity" && viewname != "Gesture Device" && viewname != "Smoke Device")
                 {                     
                         Viewnamelist.Add(viewname);
+                        m_udp.Viewslist.Add(viewname);
                         System.Windows.Forms.ToolStripMenuItem tempitem = new System.Windows.Forms.ToolStripMenuItem();
                         tempitem.Enabled = false;
                         tempitem.Name = viewname;
