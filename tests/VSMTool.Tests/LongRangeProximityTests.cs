@@ -95,6 +95,19 @@ namespace VSMTool.Tests
                 Assert.True(points.Count > 10);
                 // A ratio of two channel differences to their sums lies within -1..1.
                 Assert.All(Enumerable.Range(0, points.Count), i => Assert.InRange(points[i].X, -1.0, 1.0));
+                // The intensity graph (the four channels' sum) scales to its samples: the last lies within its Y range.
+                Control itGraph = form.Controls.Find("zedGraphMRP_It", true).Single();
+                GraphPane it = (GraphPane)itGraph.GetType().GetProperty("GraphPane").GetValue(itGraph, null);
+                Func<bool> inRange = () => it.CurveList.Count > 0 && it.CurveList[0].Points.Count > 0 &&
+                    it.CurveList[0].Points[it.CurveList[0].Points.Count - 1].Y >= it.YAxis.Scale.Min &&
+                    it.CurveList[0].Points[it.CurveList[0].Points.Count - 1].Y <= it.YAxis.Scale.Max;
+                sw.Restart();
+                while (!inRange() && sw.ElapsedMilliseconds < 3000)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+                Assert.True(inRange());
                 form.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "toolStripStop").PerformClick();
                 sw.Restart();
                 while (!File.ReadAllText(log).Contains("C101 stopped") && sw.ElapsedMilliseconds < 5000)
