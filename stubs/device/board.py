@@ -34,7 +34,8 @@ APP_STREAM = {ADPD: 0xC201, ADXL: 0xC202, PPG: 0xC400, ECG: 0xC401, EDA: 0xC402,
 
 # stream -> (samples per second, samples per frame); the frame sizes match the lengths the log parser knows
 # (041 M2M2Packet lenInfo: 0xC201 57, 0xC202 55, 0xC400 46, 0xC401 61, 0xC406 20)
-STREAM_RATE = {0xC201: (50, 7), 0xC202: (50, 5), 0xC400: (1, 1), 0xC401: (250, 11), 0xC406: (1, 1)}
+# (0xC402 61: the EDA stream's 6 samples)
+STREAM_RATE = {0xC201: (50, 7), 0xC202: (50, 5), 0xC400: (1, 1), 0xC401: (250, 11), 0xC402: (30, 6), 0xC406: (1, 1)}
 # ADPD4000 slot streams 0xC211 (slot A) .. 0xC21C (slot L), fed by the ADPD4000 application: 44-byte frames
 SLOT_STREAMS = range(0xC211, 0xC21D)
 STREAM_RATE.update({s: (50, 6) for s in SLOT_STREAMS})
@@ -540,14 +541,22 @@ class Board:
                     body += struct.pack("<H", dt)
                 body += b"".join(struct.pack("<H", v & 0x3FFF) for v in xyz)
             return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + body)
-        if stream == 0xC401:                                        # ECG: type, ts(4), leads-off, HR, sample, then (dts(2), sample)
+        if stream == 0xC401:                                        # ECG: type, ts(4), lead status (1: on), HR, sample, then (dts(2), sample)
             hr = 72
-            body = bytearray([0x00]) + struct.pack("<I", ts) + bytes([0, hr])
+            body = bytearray([0x00]) + struct.pack("<I", ts) + bytes([1, hr])
             for i in range(n):
                 k = k0 + i
                 if i:
                     body += struct.pack("<H", dt)
                 body += struct.pack("<H", self.ecg_sample(k, rate, hr))
+            return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + body)
+        if stream == 0xC402:                                        # EDA: type, then (ts(4), real, imaginary) each
+            body = bytearray([0x00])
+            for i in range(n):
+                k = k0 + i
+                # skin impedance drifting slowly around 20000 - 3000j, a response every 20 s
+                drift = math.exp(-((k / rate) % 20.0) / 4.0)
+                body += struct.pack("<Ihh", self.ticks(t_first + i / rate), int(20000 - 6000 * drift), int(-3000 + 800 * drift))
             return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + body)
         if stream == 0xC400:                                        # PPG: ts(4), lib state, HR (Q4), confidence (Q10), HR type, RR, debug
             hr = 70 + 5 * math.sin(2 * math.pi * k0 / 60.0)

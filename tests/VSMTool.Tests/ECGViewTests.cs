@@ -434,6 +434,114 @@ namespace VSMTool.Tests
         }
     
         [Fact]
+        public void AD7689View_OnTheHCBoard_PlaysTheBoardsEcgEdaAndTemperatureApplications_StopStopsThem()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            ViewHostCleanup.AtUnload();
+            DriverClass d = DriverClass.Instance;
+            d.is_ecgopen = d.is_ppg_ecgopen = d.is_bcmopen = false;
+            AD7689 view = Assert.IsType<AD7689>(host.GetLoadedView("AD7689 View"));
+            string repo = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ".."));
+            string log = Path.GetTempFileName();
+            Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(repo, "stubs/device/start-board.sh") + " 33 " + log)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            string line = board.StandardOutput.ReadLine();
+            Assert.StartsWith("BOARD READY", line);
+            RegisterClass rc = RegisterClass.ADPDRegInstance;
+            M2M2UARTTransferClass.VSM_TYPE boardKind = uart.e_vsmtype;
+            Form owner = new Form();
+            Func<string> boardLog = () => File.ReadAllText(log);
+            Action<Func<bool>, int> pump = (until, ms) =>
+            {
+                Stopwatch sw = Stopwatch.StartNew();
+                while (!until() && sw.ElapsedMilliseconds < ms)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+            };
+            try
+            {
+                Analog.ASICBridge.UartBridge.Connect.connectedComport = line.Substring("BOARD READY ".Length).Trim();
+                uart.UDP_Connect = false;
+                uart.connectshow = false;
+                uart.m_ConnectType = M2M2UARTTransferClass.ConnectionType.COM;
+                var clicker = new System.Windows.Forms.Timer { Interval = 200 };
+                clicker.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.OfType<Analog.ASICBridge.UartBridge.Connect>().FirstOrDefault(f => f.Visible);
+                    if (dialog != null)
+                    {
+                        clicker.Stop();
+                        dialog.AcceptButton.PerformClick();
+                    }
+                };
+                clicker.Start();
+                Assert.True(rc.ConnectBridge("UART Bridge"));
+                clicker.Dispose();
+                uart.EQ_Thread_start();
+                // The program's default board kind: the view's open runs to its end (its electrode list is the ECG
+                // board's) and loads the AD5940 configuration the setting names.
+                uart.e_vsmtype = M2M2UARTTransferClass.VSM_TYPE.HC;
+                owner.Show();
+                Assert.True(host.OpenView("AD7689 View", owner, rc, data => { }, 0, 0));
+                Application.DoEvents();
+                Assert.True(d.is_ecg_edaopen);
+                Assert.Equal(0x00080000u, Analog.CfgSupport.DevCfgClass.Instance.m_configFile32bit[0x2000]);
+
+                foreach (string box in new[] { "cb_ecg", "cb_eda", "cb_temp" })
+                    Field<MetroFramework.Controls.MetroCheckBox>(view, box).Checked = true;
+                view.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "toolStripPlay").PerformClick();
+                IPointList ecg = Field<LineItem>(view, "ECG_Line").Points;
+                IPointList body = Field<LineItem>(view, "TEMP_Line").Points;
+                IPointList eda = Field<LineItem>(view, "EDA_Line_Module").Points;
+                pump(() => ecg.Count > 300 && body.Count >= 2, 15000);
+                // Each ticked stream's application is started and its stream subscribed.
+                foreach (string app in new[] { "C301", "C302", "C306" })
+                    Assert.Contains(app + " started (1)", boardLog());
+                foreach (string stream in new[] { "C401", "C402", "C406" })
+                    Assert.Contains("stream " + stream + " subscribers 1", boardLog());
+                Assert.DoesNotContain("no application at address 0000", boardLog());
+
+                // The board's ECG (R waves about 9000 over 32768; the first point may be the packet's initial 0), its NTC
+                // temperatures (about 33 and 25 degrees) and its skin impedance (about 20000 - 3000j, divided by 1e9 as the
+                // view does for this board).
+                double[] ys = Enumerable.Range(1, ecg.Count - 1).Select(i => ecg[i].Y).ToArray();
+                Assert.True(ys.Max() > 38000 && ys.Min() > 28000, ys.Min() + " " + ys.Max());
+                Assert.InRange(body[body.Count - 1].Y, 32.0, 34.0);
+                Assert.InRange(Field<LineItem>(view, "TEMP_Line_1").Points[0].Y, 24.0, 26.0);
+                Assert.InRange(Enumerable.Range(0, eda.Count).Max(i => eda[i].Y), 1.4e-5, 2.1e-5);
+
+                view.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "toolStripStop").PerformClick();
+                pump(() => boardLog().Contains("C306 stopped"), 5000);
+                foreach (string stream in new[] { "C401", "C402", "C406" })
+                    Assert.Contains("stream " + stream + " subscribers 0", boardLog());
+                Assert.Contains("C306 stopped (0)", boardLog());
+            }
+            finally
+            {
+                host.CloseView("AD7689 View");
+                Application.DoEvents();
+                d.is_ecg_edaopen = false;
+                d.is_ecg_eda_playclicked = false;
+                rc.DisconnectBridge();
+                uart.is_not_responding = false;
+                uart.e_vsmtype = boardKind;
+                owner.Dispose();
+                if (!board.HasExited)
+                {
+                    Process.Start("kill", board.Id.ToString()).WaitForExit();
+                    board.WaitForExit(5000);
+                }
+                File.Delete(log);
+                Views7Support.KeepViewsToProcessEnd(view);
+            }
+        }
+
+        [Fact]
         public void BCMView_OpenedByTheHost_PlotsTheImpedanceMagnitudeAndPhaseOfTheBoardsRealAndImaginaryParts()
         {
             ViewsMEFHandler host = ViewsMEFHandler.Instance;

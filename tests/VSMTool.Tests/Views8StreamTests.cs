@@ -58,7 +58,7 @@ namespace VSMTool.Tests
         }
 
         [Fact]
-        public void TemperatureFrame_QueuesBodyAndPcbCelsius()
+        public void TemperatureFrame_QueuesBodyAndPcbAdcCounts()
         {
             uart.TEMP_DataQueue_1 = new ConcurrentQueue<double>();
             M2M2UARTTransferClass.no_of_subscribes = 1;
@@ -68,8 +68,8 @@ namespace VSMTool.Tests
             double body, pcb;
             Assert.True(uart.TEMP_DataQueue_1.TryDequeue(out body));
             Assert.True(uart.TEMP_DataQueue_1.TryDequeue(out pcb));
-            Assert.Equal(33.0, body, 1);
-            Assert.Equal(25.0, pcb, 1);
+            Assert.Equal(CelsiusToAdc(33.0), body);
+            Assert.Equal(CelsiusToAdc(25.0), pcb);
             M2M2UARTTransferClass.no_of_subscribes = 0;
         }
 

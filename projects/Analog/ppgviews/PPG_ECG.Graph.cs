@@ -10,7 +10,7 @@ namespace Analog.Views
         /// Plots one reading of the PPG-ECG stream (DataHandler calls it from the data thread; the work runs on the
         /// UI thread): the PPG sample (-1: none) on the ADPD graph, the motion sample (all zero: none) on the ADXL
         /// graph, the PPG heart rate (Q4, 0: none) on the PPG HR graph, the ECG samples (sport, monitor; 0: none) on
-        /// the ECG graph and the ECG heart rates on the ECG HR graph; the leads-on state shows through
+        /// the ECG graph and the ECG heart rates on the ECG HR graph; the leads-on state of each ECG sample shows through
         /// SetZeroCount_ECG_Info when it changes. Rows go to the clipboard text while an export is asked for; the
         /// graphs redraw every m_FrameUpdateRate readings.
         /// </summary>
@@ -55,6 +55,9 @@ namespace Analog.Views
                 }
                 if (data != 0 || data_sport != 0)
                 {
+                    // the lead state comes with each ECG sample (0 off, 1 on); a reading without one carries 0
+                    if (ECG_Info != Prev_HR_Info && (ECG_Info == 0 || ECG_Info == 1))
+                        SetZeroCount_ECG_Info(ECG_Info);
                     time_ECG++;
                     if (data_sport != 0)
                         x1Line.AddPoint(time_ECG, data_sport);
@@ -80,8 +83,6 @@ namespace Analog.Views
                     if (exporttoclipboard_HR)
                         datatoexport_HR += time_ECG_HR + "\t" + (data_ECG_HR_SPORT != 0 ? hr_sport : hr_monitor) + Environment.NewLine;
                 }
-                if (ECG_Info != Prev_HR_Info && (ECG_Info == 0 || ECG_Info == 1))
-                    SetZeroCount_ECG_Info(ECG_Info);
 
                 if (++m_X1X2Y1Y2RefreshCnt >= m_FrameUpdateRate)
                 {

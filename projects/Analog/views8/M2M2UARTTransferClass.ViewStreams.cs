@@ -14,19 +14,34 @@ namespace Analog.NetworkTransferClass
 
         /// <summary>
         /// Temperature stream frame (0xC406): timestamp u32 at 12, then the NTC1 (body) and NTC2 (PCB)
-        /// ADC counts u16, queued in Celsius as one pair.
+        /// ADC counts u16, queued as one pair of counts (the AD7689 view turns them into degrees with its
+        /// own divider and beta equation, the temperature view's graph update with the log converter's).
         /// </summary>
         void parseTemperaturePacket(byte[] packet)
         {
             if (packet.Length < 20)
                 return;
-            TEMP_DataQueue_1?.Enqueue(M2M2toJSON.Utils.Adc2Celsius((ushort)ReadInt16LE(packet, 16)));
-            TEMP_DataQueue_1?.Enqueue(M2M2toJSON.Utils.Adc2Celsius((ushort)ReadInt16LE(packet, 18)));
+            TEMP_DataQueue_1?.Enqueue((ushort)ReadInt16LE(packet, 16));
+            TEMP_DataQueue_1?.Enqueue((ushort)ReadInt16LE(packet, 18));
+        }
+
+        /// <summary>
+        /// EDA stream frame (0xC402): data type at 12, then per sample a timestamp u32 and the real and
+        /// imaginary parts i16; each sample's two parts go to EDA_Queue_1, the pair DriverClass takes as EDA_DATA.
+        /// </summary>
+        void parseEDAPacket(byte[] packet)
+        {
+            for (int i = 13; i + 8 <= packet.Length; i += 8)
+            {
+                EDA_Queue_1?.Enqueue(ReadInt16LE(packet, i + 4));
+                EDA_Queue_1?.Enqueue(ReadInt16LE(packet, i + 6));
+            }
         }
             /// <summary>
-        /// ECG stream frame (0xC401): type at 12, timestamp u32 at 13, leads-off flag at 17, heart rate at 18,
-        /// the first sample u16 at 19, then per sample a tick step u16 and the sample u16. Each sample is
-        /// queued for the ECG views; the heart rate and leads-off flag once a frame.
+        /// ECG stream frame (0xC401): type at 12, timestamp u32 at 13, lead status at 17 (1: the electrodes
+        /// are touched), heart rate at 18, the first sample u16 at 19, then per sample a tick step u16 and the
+        /// sample u16. Each sample is queued for the ECG views, with the lead status as its ECG info (DriverClass
+        /// hands the views a sample and an info together); the heart rate and lead status once a frame.
         /// </summary>
         void parseECGPacket(byte[] packet)
         {
@@ -35,9 +50,11 @@ namespace Analog.NetworkTransferClass
             ECG_LOQueue?.Enqueue(packet[17]);
             ECG_HR_MONITORQueue?.Enqueue(packet[18]);
             ECG_DataQueue?.Enqueue((ushort)ReadInt16LE(packet, 19));
+            ECG_Info_Queue?.Enqueue(packet[17]);
             for (int i = 23; i + 2 <= packet.Length; i += 4)
             {
                 ECG_DataQueue?.Enqueue((ushort)ReadInt16LE(packet, i));
+                ECG_Info_Queue?.Enqueue(packet[17]);
             }
         }
 

@@ -5,7 +5,8 @@ namespace Analog.Views
 {
     /// <summary>
     /// The graph update the temperature view's DataHandler calls and no file held: the body (first
-    /// channel) and PCB (second channel) temperature of each sample, in Celsius, against the sample
+    /// channel) and PCB (second channel) temperature of each sample (NTC ADC counts as the board sends
+    /// them, turned into Celsius as the log converter does), against the sample
     /// number (or seconds, one sample per second), on the curves of the checked series.
     /// </summary>
     public partial class TEMPERATURE
@@ -19,6 +20,8 @@ namespace Analog.Views
             {
                 if (TempBody_Line == null || TempPCB_Line == null)
                     return;
+                temp = M2M2toJSON.Utils.Adc2Celsius((float)temp);
+                temp_2 = M2M2toJSON.Utils.Adc2Celsius((float)temp_2);
                 pList_BodyTemp = TempBody_Line.Points as IPointListEdit;
                 pList_PCBTemp = TempPCB_Line.Points as IPointListEdit;
                 double x = zedGraph_TEMP.IsScaleSeconds ? time_TEMP / TEMP_SAMPLE_RATE : time_TEMP;

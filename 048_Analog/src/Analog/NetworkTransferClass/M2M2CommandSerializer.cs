@@ -41,9 +41,9 @@ namespace Analog.NetworkTransferClass
             APP_MSBAND2, CALIBRATION_APP,
             // the multimode (ADPD4x00 PSM: its ADPD4x00 is the 003 name below), multiview and multiview-SpO2 data handlers of 019
             COOLIDGE_RAW_MULTIVIEW, APP_COOL_MULTIVIEW, ADPD_BIOZ_APP_SELECT,
-            // the PPG-ECG view's names: the PPG application's configuration (LCFG), and the recording it plays (the stream
-            // requests address one application: the PPG application, its heart-rate stream)
-            PPG_CFG_APPLICATION = PPG_APPLICATION, RECORD_APPLICATION = PPG_APPLICATION,
+            // the PPG-ECG view's names: the PPG application's configuration (LCFG), and the recording it plays (the PPG
+            // and ECG applications together: the transport's SendCommand starts and subscribes both)
+            PPG_CFG_APPLICATION = PPG_APPLICATION, RECORD_APPLICATION = PPG_ECG_APPLICATION,
             // the PPG view's (049) names: the application it plays and configures (the PPG application: its algorithm,
             // feature and VSM settings, its LCFG and mode), the ADPD sensor its high-level windows and DCFG address
             APPLICATION_NONE = PPG_APPLICATION, APPLICATION_TYPE_IS_ALGO = PPG_APPLICATION, APPLICATION_TYPE_IS_FEATURE = PPG_APPLICATION,

@@ -428,6 +428,7 @@ namespace Analog.NetworkTransferClass
                                                 }
 
                                                 dispatchToSDK(m2m2Packet);
+                                                parseEDAPacket(m2m2Packet);
                                                 break;
 
                                             case 0xC401:

@@ -23,6 +23,30 @@ namespace Analog.NetworkTransferClass
             {
                 return ADPDCLStreamCommand(command);
             }
+            // A view's application that stands for several of the board's: the PPG-ECG view's record runs the PPG and
+            // the ECG application, the AD7689 view the applications of the streams it ticked (ECG, EDA, temperature).
+            M2M2CommandSerializer.APPLICATION_TYPE combined = m2m2_cmd.ApplicationType;
+            if (combined == M2M2CommandSerializer.APPLICATION_TYPE.PPG_ECG_APPLICATION || combined == M2M2CommandSerializer.APPLICATION_TYPE.AD7689_APPLICATION)
+            {
+                bool ad7689 = combined == M2M2CommandSerializer.APPLICATION_TYPE.AD7689_APPLICATION;
+                var parts = new List<M2M2CommandSerializer.APPLICATION_TYPE>();
+                if (!ad7689)
+                    parts.Add(M2M2CommandSerializer.APPLICATION_TYPE.PPG_APPLICATION);
+                if (!ad7689 || is_ecg_enable)
+                    parts.Add(M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION);
+                if (ad7689 && is_eda_enable)
+                    parts.Add(M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION);
+                if (ad7689 && is_temp_enable)
+                    parts.Add(M2M2CommandSerializer.APPLICATION_TYPE.TEMPERATURE_APPLICATION);
+                bool sent = true;
+                foreach (M2M2CommandSerializer.APPLICATION_TYPE part in parts)
+                {
+                    m2m2_cmd.ApplicationType = part;
+                    sent &= SendCommand(command);
+                }
+                m2m2_cmd.ApplicationType = combined;
+                return sent;
+            }
             switch (command)
             {
                 case UARTCommands.M2M2APP_COMM_START_STREAMING_CMD:

@@ -57,8 +57,8 @@ namespace Analog.NetworkTransferClass
             CHIPBIO_DCB,
             // the VSM 1.4 board the PPG view hides its calibration buttons on
             VSM_TYPE_VSM14,
-            // the board kinds the AD7689 view (022) tells apart (VSM_OPTICAL: the OPTICAL board)
-            VSM_ECG, VSM_VAREC, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL,
+            // the board kinds the AD7689 view (022) tells apart (VSM_OPTICAL: the OPTICAL board, VSM_ECG: the HC board)
+            VSM_VAREC = VSM_TYPE_VSM14 + 2, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL, VSM_ECG = HC,
             // the board kinds, links and firmware generations the HR Apps view (036) tells apart
             VSM_ST = VSM_HIBERNATE + 1, ECG_H10, ECG_30005, USB_E4_STREAMING, USB_STANDARD, VSM2, NEW, OLD, V1, V3,
             VSM_GEN3, VSM_GEN4, EVALUATION_MODE, PRODUCTION_MODE, EVAL_SMOKE, VSM_ADPD, VSM_ADPD_CL, VSM_TYPE_4000_SENSOR_BOARD1,
