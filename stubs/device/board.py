@@ -543,7 +543,9 @@ class Board:
             return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + body)
         if stream == 0xC401:                                        # ECG: type, ts(4), lead status (1: on), HR, sample, then (dts(2), sample)
             hr = 72
-            body = bytearray([0x00]) + struct.pack("<I", ts) + bytes([1, hr])
+            # the type follows the ECG application's LCFG field 2 (1 sport: type 1; else monitor: type 0)
+            sport = self.lcfg.get(ECG, {}).get(2) == 1
+            body = bytearray([1 if sport else 0]) + struct.pack("<I", ts) + bytes([1, hr])
             for i in range(n):
                 k = k0 + i
                 if i:

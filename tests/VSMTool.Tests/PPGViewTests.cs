@@ -124,14 +124,15 @@ namespace VSMTool.Tests
                 // The board's heart rate: 70 +- 5 bpm, sent in Q4.
                 Assert.All(Enumerable.Range(0, hr.Count), i => Assert.InRange(hr[i].Y, 65.0, 75.0));
                 Assert.Contains("stream C400 subscribers 1", boardLog);
-                // The record runs the ECG application too: its samples (the board's ECG around 32768, R waves about
-                // 9000 higher), its heart rate 72 and its lead status (on: the electrode hint goes).
+                // The record runs the ECG application too: its samples of the chosen (sport) type, the board's ECG
+                // around 32768 with R waves about 9000 higher, its heart rate 72 and its lead status (on: the
+                // electrode hint goes).
                 Assert.Contains("stream C401 subscribers 1", boardLog);
-                Pump(() => Count(Curve(view, "zedGraph_ECG", 0)) > 100, 5000);
-                IPointList ecg = Curve(view, "zedGraph_ECG", 0);
+                Pump(() => Count(Curve(view, "zedGraph_ECG", 1)) > 100, 5000);
+                IPointList ecg = Curve(view, "zedGraph_ECG", 1);
                 Assert.True(Count(ecg) > 100, boardLog);
                 Assert.InRange(Enumerable.Range(0, ecg.Count).Max(i => ecg[i].Y), 38000.0, 44000.0);
-                Assert.Equal(72, Curve(view, "zedGraph_ECG_HR", 0)[0].Y);
+                Assert.Equal(72, Curve(view, "zedGraph_ECG_HR", 1)[0].Y);
                 Assert.False(view.Controls.Find("lbl_electrode_info", true).Single().Visible);
 
                 ToolbarButton(view, "toolStripStop").PerformClick();

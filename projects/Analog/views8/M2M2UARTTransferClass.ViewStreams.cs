@@ -38,7 +38,7 @@ namespace Analog.NetworkTransferClass
             }
         }
             /// <summary>
-        /// ECG stream frame (0xC401): type at 12, timestamp u32 at 13, lead status at 17 (1: the electrodes
+        /// ECG stream frame (0xC401): type at 12 (0 monitor, 1 sport: the sport queues), timestamp u32 at 13, lead status at 17 (1: the electrodes
         /// are touched), heart rate at 18, the first sample u16 at 19, then per sample a tick step u16 and the
         /// sample u16. Each sample is queued for the ECG views, with the lead status as its ECG info (DriverClass
         /// hands the views a sample and an info together); the heart rate and lead status once a frame.
@@ -47,13 +47,15 @@ namespace Analog.NetworkTransferClass
         {
             if (packet.Length < 21)
                 return;
+            bool sport = packet[12] == 1;
+            ConcurrentQueue<double> samples = sport ? ECG_DataQueue_SPORT : ECG_DataQueue;
             ECG_LOQueue?.Enqueue(packet[17]);
-            ECG_HR_MONITORQueue?.Enqueue(packet[18]);
-            ECG_DataQueue?.Enqueue((ushort)ReadInt16LE(packet, 19));
+            (sport ? ECG_HR_SPORTQueue : ECG_HR_MONITORQueue)?.Enqueue(packet[18]);
+            samples?.Enqueue((ushort)ReadInt16LE(packet, 19));
             ECG_Info_Queue?.Enqueue(packet[17]);
             for (int i = 23; i + 2 <= packet.Length; i += 4)
             {
-                ECG_DataQueue?.Enqueue((ushort)ReadInt16LE(packet, i));
+                samples?.Enqueue((ushort)ReadInt16LE(packet, i));
                 ECG_Info_Queue?.Enqueue(packet[17]);
             }
         }

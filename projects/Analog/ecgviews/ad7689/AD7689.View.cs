@@ -20,7 +20,7 @@ namespace Analog.Views
 
         /// <summary>
         /// Adds one sample of each stream the packet carried to its graph, on the UI thread: the ECG
-        /// (-1 is none), the heart rate the board computed (0 is none), the EDA magnitude and phase
+        /// (monitor and sport; -1 is none), the heart rates the board computed (0 is none), the EDA magnitude and phase
         /// (0 is none) and the two temperatures (0 is none); the ECG info shows the lead state.
         /// </summary>
         private void UpdateGraphView_ECG(double ecg, double ecgSport, double hr, double hrSport, double edaModule, double edaPhase, double temp1, double temp2, uint ecgInfo)
@@ -32,17 +32,23 @@ namespace Analog.Views
                     BeginInvoke(new UpdateGraphView_Callback(UpdateGraphView_ECG), ecg, ecgSport, hr, hrSport, edaModule, edaPhase, temp1, temp2, ecgInfo);
                     return;
                 }
-                if (ecg != -1 && ECG_Line != null)
+                if ((ecg != -1 || ecgSport != -1) && ECG_Line != null && ECG_Line_SPORT != null)
                 {
-                    ((IPointListEdit)ECG_Line.Points).Add(time_ECG, ecg);
+                    if (ecg != -1)
+                        ((IPointListEdit)ECG_Line.Points).Add(time_ECG, ecg);
+                    if (ecgSport != -1)
+                        ((IPointListEdit)ECG_Line_SPORT.Points).Add(time_ECG, ecgSport);
                     time_ECG++;
                     if (ecgInfo != Prev_HR_Info)
                         SetZeroCount_ECG_Info(ecgInfo);
                     Prev_HR_Info = ecgInfo;
                 }
-                if (hr != 0 && ECG_HR_Line != null)
+                if ((hr != 0 || hrSport != 0) && ECG_HR_Line != null && ECG_HR_Line_SPORT != null)
                 {
-                    ((IPointListEdit)ECG_HR_Line.Points).Add(time_ECG_HR, hr);
+                    if (hr != 0)
+                        ((IPointListEdit)ECG_HR_Line.Points).Add(time_ECG_HR, hr);
+                    if (hrSport != 0)
+                        ((IPointListEdit)ECG_HR_Line_SPORT.Points).Add(time_ECG_HR, hrSport);
                     time_ECG_HR++;
                 }
                 if ((edaModule != 0 || edaPhase != 0) && EDA_Line_Module != null && EDA_Line_Phase != null)
