@@ -506,14 +506,15 @@ namespace VSMTool.Tests
                     Assert.Contains("stream " + stream + " subscribers 1", boardLog());
                 Assert.DoesNotContain("no application at address 0000", boardLog());
 
-                // The board's ECG (R waves about 9000 over 32768; the first point may be the packet's initial 0), its NTC
-                // temperatures (about 33 and 25 degrees) and its skin impedance (about 20000 - 3000j, divided by 1e9 as the
-                // view does for this board).
-                double[] ys = Enumerable.Range(1, ecg.Count - 1).Select(i => ecg[i].Y).ToArray();
+                // The board's ECG (R waves about 9000 over 32768), its NTC temperatures (about 33 and 25 degrees) and its
+                // skin impedance (about 20000 - 3000j, divided by 1e9 as the view does for this board).
+                double[] ys = Enumerable.Range(0, ecg.Count).Select(i => ecg[i].Y).ToArray();
                 Assert.True(ys.Max() > 38000 && ys.Min() > 28000, ys.Min() + " " + ys.Max());
                 Assert.InRange(body[body.Count - 1].Y, 32.0, 34.0);
                 Assert.InRange(Field<LineItem>(view, "TEMP_Line_1").Points[0].Y, 24.0, 26.0);
-                Assert.InRange(Enumerable.Range(0, eda.Count).Max(i => eda[i].Y), 1.4e-5, 2.1e-5);
+                // Only the packets with EDA parts plot: no point of the packets between them (the handler's 1 + 0j).
+                Assert.True(eda.Count > 5);
+                Assert.All(Enumerable.Range(0, eda.Count), i => Assert.InRange(eda[i].Y, 1.3e-5, 2.1e-5));
 
                 view.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "toolStripStop").PerformClick();
                 pump(() => boardLog().Contains("C306 stopped"), 5000);

@@ -20,8 +20,9 @@ namespace Analog.Views
 
         /// <summary>
         /// Adds one sample of each stream the packet carried to its graph, on the UI thread: the ECG
-        /// (monitor and sport; -1 is none), the heart rates the board computed (0 is none), the EDA magnitude and phase
-        /// (0 is none) and the two temperatures (0 is none); the ECG info shows the lead state.
+        /// (monitor and sport; -1 is none, as is the 0 of a packet no ECG reached yet), the heart rates the board computed (0 is none), the EDA magnitude and phase
+        /// (a phase of 0 is none: the data handler gives a packet without EDA parts a real part of 1 and no imaginary
+        /// part) and the two temperatures (0 is none); the ECG info shows the lead state.
         /// </summary>
         private void UpdateGraphView_ECG(double ecg, double ecgSport, double hr, double hrSport, double edaModule, double edaPhase, double temp1, double temp2, uint ecgInfo)
         {
@@ -32,6 +33,10 @@ namespace Analog.Views
                     BeginInvoke(new UpdateGraphView_Callback(UpdateGraphView_ECG), ecg, ecgSport, hr, hrSport, edaModule, edaPhase, temp1, temp2, ecgInfo);
                     return;
                 }
+                if (ecg == 0)
+                    ecg = -1;
+                if (ecgSport == 0)
+                    ecgSport = -1;
                 if ((ecg != -1 || ecgSport != -1) && ECG_Line != null && ECG_Line_SPORT != null)
                 {
                     if (ecg != -1)
@@ -51,7 +56,7 @@ namespace Analog.Views
                         ((IPointListEdit)ECG_HR_Line_SPORT.Points).Add(time_ECG_HR, hrSport);
                     time_ECG_HR++;
                 }
-                if ((edaModule != 0 || edaPhase != 0) && EDA_Line_Module != null && EDA_Line_Phase != null)
+                if (edaPhase != 0 && EDA_Line_Module != null && EDA_Line_Phase != null)
                 {
                     ((IPointListEdit)EDA_Line_Module.Points).Add(time_EDA_Module, edaModule);
                     ((IPointListEdit)EDA_Line_Phase.Points).Add(time_EDA_Module, edaPhase);
