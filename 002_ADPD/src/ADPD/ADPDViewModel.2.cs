@@ -5,17 +5,15 @@ using LiveCharts;
 using LiveCharts.Wpf;
 using Microsoft.Win32;
 using System.Windows.Threading;
-using TemplateView.Themes;
 using System.Collections.Generic;
 using System.Security.RightsManagement;
 using TemplateView;
 using TemplateView.Filter;
-using TemplateView.Checksums;
 using TemplateView.MathOperation;
 
 namespace ADPD
 {
-    public class ADPDViewModel : BaseViewModel
+    public partial class ADPDViewModel : BaseViewModel
     {
         public double[,] MemoryBuffer;
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DataHandler.Util;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Media;
@@ -22,12 +23,9 @@ using MaterialDesignThemes.Wpf;
 using Microsoft.Win32;
 
 //Add the below namespaces, to access them
-using static CfgFileClass.ADPD_CFGFile;
 using Timer = System.Timers.Timer;
-using CfgFileClass;
-using DriverClass;
+using Analog.DriverClasses;
 using System.Windows.Controls.Primitives;
-using static HighLevelADPD.HighlevelParamModel;
 using static HighLevelADPD.HighlevelParam;
 using System.Numerics;
 using System.Linq.Expressions;
@@ -531,7 +529,7 @@ namespace ADPD
         /// every later sample of that slot. Only SLOTA and SLOTB are handled; any other slot value
         /// returns the sample unchanged.
         /// </summary>
-        protected DataHandler.Util.ADPDChannelData ApplyQOffset_Slot(DataHandler.Util.ADPDChannelData adpdSample, UnitConversion.CTRCalculation.ENABLED_SLOT activeSlot)
+        protected ADPDChannelData ApplyQOffset_Slot(ADPDChannelData adpdSample, UnitConversion.CTRCalculation.ENABLED_SLOT activeSlot)
         {
             
             int numofPulse = 0;

@@ -4,17 +4,11 @@ using System.Linq;
 using System.Threading;
 using System.Windows;
 using System.Windows.Forms;
-using ADPD.HostInterface;
-using ADPD.Model;
-using ADPD.ModeSwitch;
-using ADPD.SlotEngine;
-using ADPD.USBEcoSystem;
-using ADPD.UtilEvent;
 using Analog.Generic;
+using ADPD.Model;
 using Analog.NetworkTransferClass;
 using DataHandler.Util;
 using LiveCharts;
-using MaterialDesignThemes.Wpf.Transitions;
 using SLOTX = ADPD.Util.SLOTX;
 
 namespace ADPD
@@ -521,27 +515,27 @@ namespace ADPD
 
                                 if (controlProperties.x1_slots_CH1.Contains(i_EventType))
                                 {
-                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, DataHandler.Util.ADPD_CHANNEL_TYPE.CHANNEL_1, 1);
+                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_1, 1);
                                 }
                                 if (controlProperties.x1_slots_CH2.Contains(i_EventType))
                                 {
-                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, DataHandler.Util.ADPD_CHANNEL_TYPE.CHANNEL_2, 1);
+                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_2, 1);
                                 }
                                 if (controlProperties.x1_slots_CH3.Contains(i_EventType))
                                 {
-                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, DataHandler.Util.ADPD_CHANNEL_TYPE.CHANNEL_3, 1);
+                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_3, 1);
                                 }
                                 if (controlProperties.x1_slots_CH4.Contains(i_EventType))
                                 {
-                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, DataHandler.Util.ADPD_CHANNEL_TYPE.CHANNEL_4, 1);
+                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_4, 1);
                                 }
                                 if (controlProperties.x1_slots_SUM16.Contains(i_EventType))
                                 {
-                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, DataHandler.Util.ADPD_CHANNEL_TYPE.CHANNEL_SUM16, 1);
+                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_SUM16, 1);
                                 }
                                 if (controlProperties.x1_slots_SUM32.Contains(i_EventType))
                                 {
-                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, DataHandler.Util.ADPD_CHANNEL_TYPE.CHANNEL_SUM32, 1);
+                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_SUM32, 1);
                                 }
 
                                 // eFuse channels are the only traces scaled by the slot gain; the
@@ -552,27 +546,27 @@ namespace ADPD
                                     {
                                         if (controlProperties.x1_slots_EFUSECH1.Contains(i_EventType))
                                         {
-                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, DataHandler.Util.ADPD_CHANNEL_TYPE.CHANNEL_5, extra_gain);
+                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_5, extra_gain);
                                         }
                                         if (controlProperties.x1_slots_EFUSECH2.Contains(i_EventType))
                                         {
-                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, DataHandler.Util.ADPD_CHANNEL_TYPE.CHANNEL_6, extra_gain);
+                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_6, extra_gain);
                                         }
                                         if (controlProperties.x1_slots_EFUSECH3.Contains(i_EventType))
                                         {
-                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, DataHandler.Util.ADPD_CHANNEL_TYPE.CHANNEL_7, extra_gain);
+                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_7, extra_gain);
                                         }
                                         if (controlProperties.x1_slots_EFUSECH4.Contains(i_EventType))
                                         {
-                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, DataHandler.Util.ADPD_CHANNEL_TYPE.CHANNEL_8, extra_gain);
+                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_8, extra_gain);
                                         }
                                         if (controlProperties.x1_slots_EFUSESUM16.Contains(i_EventType))
                                         {
-                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, DataHandler.Util.ADPD_CHANNEL_TYPE.CHANNEL_SUM16EFUSE, extra_gain);
+                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_SUM16EFUSE, extra_gain);
                                         }
                                         if (controlProperties.x1_slots_EFUSESUM32.Contains(i_EventType))
                                         {
-                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, DataHandler.Util.ADPD_CHANNEL_TYPE.CHANNEL_SUM32EFUSE, extra_gain);
+                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_SUM32EFUSE, extra_gain);
                                         }
                                     }
                                 }

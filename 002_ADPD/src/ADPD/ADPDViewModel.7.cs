@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using ADPD.Model;
-using ADPD.Resources.Strings;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 using DataHandler.Util;

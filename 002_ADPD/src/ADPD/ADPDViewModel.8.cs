@@ -1,6 +1,7 @@
 #region Includes
 using Analog.DriverClasses;
 using Analog.Generic;
+using DataHandler.Util;
 using DataClass.Util;
 using MVVM_Framework;
 using System;
@@ -123,7 +124,7 @@ namespace ADPD
         /// </summary>
         /// <param name="slotIndex"></param>
         /// <param name="e_channelType"></param>
-        private void ClearChartValues(int slotIndex, DataHandler.Util.ADPD_CHANNEL_TYPE e_channelType)
+        private void ClearChartValues(int slotIndex, ADPD_CHANNEL_TYPE e_channelType)
         {
             // An out-of-range slotIndex throws, which is caught and logged here, so nothing is
             // cleared for that call.
@@ -131,28 +132,28 @@ namespace ADPD
             {
                 // Only CH1 also has a plot-value buffer, so clearing it is the one case that
                 // touches two lists.
-                if(e_channelType == DataHandler.Util.ADPD_CHANNEL_TYPE.ADPD_CH1)
+                if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_CH1)
                 {
                    lst_ChartValuesX_CH1[slotIndex]?.Clear();
                    lst_plotValues_CH1[slotIndex]?.Clear();
                 }
-                else if(e_channelType == DataHandler.Util.ADPD_CHANNEL_TYPE.ADPD_CH2)
+                else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_CH2)
                 {
                    lst_ChartValuesX_CH2[slotIndex]?.Clear();
                 }
-                else if(e_channelType == DataHandler.Util.ADPD_CHANNEL_TYPE.ADPD_CH3)
+                else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_CH3)
                 {
                    lst_ChartValuesX_CH3[slotIndex]?.Clear();
                 }
-                else if(e_channelType == DataHandler.Util.ADPD_CHANNEL_TYPE.ADPD_CH4)
+                else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_CH4)
                 {
                    lst_ChartValuesX_CH4[slotIndex]?.Clear();
                 }
-                else if(e_channelType == DataHandler.Util.ADPD_CHANNEL_TYPE.ADPD_SUM16)
+                else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_SUM16)
                 {
                    lst_ChartValuesX_SUM16[slotIndex]?.Clear();
                 }
-                else if(e_channelType == DataHandler.Util.ADPD_CHANNEL_TYPE.ADPD_SUM32)
+                else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_SUM32)
                 {
                    lst_ChartValuesX_SUM32[slotIndex]?.Clear();
                 }
@@ -163,27 +164,27 @@ namespace ADPD
                 {
                     if (isEfuseEnabled)
                     {
-                        if(e_channelType == DataHandler.Util.ADPD_CHANNEL_TYPE.ADPD_EFUSE_CH1)
+                        if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_EFUSE_CH1)
                         {
                         lst_ChartValuesX_EFUSECH1[slotIndex]?.Clear();
                         }
-                        else if(e_channelType == DataHandler.Util.ADPD_CHANNEL_TYPE.ADPD_EFUSE_CH2)
+                        else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_EFUSE_CH2)
                         {
                         lst_ChartValuesX_EFUSECH2[slotIndex]?.Clear();
                         }
-                        else if(e_channelType == DataHandler.Util.ADPD_CHANNEL_TYPE.ADPD_EFUSE_CH3)
+                        else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_EFUSE_CH3)
                         {
                         lst_ChartValuesX_EFUSECH3[slotIndex]?.Clear();
                         }
-                        else if(e_channelType == DataHandler.Util.ADPD_CHANNEL_TYPE.ADPD_EFUSE_CH4)
+                        else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_EFUSE_CH4)
                         {
                         lst_ChartValuesX_EFUSECH4[slotIndex]?.Clear();
                         }
-                        else if(e_channelType == DataHandler.Util.ADPD_CHANNEL_TYPE.ADPD_EFUSE_SUM16)
+                        else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_EFUSE_SUM16)
                         {
                         lst_ChartValuesX_EFUSESUM16[slotIndex]?.Clear();
                         }
-                        else if(e_channelType == DataHandler.Util.ADPD_CHANNEL_TYPE.ADPD_EFUSE_SUM32)
+                        else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_EFUSE_SUM32)
                         {
                         lst_ChartValuesX_EFUSESUM32[slotIndex]?.Clear();
                         }

@@ -10,7 +10,6 @@ using System.Windows.Threading;
 using LiveCharts;
 using LiveCharts.Wpf;
 using MVVM_Framework;
-using Analog.Message;
 using System.Windows.Input;
 using Analog.NetworkTransferClass;
 using DataClass.Util;

@@ -1,6 +1,5 @@
 using ADPD.View;
 using DataHandler.Util;
-using HighLevelADPD.Class;
 using LiveCharts;
 using LiveCharts.Wpf;
 using System.Collections.Concurrent;

@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using RegisterClass;
-using ADPD.Communication;
 using MaterialDesignThemes.Wpf;
 
 namespace ADPD.View
