@@ -11,6 +11,9 @@ using Xunit;
 
 namespace VSMTool.Tests
 {
+    // Analog.Wpf's namespace ADPD (002's WPF view) would hide the Windows Forms view's class of that name.
+    using ADPD = Analog.Views.ADPD;
+
     /// <summary>
     /// PC logging: the ADPD view plays the board stream with its Log ADPD option ticked while the main window's
     /// Start Logging has set the raw log (save_rawdata_path, is_save_rawdata); Stop Logging closes it and

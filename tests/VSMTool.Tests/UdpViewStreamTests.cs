@@ -15,6 +15,9 @@ using Xunit;
 
 namespace VSMTool.Tests
 {
+    // Analog.Wpf's namespace ADPD (002's WPF view) would hide the Windows Forms view's class of that name.
+    using ADPD = Analog.Views.ADPD;
+
     /// <summary>
     /// UDP remote control of an open view (UDP Options enabled): the remote turns the ADPD view's UDP transfer on and
     /// plays it, and the board's samples arrive on the raw-data port.

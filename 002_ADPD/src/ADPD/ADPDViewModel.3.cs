@@ -26,6 +26,7 @@ using Microsoft.Win32;
 using Timer = System.Timers.Timer;
 using Analog.DriverClasses;
 using System.Windows.Controls.Primitives;
+using static HighLevelADPD.HighlevelParamModel;
 using static HighLevelADPD.HighlevelParam;
 using System.Numerics;
 using System.Linq.Expressions;

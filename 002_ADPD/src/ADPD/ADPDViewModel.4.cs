@@ -165,7 +165,7 @@ namespace ADPD
         {
             try
             {
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ECG_ADPD;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 SlotfrUpdated = false;
                 // The offset lists are kept during log playback, and while raw ADPD data is being
                 // saved. This keeps a baseline that is already learned in use. In every other
@@ -178,7 +178,7 @@ namespace ADPD
                 // The wait cursor is reset on both return paths below. An exception caught by the
                 // outer catch leaves it set.
                 Mouse.OverrideCursor = Cursors.Wait;
-                if (uarttransferclass.e_vsmtype == VSM_TYPE.ADPD_VSM)
+                if (uarttransferclass.e_vsmtype == VSM_TYPE.VSM_ADPD)
                 {
                     // In VSM mode, nothing is sent when both slots already match the current
                     // modes. The early return skips the device round trip entirely.
@@ -216,31 +216,31 @@ namespace ADPD
                 // against. An unmatched text leaves slot A unchanged.
                 if (slotAformatText == "ADPDDrv_4CH_16")
                 {
-                    uarttransferclass.m_slotmode_A = SLOT_MODE.FORMAT_14;
+                    uarttransferclass.m_slotmode_A = SLOT_MODE.SLOTA_4CH_16bit;
                     uarttransferclass.current_modeA = "ADPDDrv_4CH_16";
                     slota_enable();
                 }
                 else if (slotAformatText == "ADPDDrv_4CH_32")
                 {
-                    uarttransferclass.m_slotmode_A = SLOT_MODE.FORMAT_15;
+                    uarttransferclass.m_slotmode_A = SLOT_MODE.SLOTA_4CH_32bit;
                     uarttransferclass.current_modeA = "ADPDDrv_4CH_32";
                     slota_enable();
                 }
                 else if (slotAformatText == "ADPDDrv_SUM_16")
                 {
-                    uarttransferclass.m_slotmode_A = SLOT_MODE.FORMAT_16;
+                    uarttransferclass.m_slotmode_A = SLOT_MODE.SLOTA_SUM_16bit;
                     uarttransferclass.current_modeA = "ADPDDrv_SUM_16";
                     slota_enable();
                 }
                 else if (slotAformatText == "ADPDDrv_SUM_32")
                 {
-                    uarttransferclass.m_slotmode_A = SLOT_MODE.FORMAT_17;
+                    uarttransferclass.m_slotmode_A = SLOT_MODE.SLOTA_SUM_32bit;
                     uarttransferclass.current_modeA = "ADPDDrv_SUM_32";
                     slota_enable();
                 }
                 else if (slotAformatText == "ADPDDrv_SLOT_OFF")
                 {
-                    uarttransferclass.m_slotmode_A = SLOT_MODE.FORMAT_INVALID;
+                    uarttransferclass.m_slotmode_A = SLOT_MODE.NONE;
                     uarttransferclass.current_modeA = "ADPDDrv_SLOT_OFF";
                     slota_disable();
                     if (slotBformatText == "ADPDDrv_SLOT_OFF")
@@ -251,31 +251,31 @@ namespace ADPD
                 // slot A's.
                 if (slotBformatText == "ADPDDrv_4CH_16")
                 {
-                    uarttransferclass.m_slotmode_B = SLOT_MODE.FORMAT_1D;
+                    uarttransferclass.m_slotmode_B = SLOT_MODE.SLOTB_4CH_16bit;
                     uarttransferclass.current_modeB = "ADPDDrv_4CH_16";
                     slotb_enable();
                 }
                 else if (slotBformatText == "ADPDDrv_4CH_32")
                 {
-                    uarttransferclass.m_slotmode_B = SLOT_MODE.FORMAT_1E;
+                    uarttransferclass.m_slotmode_B = SLOT_MODE.SLOTB_4CH_32bit;
                     uarttransferclass.current_modeB = "ADPDDrv_4CH_32";
                     slotb_enable();
                 }
                 else if (slotBformatText == "ADPDDrv_SUM_16")
                 {
-                    uarttransferclass.m_slotmode_B = SLOT_MODE.FORMAT_1F;
+                    uarttransferclass.m_slotmode_B = SLOT_MODE.SLOTB_SUM_16bit;
                     uarttransferclass.current_modeB = "ADPDDrv_SUM_16";
                     slotb_enable();
                 }
                 else if (slotBformatText == "ADPDDrv_SUM_32")
                 {
-                    uarttransferclass.m_slotmode_B = SLOT_MODE.FORMAT_20;
+                    uarttransferclass.m_slotmode_B = SLOT_MODE.SLOTB_SUM_32bit;
                     uarttransferclass.current_modeB = "ADPDDrv_SUM_32";
                     slotb_enable();
                 }
                 else if (slotBformatText == "ADPDDrv_SLOT_OFF")
                 {
-                    uarttransferclass.m_slotmode_B = SLOT_MODE.FORMAT_INVALID;
+                    uarttransferclass.m_slotmode_B = SLOT_MODE.NONE;
                     uarttransferclass.current_modeB = "ADPDDrv_SLOT_OFF";
                     slotb_disable();
                     if (slotAformatText == "ADPDDrv_SLOT_OFF")
@@ -290,14 +290,14 @@ namespace ADPD
                 {
                     if (driverclass.is_adpd_playclicked)
                     {
-                        m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ECG_ADPD;
+                        m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                         // While streaming, the order is stop, set slot, then start. The 50 ms
                         // pauses put space between the commands sent to the device.
-                        uarttransferclass.SendCommand(UARTCommands.STOP_STREAMING);
+                        uarttransferclass.SendCommand(UARTCommands.COMMAND_STOP_STREAMING);
                         System.Threading.Thread.Sleep(50);
                         uarttransferclass.set_slot();
                         System.Threading.Thread.Sleep(50);
-                        uarttransferclass.SendCommand(UARTCommands.START_STREAMING);
+                        uarttransferclass.SendCommand(UARTCommands.COMMAND_START_STREAMING);
                     }
                     else
                     {

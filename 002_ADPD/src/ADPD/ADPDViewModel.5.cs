@@ -389,8 +389,8 @@ namespace ADPD
                             }
                         }
 
-                        double gainCalc_A = gainCalcInst.get_GAIN_CALC_X(HighLevelADPD.ENABLED_SLOT.SLOT_A);
-                        double gainCalc_B = gainCalcInst.get_GAIN_CALC_X(HighLevelADPD.ENABLED_SLOT.SLOT_B);
+                        double gainCalc_A = gainCalcInst.get_GAIN_CALC_X(HighLevelADPD.ENABLED_SLOT.SLOTA);
+                        double gainCalc_B = gainCalcInst.get_GAIN_CALC_X(HighLevelADPD.ENABLED_SLOT.SLOTB);
 
                         // A gain of zero or below is replaced by 1 so traces scaled by it are
                         // neither flattened to zero nor flipped in sign; for example, a reading of
@@ -515,27 +515,27 @@ namespace ADPD
 
                                 if (controlProperties.x1_slots_CH1.Contains(i_EventType))
                                 {
-                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_1, 1);
+                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CH1, 1);
                                 }
                                 if (controlProperties.x1_slots_CH2.Contains(i_EventType))
                                 {
-                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_2, 1);
+                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CH2, 1);
                                 }
                                 if (controlProperties.x1_slots_CH3.Contains(i_EventType))
                                 {
-                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_3, 1);
+                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CH3, 1);
                                 }
                                 if (controlProperties.x1_slots_CH4.Contains(i_EventType))
                                 {
-                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_4, 1);
+                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CH4, 1);
                                 }
                                 if (controlProperties.x1_slots_SUM16.Contains(i_EventType))
                                 {
-                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_SUM16, 1);
+                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.SUM16, 1);
                                 }
                                 if (controlProperties.x1_slots_SUM32.Contains(i_EventType))
                                 {
-                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_SUM32, 1);
+                                    PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.SUM32, 1);
                                 }
 
                                 // eFuse channels are the only traces scaled by the slot gain; the
@@ -546,27 +546,27 @@ namespace ADPD
                                     {
                                         if (controlProperties.x1_slots_EFUSECH1.Contains(i_EventType))
                                         {
-                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_5, extra_gain);
+                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.EFUSE_CH1, extra_gain);
                                         }
                                         if (controlProperties.x1_slots_EFUSECH2.Contains(i_EventType))
                                         {
-                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_6, extra_gain);
+                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.EFUSE_CH2, extra_gain);
                                         }
                                         if (controlProperties.x1_slots_EFUSECH3.Contains(i_EventType))
                                         {
-                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_7, extra_gain);
+                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.EFUSE_CH3, extra_gain);
                                         }
                                         if (controlProperties.x1_slots_EFUSECH4.Contains(i_EventType))
                                         {
-                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_8, extra_gain);
+                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.EFUSE_CH4, extra_gain);
                                         }
                                         if (controlProperties.x1_slots_EFUSESUM16.Contains(i_EventType))
                                         {
-                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_SUM16EFUSE, extra_gain);
+                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.EFUSE_SUM16, extra_gain);
                                         }
                                         if (controlProperties.x1_slots_EFUSESUM32.Contains(i_EventType))
                                         {
-                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.CHANNEL_SUM32EFUSE, extra_gain);
+                                            PlotSelectedSlot(tempAxis, OriginalDataLst, i_EventType, controlProperties, ADPD_CHANNEL_TYPE.EFUSE_SUM32, extra_gain);
                                         }
                                     }
                                 }

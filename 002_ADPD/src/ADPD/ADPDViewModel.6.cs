@@ -157,16 +157,16 @@ namespace ADPD
 
                     switch (e_channelType)
                     {
-                        case ADPD_CHANNEL_TYPE.CH1_64HZ:
+                        case ADPD_CHANNEL_TYPE.CH1:
                             AddRangeToChartValue(lst_ChartValuesX_CH1[slot_index], lst_XYdata, graphProp.rollingBufferSize_adpd);
                             break;
-                        case ADPD_CHANNEL_TYPE.CH2_32HZ:
+                        case ADPD_CHANNEL_TYPE.CH2:
                             AddRangeToChartValue(lst_ChartValuesX_CH2[slot_index], lst_XYdata, graphProp.rollingBufferSize_adpd);
                             break;
-                        case ADPD_CHANNEL_TYPE.CH3_128HZ:
+                        case ADPD_CHANNEL_TYPE.CH3:
                             AddRangeToChartValue(lst_ChartValuesX_CH3[slot_index], lst_XYdata, graphProp.rollingBufferSize_adpd);
                             break;
-                        case ADPD_CHANNEL_TYPE.CH4_256HZ:
+                        case ADPD_CHANNEL_TYPE.CH4:
                             AddRangeToChartValue(lst_ChartValuesX_CH4[slot_index], lst_XYdata, graphProp.rollingBufferSize_adpd);
                             break;
                         case ADPD_CHANNEL_TYPE.SUM16:
@@ -175,22 +175,22 @@ namespace ADPD
                         case ADPD_CHANNEL_TYPE.SUM32:
                             AddRangeToChartValue(lst_ChartValuesX_SUM32[slot_index], lst_XYdata, graphProp.rollingBufferSize_adpd);
                             break;
-                        case ADPD_CHANNEL_TYPE.EFUSECH1:
+                        case ADPD_CHANNEL_TYPE.EFUSE_CH1:
                             AddRangeToChartValue(lst_ChartValuesX_EFUSECH1[slot_index], lst_XYdata, graphProp.rollingBufferSize_adpd);
                             break;
-                        case ADPD_CHANNEL_TYPE.EFUSECH2:
+                        case ADPD_CHANNEL_TYPE.EFUSE_CH2:
                             AddRangeToChartValue(lst_ChartValuesX_EFUSECH2[slot_index], lst_XYdata, graphProp.rollingBufferSize_adpd);
                             break;
-                        case ADPD_CHANNEL_TYPE.EFUSECH3:
+                        case ADPD_CHANNEL_TYPE.EFUSE_CH3:
                             AddRangeToChartValue(lst_ChartValuesX_EFUSECH3[slot_index], lst_XYdata, graphProp.rollingBufferSize_adpd);
                             break;
-                        case ADPD_CHANNEL_TYPE.EFUSECH4:
+                        case ADPD_CHANNEL_TYPE.EFUSE_CH4:
                             AddRangeToChartValue(lst_ChartValuesX_EFUSECH4[slot_index], lst_XYdata, graphProp.rollingBufferSize_adpd);
                             break;
-                        case ADPD_CHANNEL_TYPE.EFUSESUM16:
+                        case ADPD_CHANNEL_TYPE.EFUSE_SUM16:
                             AddRangeToChartValue(lst_ChartValuesX_EFUSESUM16[slot_index], lst_XYdata, graphProp.rollingBufferSize_adpd);
                             break;
-                        case ADPD_CHANNEL_TYPE.EFUSESUM32:
+                        case ADPD_CHANNEL_TYPE.EFUSE_SUM32:
                             AddRangeToChartValue(lst_ChartValuesX_EFUSESUM32[slot_index], lst_XYdata, graphProp.rollingBufferSize_adpd);
                             break;
                     }
@@ -414,29 +414,29 @@ namespace ADPD
         {
             switch (e_channelType)
             {
-                case ADPD_CHANNEL_TYPE.CH1_64HZ:
+                case ADPD_CHANNEL_TYPE.CH1:
                     return slotData.CH1Data;
-                case ADPD_CHANNEL_TYPE.CH2_32HZ:
+                case ADPD_CHANNEL_TYPE.CH2:
                     return slotData.CH2Data;
-                case ADPD_CHANNEL_TYPE.CH3_128HZ:
+                case ADPD_CHANNEL_TYPE.CH3:
                     return slotData.CH3Data;
-                case ADPD_CHANNEL_TYPE.CH4_256HZ:
+                case ADPD_CHANNEL_TYPE.CH4:
                     return slotData.CH4Data;
                 case ADPD_CHANNEL_TYPE.SUM16:
                     return slotData.SUM16Data;
                 case ADPD_CHANNEL_TYPE.SUM32:
                     return slotData.SUM32Data;
-                case ADPD_CHANNEL_TYPE.EFUSECH1:
+                case ADPD_CHANNEL_TYPE.EFUSE_CH1:
                     return slotData.CH1Data / gainCalc;
-                case ADPD_CHANNEL_TYPE.EFUSECH2:
+                case ADPD_CHANNEL_TYPE.EFUSE_CH2:
                     return slotData.CH2Data / gainCalc;
-                case ADPD_CHANNEL_TYPE.EFUSECH3:
+                case ADPD_CHANNEL_TYPE.EFUSE_CH3:
                     return slotData.CH3Data / gainCalc;
-                case ADPD_CHANNEL_TYPE.EFUSECH4:
+                case ADPD_CHANNEL_TYPE.EFUSE_CH4:
                     return slotData.CH4Data / gainCalc;
-                case ADPD_CHANNEL_TYPE.EFUSESUM16:
+                case ADPD_CHANNEL_TYPE.EFUSE_SUM16:
                     return slotData.SUM16Data / gainCalc;
-                case ADPD_CHANNEL_TYPE.EFUSESUM32:
+                case ADPD_CHANNEL_TYPE.EFUSE_SUM32:
                     return slotData.SUM32Data / gainCalc;
             }
             return 0;
@@ -453,8 +453,8 @@ namespace ADPD
         {
             try
             {
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000_APP;
-                driverclass.m_currentview = DriverClass.CurrentView.ADPD_VIEW;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+                driverclass.m_currentview = DriverClass.CurrentView.ADPD;
                 if (!uarttransferclass.is_xmlinitialized)
                 {
                     // If loading fails, the flag stays false, so the next call tries again.
@@ -466,7 +466,7 @@ namespace ADPD
                     {
                         uarttransferclass.is_xmlinitialized = true;
                     }
-                    m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000_APP;
+                    m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                     if (uarttransferclass.is_BLE_connected)
                     {
                         m_rc.nSize = 14;
@@ -769,7 +769,7 @@ namespace ADPD
                 {
                     uarttransferclass.is_xmlinitialized = true;
                 }
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000_APP;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 if (uarttransferclass.is_BLE_connected)
                 {
                     m_rc.nSize = 14;

@@ -253,7 +253,7 @@ namespace ADPD
                 IsCalculateStatisticsTaskAlive = false;
                 if (statistics_Inst != null)
                 {
-                    App.Current.Dispatcher.Invoke(() =>
+                    System.Windows.Application.Current.Dispatcher.Invoke(() =>
                     {
                         statistics_Inst.setBtnRunEnable(true);
                         statistics_Inst.setBtnUpdateEnable(true);

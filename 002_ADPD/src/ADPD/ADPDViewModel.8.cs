@@ -132,28 +132,28 @@ namespace ADPD
             {
                 // Only CH1 also has a plot-value buffer, so clearing it is the one case that
                 // touches two lists.
-                if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_CH1)
+                if(e_channelType == ADPD_CHANNEL_TYPE.CH1)
                 {
                    lst_ChartValuesX_CH1[slotIndex]?.Clear();
                    lst_plotValues_CH1[slotIndex]?.Clear();
                 }
-                else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_CH2)
+                else if(e_channelType == ADPD_CHANNEL_TYPE.CH2)
                 {
                    lst_ChartValuesX_CH2[slotIndex]?.Clear();
                 }
-                else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_CH3)
+                else if(e_channelType == ADPD_CHANNEL_TYPE.CH3)
                 {
                    lst_ChartValuesX_CH3[slotIndex]?.Clear();
                 }
-                else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_CH4)
+                else if(e_channelType == ADPD_CHANNEL_TYPE.CH4)
                 {
                    lst_ChartValuesX_CH4[slotIndex]?.Clear();
                 }
-                else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_SUM16)
+                else if(e_channelType == ADPD_CHANNEL_TYPE.SUM16)
                 {
                    lst_ChartValuesX_SUM16[slotIndex]?.Clear();
                 }
-                else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_SUM32)
+                else if(e_channelType == ADPD_CHANNEL_TYPE.SUM32)
                 {
                    lst_ChartValuesX_SUM32[slotIndex]?.Clear();
                 }
@@ -164,27 +164,27 @@ namespace ADPD
                 {
                     if (isEfuseEnabled)
                     {
-                        if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_EFUSE_CH1)
+                        if(e_channelType == ADPD_CHANNEL_TYPE.EFUSE_CH1)
                         {
                         lst_ChartValuesX_EFUSECH1[slotIndex]?.Clear();
                         }
-                        else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_EFUSE_CH2)
+                        else if(e_channelType == ADPD_CHANNEL_TYPE.EFUSE_CH2)
                         {
                         lst_ChartValuesX_EFUSECH2[slotIndex]?.Clear();
                         }
-                        else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_EFUSE_CH3)
+                        else if(e_channelType == ADPD_CHANNEL_TYPE.EFUSE_CH3)
                         {
                         lst_ChartValuesX_EFUSECH3[slotIndex]?.Clear();
                         }
-                        else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_EFUSE_CH4)
+                        else if(e_channelType == ADPD_CHANNEL_TYPE.EFUSE_CH4)
                         {
                         lst_ChartValuesX_EFUSECH4[slotIndex]?.Clear();
                         }
-                        else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_EFUSE_SUM16)
+                        else if(e_channelType == ADPD_CHANNEL_TYPE.EFUSE_SUM16)
                         {
                         lst_ChartValuesX_EFUSESUM16[slotIndex]?.Clear();
                         }
-                        else if(e_channelType == ADPD_CHANNEL_TYPE.ADPD_EFUSE_SUM32)
+                        else if(e_channelType == ADPD_CHANNEL_TYPE.EFUSE_SUM32)
                         {
                         lst_ChartValuesX_EFUSESUM32[slotIndex]?.Clear();
                         }
@@ -212,10 +212,10 @@ namespace ADPD
                 // The revision check reads this field, so it must be set before checkASICRevision
                 // is called.
                 driverclass.m_checkRevision = (byte)DriverClass.USB_PACKET_TYPE.USB_REG_RW;
-                if (driverclass.checkASICRevision() == DriverClass.ASICREVISION.FOUND)
+                if (driverclass.checkASICRevision() == DriverClass.ASICREVISION.R0)
                 {
                     //Initialize the register.
-                    if(!m_rc.Initialize(RegisterClass.InitializeRegisters.Normal))
+                    if(!m_rc.Initialize(InitializeRegisters.ADPD))
                     {
                         // The error is reported through ExceptionPrint, and the method returns
                         // false instead of ending the process itself.

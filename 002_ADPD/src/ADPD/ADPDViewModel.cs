@@ -148,7 +148,7 @@ namespace ADPD
         /// timerSec seconds. Each call adds timer_Tick to Tick again, and timer_Tick removes it
         /// once, so two calls before a tick leave one handler still attached.
         /// </summary>
-        public void DisplayMessage(string content, string action, int timerSec)
+        public void DisplayMessage(string content, string action = null, int timerSec = 3)
         {
             SnackBarContent = content;
             SnackBarActionContent = action;

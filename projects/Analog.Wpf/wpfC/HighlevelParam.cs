@@ -132,5 +132,14 @@ namespace HighLevelADPD
         {
             AlertDialog.MessageBoxShow(message, "ADPD High Level Configuration", AlertBoxForm.Buttons.OK, AlertBoxForm.Icons.Info);
         }
+
+        // What 002's WPF ADPD view reads of a slot tab (lst_highlevelParams[0] slot A, [1] slot B): the slot format as the format box
+        // shows it ("...: ADPDDrv_4CH_16") and its index, the LED (HighlevelParamModel.LED_Name); of the window: which slots' formats
+        // changed since the view took them, and the sample rate it last applied.
+        public string SlotItem { get; set; }
+        public int SlotFormat { get; set; }
+        public int LED_Name { get; set; }
+        public bool[] slot_formats_changed = new bool[2];
+        public double SampleRatePrevious { get; set; }
     }
 }

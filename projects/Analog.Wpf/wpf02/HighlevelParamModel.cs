@@ -1,0 +1,12 @@
+namespace HighLevelADPD
+{
+    /// <summary>
+    /// The ADPD high-level window's LED and photodiode names (missing; written from 002's view model, which names a slot's LED by
+    /// these numbers in the math plot's titles).
+    /// </summary>
+    public static class HighlevelParamModel
+    {
+        public enum LED_Name { Unknown_0, Blue_1, Unknown_2, IR_3 }
+        public enum ePD_Name { Unknown_0 }
+    }
+}
