@@ -252,15 +252,15 @@ namespace ADPD
         /// <summary>The calibration grid's twin of SetSlotSelectionChannels: the same formats ("0".."4") on lst_CalibSlotSelectionInfo.</summary>
         private void SetCalibSlotSelectionChannels(int slot, string slotFormat)
         {
-            List<SlotSelectionModelADPD> list = lst_SlotSelectionInfo;
-            lst_SlotSelectionInfo = lst_CalibSlotSelectionInfo;
+            List<SlotSelectionModelADPD> list = _slotSelectionInfoList;
+            _slotSelectionInfoList = _calibslotSelectionInfoList;
             try
             {
                 SetSlotSelectionChannels(slot, slotFormat);
             }
             finally
             {
-                lst_SlotSelectionInfo = list;
+                _slotSelectionInfoList = list;
             }
         }
 
@@ -292,10 +292,11 @@ namespace ADPD
             ctrCalculation.initCTRParameters();
         }
 
-        /// <summary>The high-level window takes the current registers before it shows (the data handler shows it).</summary>
+        /// <summary>The configuration window (the data handler shows it) works on the ADPD's registers: the ADPD application and view.</summary>
         private void OnSwitchConfigurationView()
         {
-            m_highlevelParams.UpdateDeviceRegisters();
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+            driverclass.m_currentview = DriverClass.CurrentView.ADPD;
         }
 
         /// <summary>The clock calibration popup's Calibrate: the board calibrates the clock it runs on.</summary>
