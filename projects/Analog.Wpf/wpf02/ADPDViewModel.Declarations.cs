@@ -57,7 +57,9 @@ namespace ADPD
         private LiveCharts.Wpf.AxesCollection _xAxisMathOperation, _yAxisMathOperation;
 
         // The slot selection rows (slots A and B), the calibration rows and what the statistics window is given of them.
-        public List<SlotSelectionModelADPD> lst_SlotSelectionInfo { get { return _slotSelectionInfoList; } set { _slotSelectionInfoList = value; OnPropertyChanged("lst_SlotSelectionInfo"); } }
+        public List<SlotSelectionModelADPD> lst_SlotSelectionInfo { get { return _slotSelectionInfoList; } set { _slotSelectionInfoList = value; OnPropertyChanged("lst_SlotSelectionInfo"); OnPropertyChanged("SlotXchannel"); } }
+        // What the slot selection grid (View/SlotSelection.xaml) lists: one row per slot.
+        public List<SlotSelectionModelADPD> SlotXchannel { get { return _slotSelectionInfoList; } }
         public List<SlotSelectionModelADPD> lst_CalibSlotSelectionInfo { get { return _calibslotSelectionInfoList; } set { _calibslotSelectionInfoList = value; OnPropertyChanged("lst_CalibSlotSelectionInfo"); } }
         private readonly List<SlotSelection_Adpd> lstSlotSelect_Adpd = new List<SlotSelection_Adpd>();
         private readonly List<SlotSelection_Adpd> lstCalibSelect_Adpd = new List<SlotSelection_Adpd>();
