@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using ADPD.Model;
-using ADPD.Resources.Strings;
 using Analog.Generic;
 using Analog.NetworkTransferClass;
 using DataHandler.Util;
@@ -254,7 +253,7 @@ namespace ADPD
                 IsCalculateStatisticsTaskAlive = false;
                 if (statistics_Inst != null)
                 {
-                    App.Current.Dispatcher.Invoke(() =>
+                    System.Windows.Application.Current.Dispatcher.Invoke(() =>
                     {
                         statistics_Inst.setBtnRunEnable(true);
                         statistics_Inst.setBtnUpdateEnable(true);
