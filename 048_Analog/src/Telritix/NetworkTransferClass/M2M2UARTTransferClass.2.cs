@@ -70,10 +70,10 @@ namespace Analog.NetworkTransferClass
             V2 = COOLIDGE, ECG_CHEST = COOLIDGE, UART_COOLIDGE_SSAGE3 = COOLIDGE,
             // the ADPD4x00 (Coolidge) board as the ADPD4x00 high-level window (031) names it
             ADPD = COOLIDGE, VSMTYPE_ADPD = COOLIDGE, VSM_TYPE_ADPD4XXX = COOLIDGE,
-            // the ADPD4x00 view (003): the Coolidge board on USB, and the watch/USB boards it tells apart
-            USB_COOLIDGE = COOLIDGE, VSM_L12, VSM_USB, VSM_DV_V2,
+            // the ADPD4x00 view (003): the Coolidge board on USB, and the watch/USB boards it tells apart (values of their own)
+            USB_COOLIDGE = COOLIDGE, VSM_L12 = DC_HR_TYPE + 1, VSM_USB, VSM_DV_V2,
             // the WPF ADPD view (002): a board it gives its own register view size (a value of its own, past the highest)
-            VSMPACE = DC_HR_TYPE + 1
+            VSMPACE
         }
 
         public enum HR_APPLICATIONS
