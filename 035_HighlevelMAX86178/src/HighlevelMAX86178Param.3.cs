@@ -1,24 +1,11 @@
 using Analog.DataClass;
-using Analog.DataClass.HighlevelADPDDatapath;
-using Analog.DataClass.PPGRawdataFileSettings;
-using Analog.DataClass.PPGRawdataFileSettings.ADPD4000;
-using Analog.Driver.Main;
-using Analog.DriverClass;
 using Analog.Generic;
-using Analog.MVVM_Framework;
-using Analog.MVVM_Framework.Interfaces;
 using Analog.NetworkTransferClass;
-using Analog.Properties;
-using Analog.RegisterClass;
-using Analog.Services.Interface;
 using MVVM_Framework;
-using MVVM_Framework.Interfaces;
 using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
-using static Analog.DataClass.ADPDMuscatClass;
-using static Analog.DataClass.DataClass;
 
 namespace HighlevelMAX86178
 {

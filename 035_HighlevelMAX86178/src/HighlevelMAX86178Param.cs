@@ -1,10 +1,4 @@
 using Analog.Generic;
-using Analog.MAXRefDes119;
-using Analog.MAXRefDes119_Devices;
-using Analog.MAXRefDes72;
-using Analog.MAXREFDES1017;
-using Analog.UC1.MAXREFDES1017_App_Helper;
-using Analog.Wearable;
 using MahApps.Metro.Controls.Dialogs;
 using Microsoft.Win32;
 using MVVM_Framework;
