@@ -5,6 +5,7 @@ using MVVM_Framework;
 using System;
 using System.ComponentModel;
 
+using static Highlevel.MainWindow;
 namespace HighlevelMAX86178
 {
     public partial class HighlevelMAX86178Param : BaseViewModel, INotifyPropertyChanged
@@ -147,7 +148,7 @@ namespace HighlevelMAX86178
                 if (m_driverclass.is_adpd_playclicked || m_driverclass.is_ppg_playclicked || m_driverclass.is_ecg_playclicked || m_driverclass.is_ppg_ecg_playclicked)
                 {
                     string display_message = "Stop playback and then try to paste the register settings";
-                    DisplayMessage(display_message, null, AlertDialog.MessageType.Info);
+                    DisplayMessage(display_message, null, 3);
                     return;
                 }
 
@@ -163,7 +164,7 @@ namespace HighlevelMAX86178
                 // The prompt names slots by adding the index to 'A', so previous_tab_track 0 and
                 // SELECTEDSLOT 2 read as "from SLOT_A to SLOT_C". The source is the tab that was
                 // showing before the current one was selected.
-                if (AlertDialog.ShowModalMessageExternal(m_highlevelParams, "Warning", "Going to paste the register settings from SLOT_" + (char)(slot + previous_tab_track) + " to SLOT_" + (char)(slot + SELECTEDSLOT) + ". Confirm?",
+                if (DialogCoordinator.Instance.ShowModalMessageExternal(m_highlevelParams, "Warning", "Going to paste the register settings from SLOT_" + (char)(slot + previous_tab_track) + " to SLOT_" + (char)(slot + SELECTEDSLOT) + ". Confirm?",
                                                    MessageDialogStyle.AffirmativeAndNegative, dialogsettings) == MessageDialogResult.Affirmative)
                 {
                     // Registers are copied before the high-level GUI values. Both steps run only

@@ -41,13 +41,13 @@ namespace HighlevelMAX86178
 				// passed in is the one read for the previous slot.
 				decimate = m_rc.m_regBindingList.GetValueInt32("DECIMATE_A");
 				decimate = m_bvc.getBitValues(decimate, 4, 10);
-				TS_Freq = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_TS_FREQ);
-				TS_Freqh = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_TS_FREQH);
+				TS_Freq = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQ);
+				TS_Freqh = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQH);
 				// The timeslot period is split across two 16-bit registers: TS_FREQH holds the
 				// high word and TS_FREQ the low word. Example: TS_FREQH = 0x0001 and TS_FREQ =
 				// 0x0000 give TSFREQ = 65536.
 				TSFREQ = ((TS_Freqh << 16) | (TS_Freq & 0xFFFF)); //(byte1 << bit) | byte0
-				LFOS = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_SYS_CTL);
+				LFOS = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_SYS_CTL);
 				LFOSR_BIT = m_bvc.getBitValues(LFOS, 2, 2);
 				LFOSC_BIT = m_bvc.getBitValues(LFOS, 1, 1);
 				LFOSEN_BIT = m_bvc.getBitValues(LFOS, 0, 0);
@@ -92,17 +92,17 @@ namespace HighlevelMAX86178
 					// Each register is read only if it appears in regControlList or
 					// bitMapControlList, so registers the chip doesn't expose are skipped instead
 					// of being looked up.
-					if (regControlList.Contains(regnames.ADPDCL_REG_DECIMATE_X + slotName) || bitMapControlList.Contains(regnames.ADPDCL_REG_DECIMATE_X + slotName))
+					if (regControlList.Contains(ADPDCL_REG_DECIMATE_X + slotName) || bitMapControlList.Contains(ADPDCL_REG_DECIMATE_X + slotName))
 					{
-						decimate = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_DECIMATE_X + slotName);
+						decimate = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotName);
 						decimate = m_bvc.getBitValues(decimate, 4, 10);
 						// The register field stores the decimation minus one, so the field value 0
 						// shows as a factor of 1.
 						Decimation_update(i, decimate + 1);
 					}
-					if (regControlList.Contains(regnames.ADPDCL_REG_COUNTS_X + slotName) || bitMapControlList.Contains(regnames.ADPDCL_REG_COUNTS_X + slotName))
+					if (regControlList.Contains(ADPDCL_REG_COUNTS_X + slotName) || bitMapControlList.Contains(ADPDCL_REG_COUNTS_X + slotName))
 					{
-						Num_of_pulse = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_COUNTS_X + slotName);
+						Num_of_pulse = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_COUNTS_X + slotName);
 						NumberOfPulses = m_bvc.getBitValues(Num_of_pulse, 0, 7);
 						Num_of_points = m_bvc.getBitValues(Num_of_pulse, 8, 15);
 						// Some update helpers take the 1-based slot number and others take the
@@ -110,29 +110,29 @@ namespace HighlevelMAX86178
 						num_pulses_update(i, NumberOfPulses);
 						numberof_points_update(i - 1, Num_of_points);
 					}
-					if (regControlList.Contains(regnames.ADPDCL_REG_DATA_FORMAT_X + slotName) || bitMapControlList.Contains(regnames.ADPDCL_REG_DATA_FORMAT_X + slotName))
+					if (regControlList.Contains(ADPDCL_REG_DATA_FORMAT_X + slotName) || bitMapControlList.Contains(ADPDCL_REG_DATA_FORMAT_X + slotName))
 					{
-						data_format = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_DATA_FORMAT_X + slotName);
+						data_format = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DATA_FORMAT_X + slotName);
 						signal_SIGN = m_bvc.getBitValues(data_format, 8, 10);
 						signal1 = m_bvc.getBitValues(data_format, 0, 2);
 						signal_value_update(i, signal1);
 						dark_value_update(i, signal_SIGN);
 					}
-					if (regControlList.Contains(regnames.ADPDCL_REG_DATA2_X + slotName) || bitMapControlList.Contains(regnames.ADPDCL_REG_DATA2_X + slotName))
+					if (regControlList.Contains(ADPDCL_REG_DATA2_X + slotName) || bitMapControlList.Contains(ADPDCL_REG_DATA2_X + slotName))
 					{
-						data2 = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_DATA2_X + slotName);
+						data2 = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DATA2_X + slotName);
 						lit1 = m_bvc.getBitValues(data2, 0, 2);
 						lit_value_update(i, lit1);
 					}
-					if (regControlList.Contains(regnames.ADPDCL_REG_INTEG_SETUP_X + slotName) || bitMapControlList.Contains(regnames.ADPDCL_REG_INTEG_SETUP_X + slotName))
+					if (regControlList.Contains(ADPDCL_REG_INTEG_SETUP_X + slotName) || bitMapControlList.Contains(ADPDCL_REG_INTEG_SETUP_X + slotName))
 					{
-						AFE_width = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_INTEG_SETUP_X + slotName);
+						AFE_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_INTEG_SETUP_X + slotName);
 						AFE_width = m_bvc.getBitValues(AFE_width, 0, 4);
 						afe_width_update(i, AFE_width);
 					}
-					if (regControlList.Contains(regnames.ADPDCL_REG_INTEG_OS_X + slotName) || bitMapControlList.Contains(regnames.ADPDCL_REG_INTEG_OS_X + slotName))
+					if (regControlList.Contains(ADPDCL_REG_INTEG_OS_X + slotName) || bitMapControlList.Contains(ADPDCL_REG_INTEG_OS_X + slotName))
 					{
-						Integoffset = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_INTEG_OS_X + slotName);
+						Integoffset = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_INTEG_OS_X + slotName);
 						Analog.Generic.ExceptionPrint.PrintInfo("SetOpmode Coolidge: Integ Offset Reg Value:- " + Integoffset.ToString("X4"));
 						if (m_driverclass.chipid == uarttransferclass.CHIP400x)
 						{
@@ -150,17 +150,17 @@ namespace HighlevelMAX86178
 						}
 						Analog.Generic.ExceptionPrint.PrintInfo("SetOpmode Coolidge: Integ Offset UI Value:- " + (Integoffset_UI * 31.25).ToString());
 					}
-					if (regControlList.Contains(regnames.ADPDCL_REG_AFE_TRIM_X + slotName) || bitMapControlList.Contains(regnames.ADPDCL_REG_AFE_TRIM_X + slotName))
+					if (regControlList.Contains(ADPDCL_REG_AFE_TRIM_X + slotName) || bitMapControlList.Contains(ADPDCL_REG_AFE_TRIM_X + slotName))
 					{
-						tia_gain = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_AFE_TRIM_X + slotName);
+						tia_gain = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_AFE_TRIM_X + slotName);
 						ambient_current1 = m_bvc.getBitValues(tia_gain, 0, 2);
 						ch1_Intensity = m_bvc.getBitValues(tia_gain, 3, 5);
 						tiaGainUpdate(i, ambient_current1, ch1_Intensity);
 					}
 
-					if (regControlList.Contains(regnames.ADPDCL_REG_LED_PULSE_X + slotName) || bitMapControlList.Contains(regnames.ADPDCL_REG_LED_PULSE_X + slotName))
+					if (regControlList.Contains(ADPDCL_REG_LED_PULSE_X + slotName) || bitMapControlList.Contains(ADPDCL_REG_LED_PULSE_X + slotName))
 					{
-						Pulse_width = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_LED_PULSE_X + slotName);
+						Pulse_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_PULSE_X + slotName);
 						Pulse_Hoffset = m_bvc.getBitValues(Pulse_width, 8, 15);
 						Pulse_Loffset = m_bvc.getBitValues(Pulse_width, 0, 7);
 						pulseUpdate(i - 1, Pulse_Hoffset, Pulse_Loffset);
@@ -168,22 +168,22 @@ namespace HighlevelMAX86178
 						// as the pulse width.
 						LEDPulse_widthUpdate(i - 1, Pulse_Hoffset);
 					}
-					if (regControlList.Contains(regnames.ADPDCL_REG_DIGINT_LIT_X + slotName) || bitMapControlList.Contains(regnames.ADPDCL_REG_DIGINT_LIT_X + slotName))
+					if (regControlList.Contains(ADPDCL_REG_DIGINT_LIT_X + slotName) || bitMapControlList.Contains(ADPDCL_REG_DIGINT_LIT_X + slotName))
 					{
-						Pulse_width = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_DIGINT_LIT_X + slotName);
+						Pulse_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DIGINT_LIT_X + slotName);
 						Pulse_Hoffset = m_bvc.getBitValues(Pulse_width, 0, 8);
 						impulse_offset_Update(i - 1, Pulse_Hoffset);
 					}
-					if (regControlList.Contains(regnames.ADPDCL_REG_PERIOD_X + slotName) || bitMapControlList.Contains(regnames.ADPDCL_REG_PERIOD_X + slotName))
+					if (regControlList.Contains(ADPDCL_REG_PERIOD_X + slotName) || bitMapControlList.Contains(ADPDCL_REG_PERIOD_X + slotName))
 					{
-						Pulse_width = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_PERIOD_X + slotName);
+						Pulse_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_PERIOD_X + slotName);
 						Pulse_Hoffset = m_bvc.getBitValues(Pulse_width, 0, 9);
 						min_period_Update(i - 1, Pulse_Hoffset);
 					}
 
-					if (regControlList.Contains(regnames.ADPDCL_REG_LED_POW12_X + slotName) || bitMapControlList.Contains(regnames.ADPDCL_REG_LED_POW12_X + slotName))
+					if (regControlList.Contains(ADPDCL_REG_LED_POW12_X + slotName) || bitMapControlList.Contains(ADPDCL_REG_LED_POW12_X + slotName))
 					{
-						Pulse_width = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_LED_POW12_X + slotName);
+						Pulse_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_POW12_X + slotName);
 						sw1 = m_bvc.getBitValues(Pulse_width, 7, 7);
 						led1_current = m_bvc.getBitValues(Pulse_width, 0, 6);
 						// The LED select flag is bit 7 of each byte, above the 7-bit current
@@ -196,9 +196,9 @@ namespace HighlevelMAX86178
 						Led_Current12_Update(i - 1);
 					}
 
-					if (regControlList.Contains(regnames.ADPDCL_REG_LED_POW34_X + slotName) || bitMapControlList.Contains(regnames.ADPDCL_REG_LED_POW34_X + slotName))
+					if (regControlList.Contains(ADPDCL_REG_LED_POW34_X + slotName) || bitMapControlList.Contains(ADPDCL_REG_LED_POW34_X + slotName))
 					{
-						Pulse_width = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_LED_POW34_X + slotName);
+						Pulse_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_POW34_X + slotName);
 						sw2 = m_bvc.getBitValues(Pulse_width, 7, 7);
 						led3_current = m_bvc.getBitValues(Pulse_width, 0, 6);
 						led3_select = m_bvc.getBitValues(Pulse_width, 7, 7);
@@ -208,9 +208,9 @@ namespace HighlevelMAX86178
 						Led_Current34_Update(i - 1);
 					}
 
-					if (regControlList.Contains(regnames.ADPDCL_REG_TS_CTRL_X + slotName) || bitMapControlList.Contains(regnames.ADPDCL_REG_TS_CTRL_X + slotName))
+					if (regControlList.Contains(ADPDCL_REG_TS_CTRL_X + slotName) || bitMapControlList.Contains(ADPDCL_REG_TS_CTRL_X + slotName))
 					{
-						ts_ctrl = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_TS_CTRL_X + slotName);
+						ts_ctrl = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_CTRL_X + slotName);
 						mask_SLOTNIB = m_bvc.getBitValues(ts_ctrl, 14, 14);
 						revert_on_adc_overflow = m_bvc.getBitValues(ts_ctrl, 15, 15);
 					}
@@ -250,11 +250,11 @@ namespace HighlevelMAX86178
 				decimate = m_rc.m_regBindingList.GetValueInt32("DECIMATE_A");
 				decimate = m_bvc.getBitValues(decimate, 4, 10);
 
-				TS_Freq = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_TS_FREQ);
-				TS_Freqh = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_TS_FREQH);
+				TS_Freq = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQ);
+				TS_Freqh = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQH);
 
 
-				LFOS = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_SYS_CTL);
+				LFOS = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_SYS_CTL);
 				LFOSR_BIT = m_bvc.getBitValues(LFOS, 2, 2);
 				LFOSC_BIT = m_bvc.getBitValues(LFOS, 1, 1);
 				LFOSEN_BIT = m_bvc.getBitValues(LFOS, 0, 0);
@@ -287,26 +287,26 @@ namespace HighlevelMAX86178
 				{
 					str = Slot_Opmode_determination(slotName);
 					op_Mode_disp(i, str, decimate);
-					decimate = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_DECIMATE_X + slotName);
+					decimate = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotName);
 					decimate = m_bvc.getBitValues(decimate, 4, 10);
 					Decimation_update(i, decimate + 1);
-					Num_of_pulse = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_COUNTS_X + slotName);
+					Num_of_pulse = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_COUNTS_X + slotName);
 					NumberOfPulses = m_bvc.getBitValues(Num_of_pulse, 0, 7);
 					Num_of_points = m_bvc.getBitValues(Num_of_pulse, 8, 15);
 					num_pulses_update(i, NumberOfPulses);
 					numberof_points_update(i - 1, Num_of_points);
-					data_format = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_DATA_FORMAT_X + slotName);
+					data_format = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DATA_FORMAT_X + slotName);
 					signal_SIGN = m_bvc.getBitValues(data_format, 8, 10);
 					signal1 = m_bvc.getBitValues(data_format, 0, 2);
 					signal_value_update(i, signal1);
 					dark_value_update(i, signal_SIGN);
-					data2 = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_DATA2_X + slotName);
+					data2 = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DATA2_X + slotName);
 					lit1 = m_bvc.getBitValues(data2, 0, 2);
 					lit_value_update(i, lit1);
-					AFE_width = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_INTEG_SETUP_X + slotName);
+					AFE_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_INTEG_SETUP_X + slotName);
 					AFE_width = m_bvc.getBitValues(AFE_width, 0, 4);
 					afe_width_update(i, AFE_width);
-					Integoffset = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_INTEG_OS_X + slotName);
+					Integoffset = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_INTEG_OS_X + slotName);
 					if (m_driverclass.chipid == uarttransferclass.CHIP400x)
 					{
 						int b0 = m_bvc.getBitValues(Integoffset, 0, 7);
@@ -317,29 +317,29 @@ namespace HighlevelMAX86178
 					{
 						Integoffset_UI = m_bvc.getBitValues(Integoffset, 0, 12);
 					}
-					tia_gain = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_AFE_TRIM_X + slotName);
+					tia_gain = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_AFE_TRIM_X + slotName);
 					ambient_current1 = m_bvc.getBitValues(tia_gain, 0, 2);
 					ch1_Intensity = m_bvc.getBitValues(tia_gain, 3, 5);
 
 					// Unlike set_OpmodeCoolidge, this call passes the 0-based index to
 					// tiaGainUpdate.
 					tiaGainUpdate(i - 1, ambient_current1, ch1_Intensity);
-					Pulse_width = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_LED_PULSE_X + slotName);
+					Pulse_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_PULSE_X + slotName);
 					Pulse_Hoffset = m_bvc.getBitValues(Pulse_width, 8, 15);
 					Pulse_Loffset = m_bvc.getBitValues(Pulse_width, 0, 7);
 					pulseUpdate(i - 1, Pulse_Hoffset, Pulse_Loffset);
 					LEDPulse_widthUpdate(i - 1, Pulse_Hoffset);
 
-					Pulse_width = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_DIGINT_LIT_X + slotName);
+					Pulse_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DIGINT_LIT_X + slotName);
 					Pulse_Hoffset = m_bvc.getBitValues(Pulse_width, 0, 8);
 					impulse_offset_Update(i - 1, Pulse_Hoffset);
 
 
-					Pulse_width = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_PERIOD_X + slotName);
+					Pulse_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_PERIOD_X + slotName);
 					Pulse_Hoffset = m_bvc.getBitValues(Pulse_width, 0, 9);
 					min_period_Update(i - 1, Pulse_Hoffset);
 
-					Pulse_width = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_LED_POW12_X + slotName);
+					Pulse_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_POW12_X + slotName);
 					sw1 = m_bvc.getBitValues(Pulse_width, 7, 7);
 					led1_current = m_bvc.getBitValues(Pulse_width, 0, 6);
 					led1_select = m_bvc.getBitValues(Pulse_width, 7, 7);
@@ -348,7 +348,7 @@ namespace HighlevelMAX86178
 					led12_current_update(i - 1, led1_current, led1_select, led2_current, led2_select);
 					Led_Current12_Update(i - 1);
 
-					Pulse_width = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_LED_POW34_X + slotName);
+					Pulse_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_POW34_X + slotName);
 					sw2 = m_bvc.getBitValues(Pulse_width, 7, 7);
 					led3_current = m_bvc.getBitValues(Pulse_width, 0, 6);
 					led3_select = m_bvc.getBitValues(Pulse_width, 7, 7);
@@ -357,7 +357,7 @@ namespace HighlevelMAX86178
 					led34_current_update(i - 1, led3_current, led3_select, led4_current, led4_select);
 					Led_Current34_Update(i - 1);
 
-					Pulse_width = m_rc.m_regBindingList.GetValueInt32(regnames.ADPDCL_REG_TS_CTRL_X + slotName);
+					Pulse_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_CTRL_X + slotName);
 					mask_SLOTNIB = m_bvc.getBitValues(Pulse_width, 14, 14);
 					revert_on_adc_overflow = m_bvc.getBitValues(Pulse_width, 15, 15);
 
@@ -404,11 +404,11 @@ namespace HighlevelMAX86178
 								// After each format write, the opmode register and this slot's
 								// control, format and count registers are read back with the
 								// refresh flag set, so the GUI's copies match the device.
-								m_rc.I2CGetRegisterValue(regnames.ADPDCL_REG_OPMODE, true);
-								m_rc.I2CGetRegisterValue(regnames.ADPDCL_REG_TS_CTRL_X + slotName, true);
-								m_rc.I2CGetRegisterValue(regnames.ADPDCL_REG_DATA_FORMAT_X + slotName, true);
-								m_rc.I2CGetRegisterValue(regnames.ADPDCL_REG_DATA2_X + slotName, true);
-								m_rc.I2CGetRegisterValue(regnames.ADPDCL_REG_COUNTS_X + slotName, true);
+								m_rc.I2CGetRegisterValue(ADPDCL_REG_OPMODE, true);
+								m_rc.I2CGetRegisterValue(ADPDCL_REG_TS_CTRL_X + slotName, true);
+								m_rc.I2CGetRegisterValue(ADPDCL_REG_DATA_FORMAT_X + slotName, true);
+								m_rc.I2CGetRegisterValue(ADPDCL_REG_DATA2_X + slotName, true);
+								m_rc.I2CGetRegisterValue(ADPDCL_REG_COUNTS_X + slotName, true);
 								slotName++;
 							}
 						}

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 
+using static Highlevel.MainWindow;
 namespace HighlevelMAX86178
 {
     public partial class HighlevelMAX86178Param : BaseViewModel
@@ -803,7 +804,7 @@ namespace HighlevelMAX86178
                 {
                     SAMPLING_FREQ = 1;
                     string str = "Invalid Sample rate observed. Please enter valid value";
-                    DisplayMessage(str, null, DIALOG_ICON.INFORMATION);
+                    DisplayMessage(str, null, 3);
                 }
                 else
                 {

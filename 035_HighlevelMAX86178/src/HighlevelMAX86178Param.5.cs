@@ -4,6 +4,7 @@ using System.Windows.Media;
 using Analog.NetworkTransferClass;
 using MVVM_Framework;
 
+using static Highlevel.MainWindow;
 namespace HighlevelMAX86178
 {
     public partial class HighlevelMAX86178Param : BaseViewModel, INotifyPropertyChanged

@@ -9,12 +9,14 @@ using MVVM_Framework;
 using Newtonsoft.Json;
 using DataClass;
 using Analog.AWSCloud;
+using Analog.DataClass;
 using Analog.NetworkTransferClass;
 using Analog.Generic;
 using Analog.CfgSupport;
 using Analog.DriverClasses;
 using Analog.Register;
 
+using static Highlevel.MainWindow;
 namespace HighlevelMAX86178
 {
     public partial class HighlevelMAX86178Param : BaseViewModel

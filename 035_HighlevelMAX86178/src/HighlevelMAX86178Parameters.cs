@@ -16,6 +16,7 @@ using static Analog.Register.RegisterClass;
 using static Analog.NetworkTransferClass.M2M2UARTTransferClass;
 using static Analog.NetworkTransferClass.M2M2CommandSerializer;
 
+using static Highlevel.MainWindow;
 namespace HighlevelMAX86178
 {
     // <summary>

@@ -71,7 +71,9 @@ namespace Analog.NetworkTransferClass
             // the ADPD4x00 (Coolidge) board as the ADPD4x00 high-level window (031) names it
             ADPD = COOLIDGE, VSMTYPE_ADPD = COOLIDGE, VSM_TYPE_ADPD4XXX = COOLIDGE,
             // the ADPD4x00 view (003): the Coolidge board on USB, and the watch/USB boards it tells apart
-            USB_COOLIDGE = COOLIDGE, VSM_L12, VSM_USB, VSM_DV_V2
+            USB_COOLIDGE = COOLIDGE, VSM_L12, VSM_USB, VSM_DV_V2,
+            // the MAX86178 high-level window (035): the Coolidge board (V2, where 031 names ADPD), the encrypted, M2M2 and NAND flash boards
+            VSM_COOLIDGE_V2 = COOLIDGE, VSM_ENC = VSM_DV_V2 + 1, VSM_M2M2, NAND_FLASH
         }
 
         public enum HR_APPLICATIONS
@@ -158,7 +160,10 @@ namespace Analog.NetworkTransferClass
             UART_STOP_PERIODIC = M2M2APP_COMM_STOP_STREAMING_CMD, UART_START_STREAMING = M2M2APP_COMM_START_STREAMING_CMD,
             ENABLE_SAMPLE = M2M2APP_COMM_START_STREAMING_CMD,
             // the HR Apps view's (036) commands the old streaming API has no request for
-            DOWNLOAD_STREAM_DISABLE = GO + 1, DOWNLOAD_STREAM_ENABLE, Set_Operation_Mode, Start_device
+            DOWNLOAD_STREAM_DISABLE = GO + 1, DOWNLOAD_STREAM_ENABLE, Set_Operation_Mode, Start_device,
+            // the MAX86178 high-level window's (035) names: start (where 031 names ENABLE_SAMPLE), pause and start the playing application's stream
+            START = M2M2APP_COMM_START_STREAMING_CMD, M2M2_APP_COMMON_CMD_STREAM_START_REQ = M2M2APP_COMM_START_STREAMING_CMD,
+            M2M2_APP_COMMON_CMD_STREAM_PAUSE_REQ = M2M2APP_COMM_PAUSE_STREAMING_CMD
         };
 
         public enum Status
