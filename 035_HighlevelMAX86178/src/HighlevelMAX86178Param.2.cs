@@ -140,7 +140,7 @@ namespace HighlevelMAX86178
             {
                 // The application type is set before anything else, so it changes even when the
                 // paste is then refused or declined.
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD4000_USBDongleEVB_V1p2_ExternalMode;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD;
 
                 // The paste is refused while any playback mode runs, so registers are not
                 // rewritten mid-stream. The return skips the confirmation dialog and leaves

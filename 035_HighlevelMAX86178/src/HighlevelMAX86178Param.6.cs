@@ -312,8 +312,8 @@ namespace HighlevelMAX86178
                         // clears and the "Loaded Successfully" message.
                         if (m_cfgsupport.LoadDevCfg(fileName))
                         {
-                            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_ID_ADPD;
-                            m_cfgsupport.ApplyDevCfg(m_rc, M2M2CommandSerializer.APPLICATION_TYPE.APP_ID_ADPD);
+                            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD;
+                            m_cfgsupport.ApplyDevCfg(m_rc, M2M2CommandSerializer.APPLICATION_TYPE.ADPD);
                             m_rc.UpdateRegisterView("All", true);
                             // Setting SampleRatePrevious to 0 makes the next sample-rate
                             // comparison treat the rate as changed.
@@ -450,7 +450,7 @@ namespace HighlevelMAX86178
                 }
                 return;
             }
-            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_ID_ADPD;
+            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD;
             saveFileDialog1 = new SaveFileDialog();
             saveFileDialog1.Filter = "Device Cfg files (*.dcfg)|*.dcfg*";
             saveFileDialog1.FilterIndex = 1;
@@ -476,7 +476,7 @@ namespace HighlevelMAX86178
             {
                 System.Windows.Application.Current.Dispatcher.Invoke((Action)delegate
                 {
-                    m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_ID_ADPD;
+                    m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD;
                     System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
                     if (!m_cfgsupport.SaveDevCfg(m_rc, path))
                     {
@@ -555,7 +555,7 @@ namespace HighlevelMAX86178
                 MAX_SOFT_RESET_VALUE = 0x8000;//2^15
                 softreset_status = 1;
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_ID_ADPD;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD;
 
                 int value_16bit = m_rc.I2CGetRegisterValue("SYS_CTL", true);
                 value_16bit = (ushort)m_bvc.setBitValues(value_16bit, softreset_status, BIT_POSITION_15, BIT_POSITION_15);
@@ -608,7 +608,7 @@ namespace HighlevelMAX86178
 
             try
             {
-                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_ID_ADPD;
+                m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD;
                 System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
 
                 // The StreamWriter constructor throws rather than returning null, so a bad path

@@ -349,7 +349,7 @@ namespace HighlevelMAX86178
                     // HEALTHTHERMO is the default application type. Each branch below that sends a
                     // stream command switches the type only for that one command and then restores
                     // this default.
-                    m2m2_class.ApplicationType = APPLICATION_TYPE.APPL_HEALTHTHERMO;
+                    m2m2_class.ApplicationType = APPLICATION_TYPE.TEMPERATURE_APPLICATION;
                     System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                     uarttransferclass.is_applyclicked = true;
                     int slot_bitmap;
@@ -361,18 +361,18 @@ namespace HighlevelMAX86178
                     {
                         if (m_driverclass.is_ppg_playclicked)
                         {
-                            m2m2_class.ApplicationType = APPLICATION_TYPE.APPL_PPG;
+                            m2m2_class.ApplicationType = APPLICATION_TYPE.PPG_APPLICATION;
                         }
                         else if(m_driverclass.is_spo2_playclicked)
                         {
-                            m2m2_class.ApplicationType = APPLICATION_TYPE.APPL_SPO2;
+                            m2m2_class.ApplicationType = APPLICATION_TYPE.SPO2_APPLICATION;
                         }
                         else
                         {
-                            m2m2_class.ApplicationType = APPLICATION_TYPE.APPL_HEALTHTHERMO;
+                            m2m2_class.ApplicationType = APPLICATION_TYPE.TEMPERATURE_APPLICATION;
                         }
                         uarttransferclass.SendCommand(UARTCommands.M2M2_APP_COMMON_CMD_STREAM_PAUSE_REQ);
-                        m2m2_class.ApplicationType = APPLICATION_TYPE.APPL_HEALTHTHERMO;
+                        m2m2_class.ApplicationType = APPLICATION_TYPE.TEMPERATURE_APPLICATION;
                         Thread.Sleep(50);
                         //update subsample and decimation changes for ADPD
 
@@ -575,18 +575,18 @@ namespace HighlevelMAX86178
                         UpdateGraphSelectionCallback?.Invoke();
                         if (m_driverclass.is_ppg_playclicked)
                         {
-                            m2m2_class.ApplicationType = APPLICATION_TYPE.APPL_PPG;
+                            m2m2_class.ApplicationType = APPLICATION_TYPE.PPG_APPLICATION;
                         }
                         else if (m_driverclass.is_spo2_playclicked)
                         {
-                            m2m2_class.ApplicationType = APPLICATION_TYPE.APPL_SPO2;
+                            m2m2_class.ApplicationType = APPLICATION_TYPE.SPO2_APPLICATION;
                         }
                         else
                         {
-                            m2m2_class.ApplicationType = APPLICATION_TYPE.APPL_HEALTHTHERMO;
+                            m2m2_class.ApplicationType = APPLICATION_TYPE.TEMPERATURE_APPLICATION;
                         }
                         uarttransferclass.SendCommand(UARTCommands.M2M2_APP_COMMON_CMD_STREAM_START_REQ);
-                        m2m2_class.ApplicationType = APPLICATION_TYPE.APPL_HEALTHTHERMO;
+                        m2m2_class.ApplicationType = APPLICATION_TYPE.TEMPERATURE_APPLICATION;
                     }
 
                     FontColor = Brushes.Black;

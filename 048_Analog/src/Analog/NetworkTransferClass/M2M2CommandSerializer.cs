@@ -60,10 +60,6 @@ namespace Analog.NetworkTransferClass
             // (what the ADPDCL view plays as APP_HRM), its stop naming no application (as the ADPDCL view's)
             APP_SPO2 = SENSORSPO2_APPLICATION, SPO2 = SENSORSPO2_APPLICATION, SPO2_APP = SENSORSPO2_APPLICATION,
             APP_ACQUISITION = APP_HRM, ECG_ADPD_SD_APP = NONE,
-            // the MAX86178 high-level window's (035) names, where 031 names PPG, SPO2_APPLICATION and ADPD: the PPG and SpO2 applications, the
-            // temperature (health thermometer) application it falls back to, the ADPD sensor of its paste and DCFG
-            APPL_PPG = PPG_APPLICATION, APPL_SPO2 = SPO2_APPLICATION, APPL_HEALTHTHERMO = TEMPERATURE_APPLICATION, APP_ID_ADPD = ADPD,
-            ADPD4000_USBDongleEVB_V1p2_ExternalMode = ADPD,
             // the AD7156 view's (001) flash-log names: the system application, its own application
             APP_OSAL = APP_ID_SYSTEM_APP, APP_AD7156 = AD7156_APPLICATION };
         /// <summary>
