@@ -487,10 +487,13 @@ namespace Analog.Views
                 {
                     toolStripLoggingStatus.Text = "Logging Started...";
                 }
-                if (uarttransferclass.is_no_ps) 
+                // The name is built from the PC's clock, or on a board with PS from the board's clock as the log
+                // button has just read it (GET_DATE_TIME reply: year u16 at 10, month, day, hour, minute, second):
+                // the board names the log the FS subscribe below starts from its clock the same way.
                 {
                     Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                    DateTime curTime = DateTime.Now;
+                    byte[] bt = uarttransferclass.reg_date_time;
+                    DateTime curTime = uarttransferclass.is_no_ps ? DateTime.Now : new DateTime(bt[10] | bt[11] << 8, bt[12], bt[13], bt[14], bt[15], bt[16]);
                     string currentMMDD = curTime.ToString("MMdd");
                     // For time format is HHmm
                     string currentHHMM = curTime.ToString("HHmm");
@@ -560,9 +563,7 @@ namespace Analog.Views
                 uarttransferclass.is_save_rawdata = true;
                 uarttransferclass.LogLocal.IsADPD = true;
                 Cursor.Current = System.Windows.Forms.Cursors.Default;
-                // When is_no_ps is set, the file name is built locally above. Otherwise
-                // current_FSfilename must already hold a device-supplied name, and the file-system
-                // stream is subscribed only after the paths are ready.
+                // On a board with PS the file-system stream is subscribed only after the paths are ready.
                 if (!uarttransferclass.is_no_ps)
                 {
                     uarttransferclass.FS_Subscribe();

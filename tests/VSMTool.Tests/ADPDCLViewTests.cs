@@ -132,6 +132,20 @@ namespace VSMTool.Tests
                 Assert.Contains(Enumerable.Range(0, raw.Length - 4), i => raw[i] == 0xC2 && raw[i + 1] == 0x11 && raw[i + 2] == 0xC7 && raw[i + 3] == 0x03);
                 Assert.Single(Directory.GetFiles(logDir, "*.m2m2.json", SearchOption.AllDirectories));
 
+                // With PS: the log is named from the board's clock (set here to 2 January, 03:04:00), as the
+                // log button reads it (GET_DATE_TIME), which is the name the board gives the log the FS
+                // subscribe starts: 0102 and 3040 in hex.
+                uart.Send_EncodedCmd(new byte[] { 0xC7, 0x03, 0xC5, 0x00, 0x00, 21, 0, 0, 0x42, 0, 0xE4, 0x07, 1, 2, 3, 4, 0, 0, 0, 0, 0 });
+                Pump(() => File.ReadAllText(log).Contains("clock set to 2020-01-02 03:04:00"), 5000);
+                uart.is_no_ps = false;
+                ToolbarButton(view, "toolStripLog").PerformClick();
+                Pump(() => File.ReadAllText(log).Contains("log file 01020BE0.LOG") && Directory.GetFiles(logDir, "01020BE0.m2m2", SearchOption.AllDirectories).Any(), 8000);
+                Assert.Contains("log file 01020BE0.LOG", File.ReadAllText(log));
+                Assert.Single(Directory.GetFiles(logDir, "01020BE0.m2m2", SearchOption.AllDirectories));
+                ToolbarButton(view, "toolStripLog").PerformClick();
+                // (the view's PS stop leaves the PC copy open)
+                uart.closerawdata();
+
                 // Stop: the stream is unsubscribed and the application stopped.
                 ToolbarButton(view, "toolStripStop").PerformClick();
                 Pump(() => File.ReadAllText(log).Contains("C110 stopped"), 5000);
