@@ -429,10 +429,13 @@ namespace Analog.Views
                 string _date;
 
 
-                if (uarttransferclass.is_no_ps)
+                // The name is built from the PC's clock, or on a board with PS from the board's clock as the log
+                // button has just read it (GET_DATE_TIME reply: year u16 at 10, month, day, hour, minute, second):
+                // the board names the log the FS subscribe below starts from its clock the same way.
                 {
                     Cursor.Current = Cursors.WaitCursor;
-                    DateTime timeuwonix = DateTime.Now;
+                    byte[] bt = uarttransferclass.reg_date_time;
+                    DateTime timeuwonix = uarttransferclass.is_no_ps ? DateTime.Now : new DateTime(bt[10] | bt[11] << 8, bt[12], bt[13], bt[14], bt[15], bt[16]);
                     string date_UNIXT = timeuwonix.ToString("MMdd");
                     string time_UNIXT = timeuwonix.ToString("HHmm");
                     string sec_UNIXT = timeuwonix.ToString("ss");
@@ -494,8 +497,7 @@ namespace Analog.Views
                 uarttransferclass.is_save_rawdata = true;
                 uarttransferclass.LogLocal.IsADPD = true;
                 Cursor.Current = Cursors.Default;
-                // The device is subscribed only when the name came from the device. With is_no_ps
-                // the name is built locally and no subscription is made.
+                // On a board with PS the file-system stream is subscribed only after the paths are ready.
                 if (!uarttransferclass.is_no_ps)
                 {
                     uarttransferclass.FS_Subscribe();

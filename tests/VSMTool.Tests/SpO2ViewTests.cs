@@ -141,6 +141,18 @@ namespace VSMTool.Tests
                 Pump(() => status.Text == "JSON TO CSV Conversion Completed.", 15000);
                 Assert.Equal("JSON TO CSV Conversion Completed.", status.Text);
 
+                // With PS: the log is named from the board's clock (set here to 2 January, 03:04:00) as the log
+                // button reads it, the name the board gives the log the FS subscribe starts.
+                uart.Send_EncodedCmd(new byte[] { 0xC7, 0x03, 0xC5, 0x00, 0x00, 21, 0, 0, 0x42, 0, 0xE4, 0x07, 1, 2, 3, 4, 0, 0, 0, 0, 0 });
+                Pump(() => File.ReadAllText(log).Contains("clock set to 2020-01-02 03:04:00"), 5000);
+                uart.is_no_ps = false;
+                ToolbarButton(view, "toolStripLog").PerformClick();
+                Pump(() => Directory.GetFiles(logDir, "01020BE0.m2m2", SearchOption.AllDirectories).Any(), 8000);
+                Assert.Contains("log file 01020BE0.LOG", File.ReadAllText(log));
+                Assert.Single(Directory.GetFiles(logDir, "01020BE0.m2m2", SearchOption.AllDirectories));
+                ToolbarButton(view, "toolStripLog").PerformClick();
+                uart.closerawdata();
+
                 // Stop: the streams are unsubscribed and the application stopped; the SpO2 reading is cleared.
                 ToolbarButton(view, "toolStripStop").PerformClick();
                 Pump(() => File.ReadAllText(log).Contains("C110 stopped"), 5000);
