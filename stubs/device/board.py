@@ -505,21 +505,24 @@ class Board:
         ts = self.ticks(t_first)
         head = struct.pack("<H", seq)
         if stream == 0xC201:                                        # ADPD: type, ts(4), first sample, then (dts(2), sample)
-            slot_b = self.slots[0] == 0 and self.slots[1] != 0
-            mode = self.slots[1] if slot_b else self.slots[0]
-            dtype = SLOT_TO_TYPE.get(mode, 0x03) + (8 if slot_b else 0)
-            body = bytearray([dtype]) + struct.pack("<I", ts)
-            for i in range(n):
-                k = k0 + i
-                # a PPG-like pulse at 1.2 Hz on a DC level
-                v = 80000 + int(6000 * math.sin(2 * math.pi * 1.2 * k / rate)) + (k % 7) * 3
-                if i:
-                    body += struct.pack("<H", dt)
-                if self.swipe and not dtype & 0x02:
-                    body += self.swipe_values(dtype & 0x07, k)
-                    continue
-                body += self.adpd_values(dtype & 0x07, v)
-            return frame(stream, TOOL, 0x00, STATUS_OK, head + body)
+            # a frame for each slot that is on (slot B's type adds 8), slot A's when both are off
+            frames = b""
+            for dtype in [SLOT_TO_TYPE.get(m, 0x03) + 8 * b for b, m in enumerate(self.slots) if m] or [0x03]:
+                body = bytearray([dtype]) + struct.pack("<I", ts)
+                for i in range(n):
+                    k = k0 + i
+                    # a PPG-like pulse at 1.2 Hz on a DC level
+                    v = 80000 + int(6000 * math.sin(2 * math.pi * 1.2 * k / rate)) + (k % 7) * 3
+                    if i:
+                        body += struct.pack("<H", dt)
+                    if self.swipe and not dtype & 0x02:
+                        body += self.swipe_values(dtype & 0x07, k)
+                        continue
+                    body += self.adpd_values(dtype & 0x07, v)
+                frames += frame(stream, TOOL, 0x00, STATUS_OK, struct.pack("<H", seq) + body)
+                seq = (seq + 1) & 0xFFFF
+            self.seq[stream] = seq
+            return frames
         if stream in SLOT_STREAMS:                                  # ADPD4000 slot: widths, channel, ts(4), count, signal(4) each
             slot = stream - 0xC210
             body = bytearray([0x04, 0x00, 0x01]) + struct.pack("<I", ts) + bytes([n])

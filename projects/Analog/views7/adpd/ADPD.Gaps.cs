@@ -42,7 +42,8 @@ namespace Analog.Views
 
         /// <summary>
         /// Lists the channels of the modes just applied as the math window's sources (slot A's, led by
-        /// "No source", then slot B's) and selects "No source" in each row.
+        /// "No source", then slot B's) and sets the window's defaults: "No source" in each row, "+" between
+        /// the rows, 0 in the last two rows' constants (as the view's older copy does).
         /// </summary>
         public void RefreshList()
         {
@@ -57,13 +58,13 @@ namespace Analog.Views
                 m_Operation.AddSource_4CH_SlotB();
             else if (uarttransferclass.current_modeB.Contains("SUM"))
                 m_Operation.AddSource_SUM_SlotB();
-            m_Operation.Set_Default_Source();
+            m_Operation.Default_MathSettings();
         }
 
         /// <summary>
         /// The math window's expression on one sample: each row's source (SA_Ch1..SA_Ch4, SA_Sum, SB_Ch1..SB_Ch4,
-        /// SB_Sum; "No source" counts 1) is taken from the slots' channels, then the window computes the rows
-        /// and joins them with its operations.
+        /// SB_Sum, a sum mode's one value; "No source" counts 1) is taken from the slots' channels, then the
+        /// window computes the rows and joins them with its operations.
         /// </summary>
         private double MathResult(double[] slotA, double[] slotB)
         {
@@ -73,7 +74,7 @@ namespace Analog.Views
                 string source = math.sourceSelected_lst[i];
                 double[] slot = source.StartsWith("SB_") ? slotB : slotA;
                 if (source.EndsWith("_Sum"))
-                    math.sourceInput_lst[i] = slot[0] + slot[1] + slot[2] + slot[3];
+                    math.sourceInput_lst[i] = slot[0];
                 else if (source.StartsWith("SA_Ch") || source.StartsWith("SB_Ch"))
                     math.sourceInput_lst[i] = slot[source[source.Length - 1] - '1'];
                 else
@@ -168,14 +169,14 @@ namespace Analog.Views
             {
                 double result = MathResult(new double[] { dataX1, dataX2, dataY1, dataY2 }, new double[] { dataX3, dataX4, dataY3, dataY4 });
                 Add(OprLine, x, result);
-                if ((uarttransferclass.sboolUpdateStats || uarttransferclass.c_update) && !m_driverclass.nSampleUpdate)
-                {
-                    // The math values keep the window of the slots' queues, which already hold this
-                    // sample: when those were emptied (a full window, or cleared), so is this one.
-                    if (cqMath.Count >= Math.Max(cqX1.Count, cqX3.Count))
-                        while (cqMath.TryDequeue(out _)) { }
+                // The math values keep the window of the slots' queues, which took this sample or not
+                // (the statistics may have freed them since): when those were emptied (a full window, or
+                // cleared), so is this one; it takes the sample when they hold one more.
+                int window = Math.Max(cqX1.Count, cqX3.Count);
+                if (cqMath.Count > window)
+                    while (cqMath.TryDequeue(out _)) { }
+                if (cqMath.Count < window)
                     cqMath.Enqueue(result);
-                }
             }
             zedGraph_ADPD.AxisChange();
             zedGraph_ADPD.Invalidate();
