@@ -33,14 +33,13 @@ namespace VSMTool.Tests
             return view.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == name);
         }
 
-        [Fact]
-        public void ADPDViewPlaysTheBoardStreamAndStops()
+        /// <summary>
+        /// Starts the board stand-in, connects the link to it as File > Connect does (the dialog accepted), sets the
+        /// board's ADPD to 200 Hz and opens the ADPD view as the main window does.
+        /// </summary>
+        static void OpenOnBoard(string log, Form owner, out Process board)
         {
-            ViewsMEFHandler host = ViewsMEFHandler.Instance;
-            Assert.True(host.IsViewAvailable("ADPD Device"));
-            ADPD adpd = Assert.IsType<ADPD>(host.GetLoadedView("ADPD Device"));
-            string log = Path.GetTempFileName();
-            Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 71 " + log)
+            board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 71 " + log)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true
@@ -49,39 +48,68 @@ namespace VSMTool.Tests
             Assert.StartsWith("BOARD READY", line);
             M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
             RegisterClass rc = RegisterClass.ADPDRegInstance;
+            Analog.ASICBridge.UartBridge.Connect.connectedComport = line.Substring("BOARD READY ".Length).Trim();
+            uart.UDP_Connect = false;
+            uart.connectshow = false;
+            uart.m_ConnectType = M2M2UARTTransferClass.ConnectionType.COM;
+            var clicker = new System.Windows.Forms.Timer { Interval = 200 };
+            clicker.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.OfType<Analog.ASICBridge.UartBridge.Connect>().FirstOrDefault(f => f.Visible);
+                if (dialog != null)
+                {
+                    clicker.Stop();
+                    dialog.AcceptButton.PerformClick();
+                }
+            };
+            clicker.Start();
+            Assert.True(rc.ConnectBridge("UART Bridge"));
+            clicker.Dispose();
+            uart.EQ_Thread_start();
+
+            // The board's ADPD runs at 32 kHz / (4 * FSAMPLE 0x28) = 200 Hz, without decimation.
+            uart.m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
+            rc.I2CRawSetRegisterValue((byte)0x12, (ushort)0x0028);
+            Assert.Equal(0x0028, rc.I2CRawGetRegisterValue((byte)0x12));
+
+            owner.Show();
+            Assert.True(ViewsMEFHandler.Instance.OpenView("ADPD Device", owner, rc, data => { }, 0, 0));
+            Application.DoEvents();
+        }
+
+        /// <summary>Closes the view as the user closes it (the form only hides), then by the host; disconnects, stops the board.</summary>
+        static void CloseOnBoard(ADPD adpd, Process board, Form owner)
+        {
+            adpd.Close();
+            Application.DoEvents();
+            ViewsMEFHandler.Instance.CloseView("ADPD Device");
+            RegisterClass.ADPDRegInstance.DisconnectBridge();
+            M2M2UARTTransferClass.Instance.is_not_responding = false;
+            owner.Dispose();
+            if (board != null && !board.HasExited)
+            {
+                Process.Start("kill", board.Id.ToString()).WaitForExit();
+                board.WaitForExit(5000);
+            }
+            Views7Support.KeepViewsToProcessEnd(ADPD.Instance);
+        }
+
+        [Fact]
+        public void ADPDViewPlaysTheBoardStreamAndStops()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            Assert.True(host.IsViewAvailable("ADPD Device"));
+            ADPD adpd = Assert.IsType<ADPD>(host.GetLoadedView("ADPD Device"));
+            string log = Path.GetTempFileName();
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
             // Stop drops the ADPD stream queues (play makes new ones): the link is left with its own.
             var queueA = uart.ADPD_QueueSlotA;
             var queueB = uart.ADPD_QueueSlotB;
             Form owner = new Form();
+            Process board = null;
             try
             {
-                Analog.ASICBridge.UartBridge.Connect.connectedComport = line.Substring("BOARD READY ".Length).Trim();
-                uart.UDP_Connect = false;
-                uart.connectshow = false;
-                uart.m_ConnectType = M2M2UARTTransferClass.ConnectionType.COM;
-                var clicker = new System.Windows.Forms.Timer { Interval = 200 };
-                clicker.Tick += (s, e) =>
-                {
-                    Form dialog = Application.OpenForms.OfType<Analog.ASICBridge.UartBridge.Connect>().FirstOrDefault(f => f.Visible);
-                    if (dialog != null)
-                    {
-                        clicker.Stop();
-                        dialog.AcceptButton.PerformClick();
-                    }
-                };
-                clicker.Start();
-                Assert.True(rc.ConnectBridge("UART Bridge"));
-                clicker.Dispose();
-                uart.EQ_Thread_start();
-
-                // The board's ADPD runs at 32 kHz / (4 * FSAMPLE 0x28) = 200 Hz, without decimation.
-                uart.m2m2_cmd.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
-                rc.I2CRawSetRegisterValue((byte)0x12, (ushort)0x0028);
-                Assert.Equal(0x0028, rc.I2CRawGetRegisterValue((byte)0x12));
-
-                owner.Show();
-                Assert.True(host.OpenView("ADPD Device", owner, rc, data => { }, 0, 0));
-                Application.DoEvents();
+                OpenOnBoard(log, owner, out board);
                 Assert.True(adpd.Visible);
 
                 // Play: the stream is started and subscribed, and the board's samples reach the graph.
@@ -112,21 +140,72 @@ namespace VSMTool.Tests
             }
             finally
             {
-                // Closed as the user closes it (the form only hides), then by the host.
-                adpd.Close();
-                Application.DoEvents();
-                host.CloseView("ADPD Device");
-                rc.DisconnectBridge();
-                uart.is_not_responding = false;
+                CloseOnBoard(adpd, board, owner);
                 uart.ADPD_QueueSlotA = queueA;
                 uart.ADPD_QueueSlotB = queueB;
-                owner.Dispose();
-                if (!board.HasExited)
-                {
-                    Process.Start("kill", board.Id.ToString()).WaitForExit();
-                    board.WaitForExit(5000);
-                }
-                Views7Support.KeepViewsToProcessEnd(ADPD.Instance);
+                File.Delete(log);
+            }
+        }
+
+        [Fact]
+        public void MathOperationOnBothSlotsPlotsTheResultAndItsStatistics()
+        {
+            // Both slots in sum mode, the math window's rows "SB_Sum - 80000" (the others at the defaults the slot-mode
+            // apply sets), the overlap combo at "Operation", play and the statistics running: the second graph plots
+            // slot B's sum less 80000 for each sample, and the statistics' math column is slot B's SUM column less 80000.
+            ADPD adpd = Assert.IsType<ADPD>(ViewsMEFHandler.Instance.GetLoadedView("ADPD Device"));
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            MathOperation math = MathOperation.Instance;
+            Statistics stats = Statistics.Instance;
+            ComboBox overlap = (ComboBox)adpd.Controls.Find("cmbOverlapOpr", true).Single();
+            var queueA = uart.ADPD_QueueSlotA;
+            var queueB = uart.ADPD_QueueSlotB;
+            string log = Path.GetTempFileName();
+            Form owner = new Form();
+            Process board = null;
+            try
+            {
+                OpenOnBoard(log, owner, out board);
+                ((ComboBox)adpd.Controls.Find("cmb_SlotModeA", true).Single()).SelectedItem = "ADPDDrv_SUM_32";
+                ((ComboBox)adpd.Controls.Find("cmb_SlotModeB", true).Single()).SelectedItem = "ADPDDrv_SUM_32";
+                ((Button)adpd.Controls.Find("btn_setslotmode", true).Single()).PerformClick();
+                ((Button)adpd.Controls.Find("btn_Opr_selection", true).Single()).PerformClick();
+                math.Cmb_Source[0].SelectedItem = "SB_Sum";
+                math.Cmb_Operations[0].SelectedItem = "-";
+                math.Num_Constant[1].Value = 80000;
+                math.btn_applyParenthesis.PerformClick();
+                overlap.SelectedItem = "Operation";
+                uart.sc_C = new Analog.Generic.StatsClass();
+
+                ToolbarButton(adpd, "toolStripPlay").PerformClick();
+                ((Button)adpd.Controls.Find("btn_stat", true).Single()).PerformClick();
+                stats.btn_Run.PerformClick();
+                Control graph = adpd.Controls.Find("zedGraph_double_slot", true).Single();
+                IPointList result = ((GraphPane)graph.GetType().GetProperty("GraphPane").GetValue(graph, null)).CurveList[0].Points;
+                Control graphA = adpd.Controls.Find("zedGraph_ADPD", true).Single();
+                IPointList sumB = ((GraphPane)graphA.GetType().GetProperty("GraphPane").GetValue(graphA, null)).CurveList[5].Points;
+                Pump(() => result.Count > 50 && uart.sc_C.Avg_X1 != 0, 15000);
+                ToolbarButton(adpd, "toolStripStop").PerformClick();
+                Assert.True(result.Count > 50);
+                Assert.Equal(sumB.Count, result.Count);
+                for (int i = 0; i < result.Count; i++)
+                    Assert.Equal(sumB[i].Y - 80000, result[i].Y);
+                Assert.NotEqual(0, uart.sc_C.Avg_X1);
+                Assert.Equal(uart.sc_B.Avg_X1 - 80000, uart.sc_C.Avg_X1, 6);
+                Assert.Equal(uart.sc_B.SD_X1, uart.sc_C.SD_X1, 6);
+                Assert.Equal(uart.sc_B.Min_X1 - 80000, uart.sc_C.Min_X1);
+                Assert.Equal(uart.sc_B.Max_X1 - 80000, uart.sc_C.Max_X1);
+            }
+            finally
+            {
+                if (uart.c_update)
+                    stats.btn_Run.PerformClick();
+                stats.Close();
+                math.Close();
+                overlap.SelectedItem = "No Overlap";
+                CloseOnBoard(adpd, board, owner);
+                uart.ADPD_QueueSlotA = queueA;
+                uart.ADPD_QueueSlotB = queueB;
                 File.Delete(log);
             }
         }

@@ -113,6 +113,7 @@ namespace VSMTool.Tests
                 // The exponents go up to the MAXIMUM_EXPONENT setting (1 here); each source is to the power 1.
                 math.Num_Exponent[row].Maximum = 1;
                 math.Num_Exponent[row].Value = 1;
+                math.Num_Constant[row].Value = 1;   // a view's slot-mode apply leaves rows 3 and 4 at 0
                 if (row < 3)
                     math.Cmb_Operations[row].SelectedItem = "+";
             }
