@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Analog.NetworkTransferClass;
@@ -195,6 +196,8 @@ namespace VSMTool.Tests
                 Assert.Equal(uart.sc_B.SD_X1, uart.sc_C.SD_X1, 6);
                 Assert.Equal(uart.sc_B.Min_X1 - 80000, uart.sc_C.Min_X1);
                 Assert.Equal(uart.sc_B.Max_X1 - 80000, uart.sc_C.Max_X1);
+                DataGridView grid = (DataGridView)typeof(Statistics).GetField("dgStat", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(stats);
+                Assert.True(grid.Columns[1].Visible);   // slot A's column: the slot-mode apply turned slot A on
             }
             finally
             {

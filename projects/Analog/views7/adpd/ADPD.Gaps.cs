@@ -36,6 +36,10 @@ namespace Analog.Views
             uarttransferclass.samplesize_B = ValuesPerSample(modeB);
             m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             uarttransferclass.SetSelected_SlotMode(modeA, modeB);
+            // The statistics show the slots now on (as the view's open and its older copy do).
+            Stats.SetStat_Mode();
+            if (m_driverclass.is_statsopen)
+                Stats.UI_Update();
             RefreshList();
             btn_setslotmode.Enabled = false;
         }
