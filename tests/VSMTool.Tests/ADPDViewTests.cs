@@ -158,6 +158,7 @@ namespace VSMTool.Tests
             M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
             MathOperation math = MathOperation.Instance;
             Statistics stats = Statistics.Instance;
+            decimal[] constants = math.Num_Constant.Select(n => n.Value).ToArray();
             ComboBox overlap = (ComboBox)adpd.Controls.Find("cmbOverlapOpr", true).Single();
             var queueA = uart.ADPD_QueueSlotA;
             var queueB = uart.ADPD_QueueSlotB;
@@ -205,6 +206,8 @@ namespace VSMTool.Tests
                     stats.btn_Run.PerformClick();
                 stats.Close();
                 math.Close();
+                for (int i = 0; i < constants.Length; i++)
+                    math.Num_Constant[i].Value = constants[i];
                 overlap.SelectedItem = "No Overlap";
                 CloseOnBoard(adpd, board, owner);
                 uart.ADPD_QueueSlotA = queueA;
