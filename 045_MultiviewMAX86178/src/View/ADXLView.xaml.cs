@@ -142,7 +142,7 @@ namespace MultiviewMAX86178.View
             adxlConfig.OnApplyClicked += ADXLConfig_OnApplyClicked;
             adxlConfig.OnCancelClicked += ADXLConfig_OnCancelClicked;
             adxlConfig.OnConfigClicked += ADXL_OnConfigClicked;
-            if (DataClass.UDPStateManager.TEST_MODE == DataClass.AUTOMATION_MODE.EXE)
+            if (Analog.DataClass.UDPStateManager.TEST_MODE == Analog.DataClass.AUTOMATION_MODE.EXE)
                 adxlConfig.ShowDialog();
             else
                 adxlConfig.Window_Loaded(null, null);

@@ -10,7 +10,7 @@ namespace MultiviewMAX86178.Model
     /// closed (CloseConfig); the view model that owns a configuration registers how a window is filled when it opens
     /// (Update_Temp_Config, Update_AMA_Config, Get_ECG_Config_State) and how the DCB status is asked (GetDCBStatus).
     /// </summary>
-    public class SettingModel
+    public partial class SettingModel
     {
         private static readonly SettingModel m_instance = new SettingModel();
 

@@ -1,0 +1,100 @@
+using System;
+using System.ComponentModel;
+using System.Threading;
+using System.Windows;
+using Analog.NetworkTransferClass;
+
+namespace MultiviewMAX86178.Model
+{
+    /// <summary>
+    /// The members of 045's settings model the ADXL view uses, written as their twins in 044's model
+    /// (projects/Analog.Wpf/wpf44c): the view's hooks, the active settings window, apply/cancel of the ADXL
+    /// sample rate, the snackbar, the ADXL register window (033's, opened as 007 opens it), the pedometer flag.
+    /// </summary>
+    public partial class SettingModel : INotifyPropertyChanged
+    {
+        public enum ACTIVE_SETTINGWINDOW { NONE, ADXL }
+
+        public ACTIVE_SETTINGWINDOW e_ActiveSettingsWindow = ACTIVE_SETTINGWINDOW.NONE;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+        void OnPropertyChanged(string name)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+        }
+
+        /// <summary>The ADXL view's settings opener and apply (the view puts them here), as the Gen2 UDP controller asks.</summary>
+        public RoutedEventHandler Open_ADXL_Setting;
+        public EventHandler Apply_ADXL_Setting;
+
+        /// <summary>Lays out the RR/PR panels (the view puts its layout here).</summary>
+        public Action<Visibility, Visibility, Visibility> RRAlgoEnabled;
+
+        /// <summary>Set when an Apply changed something (and so shows "Settings applied").</summary>
+        public bool isSettingModified = true;
+
+        /// <summary>The ADXL sample rate last applied: Apply commits the edited one here, Cancel goes back to it.</summary>
+        int active_adxl_rate = 2;
+
+        public bool ValidateSettingsInput(string appName)
+        {
+            if (appName == "ADXL367")
+            {
+                isSettingModified = Adxl_SamplingRateIndex != active_adxl_rate;
+                active_adxl_rate = Adxl_SamplingRateIndex;
+            }
+            return true;
+        }
+
+        /// <summary>Goes back to the settings last applied.</summary>
+        public void ResetSettings()
+        {
+            Adxl_SamplingRateIndex = active_adxl_rate;
+        }
+
+        bool snackbarVisible;
+        string snackContent, snackAction;
+        Timer snackbarTimer;
+        public bool SNACKBAR_VISIBLE { get { return snackbarVisible; } set { snackbarVisible = value; OnPropertyChanged("SNACKBAR_VISIBLE"); } }
+        public string SNACKBAR_CONTENT { get { return snackContent; } set { snackContent = value; OnPropertyChanged("SNACKBAR_CONTENT"); } }
+        public string SNACKBAR_ACTION { get { return snackAction; } set { snackAction = value; OnPropertyChanged("SNACKBAR_ACTION"); } }
+
+        /// <summary>Shows the snackbar message and hides it after timerSec seconds.</summary>
+        public void DisplayMessage(string content, string action = null, int timerSec = 3)
+        {
+            SNACKBAR_CONTENT = content;
+            SNACKBAR_ACTION = action;
+            SNACKBAR_VISIBLE = true;
+            snackbarTimer?.Dispose();
+            snackbarTimer = new Timer(_ => SNACKBAR_VISIBLE = false, null, timerSec * 1000, Timeout.Infinite);
+        }
+
+        HighLevelAdxl.AdxlHighLevelConfiguration adxlConfig;
+
+        /// <summary>Opens the ADXL register configuration (033's window), its registers read from the board first.</summary>
+        public void OpenAdxlConfig()
+        {
+            adxlConfig = HighLevelAdxl.AdxlHighLevelConfiguration.Instance;
+            adxlConfig.UpdateDeviceRegisters();
+            adxlConfig.Show();
+            adxlConfig.Activate();
+        }
+
+        /// <summary>Closes the register configuration a settings popup opened.</summary>
+        public void CloseHighlevelConfig()
+        {
+            if (adxlConfig != null)
+            {
+                adxlConfig.ResetxmlInitialization();
+                adxlConfig.Hide();
+                adxlConfig = null;
+            }
+        }
+
+        /// <summary>Whether the pedometer is logged with the ADXL streams (045's log manager reads the transport's flag).</summary>
+        public void UpdatePedometerCheckedValue(bool isChecked)
+        {
+            M2M2UARTTransferClass.Instance.isPedoChecked = isChecked;
+        }
+    }
+}
