@@ -85,7 +85,7 @@ namespace MultiviewMAX86178.View
             // A modal dialog is shown only when automation test mode is stopped; otherwise the
             // dialog's load logic runs directly with null arguments and no window appears, so the
             // automation run is not blocked.
-            if (DataClass.UDPStateManager.TEST_MODE == DataClass.AUTOMATION_MODE.TEST_MODE_STOP)
+            if (Analog.DataClass.UDPStateManager.TEST_MODE == Analog.DataClass.AUTOMATION_MODE.TEST_MODE_STOP)
             {
                 edaConfig.ShowDialog();
             }

@@ -2,18 +2,20 @@ using System;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows;
+using Analog.Generic;
 using Analog.NetworkTransferClass;
 
 namespace MultiviewMAX86178.Model
 {
     /// <summary>
-    /// The members of 045's settings model the ADXL view uses, written as their twins in 044's model
-    /// (projects/Analog.Wpf/wpf44c): the view's hooks, the active settings window, apply/cancel of the ADXL
-    /// sample rate, the snackbar, the ADXL register window (033's, opened as 007 opens it), the pedometer flag.
+    /// The members of 045's settings model the ADXL and EDA views use, written as their twins in 044's model
+    /// (projects/Analog.Wpf/wpf44c): the views' hooks, the active settings window, apply/cancel of the ADXL
+    /// sample rate, the snackbar, the ADXL register window (033's, opened as 007 opens it), the EDA register (037's) and
+    /// impedance windows, the pedometer flag.
     /// </summary>
     public partial class SettingModel : INotifyPropertyChanged
     {
-        public enum ACTIVE_SETTINGWINDOW { NONE, ADXL }
+        public enum ACTIVE_SETTINGWINDOW { NONE, ADXL, EDA }
 
         public ACTIVE_SETTINGWINDOW e_ActiveSettingsWindow = ACTIVE_SETTINGWINDOW.NONE;
 
@@ -27,6 +29,26 @@ namespace MultiviewMAX86178.Model
         public RoutedEventHandler Open_ADXL_Setting;
         public EventHandler Apply_ADXL_Setting;
 
+        /// <summary>The EDA view's settings opener and apply (the view puts them here).</summary>
+        public RoutedEventHandler Open_EDA_Setting;
+        public EventHandler Apply_EDA_Setting;
+
+        /// <summary>The slot the settings popup selected: its combo index and its name.</summary>
+        public string Slot_Name = "";
+        public int SlotSel;
+
+        public void Update_SlotSelect(int index, string slotName)
+        {
+            SlotSel = index;
+            Slot_Name = slotName;
+        }
+
+        /// <summary>Whether the board is logging in low-touch mode: the settings popups stay shut then.</summary>
+        public bool IsLowTouchEnabled()
+        {
+            return M2M2UARTTransferClass.Instance.is_low_touch;
+        }
+
         /// <summary>Lays out the RR/PR panels (the view puts its layout here).</summary>
         public Action<Visibility, Visibility, Visibility> RRAlgoEnabled;
 
@@ -38,11 +60,9 @@ namespace MultiviewMAX86178.Model
 
         public bool ValidateSettingsInput(string appName)
         {
-            if (appName == "ADXL367")
-            {
-                isSettingModified = Adxl_SamplingRateIndex != active_adxl_rate;
-                active_adxl_rate = Adxl_SamplingRateIndex;
-            }
+            // Of the apps' settings this model holds only the ADXL rate: another app's Apply changes nothing here.
+            isSettingModified = appName == "ADXL367" && Adxl_SamplingRateIndex != active_adxl_rate;
+            active_adxl_rate = Adxl_SamplingRateIndex;
             return true;
         }
 
@@ -83,12 +103,38 @@ namespace MultiviewMAX86178.Model
         /// <summary>Closes the register configuration a settings popup opened.</summary>
         public void CloseHighlevelConfig()
         {
+            if (edaConfig != null)
+            {
+                edaConfig.Hide();
+                edaConfig = null;
+            }
             if (adxlConfig != null)
             {
                 adxlConfig.ResetxmlInitialization();
                 adxlConfig.Hide();
                 adxlConfig = null;
             }
+        }
+
+        LCFGConfiguration.HighLevelConfiguration edaConfig;
+
+        /// <summary>
+        /// Opens the EDA/BCM register configuration (037's LCFG window, as 045's use-case handler opens it) on the
+        /// register set of the application named (EDA and BCM share the window, told apart by the name).
+        /// </summary>
+        public void OpenEdaConfig(AppName app)
+        {
+            edaConfig = LCFGConfiguration.HighLevelConfiguration.Instance;
+            edaConfig.setAppName(app);
+            edaConfig.initXMLRegData();
+            edaConfig.Show();
+            edaConfig.Activate();
+        }
+
+        /// <summary>Opens the EDA baseline impedance window on this model.</summary>
+        public void OpenEDAImpedance()
+        {
+            new Settings.EDA_BaseLineImpedance().ShowDialog();
         }
 
         /// <summary>Whether the pedometer is logged with the ADXL streams (045's log manager reads the transport's flag).</summary>
