@@ -708,11 +708,14 @@ namespace Analog.Views
                 { toolStripLoggingStatus.Text = "Logging Started..."; }
 
 
-                if (uarttransferclass.is_no_ps)
+                // The name is built from the PC's clock, or on a board with PS from the board's clock as the log
+                // button has just read it (GET_DATE_TIME reply: year u16 at 10, month, day, hour, minute, second):
+                // the board names the log the FS subscribe below starts from its clock the same way.
                 {
                     Cursor.Current = Cursors.WaitCursor;
 
-                    DateTime expt = DateTime.Now;
+                    byte[] bt = uarttransferclass.reg_date_time;
+                    DateTime expt = uarttransferclass.is_no_ps ? DateTime.Now : new DateTime(bt[10] | bt[11] << 8, bt[12], bt[13], bt[14], bt[15], bt[16]);
                     string datepart = expt.ToString("MMdd");
                     string timepart = expt.ToString("HHmm");
                     string secpart = expt.ToString("ss");

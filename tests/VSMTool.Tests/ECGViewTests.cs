@@ -220,6 +220,8 @@ namespace VSMTool.Tests
             RegisterClass rc = RegisterClass.ADPDRegInstance;
             Form owner = new Form();
             Func<string> boardLog = () => File.ReadAllText(log);
+            string logDir = Path.Combine(Path.GetTempPath(), "ecglog_" + Guid.NewGuid().ToString("N"));
+            string oldLogDir = uart.LogDir;
             Action<Func<bool>, int> pump = (until, ms) =>
             {
                 Stopwatch sw = Stopwatch.StartNew();
@@ -279,6 +281,20 @@ namespace VSMTool.Tests
                 // The rate label replaces the waiting indicator once a rate came.
                 Assert.True(hrLabel.Visible);
 
+                // The log button on a board with PS: the log is named from the board's clock (set here to 2 January,
+                // 03:04:00) as the button reads it, the name the board gives the log the FS subscribe starts.
+                uart.Send_EncodedCmd(new byte[] { 0xC7, 0x03, 0xC5, 0x00, 0x00, 21, 0, 0, 0x42, 0, 0xE4, 0x07, 1, 2, 3, 4, 0, 0, 0, 0, 0 });
+                pump(() => boardLog().Contains("clock set to 2020-01-02 03:04:00"), 5000);
+                uart.is_no_ps = false;
+                uart.LogDir = logDir;
+                // (the button's own path: with VSM_TYPE HC the view hides the button)
+                view.Log_UIUpdate(1);
+                pump(() => Directory.Exists(logDir) && Directory.GetFiles(logDir, "01020BE0.m2m2", SearchOption.AllDirectories).Any(), 8000);
+                Assert.Contains("log file 01020BE0.LOG", boardLog());
+                Assert.Single(Directory.GetFiles(logDir, "01020BE0.m2m2", SearchOption.AllDirectories));
+                view.Log_UIUpdate(0);
+                uart.closerawdata();
+
                 view.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "toolStripStop").PerformClick();
                 pump(() => boardLog().Contains("C110 stopped"), 5000);
                 Assert.Contains("stream C211 subscribers 0", boardLog());
@@ -293,6 +309,9 @@ namespace VSMTool.Tests
                 rc.DisconnectBridge();
                 uart.is_not_responding = false;
                 uart.is_xmlinitialized = false;
+                uart.LogDir = oldLogDir;
+                if (Directory.Exists(logDir))
+                    Directory.Delete(logDir, true);
                 // The next view finds the chip of its own board.
                 DriverClass.Instance.chipid = uart.chipid = 0;
                 owner.Dispose();

@@ -133,6 +133,8 @@ namespace Analog.Views
         {
             try
             {
+                // The stop names the application the play started (the log button leaves the system application).
+                GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.APP_HRM;
                 m_driverclass.m_currentview = DriverClass.CurrentView.ECG;
                 m_driverclass.is_ecg_playclicked = false;
                 PowerCalculationThreadStop();
