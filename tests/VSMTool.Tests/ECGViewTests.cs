@@ -260,7 +260,12 @@ namespace VSMTool.Tests
 
                 // The board's slots fill the slot selector; slot A and the monitor type are chosen, then Play.
                 Assert.Equal(new object[] { "PLOT_OFF", "SLOT_A", "SLOT_B" }, view.cmb_getSlot_A.Items.Cast<object>().ToArray());
+                UVCalculation.isuVInitDone = false;
+                uart.slotA_ADPDCL.Decimation = 0;
                 view.cmb_getSlot_A.SelectedItem = "SLOT_A";
+                // The slot choice loads the ADPD4000 slots' uV parameters the uV conversion reads by slot name.
+                Assert.True(UVCalculation.isuVInitDone);
+                Assert.True(uart.slotA_ADPDCL.Decimation >= 1);
                 Field<MetroFramework.Controls.MetroComboBox>(view, "cb_ecgtype").SelectedItem = "MONITOR";
                 MathOperation.activeFilterInst = null;
                 TemplateViewClass.eFilter_PassType = FILTER_PASSTYPE.NONE;

@@ -67,5 +67,24 @@ namespace Analog.Views
             };
             return GetSlotA_TimeView(ref CL_datasamples, datapacket_CL, datapacket_I, impulse[slot], (M2M2UARTTransferClass.COOLIDGE_SLOT)(slot + 1));
         }
+
+        /// <summary>
+        /// Loads the uV parameters of the ADPD4000 slots (SLOT_A..L) that the view's uV conversion reads by slot
+        /// name, as the HR Apps ECG panel (036) loads them; the view base's one is the ADPD108x window's. Only the
+        /// last slot's result counts.
+        /// </summary>
+        private new bool UpdateUVParameter()
+        {
+            bool bSlotDone = false;
+            for (char chrSlot = 'A'; chrSlot <= 'L'; chrSlot++)
+            {
+                bSlotDone = m_UVCalc.inituVParameters("SLOT_" + chrSlot);
+            }
+            if (bSlotDone)
+            {
+                UVCalculation.isuVInitDone = true;
+            }
+            return bSlotDone;
+        }
     }
 }
