@@ -390,7 +390,7 @@ namespace FTDI_CBUS_CTRL
                     cmdProcess.Close();
                 }
 
-                MessageBox.Show("Device is not in BOOT Mode. Please Try Again", "Flashing Failed", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                Invoke(new Action(() => MessageBox.Show("Device is not in BOOT Mode. Please Try Again", "Flashing Failed", MessageBoxButtons.OK, MessageBoxIcon.Hand)));
                 System.Threading.Thread.Sleep(1000);
             }
         }
@@ -421,9 +421,12 @@ namespace FTDI_CBUS_CTRL
             else
             {
                 Console.WriteLine("Bit Mode:" + temp.ToString("x"));
-                text_PS.BackColor = Color.Red;
-                text_PM.BackColor = Color.Green;
-                toolStripStatusLabel3.Text = "Curr :0x" + temp.ToString("x");
+                Invoke(new Action(() =>
+                {
+                    text_PS.BackColor = Color.Red;
+                    text_PM.BackColor = Color.Green;
+                    toolStripStatusLabel3.Text = "Curr :0x" + temp.ToString("x");
+                }));
             }
             System.Threading.Thread.Sleep(100);
             ftdi_cbus.Close();
@@ -435,7 +438,7 @@ namespace FTDI_CBUS_CTRL
         public void firmware_cmd1()
         {
             System.Threading.Thread.Sleep(1000);
-            MessageBox.Show("Please set the BOOT Mode", "Set Boot Mode", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk);
+            Invoke(new Action(() => MessageBox.Show("Please set the BOOT Mode", "Set Boot Mode", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk)));
             // Start the child process.
 
             ProcessStartInfo start = new ProcessStartInfo();
@@ -492,7 +495,7 @@ namespace FTDI_CBUS_CTRL
                 cmdProcess1.Close();
 
                 // Final step: after the second image, the operator resets the device.
-                MessageBox.Show("Please Press Reset Button and then click OK", "Info", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                Invoke(new Action(() => MessageBox.Show("Please Press Reset Button and then click OK", "Info", MessageBoxButtons.OK, MessageBoxIcon.Asterisk)));
                 System.Threading.Thread.Sleep(1000);
                 Cursor.Current = Cursors.Default;
             }
@@ -505,7 +508,7 @@ namespace FTDI_CBUS_CTRL
                     cmdProcess1.Close();
                 }
 
-                MessageBox.Show("Device is not in BOOT Mode. Please Try Again", "Flashing Failed", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                Invoke(new Action(() => MessageBox.Show("Device is not in BOOT Mode. Please Try Again", "Flashing Failed", MessageBoxButtons.OK, MessageBoxIcon.Hand)));
                 System.Threading.Thread.Sleep(1000);
             }
         }
