@@ -21,8 +21,18 @@ done
 export VSM_BOARD_OFFSET=$((slot * 1000))
 # The board stand-in's pty opens in Mono only with the modem-line shim (stubs/device/ptyshim.c).
 shim=""; [ -f ptyshim.so ] && shim="$PWD/ptyshim.so"
-LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all xvfb-run -a timeout -k 10 900 \
-  mono xunit.console.exe VSMTool.Tests.dll -parallel none -noshadow -noappdomain "$@" 2>&1 | tee test-output.log
+run_tests() {
+  LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all xvfb-run -a timeout -k 10 900 \
+    mono xunit.console.exe VSMTool.Tests.dll -parallel none -noshadow -noappdomain "$@" 2>&1 | tee test-output.log
+}
+run_tests "$@"
+# libgdiplus is not thread-safe (README, Mono differences): now and then the test process aborts in its heap
+# ("Native Crash Reporting", no summary). Such a run is run once more, and says so; a failed test is not.
+if ! grep -q "Total: " test-output.log && grep -q "Native Crash Reporting" test-output.log; then
+  cp test-output.log test-output.aborted.log
+  echo "the test process aborted natively (test-output.aborted.log); running the tests once more"
+  run_tests "$@"
+fi
 cd ..
 python3 - <<'PY'
 import re
