@@ -24,7 +24,8 @@ shim=""; [ -f ptyshim.so ] && shim="$PWD/ptyshim.so"
 # The output goes to a file, not through a pipe: board stand-ins a test started outlive a test process that
 # aborts, and they would hold a pipe open. After each run this run's boards (its port range) are stopped.
 run_tests() {
-  LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all xvfb-run -a timeout -k 10 900 \
+  # (no gdb backtrace on a native abort: Mono's crash report was seen to hang until the timeout)
+  LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all MONO_DEBUG=no-gdb-backtrace xvfb-run -a timeout -k 10 900 \
     mono xunit.console.exe VSMTool.Tests.dll -parallel none -noshadow -noappdomain "$@" > test-output.log 2>&1
   cat test-output.log
   pkill -f "link=/dev/ttyUSB${slot}[0-9][0-9][0-9]," 2>/dev/null
