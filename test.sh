@@ -10,7 +10,6 @@ cd out
 # summary is printed before the process ends.
 cp "$runner"/xunit.console.exe "$runner"/xunit.runner.reporters.net452.dll "$runner"/xunit.runner.utility.net452.dll .
 cp VSMTool.Tests.dll.config xunit.console.exe.config
-rm -f test-output.log
 # Each run takes its own range of board ports (start-board.sh adds VSM_BOARD_OFFSET to n): two runs side by side
 # would otherwise take over each other's /dev/ttyUSB<n>, and a connect dialog that cannot open its port waits
 # on its error box. The slot is held (flock) while the run lasts.
@@ -24,19 +23,38 @@ shim=""; [ -f ptyshim.so ] && shim="$PWD/ptyshim.so"
 # The output goes to a file, not through a pipe: board stand-ins a test started outlive a test process that
 # aborts, and they would hold a pipe open. After each run this run's boards (its port range) are stopped.
 run_tests() {
+  local log=$1; shift
   # (no gdb backtrace on a native abort: Mono's crash report was seen to hang until the timeout)
   LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all MONO_DEBUG=no-gdb-backtrace xvfb-run -a timeout -k 10 900 \
-    mono xunit.console.exe VSMTool.Tests.dll -parallel none -noshadow -noappdomain "$@" > test-output.log 2>&1
-  cat test-output.log
+    mono xunit.console.exe VSMTool.Tests.dll -parallel none -noshadow -noappdomain "$@" > "$log" 2>&1
+  cat "$log"
   pkill -f "link=/dev/ttyUSB${slot}[0-9][0-9][0-9]," 2>/dev/null
 }
-run_tests "$@"
-# libgdiplus is not thread-safe (README, Mono differences): now and then the test process aborts in its heap
-# ("Native Crash Reporting", no summary). Such a run is run once more, and says so; a failed test is not.
-if ! grep -q "Total: " test-output.log && grep -q "Native Crash Reporting" test-output.log; then
-  cp test-output.log test-output.aborted.log
-  echo "the test process aborted natively (test-output.aborted.log); running the tests once more"
-  run_tests "$@"
+# libgdiplus is not thread-safe (README, Mono differences): now and then a test process aborts in its heap
+# ("Native Crash Reporting", no summary). Such a run is run again (at most twice), and says so; a failed test is not.
+run_with_rerun() {
+  local log=$1
+  for try in 1 2 3; do
+    run_tests "$@"
+    if grep -q "Total: " "$log" || ! grep -q "Native Crash Reporting" "$log" || [ "$try" = 3 ]; then return; fi
+    cp "$log" "${log%.log}.aborted-$try.log"
+    echo "the test process aborted natively (${log%.log}.aborted-$try.log); running it once more"
+  done
+}
+rm -f test-output*.log
+if [ $# -gt 0 ]; then
+  run_with_rerun test-output.log "$@"
+else
+  # Without arguments each test class runs in a process of its own, so that an abort costs one class's rerun.
+  classes=$(csharp -e 'foreach (var t in System.Reflection.Assembly.LoadFrom("VSMTool.Tests.dll").GetTypes())
+    foreach (var m in t.GetMethods()) if (m.GetCustomAttributesData().Any(a => a.AttributeType.Name == "FactAttribute"
+      || a.AttributeType.Name == "TheoryAttribute")) { System.Console.WriteLine(t.FullName); break; }')
+  for c in $classes; do
+    run_with_rerun "test-output-$c.log" -class "$c"
+    cat "test-output-$c.log" >> test-output.log
+    # a class whose process gave no summary (aborted three times, or timed out) counts as a failure
+    grep -q "Total: " "test-output-$c.log" || echo "NO SUMMARY: $c" | tee -a test-output.log
+  done
 fi
 cd ..
 python3 - <<'PY'
@@ -46,8 +64,9 @@ m = re.findall(r'Total: (\d+), Errors: (\d+), Failed: (\d+), Skipped: (\d+)', te
 if not m:
     print("0 passed, 1 failed")
     raise SystemExit(1)
-total, errors, failed, skipped = map(int, m[-1])
+total, errors, failed, skipped = (sum(int(r[i]) for r in m) for i in range(4))
 passed = total - errors - failed - skipped
+errors += text.count('NO SUMMARY: ')
 if skipped:
     print(f"{skipped} skipped")
 print(f"{passed} passed, {failed + errors} failed")
