@@ -23,10 +23,18 @@ shim=""; [ -f ptyshim.so ] && shim="$PWD/ptyshim.so"
 # The output goes to a file, not through a pipe: board stand-ins a test started outlive a test process that
 # aborts, and they would hold a pipe open. After each run this run's boards (its port range) are stopped.
 run_tests() {
-  local log=$1; shift
-  # (no gdb backtrace on a native abort: Mono's crash report was seen to hang until the timeout)
-  LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all MONO_DEBUG=no-gdb-backtrace xvfb-run -a timeout -k 10 900 \
-    mono xunit.console.exe VSMTool.Tests.dll -parallel none -noshadow -noappdomain "$@" > "$log" 2>&1
+  local log=$1 waited=0 crashed=0; shift
+  # (no gdb backtrace on a native abort: Mono's crash report was seen to hang until the timeout; it still hangs at
+  # times, so a process that reported a native crash is stopped 10 s later, with its own Xvfb; any run after 900 s)
+  LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all MONO_DEBUG=no-gdb-backtrace setsid xvfb-run -a \
+    mono xunit.console.exe VSMTool.Tests.dll -parallel none -noshadow -noappdomain "$@" > "$log" 2>&1 &
+  local pid=$!
+  while kill -0 "$pid" 2>/dev/null; do
+    grep -q "Native Crash Reporting" "$log" && crashed=$((crashed + 1))
+    if [ "$crashed" -gt 10 ] || [ $((waited += 1)) -gt 900 ]; then kill -9 -- -"$pid"; break; fi
+    sleep 1
+  done
+  wait "$pid"
   cat "$log"
   pkill -f "link=/dev/ttyUSB${slot}[0-9][0-9][0-9]," 2>/dev/null
 }
