@@ -476,6 +476,7 @@ namespace VSMTool.Tests
             Assert.StartsWith("BOARD READY", line);
             RegisterClass rc = RegisterClass.ADPDRegInstance;
             M2M2UARTTransferClass.VSM_TYPE boardKind = uart.e_vsmtype;
+            string oldLogDir = uart.LogDir, logDir = Path.Combine(Path.GetTempPath(), "ad7689log_" + Guid.NewGuid().ToString("N"));
             Form owner = new Form();
             Func<string> boardLog = () => File.ReadAllText(log);
             Action<Func<bool>, int> pump = (until, ms) =>
@@ -540,6 +541,18 @@ namespace VSMTool.Tests
                 Assert.True(eda.Count > 5);
                 Assert.All(Enumerable.Range(0, eda.Count), i => Assert.InRange(eda[i].Y, 1.3e-5, 2.1e-5));
 
+                // Log on, then off: the raw log, converted to JSON and then CSV; the ECG rows carry each sample with the
+                // packet's lead status and the board's rate.
+                uart.LogDir = logDir;
+                view.Log_UIUpdate(1);
+                pump(() => Directory.Exists(logDir) && Directory.GetFiles(logDir, "*.m2m2", SearchOption.AllDirectories).Any(f => new FileInfo(f).Length > 3000), 8000);
+                view.Log_UIUpdate(0);
+                string[] rows = File.ReadAllLines(Directory.GetFiles(logDir, "*_ECGAppStream.csv", SearchOption.AllDirectories).Single());
+                Assert.Equal("Epoch Delta TS,ecg,ecgFiltered,leadon,hr", rows[0]);
+                Assert.True(rows.Length > 100, rows.Length.ToString());
+                Assert.All(rows.Skip(1), r => Assert.InRange(int.Parse(r.Split(',')[1]), 28000, 45000));
+                Assert.All(rows.Skip(1), r => Assert.EndsWith(",1,72", r));
+
                 view.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "toolStripStop").PerformClick();
                 pump(() => boardLog().Contains("C306 stopped"), 5000);
                 foreach (string stream in new[] { "C401", "C402", "C406" })
@@ -555,6 +568,9 @@ namespace VSMTool.Tests
                 rc.DisconnectBridge();
                 uart.is_not_responding = false;
                 uart.e_vsmtype = boardKind;
+                uart.LogDir = oldLogDir;
+                if (Directory.Exists(logDir))
+                    Directory.Delete(logDir, true);
                 owner.Dispose();
                 if (!board.HasExited)
                 {

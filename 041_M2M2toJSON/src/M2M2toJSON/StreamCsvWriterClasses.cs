@@ -46,6 +46,11 @@ namespace M2M2toJSON
                 rows = rows.Where(r => r.Properties().Any(p => !IsSeqno(p) && p.Value is JValue)).ToList();
                 if (rows.Count == 0)
                     return;
+                // A row without a timestamp beside rows with one (the ECG's lead status and heart rate) holds
+                // the packet's values: they go with each of its samples.
+                List<JObject> info = rows.Where(r => !r.Properties().Any(p => IsTs(p.Name))).ToList();
+                if (info.Count > 0 && info.Count < rows.Count)
+                    rows = rows.Except(info).Select(r => { JObject m = new JObject(r); foreach (JProperty p in info.SelectMany(i => i.Properties()).Where(p => !IsSeqno(p) && m[p.Name] == null)) m.Add(p.Name, p.Value); return m; }).ToList();
                 if (Info.FileCsvWrite == null)
                 {
                     columns = rows[0].Properties().Where(p => !IsSeqno(p) && p.Value is JValue).Select(p => p.Name).ToList();

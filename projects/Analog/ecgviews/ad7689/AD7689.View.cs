@@ -79,7 +79,8 @@ namespace Analog.Views
 
         /// <summary>
         /// The log button: on while playing, the board's packets go to a new .m2m2 log under the log
-        /// folder (LogDir\yyMMdd_hhmmtt_name\); off, the log is closed and converted to JSON beside it.
+        /// folder (LogDir\yyMMdd_hhmmtt_name\); off, the log is closed and converted to JSON beside it, then
+        /// to CSV (the CSV folder beside it), as the temperature view's log stop does.
         /// </summary>
         private void AD5940_logging(bool status)
         {
@@ -112,7 +113,8 @@ namespace Analog.Views
                         uarttransferclass.rawdataFileWriter.Close();
                         uarttransferclass.rawdataFileWriter = null;
                         uarttransferclass.jsonLog.ParseM2M2LogFile(uarttransferclass.Enc_Password, uarttransferclass.save_rawdata_path, FS_Out_FilePath, uarttransferclass.JSON_Version, uarttransferclass.App_Version, false);
-                        toolStripLoggingStatus.Text = "M2M2 TO JSON Conversion Completed.";
+                        new M2M2toJSON.csv_writerClass().Compute_Json(FS_Out_FilePath + ".json");
+                        toolStripLoggingStatus.Text = "JSON TO CSV Conversion Completed.";
                     }
                     uarttransferclass.LogLocal.IsAD7689 = false;
                     current_FSfilename = "";
