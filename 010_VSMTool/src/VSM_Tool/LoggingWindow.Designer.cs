@@ -326,10 +326,13 @@ namespace VSM_Tool
             // tableLayoutPanel7
             // 
             this.tableLayoutPanel7.Name = "tableLayoutPanel7";
+            // the window's Load sizes it from these two panels: 720 x 640, the designed size
+            this.tableLayoutPanel7.Size = new System.Drawing.Size(702, 590);
             // 
             // tableLayoutPanel5
             // 
             this.tableLayoutPanel5.Name = "tableLayoutPanel5";
+            this.tableLayoutPanel5.Size = new System.Drawing.Size(702, 590);
             // 
             // tableLayoutPanel6
             // 

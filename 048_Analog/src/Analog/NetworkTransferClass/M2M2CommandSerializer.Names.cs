@@ -34,7 +34,7 @@ namespace Analog.NetworkTransferClass
         /// <summary>File-system stream subscribe/unsubscribe: the receiver answers 0x77 and 0x79 from the FS address.</summary>
         public const byte RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_FS_SUBSCRIBE_REQ = 0x76;
         public const byte RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_FS_UNSUBSCRIBE_REQ = 0x78;
-        /// <summary>Subject ID request: the receiver's FS reply 0x85.</summary>
-        public const byte RALDAREN_MAIL_APPLICATION_COMMON_CMD_FS_SUBJECT_ID_REQ = 0x84;
+        /// <summary>Subject ID request: the key-value-pair request, whose payload serialize_FileSystem writes (the ID); the receiver's FS reply 0x65 (SUBJECT_ID_RESP).</summary>
+        public const byte RALDAREN_MAIL_APPLICATION_COMMON_CMD_FS_SUBJECT_ID_REQ = RALDAREN_MAIL_APPLICATION_COMMON_CMD_SET_KEY_VALUE_PAIR_REQ;
     }
 }

@@ -1555,19 +1555,19 @@ namespace Analog.NetworkTransferClass
             length = 12;
 
 
-            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION)
+            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.M2M2_APP_DCFG_SET_ADPD_CONFIG)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.ADPD4000 || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.ADPD1080_SINGLEIF)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.ADXL)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.M2M2_APP_DCFG_SET_EDA_CONFIG)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, length, checksum);
             }
@@ -1579,7 +1579,7 @@ namespace Analog.NetworkTransferClass
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.M2M2_APP_DCFG_SET_ECG_CONFIG)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, length, checksum);
             }
@@ -1587,15 +1587,15 @@ namespace Analog.NetworkTransferClass
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.M2M2_APP_DCFG_SET_TEMP_CONFIG)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_TEMP, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.DFT)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PED, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.AD7689_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.AD7689_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.USBEVAL)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_AD7689, length, checksum);
             }
@@ -1610,7 +1610,7 @@ namespace Analog.NetworkTransferClass
                 // with the zero header.
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_HRV_STREAM, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.BCM_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.BCM_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.M2M2_APP_DCFG_SET_BCM_CONFIG)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_BCM, length, checksum);
             }
@@ -1628,19 +1628,19 @@ namespace Analog.NetworkTransferClass
             byte[] _header = new byte[8];
 
             length = 12;
-            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION)
+            if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PPG_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.M2M2_APP_DCFG_SET_ADPD_CONFIG)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADPD_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.LONG_RANGE_PROXIMITY || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.GESTURE || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.ADPD4000 || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.ADPD1080_SINGLEIF)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADPD, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORADXL_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.ADXL)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_ADXL, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSOREDA_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.M2M2_APP_DCFG_SET_EDA_CONFIG)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, length, checksum);
             }
@@ -1652,7 +1652,7 @@ namespace Analog.NetworkTransferClass
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.SENSORECG_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.M2M2_APP_DCFG_SET_ECG_CONFIG)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, length, checksum);
             }
@@ -1660,15 +1660,15 @@ namespace Analog.NetworkTransferClass
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.TEMPERATURE_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.M2M2_APP_DCFG_SET_TEMP_CONFIG)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_TEMP, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.PEDO_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.DFT)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PED, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.AD7689_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.AD7689_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.USBEVAL)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_AD7689, length, checksum);
             }
@@ -1676,7 +1676,7 @@ namespace Analog.NetworkTransferClass
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
             }
-            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.BCM_APPLICATION)
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.BCM_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.M2M2_APP_DCFG_SET_BCM_CONFIG)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_BCM, length, checksum);
             }
