@@ -305,5 +305,55 @@ namespace VSMTool.Tests
                 File.Delete(boardLog);
             }
         }
+
+        /// <summary>
+        /// Log > Logging Window, ADPD and Temperature ticked, a participant ID, Logging on then off: the ID goes to
+        /// the board's file system, the board starts and then stops the ADPD and temperature applications (the
+        /// window's names reach them: no request without an address, no "Please Reset the Watch").
+        /// </summary>
+        [Fact]
+        public void LoggingWindow_StartsAndStopsBoardLoggingOfTheTickedSensors()
+        {
+            ViewHostCleanup.AtUnload();
+            string boardLog = Path.GetTempFileName();
+            Process board;
+            string port = StartBoard(out board, boardLog);
+            VSM_Tool.MainWindow window = null;
+            System.Collections.Generic.List<string> captions = new System.Collections.Generic.List<string>();
+            try
+            {
+                bool dialogShown;
+                window = ConnectWindow(port, out dialogShown);
+                Field<ToolStripMenuItem>(window, "fSToolStripMenuItem").PerformClick();
+                VSM_Tool.LoggingWindow logging = VSM_Tool.LoggingWindow.Instance;
+                Func<string, Control> control = name => (Control)typeof(VSM_Tool.LoggingWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(logging);
+                Assert.Equal(new System.Drawing.Size(720, 640), logging.ClientSize);
+                ((CheckBox)control("cb_adpd")).Checked = true;
+                ((CheckBox)control("cb_temp")).Checked = true;
+                control("tb_subjectID").Text = "P042";
+                using (AnswerBoxes(captions))
+                {
+                    ((CheckBox)control("cb_logging")).Checked = true;
+                    string started = File.ReadAllText(boardLog);
+                    Assert.Contains("cmd=64 status=00 payload=50303432000000000000000000000000", started);
+                    Assert.Contains("C101 started", started);
+                    Assert.Contains("C306 started", started);
+                    ((CheckBox)control("cb_logging")).Checked = false;
+                    Pump(1500);
+                }
+                string log = File.ReadAllText(boardLog);
+                Assert.Contains("C101 stopped", log);
+                Assert.Contains("C306 stopped", log);
+                Assert.DoesNotContain("no application at address 0000", log);
+                Assert.Empty(captions);
+                logging.Hide();
+            }
+            finally
+            {
+                Close(window);
+                StopBoard(board);
+                File.Delete(boardLog);
+            }
+        }
     }
 }
