@@ -132,6 +132,35 @@ namespace VSMTool.Tests
             }
         }
 
+        /// <summary>
+        /// Log > Start Debug Record: the commands sent and the replies received go to the file its save dialog chose
+        /// (the menu sets save_data_path and is_save_enabled).
+        /// </summary>
+        [Fact]
+        public void DebugRecord_WritesTheCommandsToTheChosenFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "debugrecord_" + Guid.NewGuid().ToString("N") + ".txt");
+            using (var board = new Board(48, ""))
+            {
+                Assert.True(ConnectThroughDialog(board.Port));
+                try
+                {
+                    uart.save_data_path = file;
+                    uart.is_save_enabled = true;
+                    Assert.True(uart.PM_Ping());
+                }
+                finally
+                {
+                    uart.is_save_enabled = false;
+                    Disconnect();
+                }
+            }
+            string record = File.ReadAllText(file);
+            File.Delete(file);
+            Assert.Contains("TX::", record);
+            Assert.Contains("C7-03-C5-00-00-0A-00-00-1A-00", record);
+        }
+
         [Fact]
         public void RegisterWrite_ReadsBack()
         {

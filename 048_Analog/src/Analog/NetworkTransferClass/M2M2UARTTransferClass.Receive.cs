@@ -82,12 +82,12 @@ namespace Analog.NetworkTransferClass
             }
         }
 
-        /// <summary>Appends a command packet (TX or RX) with its name to the command log.</summary>
+        /// <summary>Appends a command packet (TX or RX) with its name to the command log: the file Log > Start Debug Record chose (save_data_path).</summary>
         public void Save_Command_Pkts(byte[] packet, string direction, string name)
         {
             try
             {
-                string path = Path.Combine(Path.GetTempPath(), "M2M2_Commands.log");
+                string path = save_data_path;
                 File.AppendAllText(path, DateTime.Now.ToString("HH:mm:ss.fff") + " " + direction + name + " " + BitConverter.ToString(packet) + Environment.NewLine);
             }
             catch (Exception e)
