@@ -43,8 +43,8 @@ SLOT_STREAMS = range(0xC211, 0xC21D)
 STREAM_RATE.update({s: (50, 6) for s in SLOT_STREAMS})
 # the SpO2 application: once its settings are written (0x50 initial SpO2, 0x52 window size, 0x54 motion threshold,
 # 0x56 PD select, 0x58/0x5A calibration slope/shift) it runs on the ADPD4000 slots that stream: per slot a SpO2 stream
-# 0xC21E (slot A) .. 0xC229 with the slot's PPG (slot A the red LED, slot B the IR LED): count, ts(4), then
-# (slot << 4 | channel, value(4)) each; and once a second its debug record on 0xC408 as 15 frames of one 16-bit value
+# 0xC21E (slot A) .. 0xC229 with the slot's PPG (slot A the red LED, slot B the IR LED) in the slot streams' 44-byte
+# frame; and once a second its debug record on 0xC408 as 15 frames of one 16-bit value
 # each (timestamp, library state, HR, SpO2, ten debug words, RR interval), the SpO2 computed from the last window of
 # red and IR samples (ratio of ratios R = (AC/DC red) / (AC/DC IR), SpO2 = 110 - 25 R)
 SPO2_APP, SPO2_DEBUG = 0xC308, 0xC408
@@ -594,14 +594,14 @@ class Board:
             t = k0 / rate
             caps = [20000 + (6000 if (t - 2 * c) % 4 < 1 else 0) + (k0 * (c + 3)) % 5 for c in (0, 1)]
             return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + struct.pack("<IHH", ts, *caps))
-        if stream in SPO2_STREAMS:                                  # SpO2: count, ts(4), (slot << 4 | channel, value(4)) each
+        if stream in SPO2_STREAMS:                                  # SpO2: the slot frame's widths, channel, ts(4), count, signal(4) each
             slot = stream - 0xC21D
-            body = bytearray([n]) + struct.pack("<I", ts)
+            body = bytearray([0x04, 0x00, 0x01]) + struct.pack("<I", ts) + bytes([n])
             hist = self.spo2_hist.setdefault(slot, [])
             for i in range(n):
                 v = self.spo2_sample(slot, k0 + i, rate)
                 hist.append(v)
-                body += bytes([slot << 4 | 1]) + struct.pack("<I", v)
+                body += struct.pack("<I", v)
             del hist[:-max(1, int(self.spo2.get("window", 10) * rate))]
             return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + body)
         if stream == SPO2_DEBUG:                                    # 15 frames: index, ts(4), value(2), pad

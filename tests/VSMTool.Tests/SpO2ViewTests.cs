@@ -137,6 +137,16 @@ namespace VSMTool.Tests
                 // The converter's JSON of the log: its header, then a record per frame; then its CSV, in the background.
                 string json = Directory.GetFiles(logDir, "*.json", SearchOption.AllDirectories).Single();
                 Assert.True(File.ReadLines(json).Count() > 10);
+                // The SpO2 stream frames are read by the converter as the slot frames are (a frame of another layout
+                // fails its length check and goes to NotParsed): the red and IR series of slots A and B come through;
+                // NotParsed holds only the record's 20-byte 0xC408 frames, which the converter has no length for.
+                var records = File.ReadLines(json).Select(Newtonsoft.Json.Linq.JObject.Parse).ToList();
+                Func<string, int[]> spo2Values = slot => records.Select(r => r["SPO2AppStream"]).Where(r => r != null && (string)r["Source"] == slot)
+                    .SelectMany(r => r["ADPDCL"].Skip(2).Select(d => (int)d["Adpddata_S"])).ToArray();
+                Assert.True(spo2Values("1").Length > 10 && spo2Values("1").All(v => v >= 39600 && v <= 40400));
+                Assert.True(spo2Values("2").Length > 10 && spo2Values("2").All(v => v >= 58850 && v <= 61150));
+                Assert.DoesNotContain(records, r => r["NotParsed"] != null && r["NotParsed"]["RawPacket"].Type == Newtonsoft.Json.Linq.JTokenType.String
+                    && !((string)r["NotParsed"]["RawPacket"]).StartsWith("C4-08"));
                 ToolStripItem status = view.Controls.OfType<StatusStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "toolStripLoggingStatus");
                 Pump(() => status.Text == "JSON TO CSV Conversion Completed.", 15000);
                 Assert.Equal("JSON TO CSV Conversion Completed.", status.Text);
@@ -190,21 +200,21 @@ namespace VSMTool.Tests
             }
         }
 
-        /// <summary>A SpO2 stream frame (source 0xC21D + slot): timestamp at 13, then (slot << 4 | 1, value) each from 17.</summary>
+        /// <summary>A SpO2 stream frame (source 0xC21D + slot) in the slot frame's layout the log converter reads (41's
+        /// lenInfo: 44 bytes for 6 samples): widths 0x04 (signal 4 bytes), channel 1, timestamp at 15, count at 19, values from 20.</summary>
         static byte[] SpO2Frame(int slot, uint[] values)
         {
-            byte[] frame = new byte[17 + 5 * values.Length];
+            byte[] frame = new byte[20 + 4 * values.Length];
             ushort source = (ushort)(0xC21D + slot);
             frame[0] = (byte)(source >> 8); frame[1] = (byte)source;
             frame[2] = 0xC7; frame[3] = 0x03;
             frame[4] = (byte)(frame.Length >> 8); frame[5] = (byte)frame.Length;
             frame[8] = 0x27;
-            BitConverter.GetBytes(0x1234u).CopyTo(frame, 13);
+            frame[12] = 0x04; frame[14] = 1;
+            BitConverter.GetBytes(0x1234u).CopyTo(frame, 15);
+            frame[19] = (byte)values.Length;
             for (int i = 0; i < values.Length; i++)
-            {
-                frame[17 + 5 * i] = (byte)(slot << 4 | 1);
-                BitConverter.GetBytes(values[i]).CopyTo(frame, 18 + 5 * i);
-            }
+                BitConverter.GetBytes(values[i]).CopyTo(frame, 20 + 4 * i);
             return frame;
         }
 

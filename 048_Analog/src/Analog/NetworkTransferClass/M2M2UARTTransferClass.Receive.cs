@@ -305,23 +305,21 @@ namespace Analog.NetworkTransferClass
         }
 
         /// <summary>
-        /// SpO2 stream frame: timestamp at Start_byte_ts, then per sample a slot channel (byte,
-        /// high nibble slot 1-12, low nibble channel 1-2) and a 32-bit value. The value's bytes go
-        /// into the slot's channel queue one entry each, low byte first, as the driver reads them
-        /// back (SPO2_data_Dequeue puts a value together from its size in bytes).
+        /// SpO2 stream frame (source 0xC21D + slot), laid out as the ADPD4x00 slot frame: the dark and
+        /// signal widths (byte 12, high and low nibble), the lit width (byte 13, high nibble), the
+        /// channel (14), the timestamp (u32 at 15), the sample count (19) and the samples from 20. The
+        /// bytes go into the slot's channel queue one entry each, low byte first, as the driver reads
+        /// them back (SPO2_data_Dequeue puts a value together from its size in bytes).
         /// </summary>
         void parseSPO2Packet(byte[] packet)
         {
-            double timestamp = ReadUInt32LE(packet, Start_byte_ts);
-            for (int i = Start_byte; i + 5 <= packet.Length; i += 5)
+            int slot = ((packet[0] << 8) | packet[1]) - 0xC21D;
+            int size = (packet[12] >> 4) + (packet[12] & 0x0F) + (packet[13] >> 4);
+            double timestamp = ReadUInt32LE(packet, 15);
+            ConcurrentQueue<DataPacketClass.SPO2Data> queue = SPO2Queue(slot, packet[14]);
+            for (int at = 20; at < 20 + packet[19] * size && at < packet.Length; at++)
             {
-                int slot = packet[i] >> 4;
-                int channel = packet[i] & 0x0F;
-                ConcurrentQueue<DataPacketClass.SPO2Data> queue = SPO2Queue(slot, channel);
-                for (int b = i + 1; b < i + 5; b++)
-                {
-                    queue?.Enqueue(new DataPacketClass.SPO2Data { DATA = packet[b], Timestamp = timestamp });
-                }
+                queue?.Enqueue(new DataPacketClass.SPO2Data { DATA = packet[at], Timestamp = timestamp });
             }
         }
 
