@@ -1986,7 +1986,7 @@ namespace Analog.Views
             // 
             this.tbl_RegisterConfig.ColumnCount = 1;
             this.tbl_RegisterConfig.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tbl_RegisterConfig.Controls.Add(this.dgRegisters, 1, 0);
+            this.tbl_RegisterConfig.Controls.Add(this.dgRegisters, 0, 1);
             this.tbl_RegisterConfig.Controls.Add(this.gb_SingleRegisterControl, 0, 0);
             this.tbl_RegisterConfig.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tbl_RegisterConfig.Location = new System.Drawing.Point(0, 0);

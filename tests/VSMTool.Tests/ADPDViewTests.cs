@@ -152,6 +152,43 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void ConfigurationRegisterTabWritesOneRegisterToTheBoard()
+        {
+            // ADPD Config, Register Config tab: the single-register group lies above the register list (under Mono the
+            // list was laid beside it in a second column, the group one pixel wide); an address and value written there reach the board.
+            ADPD adpd = Assert.IsType<ADPD>(ViewsMEFHandler.Instance.GetLoadedView("ADPD Device"));
+            string log = Path.GetTempFileName();
+            Form owner = new Form();
+            Process board = null;
+            try
+            {
+                OpenOnBoard(log, owner, out board);
+                ((Button)adpd.Controls.Find("btn_switchview", true).Single()).PerformClick();
+                HighLevel window = HighLevel.Instance;
+                Pump(() => window.Visible, 5000);
+                TabPage page = (TabPage)window.Controls.Find("tbp_RegisterConfig", true).Single();
+                ((TabControl)page.Parent).SelectedTab = page;
+                Application.DoEvents();
+                Control group = window.Controls.Find("gb_SingleRegisterControl", true).Single();
+                Assert.True(group.Width > 200);
+                Assert.True(window.Controls.Find("dgRegisters", true).Single().Top >= group.Bottom);
+                window.Controls.Find("tb_RegAddress", true).Single().Text = "34";
+                window.Controls.Find("tb_RegValue", true).Single().Text = "1A2B";
+                ((Button)window.Controls.Find("btn_WriteRegister", true).Single()).PerformClick();
+                Pump(() => File.ReadAllText(log).Contains("WRITE_REG C101[0034] = 1A2B"), 3000);
+                Assert.Contains("WRITE_REG C101[0034] = 1A2B", File.ReadAllText(log));
+                window.Close();
+                Application.DoEvents();
+            }
+            finally
+            {
+                ViewHostCleanup.Disconnected();
+                CloseOnBoard(adpd, board, owner);
+                File.Delete(log);
+            }
+        }
+
+        [Fact]
         public void MathOperationOnBothSlotsPlotsTheResultAndItsStatistics()
         {
             // Both slots in sum mode, the math window's rows "SB_Sum - 80000" (the others at the defaults the slot-mode
@@ -174,6 +211,7 @@ namespace VSMTool.Tests
                 ((ComboBox)adpd.Controls.Find("cmb_SlotModeA", true).Single()).SelectedItem = "ADPDDrv_SUM_32";
                 ((ComboBox)adpd.Controls.Find("cmb_SlotModeB", true).Single()).SelectedItem = "ADPDDrv_SUM_32";
                 ((Button)adpd.Controls.Find("btn_setslotmode", true).Single()).PerformClick();
+                Assert.True(overlap.Enabled);   // the apply with both slots on frees the overlap choice
                 ((Button)adpd.Controls.Find("btn_Opr_selection", true).Single()).PerformClick();
                 math.Cmb_Source[0].SelectedItem = "SB_Sum";
                 math.Cmb_Operations[0].SelectedItem = "-";

@@ -41,6 +41,15 @@ namespace Analog.Views
             if (m_driverclass.is_statsopen)
                 Stats.UI_Update();
             RefreshList();
+            // Overlap and Operation need both slots on; the choice is free while not playing (as the view's older copy's apply).
+            bool bothOn = modeA != "ADPDDrv_SLOT_OFF" && modeB != "ADPDDrv_SLOT_OFF";
+            if (!bothOn && cmbOverlapOpr.SelectedIndex > 0)
+            {
+                cmbOverlapOpr.SelectedIndex = 0;
+                if (m_driverclass.is_adpd_playclicked)
+                    ZedgraphCurve();
+            }
+            cmbOverlapOpr.Enabled = bothOn && !m_driverclass.is_adpd_playclicked;
             btn_setslotmode.Enabled = false;
         }
 
