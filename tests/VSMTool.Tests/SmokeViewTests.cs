@@ -180,6 +180,7 @@ namespace VSMTool.Tests
             string port = line.Substring("BOARD READY ".Length).Trim();
             int pointsPlaying = 0, pointsAfterStop = -1, pointsLater = -1;
             double[] values = null;
+            bool axisShown = false;
             Exception error = null;
             ViewUiThread.Run(() =>
             {
@@ -218,6 +219,7 @@ namespace VSMTool.Tests
                     IPointList ch1 = ((LineItem)Field(view, "x1Line")).Points;
                     pointsPlaying = ch1.Count;
                     values = Enumerable.Range(0, ch1.Count).Select(k => ch1[k].Y).ToArray();
+                    axisShown = ((GraphPane)Field(view, "DataXYPane")).YAxisList[((LineItem)Field(view, "x1Line")).YAxisIndex].IsVisible;
                     Call(view, "InvokeStop");
                     Application.DoEvents();
                     LineItem after = (LineItem)Field(view, "x1Line");
@@ -242,6 +244,7 @@ namespace VSMTool.Tests
             Assert.Null(error);
             Assert.True(pointsPlaying > 20, "points plotted while playing: " + pointsPlaying);
             Assert.True(values.Distinct().Count() > 1, "the pulse varies");
+            Assert.True(axisShown, "slot A is plotted against the Y axis shown (no overlap)");
             Assert.Equal(pointsAfterStop, pointsLater);
         }
     }

@@ -78,7 +78,8 @@ namespace Analog.Views
             for (int i = 0; i < names.Length; i++)
             {
                 lines[i] = pane.AddCurve(names[i] + " " + slot, new RollingPointPairList(RollingBufferSize), ChannelColors[i], SymbolType.None);
-                if (pane == DataXYPane)
+                // Slot A's own axis (1) shows only while the slots overlap; else the pane's first axis does.
+                if (pane == DataXYPane && is_overlap_enabled)
                     lines[i].YAxisIndex = 1;
             }
             return lines;
