@@ -141,6 +141,14 @@ namespace VSMTool.Tests
                 boardLog = File.ReadAllText(log);
                 Assert.Contains("stream C201 subscribers 0", boardLog);
                 Assert.Contains("C101 stopped", boardLog);
+
+                // A second run plots from sample 0 again (the stop resets the view's sample position).
+                ToolbarButton(adpd, "toolStripPlay").PerformClick();
+                pane = (GraphPane)graph.GetType().GetProperty("GraphPane").GetValue(graph, null);
+                Pump(() => pane.CurveList.Count > 0 && pane.CurveList[0].Points.Count > 0, 8000);
+                Assert.Equal(0, pane.CurveList[0].Points[0].X);
+                ToolbarButton(adpd, "toolStripStop").PerformClick();
+                Pump(() => File.ReadAllText(log).Split(new[] { "C101 stopped" }, StringSplitOptions.None).Length > 2, 5000);
             }
             finally
             {

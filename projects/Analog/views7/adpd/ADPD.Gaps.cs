@@ -14,9 +14,6 @@ namespace Analog.Views
         /// <summary>Set while the DC control is off: the null offset is the manual one and counts as calculated.</summary>
         private bool ManualNullOffset, NullOffsetCalculated;
 
-        /// <summary>The x value of the next sample on the time graphs.</summary>
-        private double adpdSampleIndex;
-
         /// <summary>The math operation window, when it is open.</summary>
         private MathOperation m_operation
         {
@@ -165,7 +162,8 @@ namespace Analog.Views
             }
             if (x1Line == null || x3Line == null)
                 return;
-            double x = adpdSampleIndex++;
+            // The view's sample position, which its stop sets back to 0 so that the next run plots from zero.
+            double x = timeX1X2Y1Y2_A++;
             Add(x1Line, x, dataX1);
             Add(x2Line, x, dataX2);
             Add(y1Line, x, dataY1);
