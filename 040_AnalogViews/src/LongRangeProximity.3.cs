@@ -138,7 +138,9 @@ namespace Analog.Views
                     #region Proximity Indicator
                     // The on and off thresholds form a hysteresis band. If the average falls
                     // between them, the indicator keeps its previous colour. If the bands overlap,
-                    // the off test runs last and wins.
+                    // the off test runs last and wins. The buttons are set on the view's thread, as the plot is.
+                    Action indicators = () =>
+                    {
                     if (mrp_intensityAvg >= mrpProxThresOn1)
                     {
                         btProxiXYI1.BackColor = System.Drawing.Color.Green;
@@ -156,6 +158,11 @@ namespace Analog.Views
                         btProxiXYI2.BackColor = System.Drawing.Color.Red;
                         Console.WriteLine(" PROXIMITY 1 OFF Interrupt");
                     }
+                    };
+                    if (InvokeRequired)
+                        this.Invoke(indicators);
+                    else
+                        indicators();
 
                     #endregion
 

@@ -402,7 +402,7 @@ namespace FTDI_CBUS_CTRL
         public void second_flash()
         {
             System.Threading.Thread.Sleep(500);
-            portconnect();
+            Invoke(new Action(portconnect));
             System.Threading.Thread.Sleep(100);
             ftdi_cbus.OpenBySerialNumber(getportname);
             byte temp = 0;

@@ -107,6 +107,22 @@ namespace ZedGraph
             base.AxisChange();
         }
 
+        /// <summary>
+        /// Asks for a repaint. The views' redraw threads call it after AxisChange; Mono's Invalidate is not
+        /// thread-safe (it remakes the control's back-buffer region, which a paint on the control's thread frees:
+        /// a double free in libgdiplus), so a call from another thread runs on the control's own thread, after
+        /// the AxisChange it follows.
+        /// </summary>
+        public new void Invalidate()
+        {
+            if (InvokeRequired && IsHandleCreated && !IsDisposed)
+            {
+                BeginInvoke(new Action(base.Invalidate));
+                return;
+            }
+            base.Invalidate();
+        }
+
         private void AddProjectMenuItems(ZG::ZedGraph.ZedGraphControl sender, ContextMenuStrip menuStrip, Point mousePt, ZG::ZedGraph.ZedGraphControl.ContextMenuObjectState objState)
         {
             if (IsUnitEnabled && showUnit)

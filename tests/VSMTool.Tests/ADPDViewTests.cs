@@ -121,12 +121,18 @@ namespace VSMTool.Tests
                 ((ComboBox)adpd.Controls.Find("cmb_SlotModeA", true).Single()).SelectedItem = "ADPDDrv_SUM_32";
                 ((ComboBox)adpd.Controls.Find("cmb_SlotModeB", true).Single()).SelectedItem = "ADPDDrv_SLOT_OFF";
                 ((Button)adpd.Controls.Find("btn_setslotmode", true).Single()).PerformClick();
+                // The graph is repainted on the view's thread only, the redraw thread's requests included
+                // (Mono's Invalidate on another thread broke libgdiplus' heap).
+                Control graph = adpd.Controls.Find("zedGraph_ADPD", true).Single();
+                var invalidatedOn = new System.Collections.Concurrent.ConcurrentBag<int>();
+                graph.Invalidated += (s, e) => invalidatedOn.Add(Thread.CurrentThread.ManagedThreadId);
 
                 ToolbarButton(adpd, "toolStripPlay").PerformClick();
-                Control graph = adpd.Controls.Find("zedGraph_ADPD", true).Single();
                 GraphPane pane = (GraphPane)graph.GetType().GetProperty("GraphPane").GetValue(graph, null);
                 Pump(() => pane.CurveList.Count > 0 && pane.CurveList[0].Points.Count > 10, 8000);
                 Assert.True(pane.CurveList[0].Points.Count > 10);
+                Assert.NotEmpty(invalidatedOn);
+                Assert.All(invalidatedOn, id => Assert.Equal(Thread.CurrentThread.ManagedThreadId, id));
                 string boardLog = File.ReadAllText(log);
                 Assert.Contains("C101 started", boardLog);
                 Assert.Contains("stream C201 subscribers 1", boardLog);

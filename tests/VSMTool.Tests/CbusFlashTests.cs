@@ -90,6 +90,10 @@ namespace VSMTool.Tests
             using (System.Windows.Forms.Timer clicker = new System.Windows.Forms.Timer { Interval = 200 })
             {
                 window.Show();
+                // The window's status texts are set on its own thread only, by the second flash's thread too.
+                List<int> textThreads = new List<int>();
+                foreach (ToolStripItem item in ((StatusStrip)window.Controls.Find("statusStrip1", true)[0]).Items)
+                    item.TextChanged += (s, e) => { lock (textThreads) textThreads.Add(Thread.CurrentThread.ManagedThreadId); };
                 clicker.Tick += (s, e) =>
                 {
                     foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
@@ -115,6 +119,8 @@ namespace VSMTool.Tests
                 }
                 Thread.Sleep(300);
                 Application.DoEvents();
+                lock (textThreads)
+                    Assert.All(textThreads, id => Assert.Equal(Thread.CurrentThread.ManagedThreadId, id));
             }
         }
 

@@ -79,6 +79,10 @@ namespace VSMTool.Tests
                 // Play: slot A in 4-channel mode (SET_SLOT 0x01), the ADPD application started and its
                 // stream subscribed; each sample's X and Y ratios of the four channels reach the XY graph.
                 Form form = view;
+                // The proximity indicators' colours are set on the view's thread, the reader's included.
+                var coloredOn = new System.Collections.Concurrent.ConcurrentBag<int>();
+                foreach (string name in new[] { "btProxiXYI1", "btProxiXYI2" })
+                    form.Controls.Find(name, true).Single().BackColorChanged += (s, e) => coloredOn.Add(Thread.CurrentThread.ManagedThreadId);
                 form.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "toolStripPlay").PerformClick();
                 Control graph = form.Controls.Find("zedGraphMRP_XY", true).Single();
                 GraphPane xy = (GraphPane)graph.GetType().GetProperty("GraphPane").GetValue(graph, null);
@@ -108,6 +112,8 @@ namespace VSMTool.Tests
                     Thread.Sleep(20);
                 }
                 Assert.True(inRange());
+                Assert.NotEmpty(coloredOn);
+                Assert.All(coloredOn, id => Assert.Equal(Thread.CurrentThread.ManagedThreadId, id));
                 form.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "toolStripStop").PerformClick();
                 sw.Restart();
                 while (!File.ReadAllText(log).Contains("C101 stopped") && sw.ElapsedMilliseconds < 5000)
