@@ -145,7 +145,8 @@ namespace Analog.Views
         /// <summary>
         /// Plots one sample: slot A's channels (X1, X2, Y1, Y2) and their sum on the first graph,
         /// slot B's (X3, X4, Y3, Y4) and their sum on the graph of the second slot (the same graph
-        /// when both slots share one).
+        /// when both slots share one). The view's redraw thread rescales and repaints the graphs ten times a
+        /// second (GraphRedraw): doing it per sample took the window's thread more than a 200 Hz stream leaves.
         /// </summary>
         private void UpdateGraphViewADPD(double dataX1, double dataX2, double dataY1, double dataY2, double dataX3, double dataX4, double dataY3, double dataY4)
         {
@@ -182,10 +183,6 @@ namespace Analog.Views
                 if (cqMath.Count < window)
                     cqMath.Enqueue(result);
             }
-            zedGraph_ADPD.AxisChange();
-            zedGraph_ADPD.Invalidate();
-            zedGraph_double_slot.AxisChange();
-            zedGraph_double_slot.Invalidate();
         }
 
         private static void Add(LineItem line, double x, double y)
