@@ -45,7 +45,6 @@ namespace VSMTool.Tests
             ViewsMEFHandler host = ViewsMEFHandler.Instance;
             ADPD adpd = Assert.IsType<ADPD>(host.GetLoadedView("ADPD Device"));
             string dir = Path.Combine(Path.GetTempPath(), "logjobs_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(dir, "log"));
             string LogDir = Path.Combine(dir, "log", "12140608.m2m2");
             Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 73 /dev/null")
             {

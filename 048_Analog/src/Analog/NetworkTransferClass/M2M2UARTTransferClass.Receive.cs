@@ -105,6 +105,7 @@ namespace Analog.NetworkTransferClass
                 {
                     if (rawdataFileWriter == null)
                     {
+                        Directory.CreateDirectory(Path.GetDirectoryName(save_rawdata_path));
                         rawdataFileWriter = new BinaryWriter(new FileStream(save_rawdata_path, FileMode.Append, FileAccess.Write, FileShare.Read));
                     }
                     rawdataFileWriter.Write(packet);
