@@ -147,10 +147,10 @@ namespace VSMTool.Tests
         /// <summary>
         /// Signed in (upload through the tool), connected to the board on port: the log window the transport opens
         /// while the cloud is enabled (Filelog_Progress_new), a click on the board's log, Get Log; the metadata
-        /// dialog is answered with a participant. Returns the window's status line, the row's upload status and the
-        /// file the upload took (the last download); workDir holds LiteDB.db.
+        /// dialog is answered with a participant. Returns the window's status line, the row's upload status, the
+        /// file the upload took (the last download) and the DeviceID of the cloud's record of it; workDir holds LiteDB.db.
         /// </summary>
-        public string GetLogToCloud(string port, string workDir, out string uploaded)
+        public string GetLogToCloud(string port, string workDir, out string uploaded, out string deviceId)
         {
             System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             string cwd = Environment.CurrentDirectory;
@@ -225,6 +225,14 @@ namespace VSMTool.Tests
                         Thread.Sleep(20);
                     }
                     uploaded = (string)cloudSettings.GetType().GetProperty("lastdownloaded_filename").GetValue(cloudSettings);
+                    // The cloud's record of it, searched by its file ID as Search_FileID searches.
+                    BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                    string query = (string)jalnovik.GetType().GetMethod("create_search_metadata", flags).Invoke(jalnovik, new object[] { "FileID", "==", Path.GetFileName(uploaded) });
+                    using (var web = new System.Net.WebClient())
+                    {
+                        web.Headers[System.Net.HttpRequestHeader.ContentType] = "application/json";
+                        deviceId = (string)JArray.Parse(web.UploadString((string)jalnovik.GetType().GetProperty("search_resource", flags).GetValue(jalnovik), query)).SingleOrDefault()?["DeviceID"];
+                    }
                     return statusLine.Text + " | " + (list.Items.Count > 0 ? list.Items[0].SubItems[3].Text : "no row");
                 }
             }
@@ -257,16 +265,18 @@ namespace VSMTool.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "getlogcloud-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 42 /dev/null")
+            Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 42 /dev/null --mac 00-05-C2-11-22-33")
             { UseShellExecute = false, RedirectStandardOutput = true });
             string ready = board.StandardOutput.ReadLine();
             string uploaded = null;
             try
             {
                 Assert.StartsWith("BOARD READY", ready);
-                string result = cloud.Runner.GetLogToCloud(ready.Substring("BOARD READY ".Length).Trim(), dir, out uploaded);
+                string result = cloud.Runner.GetLogToCloud(ready.Substring("BOARD READY ".Length).Trim(), dir, out uploaded, out string deviceId);
 
                 Assert.Equal("Uploaded to Nexa cloud and JSON file available in the log folder | Uploaded", result);
+                // The cloud's record names the board by its MAC.
+                Assert.Equal("0005C2112233", deviceId);
                 // The upload: "<log name>-<SHA-256 of its JSON>.json.gz", beside the log and its JSON in the log folder.
                 string log = Path.Combine(Path.GetDirectoryName(uploaded), Path.GetFileName(uploaded).Split('-')[0] + ".LOG");
                 string json = log + ".json";

@@ -11,7 +11,8 @@ namespace Analog.NetworkTransferClass
     /// <summary>
     /// The upload's metadata dialog (missing in the first commit, written from Filelog_Progress_new.UploadLogFile):
     /// the participant, age, weight, height and gender that go with the log to the cloud (JalnoVik.upload's
-    /// UploadMetadata). Upload keeps them in m_cloudmetadata; Cancel (or closing the box) sets is_uploadcancelled.
+    /// UploadMetadata, with the board's MAC as its device ID). Upload keeps them in m_cloudmetadata; Cancel (or
+    /// closing the box) sets is_uploadcancelled.
     /// </summary>
     public class cloud_metadata : MetroForm
     {
@@ -66,6 +67,7 @@ namespace Analog.NetworkTransferClass
             m_cloudmetadata = new UploadMetadata
             {
                 Participant_ID = tb_participant.Text.Trim(),
+                Device_ID = M2M2UARTTransferClass.Instance.MAC_ID,
                 Age = tb_age.Text.Trim(),
                 Weight = tb_weight.Text.Trim(),
                 Height = tb_height.Text.Trim(),
