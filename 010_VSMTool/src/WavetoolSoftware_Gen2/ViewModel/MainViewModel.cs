@@ -133,7 +133,11 @@ namespace WavetoolSoftware_Gen2.ViewModel
                     if (await UserManualUpdateClass.Download_AWT_Documents())
                         UserManualUpdateClass.LaunchDocumentInBrowser();
                     else
+                    {
+                        // A failed download is marked finished, so later Help clicks do not say it is in progress.
+                        UserManualUpdateClass.is_DocDownloaded = true;
                         MessageBox.Show("Unable to download the user guide document. Please check your network connection", "Document Download Error");
+                    }
                 }
             }
             catch (Exception ex)
