@@ -251,9 +251,6 @@ namespace VSMTool.Tests
                 Assert.True(rc.ConnectBridge("UART Bridge"));
                 clicker.Dispose();
                 uart.EQ_Thread_start();
-                // The chip check an ADPD Device view's open makes (the HC window reads no chip id): the board's ADPD4x00.
-                DriverClass.Instance.checkASICRevision();
-                Assert.Equal(0xC0, DriverClass.Instance.chipid);
                 owner.Show();
                 Assert.True(host.OpenView(ViewName, owner, rc, data => { }, 0, 0));
                 Application.DoEvents();

@@ -43,6 +43,8 @@ namespace Analog.Views
                 }
 
                 m_rc = rc;
+                m_driverclass.m_checkRevision = 8;
+                m_driverclass.checkASICRevision();
                 GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 m_driverclass.m_currentview = DriverClass.CurrentView.ECG;
                 highlevelwindow = HighLevelADPDCL.Instance;
