@@ -170,6 +170,19 @@ namespace VSMTool.Tests
                 Assert.Contains("stream C211 subscribers 0", boardLog);
                 Assert.Contains("C110 stopped", boardLog);
                 Assert.Equal("   ---", spo2.Text);
+
+                // The configuration window closed from its title bar is only hidden: Play and Stop reach the board again.
+                ToolbarButton(view, "toolStripConfig").PerformClick();
+                Form config = HighLevelADPDCL.Instance;
+                Assert.True(config.Visible);
+                config.Close();
+                Func<string, int> count = s => File.ReadAllText(log).Split(new[] { s }, StringSplitOptions.None).Length - 1;
+                ToolbarButton(view, "toolStripPlay").PerformClick();
+                Pump(() => count("C110 started") == 2, 5000);
+                ToolbarButton(view, "toolStripStop").PerformClick();
+                Pump(() => count("C110 stopped") == 2, 5000);
+                Assert.Equal(2, count("C110 started"));
+                Assert.Equal(2, count("C110 stopped"));
             }
             finally
             {

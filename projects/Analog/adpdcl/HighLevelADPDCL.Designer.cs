@@ -81,6 +81,7 @@ namespace Analog.Views
             this.Controls.Add(this.dgSlots);
             this.Controls.Add(this.dgIntStatus);
             this.Name = "HighLevelADPDCL";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.HighLevelADPDCL_FormClosing);
             this.ResumeLayout(false);
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
 using MetroFramework.Forms;
 
 namespace Analog.Views
@@ -35,6 +36,12 @@ namespace Analog.Views
         {
             InitializeComponent();
             Text = "High Level Configuration";
+        }
+
+        private void HighLevelADPDCL_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            e.Cancel = true;
+            this.Hide();
         }
 
         /// <summary>
