@@ -183,6 +183,8 @@ namespace VSMTool.Tests
                 Pump(() => count("C110 stopped") == 2, 5000);
                 Assert.Equal(2, count("C110 started"));
                 Assert.Equal(2, count("C110 stopped"));
+                ToolbarButton(view, "toolStripConfig").PerformClick();
+                Assert.True(config.Visible);
             }
             finally
             {

@@ -42,6 +42,7 @@ namespace Analog.Views
         {
             e.Cancel = true;
             this.Hide();
+            Analog.NetworkTransferClass.M2M2UARTTransferClass.Instance.is_adpd_highlevel_opened = false;
         }
 
         /// <summary>
