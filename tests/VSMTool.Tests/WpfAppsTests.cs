@@ -47,9 +47,9 @@ namespace VSMTool.Tests
         {
             readonly Process process;
 
-            public ConnectedBoard(int n)
+            public ConnectedBoard(int n, string log = "/dev/null")
             {
-                process = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " " + n + " /dev/null")
+                process = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " " + n + " " + log)
                 {
                     UseShellExecute = false,
                     RedirectStandardOutput = true
@@ -95,7 +95,8 @@ namespace VSMTool.Tests
         public void AdxlApp_BoardStreamReachesTheViewAsOneSamplePerRecord_StopEndsIt()
         {
             var samples = new ConcurrentQueue<short[]>();
-            using (new ConnectedBoard(161))
+            string log = Path.Combine(Path.GetTempPath(), "adxlapp_" + Guid.NewGuid().ToString("N") + ".log");
+            using (new ConnectedBoard(161, log))
             {
                 var handler = new ADXLDataHandler();
                 handler.CommandRequestParserAPI = o =>
@@ -122,6 +123,11 @@ namespace VSMTool.Tests
                 Thread.Sleep(300);
                 Assert.Equal(count, samples.Count);
             }
+            // The board unsubscribed the ADXL stream and stopped the ADXL application.
+            string text = File.ReadAllText(log);
+            File.Delete(log);
+            Assert.Contains("stream C202 subscribers 0", text);
+            Assert.Contains("C102 stopped (0)", text);
             // The board's ADXL sample k at 50 Hz: (200 sin(pi k / 50), 200 cos(pi k / 50), 1000 + 50 sin(4 pi k / 50)).
             var got = samples.ToArray();
             Assert.True(got.Length >= 12, got.Length + " samples");

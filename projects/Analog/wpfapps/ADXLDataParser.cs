@@ -52,8 +52,9 @@ namespace DataHandler.ADXL
             bool status = false;
             try
             {
-                m_driver.StopRawData();
-                status = true;
+                // Sent as Start_RawData sends the start, for the ADXL application: the driver's StopRawData
+                // switches the application type to Coolidge before it sends, and the board gets no stop.
+                status = uarttransferclass.SendCommand(M2M2UARTTransferClass.UARTCommands.M2M2APP_COMM_STOP_STREAMING_CMD);
                 uarttransferclass.Discard_serialports();
                 uarttransferclass.ClearDataQueue_Buffers();
             }
