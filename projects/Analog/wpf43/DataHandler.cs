@@ -12,7 +12,7 @@ namespace MultimodeView_APP
     /// The multimode application's side of 019's MultimodeDataHandler (missing; written from its callers: SettingModel reads
     /// lst_PSMInfo and lst_active_PSM_ID, the view model starts, stops and logs through it). Its StreamDataParser takes what
     /// the handler sends: the board's PSM list, the start/stop replies, the slot records (each active PSM gets the records of
-    /// its own slots) and the PPG algorithm records.
+    /// its own slots that hold a sample) and the PPG algorithm records.
     /// </summary>
     public class DataHandler
     {
@@ -99,7 +99,8 @@ namespace MultimodeView_APP
                             {
                                 continue;
                             }
-                            List<ADPD4x00DataModel> psmRecords = records.Where(r => psm.lst_slotinfo.Any(s => s.Slot_UID == r.Slot_UID)).ToList();
+                            // the parser makes a record for every slot of every PSM; only those with a sample go out
+                            List<ADPD4x00DataModel> psmRecords = records.Where(r => r.isDataAvailable && psm.lst_slotinfo.Any(s => s.Slot_UID == r.Slot_UID)).ToList();
                             if (psmRecords.Count > 0)
                             {
                                 UpdateGraphView?.Invoke(id, psmRecords);
