@@ -60,6 +60,10 @@ STREAM_RATE[SPO2_DEBUG] = (1, 1)
 # real, imaginary (i32, 1/1024 ohm), index (i32) each, 4 per frame, 20 Hz
 BCM, BCM_STREAM = 0xC307, 0xC407
 STREAM_RATE[BCM_STREAM] = (20, 4)
+# the PM's battery stream: while subscribed (no start), once a second the GET_BAT_INFO record as command 0x28
+# (RALDAREN_MAIL_APPLICATION_COMMON_CMD_BATINFO_RESP), 20 bytes (041's lenInfo), no sequence number
+BATT_STREAM, BATINFO_RESP = 0xC691, 0x28
+STREAM_RATE[BATT_STREAM] = (1, 1)
 
 # ADPD slot mode (SET_SLOT) -> raw data type byte of the slot A stream frame (slot B adds 8)
 SLOT_TO_TYPE = {0x01: 0x00, 0x04: 0x01, 0x11: 0x02, 0x14: 0x03}
@@ -108,6 +112,7 @@ class Board:
         self.clock_set_at = time.monotonic()
         self.bat_level0 = args.battery
         self.bat_charging = args.charging
+        self.bat_rate = args.charge_rate
         self.bat_thr_mv = 0
         self.pwr_state = 0
         self.usb_power = True
@@ -150,10 +155,10 @@ class Board:
         return int(((time.monotonic() if t is None else t) - self.t0) * TICKS_PER_S) & 0xFFFFFFFF
 
     def battery(self):
-        # level falls 1 % per 10 minutes while not charging, rises 1 % per minute while charging
+        # level falls 1 % per 10 minutes while not charging, rises --charge-rate % per minute while charging
         minutes = (time.monotonic() - self.t0) / 60.0
         if self.bat_charging:
-            level = min(100, self.bat_level0 + int(minutes))
+            level = min(100, self.bat_level0 + int(minutes * self.bat_rate))
         else:
             level = max(0, self.bat_level0 - int(minutes / 10))
         state = 3 if (self.bat_charging and level == 100) else (2 if self.bat_charging else 1)
@@ -486,6 +491,8 @@ class Board:
                     yield stream
         for stream in self.spo2_streams():
             yield stream
+        if self.subs.get(BATT_STREAM, 0) > 0:
+            yield BATT_STREAM
 
     def spo2_streams(self):
         # the SpO2 application, once set up, runs on the ADPD4000 slots that stream; its record needs slots A and B
@@ -523,6 +530,9 @@ class Board:
         dt = int(TICKS_PER_S / rate)
         ts = self.ticks(t_first)
         head = struct.pack("<H", seq)
+        if stream == BATT_STREAM:                                   # battery: ts(4) state level mv(2) temp(2)
+            state, level, mv = self.battery()
+            return frame(stream, TOOL, BATINFO_RESP, STATUS_OK, struct.pack("<IBBHH", ts, state, level, mv, 25))
         if stream == 0xC201:                                        # ADPD: type, ts(4), first sample, then (dts(2), sample)
             # a frame for each slot that is on (slot B's type adds 8), slot A's when both are off
             frames = b""
@@ -800,6 +810,7 @@ def main():
     ap.add_argument("--adpd-4ch-swipe", action="store_true", help="ADPD 4-channel modes stream a west-to-east swipe every 2 s")
     ap.add_argument("--battery", type=int, default=80)
     ap.add_argument("--charging", action="store_true")
+    ap.add_argument("--charge-rate", type=float, default=1.0, help="percent a minute the level rises while charging")
     ap.add_argument("--bootloader", action="store_true", help="the board is in boot mode: it speaks the serial downloader")
     ap.add_argument("--flash-image", help="bootloader: file the received flash image is written to (%%s: PS or PM)")
     ap.add_argument("--cbus-pins", help="bootloader: the USB adapter's CBUS pin file (VSM_FTDI_PINS); CBUS0 high selects PS")

@@ -1,4 +1,4 @@
-/* Stand-in for gen4_sdk.dll (048 CSharpSdkWrapper): the file-system calls of Get Log File (fsapp_ls, fsapp_get) over the link initializesdk hands it, and the AD7156 stream callback. */
+/* Stand-in for gen4_sdk.dll (048 CSharpSdkWrapper): the file-system calls of Get Log File (fsapp_ls, fsapp_get) over the link initializesdk hands it, and the AD7156 and battery stream callbacks. */
 #include <pthread.h>
 #include <stdint.h>
 #include <string.h>
@@ -16,6 +16,9 @@
 
 #define ADDR_AD7156_STREAM 0xC815 /* RALDAREN_MAIL_ADDR_MED_AD7156_STREAM */
 #define SENSOR_AD7156 19          /* Sensors.AD7156 */
+#define ADDR_BATT_STREAM 0xC691   /* RALDAREN_MAIL_ADDR_SYS_BATT_STREAM */
+#define BATINFO_RESP 0x28         /* RALDAREN_MAIL_APPLICATION_COMMON_CMD_BATINFO_RESP */
+#define SENSOR_PM 0               /* Sensors.PM: the battery callback's */
 
 typedef void (*tx_cb_t)(const uint8_t *packet, int length);
 typedef void (*sys_alert_cb_t)(int alert);
@@ -42,6 +45,16 @@ typedef struct {
 typedef void (*ad7156_cb_t)(ad7156_stream_cb_data *data);
 
 static ad7156_cb_t ad7156_cb;
+
+/* CSharpSdkWrapper.adp5360_bat_info (sequential layout) */
+typedef struct {
+    double timestamp;
+    uint8_t bat_chrg_stat;
+    uint8_t bat_lvl;
+    uint16_t bat_mv;
+} adp5360_bat_info;
+typedef void (*battery_cb_t)(adp5360_bat_info *info);
+static battery_cb_t battery_cb;
 static tx_cb_t tx;
 static sys_alert_cb_t sys_alert;
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
@@ -99,10 +112,17 @@ void set_ad7156_callback(ad7156_cb_t cb)
     ad7156_cb = cb;
 }
 
+void set_battery_callback(battery_cb_t cb)
+{
+    battery_cb = cb;
+}
+
 void reset_callback(int sensor)
 {
     if (sensor == SENSOR_AD7156)
         ad7156_cb = 0;
+    else if (sensor == SENSOR_PM)
+        battery_cb = 0;
 }
 
 static uint16_t le16(const uint8_t *p) { return (uint16_t)(p[0] | p[1] << 8); }
@@ -119,7 +139,19 @@ static void on_ad7156(const uint8_t *pkt)
         ad7156_cb(&d);
 }
 
-/* Every frame the link receives comes here; the SDK takes the file-system replies it waits for and decodes the AD7156 stream. */
+/* A battery stream frame, the GET_BAT_INFO reply's record: time stamp (u32), charge state, level %, mV (u16), temperature (u16). */
+static void on_battery(const uint8_t *pkt)
+{
+    adp5360_bat_info d;
+    d.timestamp = (double)((uint32_t)le16(pkt + 10) | (uint32_t)le16(pkt + 12) << 16);
+    d.bat_chrg_stat = pkt[14];
+    d.bat_lvl = pkt[15];
+    d.bat_mv = le16(pkt + 16);
+    if (battery_cb)
+        battery_cb(&d);
+}
+
+/* Every frame the link receives comes here; the SDK takes the file-system replies it waits for and decodes the AD7156 and battery streams. */
 void dispatch_SDK(const uint8_t *pkt, int length)
 {
     uint16_t src;
@@ -130,6 +162,8 @@ void dispatch_SDK(const uint8_t *pkt, int length)
         on_ls_resp(pkt, length);
     else if (src == ADDR_AD7156_STREAM && length >= 20)
         on_ad7156(pkt);
+    else if (src == ADDR_BATT_STREAM && pkt[8] == BATINFO_RESP && length >= 20)
+        on_battery(pkt);
 }
 
 /* Lists the board's files: one callback per file; returns after the end of the directory (or the wait). */

@@ -15,7 +15,7 @@ namespace VSMTool.Tests
     /// <summary>
     /// File > Connect and Disconnect of VSM_Tool.MainWindow (created as Program creates it) against the board
     /// stand-in, with the program's VSM_TYPE (HC): the connect dialog opens the board's port, the status bar
-    /// shows the port, the PM and PS versions, the battery level and the board; Disconnect brings back the
+    /// shows the port, the PM and PS versions, the battery level (following a charging board's) and the board; Disconnect brings back the
     /// disconnected state and stops the link watchdog and the battery timer.
     /// </summary>
     public class MainWindowConnectTests
@@ -144,7 +144,7 @@ namespace VSMTool.Tests
         {
             ViewHostCleanup.AtUnload();
             Process board;
-            string port = StartBoard(out board, "/dev/null --pm-version 3.5.2 --ps-version 1.2.3 --battery 64");
+            string port = StartBoard(out board, "/dev/null --pm-version 3.5.2 --ps-version 1.2.3 --battery 64 --charging --charge-rate 30");
             M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
             VSM_Tool.MainWindow window = null;
             SetAppSetting("VSM_TYPE", "HC");
@@ -161,9 +161,12 @@ namespace VSMTool.Tests
                 Assert.Equal("8001", Label(window, "lbl_hardwareID"));
                 Assert.Equal("1", Label(window, "lbl_bomID"));
                 Assert.Equal("ADPD107 HC watch", Label(window, "lbl_sensorname"));
-                // The battery timer asks the board for its level.
+                // The battery timer shows the level of the board's battery stream: charging, it rises.
                 Pump(3000, () => Label(window, "lbl_Bat_lvl") != "--");
-                Assert.Equal("64", Label(window, "lbl_Bat_lvl"));
+                int level = int.Parse(Label(window, "lbl_Bat_lvl"));
+                Assert.InRange(level, 64, 74);
+                Pump(15000, () => int.Parse(Label(window, "lbl_Bat_lvl")) > level);
+                Assert.True(int.Parse(Label(window, "lbl_Bat_lvl")) > level, "the battery label stayed at " + level);
                 Assert.False(Field<ToolStripMenuItem>(window, "connectToolStripMenuItem").Enabled);
                 Assert.True(Field<ToolStripMenuItem>(window, "disconnectToolStripMenuItem").Enabled);
                 // The items that need the board come on with the connection (and go off with Disconnect).

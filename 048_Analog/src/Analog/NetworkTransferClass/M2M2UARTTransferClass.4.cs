@@ -243,13 +243,13 @@ namespace Analog.NetworkTransferClass
                                 SourceType = (ushort)(((m2m2Packet[src_msb] << 8) & 0xFF00) | (m2m2Packet[src_lsb] & 0xFF));
 
                                 // These tests decide whether a frame is streamed sensor data
-                                // rather than a command reply. A raw-data response counts unless
-                                // it comes from source 0xC691. An ECG raw-data response always
-                                // counts. Sources with high byte 0xC4 count when byte 1 is 0x00 or
+                                // rather than a command reply. A raw-data or ECG raw-data response
+                                // counts unless it comes from source 0xC691 (battery frames, 0x28).
+                                // Sources with high byte 0xC4 count when byte 1 is 0x00 or
                                 // 0x05. Source 0xC2 with byte 1 equal to 0x01 counts when the
                                 // command byte is 0x00. Everything else takes the command path.
-                                if ((0xC691 != SourceType && m_RAW_DATA_RESP == m2m2Packet[cmd_index])
-                                    || ECG_RAW_DATA_RESP == m2m2Packet[cmd_index]
+                                if ((0xC691 != SourceType && (m_RAW_DATA_RESP == m2m2Packet[cmd_index]
+                                    || ECG_RAW_DATA_RESP == m2m2Packet[cmd_index]))
                                     || (0xC4 == m2m2Packet[src_msb] && (0x00 == m2m2Packet[1] || 0x05 == m2m2Packet[1]))
                                     || (0xC2 == m2m2Packet[0] && 0x01 == m2m2Packet[1] && 0x00 == m2m2Packet[cmd_index]))
                                 {

@@ -322,9 +322,9 @@ namespace Analog.NetworkTransferClass
         }
 
         /// <summary>
-        /// Asks for the battery state (GET_BAT_INFO). The receiver takes the battery reply from the
-        /// battery charger sensor (ADP5360) and stores its level (byte 15), which getBattery
-        /// returns; so the request goes to that sensor.
+        /// Subscribes the battery stream (STREAM_SUBSCRIBE to the PM for RALDAREN_MAIL_ADDR_SYS_BATT_STREAM;
+        /// Bat_UnSub ends it). The receiver hands its frames to the SDK, whose battery callback (batterycb)
+        /// stores the level getBattery returns; this waits for the first one.
         /// </summary>
         public void Bat_Info_Subscribe()
         {
@@ -332,14 +332,16 @@ namespace Analog.NetworkTransferClass
             {
                 return;
             }
-            byte[] data = m2m2_inst.m2m_PM_SYS_CMD_GET_BAT_INFO_REQ();
-            data[2] = (byte)(RALDAREN_MAIL_ADDR_SENSOR_ADP5360 >> 8);
-            data[3] = (byte)(RALDAREN_MAIL_ADDR_SENSOR_ADP5360 & 0xFF);
+            sdk_inst.sdk_set_battery_callback(new CSharpSdkWrapper.BatteryCallbackEventHandler(batterycb));
+            List<byte> sub = new List<byte>(m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, 12, 0));
+            sub.Add(M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_REQ);
+            sub.Add(m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            sub.AddRange(BitConverter.GetBytes(RALDAREN_MAIL_ADDR_SYS_BATT_STREAM));
             expectedEchoReceived_Battery.Reset();
-            Send_EncodedCmd(data, "GET BATTERY INFO");
+            Send_EncodedCmd(sub.ToArray(), "BATTERY SUBSCRIBE");
             if (!expectedEchoReceived_Battery.WaitOne(ResponseTimeout))
             {
-                Console.WriteLine("GET BATTERY INFO Failed");
+                Console.WriteLine("BATTERY SUBSCRIBE Failed");
             }
         }
 

@@ -65,14 +65,14 @@ namespace Analog.NetworkTransferClass
         /// <summary>
         /// Hands a frame to the native SDK. The SDK is used by the multi-view windows
         /// (isMultiView) and, once it has the link, for the board's file list (Get_FS_Files: the
-        /// file-system replies go to it), and for the AD7156 stream, which only the SDK decodes (its
-        /// AD7156 callback fills AD7156_DataQueue); outside the multi-view windows the slot frames are
-        /// handled by the parsers here.
+        /// file-system replies go to it), and for the AD7156 and battery streams, which only the SDK
+        /// decodes (its AD7156 callback fills AD7156_DataQueue, its battery callback sets the level);
+        /// outside the multi-view windows the slot frames are handled by the parsers here.
         /// </summary>
         void dispatchToSDK(byte[] packet)
         {
             ushort src = (ushort)(packet[0] << 8 | packet[1]);
-            if (isMultiView || (is_sdk_linked && (src == RALDAREN_MAIL_ADDR_SYS_FS || src == RALDAREN_MAIL_ADDR_SYS_FS_STREAM)) || src == RALDAREN_MAIL_ADDR_MED_AD7156_STREAM)
+            if (isMultiView || (is_sdk_linked && (src == RALDAREN_MAIL_ADDR_SYS_FS || src == RALDAREN_MAIL_ADDR_SYS_FS_STREAM)) || src == RALDAREN_MAIL_ADDR_MED_AD7156_STREAM || src == RALDAREN_MAIL_ADDR_SYS_BATT_STREAM)
             {
                 sdk_inst.dispatch_SdkPackets(packet);
             }

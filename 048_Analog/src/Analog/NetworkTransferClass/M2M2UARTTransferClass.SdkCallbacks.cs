@@ -74,6 +74,7 @@ namespace Analog.NetworkTransferClass
         void batterycb(CSharpSdkWrapper.adp5360_bat_info s)
         {
             setBattery(s.bat_lvl);
+            expectedEchoReceived_Battery.Set();
         }
 
         void ad7156cb(CSharpSdkWrapper.ad7156_stream_cb_data s)
