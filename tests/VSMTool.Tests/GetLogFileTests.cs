@@ -112,6 +112,13 @@ namespace VSMTool.Tests
                 string csv = Path.Combine(AppContext.BaseDirectory, "CSV", Path.GetFileNameWithoutExtension(logFile) + "_ADXLAppStream.csv");
                 Assert.True(File.Exists(csv), csv);
                 Assert.Contains("Epoch Delta TS,X,Y,Z,Magnitude", File.ReadAllLines(csv));
+
+                // Exit while the window is open (before a download ends) goes through Environment.Exit, which under
+                // Mono stops every thread where it next runs managed code: on the idle link the receive thread gets
+                // there at once (a Read waiting in the port never did, and the process hung).
+                Thread receive = Field<Thread>(uart, "receiveThread");
+                receive.Abort();
+                Assert.True(receive.Join(50));
             }
             finally
             {

@@ -121,7 +121,11 @@ namespace Analog.NetworkTransferClass
             }
         }
 
-        /// <summary>Reads whatever the port holds and queues it byte by byte for Data_splitter.</summary>
+        /// <summary>
+        /// Reads whatever the port holds and queues it byte by byte for Data_splitter. It reads only
+        /// what has come: under Mono a Read waiting in the port restarts its wait on every signal, so
+        /// Environment.Exit could never stop the thread on an idle link.
+        /// </summary>
         void ReceiveBytes()
         {
             byte[] chunk = new byte[4096];
@@ -130,7 +134,7 @@ namespace Analog.NetworkTransferClass
                 try
                 {
                     SerialPort port = comport;
-                    if (port == null || !port.IsOpen)
+                    if (port == null || !port.IsOpen || port.BytesToRead == 0)
                     {
                         Thread.Sleep(10);
                         continue;
