@@ -165,9 +165,9 @@ namespace ZedGraph
             if (IsStatsOffsetEnabled)
                 menuStrip.Items.Add(Item("Stats Offset", IsStatsOffset, () => { IsStatsOffset = !IsStatsOffset; ContextMenuStatsOffset?.Invoke(this, EventArgs.Empty); }));
             if (IsSampleCountEnabled)
-                menuStrip.Items.Add(ValueItem("Sample Count", SampleCountValue, v => { SampleCountValue = v; IsSampleCountChanged = true; ContextMenuSampleCount?.Invoke(this, EventArgs.Empty); }));
+                menuStrip.Items.Add(ValueItem(menuStrip, "Sample Count", SampleCountValue, v => { SampleCountValue = v; IsSampleCountChanged = true; ContextMenuSampleCount?.Invoke(this, EventArgs.Empty); }));
             if (IsCapacitanceEnabled && IsCapOptionEnabled)
-                menuStrip.Items.Add(ValueItem("Capacitance", CapacitanceValue, v => { CapacitanceValue = v; IsCapacitanceValueChanged = true; ContextMenuCapacitance?.Invoke(this, EventArgs.Empty); }));
+                menuStrip.Items.Add(ValueItem(menuStrip, "Capacitance", CapacitanceValue, v => { CapacitanceValue = v; IsCapacitanceValueChanged = true; ContextMenuCapacitance?.Invoke(this, EventArgs.Empty); }));
             if (IsExportToClipBoard)
                 menuStrip.Items.Add(Item("Export to Clipboard", false, () => ContextMenuExportToClipboard?.Invoke()));
         }
@@ -180,7 +180,12 @@ namespace ZedGraph
             return item;
         }
 
-        private static ToolStripMenuItem ValueItem(string text, decimal value, Action<decimal> set)
+        /// <summary>
+        /// A menu item with a text box for a value. The box is freed when the menu closes (the menu is made anew at
+        /// each opening): left to Mono's finalizer, a box once shown disposes its text box on the finalizer thread,
+        /// laying out a menu already gone (a fatal exception at exit).
+        /// </summary>
+        private static ToolStripMenuItem ValueItem(ContextMenuStrip menuStrip, string text, decimal value, Action<decimal> set)
         {
             ToolStripMenuItem item = new ToolStripMenuItem(text);
             ToolStripTextBox box = new ToolStripTextBox();
@@ -192,6 +197,9 @@ namespace ZedGraph
                     set(v);
             };
             item.DropDownItems.Add(box);
+            ToolStripDropDownClosedEventHandler closed = null;
+            closed = (s, e) => { menuStrip.Closed -= closed; box.Dispose(); };
+            menuStrip.Closed += closed;
             return item;
         }
 

@@ -150,6 +150,16 @@ namespace VSMTool.Tests
                 Application.DoEvents();
                 Assert.Equal("PPG", Field<MetroFramework.Controls.MetroComboBox>(view, "cmb_Applicationtype").Text);
 
+                // The graph's Sample Count box is freed when its menu closes: left to Mono's finalizer, it was disposed
+                // at exit off the UI thread, laying out a menu already gone (a fatal exception).
+                Control graph = Field<Control>(global::HR_Applications.PPG.PPG.Instance, "zedGraphADPD");
+                graph.ContextMenuStrip.Show(graph, new System.Drawing.Point(10, 10));
+                ToolStripMenuItem count = graph.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Sample Count");
+                count.ShowDropDown();
+                ToolStripItem box = count.DropDownItems[0];
+                graph.ContextMenuStrip.Close();
+                Assert.True(box.IsDisposed);
+
                 Click(view, "toolStripPlay");
                 System.Windows.Forms.Label hrLabel = Field<System.Windows.Forms.Label>(global::HR_Applications.PPG.PPG.Instance, "lblHr");
                 IPointList hr = null;
