@@ -63,6 +63,9 @@ STREAM_RATE[BCM_STREAM] = (20, 4)
 
 # ADPD slot mode (SET_SLOT) -> raw data type byte of the slot A stream frame (slot B adds 8)
 SLOT_TO_TYPE = {0x01: 0x00, 0x04: 0x01, 0x11: 0x02, 0x14: 0x03}
+# raw data type (low 2 bits) -> samples per 0xC201 frame: 4 channels of 16 bit 4 (55 bytes) and of 32 bit 2 (51 bytes),
+# the lengths 041's lenInfo takes for them (first sample, then dts(2) + sample each); the sums 7 (SUM 32 bit: 57 bytes)
+ADPD_FRAME_SAMPLES = {0x00: 4, 0x01: 2, 0x02: 7, 0x03: 7}
 
 
 def cobs_decode(data):
@@ -133,7 +136,7 @@ class Board:
         self.subs = {}                 # stream -> subscribers
         self.paused = set()
         self.seq = {}                  # stream -> sequence number
-        self.sample = {}               # stream -> samples sent
+        self.sample = {}               # stream -> samples sent; (0xC201, type) -> minus its samples left over
         self.next_due = {}             # stream -> monotonic time of its next frame
         self.power = {"boost": (0, 0), "rdac": 0, "m3": 0x7F, "m4": 0x7F}
         self.fs_files = 0
@@ -524,22 +527,27 @@ class Board:
         ts = self.ticks(t_first)
         head = struct.pack("<H", seq)
         if stream == 0xC201:                                        # ADPD: type, ts(4), first sample, then (dts(2), sample)
-            # a frame for each slot that is on (slot B's type adds 8), slot A's when both are off
+            # a frame for each slot that is on (slot B's type adds 8), slot A's when both are off, as its type's
+            # samples per frame come due (ADPD_FRAME_SAMPLES; the slot's samples left over go out with the next call)
             frames = b""
             for dtype in [SLOT_TO_TYPE.get(m, 0x03) + 8 * b for b, m in enumerate(self.slots) if m] or [0x03]:
-                body = bytearray([dtype]) + struct.pack("<I", ts)
-                for i in range(n):
-                    k = k0 + i
-                    # a PPG-like pulse at 1.2 Hz on a DC level
-                    v = 80000 + int(6000 * math.sin(2 * math.pi * 1.2 * k / rate)) + (k % 7) * 3
-                    if i:
-                        body += struct.pack("<H", dt)
-                    if self.swipe and not dtype & 0x02:
-                        body += self.swipe_values(dtype & 0x07, k)
-                        continue
-                    body += self.adpd_values(dtype & 0x07, v)
-                frames += frame(stream, TOOL, 0x00, STATUS_OK, struct.pack("<H", seq) + body)
-                seq = (seq + 1) & 0xFFFF
+                per, k1 = ADPD_FRAME_SAMPLES[dtype & 0x03], k0 + self.sample.get((stream, dtype), 0)
+                while k1 + per <= k0 + n:
+                    body = bytearray([dtype]) + struct.pack("<I", self.ticks(t_first + (k1 - k0) / rate))
+                    for i in range(per):
+                        k = k1 + i
+                        # a PPG-like pulse at 1.2 Hz on a DC level
+                        v = 80000 + int(6000 * math.sin(2 * math.pi * 1.2 * k / rate)) + (k % 7) * 3
+                        if i:
+                            body += struct.pack("<H", dt)
+                        if self.swipe and not dtype & 0x02:
+                            body += self.swipe_values(dtype & 0x07, k)
+                            continue
+                        body += self.adpd_values(dtype & 0x07, v)
+                    frames += frame(stream, TOOL, 0x00, STATUS_OK, struct.pack("<H", seq) + body)
+                    seq = (seq + 1) & 0xFFFF
+                    k1 += per
+                self.sample[(stream, dtype)] = k1 - k0 - n
             self.seq[stream] = seq
             return frames
         if stream in SLOT_STREAMS:                                  # ADPD4000 slot: widths, channel, ts(4), count, signal(4) each

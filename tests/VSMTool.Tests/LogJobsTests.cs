@@ -86,7 +86,7 @@ namespace VSMTool.Tests
                 Assert.True(host.OpenView("ADPD Device", owner, rc, data => { }, 0, 0));
                 Application.DoEvents();
                 ((ComboBox)adpd.Controls.Find("cmb_SlotModeA", true).Single()).SelectedItem = "ADPDDrv_SUM_32";
-                ((ComboBox)adpd.Controls.Find("cmb_SlotModeB", true).Single()).SelectedItem = "ADPDDrv_SLOT_OFF";
+                ((ComboBox)adpd.Controls.Find("cmb_SlotModeB", true).Single()).SelectedItem = "ADPDDrv_4CH_16";
                 ((Button)adpd.Controls.Find("btn_setslotmode", true).Single()).PerformClick();
 
                 // Log ADPD ticked on the view; Start Logging's raw log.
@@ -105,9 +105,15 @@ namespace VSMTool.Tests
                 Assert.True(raw.Length >= 20 * 57);
                 Assert.Equal(new byte[] { 0xC2, 0x01 }, raw.Take(2).ToArray());
                 uart.jsonLog.ParseM2M2LogFile(uart.Enc_Password, LogDir, LogDir, uart.JSON_Version, uart.App_Version, false);
-                Assert.Contains(File.ReadLines(LogDir + ".json"), l => l.Contains("ADPDAppStream"));
+                // Slot A's sum frames and slot B's 4-channel frames beside them are both converted: a frame of a length
+                // the converter does not take goes to NotParsed, and the frame before it with it.
+                var records = File.ReadLines(LogDir + ".json").Select(Newtonsoft.Json.Linq.JObject.Parse).ToList();
+                Assert.Contains(records, r => (string)r["ADPDAppStream"]?["Info"] == "RALDAREN_MAIL_SENSOR_RAW_DATA_ADPD_A_SUM_32b");
+                Assert.Contains(records, r => (string)r["ADPDAppStream"]?["Info"] == "RALDAREN_MAIL_SENSOR_RAW_DATA_ADPD_B_4CH_16b");
+                Assert.DoesNotContain(records, r => r["NotParsed"] != null);
                 Assert.True(new M2M2toJSON.csv_writerClass().Compute_Json(LogDir + ".json"));
-                Assert.NotEmpty(Directory.GetFiles(Path.Combine(dir, "CSV"), "12140608_ADPDAppStream*.csv"));
+                Assert.True(File.Exists(Path.Combine(dir, "CSV", "12140608_ADPDAppStream_slotA_SUM.csv")));
+                Assert.True(File.Exists(Path.Combine(dir, "CSV", "12140608_ADPDAppStream_slotB_4CH.csv")));
             }
             finally
             {
