@@ -156,6 +156,16 @@ namespace VSMTool.Tests
                 Assert.Contains("stream C211 subscribers 0", boardLog);
                 Assert.Contains("C110 stopped", boardLog);
 
+                // Played on the MultiSlot tab (slot A's S1 by default), its graph's curves get the slot's samples.
+                TabControl tabs = (TabControl)view.Controls.Find("tabXYIGraphControl", true).Single();
+                tabs.SelectedTab = (TabPage)view.Controls.Find("tab_multislot", true).Single();
+                Control multi = view.Controls.Find("flowLayoutPanel1", true).Single().Controls.Cast<Control>().First(c => c.GetType().GetProperty("GraphPane") != null);
+                GraphPane multiPane = (GraphPane)multi.GetType().GetProperty("GraphPane").GetValue(multi, null);
+                ToolbarButton(view, "toolStripPlay").PerformClick();
+                Pump(() => multiPane.CurveList.Any(c => c.Points.Count > 10), 8000);
+                Assert.Contains(multiPane.CurveList, c => c.Points.Count > 10 && c.Points[0].Y >= 9292 && c.Points[0].Y <= 11092);
+                ToolbarButton(view, "toolStripStop").PerformClick();
+
                 // A register write through the high-level window (as the UDP write command makes it):
                 // slot A's decimation to 2 halves its rate, and the slot is listed for the view's
                 // decimation update.

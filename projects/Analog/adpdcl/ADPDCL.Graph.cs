@@ -96,13 +96,13 @@ namespace Analog.Views
             {
                 for (int i = 0; i < NO_OF_SLOTS; i++)
                 {
-                    IPointListEdit[] lists = { MultiSlot_plist_D1[i], MultiSlot_plist_S1[i], MultiSlot_plist_L1[i], MultiSlot_plist_D2[i], MultiSlot_plist_S2[i], MultiSlot_plist_L2[i] };
+                    LineItem[] curves = { MultiSlot_lineItem_D1[i], MultiSlot_lineItem_S1[i], MultiSlot_lineItem_L1[i], MultiSlot_lineItem_D2[i], MultiSlot_lineItem_S2[i], MultiSlot_lineItem_L2[i] };
                     for (int k = 0; k < 6; k++)
                     {
-                        if (!Multi_plotData[i * 6 + k] || lists[k] == null)
+                        if (!Multi_plotData[i * 6 + k])
                             continue;
                         double value = k < 3 ? CL_data_CH1[i * 3 + k] : CL_data_CH2[i * 3 + k - 3];
-                        lists[k].Add(time_counter_Multislot, value);
+                        AddPoint(curves[k], time_counter_Multislot, value);
                     }
                 }
                 time_counter_Multislot++;
