@@ -181,6 +181,7 @@ namespace VSMTool.Tests
             int pointsPlaying = 0, pointsAfterStop = -1, pointsLater = -1;
             double[] values = null;
             bool axisShown = false;
+            double axisMax = 0;
             Exception error = null;
             ViewUiThread.Run(() =>
             {
@@ -205,6 +206,12 @@ namespace VSMTool.Tests
                     owner.Show();
                     SMOKE view = SMOKE.Instance;
                     Assert.True(view.CreateView(owner, m_rc, 0, 0));
+                    // A first run with the slot boxes left blank, stopped: the run after it still redraws its graphs.
+                    ((ComboBox)Field(view, "cmb_SlotModeA")).SelectedIndex = -1;
+                    ((ComboBox)Field(view, "cmb_SlotModeB")).SelectedIndex = -1;
+                    Call(view, "InvokePlay");
+                    Application.DoEvents();
+                    Call(view, "InvokeStop");
                     // The stand-in streams slot A as a 32-bit sum: that mode is chosen and applied.
                     ((ComboBox)Field(view, "cmb_SlotModeA")).SelectedIndex = 3;   // ADPDDrv_SUM_32
                     ((ComboBox)Field(view, "cmb_SlotModeB")).SelectedIndex = 4;   // ADPDDrv_SLOT_OFF
@@ -220,6 +227,7 @@ namespace VSMTool.Tests
                     pointsPlaying = ch1.Count;
                     values = Enumerable.Range(0, ch1.Count).Select(k => ch1[k].Y).ToArray();
                     axisShown = ((GraphPane)Field(view, "DataXYPane")).YAxisList[((LineItem)Field(view, "x1Line")).YAxisIndex].IsVisible;
+                    axisMax = ((GraphPane)Field(view, "DataXYPane")).YAxisList[((LineItem)Field(view, "x1Line")).YAxisIndex].Scale.Max;
                     Call(view, "InvokeStop");
                     Application.DoEvents();
                     LineItem after = (LineItem)Field(view, "x1Line");
@@ -245,6 +253,7 @@ namespace VSMTool.Tests
             Assert.True(pointsPlaying > 20, "points plotted while playing: " + pointsPlaying);
             Assert.True(values.Distinct().Count() > 1, "the pulse varies");
             Assert.True(axisShown, "slot A is plotted against the Y axis shown (no overlap)");
+            Assert.True(axisMax >= values.Max(), "the graph is redrawn to its samples: axis up to " + axisMax);
             Assert.Equal(pointsAfterStop, pointsLater);
         }
     }

@@ -18,8 +18,8 @@ namespace Analog.Views
     {
         /// <summary>
         /// Play: the smoke sensor's samples come from the ADPD application (the transport addresses the smoke
-        /// view's requests to it); the curves are set up again (OnClickStop clears them), the input boxes that
-        /// OnClickStop enables again are locked, and the stream is started and subscribed.
+        /// view's requests to it); the curves and their redraw thread are set up again (OnClickStop clears and stops
+        /// them), the input boxes that OnClickStop enables again are locked, and the stream is started and subscribed.
         /// </summary>
         protected override bool OnClickStart(ref DriverClass.CurrentView currentview)
         {
@@ -35,6 +35,7 @@ namespace Analog.Views
             cmb_thickness.Enabled = true;
             ClearSpectrumBuffers(FFT_ListA_Ch1, FFT_ListA_Ch2, FFT_ListA_Ch3, FFT_ListA_Ch4, FFT_ListA_Sum, FFT_ListB_Ch1, FFT_ListB_Ch2, FFT_ListB_Ch3, FFT_ListB_Ch4, FFT_ListB_Sum);
             InitGraphCurves();
+            PowerCalculationThreadStart();
             if (!m_driverclass.Start_RawData())
                 return false;
             m_driverclass.is_adpd_playclicked = true;
