@@ -184,7 +184,8 @@ namespace Analog.NetworkTransferClass
             return true;
         }
 
-        /// <summary>Unsubscribes the battery stream (STREAM_UNSUBSCRIBE to the PM for RALDAREN_MAIL_ADDR_SYS_BATT_STREAM).</summary>
+        /// <summary>Unsubscribes the battery stream (STREAM_UNSUBSCRIBE to the PM for RALDAREN_MAIL_ADDR_SYS_BATT_STREAM) and waits for the
+        /// reply, whose signal would otherwise end the next request's wait (the log window's volume read came back empty).</summary>
         public void Bat_UnSub()
         {
             if (is_not_responding)
@@ -194,7 +195,9 @@ namespace Analog.NetworkTransferClass
             unsub.Add(M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_UNSUBSCRIBE_REQ);
             unsub.Add(m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             unsub.AddRange(BitConverter.GetBytes(RALDAREN_MAIL_ADDR_SYS_BATT_STREAM));
+            WaitHandle_Reset();
             Send_EncodedCmd(unsub.ToArray(), "BATTERY UNSUBSCRIBE");
+            Waiting_for_Response();
         }
 
         /// <summary>Whether logging runs on the watch (FS_STATUS).</summary>
