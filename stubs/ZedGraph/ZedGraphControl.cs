@@ -165,9 +165,9 @@ namespace ZedGraph
             if (IsStatsOffsetEnabled)
                 menuStrip.Items.Add(Item("Stats Offset", IsStatsOffset, () => { IsStatsOffset = !IsStatsOffset; ContextMenuStatsOffset?.Invoke(this, EventArgs.Empty); }));
             if (IsSampleCountEnabled)
-                menuStrip.Items.Add(ValueItem(menuStrip, "Sample Count", SampleCountValue, v => { SampleCountValue = v; IsSampleCountChanged = true; ContextMenuSampleCount?.Invoke(this, EventArgs.Empty); }));
+                menuStrip.Items.Add(ValueItem(menuStrip, "Sample Count", SampleCountValue, n => { SampleCountValue = n.Value; IsSampleCountChanged = true; ContextMenuSampleCount?.Invoke(n, EventArgs.Empty); }));
             if (IsCapacitanceEnabled && IsCapOptionEnabled)
-                menuStrip.Items.Add(ValueItem(menuStrip, "Capacitance", CapacitanceValue, v => { CapacitanceValue = v; IsCapacitanceValueChanged = true; ContextMenuCapacitance?.Invoke(this, EventArgs.Empty); }));
+                menuStrip.Items.Add(ValueItem(menuStrip, "Capacitance", CapacitanceValue, n => { CapacitanceValue = n.Value; IsCapacitanceValueChanged = true; ContextMenuCapacitance?.Invoke(n, EventArgs.Empty); }));
             if (IsExportToClipBoard)
                 menuStrip.Items.Add(Item("Export to Clipboard", false, () => ContextMenuExportToClipboard?.Invoke()));
         }
@@ -181,22 +181,21 @@ namespace ZedGraph
         }
 
         /// <summary>
-        /// A menu item with a text box for a value. The box is freed when the menu closes (the menu is made anew at
-        /// each opening): left to Mono's finalizer, a box once shown disposes its text box on the finalizer thread,
-        /// laying out a menu already gone (a fatal exception at exit).
+        /// A menu item with a numeric box for a value; a change of its value is set with the box (the sender of the
+        /// item's event, whose value the views read). Under Mono the box has the keyboard only when focused, and the
+        /// drop-down would take its arrows and Enter, so they are input keys. The box is freed when the menu closes (the
+        /// menu is made anew at each opening): left to Mono's finalizer, a box once shown disposes its control on the
+        /// finalizer thread, laying out a menu already gone (a fatal exception at exit).
         /// </summary>
-        private static ToolStripMenuItem ValueItem(ContextMenuStrip menuStrip, string text, decimal value, Action<decimal> set)
+        private static ToolStripMenuItem ValueItem(ContextMenuStrip menuStrip, string text, decimal value, Action<NumericUpDown> set)
         {
             ToolStripMenuItem item = new ToolStripMenuItem(text);
-            ToolStripTextBox box = new ToolStripTextBox();
-            box.Text = value.ToString();
-            box.KeyDown += (s, e) =>
-            {
-                decimal v;
-                if (e.KeyCode == Keys.Enter && decimal.TryParse(box.Text, out v))
-                    set(v);
-            };
+            NumericUpDown number = new NumericUpDown { Maximum = 100000, Value = value };
+            number.ValueChanged += (s, e) => set(number);
+            ToolStripControlHost box = new ToolStripControlHost(number);
             item.DropDownItems.Add(box);
+            item.DropDownOpened += (s, e) => number.Focus();
+            item.DropDown.PreviewKeyDown += (s, e) => e.IsInputKey = e.KeyCode != Keys.Escape;
             ToolStripDropDownClosedEventHandler closed = null;
             closed = (s, e) => { menuStrip.Closed -= closed; box.Dispose(); };
             menuStrip.Closed += closed;

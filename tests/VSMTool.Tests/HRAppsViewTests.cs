@@ -150,13 +150,17 @@ namespace VSMTool.Tests
                 Application.DoEvents();
                 Assert.Equal("PPG", Field<MetroFramework.Controls.MetroComboBox>(view, "cmb_Applicationtype").Text);
 
-                // The graph's Sample Count box is freed when its menu closes: left to Mono's finalizer, it was disposed
-                // at exit off the UI thread, laying out a menu already gone (a fatal exception).
+                // The graph's Sample Count box shows the panel's count and hands a new one to the panel (its rolling
+                // buffer). The box is freed when its menu closes: left to Mono's finalizer, it was disposed at exit off
+                // the UI thread, laying out a menu already gone (a fatal exception).
                 Control graph = Field<Control>(global::HR_Applications.PPG.PPG.Instance, "zedGraphADPD");
                 graph.ContextMenuStrip.Show(graph, new System.Drawing.Point(10, 10));
                 ToolStripMenuItem count = graph.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "Sample Count");
                 count.ShowDropDown();
-                ToolStripItem box = count.DropDownItems[0];
+                NumericUpDown box = (NumericUpDown)((ToolStripControlHost)count.DropDownItems[0]).Control;
+                Assert.Equal(300, box.Value);
+                box.Value = 400;
+                Assert.Equal(400, Field<int>(global::HR_Applications.PPG.PPG.Instance, "rollingBufferSize"));
                 graph.ContextMenuStrip.Close();
                 Assert.True(box.IsDisposed);
 

@@ -198,6 +198,7 @@ namespace HR_Applications.PPG
             this.zedGraphADPD.Name = "zedGraphADPD";
             this.zedGraphADPD.ContextMenuScaleSeconds += new ZedGraph.ZedGraphControl.ContextMenuScaleSecondsEventHandler(this.zedGraphADPD_ContextMenuScale);
             this.zedGraphADPD.ContextMenuScaleSamples += new ZedGraph.ZedGraphControl.ContextMenuScaleSamplesEventHandler(this.zedGraphADPD_ContextMenuScale);
+            this.zedGraphADPD.ContextMenuSampleCount += new ZedGraph.ZedGraphControl.ContextMenuSampleCountEventHandler(this.zedGraph_ADPD_ContextMenuSampleCount);
             this.zedGraphADXL.Dock = System.Windows.Forms.DockStyle.Fill;
             this.zedGraphADXL.Name = "zedGraphADXL";
             this.zedGraphHR.Dock = System.Windows.Forms.DockStyle.Fill;
