@@ -158,6 +158,7 @@ namespace Analog.Views
             this.zedGraphADPD.ContextMenuExportToClipboard += new ZedGraph.ZedGraphControl.ContextMenuClipBoardEventHandler(this.ZedGraphAdpdContextMenuExportToClipboard);
             this.zedGraphADPD.ContextMenuScaleSeconds += new ZedGraph.ZedGraphControl.ContextMenuScaleSecondsEventHandler(this.zedGraphADPD_ContextMenuScale);
             this.zedGraphADPD.ContextMenuScaleSamples += new ZedGraph.ZedGraphControl.ContextMenuScaleSamplesEventHandler(this.zedGraphADPD_ContextMenuScale);
+            this.zedGraphADPD.ContextMenuSampleCount += new ZedGraph.ZedGraphControl.ContextMenuSampleCountEventHandler(this.zedGraph_ADPD_ContextMenuSampleCount);
             this.zedGraphADXL.Dock = System.Windows.Forms.DockStyle.Fill;
             this.zedGraphADXL.Name = "zedGraphADXL";
             this.zedGraphADXL.ContextMenuExportToClipboard += new ZedGraph.ZedGraphControl.ContextMenuClipBoardEventHandler(this.ZedGraphAdxlContextMenuExportToClipboard);

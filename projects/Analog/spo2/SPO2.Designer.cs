@@ -309,6 +309,7 @@ namespace Analog.Views
             this.tlp_multislot.Controls.Add(this.tlp_multi_zedgraph);
             this.tlp_multi_zedgraph.Controls.Add(this.zedGraph_multislot);
             this.gb_RoR.Controls.Add(this.zedGraph_ROR);
+            this.zedGraph_ROR.ContextMenuSampleCount += new ZedGraph.ZedGraphControl.ContextMenuSampleCountEventHandler(this.zedGraph_ROR_ContextMenuSampleCount);
             this.gb_RoR.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnl_Label.Controls.Add(this.pb_hr_waiting);
             this.pb_hr_waiting.Dock = System.Windows.Forms.DockStyle.Left;
