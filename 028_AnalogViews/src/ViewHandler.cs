@@ -49,11 +49,13 @@ namespace Analog.Views
 
         /// <summary>
         /// The finalizer runs CleanUp, so loaded views get DestroyView(true) even if the host never
-        /// calls CleanUp.
+        /// calls CleanUp; not at exit (File > Exit with the log window open ends through Environment.Exit, the
+        /// views still shown), where a shown view's hide waits on this thread, under Mono, for the stopped UI thread.
         /// </summary>
         ~ViewsMEFHandler()
         {
-            CleanUp();
+            if (!Environment.HasShutdownStarted)
+                CleanUp();
         }
 
         #endregion

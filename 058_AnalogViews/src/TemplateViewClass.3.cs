@@ -172,8 +172,9 @@ namespace Analog.Views
         ~TemplateViewClass()
         {
             // A view whose window was never made (one the host built and never showed) has nothing to stop or
-            // close, and its controls cannot be reached from this thread.
-            if (!IsHandleCreated)
+            // close, and its controls cannot be reached from this thread. At exit a shown view is left as well: its
+            // close hides it through the host, which under Mono waits on this thread for the stopped UI thread.
+            if (!IsHandleCreated || Environment.HasShutdownStarted)
                 return;
             InvokeStop();
             OnClosing();

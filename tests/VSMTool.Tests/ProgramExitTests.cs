@@ -2,6 +2,9 @@ using System;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Analog.Register;
 using Analog.Views;
 using Xunit;
 
@@ -35,6 +38,32 @@ namespace VSMTool.Tests
                 }
                 Assert.DoesNotContain("window handle", written.ToString());
             }
+        }
+
+        /// <summary>
+        /// File > Exit with the log window open ends through Environment.Exit, a view still shown; the finalizers of
+        /// the view host and the view (here at the unload of their domain) then ran its clean-up, whose hide of the
+        /// shown window waits on the finalizer thread, under Mono, for the UI thread's unmap message: the exit hung.
+        /// </summary>
+        [Fact]
+        public void AViewShownAtExitLetsTheExitEnd()
+        {
+            AppDomain domain = AppDomain.CreateDomain("exit", null, AppDomain.CurrentDomain.SetupInformation);
+            domain.DoCallBack(OpenTemperatureView);
+            Thread unload = new Thread(() => AppDomain.Unload(domain));
+            unload.Start();
+            Assert.True(unload.Join(20000));
+        }
+
+        // As the View menu opens a view: through the view host, the main window its owner and its closing handler.
+        static void OpenTemperatureView()
+        {
+            Form owner = new Form();
+            owner.Show();
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            if (!host.OpenView("Temperature App", owner, RegisterClass.ADPDRegInstance, v => host.CloseView((string)v), 0, 0))
+                throw new InvalidOperationException("the view did not open");
+            Application.DoEvents();
         }
     }
 }
