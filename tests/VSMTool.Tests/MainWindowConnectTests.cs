@@ -129,13 +129,14 @@ namespace VSMTool.Tests
             return answer;
         }
 
-        /// <summary>A failed step leaves the link up: it goes down as Disconnect takes it down.</summary>
+        /// <summary>A failed step leaves the link up: it goes down as Disconnect takes it down (its boxes answered).</summary>
         static void Close(VSM_Tool.MainWindow window)
         {
             if (window == null)
                 return;
             if (Field<ToolStripMenuItem>(window, "disconnectToolStripMenuItem").Enabled)
-                Field<ToolStripMenuItem>(window, "disconnectToolStripMenuItem").PerformClick();
+                using (AnswerBoxes(new System.Collections.Generic.List<string>()))
+                    Field<ToolStripMenuItem>(window, "disconnectToolStripMenuItem").PerformClick();
             window.Hide();
         }
 

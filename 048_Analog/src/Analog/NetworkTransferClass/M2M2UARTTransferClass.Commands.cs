@@ -188,7 +188,9 @@ namespace Analog.NetworkTransferClass
         bool Ping(ushort address, string name)
         {
             byte[] header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, address, 10, 0);
-            byte[] cmd_status = m2m2_cmd.get_cmd_status(M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_PING_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
+            // Not through the serializer's get_cmd_status: the watchdog pings from its own thread, and the command that
+            // call keeps would change what a request being built on the window's thread serializes (its payload went missing).
+            byte[] cmd_status = { M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_PING_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK };
             byte[] data = new byte[header.Length + cmd_status.Length];
             Array.Copy(header, data, header.Length);
             Array.Copy(cmd_status, 0, data, header.Length, cmd_status.Length);
