@@ -157,7 +157,8 @@ class Board:
     def ticks(self, t=None):
         return int(((time.monotonic() if t is None else t) - self.t0) * TICKS_PER_S) & 0xFFFFFFFF
 
-    def battery(self):
+    def battery(self, ts):
+        # the GET_BAT_INFO record: ts(4) state level mv(2) temp(2)
         # level falls 1 % per 10 minutes while not charging, rises --charge-rate % per minute while charging
         minutes = (time.monotonic() - self.t0) / 60.0
         if self.bat_charging:
@@ -166,7 +167,7 @@ class Board:
             level = max(0, self.bat_level0 - int(minutes / 10))
         state = 3 if (self.bat_charging and level == 100) else (2 if self.bat_charging else 1)
         mv = 3300 + level * 9
-        return state, level, mv
+        return struct.pack("<IBBHH", ts, state, level, mv, 25)
 
     def clock_now(self):
         return self.clock_base + datetime.timedelta(seconds=int(time.monotonic() - self.clock_set_at))
@@ -329,9 +330,8 @@ class Board:
         if cmd == 0x52:                                             # GET_DATE_TIME
             c = self.clock_now()
             return ok(struct.pack("<HBBBBBi", c.year, c.month, c.day, c.hour, c.minute, c.second, self.clock_tz))
-        if cmd == 0x44:                                             # GET_BAT_INFO: ts(4) state level mv(2) temp(2)
-            state, level, mv = self.battery()
-            return ok(struct.pack("<IBBHH", self.ticks(), state, level, mv, 25))
+        if cmd == 0x44:                                             # GET_BAT_INFO
+            return ok(self.battery(self.ticks()))
         if cmd == 0x46:                                             # SET_BAT_THR (big-endian mV)
             if len(p) >= 2:
                 self.bat_thr_mv = p[0] << 8 | p[1]
@@ -533,9 +533,8 @@ class Board:
         dt = int(TICKS_PER_S / rate)
         ts = self.ticks(t_first)
         head = struct.pack("<H", seq)
-        if stream == BATT_STREAM:                                   # battery: ts(4) state level mv(2) temp(2)
-            state, level, mv = self.battery()
-            return frame(stream, TOOL, BATINFO_RESP, STATUS_OK, struct.pack("<IBBHH", ts, state, level, mv, 25))
+        if stream == BATT_STREAM:                                   # battery: the GET_BAT_INFO record
+            return frame(stream, TOOL, BATINFO_RESP, STATUS_OK, self.battery(ts))
         if stream == 0xC201:                                        # ADPD: type, ts(4), first sample, then (dts(2), sample)
             # a frame for each slot that is on (slot B's type adds 8), slot A's when both are off, as its type's
             # samples per frame come due (ADPD_FRAME_SAMPLES; the slot's samples left over go out with the next call)
