@@ -161,10 +161,17 @@ namespace VSMTool.Tests
                 tabs.SelectedTab = (TabPage)view.Controls.Find("tab_multislot", true).Single();
                 Control multi = view.Controls.Find("flowLayoutPanel1", true).Single().Controls.Cast<Control>().First(c => c.GetType().GetProperty("GraphPane") != null);
                 GraphPane multiPane = (GraphPane)multi.GetType().GetProperty("GraphPane").GetValue(multi, null);
+                // A click in the slot selection window ticks slot B's S1: its curve joins slot A's; the next
+                // click unticks it and takes its curve off.
+                bitmapeditor.CheckBox_ThreeState bS1 = SlotSelection.Instance.Cb_S1_B;
+                bS1.PerformClick();
                 ToolbarButton(view, "toolStripPlay").PerformClick();
-                Pump(() => multiPane.CurveList.Any(c => c.Points.Count > 10), 8000);
+                Pump(() => multiPane.CurveList.Count(c => c.Points.Count > 10) > 1, 8000);
                 Assert.Contains(multiPane.CurveList, c => c.Points.Count > 10 && c.Points[0].Y >= 9292 && c.Points[0].Y <= 11092);
+                Assert.Contains(multiPane.CurveList, c => c.Label.Text == "B_S1" && c.Points.Count > 10 && c.Points[0].Y >= 17484 && c.Points[0].Y <= 19284);
                 ToolbarButton(view, "toolStripStop").PerformClick();
+                bS1.PerformClick();
+                Assert.DoesNotContain(multiPane.CurveList, c => c.Label.Text == "B_S1");
 
                 // A register write through the high-level window (as the UDP write command makes it):
                 // slot A's decimation to 2 halves its rate, and the slot is listed for the view's

@@ -116,8 +116,9 @@ namespace bitmapeditor
     }
 
     /// <summary>
-    /// A check box of three states (unchecked, checked, cross) drawn as a shaped button. The callers set
-    /// the state; a click is handed on to their Click handlers. IsEnable greys it out and ignores clicks.
+    /// A check box of three states (unchecked, checked, cross) drawn as a shaped button. A click ticks an
+    /// unchecked box and unticks any other (the callers set a cross themselves) before the callers' Click
+    /// handlers read it. IsEnable greys it out and ignores clicks.
     /// </summary>
     public class CheckBox_ThreeState : ShapedButton
     {
@@ -126,7 +127,7 @@ namespace bitmapeditor
             Unchecked = 0,
             Checked = 1,
             Cross = 2,
-            Disabled = 3,
+            Disabled = Unchecked,
             Hide = 4,
             Plus = 5,
             UnChecked = Unchecked,
@@ -170,6 +171,12 @@ namespace bitmapeditor
                 base.IsChecked = value == CheckBox_State.Checked;
                 Invalidate();
             }
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            CheckboxState = checkboxState == CheckBox_State.Unchecked ? CheckBox_State.Checked : CheckBox_State.Unchecked;
+            base.OnClick(e);
         }
 
         public bool IsEnable
