@@ -156,6 +156,15 @@ namespace VSMTool.Tests
                 Assert.Contains("stream C211 subscribers 0", boardLog);
                 Assert.Contains("C110 stopped", boardLog);
 
+                // Log ticked before Play: the log's application name still starts the board's ADPD4x00 and slot A's stream.
+                uart.is_no_ps = true;
+                ToolbarButton(view, "toolStripLog").PerformClick();
+                ToolbarButton(view, "toolStripPlay").PerformClick();
+                Pump(() => File.ReadAllText(log).Split(new[] { "C110 started" }, StringSplitOptions.None).Length == 3, 5000);
+                Assert.Equal(3, File.ReadAllText(log).Split(new[] { "stream C211 subscribers 1" }, StringSplitOptions.None).Length);
+                ToolbarButton(view, "toolStripStop").PerformClick();
+                ToolbarButton(view, "toolStripLog").PerformClick();
+
                 // Played on the MultiSlot tab (slot A's S1 by default), its graph's curves get the slot's samples.
                 TabControl tabs = (TabControl)view.Controls.Find("tabXYIGraphControl", true).Single();
                 tabs.SelectedTab = (TabPage)view.Controls.Find("tab_multislot", true).Single();

@@ -34,7 +34,7 @@ namespace Analog.NetworkTransferClass
             M2M2_APP_DCFG_SET_EDA_CONFIG, M2M2_APP_DCFG_SET_TEMP_CONFIG, PEDOMETER, PEDO_APP_EN, PPG, PPG_APP,
             PPG_APP_EN, SYNC_DATA_ADXL_EN, TEMPERATURE, TEMPERATURE_APP_EN, USBEVAL, VSM,
             // the application names the ADPDCL view sets and compares with (ADPD also the WPF ADPD applications')
-            ADPD, ADPDCL_VSM, ADPD_DETECTOR, APP_HRM, M2M2_APP_MODE_ADPD_DCL, USB_APPLICATION,
+            ADPD, ADPDCL_VSM, ADPD_DETECTOR, APP_HRM, M2M2_APP_MODE_ADPD_DCL,
             // the WPF ADPD applications' names (the math-operation and statistics windows ask for them)
             ADPD1080,
             // the SpO2 view's (055) names of the application it sets on opening and loading registers, and for calibration
@@ -60,6 +60,8 @@ namespace Analog.NetworkTransferClass
             // (what the ADPDCL view plays as APP_HRM), its stop naming no application (as the ADPDCL view's)
             APP_SPO2 = SENSORSPO2_APPLICATION, SPO2 = SENSORSPO2_APPLICATION, SPO2_APP = SENSORSPO2_APPLICATION,
             APP_ACQUISITION = APP_HRM, ECG_ADPD_SD_APP = NONE,
+            // the ADPDCL view's name of its application as its log sets it before the start (what its Play sets)
+            USB_APPLICATION = APP_HRM,
             // the AD7156 view's (001) flash-log names: the system application, its own application
             APP_OSAL = APP_ID_SYSTEM_APP, APP_AD7156 = AD7156_APPLICATION };
         /// <summary>
