@@ -146,6 +146,7 @@ class Board:
         self.power = {"boost": (0, 0), "rdac": 0, "m3": 0x7F, "m4": 0x7F}
         self.fs_files = 0
         self.fs_logging = False
+        self.fs_config = False         # the low-touch configuration file (LOG_USER_CONFIG_DATA writes it)
         self.spo2 = {}                 # SpO2 application settings by name
         self.spo2_hist = {}            # slot (1 = A) -> its last SpO2 samples
         self.bcm_sweep = None          # BCM frequency sweep: the sample count when enabled (0x42), None when off
@@ -427,6 +428,14 @@ class Board:
         if cmd == 0x46:                                             # format
             self.fs_logs = []
             self.fs_files = 0
+            self.fs_config = False
+            return ok(p)
+        if cmd == 0x50:                                             # STATUS: FS_STATUS_LOGGING_IN_PROGRESS (78) or _NOT_STARTED (80)
+            return (0x51, 78 if self.fs_logging else 80, b"")
+        if cmd == 0x6C:                                             # FIND_CONFIG_FILE: FS_CONFIG_FILE_FOUND (75) or _NOT_FOUND (76)
+            return (0x6D, 75 if self.fs_config else 76, b"")
+        if cmd in (0x6A, 0x6E):                                     # LOG_USER_CONFIG_DATA writes the config file, CONFIG_DELETE removes it
+            self.fs_config = cmd == 0x6A
             return ok(p)
         if cmd == 0x4E:                                             # VOL_INFO: total, used (u32), free % (u16)
             total = 512 * 1024 * 1024

@@ -1,4 +1,4 @@
-/* Stand-in for gen4_sdk.dll (048 CSharpSdkWrapper): the file-system calls of Get Log File (fsapp_ls, fsapp_get) over the link initializesdk hands it, and the AD7156 and battery stream callbacks. */
+/* Stand-in for gen4_sdk.dll (048 CSharpSdkWrapper): the file-system calls of Get Log File (fsapp_ls, fsapp_get) and of the logging window (fsapp_status, fsapp_find_config_file) over the link initializesdk hands it, resetTimeout, and the AD7156 and battery stream callbacks. */
 #include <pthread.h>
 #include <stdint.h>
 #include <string.h>
@@ -9,6 +9,11 @@
 #define FS_LS_REQ 0x48
 #define FS_LS_RESP 0x49
 #define FS_GET_STREAM_REQ 0x4C
+#define FS_STATUS_REQ 0x50       /* its reply 0x51: FS_STATUS_RESP_GEN4 */
+#define FS_FIND_CONFIG_REQ 0x6C  /* its reply 0x6D: FS_FIND_CONFIG_RESP */
+#define FS_CONFIG_FILE_FOUND 75
+#define SDK_OK 0
+#define SDK_ERR 1
 #define FS_STATUS_OK 65          /* FSSTATUS */
 #define FS_END_OF_DIR 68
 #define LS_NAME_LEN 40           /* file name field of an LS reply: name, NUL padded */
@@ -61,6 +66,9 @@ static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
 static pthread_cond_t ls_done_cond = PTHREAD_COND_INITIALIZER;
 static fs_ls_cb_t ls_cb;         /* set while an fsapp_ls waits for its replies */
 static int ls_done;
+static uint8_t reply_cmd;        /* set while a request waits for its one reply */
+static int reply_status;         /* that reply's status, -1 until it arrives */
+static int wait_ms = LS_WAIT_MS; /* how long a request waits for its replies */
 
 void initializesdk(tx_cb_t fn, sys_alert_cb_t sys_fn)
 {
@@ -102,6 +110,17 @@ static void on_ls_resp(const uint8_t *pkt, int length)
         ls_cb(&d);
     } else if (status != FS_STATUS_OK) {
         ls_done = 1;
+        pthread_cond_broadcast(&ls_done_cond);
+    }
+    pthread_mutex_unlock(&lock);
+}
+
+/* The reply a request waits for: its status. */
+static void on_reply(const uint8_t *pkt)
+{
+    pthread_mutex_lock(&lock);
+    if (reply_cmd && pkt[8] == reply_cmd) {
+        reply_status = pkt[9];
         pthread_cond_broadcast(&ls_done_cond);
     }
     pthread_mutex_unlock(&lock);
@@ -160,6 +179,8 @@ void dispatch_SDK(const uint8_t *pkt, int length)
     src = (uint16_t)(pkt[0] << 8 | pkt[1]);
     if (src == ADDR_FS && pkt[8] == FS_LS_RESP)
         on_ls_resp(pkt, length);
+    else if (src == ADDR_FS)
+        on_reply(pkt);
     else if (src == ADDR_AD7156_STREAM && length >= 20)
         on_ad7156(pkt);
     else if (src == ADDR_BATT_STREAM && pkt[8] == BATINFO_RESP && length >= 20)
@@ -177,7 +198,7 @@ void fsapp_ls(fs_ls_cb_t cb)
     pthread_mutex_unlock(&lock);
     send_fs(FS_LS_REQ, payload, 2);
     clock_gettime(CLOCK_REALTIME, &until);
-    until.tv_sec += LS_WAIT_MS / 1000;
+    until.tv_sec += wait_ms / 1000;
     pthread_mutex_lock(&lock);
     while (!ls_done)
         if (pthread_cond_timedwait(&ls_done_cond, &lock, &until) != 0)
@@ -192,4 +213,44 @@ void fsapp_get(const char *filename, fs_stream_cb_t cb)
     (void)cb;
     if (filename)
         send_fs(FS_GET_STREAM_REQ, (const uint8_t *)filename, (int)strlen(filename));
+}
+
+/* Sends a request without payload to the file system; returns its reply's status, or -1 when none came within the wait. */
+static int fs_request(uint8_t cmd)
+{
+    struct timespec until;
+    int status;
+    pthread_mutex_lock(&lock);
+    reply_cmd = cmd + 1;
+    reply_status = -1;
+    pthread_mutex_unlock(&lock);
+    send_fs(cmd, 0, 0);
+    clock_gettime(CLOCK_REALTIME, &until);
+    until.tv_sec += wait_ms / 1000;
+    pthread_mutex_lock(&lock);
+    while (reply_status < 0)
+        if (pthread_cond_timedwait(&ls_done_cond, &lock, &until) != 0)
+            break;
+    status = reply_status;
+    reply_cmd = 0;
+    pthread_mutex_unlock(&lock);
+    return status;
+}
+
+/* The board's logging state: FS_STATUS_LOGGING_IN_PROGRESS (78) or FS_STATUS_LOGGING_NOT_STARTED (80); 0xFF (FS_ERR_NOT_CHKD) without a reply. */
+uint8_t fsapp_status(void)
+{
+    return (uint8_t)fs_request(FS_STATUS_REQ);
+}
+
+/* SDK_OK when the board holds the low-touch configuration file (FS_CONFIG_FILE_FOUND), else SDK_ERR. */
+int fsapp_find_config_file(void)
+{
+    return fs_request(FS_FIND_CONFIG_REQ) == FS_CONFIG_FILE_FOUND ? SDK_OK : SDK_ERR;
+}
+
+/* Puts the requests' wait back to its default. */
+void resetTimeout(void)
+{
+    wait_ms = LS_WAIT_MS;
 }

@@ -359,5 +359,46 @@ namespace VSMTool.Tests
                 File.Delete(boardLog);
             }
         }
+
+        /// <summary>
+        /// Log > Logging Window after a Connect to a board an earlier run left logging: Logging is shown ticked, and
+        /// unticking it stops the board's logging.
+        /// </summary>
+        [Fact]
+        public void LoggingWindow_ShowsTheLoggingTheBoardRunsAndStopsIt()
+        {
+            ViewHostCleanup.AtUnload();
+            Process board;
+            string port = StartBoard(out board, "/dev/null");
+            VSM_Tool.MainWindow window = null;
+            try
+            {
+                // The earlier run: its file-system start request, answered, then its port closed.
+                using (System.IO.Ports.SerialPort link = new System.IO.Ports.SerialPort(port) { ReadTimeout = 3000 })
+                {
+                    link.Open();
+                    byte[] start = COBSCodec.encode(M2M2_Class.Instance.m2m_APPLICATION_COMMON_CMD_STREAM_FS_START_REQ());
+                    link.Write(start, 0, start.Length);
+                    link.ReadByte();
+                    Thread.Sleep(200);
+                    link.DiscardInBuffer();
+                }
+                bool dialogShown;
+                window = ConnectWindow(port, out dialogShown);
+                Field<ToolStripMenuItem>(window, "fSToolStripMenuItem").PerformClick();
+                CheckBox logging = (CheckBox)typeof(VSM_Tool.LoggingWindow).GetField("cb_logging", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(VSM_Tool.LoggingWindow.Instance);
+                Assert.True(logging.Checked);
+                logging.Checked = false;
+                Assert.False(M2M2UARTTransferClass.Instance.FS_Status());
+                // the link watchdog's next pass takes the log stop (Remove Cable goes off)
+                Pump(3000, () => !M2M2UARTTransferClass.Instance.is_log_stopped);
+                VSM_Tool.LoggingWindow.Instance.Hide();
+            }
+            finally
+            {
+                Close(window);
+                StopBoard(board);
+            }
+        }
     }
 }

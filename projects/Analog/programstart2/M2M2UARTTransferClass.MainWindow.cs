@@ -203,12 +203,14 @@ namespace Analog.NetworkTransferClass
         /// <summary>Whether logging runs on the watch (FS_STATUS).</summary>
         public bool FS_Status()
         {
+            Link_SDK();
             return m2m_FS_STATUS_REQ() && is_fs_started;
         }
 
         /// <summary>Whether the watch holds a low-touch configuration file.</summary>
         public bool FS_LT_File_Found()
         {
+            Link_SDK();
             return m2m_FS_LT_FILE_FOUND_REQ() && is_lt_file_found;
         }
     }
