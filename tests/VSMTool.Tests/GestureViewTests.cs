@@ -88,10 +88,10 @@ namespace VSMTool.Tests
             typeof(TemplateViewClass).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, null);
         }
 
-        static void Pump(int ms)
+        static void Pump(int ms, Func<bool> until = null)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < ms)
+            while (watch.ElapsedMilliseconds < ms && (until == null || !until()))
             {
                 Application.DoEvents();
                 Thread.Sleep(20);
@@ -144,12 +144,22 @@ namespace VSMTool.Tests
                         ((RadioButton)Field(view, "rb_modeB")).Checked = true;
                         ((RadioButton)Field(view, "rb_modeA")).Checked = true;
                         Call(view, "InvokePlay");
-                        Pump(3500);
-                        boardLogPlaying = File.ReadAllText(log);
-                        // samples plotted since the start (the plot keeps the last two data-rate periods of them)
-                        samplesPlotted = (int)Field(view, "time");
-                        gesture = ((Control)Field(view, "Gesture_value")).Text;
-                        Call(view, "InvokeStop");
+                        // the view's stream thread Invokes this thread for every sample, and Mono's DoEvents dispatches
+                        // while messages come: while a slow paint lags the stream it does not return, so a timer (run
+                        // within DoEvents) looks at the view and stops it after 3.5 s
+                        var stopper = new System.Windows.Forms.Timer { Interval = 3500 };
+                        stopper.Tick += (s, e) =>
+                        {
+                            stopper.Stop();
+                            boardLogPlaying = File.ReadAllText(log);
+                            // samples plotted since the start (the plot keeps the last two data-rate periods of them)
+                            samplesPlotted = (int)Field(view, "time");
+                            gesture = ((Control)Field(view, "Gesture_value")).Text;
+                            Call(view, "InvokeStop");
+                        };
+                        stopper.Start();
+                        Pump(10000, () => gesture != null);
+                        stopper.Dispose();
                         Application.DoEvents();
                         LineItem after = (LineItem)Field(view, "X1Line");
                         pointsAfterStop = after.Points.Count;
