@@ -66,6 +66,7 @@ namespace VSMTool.Tests
             string savedLogDir = uart.LogDir;
             Form owner = new Form();
             decimal[] constants = MathOperation.Instance.Num_Constant.Select(n => n.Value).ToArray();
+            AD7689 ad7689 = null;
             try
             {
                 Analog.ASICBridge.UartBridge.Connect.connectedComport = line.Substring("BOARD READY ".Length).Trim();
@@ -161,7 +162,6 @@ namespace VSMTool.Tests
                 Assert.Contains("log file 01020BE0.LOG", File.ReadAllText(log));
                 Assert.Single(Directory.GetFiles(logDir, "01020BE0.m2m2", SearchOption.AllDirectories));
                 ToolbarButton(view, "toolStripLog").PerformClick();
-                uart.closerawdata();
 
                 // Stop: the streams are unsubscribed and the application stopped; the SpO2 reading is cleared.
                 ToolbarButton(view, "toolStripStop").PerformClick();
@@ -185,9 +185,41 @@ namespace VSMTool.Tests
                 Assert.Equal(2, count("C110 stopped"));
                 ToolbarButton(view, "toolStripConfig").PerformClick();
                 Assert.True(config.Visible);
+
+                // Another view's log after the SpO2 log on the board with PS (whose Log off leaves the raw log open):
+                // the AD7689 view's ECG frames go to its own log, converted to its JSON; the SpO2 log takes none.
+                string spo2Log = Directory.GetFiles(logDir, "01020BE0.m2m2", SearchOption.AllDirectories).Single();
+                ad7689 = Assert.IsType<AD7689>(host.GetLoadedView("AD7689 View"));
+                Assert.True(host.OpenView("AD7689 View", owner, rc, data => { }, 0, 0));
+                ((CheckBox)ad7689.Controls.Find("cb_ecg", true).Single()).Checked = true;
+                ToolbarButton(ad7689, "toolStripPlay").PerformClick();
+                uart.LogDir = Path.Combine(logDir, "ad7689");
+                ad7689.Log_UIUpdate(1);
+                string ecgLog = uart.save_rawdata_path;
+                // An ECG stream frame (0xC401) among a log's frames, each led by its source and length.
+                Func<string, bool> hasEcg = f =>
+                {
+                    byte[] b = File.Exists(f) ? File.ReadAllBytes(f) : new byte[0];
+                    for (int i = 0; i + 6 <= b.Length; i += Math.Max(b[i + 4] << 8 | b[i + 5], 1))
+                        if (b[i] == 0xC4 && b[i + 1] == 0x01)
+                            return true;
+                    return false;
+                };
+                Pump(() => hasEcg(ecgLog) || hasEcg(spo2Log), 8000);
+                ad7689.Log_UIUpdate(0);
+                ToolbarButton(ad7689, "toolStripStop").PerformClick();
+                Assert.True(hasEcg(ecgLog));
+                Assert.False(hasEcg(spo2Log));
+                Assert.Contains(File.ReadLines(Directory.GetFiles(Path.GetDirectoryName(ecgLog), "*.json", SearchOption.AllDirectories).Single()), r => r.Contains("ECGAppStream"));
             }
             finally
             {
+                uart.closerawdata();
+                if (ad7689 != null)
+                {
+                    host.CloseView("AD7689 View");
+                    DriverClass.Instance.is_ecg_edaopen = DriverClass.Instance.is_ecg_eda_playclicked = false;
+                }
                 if (HighLevelADPDCL.Instance.Visible)
                     HighLevelADPDCL.Instance.Hide();
                 view.Close();
@@ -208,7 +240,7 @@ namespace VSMTool.Tests
                     Process.Start("kill", board.Id.ToString()).WaitForExit();
                     board.WaitForExit(5000);
                 }
-                Views7Support.KeepViewsToProcessEnd(SpO2View.m_instance);
+                Views7Support.KeepViewsToProcessEnd(SpO2View.m_instance, ad7689);
                 File.Delete(log);
                 if (Directory.Exists(logDir))
                     Directory.Delete(logDir, true);

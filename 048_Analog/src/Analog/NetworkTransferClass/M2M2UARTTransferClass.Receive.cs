@@ -96,17 +96,20 @@ namespace Analog.NetworkTransferClass
             }
         }
 
-        /// <summary>Writes a received frame to the raw log of the PC logging (is_save_rawdata).</summary>
+        /// <summary>Writes a received frame to the raw log of the PC logging (is_save_rawdata): the file the current log
+        /// set (save_rawdata_path); a log that set another path closes the writer of the file before it.</summary>
         public void Save_Rawdata_Pkts(byte[] packet, string name)
         {
             try
             {
                 if (is_save_rawdata && !string.IsNullOrEmpty(save_rawdata_path))
                 {
-                    if (rawdataFileWriter == null)
+                    if (rawdataFileWriter == null || rawdataFilePath != save_rawdata_path)
                     {
+                        rawdataFileWriter?.Close();
                         Directory.CreateDirectory(Path.GetDirectoryName(save_rawdata_path));
                         rawdataFileWriter = new BinaryWriter(new FileStream(save_rawdata_path, FileMode.Append, FileAccess.Write, FileShare.Read));
+                        rawdataFilePath = save_rawdata_path;
                     }
                     rawdataFileWriter.Write(packet);
                     rawdataFileWriter.Flush();

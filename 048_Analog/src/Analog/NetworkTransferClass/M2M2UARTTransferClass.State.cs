@@ -166,6 +166,7 @@ namespace Analog.NetworkTransferClass
         public bool is_save_rawdata = false;
         public string save_rawdata_path = "";
         public BinaryWriter rawdataFileWriter;
+        string rawdataFilePath; // the file rawdataFileWriter was opened on (Save_Rawdata_Pkts)
         public BinaryWriter m2m2Writer;
         public LogStatus LogLocal = new LogStatus();
         public LogStatus LogStopLocal = new LogStatus();
