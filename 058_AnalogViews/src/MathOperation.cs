@@ -642,6 +642,12 @@ namespace Analog.Views
                     uarttransferclass.LOWER_CUTOFF_Source_PPG = LowerCutOff;
                     uarttransferclass.HIGHER_CUTOFF_Source_PPG = HigherCutOff;
                     break;
+                // the views' own filter boxes (live stream, ECG): the cut-offs their filters are built with
+                case MathSourceType.Source_LiveStreaming:
+                case MathSourceType.FILE:
+                    uarttransferclass.LOWER_CUTOFF = LowerCutOff;
+                    uarttransferclass.HIGHER_CUTOFF = HigherCutOff;
+                    break;
             }
         }
 
@@ -692,6 +698,13 @@ namespace Analog.Views
                         return uarttransferclass.LOWER_CUTOFF_Source_PPG;
                     if (cutOffType == CUTOFF_BOUNDARY.HIGHER)
                         return uarttransferclass.HIGHER_CUTOFF_Source_PPG;
+                    break;
+                case MathSourceType.Source_LiveStreaming:
+                case MathSourceType.FILE:
+                    if (cutOffType == CUTOFF_BOUNDARY.LOWER)
+                        return uarttransferclass.LOWER_CUTOFF;
+                    if (cutOffType == CUTOFF_BOUNDARY.HIGHER)
+                        return uarttransferclass.HIGHER_CUTOFF;
                     break;
             }
             return 0;

@@ -149,6 +149,13 @@ namespace VSMTool.Tests
                 Assert.True(host.OpenView(ViewName, owner, rc, data => { }, 0, 0));
                 Application.DoEvents();
                 Assert.Equal("PPG", Field<MetroFramework.Controls.MetroComboBox>(view, "cmb_Applicationtype").Text);
+                // The filter box offers the PPG filters of the shipped list (etc/FilterConfig/FilterProperty.json), the first
+                // of them picked, and the panel's set-up after that pick ran (the HRM input rate).
+                global::HR_Applications.PPG.PPG panel = global::HR_Applications.PPG.PPG.Instance;
+                MetroFramework.Controls.MetroComboBox filters = Field<MetroFramework.Controls.MetroComboBox>(panel, "cmb_FilterPPG");
+                Assert.Equal("Biquad_BPF_0.5_4Hz", filters.Text);
+                Assert.Contains("PPG_BP_0.5_4Hz", filters.Items.Cast<object>());
+                Assert.Equal(1, Field<MetroFramework.Controls.MetroComboBox>(panel, "cmbHrmInputRate").SelectedIndex);
 
                 // The graph's Sample Count box shows the panel's count and hands a new one to the panel (its rolling
                 // buffer). The box is freed when its menu closes: left to Mono's finalizer, it was disposed at exit off
@@ -177,6 +184,9 @@ namespace VSMTool.Tests
                 Assert.Equal(0, last * 16 % 1, 6);
                 Application.DoEvents();
                 Assert.Equal(hr[hr.Count - 1].Y.ToString("F2"), hrLabel.Text);
+                // The picked biquad band pass takes the board's PPG level (80000 + 6000 sin) off the plotted trace.
+                IPointList ppg = Field<LineItem>(panel, "lineA").Points;
+                Assert.InRange(ppg[ppg.Count - 1].Y, -8000, 8000);
 
                 Click(view, "toolStripStop");
                 Pump(() => boardLog().Contains("C300 stopped"), 5000);
@@ -237,6 +247,13 @@ namespace VSMTool.Tests
                 double[] ys = Enumerable.Range(0, ecg.Count).Select(i => ecg[i].Y).ToArray();
                 Assert.True(ys.Max() > 32768 + 5000 && ys.Min() > 28000 && ys.Min() < 34000, ys.Min() + " " + ys.Max());
                 Assert.True(rateShown(), hrLabel.Text);
+                // A filter of the shipped list picked while playing is built with its cut-off (20 Hz at the slot's 50 Hz):
+                // the newest samples are the ECG low-passed, not NaN.
+                Field<MetroFramework.Controls.MetroComboBox>(panel, "cmb_Filter").SelectedItem = "LPF_20Hz";
+                Pump(() => false, 1500);
+                ecg = Field<LineItem>(panel, "ECGLine").Points;
+                ys = Enumerable.Range(ecg.Count - 40, 40).Select(i => ecg[i].Y).ToArray();
+                Assert.True(ys.All(y => y > 28000 && y < 45000), string.Join(",", ys));
 
                 Click(view, "toolStripStop");
                 Pump(() => boardLog().Contains("C110 stopped"), 5000);

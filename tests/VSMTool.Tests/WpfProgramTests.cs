@@ -213,14 +213,6 @@ namespace VSMTool.Tests
         public void UdpController_SwitchesFilterValidation_AndTheSettingsReadTheFilterListAgain()
         {
             StartedController();
-            string dir = Path.Combine(AppContext.BaseDirectory, "etc", "FilterConfig");
-            Directory.CreateDirectory(dir);
-            string file = Path.Combine(dir, "FilterProperty.json");
-            File.WriteAllLines(file, new[]
-            {
-                "{\"FilterProperty\":{\"FilterName\":\"LPF_5Hz\",\"PassType\":\"LPF\",\"SupportedView\":[\"ADPD\"]}}",
-                "{\"FilterProperty\":{\"FilterName\":\"BPF_0.5_5Hz\",\"PassType\":\"BPF\",\"SupportedView\":[\"PPG\"]}}"
-            });
             try
             {
                 // FILTER_SETTING 0x47, validate filters on
@@ -228,11 +220,11 @@ namespace VSMTool.Tests
 
                 Assert.Equal(new byte[] { 244, 0x00, 0 }, reply);
                 Assert.True(UDPStateManager.isValidateFilter);
-                Assert.Equal(new[] { "NONE", "LPF_5Hz", "BPF_0.5_5Hz" }, SettingModel.Instance.FilterNames);
+                // the list shipped in the program folder (etc/FilterConfig/FilterProperty.json)
+                Assert.Equal(new[] { "NONE", "Biquad_BPF_0.5_4Hz", "PPG_BP_0.5_4Hz" }, SettingModel.Instance.FilterNames.Take(3));
             }
             finally
             {
-                File.Delete(file);
                 UDPStateManager.isValidateFilter = false;
             }
         }
