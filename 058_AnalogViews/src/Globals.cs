@@ -10,8 +10,8 @@ namespace Analog.Views
     public enum OPERATING_MODE { UNKNOWN = 0x00, NORMAL = 0x01, FLOAT = 0x02, DIG_INT = 0x03 };
 
     public enum FILTER_PASSTYPE { MOVING_AVG, DELAY, BPF, LPF, BSF, HPF, BIQUAD, NONE, IIR2_LOWPASS, ECG_QOffset,
-        // the names the ADPDCL view uses: no filter (DC), band pass
-        FILTER_NONE = NONE, DC = NONE, BAND = BPF };
+        // the names the ADPDCL and SpO2 views use: no filter (DC), their biquad band pass (BIQUAD)
+        FILTER_NONE = NONE, DC = NONE, BAND = BIQUAD };
 
     /// <summary>
     /// Contract: CreateFilter configures the filter once, then ProcessSample is called per sample,

@@ -122,6 +122,17 @@ namespace VSMTool.Tests
                 Assert.True(ys.All(y => y >= 9292 && y <= 11092), string.Join(",", ys));
                 Assert.True(ys.Distinct().Count() > 1);
 
+                // The view's data rate is read from the ADPD4x00 (50 Hz), and the biquad band pass of the shipped filter
+                // list, run at it, takes slot A's level off and keeps its 1.2 Hz swing.
+                Assert.Equal(50u, uart.sampling_frequency_rate);
+                ComboBox filter = (ComboBox)view.Controls.Find("cmb_Filter", true).Single();
+                filter.SelectedItem = "Biquad_BPF_0.5_4Hz";
+                Pump(() => false, 4000);
+                IPointList points = pane.CurveList[1].Points;
+                ys = Enumerable.Range(points.Count - 50, 50).Select(i => points[i].Y).ToArray();
+                Assert.True(ys.All(y => y > -1200 && y < 1200) && ys.Max() - ys.Min() > 300, string.Join(",", ys));
+                filter.SelectedItem = "NONE";
+
                 // The log button of a chip-evaluation board without PS: on, the slot frames go to a
                 // new .m2m2 log under the log folder; off, it is closed and converted to JSON.
                 uart.e_vsmtype = M2M2UARTTransferClass.VSM_TYPE.CHIPBIO;

@@ -464,12 +464,27 @@ namespace Analog.NetworkTransferClass
             return false;
         }
 
-        /// <summary>Reads the registers at each address of regaddr into data (address to value).</summary>
+        /// <summary>
+        /// Reads the registers at each address of regaddr into data (address to value). The names the ADPDCL and
+        /// SpO2 views set for their data-rate reads (M2M2_APP_MODE_ADPD_DCL, ADPD_APP) read the ADPD4x00, at
+        /// 16-bit addresses, as its high-level window does.
+        /// </summary>
         public bool ReadMultiRegister(List<int> regaddr, int width, out Dictionary<int, int> data)
         {
             data = new Dictionary<int, int>();
+            bool adpdcl = m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.M2M2_APP_MODE_ADPD_DCL || m2m2_cmd.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.ADPD_APP;
             foreach (int address in regaddr)
             {
+                ushort word;
+                if (adpdcl)
+                {
+                    if (!ReadRegisterADPDCL((ushort)address, out word))
+                    {
+                        return false;
+                    }
+                    data[address] = word;
+                    continue;
+                }
                 byte[] value;
                 if (!ReadRegister(new byte[] { (byte)address }, 2, out value))
                 {
