@@ -57,9 +57,13 @@ namespace MetroFramework.Forms
         }
 
         // Disposing a form shown with ShowDialog (the log window disposes its busy box) ends the dialog as well:
-        // the other windows are enabled again once the modal loop is left.
+        // the other windows are enabled again once the modal loop is left. A form finalized (disposing false) leaves the
+        // other forms alone, as on Windows: Mono's Form.Dispose took it from its owner, whose layout then ran on the
+        // finalizer thread at exit and measured text with fonts already finalized (a fatal GDI+ exception).
         protected override void Dispose(bool disposing)
         {
+            if (!disposing)
+                return;
             bool endingDialog = disposing && Modal;
             base.Dispose(disposing);
             if (!endingDialog)

@@ -1,11 +1,13 @@
 using System;
 using System.ComponentModel.Composition.Hosting;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Analog.Register;
 using Analog.Views;
+using MetroFramework.Forms;
 using Xunit;
 
 namespace VSMTool.Tests
@@ -38,6 +40,24 @@ namespace VSMTool.Tests
                 }
                 Assert.DoesNotContain("window handle", written.ToString());
             }
+        }
+
+        /// <summary>
+        /// File > Exit with the log window open ends through Environment.Exit, the views still owned by the main window;
+        /// Mono then finalizes the views and the main window's fonts in no set order. A view's finalizer took it from its
+        /// owner, whose layout measured its labels with a font already finalized: a fatal GDI+ error from MetroForm.Dispose.
+        /// </summary>
+        [Fact]
+        public void AViewFinalizedAtExitLeavesItsOwnerAlone()
+        {
+            TemplateViewClass view = (TemplateViewClass)new CompositionContainer(new TypeCatalog(typeof(SMOKE))).GetExportedValue<IViewsInterface>();
+            MetroForm owner = new MetroForm();
+            Label label = new Label { AutoSize = true, Dock = DockStyle.Top, Text = "Sensor name:", Font = new Font(FontFamily.GenericSansSerif, 9F) };
+            owner.Controls.Add(label);
+            view.Owner = owner;
+            label.Font.Dispose();
+            // What the runtime runs at exit, the font's finalizer first.
+            typeof(TemplateViewClass).GetMethod("Finalize", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, null);
         }
 
         /// <summary>
