@@ -361,8 +361,7 @@ namespace VSMTool.Tests
         }
 
         /// <summary>
-        /// Log > Logging Window after a Connect to a board an earlier run left logging: Logging is shown ticked, and
-        /// unticking it stops the board's logging.
+        /// Log > Logging Window after a Connect to a board an earlier run left logging: Logging is shown ticked.
         /// </summary>
         [Fact]
         public void LoggingWindow_ShowsTheLoggingTheBoardRuns()
