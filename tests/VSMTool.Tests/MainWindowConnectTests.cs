@@ -361,10 +361,11 @@ namespace VSMTool.Tests
         }
 
         /// <summary>
-        /// Log > Logging Window after a Connect to a board an earlier run left logging: Logging is shown ticked.
+        /// Log > Logging Window after a Connect to a board an earlier run left logging: Logging is shown ticked, and
+        /// unticking it stops the board's logging.
         /// </summary>
         [Fact]
-        public void LoggingWindow_ShowsTheLoggingTheBoardRuns()
+        public void LoggingWindow_ShowsTheLoggingTheBoardRunsAndStopsIt()
         {
             ViewHostCleanup.AtUnload();
             Process board;
@@ -387,9 +388,9 @@ namespace VSMTool.Tests
                 Field<ToolStripMenuItem>(window, "fSToolStripMenuItem").PerformClick();
                 CheckBox logging = (CheckBox)typeof(VSM_Tool.LoggingWindow).GetField("cb_logging", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(VSM_Tool.LoggingWindow.Instance);
                 Assert.True(logging.Checked);
-                // Unticking stops it (checked by use: the watchdog's window refresh, which the first commit runs
-                // inside the window's own requests, now and then gives the link up first, so no stop is asserted)
                 logging.Checked = false;
+                M2M2UARTTransferClass.Instance.FS_Status();
+                Assert.False(M2M2UARTTransferClass.Instance.is_fs_started);
                 // the link watchdog's next pass takes the log stop (Remove Cable goes off)
                 Pump(3000, () => !M2M2UARTTransferClass.Instance.is_log_stopped);
                 VSM_Tool.LoggingWindow.Instance.Hide();
@@ -398,6 +399,102 @@ namespace VSMTool.Tests
             {
                 Close(window);
                 StopBoard(board);
+            }
+        }
+
+        /// <summary>
+        /// Low touch: with ADPD and Low touch ticked, the group's Save Config writes the configuration file to the board
+        /// and says so.
+        /// </summary>
+        [Fact]
+        public void LoggingWindow_LowTouchSaveConfigWritesTheFileToTheBoard()
+        {
+            ViewHostCleanup.AtUnload();
+            string boardLog = Path.GetTempFileName();
+            Process board;
+            string port = StartBoard(out board, boardLog);
+            VSM_Tool.MainWindow window = null;
+            System.Collections.Generic.List<string> captions = new System.Collections.Generic.List<string>();
+            try
+            {
+                bool dialogShown;
+                window = ConnectWindow(port, out dialogShown);
+                // the save's file count gets the board's reply (it waited for ever on a queue the receiver did not fill)
+                int files = -1;
+                Thread count = new Thread(() => M2M2UARTTransferClass.Instance.Get_FS_FileCount(ref files)) { IsBackground = true };
+                count.Start();
+                Assert.True(count.Join(5000));
+                Field<ToolStripMenuItem>(window, "fSToolStripMenuItem").PerformClick();
+                VSM_Tool.LoggingWindow logging = VSM_Tool.LoggingWindow.Instance;
+                Func<string, Control> control = name => (Control)typeof(VSM_Tool.LoggingWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(logging);
+                ((CheckBox)control("cb_adpd")).Checked = true;
+                ((CheckBox)control("cb_lowtouch")).Checked = true;
+                using (AnswerBoxes(captions))
+                {
+                    ((Button)control("btn_lowtouch_savecfg")).PerformClick();
+                    Pump(15000, () => captions.Count > 0);
+                }
+                Assert.Equal(new[] { "Config Saved: LowTouch Configuration successfully saved to the device" }, captions);
+                // the file written into the program's log folder went to the board, its ADPD configuration load with it
+                Assert.Matches("cmd=6A status=00 payload=.*c703c101001500004200", File.ReadAllText(boardLog));
+                // the link watchdog's next pass takes the save's log start and stop
+                Pump(3000, () => !M2M2UARTTransferClass.Instance.is_log_stopped);
+                logging.Hide();
+            }
+            finally
+            {
+                // as a new start of the program: the save leaves low touch enabled for the rest of the run
+                M2M2UARTTransferClass.Instance.is_LT_Enabled = false;
+                Close(window);
+                StopBoard(board);
+                File.Delete(boardLog);
+            }
+        }
+
+        /// <summary>
+        /// Log > Logging Window on a board that holds a low-touch file: only Normal Mode can be used, and its OK deletes
+        /// the file and unlocks the window.
+        /// </summary>
+        [Fact]
+        public void LoggingWindow_NormalModeDeletesTheBoardsLowTouchFile()
+        {
+            ViewHostCleanup.AtUnload();
+            string boardLog = Path.GetTempFileName();
+            Process board;
+            string port = StartBoard(out board, boardLog);
+            VSM_Tool.MainWindow window = null;
+            try
+            {
+                // The earlier run's low-touch file (FS LOG_USER_CONFIG_DATA), written, then its port closed.
+                using (System.IO.Ports.SerialPort link = new System.IO.Ports.SerialPort(port) { ReadTimeout = 3000 })
+                {
+                    link.Open();
+                    byte[] write = COBSCodec.encode(new byte[] { 0xC7, 0x03, 0xC5, 0x01, 0x00, 0x0A, 0x00, 0x00, 0x6A, 0x00 });
+                    link.Write(write, 0, write.Length);
+                    link.ReadByte();
+                    Thread.Sleep(200);
+                    link.DiscardInBuffer();
+                }
+                bool dialogShown;
+                window = ConnectWindow(port, out dialogShown);
+                Field<ToolStripMenuItem>(window, "fSToolStripMenuItem").PerformClick();
+                VSM_Tool.LoggingWindow logging = VSM_Tool.LoggingWindow.Instance;
+                Func<string, Control> control = name => (Control)typeof(VSM_Tool.LoggingWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(logging);
+                Button normalMode = (Button)control("btn_normal_mode");
+                Assert.False(control("gb_logging").Enabled);
+                Assert.True(normalMode.Visible && normalMode.Enabled);
+                using (AnswerBoxes(new System.Collections.Generic.List<string>()))
+                    normalMode.PerformClick();
+                Assert.Contains("cmd=6E", File.ReadAllText(boardLog));
+                Assert.True(control("gb_logging").Enabled);
+                Assert.False(normalMode.Visible);
+                logging.Hide();
+            }
+            finally
+            {
+                Close(window);
+                StopBoard(board);
+                File.Delete(boardLog);
             }
         }
     }

@@ -483,6 +483,9 @@ namespace VSM_Tool
                     // setup carries into normal mode.
                     uarttransferclass.playList.Clear();
                     uarttransferclass.sensorList.Clear();
+                    // The window is set from the board's state again: without the file it unlocks, as the other main
+                    // window does once the file is deleted.
+                    FS_Retrieve();
                 }
                 pnl_log_option.Select();
 

@@ -348,8 +348,6 @@ namespace VSM_Tool
             this.gb_logging.Controls.Add(this.tb_subjectID);
             this.metroToggle1.Location = new System.Drawing.Point(10, 50);
             this.gb_logging.Controls.Add(this.metroToggle1);
-            this.btn_normal_mode.Location = new System.Drawing.Point(160, 50);
-            this.gb_logging.Controls.Add(this.btn_normal_mode);
             this.lnkSettings.Location = new System.Drawing.Point(10, 80);
             this.gb_logging.Controls.Add(this.lnkSettings);
             this.gb_logging.Size = new System.Drawing.Size(320, 120);
@@ -785,6 +783,9 @@ namespace VSM_Tool
             this.btn_normal_mode.Name = "btn_normal_mode";
             this.btn_normal_mode.Text = "Normal Mode";
             this.btn_normal_mode.Size = new System.Drawing.Size(110, 26);
+            // in the form's header, outside every group a low-touch file locks: it is the one control usable then
+            this.btn_normal_mode.Location = new System.Drawing.Point(590, 28);
+            this.btn_normal_mode.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             // 
             // cb_EDAscaling
             // 
@@ -864,6 +865,7 @@ namespace VSM_Tool
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FS_Sub_Window_FormClosing);
             this.Load += new System.EventHandler(this.FS_Sub_Window_Load);
             this.btn_Savecfg.Click += new System.EventHandler(this.btn_Savecfg_Click);
+            this.btn_lowtouch_savecfg.Click += new System.EventHandler(this.btn_Savecfg_Click);
             this.btn_apply.Click += new System.EventHandler(this.btn_apply_Click);
             this.btn_default_adpd.Click += new System.EventHandler(this.btn_default_adpd_Click);
             this.btn_default_adxl.Click += new System.EventHandler(this.btn_default_adxl_Click);
@@ -914,6 +916,7 @@ namespace VSM_Tool
             // 
             this.ClientSize = new System.Drawing.Size(720, 640);
             this.Controls.Add(this.mTab_config);
+            this.Controls.Add(this.btn_normal_mode);
             this.Name = "LoggingWindow";
             this.Text = "Logging";
             this.mTab_config.ResumeLayout(false);

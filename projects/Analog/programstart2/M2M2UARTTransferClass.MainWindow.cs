@@ -157,7 +157,7 @@ namespace Analog.NetworkTransferClass
         /// <summary>Drops the replies still queued (a reconnect starts without the old session's replies).</summary>
         public void Clear_ResponseQueue()
         {
-            foreach (var queue in new[] { Info_DataQueue, adpdInfoQueue, psInfoDataQueue, registerDataQueue, calibrationInfoQueue, eepromDataQueue, EFUSE_EEPROM_DataQueue, DCBDataQueue, TestCommand_Queue, FS_InfoQueue, fsInfoQueue, fsVolumeInfoQueue, subcriberStatusQueue, unsubsciberInfoQueue, UnSub_InfoQueue, Sub_Status_Queue })
+            foreach (var queue in new[] { Info_DataQueue, adpdInfoQueue, psInfoDataQueue, registerDataQueue, calibrationInfoQueue, eepromDataQueue, EFUSE_EEPROM_DataQueue, DCBDataQueue, TestCommand_Queue, fsInfoQueue, fsVolumeInfoQueue, subcriberStatusQueue, unsubsciberInfoQueue, UnSub_InfoQueue, Sub_Status_Queue })
                 Drain(queue);
         }
 
@@ -200,18 +200,18 @@ namespace Analog.NetworkTransferClass
             Waiting_for_Response();
         }
 
-        /// <summary>Whether logging runs on the watch (FS_STATUS).</summary>
+        /// <summary>Asks the watch whether logging runs (FS_STATUS, into is_fs_started/is_fs_not_started); true when it answered.</summary>
         public bool FS_Status()
         {
             Link_SDK();
-            return m2m_FS_STATUS_REQ() && is_fs_started;
+            return m2m_FS_STATUS_REQ();
         }
 
-        /// <summary>Whether the watch holds a low-touch configuration file.</summary>
+        /// <summary>Asks the watch whether it holds a low-touch configuration file (into is_lt_file_found); true when it answered.</summary>
         public bool FS_LT_File_Found()
         {
             Link_SDK();
-            return m2m_FS_LT_FILE_FOUND_REQ() && is_lt_file_found;
+            return m2m_FS_LT_FILE_FOUND_REQ();
         }
     }
 }

@@ -28,7 +28,9 @@ namespace Analog.NetworkTransferClass
         public const byte RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_NUM_OF_RESULTS_REQ = RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_NUMBER_OF_FILE_REQ;
         public const byte RALDAREN_MAIL_APPLICATION_COMMON_CMD_FS_SUBSCRIBE_STATUS = RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_STATUS_REQ;
         public const byte RALDAREN_MAIL_PM_SYS_COMMAND_LOW_TOUCH_DISABLE_REQ = RALDAREN_MAIL_PM_SYS_COMMAND_DEACTIVATE_LOW_TOUCH_REQ;
-        public const byte RALDAREN_MAIL_PM_SYS_COMMAND_GET_LOW_TOUCH_STATUS_REQ = RALDAREN_MAIL_PM_SYS_COMMAND_GET_LOW_TOUCH_STATUS_RESP - 1;
+        /// <summary>The low-touch status request: the value the serializer names _RESP (0x66), whose reply the receiver takes as
+        /// GET_LOW_TOUCH_LOGGING_STATUS_RESP (103); 0x65 is the PM's RDAC reply.</summary>
+        public const byte RALDAREN_MAIL_PM_SYS_COMMAND_GET_LOW_TOUCH_STATUS_REQ = RALDAREN_MAIL_PM_SYS_COMMAND_GET_LOW_TOUCH_STATUS_RESP;
         /// <summary>The file-system set-date request: the PM date request code (0x42), sent to the FS address.</summary>
         public const byte RALDAREN_MAIL_FILE_SYS_COMMAND_SET_DATET_TIME_REQ = 0x42;
         /// <summary>File-system stream subscribe/unsubscribe: the receiver answers 0x77 and 0x79 from the FS address.</summary>

@@ -108,8 +108,9 @@ namespace Analog.NetworkTransferClass
         public ConcurrentQueue<byte[]> EFUSE_EEPROM_DataQueue = new ConcurrentQueue<byte[]>();
         public ConcurrentQueue<byte[]> DCBDataQueue = new ConcurrentQueue<byte[]>();
         public ConcurrentQueue<byte[]> TestCommand_Queue = new ConcurrentQueue<byte[]>();
-        public ConcurrentQueue<byte[]> FS_InfoQueue = new ConcurrentQueue<byte[]>();
         public ConcurrentQueue<byte[]> fsInfoQueue = new ConcurrentQueue<byte[]>();
+        // The FS requests read the queue the receiver fills with the FS replies.
+        public ConcurrentQueue<byte[]> FS_InfoQueue { get { return fsInfoQueue; } }
         public ConcurrentQueue<byte[]> fsVolumeInfoQueue = new ConcurrentQueue<byte[]>();
         public ConcurrentQueue<byte[]> subcriberStatusQueue = new ConcurrentQueue<byte[]>();
         public ConcurrentQueue<byte[]> unsubsciberInfoQueue = new ConcurrentQueue<byte[]>();
