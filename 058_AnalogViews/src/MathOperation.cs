@@ -741,8 +741,12 @@ namespace Analog.Views
         {
             double LowerCutOffFreq = GetCutOffFrequency(CUTOFF_BOUNDARY.LOWER, sourceType);
             double HigherCutOffFreq = GetCutOffFrequency(CUTOFF_BOUNDARY.HIGHER, sourceType);
-            uarttransferclass.LOWER_CUTOFF = LowerCutOffFreq;
-            uarttransferclass.HIGHER_CUTOFF = HigherCutOffFreq;
+            // LOWER_CUTOFF/HIGHER_CUTOFF are the views' filter cut-offs (their biquads are built from them); the math window's output filter, rebuilt at each Play, keeps its own
+            if (sourceType != MathSourceType.SOURCE_OUTPUT)
+            {
+                uarttransferclass.LOWER_CUTOFF = LowerCutOffFreq;
+                uarttransferclass.HIGHER_CUTOFF = HigherCutOffFreq;
+            }
             try
             {
                 switch (GetFilterType(FilterName))
@@ -889,8 +893,6 @@ namespace Analog.Views
         {
             double LowerCutOffFreq = math_list[expression_index].lower_CutOffFreq_lst[SourceIndex];
             double HigherCutOffFreq = math_list[expression_index].higher_CutOffFre_lst[SourceIndex];
-            uarttransferclass.LOWER_CUTOFF = LowerCutOffFreq;
-            uarttransferclass.HIGHER_CUTOFF = HigherCutOffFreq;
             try
             {
                 switch (GetFilterType(FilterName))

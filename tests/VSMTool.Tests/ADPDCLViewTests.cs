@@ -176,6 +176,17 @@ namespace VSMTool.Tests
                 ToolbarButton(view, "toolStripStop").PerformClick();
                 ToolbarButton(view, "toolStripLog").PerformClick();
 
+                // The biquad picked while stopped: Play builds it with the picked filter's cut-offs (not the math
+                // window's, which Play rebuilds), so slot A's 1.2 Hz swing is kept around 0.
+                filter.SelectedItem = "Biquad_BPF_0.5_4Hz";
+                ToolbarButton(view, "toolStripPlay").PerformClick();
+                Pump(() => false, 4000);
+                points = pane.CurveList[1].Points;
+                ys = Enumerable.Range(points.Count - 50, 50).Select(i => points[i].Y).ToArray();
+                Assert.True(ys.All(y => y > -1200 && y < 1200) && ys.Max() - ys.Min() > 300, string.Join(",", ys));
+                ToolbarButton(view, "toolStripStop").PerformClick();
+                filter.SelectedItem = "NONE";
+
                 // Played on the MultiSlot tab (slot A's S1 by default), its graph's curves get the slot's samples.
                 TabControl tabs = (TabControl)view.Controls.Find("tabXYIGraphControl", true).Single();
                 tabs.SelectedTab = (TabPage)view.Controls.Find("tab_multislot", true).Single();
