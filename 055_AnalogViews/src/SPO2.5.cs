@@ -112,6 +112,9 @@ namespace Analog.Views
             // Creation different zedgraphs  
             ZedgraphCurve();
 
+            // Stopped before started, as in the ADPDCL view: a sample handed on after the last Stop makes the
+            // math graph's curve again, and a start alone would add a second.
+            m_MSoperation.OnClickStop_MSoperation();
             m_MSoperation.OnClickStart_MSopeartion();
             m_MSoperation.MSOprGraph_Redraw();                      
 

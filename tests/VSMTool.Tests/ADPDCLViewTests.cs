@@ -185,11 +185,22 @@ namespace VSMTool.Tests
                 // click unticks it and takes its curve off.
                 bitmapeditor.CheckBox_ThreeState bS1 = SlotSelection.Instance.Cb_S1_B;
                 bS1.PerformClick();
+                // The math graph, its rows S1_A and S1_B, gets the sum of the two slots' plotted samples on its Opr1 curve.
+                ((Button)view.Controls.Find("btn_MathGraph", true).Single()).PerformClick();
+                MathOperation.Instance.Cmb_Source[0].SelectedItem = "S1_A";
+                MathOperation.Instance.Cmb_Source[1].SelectedItem = "S1_B";
+                Control mathGraph = MSGraphMath.Instance.Controls.Find("zedGraph_MSMath", true).Single();
+                CurveList mathCurves = ((GraphPane)mathGraph.GetType().GetProperty("GraphPane").GetValue(mathGraph, null)).CurveList;
                 ToolbarButton(view, "toolStripPlay").PerformClick();
-                Pump(() => multiPane.CurveList.Count(c => c.Points.Count > 10) > 1, 8000);
+                Pump(() => multiPane.CurveList.Count(c => c.Points.Count > 10) > 1 && mathCurves.Any(c => c.Points.Count > 10), 8000);
                 Assert.Contains(multiPane.CurveList, c => c.Points.Count > 10 && c.Points[0].Y >= 9292 && c.Points[0].Y <= 11092);
                 Assert.Contains(multiPane.CurveList, c => c.Label.Text == "B_S1" && c.Points.Count > 10 && c.Points[0].Y >= 17484 && c.Points[0].Y <= 19284);
+                IPointList opr = mathCurves.Single(c => c.Label.Text == "Opr1").Points, sA = multiPane.CurveList.Single(c => c.Label.Text == "A_S1").Points, sB = multiPane.CurveList.Single(c => c.Label.Text == "B_S1").Points;
+                Assert.True(opr.Count > 10);
+                for (int k = 1; k <= opr.Count; k++)
+                    Assert.Equal(sA[sA.Count - k].Y + sB[sB.Count - k].Y, opr[opr.Count - k].Y, 6);
                 ToolbarButton(view, "toolStripStop").PerformClick();
+                MSGraphMath.Instance.Close();
                 bS1.PerformClick();
                 Assert.DoesNotContain(multiPane.CurveList, c => c.Label.Text == "B_S1");
 

@@ -96,7 +96,10 @@ namespace VSMTool.Tests
                 Assert.True(view.Visible);
 
                 // Play: the SpO2 settings go to the SpO2 application, the ADPD4x00 application starts with the
-                // streams of its slots A and B; the board's SpO2 application runs on them.
+                // streams of its slots A and B; the board's SpO2 application runs on them. (The math graph's rows
+                // are set to S1_A and S1_A.)
+                ((Button)view.Controls.Find("btn_MathGraph", true).Single()).PerformClick();
+                MathOperation.Instance.Cmb_Source[0].SelectedItem = MathOperation.Instance.Cmb_Source[1].SelectedItem = "S1_A";
                 ToolbarButton(view, "toolStripPlay").PerformClick();
                 Label spo2 = (Label)view.Controls.Find("lbl_spo2", true).Single();
                 // The board's red (slot A: AC 400 on DC 40000) and IR (slot B: AC 1150 on DC 60000) give a ratio
@@ -126,6 +129,13 @@ namespace VSMTool.Tests
                 Assert.True(raw.Length > 10 && raw.All(y => y >= 9292 && y <= 11092), string.Join(",", raw));
                 Assert.True(red.Length > 10 && red.All(y => y >= 39600 && y <= 40400), string.Join(",", red));
                 Assert.True(red.Distinct().Count() > 1);
+                // The math graph's Opr1 curve: twice slot A's plotted samples.
+                Control mathGraph = MSGraphMath.Instance.Controls.Find("zedGraph_MSMath", true).Single();
+                IPointList opr = ((GraphPane)mathGraph.GetType().GetProperty("GraphPane").GetValue(mathGraph, null)).CurveList.Single(c => c.Label.Text == "Opr1").Points, sA = pane.CurveList[0].Points;
+                Assert.True(opr.Count > 10);
+                for (int k = 1; k <= opr.Count; k++)
+                    Assert.Equal(2 * sA[sA.Count - k].Y, opr[opr.Count - k].Y, 6);
+                MSGraphMath.Instance.Close();
 
                 // Log on and off while playing: the frames go to a .m2m2 file, converted to JSON when the log stops.
                 ToolbarButton(view, "toolStripLog").PerformClick();

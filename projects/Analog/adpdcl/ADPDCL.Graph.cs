@@ -7,7 +7,8 @@ namespace Analog.Views
     /// <summary>
     /// The ADPDCL view's state no 004 file declares (the slot pattern the view base reads, the sample
     /// counter of the time graph) and its two graph updates: the processed sample of the two plotted
-    /// slots onto the time-view curves, and every slot's channel values onto the multi-slot curves.
+    /// slots onto the time-view curves, and every slot's channel values onto the multi-slot curves and
+    /// through the math window's expressions onto the math graph.
     /// </summary>
     public partial class ADPDCL
     {
@@ -82,7 +83,8 @@ namespace Analog.Views
         /// <summary>
         /// Plots the channel values of every slot (data_CH1/data_CH2: dark, signal, lit at slot * 3)
         /// whose check box is set (Multi_plotData: D1, S1, L1, D2, S2, L2 at slot * 6) onto the
-        /// multi-slot curves, at the next sample index; then redraws the multi-slot graphs.
+        /// multi-slot curves, at the next sample index, and the slots' values through the math window's
+        /// expressions onto the math graph; then redraws the multi-slot graphs.
         /// </summary>
         private void UpdateMultislotGraphADPDCL(ref double[] CL_data_CH1, ref double[] CL_data_CH2, bool[] Multi_plotData)
         {
@@ -106,6 +108,13 @@ namespace Analog.Views
                     }
                 }
                 time_counter_Multislot++;
+                m_Operation.Add_DatatoSourceList(Multi_plotData, CL_data_CH1, CL_data_CH2);
+                m_Operation.Calculate_SourceResult();
+                m_Operation.CalculateMathExpression();
+                double[] oprResult = new double[m_Operation.math_list.Count];
+                for (int i = 0; i < oprResult.Length; i++)
+                    oprResult[i] = m_Operation.Calculate_MathOprResult(m_Operation.math_expression[i], i);
+                m_MSoperation.Update_MSoperationGraph(oprResult);
                 foreach (GraphControlProperties graph in graphcontrol_list)
                 {
                     graph.graphControlX.AxisChange();

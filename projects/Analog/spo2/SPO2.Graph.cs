@@ -8,7 +8,8 @@ namespace Analog.Views
     /// The SpO2 view's state no 055 file declares (the slot pattern the view base reads, the sample counters it
     /// resets on stop, the line widths of its thickness menu) and its two graph updates: the two plotted slots
     /// onto the time-view curves, and every slot's channel values (with the SpO2 signal onto the filtered signal
-    /// curves) onto the multi-slot curves, the device's SpO2 result shown and its RoR curve advanced.
+    /// curves) onto the multi-slot curves and through the math window's expressions onto the math graph, the
+    /// device's SpO2 result shown and its RoR curve advanced.
     /// </summary>
     public partial class SPO2
     {
@@ -84,7 +85,8 @@ namespace Analog.Views
         /// Plots the channel values of every slot (CL_data_CH1/CH2: dark, signal, lit at slot * 3) whose check
         /// box is set (Multi_plotData: D1, S1, L1, D2, S2, L2 at slot * 6) onto the multi-slot curves, and the
         /// slot's SpO2 signal (SPO2_data_CH1/CH2 at slot * 3 + 1), where the packet has one (Multi_plotDataSPO2),
-        /// onto its filtered signal curve, at the next sample index. A debug record with a timestamp shows the
+        /// onto its filtered signal curve, at the next sample index, and the slots' values through the math window's
+        /// expressions onto the math graph. A debug record with a timestamp shows the
         /// device's SpO2 and adds its RR interval to the RoR curve. Then the multi-slot graphs are redrawn, on the
         /// view's thread.
         /// </summary>
@@ -120,6 +122,13 @@ namespace Analog.Views
                         AddPoint(MultiSlot_lineItem_S2_Filter[i], time_counter_Multislot, SPO2_data_CH2[i * 3 + 1]);
                 }
                 time_counter_Multislot++;
+                m_Operation.Add_DatatoSourceList(Multi_plotData, CL_data_CH1, CL_data_CH2);
+                m_Operation.Calculate_SourceResult();
+                m_Operation.CalculateMathExpression();
+                double[] oprResult = new double[m_Operation.math_list.Count];
+                for (int i = 0; i < oprResult.Length; i++)
+                    oprResult[i] = m_Operation.Calculate_MathOprResult(m_Operation.math_expression[i], i);
+                m_MSoperation.Update_MSoperationGraph(oprResult);
                 if (SPO2Stream.TIMESTAMP > 0)
                 {
                     PrintSpO2(SPO2Stream);
