@@ -187,9 +187,11 @@ namespace Analog.NetworkTransferClass
 
         bool Ping(ushort address, string name)
         {
-            byte[] header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, address, 10, 0);
-            // Not through the serializer's get_cmd_status: the watchdog pings from its own thread, and the command that
-            // call keeps would change what a request being built on the window's thread serializes (its payload went missing).
+            ushort src = m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT;
+            byte[] header = { (byte)(src >> 8), (byte)src, (byte)(address >> 8), (byte)address, 0, 10, 0, 0 };
+            // Not through the serializer's header and get_cmd_status: the watchdog pings from its own thread, and the
+            // header fields and command those calls keep would change what a request being built on the window's thread
+            // serializes (its payload went missing; a register read went out with the ping's address and length).
             byte[] cmd_status = { M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_PING_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK };
             byte[] data = new byte[header.Length + cmd_status.Length];
             Array.Copy(header, data, header.Length);
