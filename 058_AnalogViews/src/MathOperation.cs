@@ -741,7 +741,8 @@ namespace Analog.Views
         {
             double LowerCutOffFreq = GetCutOffFrequency(CUTOFF_BOUNDARY.LOWER, sourceType);
             double HigherCutOffFreq = GetCutOffFrequency(CUTOFF_BOUNDARY.HIGHER, sourceType);
-            // LOWER_CUTOFF/HIGHER_CUTOFF are the views' filter cut-offs (their biquads are built from them); the math window's output filter, rebuilt at each Play, keeps its own
+            // LOWER_CUTOFF/HIGHER_CUTOFF are the views' filter cut-offs (their biquads are built from them); the math
+            // window's output filter, rebuilt at each Play, keeps its own
             if (sourceType != MathSourceType.SOURCE_OUTPUT)
             {
                 uarttransferclass.LOWER_CUTOFF = LowerCutOffFreq;
