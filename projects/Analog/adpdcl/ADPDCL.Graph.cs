@@ -108,13 +108,7 @@ namespace Analog.Views
                     }
                 }
                 time_counter_Multislot++;
-                m_Operation.Add_DatatoSourceList(Multi_plotData, CL_data_CH1, CL_data_CH2);
-                m_Operation.Calculate_SourceResult();
-                m_Operation.CalculateMathExpression();
-                double[] oprResult = new double[m_Operation.math_list.Count];
-                for (int i = 0; i < oprResult.Length; i++)
-                    oprResult[i] = m_Operation.Calculate_MathOprResult(m_Operation.math_expression[i], i);
-                m_MSoperation.Update_MSoperationGraph(oprResult);
+                m_MSoperation.Update_MSoperationGraph(m_Operation.Calculate_MultiSlotResult(Multi_plotData, CL_data_CH1, CL_data_CH2));
                 foreach (GraphControlProperties graph in graphcontrol_list)
                 {
                     graph.graphControlX.AxisChange();

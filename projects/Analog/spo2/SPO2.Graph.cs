@@ -122,13 +122,7 @@ namespace Analog.Views
                         AddPoint(MultiSlot_lineItem_S2_Filter[i], time_counter_Multislot, SPO2_data_CH2[i * 3 + 1]);
                 }
                 time_counter_Multislot++;
-                m_Operation.Add_DatatoSourceList(Multi_plotData, CL_data_CH1, CL_data_CH2);
-                m_Operation.Calculate_SourceResult();
-                m_Operation.CalculateMathExpression();
-                double[] oprResult = new double[m_Operation.math_list.Count];
-                for (int i = 0; i < oprResult.Length; i++)
-                    oprResult[i] = m_Operation.Calculate_MathOprResult(m_Operation.math_expression[i], i);
-                m_MSoperation.Update_MSoperationGraph(oprResult);
+                m_MSoperation.Update_MSoperationGraph(m_Operation.Calculate_MultiSlotResult(Multi_plotData, CL_data_CH1, CL_data_CH2));
                 if (SPO2Stream.TIMESTAMP > 0)
                 {
                     PrintSpO2(SPO2Stream);

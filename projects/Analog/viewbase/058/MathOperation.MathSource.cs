@@ -51,5 +51,20 @@ namespace Analog.Views
                 }
             }
         }
+
+        /// <summary>
+        /// Math result for the multi-slot plot: one sample's slot values (as plotted) become the sources, and each
+        /// expression is evaluated, in the order of the log parser (LogParserSpO2); one result an expression.
+        /// </summary>
+        public double[] Calculate_MultiSlotResult(bool[] Multi_plotData, double[] CH1_buff, double[] CH2_buff)
+        {
+            Add_DatatoSourceList(Multi_plotData, CH1_buff, CH2_buff);
+            Calculate_SourceResult();
+            CalculateMathExpression();
+            double[] oprResult = new double[math_list.Count];
+            for (int i = 0; i < oprResult.Length; i++)
+                oprResult[i] = Calculate_MathOprResult(math_expression[i], i);
+            return oprResult;
+        }
     }
 }
