@@ -20,13 +20,21 @@ done
 export VSM_BOARD_OFFSET=$((slot * 1000))
 # The board stand-in's pty opens in Mono only with the modem-line shim (stubs/device/ptyshim.c).
 shim=""; [ -f ptyshim.so ] && shim="$PWD/ptyshim.so"
+# One X server for the whole run (a class's own xvfb-run -a now and then could not open its display on a busy
+# machine); -displayfd gives its display number once it takes connections.
+rm -f xvfb-display
+Xvfb -displayfd 8 -screen 0 1280x1024x24 -nolisten tcp 8>xvfb-display 2>/dev/null &
+xvfb=$!
+trap 'kill $xvfb 2>/dev/null' EXIT
+while [ ! -s xvfb-display ] && kill -0 $xvfb 2>/dev/null; do sleep 0.1; done
+export DISPLAY=:$(cat xvfb-display)
 # The output goes to a file, not through a pipe: board stand-ins a test started outlive a test process that
 # aborts, and they would hold a pipe open. After each run this run's boards (its port range) are stopped.
 run_tests() {
   local log=$1 waited=0 crashed=0; shift
   # (no gdb backtrace on a native abort: Mono's crash report was seen to hang until the timeout; it still hangs at
-  # times, so a process that reported a native crash is stopped 10 s later, with its own Xvfb; any run after 900 s)
-  LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all MONO_DEBUG=no-gdb-backtrace setsid xvfb-run -a \
+  # times, so a process that reported a native crash is stopped 10 s later; any run after 900 s)
+  LD_PRELOAD="$shim${LD_PRELOAD:+:$LD_PRELOAD}" MONO_IOMAP=all MONO_DEBUG=no-gdb-backtrace setsid \
     mono xunit.console.exe VSMTool.Tests.dll -parallel none -noshadow -noappdomain "$@" > "$log" 2>&1 &
   local pid=$!
   while kill -0 "$pid" 2>/dev/null; do

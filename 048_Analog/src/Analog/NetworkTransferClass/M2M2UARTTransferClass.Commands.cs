@@ -92,8 +92,8 @@ namespace Analog.NetworkTransferClass
                     int remaining = (int)(deadline - DateTime.Now).TotalMilliseconds;
                     if (remaining <= 0 || !expectedEchoReceived.WaitOne(remaining))
                     {
-                        // Another waiter (the main window's ping thread) may have taken the wake-up:
-                        // a reply that is in its queue counts.
+                        // A wait on another thread may have taken the wake-up: a reply that is in its
+                        // queue counts.
                         if (replied != null && replied())
                         {
                             return true;
@@ -196,13 +196,21 @@ namespace Analog.NetworkTransferClass
             byte[] data = new byte[header.Length + cmd_status.Length];
             Array.Copy(header, data, header.Length);
             Array.Copy(cmd_status, 0, data, header.Length, cmd_status.Length);
-            for (int tries = 0; tries < RetryCount; tries++)
+            // Out only while no request awaits its reply, and answered before a request clears or waits on the signal.
+            lock (replyWaitLock)
             {
-                WaitHandle_Reset();
-                Send_EncodedCmd(data, name);
-                if (Waiting_for_Response())
+                while (DateTime.Now < replyAwaitedUntil)
                 {
-                    return true;
+                    Monitor.Wait(replyWaitLock, 20);
+                }
+                for (int tries = 0; tries < RetryCount; tries++)
+                {
+                    expectedEchoReceived.Reset();
+                    Send_EncodedCmd(data, name);
+                    if (expectedEchoReceived.WaitOne(ResponseTimeout))
+                    {
+                        return true;
+                    }
                 }
             }
             return false;

@@ -206,7 +206,30 @@ namespace Analog.NetworkTransferClass
         /// <summary>Clears a reply signal left from an earlier request (static: the handlers call it on the class).</summary>
         public static void WaitHandle_Reset()
         {
+            m_instance.AwaitReply(m_instance.ResponseTimeout);
             m_instance.expectedEchoReceived.Reset();
+        }
+
+        /// <summary>Marks that a request awaits its reply for up to timeout ms, once no ping is out.</summary>
+        void AwaitReply(int timeout)
+        {
+            lock (replyWaitLock)
+            {
+                DateTime until = DateTime.Now.AddMilliseconds(timeout);
+                if (until > replyAwaitedUntil)
+                {
+                    replyAwaitedUntil = until;
+                }
+            }
+        }
+
+        /// <summary>Waits up to timeout ms for the reply signal, with no ping going out meanwhile.</summary>
+        bool WaitForReply(int timeout)
+        {
+            AwaitReply(timeout);
+            bool signalled = expectedEchoReceived.WaitOne(timeout);
+            replyAwaitedUntil = DateTime.MinValue;
+            return signalled;
         }
 
         public void WaitHandle_Log_Reset()
@@ -217,19 +240,19 @@ namespace Analog.NetworkTransferClass
         /// <summary>True when the receiver signalled the reply within ResponseTimeout.</summary>
         public bool Waiting_for_Response()
         {
-            return expectedEchoReceived.WaitOne(ResponseTimeout);
+            return WaitForReply(ResponseTimeout);
         }
 
         /// <summary>File-system replies take longer (the board works on its flash).</summary>
         public bool Waiting_for_Response_FS()
         {
-            return expectedEchoReceived.WaitOne(ResponseTimeout_FS);
+            return WaitForReply(ResponseTimeout_FS);
         }
 
         /// <summary>Register read and write replies.</summary>
         public bool Waiting_for_Response_RW()
         {
-            return expectedEchoReceived.WaitOne(ResponseTimeout);
+            return WaitForReply(ResponseTimeout);
         }
 
         /// <summary>Drops what the port and the receive queue still hold.</summary>

@@ -99,19 +99,19 @@ namespace Analog.NetworkTransferClass
 
         public bool Waiting_for_Response_FS_Format()
         {
-            return expectedEchoReceived.WaitOne(WaitTime_FS_Format);
+            return WaitForReply(WaitTime_FS_Format);
         }
 
         /// <summary>A request the SDK sent itself: true when its reply arrived within the wait.</summary>
         public bool checkForSDKResponse()
         {
-            return expectedEchoReceived.WaitOne(sdkTimeOut);
+            return WaitForReply(sdkTimeOut);
         }
 
         /// <summary>True when the file list reply arrived within the wait.</summary>
         public bool checkForFsLSResponse()
         {
-            return expectedEchoReceived.WaitOne(sdkTimeOut);
+            return WaitForReply(sdkTimeOut);
         }
 
         /// <summary>Reads the board's file-system volume: total, used and free memory (bytes).</summary>

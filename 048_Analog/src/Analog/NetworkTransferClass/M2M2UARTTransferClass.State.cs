@@ -80,6 +80,13 @@ namespace Analog.NetworkTransferClass
         public AutoResetEvent expectedEchoReceived = new AutoResetEvent(false);
         public AutoResetEvent expectedEchoReceived_Log = new AutoResetEvent(false);
         public AutoResetEvent expectedEchoReceived_Battery = new AutoResetEvent(false);
+        /// <summary>
+        /// Requests and the watchdog's ping wait on the one reply signal (expectedEchoReceived). Until replyAwaitedUntil a
+        /// request awaits its reply and no ping goes out; a ping that is out holds replyWaitLock, so that no request
+        /// clears or waits on the signal before it is answered.
+        /// </summary>
+        readonly object replyWaitLock = new object();
+        DateTime replyAwaitedUntil = DateTime.MinValue;
         /// <summary>Tries of a request before the board counts as not responding.</summary>
         public int RetryCount = 3;
         public int RetryCount_FS = 3;
