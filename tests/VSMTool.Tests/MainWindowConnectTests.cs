@@ -140,6 +140,26 @@ namespace VSMTool.Tests
             window.Hide();
         }
 
+        /// <summary>What an earlier run of the program left on the board: its request sent and answered, then its port closed.</summary>
+        static void SendAsAnEarlierRun(string port, byte[] request)
+        {
+            using (System.IO.Ports.SerialPort link = new System.IO.Ports.SerialPort(port) { ReadTimeout = 3000 })
+            {
+                link.Open();
+                byte[] encoded = COBSCodec.encode(request);
+                link.Write(encoded, 0, encoded.Length);
+                link.ReadByte();
+                Thread.Sleep(200);
+                link.DiscardInBuffer();
+            }
+        }
+
+        /// <summary>A control of the logging window, by its field name.</summary>
+        static Control LoggingControl(string name)
+        {
+            return (Control)typeof(VSM_Tool.LoggingWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(VSM_Tool.LoggingWindow.Instance);
+        }
+
         [Fact]
         public void ConnectAndDisconnect_ShowTheBoardInTheStatusBarAndClearIt()
         {
@@ -330,19 +350,18 @@ namespace VSMTool.Tests
                 window = ConnectWindow(port, out dialogShown);
                 Field<ToolStripMenuItem>(window, "fSToolStripMenuItem").PerformClick();
                 VSM_Tool.LoggingWindow logging = VSM_Tool.LoggingWindow.Instance;
-                Func<string, Control> control = name => (Control)typeof(VSM_Tool.LoggingWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(logging);
                 Assert.Equal(new System.Drawing.Size(720, 640), logging.ClientSize);
-                ((CheckBox)control("cb_adpd")).Checked = true;
-                ((CheckBox)control("cb_temp")).Checked = true;
-                control("tb_subjectID").Text = "P042";
+                ((CheckBox)LoggingControl("cb_adpd")).Checked = true;
+                ((CheckBox)LoggingControl("cb_temp")).Checked = true;
+                LoggingControl("tb_subjectID").Text = "P042";
                 using (AnswerBoxes(captions))
                 {
-                    ((CheckBox)control("cb_logging")).Checked = true;
+                    ((CheckBox)LoggingControl("cb_logging")).Checked = true;
                     string started = File.ReadAllText(boardLog);
                     Assert.Contains("cmd=64 status=00 payload=50303432000000000000000000000000", started);
                     Assert.Contains("C101 started", started);
                     Assert.Contains("C306 started", started);
-                    ((CheckBox)control("cb_logging")).Checked = false;
+                    ((CheckBox)LoggingControl("cb_logging")).Checked = false;
                     Pump(1500);
                 }
                 string log = File.ReadAllText(boardLog);
@@ -373,20 +392,12 @@ namespace VSMTool.Tests
             VSM_Tool.MainWindow window = null;
             try
             {
-                // The earlier run: its file-system start request, answered, then its port closed.
-                using (System.IO.Ports.SerialPort link = new System.IO.Ports.SerialPort(port) { ReadTimeout = 3000 })
-                {
-                    link.Open();
-                    byte[] start = COBSCodec.encode(M2M2_Class.Instance.m2m_APPLICATION_COMMON_CMD_STREAM_FS_START_REQ());
-                    link.Write(start, 0, start.Length);
-                    link.ReadByte();
-                    Thread.Sleep(200);
-                    link.DiscardInBuffer();
-                }
+                // The earlier run's file-system start request.
+                SendAsAnEarlierRun(port, M2M2_Class.Instance.m2m_APPLICATION_COMMON_CMD_STREAM_FS_START_REQ());
                 bool dialogShown;
                 window = ConnectWindow(port, out dialogShown);
                 Field<ToolStripMenuItem>(window, "fSToolStripMenuItem").PerformClick();
-                CheckBox logging = (CheckBox)typeof(VSM_Tool.LoggingWindow).GetField("cb_logging", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(VSM_Tool.LoggingWindow.Instance);
+                CheckBox logging = (CheckBox)LoggingControl("cb_logging");
                 Assert.True(logging.Checked);
                 logging.Checked = false;
                 M2M2UARTTransferClass.Instance.FS_Status();
@@ -426,12 +437,11 @@ namespace VSMTool.Tests
                 Assert.True(count.Join(5000));
                 Field<ToolStripMenuItem>(window, "fSToolStripMenuItem").PerformClick();
                 VSM_Tool.LoggingWindow logging = VSM_Tool.LoggingWindow.Instance;
-                Func<string, Control> control = name => (Control)typeof(VSM_Tool.LoggingWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(logging);
-                ((CheckBox)control("cb_adpd")).Checked = true;
-                ((CheckBox)control("cb_lowtouch")).Checked = true;
+                ((CheckBox)LoggingControl("cb_adpd")).Checked = true;
+                ((CheckBox)LoggingControl("cb_lowtouch")).Checked = true;
                 using (AnswerBoxes(captions))
                 {
-                    ((Button)control("btn_lowtouch_savecfg")).PerformClick();
+                    ((Button)LoggingControl("btn_lowtouch_savecfg")).PerformClick();
                     Pump(15000, () => captions.Count > 0);
                 }
                 Assert.Equal(new[] { "Config Saved: LowTouch Configuration successfully saved to the device" }, captions);
@@ -465,28 +475,19 @@ namespace VSMTool.Tests
             VSM_Tool.MainWindow window = null;
             try
             {
-                // The earlier run's low-touch file (FS LOG_USER_CONFIG_DATA), written, then its port closed.
-                using (System.IO.Ports.SerialPort link = new System.IO.Ports.SerialPort(port) { ReadTimeout = 3000 })
-                {
-                    link.Open();
-                    byte[] write = COBSCodec.encode(new byte[] { 0xC7, 0x03, 0xC5, 0x01, 0x00, 0x0A, 0x00, 0x00, 0x6A, 0x00 });
-                    link.Write(write, 0, write.Length);
-                    link.ReadByte();
-                    Thread.Sleep(200);
-                    link.DiscardInBuffer();
-                }
+                // The earlier run's low-touch file (FS LOG_USER_CONFIG_DATA).
+                SendAsAnEarlierRun(port, new byte[] { 0xC7, 0x03, 0xC5, 0x01, 0x00, 0x0A, 0x00, 0x00, 0x6A, 0x00 });
                 bool dialogShown;
                 window = ConnectWindow(port, out dialogShown);
                 Field<ToolStripMenuItem>(window, "fSToolStripMenuItem").PerformClick();
                 VSM_Tool.LoggingWindow logging = VSM_Tool.LoggingWindow.Instance;
-                Func<string, Control> control = name => (Control)typeof(VSM_Tool.LoggingWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(logging);
-                Button normalMode = (Button)control("btn_normal_mode");
-                Assert.False(control("gb_logging").Enabled);
+                Button normalMode = (Button)LoggingControl("btn_normal_mode");
+                Assert.False(LoggingControl("gb_logging").Enabled);
                 Assert.True(normalMode.Visible && normalMode.Enabled);
                 using (AnswerBoxes(new System.Collections.Generic.List<string>()))
                     normalMode.PerformClick();
                 Assert.Contains("cmd=6E", File.ReadAllText(boardLog));
-                Assert.True(control("gb_logging").Enabled);
+                Assert.True(LoggingControl("gb_logging").Enabled);
                 Assert.False(normalMode.Visible);
                 logging.Hide();
             }
