@@ -843,19 +843,19 @@ namespace ADPD
                     #endregion
 
                     #region Compare control name and update 
-                    // The order is subscription count first, then list bookkeeping, then the
-                    // panels. HandleGraphControlCreation reads the lst_graphcontrolProp entries
-                    // that HandleSlotSelection has just added or removed.
+                    // The order is list bookkeeping first, then subscription count, then the
+                    // panels. The count and HandleGraphControlCreation read the
+                    // lst_graphcontrolProp entries that HandleSlotSelection has just added or removed.
                     if (controlName.Contains("SlotA"))
                     {
-                        UpdateSubscribeCount(Analog.NetworkTransferClass.M2M2UARTTransferClass.ADPDSLOT.SLOTA, is_checked, implicitCall);
                         HandleSlotSelection(e_checkboxState, SLOTX.SLOTA, e_channelType);
+                        UpdateSubscribeCount(Analog.NetworkTransferClass.M2M2UARTTransferClass.ADPDSLOT.SLOTA, is_checked, implicitCall);
                         HandleGraphControlCreation(SLOTX.SLOTA, e_channelType, e_checkboxState);
                     }
                     else if (controlName.Contains("SlotB"))
                     {
-                        UpdateSubscribeCount(Analog.NetworkTransferClass.M2M2UARTTransferClass.ADPDSLOT.SLOTB, is_checked, implicitCall);
                         HandleSlotSelection(e_checkboxState, SLOTX.SLOTB, e_channelType);
+                        UpdateSubscribeCount(Analog.NetworkTransferClass.M2M2UARTTransferClass.ADPDSLOT.SLOTB, is_checked, implicitCall);
                         HandleGraphControlCreation(SLOTX.SLOTB, e_channelType, e_checkboxState);
                     }
                     #endregion
@@ -921,14 +921,14 @@ namespace ADPD
                     #region Compare control name and update 
                     if (controlName.Contains("SlotA"))
                     {
-                        UpdateSubscribeCount(Analog.NetworkTransferClass.M2M2UARTTransferClass.ADPDSLOT.SLOTA, is_checked, implicitCall);
                         HandleSlotSelection(e_checkboxState, SLOTX.SLOTA, e_channelType);
+                        UpdateSubscribeCount(Analog.NetworkTransferClass.M2M2UARTTransferClass.ADPDSLOT.SLOTA, is_checked, implicitCall);
                         HandleGraphControlCreation(SLOTX.SLOTA, e_channelType, e_checkboxState);
                     }
                     else if (controlName.Contains("SlotB"))
                     {
-                        UpdateSubscribeCount(Analog.NetworkTransferClass.M2M2UARTTransferClass.ADPDSLOT.SLOTB, is_checked, implicitCall);
                         HandleSlotSelection(e_checkboxState, SLOTX.SLOTB, e_channelType);
+                        UpdateSubscribeCount(Analog.NetworkTransferClass.M2M2UARTTransferClass.ADPDSLOT.SLOTB, is_checked, implicitCall);
                         HandleGraphControlCreation(SLOTX.SLOTB, e_channelType, e_checkboxState);
                     }
                     #endregion
@@ -998,8 +998,9 @@ namespace ADPD
 
         /// <summary>
         /// While not streaming, only pending changes are recorded. While streaming, an explicit
-        /// check sets the slot's count to 2 and an uncheck sets it to 0. Implicit calls and
-        /// intermediate states leave the count untouched.
+        /// check sets the slot's count to 2 and an uncheck sets it to 0, unless another channel
+        /// of the slot is still plotted. Implicit calls and intermediate states leave the count
+        /// untouched.
         /// </summary>
         private void UpdateSubscribeCount(Analog.NetworkTransferClass.M2M2UARTTransferClass.ADPDSLOT e_slot, bool? is_checked, bool implicitCall)
         {
@@ -1018,12 +1019,14 @@ namespace ADPD
                     return;
                 }
 
-                // Starting from 1, a check gives 1 + 1 = 2 and an uncheck gives 1 - 1 = 0. The
-                // previous value in the dictionary is not read.
+                // Starting from 1, a check gives 1 + 1 = 2 and an uncheck gives 1 - 1 = 0, or 2
+                // while another channel of the slot is still plotted. The previous value in the
+                // dictionary is not read.
                 if (is_checked != null && implicitCall == false)
                 {
                     int noOfAdpdSubs = 1;
-                    noOfAdpdSubs = (is_checked == true) ? noOfAdpdSubs + 1 : noOfAdpdSubs - 1;
+                    SLOTX e_slotx = (e_slot == Analog.NetworkTransferClass.M2M2UARTTransferClass.ADPDSLOT.SLOTA) ? SLOTX.SLOTA : SLOTX.SLOTB;
+                    noOfAdpdSubs = (is_checked == true || IsSlotPlotted(e_slotx)) ? noOfAdpdSubs + 1 : noOfAdpdSubs - 1;
                     if (noOfAdpdSubs < 0) { noOfAdpdSubs = 0; }
                     m2m2UartTransferClass.dict_adpd_activeSlots[e_slot] = noOfAdpdSubs;
                 }
@@ -1033,6 +1036,18 @@ namespace ADPD
                 Console.WriteLine("Exception in UpdateSubscribeCount : " + ex.Message);
             }
 
+        }
+
+        private bool IsSlotPlotted(SLOTX slottype)
+        {
+            foreach (GraphControlProperties graph_prop in lst_graphcontrolProp)
+            {
+                if (graph_prop.dict_DataCollection.ContainsKey(slottype))
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>
