@@ -499,19 +499,19 @@ namespace ADPD
                     }
                     else
                     {
-                        // An operator of equal or higher priority than the top of the stack is
-                        // pushed without evaluating anything yet.
-                        if (priority[operatorList[i]] >= priority[operationStack[operationStack.Count - 1]])
+                        // An operator of higher priority than the top of the stack, or a "^" over
+                        // a "^", is pushed without evaluating anything yet.
+                        if (priority[operatorList[i]] > priority[operationStack[operationStack.Count - 1]] || (operatorList[i] == "^" && operationStack[operationStack.Count - 1] == "^"))
                         {
                             operationStack.Add(operatorList[i]);
                             continue;
                         }
                         else
                         {
-                            // A lower-priority operator first reduces every stacked operator of
-                            // strictly higher priority. In "2 * 3 + 4", the "*" is applied before
-                            // "+" is pushed.
-                            while (operationStack.Count != 0 && priority[operationStack[operationStack.Count - 1]] > priority[operatorList[i]])
+                            // A lower- or equal-priority operator first reduces every stacked
+                            // operator of equal or higher priority. In "2 * 3 + 4", the "*" is
+                            // applied before "+" is pushed.
+                            while (operationStack.Count != 0 && priority[operationStack[operationStack.Count - 1]] >= priority[operatorList[i]])
                             {
                                 // Number stack에서 요소를 꺼낸다.
                                 double number1 = Convert.ToDouble(numberStack[numberStack.Count - 1]);
