@@ -204,7 +204,7 @@ namespace ADPD
         /// <returns>true - success, false otherwise</returns>
         private bool InitXMLRegData()
         {
-            // The result is only set to false by the two failure branches below.
+            // The result is set to false by the two failure branches and by the exception handler below.
             bool success = true;
 
             try
@@ -233,9 +233,10 @@ namespace ADPD
             catch (Exception e)
             {
                 Console.WriteLine("**** Exception occurred in initXMLRegData ****" + e.Message);
+                success = false;
             }
-            // An exception thrown before either failure branch leaves success at true, so the
-            // caller sees success even though the registers may not be initialized.
+            // An exception thrown before either failure branch also sets success to false, so the
+            // caller does not see success when the registers may not be initialized.
             return success;
         }
 
