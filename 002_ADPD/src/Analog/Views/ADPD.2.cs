@@ -372,8 +372,7 @@ namespace Analog.Views
                     ssTemplateViewText.Text = "";
 
                     // These combo indices must exist in the designer item lists; an index out of
-                    // range throws, and the catch below swallows the exception and leaves the view
-                    // half set up.
+                    // range throws, and the catch below reports the view as not created.
                     cmb_slotmode.SelectedIndex = 7;
                     cmb_SlotModeA.SelectedIndex = 4;
                     cmb_SlotModeB.SelectedIndex = 3;
@@ -404,10 +403,9 @@ namespace Analog.Views
                     // Load the configuration
                
                     Action Config_load = () => Config_Load();  
-                    // The configuration loads on a thread-pool thread and is not awaited, so the
-                    // slot mode click and set_operatingmode below can run before
-                    // Load_configuration has finished.
-                    Task.Run(Config_load);
+                    // The configuration loads before the slot mode click and set_operatingmode
+                    // below, so they see the loaded register contents.
+                    Config_load();
               
                     // Passing null sender and args applies the selected slot modes as if the
                     // button had been clicked.
@@ -478,14 +476,15 @@ namespace Analog.Views
             }
             catch (Exception)
             {
+                return false;
             }
 
             return true;
         }
 
         /// <summary>
-        /// Runs off the UI thread; it must not touch controls. Each device flag selects its device
-        /// ID before loading, and if both flags are set both loads run and the last one wins.
+        /// Runs during view setup, before the slot modes are applied. Each device flag selects its
+        /// device ID before loading, and if both flags are set both loads run and the last one wins.
         /// </summary>
         public void Config_Load()
         {
