@@ -166,6 +166,51 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void PlayWithANonNumericCutOffIsRefused()
+        {
+            // A cut-off box holding text that is no number: Play tells so and the view stays stopped.
+            ADPD adpd = Assert.IsType<ADPD>(ViewsMEFHandler.Instance.GetLoadedView("ADPD Device"));
+            string log = Path.GetTempFileName();
+            Form owner = new Form();
+            Process board = null;
+            Control cutOff = adpd.Controls.Find("tb_LowerCutOffFreq", true).Single();
+            string oldCutOff = null;
+            var boxes = new System.Collections.Generic.List<string>();
+            var closer = new System.Windows.Forms.Timer { Interval = 200 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible && f.Tag == null).ToList())
+                {
+                    box.Tag = boxes.Count;
+                    boxes.Add(box.Text);
+                    box.BeginInvoke((Action)(() => box.DialogResult = DialogResult.OK));
+                }
+            };
+            try
+            {
+                OpenOnBoard(log, owner, out board);
+                oldCutOff = cutOff.Text;
+                cutOff.Text = "abc";
+                closer.Start();
+                ToolbarButton(adpd, "toolStripPlay").PerformClick();
+                Pump(() => false, 1000);
+                Assert.True(ToolbarButton(adpd, "toolStripPlay").Enabled);
+                Assert.False(ToolbarButton(adpd, "toolStripStop").Enabled);
+                Assert.Single(boxes);
+            }
+            finally
+            {
+                closer.Dispose();
+                if (oldCutOff != null)
+                    cutOff.Text = oldCutOff;
+                if (!ToolbarButton(adpd, "toolStripPlay").Enabled)
+                    ToolbarButton(adpd, "toolStripStop").PerformClick();
+                CloseOnBoard(adpd, board, owner);
+                File.Delete(log);
+            }
+        }
+
+        [Fact]
         public void ConfigurationRegisterTabWritesOneRegisterToTheBoard()
         {
             // ADPD Config, Register Config tab: the single-register group lies above the register list (under Mono the

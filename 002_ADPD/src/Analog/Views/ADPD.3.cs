@@ -455,7 +455,11 @@ namespace Analog.Views
             //Focusing on scrolling in data view
             this.groupBox2.Select();
             ssTemplateView.Refresh(); }
-            catch(Exception) { }
+            catch(Exception ex)
+            {
+                MetroFramework.MetroMessageBox.Show(this, ex.Message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
+            }
             return base.OnClickStart(ref currentview);
         }
 
