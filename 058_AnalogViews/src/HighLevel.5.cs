@@ -417,10 +417,10 @@ namespace Analog.Views
                     }
                     else
                     {
-                        if (LedA_Disable)
+                        if (LedB_Disable)
                             QprocX = 5.442E-07;
                         else
-                            QprocX = 1.350E-07 + 1.340E-04 * (2.690E-03 + 6.2E-03 / scaleA * I_ledA_pk);
+                            QprocX = 1.350E-07 + 1.340E-04 * (2.690E-03 + 6.2E-03 / scaleB * I_ledB_pk);
                     }
                 }
 

@@ -533,13 +533,13 @@ namespace Analog.Views
                 }
                 else
                 {
-                    if (LedA_Disable == true)
+                    if (LedB_Disable == true)
                     {
                         QprocX = 5.442e-07;
                     }
                     else
                     {
-                        QprocX = 1.35e-07 + 0.000134 * (0.00269 + 0.0062 / scaleA * I_ledA_pk);
+                        QprocX = 1.35e-07 + 0.000134 * (0.00269 + 0.0062 / scaleB * I_ledB_pk);
                     }
                      
                 }
