@@ -187,7 +187,7 @@ namespace Analog.Views
                             return;
                         }
                         // Registers and the view are updated only when the file loads. A load
-                        // failure is reported, but the device register update below still runs.
+                        // failure is reported and the steps below are skipped.
                         if (m_cfgsupport.LoadDevCfg(path))
                         {
                             m_cfgsupport.ApplyDevCfg(m_rc);
@@ -195,7 +195,12 @@ namespace Analog.Views
                             RefreshViewControl();
                             lbl_cfg.ForeColor = Color.DarkBlue;
                         }
-                        else ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, "Unable to Load Device Configuration File", true);
+                        else
+                        {
+                            ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, "Unable to Load Device Configuration File", true);
+                            Cursor.Current = Cursors.Default;
+                            return;
+                        }
                         Cursor.Current = Cursors.Default;
                     }
                     UpdateDeviceRegisters();

@@ -369,8 +369,8 @@ namespace Analog.Views
         }
 
         /// <summary>
-        /// Accepts a register value as four-digit hex with a prefix ("0x1A2B"), a decimal of more
-        /// than six characters that fits in 16 bits, or a decimal zero; every other value is
+        /// Accepts a register value as four-digit hex with a prefix ("0x1A2B"), a nonzero decimal
+        /// that fits in 16 bits, or a decimal zero; every other value is
         /// rejected and the cell is reset.
         /// </summary>
         private void dgRegisters_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
@@ -448,7 +448,7 @@ namespace Analog.Views
                     dgRegisters.Rows[e.RowIndex].Cells[1].Value = addr;
                     return;
                 }
-                else if (formattedValue.Length > 6)
+                else if (formattedValueAsInt != 0)
                 {
                     if ((formattedValueAsInt & 0xFFFF0000) != 0)
                     {
@@ -676,7 +676,7 @@ namespace Analog.Views
                             return;
                         }
                         // ApplyDevCfg and the view refresh run only after the load has succeeded;
-                        // a failed load is reported, but the steps after it still run.
+                        // a failed load is reported and the steps after it are skipped.
                         if (m_cfgsupport.LoadDevCfg(path))
                         {
                             m_cfgsupport.ApplyDevCfg(m_rc);
@@ -686,6 +686,8 @@ namespace Analog.Views
                         else
                         {
                             Generic.ExceptionPrint.PrintError(GetType().Name, MethodBase.GetCurrentMethod().Name, "Unable to Load Device Configuration File", true);
+                            Cursor.Current = Cursors.Default;
+                            return;
                         }
                         Cursor.Current = Cursors.Default;
                     }
