@@ -543,6 +543,8 @@ namespace Analog.Views
                     // the serial link.
                     if (b == false)
                     {
+                        if (BitConverter.IsLittleEndian)
+                            Array.Reverse(regdata);
                         SetRegisterValue_dcfg(reg_addr, regdata);
                         if (UserRegValue == "(11)") //SLOT_MODE
                         {

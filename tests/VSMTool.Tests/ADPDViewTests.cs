@@ -236,6 +236,15 @@ namespace VSMTool.Tests
                 ((Button)window.Controls.Find("btn_WriteRegister", true).Single()).PerformClick();
                 Pump(() => File.ReadAllText(log).Contains("WRITE_REG C101[0034] = 1A2B"), 3000);
                 Assert.Contains("WRITE_REG C101[0034] = 1A2B", File.ReadAllText(log));
+                // An address the register list names nowhere is written directly, with the value as typed.
+                var names = RegisterClass.ADPDRegInstance.m_regBindingListAll.Select(r => r.Name).ToList();
+                int address = Enumerable.Range(0x20, 0x60).First(a => !names.Any(n => n.Contains("(" + a.ToString("X2") + ")")));
+                window.Controls.Find("tb_RegAddress", true).Single().Text = address.ToString("X2");
+                window.Controls.Find("tb_RegValue", true).Single().Text = "1A2B";
+                ((Button)window.Controls.Find("btn_WriteRegister", true).Single()).PerformClick();
+                string written = "WRITE_REG C101[" + address.ToString("X4") + "] = ";
+                Pump(() => File.ReadAllText(log).Contains(written), 3000);
+                Assert.Contains(written + "1A2B", File.ReadAllText(log));
                 window.Close();
                 Application.DoEvents();
             }

@@ -60,13 +60,22 @@ namespace Analog.Views
                     }
                     if (ConfigurationManager.AppSettings["VSM_TYPE"] != "OPTICAL")
                     {
-                        if (tb_RegAddress.Text == "36" || tb_RegAddress.Text == "31")
+                        if ((tb_RegAddress.Text == "36" || tb_RegAddress.Text == "31") && tb_RegValue.Text != "")
                         {
                             No_Pulse_RegValue = tb_RegValue.Text;
                             // Convert.ToInt16 with base 16 reads the text as hex, and values
                             // 0x8000 to 0xFFFF come back negative, so they fail this check too.
                             // The limit is decimal 100: "63" (99) is rejected and "64" passes.
-                            convert = Convert.ToInt16(No_Pulse_RegValue, 16);
+                            try
+                            {
+                                convert = Convert.ToInt16(No_Pulse_RegValue, 16);
+                            }
+                            catch (OverflowException)
+                            {
+                                MetroMessageBox.Show(this, "Invalid register value", "Invalid Value", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                tableLayoutPanel1.Select();
+                                return;
+                            }
 
                             UserRegValue = "(" + tb_RegAddress.Text.ToUpper() + ")";
                             regaddr = tb_RegAddress.Text.ToUpper();
@@ -142,6 +151,7 @@ namespace Analog.Views
                                         }
                                     }
                                     registervalue = Convert.ToInt32(tb_RegValue.Text, 16);
+                                    RegValueBytes = System.BitConverter.GetBytes((short)registervalue);
 
                                     // This applies to 0x31 and 0x36 whatever VSM_TYPE is. A value
                                     // below 0x100 returns before anything is written.
@@ -215,6 +225,7 @@ namespace Analog.Views
                             // but they skip the model update and RegistersToSave.
                             if (!is_register_found)
                             {
+                                Array.Reverse(RegValueBytes);
                                 SetRegisterValue_dcfg(RegAddressBytes, RegValueBytes); //Added for NOT defined registers
                             }
                             // This runs after every in-range write, whether or not a binding was
@@ -281,8 +292,8 @@ namespace Analog.Views
             // SetRegisterValue_dcfg call, adds no RegistersToSave entry and does no refresh.
             m2m2_class.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.APP_TYPE_ADPD;
             value = 0;            
-            // ToString("X") adds no padding, so 0x05 gives "(5)" and 0x5A gives "(5A)".
-            string regadd = regaddress.ToString("X");
+            // ToString("X2") pads to two digits, so 0x05 gives "(05)" and 0x5A gives "(5A)".
+            string regadd = regaddress.ToString("X2");
             regadd = ("(" + regadd + ")");
            
 
