@@ -303,6 +303,7 @@ namespace Analog.Views
                 // Each row is rebound after its format changes so the grid shows the new format.
                 m_rc.DoBindingListRegisterRefresh(selectedRow.Index);
             }
+            this.mnuShowHex.Checked = !this.mnuShowHex.Checked;
         }
 
         private void menuRefresh_Click(object sender, System.EventArgs e)
