@@ -597,6 +597,8 @@ namespace ADPD4x00
                 // Invoke with an async lambda returns that lambda's Task, which is awaited here.
                 // The driver start runs on the thread pool so the UI thread stays responsive while
                 // it waits.
+                try
+                {
                 await Application.Current.Dispatcher.Invoke(async () =>
                 {
                     await Task.Run(() =>
@@ -605,10 +607,17 @@ namespace ADPD4x00
                     });
                 });
                 Enable_SaturationCtrl = false;
+                }
+                catch (Exception ex)
+                {
+                    Analog.Generic.ExceptionPrint.PrintError($"Exception in OnClickStartAsync : {ex}");
+                    IsBtnPlayEnabled = true;
+                    EnDis_SlotSelectionCtrls(true);
+                }
 
 
-                // The wait cursor is cleared only on this normal path. An exception thrown by the
-                // start call would leave it set.
+                // The wait cursor is cleared after the catch, so it is restored even when the
+                // start call throws.
                 Mouse.OverrideCursor = null;
             } 
             
