@@ -224,8 +224,11 @@ namespace ADPD
                         {
                             if(statistics_Inst == null)
                             {
-                                statistics_viewmodel = new StatisticsViewModel();
-                                statistics_Inst = new StatisticsWindow(statistics_viewmodel);
+                                System.Windows.Application.Current.Dispatcher.Invoke((Action)(() =>
+                                {
+                                    statistics_viewmodel = new StatisticsViewModel();
+                                    statistics_Inst = new StatisticsWindow(statistics_viewmodel);
+                                }));
                             }
                             UpdateSlotList(lst_SlotSelectionInfo, lst_CalibSlotSelectionInfo);
                             statistics_viewmodel.setStatisticsDataAdpd(uarttransferclass.sc_A, uarttransferclass.sc_B, uarttransferclass.sc_C, uarttransferclass.sc_D);

@@ -772,10 +772,16 @@ namespace ADPD4x00
                         // still cleared so a stale result is not shown after resuming.
                         if (e_appState != ViewCommand.Stop)
                         {
-                            if (statistics_Inst == null)
+                            lock (stat_lock)
                             {
-                                statistics_viewmodel = new StatisticsViewModel();
-                                statistics_Inst = new StatisticsWindow(statistics_viewmodel);
+                                if (statistics_Inst == null)
+                                {
+                                    Application.Current.Dispatcher.Invoke(() =>
+                                    {
+                                        statistics_viewmodel = new StatisticsViewModel();
+                                        statistics_Inst = new StatisticsWindow(statistics_viewmodel);
+                                    });
+                                }
                             }
                             UpdateSlotList(lst_SlotSelectionInfo);
                             statistics_viewmodel.setStatisticsData(uarttransferclass.sc_A, uarttransferclass.sc_B, uarttransferclass.sc_C, uarttransferclass.sc_D,
