@@ -1030,18 +1030,17 @@ namespace ADPD4x00
                     // combined with operators outside it.
                     if (stack.Count == 0 || stack[stack.Count - 1] == "(")
                         stack.Add(ExpressionPieces[i]);
-                    else if (map[ExpressionPieces[i]] >= map[stack[stack.Count - 1]])
+                    else if (map[ExpressionPieces[i]] > map[stack[stack.Count - 1]] || (ExpressionPieces[i] == "^" && stack[stack.Count - 1] == "^"))
                     {
                         stack.Add(ExpressionPieces[i]);
                     }
                     else
                     {
-                        // A lower-precedence operator first reduces every stacked operator of
-                        // strictly higher precedence. Example: in "2 * 3 + 1", "+" reduces 2*3 = 6
-                        // before being pushed, and the end gives 7. The loop does not stop at "(":
-                        // a "(" has no entry in map, so reaching one here throws
-                        // KeyNotFoundException.
-                        while (stack.Count != 0 && map[stack[stack.Count - 1]] > map[ExpressionPieces[i]])
+                        // An operator first reduces every stacked operator of higher or equal
+                        // precedence. Example: in "2 * 3 + 1", "+" reduces 2*3 = 6
+                        // before being pushed, and the end gives 7. The loop stops at "(",
+                        // which has no entry in map.
+                        while (stack.Count != 0 && stack[stack.Count - 1] != "(" && map[stack[stack.Count - 1]] >= map[ExpressionPieces[i]])
                         {
                             // Num1 is the right operand, popped first, and Num2 is the left. That
                             // is why subtraction, division and power use Num2 op Num1. Two
