@@ -470,8 +470,7 @@ namespace Analog.Views
        private void zedGraph_double_slot_ContextMenuExportToClipboard()
         {
             Console.WriteLine("Export to clipboard");
-            if ((m_driverclass.is_adpd_playclicked == true) && (m_Pause == false))
-                 datatoexport="";
+            datatoexport = "";
             if (OprSelect)
             {
                 // A separate flag marks the export as the combined-operation kind, so the data

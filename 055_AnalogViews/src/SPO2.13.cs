@@ -395,10 +395,7 @@ namespace Analog.Views
         private void zedGraph_double_slot_ContextMenuExportToClipboard()
         {
             System.Console.WriteLine("Export to clipboard");
-            // The header is cleared only while streaming and not paused. In any other state the
-            // new header is appended to the existing text.
-            if (m_driverclass.is_spo2_playclicked && !m_Pause)
-                datatoexport = "";
+            datatoexport = "";
             // In operation mode there is a single result column (A operation B) instead of
             // per-channel columns, so it uses its own export flag.
             if (OprSelect)

@@ -405,9 +405,7 @@ namespace Analog.Views
         private void zedGraph_double_slot_ContextMenuExportToClipboard()
         {
             System.Console.WriteLine("Export to clipboard");
-            // The text is reset only while playing and not paused. Otherwise the new header is
-            // appended to any text already present.
-            if (m_driverclass.is_adpd_playclicked && !m_Pause) datatoexport = "";
+            datatoexport = "";
             // In operation mode a single computed column replaces the per-channel columns, and a
             // different export flag is raised.
             if (OprSelect)

@@ -245,10 +245,7 @@ namespace Analog.Views
         {
             Console.WriteLine("Export to clipboard");
 
-            // Here only the reset of datatoexport depends on the play and pause state. When
-            // playback is stopped or paused, the new header is appended to the existing text.
-            if ((m_driverclass.is_adpd_playclicked) && m_Pause != true)
-                datatoexport = "";
+            datatoexport = "";
 
 
             // In Operation mode, the export is a single computed column, and the streaming flag is
