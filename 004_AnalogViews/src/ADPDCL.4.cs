@@ -18,9 +18,7 @@ namespace Analog.Views
         /// </summary>
         private int CalculateODR()
         {
-            // Default result is 1. It is also the answer when no branch below picks a slot, and
-            // when the call is marshalled through Invoke, because the callback's result is not
-            // read back.
+            // Default result is 1. It is also the answer when no branch below picks a slot.
             int calcodr_get = 1;
          
             try
@@ -30,7 +28,7 @@ namespace Analog.Views
                 if (highlevelwindow.InvokeRequired)
                 {
                     CalculateODRCallback del = new CalculateODRCallback(CalculateODR);
-                    Invoke(del);
+                    calcodr_get = (int)Invoke(del);
                 }
                 else
                 {
@@ -95,18 +93,18 @@ namespace Analog.Views
                                 dgODRStatus.Rows[row_J].Cells[col_meas].Value = highlevelwindow.measuredODR_J;
                                 dgODRStatus.Rows[row_K].Cells[col_meas].Value = highlevelwindow.measuredODR_K;
                                 dgODRStatus.Rows[row_L].Cells[col_meas].Value = highlevelwindow.measuredODR_L;
-                                dgODRStatus.Rows[row_A].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_A);
-                                dgODRStatus.Rows[row_B].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_B);
-                                dgODRStatus.Rows[row_C].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_C);
-                                dgODRStatus.Rows[row_D].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_D);
-                                dgODRStatus.Rows[row_E].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_E);
-                                dgODRStatus.Rows[row_F].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_F);
-                                dgODRStatus.Rows[row_G].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_G);
-                                dgODRStatus.Rows[row_H].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_H);
-                                dgODRStatus.Rows[row_I].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_I);
-                                dgODRStatus.Rows[row_J].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_J);
-                                dgODRStatus.Rows[row_K].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_K);
-                                dgODRStatus.Rows[row_L].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_L);
+                                dgODRStatus.Rows[row_A].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_A == "" ? "0" : HighLevelADPDCL.calcODR_A);
+                                dgODRStatus.Rows[row_B].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_B == "" ? "0" : HighLevelADPDCL.calcODR_B);
+                                dgODRStatus.Rows[row_C].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_C == "" ? "0" : HighLevelADPDCL.calcODR_C);
+                                dgODRStatus.Rows[row_D].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_D == "" ? "0" : HighLevelADPDCL.calcODR_D);
+                                dgODRStatus.Rows[row_E].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_E == "" ? "0" : HighLevelADPDCL.calcODR_E);
+                                dgODRStatus.Rows[row_F].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_F == "" ? "0" : HighLevelADPDCL.calcODR_F);
+                                dgODRStatus.Rows[row_G].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_G == "" ? "0" : HighLevelADPDCL.calcODR_G);
+                                dgODRStatus.Rows[row_H].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_H == "" ? "0" : HighLevelADPDCL.calcODR_H);
+                                dgODRStatus.Rows[row_I].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_I == "" ? "0" : HighLevelADPDCL.calcODR_I);
+                                dgODRStatus.Rows[row_J].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_J == "" ? "0" : HighLevelADPDCL.calcODR_J);
+                                dgODRStatus.Rows[row_K].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_K == "" ? "0" : HighLevelADPDCL.calcODR_K);
+                                dgODRStatus.Rows[row_L].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_L == "" ? "0" : HighLevelADPDCL.calcODR_L);
                                 // All twelve rows show the same dropped-sample value, because only
                                 // a single shared count is available here.
                                 dgODRStatus.Rows[row_A].Cells[col_drop].Value = highlevelwindow.droppedSamples;

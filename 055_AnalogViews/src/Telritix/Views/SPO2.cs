@@ -22,16 +22,16 @@ namespace Analog.Views
         private int CalculateODR()
         {
             // Defaults to 1, so slot A counts as the fastest when streaming is off, the tab
-            // matches neither name, the call is marshalled, or an exception is caught.
+            // matches neither name, or an exception is caught.
             int maxODRSloth = 1;
             try
             {
                 if (highlevelwindow.InvokeRequired)
                 {
-                    // Off the UI thread the work is re-run through Invoke, but the slot it picks
-                    // there is discarded and this call still returns the default of 1.
+                    // Off the UI thread the work is re-run through Invoke, and the slot it picks
+                    // there is returned.
                     CalculateODRCallback cd = new CalculateODRCallback(CalculateODR);
-                    Invoke(cd);
+                    maxODRSloth = (int)Invoke(cd);
 
                 }
                 else
@@ -106,18 +106,18 @@ namespace Analog.Views
                                 dgODRStatus.Rows[row_K].Cells[col_meas].Value = highlevelwindow.measuredODR_K;
                                 dgODRStatus.Rows[row_L].Cells[col_meas].Value = highlevelwindow.measuredODR_L;
 
-                                dgODRStatus.Rows[row_A].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_A);
-                                dgODRStatus.Rows[row_B].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_B);
-                                dgODRStatus.Rows[row_C].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_C);
-                                dgODRStatus.Rows[row_D].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_D);
-                                dgODRStatus.Rows[row_E].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_E);
-                                dgODRStatus.Rows[row_F].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_F);
-                                dgODRStatus.Rows[row_G].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_G);
-                                dgODRStatus.Rows[row_H].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_H);
-                                dgODRStatus.Rows[row_I].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_I);
-                                dgODRStatus.Rows[row_J].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_J);
-                                dgODRStatus.Rows[row_K].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_K);
-                                dgODRStatus.Rows[row_L].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_L);
+                                dgODRStatus.Rows[row_A].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_A == "" ? "0" : HighLevelADPDCL.calcODR_A);
+                                dgODRStatus.Rows[row_B].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_B == "" ? "0" : HighLevelADPDCL.calcODR_B);
+                                dgODRStatus.Rows[row_C].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_C == "" ? "0" : HighLevelADPDCL.calcODR_C);
+                                dgODRStatus.Rows[row_D].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_D == "" ? "0" : HighLevelADPDCL.calcODR_D);
+                                dgODRStatus.Rows[row_E].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_E == "" ? "0" : HighLevelADPDCL.calcODR_E);
+                                dgODRStatus.Rows[row_F].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_F == "" ? "0" : HighLevelADPDCL.calcODR_F);
+                                dgODRStatus.Rows[row_G].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_G == "" ? "0" : HighLevelADPDCL.calcODR_G);
+                                dgODRStatus.Rows[row_H].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_H == "" ? "0" : HighLevelADPDCL.calcODR_H);
+                                dgODRStatus.Rows[row_I].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_I == "" ? "0" : HighLevelADPDCL.calcODR_I);
+                                dgODRStatus.Rows[row_J].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_J == "" ? "0" : HighLevelADPDCL.calcODR_J);
+                                dgODRStatus.Rows[row_K].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_K == "" ? "0" : HighLevelADPDCL.calcODR_K);
+                                dgODRStatus.Rows[row_L].Cells[col_calc].Value = (int)Convert.ToDouble(HighLevelADPDCL.calcODR_L == "" ? "0" : HighLevelADPDCL.calcODR_L);
 
                                 // Every row gets the same dropped-sample count, because
                                 // highlevelwindow.droppedSamples is a single value and not one per
