@@ -644,11 +644,10 @@ namespace Analog.Views
                                                       graphcontrol_list[i].graphControlX.IsUnituV, selectSlot, UVCalculation.ENABLED_CHANNEL.CH2);
                                     }
                                 }
-                                if (graphcontrol_list[i].is_x2Axis_enabled)
+                                else if (graphcontrol_list[i].is_x2Axis_enabled)
                                 {
-                                    // When both axes are enabled, the same slot values are
-                                    // converted a second time, because this block repeats the row
-                                    // 1 block with the same indices.
+                                    // This block runs only when row 1 is off, so the slot values
+                                    // are converted once even when both axes are enabled.
                                     string selectSlot = "";
                                     string selectSlot_N = "";
                                     foreach (var item in graphcontrol_list[i].slotList)

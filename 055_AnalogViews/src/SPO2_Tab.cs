@@ -501,10 +501,9 @@ namespace Analog.Views
                                             CalculateUNIT(ref uarttransferclass.cl_settings.data_CH2_SPO2[l + 2], graphcontrol_list[roundIndex].graphControlX.IsUnitCTR, graphcontrol_list[roundIndex].graphControlX.IsUnitPTR, graphcontrol_list[roundIndex].graphControlX.IsUnituV, slotstr, UVCalculation.ENABLED_CHANNEL.CH2);
                                         }
                                     }
-                                    // When both axes are enabled, the CH1 and CH2 values of each
-                                    // slot are converted a second time, because both blocks modify
-                                    // the same shared arrays.
-                                    if (graphcontrol_list[roundIndex].is_x2Axis_enabled == true)
+                                    // This block runs only when row 1 is off, so the slot values
+                                    // are converted once even when both axes are enabled.
+                                    else if (graphcontrol_list[roundIndex].is_x2Axis_enabled == true)
                                     {
                                         string slotstr = "";
                                         string slotText = "";
