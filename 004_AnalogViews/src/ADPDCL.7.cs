@@ -765,7 +765,7 @@ namespace Analog.Views
                 if(m_MSoperation != null)
                 {
                     m_MSoperation.is_MSOperationgraph_opened = false;
-                    m_Operation.is_MSMathgraph_opened = false;
+                    if (m_Operation != null) m_Operation.is_MSMathgraph_opened = false;
                     m_MSoperation.Hide();
                 }
                 uarttransferclass.view_sweep_skip_count = 1;

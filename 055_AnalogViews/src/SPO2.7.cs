@@ -859,9 +859,7 @@ namespace Analog.Views
                 if (m_MSoperation != null)
                 {
                     m_MSoperation.is_MSOperationgraph_opened = false;
-                    // This flag is set on m_Operation, which may be null here even when
-                    // m_MSoperation is not; the exception would be caught.
-                    m_Operation.is_MSMathgraph_opened = false;
+                    if (m_Operation != null) m_Operation.is_MSMathgraph_opened = false;
                     m_MSoperation.Hide();
                 }
                 m_driverclass.is_spo2open = false;
