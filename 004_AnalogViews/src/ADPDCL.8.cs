@@ -821,14 +821,14 @@ namespace Analog.Views
                             Set(ref PlotInfo, 4, SlotIndex);//bit4
                         }
                     }
-                    if ((int)slot_List[SlotIndex * 6 + 3].CheckboxState != 0)
+                    if ((int)slot_List[SlotIndex * 6 + 3].CheckboxState != 0 && uarttransferclass.cl_settings.channel_num[SlotIndex] == 3)
                     {
                         if (Multi_plotData[SlotIndex * 6 + 3])
                         {
                             Set(ref PlotInfo, 1, SlotIndex);//bit1
                         }
                     }
-                    if ((int)slot_List[SlotIndex * 6 + 4].CheckboxState != 0)
+                    if ((int)slot_List[SlotIndex * 6 + 4].CheckboxState != 0 && uarttransferclass.cl_settings.channel_num[SlotIndex] == 3)
                     {
                         if (Multi_plotData[SlotIndex * 6 + 4])
                         {
@@ -836,7 +836,7 @@ namespace Analog.Views
                         }
                     }
 
-                    if ((int)slot_List[SlotIndex * 6 + 5].CheckboxState != 0)
+                    if ((int)slot_List[SlotIndex * 6 + 5].CheckboxState != 0 && uarttransferclass.cl_settings.channel_num[SlotIndex] == 3)
                     {
                         if (Multi_plotData[SlotIndex * 6 + 5])
                         {
@@ -940,15 +940,17 @@ namespace Analog.Views
                 }
                 // The maximum is formatted with two decimals before the lookup, so a match needs
                 // SampleRates_AtoL to hold the same "F2" text. Example: 100 becomes "100.00". A
-                // value with no match gives -1.
+                // value with no match gives -1 from IndexOf, which is replaced by 0.
                 highestdataSlot = Array.IndexOf(highlevelwindow.SampleRates_AtoL, highest_double.ToString("F2"));
+                if (highestdataSlot < 0)
+                    highestdataSlot = 0;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Exception in Calculate_HighDataRate API: " + ex.Message);
             }
-            // The caller uses this value directly as an index into CoolidgeTimestamp, so -1 from
-            // IndexOf would make that lookup throw.
+            // The caller uses this value directly as an index into CoolidgeTimestamp, so a -1 from
+            // IndexOf is replaced by 0 above.
             return highestdataSlot;
         }
 

@@ -612,16 +612,16 @@ namespace Analog.Views
                     {
                         Set(ref enabledSlot, 4, nC);
                     }
-                    if (slot_List[nC * 6 + 3].CheckboxState != CheckboxState.Unchecked && Multi_plotData[nC * 6 + 3])
+                    if (slot_List[nC * 6 + 3].CheckboxState != CheckboxState.Unchecked && Multi_plotData[nC * 6 + 3] && uarttransferclass.cl_settings.channel_num[nC] == 3)
                     {
                         Set(ref enabledSlot, 1, nC);
                     }
-                    if (slot_List[nC * 6 + 4].CheckboxState != CheckboxState.Unchecked && Multi_plotData[nC * 6 + 4])
+                    if (slot_List[nC * 6 + 4].CheckboxState != CheckboxState.Unchecked && Multi_plotData[nC * 6 + 4] && uarttransferclass.cl_settings.channel_num[nC] == 3)
                     {
                         Set(ref enabledSlot, 3, nC);
 
                     }
-                    if (slot_List[nC * 6 + 5].CheckboxState != CheckboxState.Unchecked && Multi_plotData[nC * 6 + 5])
+                    if (slot_List[nC * 6 + 5].CheckboxState != CheckboxState.Unchecked && Multi_plotData[nC * 6 + 5] && uarttransferclass.cl_settings.channel_num[nC] == 3)
                     {
                         Set(ref enabledSlot, 5, nC);
 
@@ -696,7 +696,7 @@ namespace Analog.Views
 
         /// <summary>
         /// Returns the SampleRates_AtoL index of the highest rate in samplerates. On a parse
-        /// failure it returns 0.
+        /// failure, or when the rate is not found, it returns 0.
         /// </summary>
         public int Calculate_HighDataRate(List<string> samplerates)
         {
@@ -717,9 +717,11 @@ namespace Analog.Views
                         highrate = array[i];
                 }
 
-                // Array.IndexOf returns -1 when no entry matches. When several slots share the top
-                // rate, the lowest index wins.
+                // Array.IndexOf returns -1 when no entry matches, which is replaced by 0. When
+                // several slots share the top rate, the lowest index wins.
                 index = Array.IndexOf(highlevelwindow.SampleRates_AtoL, highrate.ToString("F2"));
+                if (index < 0)
+                    index = 0;
             }
             catch (Exception ex) 
             {
