@@ -581,7 +581,10 @@ namespace Analog.Views
                             ChangeUnit_State(cmbOverlapOpr.Text, eGraphType, false, false, false);
                         }
 
-                        ChangeUnit_State(cmbOverlapOpr.Text, eGraphType, false, false, true);
+                        else
+                        {
+                            ChangeUnit_State(cmbOverlapOpr.Text, eGraphType, false, false, true);
+                        }
                         if (String.Equals(m_CurrentTabName, "Time View"))
                         {
                             SetGraphTitle(GraphType.SlotB_NoOverlap);

@@ -566,9 +566,10 @@ namespace Analog.Views
                         {
                             ChangeUnit_State(cmbOverlapOpr.Text, eGraphType, false, false, false);
                         }
-                        // The same sequence as for CTR: if setup fails, the unit is cleared, and
-                        // the uV flags are then set anyway.
-                        ChangeUnit_State(cmbOverlapOpr.Text, eGraphType, false, false, true);
+                        else
+                        {
+                            ChangeUnit_State(cmbOverlapOpr.Text, eGraphType, false, false, true);
+                        }
 
                         // The titles are set a second time after ChangeUnit_State, because
                         // initOnUnitSelectEvent may have reset the unit flags that SetGraphTitle
