@@ -183,6 +183,7 @@ namespace Analog.Views
             bool is_slot_removed = false;
             for (int i = 0; i < graphcontrol_list.Count; i++)
             {
+                is_slot_removed = false;
 
                 if (e_channelType == SLOT_CHANNEL_TYPE.D1)
                 {
@@ -416,11 +417,12 @@ namespace Analog.Views
                     InitGraphControl(ref DataXYPane, graphcontrol_list[i]);
                     if (is_checked)
                     {
-                        // A curve is added only to panels whose x1 lists already hold the slot.
+                        // A curve is added only to panels whose x1 list for this channel holds the slot.
                         // Add_slotToList must have run first, or the new curve is silently not
                         // drawn.
-                        if (graphcontrol_list[i].x1_slots_D1.Contains(e_slot) || graphcontrol_list[i].x1_slots_D2.Contains(e_slot) || graphcontrol_list[i].x1_slots_S1.Contains(e_slot) || graphcontrol_list[i].x1_slots_S2.Contains(e_slot) || graphcontrol_list[i].x1_slots_L1.Contains(e_slot) 
-                            || graphcontrol_list[i].x1_slots_L2.Contains(e_slot) )
+                        if ((e_channelType == SLOT_CHANNEL_TYPE.D1 && graphcontrol_list[i].x1_slots_D1.Contains(e_slot)) || (e_channelType == SLOT_CHANNEL_TYPE.D2 && graphcontrol_list[i].x1_slots_D2.Contains(e_slot))
+                            || (e_channelType == SLOT_CHANNEL_TYPE.S1 && graphcontrol_list[i].x1_slots_S1.Contains(e_slot)) || (e_channelType == SLOT_CHANNEL_TYPE.S2 && graphcontrol_list[i].x1_slots_S2.Contains(e_slot))
+                            || (e_channelType == SLOT_CHANNEL_TYPE.L1 && graphcontrol_list[i].x1_slots_L1.Contains(e_slot)) || (e_channelType == SLOT_CHANNEL_TYPE.L2 && graphcontrol_list[i].x1_slots_L2.Contains(e_slot)))
                         {
                             updateCurveList(ref DataXYPane, graphcontrol_list[i], e_slot, e_channelType, is_checked);
                             int coolidge_slot = 0;
