@@ -490,8 +490,9 @@ namespace Analog.Views
         #region FormEvents
 
         /// <summary>
-        /// Closing is cancelled and the form hidden so the singleton survives; the flags are
-        /// cleared first so updates stop and the data flow stops feeding math results.
+        /// Closing is cancelled and the form hidden so the singleton survives, except on application
+        /// exit or Windows shutdown; the flags are cleared first so updates stop and the data flow
+        /// stops feeding math results.
         /// </summary>
         private void MSGraphMath_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -507,6 +508,9 @@ namespace Analog.Views
 
             Stats.UI_Update();
 
+            // Application exit and Windows shutdown or logoff are let through so they can proceed.
+            if (e.CloseReason == CloseReason.ApplicationExitCall || e.CloseReason == CloseReason.WindowsShutDown)
+                return;
             e.Cancel = true;
             Hide();
         }

@@ -332,10 +332,13 @@ namespace Analog.Views
         /// </summary>
         private void SlotSelection_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Closing is cancelled for every close reason, since CloseReason is not checked, so
-            // the window object, its checkbox states and the registered handler all survive being
-            // closed. Removing this line would let the form dispose itself, and the next Instance
-            // access would hand back that disposed form.
+            // Application exit and Windows shutdown or logoff are let through so they can proceed.
+            if (e.CloseReason == CloseReason.ApplicationExitCall || e.CloseReason == CloseReason.WindowsShutDown)
+                return;
+            // Closing is cancelled for every other close reason, so the window object, its
+            // checkbox states and the registered handler all survive being closed. Removing this
+            // line would let the form dispose itself, and the next Instance access would hand back
+            // that disposed form.
             e.Cancel = true;
             // Hiding keeps the same object reachable through Instance, so the host can call Show
             // on it again and find the slots as the user left them.
