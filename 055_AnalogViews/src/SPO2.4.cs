@@ -470,19 +470,28 @@ namespace Analog.Views
                         {
                             slot_List[(active_slot_idl * 6) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
                         }
+                        if (slot_List[(active_slot_idl * 6) + 4].Enabled)
+                        {
+                            slot_List[(active_slot_idl * 6) + 4].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
+                        }
+                        if (slot_List[(active_slot_idl * 6) + 5].Enabled)
+                        {
+                            slot_List[(active_slot_idl * 6) + 5].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
+                        }
                     }
                 }
             }
             else
             {
-                // Clearing has no active or Enabled check, so every slot's first four entries are
-                // reset.
+                // Clearing has no active or Enabled check, so every slot's six entries are reset.
                 for (int active_slot_idl = 0; active_slot_idl < NO_OF_SLOTS; active_slot_idl++)
                 {
                     slot_List[(active_slot_idl * 6)].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                     slot_List[(active_slot_idl * 6) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                     slot_List[(active_slot_idl * 6) + 2].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                     slot_List[(active_slot_idl * 6) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                    slot_List[(active_slot_idl * 6) + 4].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                    slot_List[(active_slot_idl * 6) + 5].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                 }
             }
             if (m_slotselection == null)
@@ -499,9 +508,8 @@ namespace Analog.Views
         }
 
         /// <summary>
-        /// These handlers step through slot_List with a stride of 4 per slot.
-        /// checkAll_CheckedChanged and the export code use a stride of 6. Check the layout before
-        /// changing either stride.
+        /// These handlers step through slot_List with a stride of 6 per slot (D1, S1, L1, D2, S2,
+        /// L2), as checkAll_CheckedChanged and the export code do.
         /// </summary>
         private void CheckS1_CheckedChanged(object sender, EventArgs e)
         {
@@ -513,8 +521,8 @@ namespace Analog.Views
                     {
                         // Only slots that are active and not in low power are touched. Disabled
                         // checkboxes keep their state.
-                        if (slot_List[(index * 4) + 1].Enabled)
-                            slot_List[(index * 4) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
+                        if (slot_List[(index * 6) + 1].Enabled)
+                            slot_List[(index * 6) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
                     }
                 }
             }
@@ -524,8 +532,8 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[index] && !uarttransferclass.cl_settings.low_power[index])
                     {
-                        if (slot_List[(index * 4) + 1].Enabled)
-                            slot_List[(index * 4) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                        if (slot_List[(index * 6) + 1].Enabled)
+                            slot_List[(index * 6) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                     }
                 }
             }
@@ -548,8 +556,8 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[index] && !uarttransferclass.cl_settings.low_power[index])
                     {
-                        if (slot_List[(index * 4) + 3].Enabled)
-                            slot_List[(index * 4) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
+                        if (slot_List[(index * 6) + 4].Enabled)
+                            slot_List[(index * 6) + 4].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
                     }
                 }
             }
@@ -559,8 +567,8 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[index] && !uarttransferclass.cl_settings.low_power[index])
                     {
-                        if (slot_List[(index * 4) + 3].Enabled)
-                            slot_List[(index * 4) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                        if (slot_List[(index * 6) + 4].Enabled)
+                            slot_List[(index * 6) + 4].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                     }
                 }
             }
@@ -583,10 +591,10 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[index] && !uarttransferclass.cl_settings.low_power[index])
                     {
-                        if (slot_List[(index * 4)].Enabled)
-                            slot_List[(index * 4)].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
-                        if (slot_List[(index * 4) + 2].Enabled)
-                            slot_List[(index * 4) + 2].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
+                        if (slot_List[(index * 6)].Enabled)
+                            slot_List[(index * 6)].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
+                        if (slot_List[(index * 6) + 3].Enabled)
+                            slot_List[(index * 6) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
                     }
                 }
             }
@@ -596,10 +604,10 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[index] && !uarttransferclass.cl_settings.low_power[index])
                     {
-                        if (slot_List[(index * 4)].Enabled)
-                            slot_List[(index * 4)].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
-                        if (slot_List[(index * 4) + 2].Enabled)
-                            slot_List[(index * 4) + 2].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                        if (slot_List[(index * 6)].Enabled)
+                            slot_List[(index * 6)].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                        if (slot_List[(index * 6) + 3].Enabled)
+                            slot_List[(index * 6) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                     }
                 }
             }
@@ -622,8 +630,8 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[index] && !uarttransferclass.cl_settings.low_power[index])
                     {
-                        if (slot_List[(index * 4) + 1].Enabled)
-                            slot_List[(index * 4) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Intermediate;
+                        if (slot_List[(index * 6) + 1].Enabled)
+                            slot_List[(index * 6) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Intermediate;
                     }
                 }
             }
@@ -633,8 +641,8 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[index] && !uarttransferclass.cl_settings.low_power[index])
                     {
-                        if (slot_List[(index * 4) + 1].Enabled)
-                            slot_List[(index * 4) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                        if (slot_List[(index * 6) + 1].Enabled)
+                            slot_List[(index * 6) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                     }
                 }
             }
@@ -657,8 +665,8 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[index] && !uarttransferclass.cl_settings.low_power[index])
                     {
-                        if (slot_List[(index * 4) + 3].Enabled)
-                            slot_List[(index * 4) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Intermediate;
+                        if (slot_List[(index * 6) + 4].Enabled)
+                            slot_List[(index * 6) + 4].CheckboxState = CheckBox_ThreeState.CheckBox_State.Intermediate;
                     }
                 }
             }
@@ -668,8 +676,8 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[index] && !uarttransferclass.cl_settings.low_power[index])
                     {
-                        if (slot_List[(index * 4) + 3].Enabled)
-                            slot_List[(index * 4) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                        if (slot_List[(index * 6) + 4].Enabled)
+                            slot_List[(index * 6) + 4].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                     }
                 }
             }

@@ -181,6 +181,14 @@ namespace VSMTool.Tests
                 Assert.Contains("C110 stopped", boardLog);
                 Assert.Equal("   ---", spo2.Text);
 
+                // The view's S1 box ticks the S1 box of each active slot in the slot selection window
+                // (six boxes a slot: D1, S1, L1, D2, S2, L2), slot B's too, and no other box.
+                CheckBox checkS1 = (CheckBox)view.Controls.Find("CheckS1", true).Single();
+                checkS1.Checked = true;
+                Assert.Equal(bitmapeditor.CheckBox_ThreeState.CheckBox_State.Checked, SlotSelection.Instance.Cb_S1_B.CheckboxState);
+                Assert.Equal(bitmapeditor.CheckBox_ThreeState.CheckBox_State.Unchecked, SlotSelection.Instance.Cb_L2_A.CheckboxState);
+                checkS1.Checked = false;
+
                 // The configuration window closed from its title bar is only hidden: Play and Stop reach the board again.
                 ToolbarButton(view, "toolStripConfig").PerformClick();
                 Form config = HighLevelADPDCL.Instance;

@@ -338,6 +338,14 @@ namespace Analog.Views
                         {
                             slot_List[(i * 6) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
                         }
+                        if (slot_List[(i * 6) + 4].Enabled == true)
+                        {
+                            slot_List[(i * 6) + 4].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
+                        }
+                        if (slot_List[(i * 6) + 5].Enabled == true)
+                        {
+                            slot_List[(i * 6) + 5].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
+                        }
                     }
                 }
             }
@@ -349,6 +357,8 @@ namespace Analog.Views
                     slot_List[(i * 6) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                     slot_List[(i * 6) + 2].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                     slot_List[(i * 6) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                    slot_List[(i * 6) + 4].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                    slot_List[(i * 6) + 5].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                 }
             }
             if (m_slotselection == null)
@@ -369,9 +379,9 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[i] && !uarttransferclass.cl_settings.low_power[i])
                     {
-                        if (slot_List[(i * 4) + 1].Enabled == true)
+                        if (slot_List[(i * 6) + 1].Enabled == true)
                         {
-                            slot_List[(i * 4) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
+                            slot_List[(i * 6) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
                         }
                     }
                 }
@@ -382,9 +392,9 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[i] && !uarttransferclass.cl_settings.low_power[i])
                     {
-                        if (slot_List[(i * 4) + 1].Enabled == true)
+                        if (slot_List[(i * 6) + 1].Enabled == true)
                         {
-                            slot_List[(i * 4) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                            slot_List[(i * 6) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                         }
                     }
                 }
@@ -407,9 +417,9 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[i] && !uarttransferclass.cl_settings.low_power[i])
                     {
-                        if (slot_List[(i * 4) + 3].Enabled == true)
+                        if (slot_List[(i * 6) + 4].Enabled == true)
                         {
-                            slot_List[(i * 4) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
+                            slot_List[(i * 6) + 4].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
                         }
                     }
                 }
@@ -420,9 +430,9 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[i] && !uarttransferclass.cl_settings.low_power[i])
                     {
-                        if (slot_List[(i * 4) + 3].Enabled == true)
+                        if (slot_List[(i * 6) + 4].Enabled == true)
                         {
-                            slot_List[(i * 4) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                            slot_List[(i * 6) + 4].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                         }
                     }
                 }
@@ -445,13 +455,13 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[i] && !uarttransferclass.cl_settings.low_power[i])
                     {
-                        if (slot_List[(i * 4)].Enabled == true)
+                        if (slot_List[(i * 6)].Enabled == true)
                         {
-                            slot_List[(i * 4)].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
+                            slot_List[(i * 6)].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
                         }
-                        if (slot_List[(i * 4) + 2].Enabled == true)
+                        if (slot_List[(i * 6) + 3].Enabled == true)
                         {
-                            slot_List[(i * 4) + 2].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
+                            slot_List[(i * 6) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Checked;
                         }
                     }
                 }
@@ -462,13 +472,13 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[i] && !uarttransferclass.cl_settings.low_power[i])
                     {
-                        if (slot_List[(i * 4)].Enabled == true)
+                        if (slot_List[(i * 6)].Enabled == true)
                         {
-                            slot_List[(i * 4)].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                            slot_List[(i * 6)].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                         }
-                        if (slot_List[(i * 4) + 2].Enabled == true)
+                        if (slot_List[(i * 6) + 3].Enabled == true)
                         {
-                            slot_List[(i * 4) + 2].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                            slot_List[(i * 6) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                         }
                     }
                 }
@@ -491,9 +501,9 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[i] && !uarttransferclass.cl_settings.low_power[i])
                     {
-                        if (slot_List[(i * 4) + 1].Enabled == true)
+                        if (slot_List[(i * 6) + 1].Enabled == true)
                         {
-                            slot_List[(i * 4) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Indeterminate;
+                            slot_List[(i * 6) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Indeterminate;
                         }
                     }
                 }
@@ -504,9 +514,9 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[i] && !uarttransferclass.cl_settings.low_power[i])
                     {
-                        if (slot_List[(i * 4) + 1].Enabled == true)
+                        if (slot_List[(i * 6) + 1].Enabled == true)
                         {
-                            slot_List[(i * 4) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                            slot_List[(i * 6) + 1].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                         }
                     }
                 }
@@ -529,9 +539,9 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[i] && !uarttransferclass.cl_settings.low_power[i])
                     {
-                        if (slot_List[(i * 4) + 3].Enabled == true)
+                        if (slot_List[(i * 6) + 4].Enabled == true)
                         {
-                            slot_List[(i * 4) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Indeterminate;
+                            slot_List[(i * 6) + 4].CheckboxState = CheckBox_ThreeState.CheckBox_State.Indeterminate;
                         }
                     }
                 }
@@ -542,9 +552,9 @@ namespace Analog.Views
                 {
                     if (uarttransferclass.cl_settings.active_slot[i] && !uarttransferclass.cl_settings.low_power[i])
                     {
-                        if (slot_List[(i * 4) + 3].Enabled == true)
+                        if (slot_List[(i * 6) + 4].Enabled == true)
                         {
-                            slot_List[(i * 4) + 3].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
+                            slot_List[(i * 6) + 4].CheckboxState = CheckBox_ThreeState.CheckBox_State.Unchecked;
                         }
                     }
                 }
