@@ -162,6 +162,7 @@ namespace Analog.AWSCloud
             {
                 Console.WriteLine("Exception in Unzip_AWT_Document API in UserManualUpdateClass = " + ex);
                 ExceptionPrint.PrintError("Exception in Unzip_AWT_Document API in UserManualUpdateClass");
+                return false;
             }
             return true;
         }
