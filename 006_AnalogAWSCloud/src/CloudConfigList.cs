@@ -214,11 +214,17 @@ namespace Analog.AWSCloud
 
         /// <summary>
         /// When the cached JSON file already exists, UpdateConfigListTable reaches no await, so the
-        /// list is filled before this returns. When the file has to be downloaded, this returns at
-        /// the first await with the previous value, which may be null.
+        /// list is filled before this returns. A missing file is first downloaded synchronously so
+        /// that the same holds.
         /// </summary>
         public List<DCFGFile> getADPDConfigList()
         {
+            if (!File.Exists(ConfigfileListJSONPath))
+            {
+                string listURL = ADPD_ServiceManager.GetDownLink(CONFIG_DIR + ADPD_CONFIG_LIST_JSON_FILE);
+                if (!string.IsNullOrEmpty(listURL))
+                    ADPD_ServiceManager.DownloadFileToLocal(listURL, ConfigfileListJSONPath);
+            }
             updateADPDConfigList();
             return ADPD_ConfigFileList;
         }

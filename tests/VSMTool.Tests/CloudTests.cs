@@ -163,6 +163,17 @@ namespace VSMTool.Tests
         }
 
         /// <summary>
+        /// An ADPDCL view's cloud list (its OnListCloudConfig asks the high-level window) before any list was downloaded.
+        /// </summary>
+        public string[] ListCloudConfigsFirstTime()
+        {
+            string cached = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + @"\AppData\Local\DortaTor\ConfigFileListJSON\ADPD_configfilelist.json";
+            if (File.Exists(cached))
+                File.Delete(cached);
+            return Analog.Views.HighLevelADPDCL.Instance.getCloudDcfgList();
+        }
+
+        /// <summary>
         /// The Tool Update check as the main window runs it (on the UI thread); when the update window opens, its
         /// question is read and "No" is pressed.
         /// </summary>
@@ -246,6 +257,12 @@ namespace VSMTool.Tests
             Assert.Equal(new[] { "ADPD108_PPG_Default.dcfg", "ADPD108_Proximity.dcfg" }, listed);  // IsInternal "true" is hidden
             Assert.EndsWith("ADPD108_Proximity.dcfg", selected);
             Assert.Equal(File.ReadAllText(Path.Combine(cloud.DataDir, "configs", "ADPD108_Proximity.dcfg")), File.ReadAllText(selected));
+        }
+
+        [Fact]
+        public void CloudConfigList_NoListDownloadedYet_ListsTheExternalConfigs()
+        {
+            Assert.Equal(new[] { "ADPD108_PPG_Default.dcfg", "ADPD108_Proximity.dcfg" }, cloud.Runner.ListCloudConfigsFirstTime());
         }
 
         [Fact]
