@@ -35,7 +35,14 @@ namespace Analog.AWSCloud
                 isDownloadApproved = true; 
                 // Hides Yes/No before awaiting, so a second click cannot start another download.
                 UpdateUI();
-                await Initiate_AWT_SoftwareDownload(_installerName);
+                bool downloaded = await Initiate_AWT_SoftwareDownload(_installerName);
+                pb_downloadProgress.Visible = false;
+                lbl_message.Text = downloaded
+                    ? "New Version of AWT Software Download Completed."
+                    : "New Version of AWT Software Download Failed. Try again?";
+                btn_Ok.Visible = !downloaded;
+                btn_cancel.Visible = !downloaded;
+                btn_RunInBackground.Visible = downloaded;
                 
             }
             else
