@@ -129,13 +129,17 @@ namespace ADXL.View
 
         /// <summary>
         /// Accepts "0x" plus at most two hex digits (0x00–0xFF), or at most three decimal digits
-        /// (0–999). Anything else restores the previous value and shows a message. Note that "0X"
+        /// (0–255). Anything else restores the previous value and shows a message. Note that "0X"
         /// is checked as decimal and then fails.
         /// </summary>
         private void RegisterdataGrid_CellEditEnding(object sender, DataGridCellEditEndingEventArgs e)
         {
             try
             {
+                if (e.EditAction == DataGridEditAction.Cancel)
+                {
+                    return;
+                }
                 char[] delimiterChars = { ' ' };
 
                 int result;
@@ -176,7 +180,7 @@ namespace ADXL.View
                         return;
                     }
 
-                    if (!int.TryParse(newString, NumberStyles.Integer, null, out result))
+                    if (!int.TryParse(newString, NumberStyles.Integer, null, out result) || result < 0 || result > 0xFF)
                     {
                         string message = "Invalid register value, " + "Please enter valid value";
                         vm_config.DisplayMessage(message);
@@ -297,7 +301,7 @@ namespace ADXL.View
         {
             try
             {
-                // If the refresh throws, the catch block does not clear the wait cursor.
+                // If the refresh throws, the catch block clears the wait cursor.
                 Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
                 //Get Selected Row
                 DataGridRow row = this.RegisterdataGrid.ItemContainerGenerator.ContainerFromIndex(RegisterdataGrid.SelectedIndex) as DataGridRow;
@@ -311,7 +315,12 @@ namespace ADXL.View
 
                 Mouse.OverrideCursor = null;
             }
-            catch (Exception EXP) { Console.WriteLine(EXP.Message); }
+            catch (Exception EXP)
+            {
+                Mouse.OverrideCursor = null;
+                Console.WriteLine(EXP.Message);
+                vm_config.DisplayMessage("Register refresh failed: " + EXP.Message);
+            }
         }
 
         /// <summary>
@@ -329,7 +338,12 @@ namespace ADXL.View
                 RegisterdataGrid.Items.Refresh();
                 Mouse.OverrideCursor = null;
             }
-            catch (Exception EXP) { Console.WriteLine(EXP.Message); }
+            catch (Exception EXP)
+            {
+                Mouse.OverrideCursor = null;
+                Console.WriteLine(EXP.Message);
+                vm_config.DisplayMessage("Register refresh failed: " + EXP.Message);
+            }
         }
 
         private void SnackbarContent_ActionClick(object sender, RoutedEventArgs e)
