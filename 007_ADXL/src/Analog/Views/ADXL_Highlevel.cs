@@ -487,19 +487,18 @@ namespace Analog.Views
                 }
                 
                 value = rc.m_regBindingList.GetValueInt32("SELF_TEST");
-                // Self test is SELF_TEST bits 0..1. Unlike the other branches, this one does not
-                // update the selfTest field.
+                // Self test is SELF_TEST bits 0..1.
                 int selftest_val = bvc.getBitValues(value, 0, 1);
 
                 if (selftest_val == 0)
                 {
                     Cb_SelfTest.Checked = false;
-                    selftest_val = 0;
+                    this.selfTest = false;
                 }
                 else if (selftest_val == 1)
                 {
                     Cb_SelfTest.Checked = true;
-                    selftest_val = 1;
+                    this.selfTest = true;
                 }
                 value = rc.m_regBindingList.GetValueInt32("FIFO_CONTROL");
                 // Temperature in the FIFO is FIFO_CONTROL bits 2..3.
@@ -1314,6 +1313,7 @@ namespace Analog.Views
                 pedoIndex = (int)cb_ODR.SelectedIndex;
                 regControlList.Clear();
                 regNamesList.Clear();
+                regValue.Clear();
                 Cursor.Current = Cursors.Default;
 
             }
