@@ -338,9 +338,8 @@ namespace Analog.Views
 
             Console.WriteLine("I_LedB_pk = " + I_ledB_pk);
 
-            // Slot B mirrors slot A, but the bit fields are 12-15 in TIMING_OPTIONS, the pulse
-            // count is halved in AFE test mode, and the family-108 AFE term here is not divided by
-            // the scale factor.
+            // Slot B mirrors slot A, but the bit fields are 12-15 in TIMING_OPTIONS and the pulse
+            // count is halved in AFE test mode.
             if (SlotB_Disable)
             {
                 I_AfeB = 0;
@@ -352,7 +351,7 @@ namespace Analog.Views
             {
 
                 if (family == 108)
-                    I_AfeB = (0.003 + (0.0015 * Num_Channels) + (0.0046 * I_ledB_pk));
+                    I_AfeB = (0.003 + (0.0015 * Num_Channels) + (0.0046 * I_ledB_pk / scaleB));
                 else
                     I_AfeB = (0.003 + (0.0015 * Num_Channels) + (0.0057 * I_ledB_pk / scaleB));
 
@@ -427,8 +426,7 @@ namespace Analog.Views
                     QprocX = (3.396E-7);
                 else
                 {
-                    // Only the slot A LED state and current enter this charge term, even when only
-                    // slot B is running.
+                    // Only the slot A LED state and current enter this charge term.
                     if (LedA_Disable)
                         QprocX = (5.442E-7);
                     else
@@ -443,10 +441,10 @@ namespace Analog.Views
                     QprocX = (3.396E-7);
                 else
                 {
-                    if (LedA_Disable)
+                    if (LedB_Disable)
                         QprocX = (5.442E-7);
                     else
-                        QprocX = (0.000000135 + 0.000134 * (0.00269 + 0.0062 / scaleA * I_ledA_pk));
+                        QprocX = (0.000000135 + 0.000134 * (0.00269 + 0.0062 / scaleB * I_ledB_pk));
                 }
             }
 
