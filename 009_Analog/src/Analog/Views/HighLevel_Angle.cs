@@ -314,6 +314,7 @@ namespace Analog.Views
 				// tracked per row, not for the whole grid.
 				RegisterAccess.DoBindingListRegisterRefresh(row.Index); 
 			}
+			mnuShowHex.Checked = !mnuShowHex.Checked;
 		}
 
 		private void menuRefresh_Click(System.Object sender, System.EventArgs e)
