@@ -69,10 +69,9 @@ namespace VSM_Tool
                     if (index != -1) line = line.Substring(0, index);
                     line = line.Trim();
 
-                    // Split on a single space: after tabs are replaced, runs of spaces create
-                    // empty words. "10  0100" therefore yields "10", "", "0100", and the second
-                    // word is empty.
-                    string[] splitted_words = line.Split(' ');
+                    // Split on spaces: after tabs are replaced, runs of spaces would create
+                    // empty words, so these are dropped. "10  0100" therefore yields "10", "0100".
+                    string[] splitted_words = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     if (splitted_words.Count() >= 2)
                     {
                         if (isvalid(splitted_words[0]) && isvalid(splitted_words[1]))
@@ -332,7 +331,7 @@ namespace VSM_Tool
                     if (index != -1) line = line.Substring(0, index);
                     line = line.Trim();
 
-                    string[] splitted_words = line.Split(' ');
+                    string[] splitted_words = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     if (splitted_words.Count() >= 2)
                     {
                         if (isvalid(splitted_words[0]) && isvalid(splitted_words[1]))
