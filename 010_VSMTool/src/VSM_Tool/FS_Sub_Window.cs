@@ -511,6 +511,7 @@ namespace VSM_Tool
                         cmb_hrm_InputRate.SelectedIndex = 1;
                         this.cb_ecgtype.SelectedIndex = 0;
                         cb_fs_selection.SelectedIndex = 0;
+                        ecg_fs_index = 0;
                         this.gb_ecg.Enabled = false;
                         this.gb_ppg.Enabled = false;
                     }
@@ -578,12 +579,12 @@ namespace VSM_Tool
                     {
                         cb_ecgtype.Enabled = false;
                     }
-                    else
+                    else if (cb_eda.Checked)
                     {
                         if (cb_eda.Checked)
                         {
-                            // Re-entering with Checked false takes the return at 518, so the list
-                            // and controls are left as they were.
+                            // Re-entering with Checked false runs the unchecked branch below. The
+                            // list was never added to, so nothing is removed.
                             cb_eda.Checked = false;
                             MetroFramework.MetroMessageBox.Show(this, "ECG should be in MONITOR type", "Incompatible", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             this.pnl_log_option.Select();
@@ -597,10 +598,10 @@ namespace VSM_Tool
                     this.lbl_edaFiletr.ForeColor = SystemColors.ControlText;
                     this.gb_eda.Enabled = true;
                     this.cmb_eda_filter.Enabled = true;
-                    // Indices above 4 fall back to 1 before the EDA rate selection is restored at
+                    // Indices above 3 fall back to 1 before the EDA rate selection is restored at
                     // 569. ecg_fs_index must be valid for whichever list cb_fs_selection holds by
                     // then, or the exception is only logged.
-                    if (ecg_fs_index > 4)
+                    if (ecg_fs_index > 3)
                     {
                         ecg_fs_index = 1;
                     }

@@ -391,11 +391,8 @@ namespace VSM_Tool
                             }
                             cb_ecgtype.Enabled = false;
                         }
-                        else if (cb_ecgtype.SelectedIndex == 0)
+                        else if (cb_ecgtype.SelectedIndex == 0 && cb_eda.Checked)
                         {
-                            if (!cb_eda.Checked)
-                                return;
-
                             if (btn_apply.ForeColor == Color.Red)
                             {
                                 //changes done to ECG "Diagnostic Mode" and then switched to "Monitor Mode" without apply
@@ -424,9 +421,9 @@ namespace VSM_Tool
                             cb_EDAscaling.Enabled = true;
                             lbl_edaFiletr.ForeColor = SystemColors.ControlText;
                         }
-                        // EDA caps the ECG rate index at 4 (250 Hz). For example, index 5 (300 Hz)
-                        // falls back to index 1 (100 Hz).
-                        if (ecg_fs_index > 4)
+                        // EDA caps the ECG rate index at 3, the last of the four EDA rates. For
+                        // example, index 4 (250 Hz) falls back to index 1 (100 Hz).
+                        if (ecg_fs_index > 3)
                         {
                             ecg_fs_index = 1;
                         }
