@@ -756,8 +756,11 @@ namespace VSM_Tool
             // The register value is used as a divisor of 32000 after multiplying by 4. For
             // example, 0x0A (10) gives 32000 / 40 = 800, and the integer division drops any
             // fraction.
-            s_fs = 32000 / ((low_part) * 4);
-            num_sampfrequency.Text = (s_fs).ToString();
+            if (low_part != 0)
+            {
+                s_fs = 32000 / ((low_part) * 4);
+                num_sampfrequency.Text = (s_fs).ToString();
+            }
             bytes[0] = 0x15;
 
             temp = uarttransferclass.ReadRegister(bytes, 2, ref read_val);

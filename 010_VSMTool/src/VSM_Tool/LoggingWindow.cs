@@ -415,11 +415,13 @@ namespace VSM_Tool
                 tb_RegValue.Text = (value4).ToString("x");
                 int fs = 0;
                 // Integer division that truncates. A register value of 8 gives 32000 / 32 = 1000,
-                // and 3 gives 32000 / 12 = 2666. A register value of 0 throws
-                // DivideByZeroException, so control jumps to the catch below and the decimation
-                // read is skipped.
-                fs = (int)(32000 / (value4 * 4));
-                num_sampfrequency.Text = fs.ToString();
+                // and 3 gives 32000 / 12 = 2666. A register value of 0 leaves the rate box as it
+                // is, and the decimation read still runs.
+                if (value4 != 0)
+                {
+                    fs = (int)(32000 / (value4 * 4));
+                    num_sampfrequency.Text = fs.ToString();
+                }
                 output_reg[0] = (byte)ADPD_REGISTER.ADPD107_DECRATE_REG;
                 result = uarttransferclass.ReadRegister(output_reg, 2, out RxData);
                 value4 = RxData[0] | (RxData[1] << 8);
@@ -447,8 +449,8 @@ namespace VSM_Tool
             }
             catch (Exception ex)
             {
-                // Reached on any failure in this method, including a zero sample register. The
-                // decimation combo is forced to its first entry.
+                // Reached on any failure in this method. The decimation combo is forced to its
+                // first entry.
                 cmb_decrate.SelectedIndex = 0;
                 Console.WriteLine("****Exception occurred at ADPD_ReadReg****" + ex);
             }
