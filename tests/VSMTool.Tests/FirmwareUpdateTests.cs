@@ -220,6 +220,27 @@ namespace VSMTool.Tests
         }
 
         /// <summary>
+        /// An extended segment address record (type 2) sets the base of the records after it to the segment
+        /// times 16 (IHEX.Read_hex): with segment 0x1000 the record at address 0 is written at 0x10000 (the image
+        /// file begins at the lowest address written).
+        /// </summary>
+        [Fact]
+        public void ExtendedSegmentAddress_PlacesTheFollowingRecordsAtTheSegmentBase()
+        {
+            byte[] ps = Bytes(16, 4);
+            WriteHex("ADuCM302x-FlashProgrammer.hex", 0, Bytes(16, 1));
+            File.WriteAllText(Path.Combine(firmwareDir, "WatchV2-PS.hex"),
+                Rec(2, 0, new byte[] { 0x10, 0x00 }) + "\r\n" + Rec(0, 0, ps) + "\r\n" + Rec(1, 0, new byte[0]) + "\r\n");
+            WriteHex("WatchV2-PM.hex", 0, Bytes(16, 6));
+            StartBoard(true);
+
+            RunUpgrade();
+
+            Assert.Contains("boot: PS W 0x00010000 248 bytes", File.ReadAllText(Path.Combine(dir, "board.log")));
+            AssertFlashed(ps, Path.Combine(dir, "img-PS.bin"));
+        }
+
+        /// <summary>
         /// A board that is not in boot mode does not answer the downloader's identification: the programmer
         /// says so, sets is_bootmode_notset (the main window's wait then calls PS_Failed) and sends no image.
         /// </summary>

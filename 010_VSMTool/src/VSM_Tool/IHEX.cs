@@ -71,7 +71,7 @@ namespace VSM_Tool
                     parse_data parse_out = parse_line(data_line);
                     if (parse_out.type == 0)
                     {
-                            // segbase is zero until a type 4 record sets it, so plain images use
+                            // segbase is zero until a type 2 or 4 record sets it, so plain images use
                             // the 16-bit record address as is. Example: address 0x0100 after
                             // segbase 0x10000 is stored at 0x10100.
                             insert_data_str((uint)(segbase + parse_out.addrs), parse_out.data);
@@ -85,6 +85,10 @@ namespace VSM_Tool
                     {
                         set_mode(16);
                         // extended address mode
+                        temp_data = new byte[2];
+                        Array.Copy(parse_out.data, temp_data, temp_data.Length);
+                        object[] unpack_seg = StructConverter.Unpack(">H", temp_data);
+                        segbase = Convert.ToInt32(unpack_seg[0]) << 4;
                     }
                     else if (parse_out.type == 3)
                     {

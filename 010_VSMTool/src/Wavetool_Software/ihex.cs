@@ -72,7 +72,7 @@ namespace Wavetool_Software
                     if (data_block.type == 0)
                     {
                         // segbase is added to every data record, so it must have been set by an
-                        // earlier type 4 record.
+                        // earlier type 2 or 4 record.
                         insert_data_str(((uint)(segbase + data_block.addrs)), data_block.data);
                     }
                     else if (data_block.type == 1)
@@ -82,9 +82,14 @@ namespace Wavetool_Software
                     }
                     else if (data_block.type == 2)
                     {
-                        // Types 2 and 3 only change the mode. They leave segbase and start
-                        // untouched.
+                        // The segment value times 16 becomes the base of later addresses. Type 3
+                        // only changes the mode.
                         set_mode(16);
+                        temp_data = new byte[2];
+                        Array.Copy(data_block.data, temp_data, temp_data.Length);
+                        Array.Reverse(temp_data);
+                        object[] temp = StructConverter.Unpack("<H", temp_data);
+                        segbase = Convert.ToInt32(temp[0]) << 4;
                     }
                     else if (data_block.type == 3)
                     {
