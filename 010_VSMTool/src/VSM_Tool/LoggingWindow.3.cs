@@ -304,6 +304,7 @@ namespace VSM_Tool
                 if(restrict_eventCall)
                 {
                     restrict_eventCall = false;
+                    m_configmanager.is_EDA_enabled = false;
                     gb_eda.Enabled = false;
                     return;
                 }
@@ -375,7 +376,7 @@ namespace VSM_Tool
                             if (btn_apply.ForeColor == Color.Red)
                             {
                                 //changes done to ECG "Diagnostic Mode" and then switched to "Monitor Mode" without apply
-                                if (is_ecgtype_changed)
+                                if (is_ecgtype_changed && cb_eda.Checked)
                                 {
                                     // Marks the configuration as not applied because the ECG type
                                     // changed without apply. The message is suppressed while
