@@ -385,9 +385,8 @@ namespace VSM_Tool
                         byte[] tmp_val = Encoding.ASCII.GetBytes(tb_subjectID.Text);
                         // The ID goes into a fixed 16-byte buffer, and unused bytes stay zero.
                         // Encoding.ASCII turns non-ASCII characters into '?'. An ID longer than 16
-                        // bytes makes Array.Copy throw, and the outer catch only writes that to
-                        // the console.
-                        System.Array.Copy(tmp_val, sub, tmp_val.Length);
+                        // bytes is cut to the first 16.
+                        System.Array.Copy(tmp_val, sub, Math.Min(tmp_val.Length, sub.Length));
                         // Streams are subscribed, and the sensor groups locked, only after the
                         // device accepts the participant ID.
                         bool ret_val = Set_SubjectID(sub);

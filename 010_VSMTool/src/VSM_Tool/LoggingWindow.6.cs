@@ -53,10 +53,9 @@ namespace VSM_Tool
                         btn_lowtouch_savecfg.Enabled = false;
 
                         // Characters outside ASCII are encoded as '?'. An ID longer than 16 bytes
-                        // makes Array.Copy throw, and the outer catch only writes the message to
-                        // the console.
+                        // is cut to the first 16 bytes of the buffer.
                         byte[] ascii = System.Text.Encoding.ASCII.GetBytes(tb_subjectID.Text);
-                        Array.Copy(ascii, new_sub, ascii.Length);
+                        Array.Copy(ascii, new_sub, Math.Min(ascii.Length, new_sub.Length));
                         // Nothing is subscribed or started unless the device accepted the
                         // participant ID.
                         bool result = Set_SubjectID(new_sub);
