@@ -135,7 +135,7 @@ namespace VSM_Tool
             if (ret == false)
             {
                 Console.WriteLine("Failed to start Config Log in FS");
-                MetroFramework.MetroMessageBox.Show(this, "Saving Lowtouch Configuration Failed", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Invoke(new Action(() => MetroFramework.MetroMessageBox.Show(this, "Saving Lowtouch Configuration Failed", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error)));
             }
             else if (save_m2m2cmd_path != "" && File.Exists(save_m2m2cmd_path))
             {
@@ -166,7 +166,7 @@ namespace VSM_Tool
                             bool retval = FS_ConfigLog_stream(finalsendbytearray);
                             if (retval == false)
                             {
-                                MetroFramework.MetroMessageBox.Show(this, "Saving Lowtouch Configuration Failed", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                Invoke(new Action(() => MetroFramework.MetroMessageBox.Show(this, "Saving Lowtouch Configuration Failed", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                                 // Sending stops at the first chunk the device rejects, and no
                                 // later chunk is sent.
                                 break;

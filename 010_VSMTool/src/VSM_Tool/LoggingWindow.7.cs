@@ -393,8 +393,8 @@ namespace VSM_Tool
                 // without formatting. OK formats the storage first.
                 if (uarttransferclass.is_fs_error == true)
                 {
-                    DialogResult reslt = MetroMessageBox.Show(this, "Config file is not saved due to file position error.\nClick 'OK' to fs clear",
-                                                               "File position error", MessageBoxButtons.OKCancel, MessageBoxIcon.Error);
+                    DialogResult reslt = (DialogResult)Invoke(new Func<DialogResult>(() => MetroMessageBox.Show(this, "Config file is not saved due to file position error.\nClick 'OK' to fs clear",
+                                                               "File position error", MessageBoxButtons.OKCancel, MessageBoxIcon.Error)));
                     try
                     {
                         Cursor.Current = Cursors.WaitCursor;
@@ -455,7 +455,7 @@ namespace VSM_Tool
                                 if (status == false)
                                 {
                                     ConfigFailed = true;
-                                    MetroMessageBox.Show(this, "Saving Lowtouch Configuration Failed", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    Invoke(new Action(() => MetroMessageBox.Show(this, "Saving Lowtouch Configuration Failed", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                                     break;
 
                                 }
@@ -468,7 +468,7 @@ namespace VSM_Tool
                 {
                     Console.WriteLine("Failed to start Config Log in FS");
                     ConfigFailed = true;
-                    MetroMessageBox.Show(this, "Saving Lowtouch Configuration Failed", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Invoke(new Action(() => MetroMessageBox.Show(this, "Saving Lowtouch Configuration Failed", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error)));
 
                 }
             }
@@ -525,6 +525,8 @@ namespace VSM_Tool
                     }));
 
                     uarttransferclass.is_fs_error = false;
+                    uarttransferclass.saveconfigStartCommands.Clear();
+                    uarttransferclass.saveconfigStopCommands.Clear();
                     return;
                 }
                 // The config log is stopped before the command lists are cleared and the UI is
