@@ -58,7 +58,6 @@ namespace VSM_Tool
                 fileDialog.InitialDirectory = System.IO.Path.GetDirectoryName(Application.ExecutablePath) + ".\\SampleCfgs";
                 if (fileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    path = fileDialog.FileName;
                     FileInfo fI = new FileInfo(fileDialog.FileName);
                     // A read-only file is rejected before any field changes, so the previous
                     // selection stays in effect.
@@ -67,6 +66,7 @@ namespace VSM_Tool
                         MetroFramework.MetroMessageBox.Show(this, "Please file is read-only access", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
+                    path = fileDialog.FileName;
                     filetype = Path.GetExtension(path);
                     variable = Path.GetFileName(path);
                     File_Name = path;
@@ -255,7 +255,8 @@ namespace VSM_Tool
                 }
                 else
                 {
-                    MetroFramework.MetroMessageBox.Show(this, "Conversion is FAILED");
+                    this.Invoke((MethodInvoker)delegate { MetroFramework.MetroMessageBox.Show(this, "Conversion is FAILED"); });
+                    this.BeginInvoke(new SetTextCallback(SetText), new object[] { "" });
                     this.ThreadStop();
                 }
             }
@@ -336,6 +337,26 @@ namespace VSM_Tool
         {
             try
             {
+                bool converted = false;
+                try
+                {
+                    converted = ((LogConversion_Delegate)((System.Runtime.Remoting.Messaging.AsyncResult)R).AsyncDelegate).EndInvoke(R);
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine(ex.Message);
+                }
+                if (!converted)
+                {
+                    this.BeginInvoke(new SetTextCallback(SetText), new object[] { "" });
+                    this.BeginInvoke((MethodInvoker)delegate
+                    {
+                        InputFIle1.Enabled = true;
+                        if (!Closing)
+                            MetroFramework.MetroMessageBox.Show(this, "Conversion is FAILED");
+                    });
+                    return;
+                }
                 DialogResult result = DialogResult.No;
                 string output_csv_dir = Path.GetDirectoryName(File_Name);
                 string file_name = Path.GetFileName(File_Name);
