@@ -143,7 +143,7 @@ namespace VSM_Tool
                 {
                     Console.WriteLine("is_FS_error");
                     uarttransferclass.is_FS_error = false;
-                    MetroMessageBox.Show(this, "FS Error\nCheck connections or Reset target", "FS Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    Invoke(new MethodInvoker(() => MetroMessageBox.Show(this, "FS Error\nCheck connections or Reset target", "FS Error", MessageBoxButtons.OK, MessageBoxIcon.Warning)));
                     return;
                 }
 
