@@ -598,9 +598,8 @@ namespace VSM_Tool
                     if (FS_FREE_MEMORY <= 2)
                     {
                         nand_flash_size_check_timer.Stop();
-                        // A null sender marks this as a programmatic call rather than a menu
-                        // click.
-                        startLoggingToolStripMenuItem_Click(null, null);
+                        // Logging is stopped through the same path used for a normal stop.
+                        Stop_Logging();
                         MetroMessageBox.Show(this, "Memory limit reached at:  " + now.ToString("HH:mm:ss") + " On " + now.ToString("MM/dd"), "Memory Full", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
