@@ -262,7 +262,7 @@ namespace VSM_Tool
                         // including default, reaches the transfer class.
                         uarttransferclass.Eval_board = lbl_Evalboard.Text.ToString();
                     }
-                    else if (m_driverclass.chipid <= 0x416)
+                    else if (m_driverclass.chipid <= 0x416 && m_driverclass.chipid != 0 && m_driverclass.chipid != 0xff)
                     {
                         m2m2_cmd.Dev_ID = UART_M2M2CommandClass.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_ID_ADPD105;
                         uarttransferclass.is_ADPD185_device = false;
