@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using WavetoolSoftware_Gen2.ViewModel;
@@ -151,18 +152,18 @@ namespace WavetoolSoftware_Gen2
             }
         }
 
-        private void CloseDialog_Click(object sender, RoutedEventArgs e)
+        private async void CloseDialog_Click(object sender, RoutedEventArgs e)
         {
             // Call the CloseDialogs method in the ViewModel
             if (DataContext is MainViewModel viewModel)
             {
-                // The sleep blocks the UI thread, so the window stays unresponsive for the whole 2
-                // seconds.
+                // The wait below does not block the UI thread, so the window stays responsive for
+                // the whole 2 seconds.
                 viewModel.CloseDialogs();
             }
 
             // Wait for a longer period (2 seconds)
-            System.Threading.Thread.Sleep(2000);
+            await Task.Delay(2000);
 
             // Focus the main window
             this.Focus();
