@@ -210,6 +210,28 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void UdpController_OpensAMultiviewSettingsPage_AndAnswersPassWithItsSettings()
+        {
+            UDPController controller = StartedController();
+            int openedApp = -1;
+            controller.multiviewSettingsOpenCallback = app => { openedApp = app; return true; };
+            controller.GetMultiviewSettings_Callback = () => "{}";
+            try
+            {
+                // MULTIVIEW_SETTING 0x45, application 3, control 0 (open)
+                byte[] reply = SendCommand(0x45, 2, 3, 0);
+
+                Assert.Equal(3, openedApp);
+                Assert.Equal(new byte[] { 160, 0x00, 2, (byte)'{', (byte)'}' }, reply);
+            }
+            finally
+            {
+                controller.multiviewSettingsOpenCallback = null;
+                controller.GetMultiviewSettings_Callback = null;
+            }
+        }
+
+        [Fact]
         public void UdpController_SwitchesFilterValidation_AndTheSettingsReadTheFilterListAgain()
         {
             StartedController();

@@ -653,7 +653,15 @@ namespace WavetoolSoftware_Gen2.UDP
                             }
                             string data = Encoding.ASCII.GetString(PacketData);
                             data = data.Remove(0, 7);
-                            UDPStateManager.globalAccessibilityObj = JsonConvert.DeserializeObject<AccessibilityState>(data);
+                            try
+                            {
+                                UDPStateManager.globalAccessibilityObj = JsonConvert.DeserializeObject<AccessibilityState>(data);
+                            }
+                            catch (JsonException)
+                            {
+                                resultStatus = StatusByte.FAIL_INVALID_CMD;
+                                break;
+                            }
                             updateAccessibilityStatusCallback.Invoke(parameter);
                             resultStatus = StatusByte.PASS;
                             break;
@@ -670,7 +678,19 @@ namespace WavetoolSoftware_Gen2.UDP
                                     string settingsText = Encoding.ASCII.GetString(PacketData);
                                     settingsText = settingsText.Remove(0, 7);
                                     appSettingDict = new Dictionary<string, object>();
-                                    RootObject_Settings jobject = JsonConvert.DeserializeObject<RootObject_Settings>(settingsText);
+                                    RootObject_Settings jobject = null;
+                                    try
+                                    {
+                                        jobject = JsonConvert.DeserializeObject<RootObject_Settings>(settingsText);
+                                    }
+                                    catch (JsonException)
+                                    {
+                                    }
+                                    if (jobject == null || jobject.Settings == null)
+                                    {
+                                        resultStatus = StatusByte.FAIL_INVALID_CMD;
+                                        break;
+                                    }
                                     ADPDParameter = jobject.Settings.ADPD;
                                     ADXLParameter = jobject.Settings.ADXL;
                                     EDAParameter = jobject.Settings.EDA;
@@ -731,6 +751,7 @@ namespace WavetoolSoftware_Gen2.UDP
                             if(controlIndex_settings == (byte)0)
                             {
                                 cmdStatus = multiviewSettingsOpenCallback(appIndex_settings);
+                                resultStatus = cmdStatus ? StatusByte.PASS : StatusByte.FAIL;
                             }
                             else if (controlIndex_settings == (byte)1)
                             {
@@ -753,7 +774,19 @@ namespace WavetoolSoftware_Gen2.UDP
                                     string ConfigObject = Encoding.ASCII.GetString(PacketData);
                                     ConfigObject = ConfigObject.Remove(0, 7);
                                     highlevelSettingDict = new Dictionary<string, object>();
-                                    RootObject_Settings jobject = JsonConvert.DeserializeObject<RootObject_Settings>(ConfigObject);
+                                    RootObject_Settings jobject = null;
+                                    try
+                                    {
+                                        jobject = JsonConvert.DeserializeObject<RootObject_Settings>(ConfigObject);
+                                    }
+                                    catch (JsonException)
+                                    {
+                                    }
+                                    if (jobject == null || jobject.Config == null)
+                                    {
+                                        resultStatus = StatusByte.FAIL_INVALID_CMD;
+                                        break;
+                                    }
                                     ADPDHighlevel = jobject.Config.ADPD;
                                     ADXLHighlevel = jobject.Config.ADXL;
                                     highlevelSettingDict.Add("ADPD", ADPDHighlevel);
