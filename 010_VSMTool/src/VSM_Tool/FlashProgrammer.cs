@@ -505,6 +505,8 @@ namespace VSM_Tool
             catch (Exception e)
             {
                 Console.WriteLine("****Exception occurred at load_device****" + e);
+                is_bootmode_notset = true;
+                is_PSflash_completed = (is_PMflash_completed) = false;
             }
         }
         public void Erase_device()

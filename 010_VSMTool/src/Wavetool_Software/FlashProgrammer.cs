@@ -474,13 +474,26 @@ namespace Wavetool_Software
 
             // The loader is written before is_binloaded is set, so the progress bar and byte count
             // track only the target image.
-            bool status = connection_preamble();
+            bool status = false;
+            try
+            {
+                status = connection_preamble();
+                if (status)
+                {
+                    is_binloaded = true;
+                    // "A" at address 0 is the same command Erase_device sends; here it goes out before
+                    // the image write.
+                    send_command("A", 0x00000000, 5, "", 1, 6);
+                }
+            }
+            catch (Exception e)
+            {
+                Debug.WriteLine(e.Message);
+                is_binloaded = false;
+                status = false;
+            }
             if (status)
             {
-                is_binloaded = true;
-                // "A" at address 0 is the same command Erase_device sends; here it goes out before
-                // the image write.
-                send_command("A", 0x00000000, 5, "", 1, 6);
                 bool w_status = write_to_flash(bin_path, p_target);
 
                 if (w_status)
