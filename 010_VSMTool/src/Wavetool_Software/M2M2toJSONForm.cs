@@ -166,8 +166,8 @@ namespace Wavetool_Software
 
                     try
                     {
-                        // Waits up to tRet (1000 ms) for the thread to end, then aborts it.
-                        if (!m_jsonconv.Join(tRet))
+                        // From another thread, waits up to tRet (1000 ms) for the thread to end, then aborts it.
+                        if (Thread.CurrentThread != m_jsonconv && !m_jsonconv.Join(tRet))
                         {
                             m_jsonconv.Abort();
                         }
@@ -347,7 +347,10 @@ namespace Wavetool_Software
                 else
                 {
                     // Reached only for a non-zero parser status.
-                    MetroMessageBox.Show(this, "Conversion is FAILED");
+                    this.Invoke((System.Windows.Forms.MethodInvoker)delegate ()
+                    {
+                        MetroMessageBox.Show(this, "Conversion is FAILED");
+                    });
                     progress_timer.Stop();
                     ThreadStop();
                     m2m2UartTransferClass.isLogConvertorProgress = false;
@@ -530,11 +533,12 @@ namespace Wavetool_Software
         {
             try
             {
-                // Probes by creating and deleting temp.txt in the folder; a temp.txt already there
-                // is truncated and then removed. Only UnauthorizedAccessException maps to false;
+                // Probes by creating and deleting a new randomly named file in the folder; an
+                // existing file is never opened. Only UnauthorizedAccessException maps to false;
                 // other IO errors propagate to the caller.
-                File.Create(tempfilepath + "//temp.txt").Close();
-                File.Delete(tempfilepath + "//temp.txt");
+                string probefile = Path.Combine(tempfilepath, Path.GetRandomFileName());
+                new FileStream(probefile, FileMode.CreateNew, FileAccess.Write).Close();
+                File.Delete(probefile);
             }
             catch (UnauthorizedAccessException ex)
             {
@@ -619,6 +623,15 @@ namespace Wavetool_Software
         {
             try
             {
+                bool converted = false;
+                try
+                {
+                    converted = ((LogConversion_Delegate)((AsyncResult)R).AsyncDelegate).EndInvoke(R);
+                }
+                catch (Exception ex2)
+                {
+                    Console.WriteLine(ex2.Message);
+                }
                 DialogResult dialogResult = DialogResult.No;
                 // csv_path must be set before DeleteSubfilesADPD, which reads it. Example:
                 // File_Name "C:\logs\run1\run1.LOG.json" gives csv_path "C:\logs\run1" and
@@ -639,8 +652,10 @@ namespace Wavetool_Software
                 // when the form is closing, so the folder is not opened then.
                 Task.Run(() =>
                 {
-                    if (!Closing)
+                    if (!Closing && converted)
                         dialogResult = (DialogResult)(this).Invoke(new DialogJSONtoCSVStatusCallback(DialogJSONtoCSVStatus), converted_file);
+                    else if (!Closing)
+                        this.Invoke((System.Windows.Forms.MethodInvoker)delegate () { MetroMessageBox.Show(this, "Conversion is FAILED"); });
 
 
                     if (dialogResult == DialogResult.Yes)
