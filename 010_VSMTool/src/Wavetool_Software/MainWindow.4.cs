@@ -871,8 +871,8 @@ namespace Wavetool_Software
 
 
         /// <summary>
-        /// Only a failed chip ID check returns false. Any exception is logged and the method still
-        /// returns true, so callers cannot tell a completed setup from one that stopped partway.
+        /// A failed chip ID check returns false. Any exception is logged and the method also
+        /// returns false, so callers can tell a completed setup from one that stopped partway.
         /// </summary>
         public bool EnableOptions()
         {
@@ -1005,6 +1005,7 @@ namespace Wavetool_Software
                 var fileName = frame.GetFileName();
                 string exception = "Exception in " + fileName + " and Linenumber: " + line + "\n";
                 ExceptionPrint.PrintException(exception, GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, ee.Message, false);
+                return false;
             }
             return true;
         }
