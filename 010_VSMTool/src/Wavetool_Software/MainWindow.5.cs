@@ -205,7 +205,7 @@ namespace Wavetool_Software
                             // "OPL ADPD105 family (I)".
                             Sensor_Name += Communication_Type();
                         }
-                        else if ((driverClass.chipid & 0xC0) == 0xC0)   //ADPD4000
+                        else if ((driverClass.chipid & 0xC0) == 0xC0 && driverClass.chipid != 0xFF)   //ADPD4000
                         {
                             m2m2UartTransferClass.is_Optical = true;
                             if (Sensor_Name == "Unknown")
@@ -240,7 +240,7 @@ namespace Wavetool_Software
                             m2m2CommandSerializer.ApplicationType = APPLICATION_TYPE.M2M2_APP_TYPE_OPTRHYTHM;
                             Sensor_Name += Communication_Type();
                         }
-                        else if (driverClass.chipid <= 0x416)//ADPD103
+                        else if (driverClass.chipid != 0x00 && driverClass.chipid != 0xFF && driverClass.chipid <= 0x416)//ADPD103
                         {
                             // ADPD103 uses the ADPD105 device ID, as the existing note says. Only
                             // the displayed name differs.
