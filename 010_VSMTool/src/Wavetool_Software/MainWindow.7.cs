@@ -115,6 +115,8 @@ namespace Wavetool_Software
                     {
                         MetroMessageBox.Show(this, "Invalid Configuration File");
                         IsConfigFileAvailable = false;
+                        Cursor.Current = Cursors.Default;
+                        return IsConfigFileAvailable;
                     }
 
                     if (m_cfgsupport.LoadDevCfg(file))
@@ -818,6 +820,7 @@ namespace Wavetool_Software
                         string openedView = null;
                         openedView = driverClass.GetOpenedView();
                         MetroMessageBox.Show(this, openedView + " View should be closed", "Incompatible view", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        return;
                     }
                 }
                 if (viewButton.Text == "ECG")
@@ -828,6 +831,7 @@ namespace Wavetool_Software
                         string openedView = null;
                         openedView = driverClass.GetOpenedView();
                         MetroMessageBox.Show(this, openedView + " View should be closed", "Incompatible view", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        return;
                     }
                 }
                 if (viewButton.Text == "PPG+ECG")
@@ -838,6 +842,7 @@ namespace Wavetool_Software
                         string openedView = null;
                         openedView = driverClass.GetOpenedView();
                         MetroMessageBox.Show(this, openedView + " View should be closed", "Incompatible view", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        return;
                     }
                 }
                 #endregion
