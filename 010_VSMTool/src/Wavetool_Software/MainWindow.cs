@@ -388,13 +388,13 @@ namespace Wavetool_Software
                         {
                             // m_Response holds the text reported for the failure; it is emptied
                             // after the disconnect so the next failure does not show it again.
-                            DialogResult resultMessage = MetroMessageBox.Show(this, m2m2UartTransferClass.m_Response + '\n' + "Please Reset the Watch", "Reset and Connect the Watch",
-                                    MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            DialogResult resultMessage = (DialogResult)Invoke(new Func<DialogResult>(() => MetroMessageBox.Show(this, m2m2UartTransferClass.m_Response + '\n' + "Please Reset the Watch", "Reset and Connect the Watch",
+                                    MessageBoxButtons.OK, MessageBoxIcon.Hand)));
                         }
                         else
                         {
-                            DialogResult resultMessage = MetroMessageBox.Show(this, "Watch will be disconnected as it went to shutdown", "Warning",
-                            MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            DialogResult resultMessage = (DialogResult)Invoke(new Func<DialogResult>(() => MetroMessageBox.Show(this, "Watch will be disconnected as it went to shutdown", "Warning",
+                            MessageBoxButtons.OK, MessageBoxIcon.Exclamation)));
                         }
                         m2m2UartTransferClass.is_turnedoff = false;
                         m2m2UartTransferClass.is_retry = false;
