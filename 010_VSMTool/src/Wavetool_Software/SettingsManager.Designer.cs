@@ -758,6 +758,7 @@ namespace Wavetool_Software
                 if(!ret_val)
                 {
                     btn_connect.Text = "Connect";
+                    Set_ControllerportsEnable(true);
                 }
                 
             }
