@@ -101,7 +101,7 @@ namespace Wavetool_Software
                         temp_data = new byte[2];
                         Array.Copy(data_block.data, temp_data, temp_data.Length);
                         Array.Reverse(temp_data);
-                        object[] temp = StructConverter.Unpack(">H", temp_data);
+                        object[] temp = StructConverter.Unpack("<H", temp_data);
                         // The 16-bit value becomes the upper half of later addresses. For example,
                         // 0x0800 << 16 gives 0x08000000.
                         segbase = Convert.ToInt32(temp[0]) << 16;
@@ -113,7 +113,7 @@ namespace Wavetool_Software
                         temp_data = new byte[4];
                         Array.Copy(data_block.data, temp_data, temp_data.Length);
                         Array.Reverse(temp_data);
-                        object[] temp = StructConverter.Unpack(">I", temp_data);
+                        object[] temp = StructConverter.Unpack("<I", temp_data);
                         set_start(Convert.ToInt32(temp[0]));
                     }
                     else
