@@ -21,8 +21,8 @@ namespace Analog.Views
         /// <summary>
         /// Opens the per-sweep CSV and writes its header row. The file name is the participant ID,
         /// an MMddyy date and a 12-hour time with an AM/PM designator; a sweep started at 14:15:30
-        /// ends in -021530PM.csv. Any exception is caught and only printed, and LogWriter keeps its
-        /// previous value.
+        /// ends in -021530PM.csv. Any exception is caught and reported, and LogWriter is set to
+        /// null.
         /// </summary>
         void SweepAction()
         {
@@ -42,7 +42,7 @@ namespace Analog.Views
                 string SweepTimeStamp = SweepTime.ToString("hhmmsstt");
 
                 string SweepFilename = tb_participant_id.Text + "-" + SweepDate + "-" + SweepTimeStamp + ".csv";
-                LogWriter = File.CreateText(("log\\" + SweepFilename));
+                LogWriter = File.CreateText(Path.Combine(uarttransferclass.LogDir, SweepFilename));
                 string Impedance_CSV = "";
                 string Phase_CSV = "";
 
@@ -82,7 +82,16 @@ namespace Analog.Views
                         , "FFM", "FP(%)", "BMI", "REF FP (%)", "Date", "Time");
                 }
             }
-            catch (Exception e) { Console.WriteLine(e.Message); }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.Message);
+                if (LogWriter != null)
+                {
+                    LogWriter.Dispose();
+                }
+                LogWriter = null;
+                MetroMessageBox.Show(this, "Sweep log file could not be created", "Log Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         /// <summary>
@@ -123,8 +132,8 @@ namespace Analog.Views
                 else
                 {
                     // Example: 154 lb becomes 69.85 kg, and 5 ft 10 in becomes 70 in, which is
-                    // 177.8 cm. If a height box fails to parse, Height stays 0 while Weight is
-                    // already converted. BMI then divides by zero and is logged as "Invalid".
+                    // 177.8 cm. If a height box fails to parse, the error is passed on and the
+                    // whole row is dropped.
                     try
                     {
                         Weight /= 2.2046;
@@ -134,7 +143,7 @@ namespace Analog.Views
                         centimeters *= 2.54;
                         Height = centimeters;
                     }
-                    catch (Exception exc) { Console.WriteLine(exc.Message); }
+                    catch (Exception exc) { Console.WriteLine(exc.Message); throw; }
                 }
                 // An empty reference field is logged as 0.
                 if (tb_ref_bf.Text != "")
@@ -287,6 +296,15 @@ namespace Analog.Views
                     SweepTimer_update.Interval = 1000;
                     SweepTimer_update.Start();
                     SweepAction();
+                    if (LogWriter == null)
+                    {
+                        SweepTimerNew.Stop();
+                        SweepTimer_update.Stop();
+                        lbl_sweep_timer.Visible = false;
+                        lbl_sweepProgress.Visible = false;
+                        cb_SweepEnable.Checked = false;
+                        return;
+                    }
                     btn_apply.Enabled = false;
                     tb_freq.Enabled = false;
                     btn_config.Enabled = false;
@@ -302,7 +320,10 @@ namespace Analog.Views
                 {
                     // Also reached when timerNew_Tick clears the checkbox, since setting Checked
                     // raises this event. Closing here flushes the rows written during the sweep.
-                    LogWriter.Close();
+                    if (LogWriter != null)
+                    {
+                        LogWriter.Close();
+                    }
                     SweepSet = false;
                     WriteDetails = false;
                     btn_apply.Enabled = true;
@@ -870,6 +891,11 @@ namespace Analog.Views
             string BCMAPPStream = "BCMAppStream";
             try
             {
+                if (InvokeRequired)
+                {
+                    BeginInvoke(new System.Action<System.IAsyncResult>(CSVconversionCompleted), R);
+                    return;
+                }
                 m_views = ViewsMEFHandler.Instance;//create the instance
                 if (is_conversion_started)
                 {

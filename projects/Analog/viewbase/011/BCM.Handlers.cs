@@ -105,6 +105,8 @@ namespace Analog.Views
             try
             {
                 SweepAction();
+                if (LogWriter == null)
+                    return;
                 WriteDetails = true;
                 LogWrite(SweepFrequency, BCM_STABLE);
                 LogWriter?.Close();
