@@ -21,8 +21,8 @@ namespace Analog.Views
 
         /// <summary>
         /// Names the session file from the current time, creates its raw, JSON and CSV folders,
-        /// then turns raw saving on. Any exception is only written to the console, so every later
-        /// step, including enabling saving, is skipped.
+        /// then turns raw saving on. Any exception is written to the console and shown in the logging
+        /// status, and every later step, including enabling saving, is skipped.
         /// </summary>
         private void BCMLogCheck()
         {
@@ -101,6 +101,9 @@ namespace Analog.Views
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                Cursor.Current = Cursors.Default;
+                toolStripLoggingStatus.Text = "Logging Failed: " + ex.Message;
+                uarttransferclass.adxl_logStatus = "Logging Failed: " + ex.Message;
             }
         }
 
