@@ -196,8 +196,11 @@ namespace Analog.Views
         {
             uarttransferclass.is_bcm_config_opened = false;
             global::Analog.Views.BCM.Properties.Config.Default.Save();
-            e.Cancel = true;
-            Hide();
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                Hide();
+            }
         }
 
         /// <summary>
