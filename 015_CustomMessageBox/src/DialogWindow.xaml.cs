@@ -10,7 +10,7 @@ namespace CustomMessageBox
     public partial class DialogWindow : Window, INotifyPropertyChanged
     {
         private string textMessage;
-        private MessageDialog _messageDialog;
+        private MessageDialog _messageDialog = MessageDialog.NO;
         private Visibility progressVisibility;
         private Visibility successVisibility;
         private Visibility failureVisibility;
@@ -57,8 +57,7 @@ namespace CustomMessageBox
         public MessageDialog messageDialog
         {
             // If the window closes by Escape, the title bar or TerminateProgress, this stays at
-            // default(MessageDialog), which is YES. A caller reading it cannot tell that apart
-            // from OK.
+            // its initial value, NO, so a caller reads it as not confirmed.
             get
             {
                 return _messageDialog;
