@@ -70,8 +70,11 @@ namespace Analog.Generic
         {
             // The named mutex is system-wide and shares its name with
             // RegisterLoggingClass.LogMessage.
-            using (Mutex logMutex = new Mutex(true, _logMutexID, out _isUsed))
+            using (Mutex logMutex = new Mutex(false, _logMutexID, out _isUsed))
             {
+                logMutex.WaitOne();
+                try
+                {
                 if (EnableLogging == true) //if logging is enabled
                 {
                     string dispMsg;
@@ -95,6 +98,11 @@ namespace Analog.Generic
                     {
                         FileWr.Close(); //close the file resource
                     }
+                }
+                }
+                finally
+                {
+                    logMutex.ReleaseMutex();
                 }
             }
         }

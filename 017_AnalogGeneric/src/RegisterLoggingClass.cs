@@ -85,8 +85,11 @@ namespace Analog.Generic
             try
             {
 		//Mutelock is achieved so that file is not accessed by multiple threads at same time.
-                using (Mutex logMutex = new Mutex(true, _logMutexID, out _isUsed))
+                using (Mutex logMutex = new Mutex(false, _logMutexID, out _isUsed))
                 {
+                    logMutex.WaitOne();
+                    try
+                    {
                     if (EnableLogging == true) //if logging is enabled
                     {
                         string dispMsg;
@@ -111,6 +114,11 @@ namespace Analog.Generic
                             FileWr.Close(); //close the file resource
                         }
                     }
+                    }
+                    finally
+                    {
+                        logMutex.ReleaseMutex();
+                    }
                 }
             }
             catch (Exception exp)
@@ -129,8 +137,11 @@ namespace Analog.Generic
         {
             try
             {
-                using (Mutex logMutex = new Mutex(true, _logRegMutexID, out _isRegLogUsed))
+                using (Mutex logMutex = new Mutex(false, _logRegMutexID, out _isRegLogUsed))
                 {
+                    logMutex.WaitOne();
+                    try
+                    {
                     if (EnableLogging == true) //if logging is enabled
                     {
                         string timeStr = DateTime.Now.ToString("HH:mm:ss tt");
@@ -155,6 +166,11 @@ namespace Analog.Generic
                         {
                             FileWrReg.Close();//close the file resource
                         }
+                    }
+                    }
+                    finally
+                    {
+                        logMutex.ReleaseMutex();
                     }
                 }
             }
