@@ -18,7 +18,7 @@ namespace DataHandler.ADXL367
         public DCBHandler() { }
        
         /// <summary>
-        /// These methods always return false. Failure is only written to the console.
+        /// These methods return the result of the device call. Failure is only written to the console.
         /// </summary>
         public bool DCB_Read()
         {
@@ -27,7 +27,9 @@ namespace DataHandler.ADXL367
                 if (!uarttransferclass.multiviewHandler_Inst.DCB_Read())
                 {
                     Console.WriteLine("DCB_Read API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception ex)
             {
@@ -43,7 +45,9 @@ namespace DataHandler.ADXL367
                 if (!uarttransferclass.multiviewHandler_Inst.DCB_Write(reg_info))
                 {
                     Console.WriteLine("DCB_Write API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception ex)
             {
@@ -59,7 +63,9 @@ namespace DataHandler.ADXL367
                 if (!uarttransferclass.multiviewHandler_Inst.DCB_Erase())
                 {
                     Console.WriteLine("DCB_Erase API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception ex)
             {

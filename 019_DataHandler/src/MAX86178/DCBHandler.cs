@@ -25,7 +25,9 @@ namespace DataHandler.MAX86178
                 if (!uarttransferclass.multiviewHandler_Inst.DCB_Read())
                 {
                     Console.WriteLine("DCB_Read API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -44,7 +46,9 @@ namespace DataHandler.MAX86178
                 if (!uarttransferclass.multiviewHandler_Inst.DCB_Write(reg_info))
                 {
                     Console.WriteLine("DCB_Write API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -59,7 +63,9 @@ namespace DataHandler.MAX86178
                 if (!uarttransferclass.multiviewHandler_Inst.DCB_Erase())
                 {
                     Console.WriteLine("DCB_Erase API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
