@@ -28,7 +28,9 @@ namespace DataHandler.MultiView
                 if (!Clock_Calib_Status)
                 {
                     Console.WriteLine("DCB_Read API Result Failed");
+                    return false;
                 }                
+                return true;
             }
             catch (Exception ex)
             {
@@ -50,7 +52,9 @@ namespace DataHandler.MultiView
                 if (!api_result)
                 {
                     Console.WriteLine("DCB_Write API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception ex)
             {
@@ -69,7 +73,9 @@ namespace DataHandler.MultiView
                 if (!api_result)
                 {
                     Console.WriteLine("DCB_Erase API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception ex)
             {

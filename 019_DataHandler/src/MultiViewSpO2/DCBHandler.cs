@@ -32,8 +32,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.DCB_Read() != true)
                 {
                     Console.WriteLine("DCB_Read API Result Failed");
+                    return false;
                 }
-
+                return true;
             }
             catch (Exception ex)
             {
@@ -53,8 +54,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.DCB_Write(reg_info) != true)
                 {
                     Console.WriteLine("DCB_Write API Result Failed");
+                    return false;
                 }
-
+                return true;
             }
             catch (Exception ex)
             {
@@ -74,8 +76,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.DCB_Erase() != true)
                 {
                     Console.WriteLine("DCB_Erase API Result Failed");
+                    return false;
                 }
-
+                return true;
             }
             catch (Exception ex)
             {
