@@ -5,9 +5,8 @@ namespace DataHandler.MultiView
     /// <summary>
     /// Every public method here forwards to the same call on
     /// uarttransferclass.multiviewHandler_Inst and has the same contract. Exceptions are caught and
-    /// written to the console, so none reach the caller. The method returns false on every path,
-    /// whether the device call succeeded, failed or threw. The outcome is visible only in console
-    /// output.
+    /// written to the console, so none reach the caller. The method returns the result of the
+    /// device call, and false when it threw.
     /// </summary>
     class LogHandler
     {
@@ -26,19 +25,18 @@ namespace DataHandler.MultiView
         {
             try
             {
-                // A false result from the device call is only logged, not retried. The method
-                // still falls through to the same return as on success.
+                // A false result from the device call is only logged, not retried.
                 if (uarttransferclass.multiviewHandler_Inst.Get_Low_Touch_Status() == false)
                 {
                     Console.WriteLine("Get_Low_Touch_Status API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
                 Console.WriteLine("Exception in Get_Low_Touch_Status API = " + e);
             }
-            // False is returned after success as well as failure, so the return value carries no
-            // information about the device call.
             return false;
         }
 
@@ -49,7 +47,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.Get_LowTouch_CurrentCapacitance() == false)
                 {
                     Console.WriteLine("Get_LowTouch_CurrentCapacitance API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -68,7 +68,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.LowTouch_Lcfg_ReadRegiser(reg_Address) == false)
                 {
                     Console.WriteLine("LowTouch_Lcfg_ReadRegiser API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -88,7 +90,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.LowTouch_Lcfg_WriteRegiser(lcfg_write_info.Address, lcfg_write_info.Value) == false)
                 {
                     Console.WriteLine("LowTouch_Lcfg_WriteRegiser API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -108,7 +112,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.LT_User0_Lcfg_ReadRegiser(reg_Address) == false)
                 {
                     Console.WriteLine("LT_User0_Lcfg_ReadRegiser API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -128,7 +134,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.LT_User0_Lcfg_WriteRegiser(lcfg_write_info.Address, lcfg_write_info.Value) == false)
                 {
                     Console.WriteLine("LT_User0_Lcfg_WriteRegiser API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -147,7 +155,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.Set_User0_Config_App_State(state) == false)
                 {
                     Console.WriteLine("Set_User0_Config_App_State API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -163,7 +173,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.Get_User0_Config_App_State() == false)
                 {
                     Console.WriteLine("Get_User0_Config_App_State API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -179,7 +191,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.Deactivate_LowTouch() == false)
                 {
                     Console.WriteLine("Deactivate_LowTouch API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -195,7 +209,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.Activate_LowTouch() == false)
                 {
                     Console.WriteLine("Activate_LowTouch API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -215,7 +231,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.FS_ConfigLogStream_EOF(stream) == false)
                 {
                     Console.WriteLine("FS_ConfigLogStream_EOF API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -231,7 +249,9 @@ namespace DataHandler.MultiView
                 if(uarttransferclass.multiviewHandler_Inst.FS_ConfigLogStream(stream) == false)
                 {
                     Console.WriteLine("FS_ConfigLogStream API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -251,7 +271,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.FS_ConfigLogStop() == false)
                 {
                     Console.WriteLine("FS_ConfigLogStop API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -267,7 +289,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.FS_ConfigLogStart() == false)
                 {
                     Console.WriteLine("FS_ConfigLogStart API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -285,7 +309,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.FS_FileCount() == false)
                 {
                     Console.WriteLine("FS_File_Count API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -303,7 +329,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.FS_Vol_Info() == false)
                 {
                     Console.WriteLine("FS_Volume_Info API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -323,7 +351,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.FS_Format() == false)
                 {
                     Console.WriteLine("FS_Format API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -339,7 +369,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.LowTouch_File_Found() == false)
                 {
                     Console.WriteLine("LowTouch_File_Found API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {
@@ -350,7 +382,7 @@ namespace DataHandler.MultiView
 
         /// <summary>
         /// The delete is issued unconditionally. It does not depend on a prior LowTouch_File_Found
-        /// call, whose result would in any case always read as false here.
+        /// call.
         /// </summary>
         public bool LowTouch_File_Delete()
         {
@@ -359,7 +391,9 @@ namespace DataHandler.MultiView
                 if (uarttransferclass.multiviewHandler_Inst.LowTouch_File_Delete() == false)
                 {
                     Console.WriteLine("LowTouch_File_Delete API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception e)
             {

@@ -31,7 +31,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.FS_ConfigLogStream(stream) != true)
                 {
                     Console.WriteLine("FS_ConfigLogStream API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -52,7 +54,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.Get_Low_Touch_Status() != true)
                 {
                     Console.WriteLine("Get_Low_Touch_Status API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -69,7 +73,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.Get_LowTouch_CurrentCapacitance() != true)
                 {
                     Console.WriteLine("Get_LowTouch_CurrentCapacitance API Result Failed");
+                    return false;
                 }
+                return true;
             }
             catch (Exception ex)
             {
@@ -89,7 +95,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.LowTouch_Lcfg_ReadRegiser(reg_Address) != true)
                 {
                     Console.WriteLine("LowTouch_Lcfg_ReadRegiser API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -110,7 +118,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.LowTouch_Lcfg_WriteRegiser(lcfg_write_info.Address, lcfg_write_info.Value) != true)
                 {
                     Console.WriteLine("LowTouch_Lcfg_WriteRegiser API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -131,7 +141,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.FS_ConfigLogStream_EOF(stream) != true)
                 {
                     Console.WriteLine("FS_ConfigLogStream_EOF API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -152,7 +164,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.FS_ConfigLogStop() != true)
                 {
                     Console.WriteLine("FS_ConfigLogStop API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -172,7 +186,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.FS_ConfigLogStart() != true)
                 {
                     Console.WriteLine("FS_ConfigLogStart API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -193,7 +209,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.FS_FileCount() != true)
                 {
                     Console.WriteLine("FS_File_Count API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -213,7 +231,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.FS_Vol_Info() != true)
                 {
                     Console.WriteLine("FS_Volume_Info API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -224,7 +244,7 @@ namespace DataHandler.MultiViewSpO2
         }
 
         /// <summary>
-        /// A format is destructive on the device, yet a failure produces only a console message.
+        /// A format is destructive on the device; a failure is logged to the console and returns false.
         /// </summary>
         public bool FS_Format()
         {
@@ -233,7 +253,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.FS_Format() != true)
                 {
                     Console.WriteLine("FS_Format API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -254,7 +276,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.FS_Reset() != true)
                 {
                     Console.WriteLine("FS_Reset API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -271,7 +295,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.LowTouch_File_Found() != true)
                 {
                     Console.WriteLine("LowTouch_File_Found API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -282,7 +308,7 @@ namespace DataHandler.MultiViewSpO2
         }
 
         /// <summary>
-        /// Deleting goes through the same catch-and-log path, so a failed delete is not surfaced to
+        /// Deleting goes through the same catch-and-log path, and a failed delete returns false to
         /// the caller.
         /// </summary>
         public bool LowTouch_File_Delete()
@@ -292,7 +318,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.LowTouch_File_Delete() != true)
                 {
                     Console.WriteLine("LowTouch_File_Delete API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -313,7 +341,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.LT_User0_Lcfg_ReadRegiser(reg_Address) != true)
                 {
                     Console.WriteLine("LT_User0_Lcfg_ReadRegiser API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -334,7 +364,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.LT_User0_Lcfg_WriteRegiser(lcfg_write_info.Address, lcfg_write_info.Value) != true)
                 {
                     Console.WriteLine("LT_User0_Lcfg_WriteRegiser API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -355,7 +387,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.LT_User0_Lcfg_WriteRegiser(lcfg_write_info.Address, lcfg_write_info.Value) != true)
                 {
                     Console.WriteLine("LT_User0_Lcfg_WriteRegiser API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -375,7 +409,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.Set_User0_Config_App_State(state) != true)
                 {
                     Console.WriteLine("Set_User0_Config_App_State API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -392,7 +428,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.Get_User0_Config_App_State() != true)
                 {
                     Console.WriteLine("Get_User0_Config_App_State API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -413,7 +451,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.Deactivate_LowTouch() != true)
                 {
                     Console.WriteLine("Deactivate_LowTouch API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
@@ -430,7 +470,9 @@ namespace DataHandler.MultiViewSpO2
                 if (uarttransferclass.multiviewHandler_Inst.Activate_LowTouch() != true)
                 {
                     Console.WriteLine("Activate_LowTouch API Result Failed");
+                    return false;
                 }
+                return true;
 
             }
             catch (Exception ex)
