@@ -1203,6 +1203,7 @@ namespace DataHandler.Multimode
             // here, otherwise nothing is dequeued this call.
             isCH1Available = false;
             isAllDataAvailable = false;
+            coolidgeReadStatus = false;
 
             int ADPDqueue_index = 0;
             
