@@ -198,6 +198,8 @@ namespace Analog.Views
                     {
                         tb_LowerCutOffFreq.Text = "0.6";
                         tb_HigherCutOffFreq.Text = "1";
+                        CutOffFreq[0] = minCutOffFreq;
+                        OldCutofffreq1 = tb_LowerCutOffFreq.Text;
                         MetroFramework.MetroMessageBox.Show(this, "Setting minimum values since Cut off frequency1 should be less than Cut off frequency2", "Warning",
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
@@ -231,9 +233,8 @@ namespace Analog.Views
 
         /// <summary>
         /// Each combo index has a default rate. Some entries switch it to an alternative when the
-        /// item text names it, for example 60 Hz or 120 Hz. SelectedText returns only the
-        /// highlighted edit text, so the alternative rate is seen only when that text is selected.
-        /// Index 1 compares SelectedItem instead.
+        /// item text names it, for example 60 Hz or 120 Hz. The text of SelectedItem is checked
+        /// for the alternative rate.
         /// </summary>
         private void ECG_FS_Selection_SelectedIndexChanged(object sender, System.EventArgs e)
         {
@@ -242,7 +243,7 @@ namespace Analog.Views
                 if (this.cb_fs_selection.SelectedIndex == 0)
                 {
                     SAMP_FREQUENCY = 50;
-                    if (cb_fs_selection.SelectedText.Contains("60Hz"))
+                    if (cb_fs_selection.SelectedItem.ToString().Contains("60Hz"))
                     {
                         SAMP_FREQUENCY = 60;
                     }
@@ -259,7 +260,7 @@ namespace Analog.Views
                 if (this.cb_fs_selection.SelectedIndex == 2)
                 {
                     SAMP_FREQUENCY = 150;
-                    if (cb_fs_selection.SelectedText.Contains("240Hz"))
+                    if (cb_fs_selection.SelectedItem.ToString().Contains("240Hz"))
                     {
                         SAMP_FREQUENCY = 240;
                     }
@@ -268,7 +269,7 @@ namespace Analog.Views
                 {
                     SAMP_FREQUENCY = 200;
 
-                    if (cb_fs_selection.SelectedText.Contains("480Hz"))
+                    if (cb_fs_selection.SelectedItem.ToString().Contains("480Hz"))
                     {
                         SAMP_FREQUENCY = 480;
                     }
