@@ -98,9 +98,9 @@ namespace Analog.Views
                             }
                             #endregion
                             #region GET HR CALCULATION
-                            // The filtered value is truncated to uint for the detector; a negative
-                            // filter output wraps to a large unsigned number.
-                            HR = GetHR_AlgoECG((uint)ECG);
+                            // The detector is given the unfiltered sample, which was checked above
+                            // to be non-negative, so the uint conversion cannot wrap.
+                            HR = GetHR_AlgoECG((uint)dataSignal1);
                             uarttransferclass.ECGHR = (int)(HR);
                             #endregion
                             #region  Get Counts

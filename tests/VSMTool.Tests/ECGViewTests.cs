@@ -201,6 +201,32 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void ECGView_WithABandPassFilterOn_StillGivesTheHeartRateOfTheQRSDetector()
+        {
+            using (Form owner = new Form())
+            {
+                owner.Show();
+                ECGViewUnderTest view = OpenPlaying(owner, "MONITOR");
+                try
+                {
+                    // The filter box's band pass: its output swings below zero around the R waves.
+                    BandPassFiter filter = new BandPassFiter();
+                    filter.CreateFilter(51, 250, 0.5, 40);
+                    MathOperation.activeFilterInst = filter;
+                    for (int n = 0; n < 250 * 12; n++)
+                        Assert.True(view.Handle(SlotPacket(SyntheticEcg(n))));
+
+                    Assert.Equal(75, uart.ECGHR);
+                }
+                finally
+                {
+                    MathOperation.activeFilterInst = null;
+                    Close(view);
+                }
+            }
+        }
+
+        [Fact]
         public void ECGView_PlaysTheBoardsECGSlot_PlotsItAndShowsTheHeartRate_StopStopsTheSlotStream()
         {
             ViewsMEFHandler host = ViewsMEFHandler.Instance;
