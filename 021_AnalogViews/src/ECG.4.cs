@@ -79,7 +79,7 @@ namespace Analog.Views
                             zedGraph_ECG.IsUnitPTR = false;
                             zedGraph_ECG.IsUnituV = false;
                         }
-                        uarttransferclass.unitTypeECG = (EcgUnitType.UNIT_ECG_UV);
+                        uarttransferclass.unitTypeECG = ret_init ? (uint)(EcgUnitType.UNIT_ECG_UV) : (EcgUnitType.UNIT_ECG_COUNT);
                     }
                     else
                     {
