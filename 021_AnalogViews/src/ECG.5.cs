@@ -322,7 +322,6 @@ namespace Analog.Views {
             else {
                 base.UDP_UIUpdate(state);
             }
-            base.UDP_UIUpdate(state);
         }
 
         /// <summary>
