@@ -315,7 +315,7 @@ namespace Analog.Views
                     // existing file, if any, is converted.
                     string filepath = FS_Out_FilePath + ".json";
                     // Runs asynchronously. CSVconversionCompleted runs on a thread-pool thread
-                    // when the conversion finishes, and EndInvoke is never called on this result.
+                    // when the conversion finishes, and EndInvoke is called on this result there.
                     conversionAsyncResult = csvConversionDelegate.BeginInvoke(filepath, CSVconversionCompleted, null);
                     // Removes the handler before adding it, so repeated stop calls do not attach
                     // time_Tick several times.
@@ -358,12 +358,32 @@ namespace Analog.Views
         }
 
         /// <summary>
-        /// Callback for the asynchronous CSV conversion, so it runs on a worker thread and not on
-        /// the UI thread. It updates the status bar, tells the ADXL view to refresh when ECG
-        /// logging is active, and then cleans up the output folder.
+        /// Callback for the asynchronous CSV conversion. It is called on a worker thread and hands
+        /// itself over to the UI thread first. It updates the status bar, tells the ADXL view to
+        /// refresh when ECG logging is active, and then cleans up the output folder.
         /// </summary>
         public void CSVconversionCompleted(System.IAsyncResult asyncResult)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<System.IAsyncResult>(CSVconversionCompleted), asyncResult);
+                return;
+            }
+            bool converted = false;
+            try
+            {
+                converted = ((LogConversion_Delegate)((System.Runtime.Remoting.Messaging.AsyncResult)asyncResult).AsyncDelegate).EndInvoke(asyncResult);
+            }
+            catch (Exception exc)
+            {
+                Console.WriteLine("JSON TO CSV Conversion error: " + exc.Message);
+            }
+            if (!converted)
+            {
+                is_conversion_started = false;
+                Cursor.Current = Cursors.Default;
+                return;
+            }
             // Files whose full path contains any of these four names, compared without case, are
             // kept. Every other file in fsout is deleted.
             string statfilename1 = "Channel1";
