@@ -20,8 +20,8 @@ namespace Analog.Views
 
         /// <summary>
         /// Begins streaming. It returns false without touching the device when no stream box is
-        /// ticked. Any exception inside is only written to the console, and base.OnClickStart still
-        /// runs, so a failed setup still counts as started.
+        /// ticked. Any exception inside is written to the console, the view is returned to its
+        /// stopped state and false is returned, so a failed setup does not count as started.
         /// </summary>
         protected override bool OnClickStart(ref DriverClass.CurrentView currentview)/*to start reading data from the hardware*/
         {
@@ -241,13 +241,16 @@ namespace Analog.Views
                 m_Pause = false;
                 gb_Ecg.Enabled = false;
                 cmb_electrode_type.Enabled = false;
-                // The cursor is restored only on the success path. After an exception the wait
-                // cursor may remain.
+                // The cursor is restored here on the success path. After an exception it is
+                // restored in the catch below.
                 System.Windows.Forms.Cursor.Current = Cursors.Default;
             }
             catch (Exception er)
             {
                 Console.WriteLine(er.Message);
+                OnClickStop();
+                System.Windows.Forms.Cursor.Current = Cursors.Default;
+                return false;
             }
             return base.OnClickStart(ref currentview);
         }
