@@ -150,15 +150,14 @@ namespace Analog.Views
                             // Cancelling the dialog reverts the box. The recursive handler call
                             // then resets the saving state.
                             cbSaveRawData.Checked = false;
-                            collectRawData = false;
                         }
                     }
                 }
                 else if (!cbSaveRawData.Checked)
                 {
-                    // collectRawData is shared by the ECG, EDA and TEMP savers, so stopping any
-                    // one of them clears it for all three.
-                    collectRawData = false;
+                    // collectRawData is shared by the ECG, EDA and TEMP savers, so it stays set
+                    // while any other saver is still checked.
+                    collectRawData = cbSaveRawData_EDA.Checked || cbSaveRawData_Temp.Checked;
                     SAVE_SAMPLECOUNT = 0;
                     if (SaveRawDataBuffer != null)
                     {
@@ -302,14 +301,13 @@ namespace Analog.Views
                         else
                         {
                             cbSaveRawData_Temp.Checked = false;
-                            collectRawData = false;
                         }
                     }
 
                 }
                 else
                 {
-                    collectRawData = false;
+                    collectRawData = cbSaveRawData.Checked || cbSaveRawData_EDA.Checked;
                     SAVE_SAMPLECOUNT_TEMP = 0;
                     if (SaveRawDataBuffer_TEMP != null)
                     {
@@ -380,13 +378,12 @@ namespace Analog.Views
                         else
                         {
                             cbSaveRawData_EDA.Checked = false;
-                            collectRawData = false;
                         }
                     }
                 }
                 else
                 {
-                    collectRawData = false;
+                    collectRawData = cbSaveRawData.Checked || cbSaveRawData_Temp.Checked;
                     SAVE_SAMPLECOUNT_EDA = 0;
                     if (SaveRawDataBuffer_EDA != null)
                     {
