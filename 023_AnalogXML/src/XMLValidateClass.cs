@@ -18,17 +18,27 @@ namespace Analog.XML
         // Validate the XML document with a XSD file
         public Boolean Validate(Stream xml, String xsdFilename)
         {
-            return Validate(xml, GetFileStream(xsdFilename));
+            using (Stream xsd = GetFileStream(xsdFilename))
+            {
+                return Validate(xml, xsd);
+            }
         }
 
         public Boolean Validate(String xmlFilename, Stream xsd)
         {
-            return Validate(GetFileStream(xmlFilename), xsd);
+            using (Stream xml = GetFileStream(xmlFilename))
+            {
+                return Validate(xml, xsd);
+            }
         }
 
         public Boolean Validate(String xmlFilename, String xsdFilename)
         {
-            return Validate(GetFileStream(xmlFilename), GetFileStream(xsdFilename));
+            using (Stream xml = GetFileStream(xmlFilename))
+            using (Stream xsd = GetFileStream(xsdFilename))
+            {
+                return Validate(xml, xsd);
+            }
         }
 
         // Validate the XML document with a XSD document in the byte array
