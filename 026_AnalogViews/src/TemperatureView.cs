@@ -1141,6 +1141,11 @@ namespace Analog.Views
             string eda_all_default_file = "EDAAppStream";
             string temp_all_default_file = "TemperatureStream";
             try {
+                if (this.InvokeRequired)
+                {
+                    this.BeginInvoke(new AsyncCallback(CSVconversionCompleted), R);
+                    return;
+                }
                 m_views = ViewsMEFHandler.Instance;
                 if (is_conversion_started)
                 {
