@@ -217,7 +217,7 @@ namespace Analog.Views
             catch(Exception ex)
             {
                 Console.WriteLine("**** Exception occurred in OpenView ****" + ex.Message);
-                return true;
+                return false;
             }
             return true;
         }
