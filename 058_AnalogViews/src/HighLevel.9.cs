@@ -641,9 +641,11 @@ namespace Analog.Views
                 this.measuredODR = this.lblMeasODR.Text;
 
                 // In 4-channel mode the dropped count is scaled by 4. Otherwise DroppedSamples
-                // keeps its previous value and Dropp_Samples is not copied in.
+                // takes Dropp_Samples as it is.
                 if (this.uarttransferclass.current_modeA.Contains("4CH") || this.uarttransferclass.current_modeB.Contains("4CH"))
                     DroppedSamples = this.uarttransferclass.Dropp_Samples * 4;
+                else
+                    DroppedSamples = this.uarttransferclass.Dropp_Samples;
 
                 this.lblDroppedSamp.Text = DroppedSamples.ToString();
 

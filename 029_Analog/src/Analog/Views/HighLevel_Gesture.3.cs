@@ -64,12 +64,15 @@ namespace Analog.Views
             }
             lblMeasODR.Text = OdrtempB.ToString("F2");
             
-            // DroppedSamples is recomputed only when either slot is in a 4CH mode, and then counts
-            // four samples per dropped entry, so 3 becomes 12. Otherwise the field keeps the value
-            // it already held.
+            // When either slot is in a 4CH mode, DroppedSamples counts four samples per dropped
+            // entry, so 3 becomes 12. Otherwise it takes the shared count as it is.
             if (uarttransferclass.current_modeA.Contains("4CH") || uarttransferclass.current_modeB.Contains("4CH"))
             {
                 DroppedSamples = uarttransferclass.Dropp_Samples * 4;
+            }
+            else
+            {
+                DroppedSamples = uarttransferclass.Dropp_Samples;
             }
             // Shown as hex with at least four digits, so 255 appears as 00FF. Longer values keep
             // all their digits.
