@@ -406,11 +406,11 @@ namespace Analog.Views
                 if (family == 108)
                 {
                     // Slot B mirrors slot A, with its own AFE current expression per family.
-                    I_AfeB = 0.003 + 0.0015 * Num_Channels + 0.0046 * (I_ledB_pk);
+                    I_AfeB = 0.003 + 0.0015 * Num_Channels + 0.0046 * I_ledB_pk / scaleB;
                 }
                 else
                 {
-                    I_AfeB = 0.003 + 0.0015 * Num_Channels + (0.0057 / (scaleB * I_ledB_pk));
+                    I_AfeB = 0.003 + 0.0015 * Num_Channels + 0.0057 * I_ledB_pk / scaleB;
                 }
 
 
@@ -513,13 +513,13 @@ namespace Analog.Views
                 }
                 else
                 {
-                    if (LedA_Disable)
+                    if (LedB_Disable)
                     {
                         QprocX = 0.0000005442;
                     }
                     else
                     {
-                        QprocX = 0.000000135 + 0.000134 * (0.00269 + 0.0062 / scaleA * I_ledA_pk);
+                        QprocX = 0.000000135 + 0.000134 * (0.00269 + 0.0062 / scaleB * I_ledB_pk);
                     }
                 }
             }
