@@ -393,8 +393,9 @@ namespace Highlevel
                 }
             }
 
-            // Below this point the pending changes are written. An exception is only logged to the
-            // console, so a partial write leaves the pending lists as they were at the failure.
+            // Below this point the pending changes are written. On an exception the pending lists
+            // are reset from the device, streaming is resumed if it was stopped and the user is told.
+            bool streamStopped = false;
             try
             {
                 //Toggle M2M2 Command Application type to ADPD
@@ -434,6 +435,7 @@ namespace Highlevel
                     }
 
                     uarttransferclass.SendCommand(M2M2UARTTransferClass.UARTCommands.UART_STOP_PERIODIC);
+                    streamStopped = true;
                     m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD;
                     // Gives the device time to stop streaming before register traffic starts.
                     Thread.Sleep(50);
@@ -674,6 +676,7 @@ namespace Highlevel
                         m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD;
                     }
                     uarttransferclass.SendCommand(M2M2UARTTransferClass.UARTCommands.UART_START_STREAMING);
+                    streamStopped = false;
                     m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD;
                 }
 
@@ -737,6 +740,45 @@ namespace Highlevel
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                uarttransferclass.is_applyclicked = false;
+                InitRegLists();
+                try
+                {
+                    UpdateDeviceRegisters();
+                }
+                catch (Exception readEx)
+                {
+                    Console.WriteLine(readEx.Message);
+                }
+                if (streamStopped)
+                {
+                    try
+                    {
+                        if (m_driverclass.is_ppg_playclicked)
+                        {
+                            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.PPG;
+                        }
+                        else if (m_driverclass.is_spo2_playclicked)
+                        {
+                            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SPO2_APPLICATION;
+                        }
+                        else
+                        {
+                            m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD;
+                        }
+                        uarttransferclass.SendCommand(M2M2UARTTransferClass.UARTCommands.UART_START_STREAMING);
+                    }
+                    catch (Exception startEx)
+                    {
+                        Console.WriteLine(startEx.Message);
+                    }
+                    finally
+                    {
+                        m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD;
+                    }
+                }
+                AlertDialog.MessageBoxShow("Configuration could not be applied to the device. " + ex.Message, "Changes not applied",
+                AlertBoxForm.Buttons.OK, AlertBoxForm.Icons.Error);
             }
         }
 
