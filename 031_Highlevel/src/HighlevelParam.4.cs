@@ -39,9 +39,8 @@ namespace Highlevel
                 string opMode = "None";
                 char slotText = 'A';
 
-                // Slot A's decimation is read before the loop because op_Mode_disp needs a
-                // decimation value for the first slot before the per-slot read below overwrites
-                // it; later slots see the previous slot's value at that call.
+                // Slot A's decimation is read before the loop as a starting value; op_Mode_disp
+                // is given each slot's own decimation, read at that call.
                 decimationRate = m_rc.m_regBindingList.GetValueInt32("DECIMATE_A");
                 decimationRate = m_bvc.getBitValues(decimationRate, 4, BIT_POSITION_10);
                 ts_freqVal = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQ);
@@ -107,7 +106,7 @@ namespace Highlevel
                     // Opmode determination
                     opMode = Slot_Opmode_determination(slotText);
                     // Passing Mode of each slot for GUI changes as well as Slot A config specifically
-                    op_Mode_disp(j, opMode, decimationRate);
+                    op_Mode_disp(j, opMode, m_bvc.getBitValues(m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotText), 4, BIT_POSITION_10));
 
                     //UI Should Update on basis of Register Values, So If Register Values Changes In PDF , update the register values here , REgister and UI Param Mapping .
 
@@ -289,10 +288,9 @@ namespace Highlevel
                 decimationRate = m_bvc.getBitValues(decimationRate, 4, BIT_POSITION_10);
                 ts_freqVal = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQ);
                 ts_freqH = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQH);
-                // The combined period is assigned to ts_Counts, not TSFREQ, so the rate below
-                // still uses the TSFREQ value set earlier. ts_Counts is overwritten per slot
-                // inside the loop.
-                ts_Counts = (ts_freqH << 16) | (ts_freqVal) & (0xffff);
+                // The combined period is assigned to TSFREQ, so the rate below uses the period
+                // just read.
+                TSFREQ = (ts_freqH << 16) | (ts_freqVal) & (0xffff);
 
                 LFOS = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_SYS_CTL);
                 oscFreqMode = m_bvc.getBitValues(LFOS, 2, 2);
@@ -339,7 +337,7 @@ namespace Highlevel
                     //Determining OpMode
                     opMode = Slot_Opmode_determination(slotText);
                     //Passing Mode of each slot for GUI changes as well as Slot A config specifically
-                    op_Mode_disp(j, opMode, decimationRate);
+                    op_Mode_disp(j, opMode, m_bvc.getBitValues(m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotText), 4, BIT_POSITION_10));
 
                     // Number of decimation
                     decimationRate = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotText);
@@ -387,9 +385,9 @@ namespace Highlevel
                     afeVal = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_AFE_TRIM_X + slotText);
                     tiaRadj = m_bvc.getBitValues(afeVal, 0, 2);
                     cfiltVal = m_bvc.getBitValues(afeVal, 3, 5);
-                    // This call passes j - 1 while set_OpmodeCoolidge passes j for the same
+                    // This call passes j, as set_OpmodeCoolidge does for the same
                     // update.
-                    tiaGainUpdate(j - 1, tiaRadj, cfiltVal);
+                    tiaGainUpdate(j, tiaRadj, cfiltVal);
 
                     // Led Pulse, Impulse Width
                     driveVal = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_PULSE_X + slotText);
