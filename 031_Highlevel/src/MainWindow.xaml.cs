@@ -358,7 +358,7 @@ namespace Highlevel
                 if (regName.Contains("TS_FREQ") || regName.Contains("TS_FREQH"))
                 {
 
-                    int tsFreq = Convert.ToInt32(editString, 16);
+                    int tsFreq = num;
                     bool ret = CheckSamplingFrequency(tsFreq, regName);
                     if (ret == false)
                     {
@@ -866,7 +866,7 @@ namespace Highlevel
 
                 if (regName.Contains("TS_FREQ") || regName.Contains("TS_FREQH"))
                 {
-                    if (!CheckSamplingFrequency(Convert.ToInt32(editString, 16), regName))
+                    if (!CheckSamplingFrequency(num, regName))
                         return;
                 }
 
