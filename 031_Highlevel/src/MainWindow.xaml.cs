@@ -381,6 +381,10 @@ namespace Highlevel
                     {
                         m_highlevelParams.RegisterDataGrid.Add(regName, num);
                     }
+                    else
+                    {
+                        m_highlevelParams.RegisterDataGrid[regName] = num;
+                    }
                     if (regName.Contains(ADPDCL_REG_OPMODE) || regName.Contains(ADPDCL_REG_TS_FREQ)
                     || regName.Contains(ADPDCL_REG_TS_FREQH) || regName.Contains(ADPDCL_REG_TS_CTRL_X)
                     || regName.Contains(ADPDCL_REG_AFE_TRIM_X) || regName.Contains(ADPDCL_REG_LED_POW12_X)
@@ -646,6 +650,10 @@ namespace Highlevel
             {
                 Console.WriteLine(excep.Message);
             }
+            finally
+            {
+                Mouse.OverrideCursor = null;
+            }
         }
         private void ContextMenuRefreshAll_Click(object sender, RoutedEventArgs e)
         {
@@ -663,6 +671,10 @@ namespace Highlevel
             catch (Exception excep)
             {
                 Console.WriteLine(excep.Message);
+            }
+            finally
+            {
+                Mouse.OverrideCursor = null;
             }
         }
 

@@ -195,11 +195,15 @@ namespace HighLevelADPD
                 // This portion of the code writes the updated text into the corresponding register
                 if (rc != null && regName != null)
                 {
-                    // A name that is already in the dictionary keeps its stored value, while
+                    // A name that is already in the dictionary has its stored value replaced, while
                     // regNamesList gets every edit appended, including repeats of the same name.
                     if (!m_highlevelParams.RegisterDataGrid.Keys.Contains(regName))
                     {
                         m_highlevelParams.RegisterDataGrid.Add(regName, gain);
+                    }
+                    else
+                    {
+                        m_highlevelParams.RegisterDataGrid[regName] = gain;
                     }
                     m_highlevelParams.regNamesList.Add(regName);
                 }
@@ -385,6 +389,11 @@ namespace HighLevelADPD
             catch(Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                m_highlevelParams.DisplayMessage(ex.Message, null, 5);
+            }
+            finally
+            {
+                Mouse.OverrideCursor = null;
             }
         }
 
@@ -407,6 +416,11 @@ namespace HighLevelADPD
             catch(Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                m_highlevelParams.DisplayMessage(ex.Message, null, 5);
+            }
+            finally
+            {
+                Mouse.OverrideCursor = null;
             }
         }
 

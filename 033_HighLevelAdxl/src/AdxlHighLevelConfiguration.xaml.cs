@@ -430,6 +430,10 @@ namespace HighLevelAdxl
 			{
 				Console.WriteLine(ex.Message);
 			}
+			finally
+			{
+				Mouse.OverrideCursor = null;
+			}
 		}
 		
 		/// <summary>
@@ -450,6 +454,10 @@ namespace HighLevelAdxl
 			catch (Exception ex)
 			{
 				Console.WriteLine(ex.Message);
+			}
+			finally
+			{
+				Mouse.OverrideCursor = null;
 			}
 		}
 		

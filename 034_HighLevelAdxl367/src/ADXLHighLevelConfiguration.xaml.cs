@@ -455,13 +455,15 @@ namespace HighLevelAdxl367
                     RegisterdataGrid.Items.Refresh();
 
                 }
-                // This is skipped if an exception is thrown above, and the wait cursor then stays
-                // until something else resets it.
                 Mouse.OverrideCursor = null;
             }
             catch (Exception offend)
             {
                 Console.WriteLine(offend.Message);
+            }
+            finally
+            {
+                Mouse.OverrideCursor = null;
             }
         }
 
@@ -471,7 +473,7 @@ namespace HighLevelAdxl367
             {
                 Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
                 // The register view is updated before the ViewModel's device registers, then the
-                // grid is rebound. The same stuck-cursor case applies on exception.
+                // grid is rebound.
                 rc.UpdateRegisterView("All");
                 vm_config.UpdateDeviceRegisters();
                 RegisterdataGrid.ItemsSource = rc.m_regBindingList;
@@ -481,6 +483,10 @@ namespace HighLevelAdxl367
             catch (Exception exec)
             {
                 Console.WriteLine(exec.Message);
+            }
+            finally
+            {
+                Mouse.OverrideCursor = null;
             }
         }
 

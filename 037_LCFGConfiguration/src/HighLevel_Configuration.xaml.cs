@@ -566,12 +566,15 @@ namespace LCFGConfiguration
                     RegisterdataGrid.ItemsSource = m_rc.m_regBindingList;
                     RegisterdataGrid.Items.Refresh();
                 }
-                // Skipped if an exception is thrown above.
                 Mouse.OverrideCursor = null;
             }
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+            }
+            finally
+            {
+                Mouse.OverrideCursor = null;
             }
         }
 
@@ -589,6 +592,10 @@ namespace LCFGConfiguration
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+            }
+            finally
+            {
+                Mouse.OverrideCursor = null;
             }
         }
 
