@@ -236,6 +236,10 @@ namespace Highlevel
             try
             {
 #if !ETC_ACTIVATED
+                if (e.EditAction == DataGridEditAction.Cancel)
+                {
+                    return;
+                }
                 char[] charsToTrim = { ' ' };
                 int num;
 

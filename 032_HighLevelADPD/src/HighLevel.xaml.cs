@@ -126,6 +126,10 @@ namespace HighLevelADPD
         {
             try
             {
+                if (e.EditAction == DataGridEditAction.Cancel)
+                {
+                    return;
+                }
                 char[] delimiterChars = { ' ' };
                 int gain;
                 // The register key is the first space-separated token of the row's Name, so any

@@ -182,6 +182,10 @@ namespace HighLevelAdxl
 		{
 			try
 			{
+				if (e.EditAction == DataGridEditAction.Cancel)
+				{
+					return;
+				}
 				char[] delimiterChars = { ' ' };
 				int parsed;
 
