@@ -283,7 +283,7 @@ namespace HighLevelAdxl
 						t.Text = regValue;
 						return;
 					}
-					else if (!int.TryParse(result, System.Globalization.NumberStyles.Integer, null, out parsed))
+					else if (!int.TryParse(result, System.Globalization.NumberStyles.Integer, null, out parsed) || parsed < 0 || parsed > 255)
 					{
 						string message = "Invalid register value, Please enter valid value";
 						vm_config.DisplayMessage(message, null, (int)AlertLevel.ERROR);
@@ -564,7 +564,7 @@ namespace HighLevelAdxl
 					{
 						return;
 					}
-					else if (!int.TryParse(result, System.Globalization.NumberStyles.Integer, null, out parsed))
+					else if (!int.TryParse(result, System.Globalization.NumberStyles.Integer, null, out parsed) || parsed < 0 || parsed > 255)
 					{
 						return;
 					}

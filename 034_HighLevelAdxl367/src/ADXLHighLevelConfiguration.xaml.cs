@@ -212,6 +212,10 @@ namespace HighLevelAdxl367
 
         private void RegisterdataGrid_CellEditEnding(object sender, System.Windows.Controls.DataGridCellEditEndingEventArgs e)
         {
+            if (e.EditAction == DataGridEditAction.Cancel)
+            {
+                return;
+            }
             try
             {
                 char[] delimiterChars = { ' ' };
@@ -316,7 +320,7 @@ namespace HighLevelAdxl367
                 }
                 else
                 {
-                    if (!int.TryParse(stringRegisterValue, System.Globalization.NumberStyles.Integer, null, out integerstringvalue))
+                    if (!int.TryParse(stringRegisterValue, System.Globalization.NumberStyles.Integer, null, out integerstringvalue) || integerstringvalue < 0 || integerstringvalue > 255)
                     {
                         var DisplayMessage = "Invalid register value, Please enter valid value";
                         vm_config.DisplayMessage(DisplayMessage, null, (int)Adxl367HighlevelConfigViewModel.MessageType.BADREGADDRESS);
@@ -596,7 +600,7 @@ namespace HighLevelAdxl367
                 else
                 {
                     int integerstringvalue;
-                    if (!int.TryParse(stringRegisterValue, System.Globalization.NumberStyles.Integer, null, out integerstringvalue))
+                    if (!int.TryParse(stringRegisterValue, System.Globalization.NumberStyles.Integer, null, out integerstringvalue) || integerstringvalue < 0 || integerstringvalue > 255)
                     {
                         return;
                     }
