@@ -303,17 +303,8 @@ namespace HighlevelMAX86178
                 }
                 else
                 {
-                    // For an unchecked slot, clearing the bit is followed by overwriting the whole
-                    // mask with one bit. SELECTEDSLOT 3 gives 2^2 = 4, and SELECTEDSLOT 0 gives
-                    // 2^0 = 1, so the result always has exactly one bit set.
+                    // An unchecked slot clears only its own bit; the other bits are kept.
                     Clear_bit_status(ref Slot_selection.Slot_Enable, SELECTEDSLOT);
-                    Slot_selection.Slot_Enable = 0;
-                    // Math.Pow returns a double, and the cast to ushort turns it back into the bit
-                    // value. SELECTEDSLOT - 1 stays at or above 0 because of this check.
-                    if (SELECTEDSLOT > 0)
-                        Slot_selection.Slot_Enable |= (ushort)Math.Pow(2, SELECTEDSLOT - 1);
-                    else
-                        Slot_selection.Slot_Enable |= (ushort)Math.Pow(2, SELECTEDSLOT);
                 }
 
                 // OPMODE for the slot is queued only once, whatever the checkbox state, so
