@@ -266,18 +266,6 @@ namespace HighlevelMAX86178
                     else
                     {
                         Clear_bit_status(ref Slot_selection.Slot_Enable, channel_num);
-                        // The mask is reset here, so a disabled slot leaves only the bit for the
-                        // slot before it set, or bit 0 for slot 0. Bits set for earlier enabled
-                        // slots are lost.
-                        Slot_selection.Slot_Enable = 0x00;
-                        if (channel_num > 0)
-                        {
-                            Slot_selection.Slot_Enable |= (ushort)(Math.Pow(2, channel_num - 1));
-                        }
-                        else
-                        {
-                            Slot_selection.Slot_Enable |= (ushort)(Math.Pow(2, channel_num));
-                        }
                     }
 
                     if (sbool_impulseModeStatus[channel_num] == true)
@@ -610,17 +598,16 @@ namespace HighlevelMAX86178
                     this.uarttransferclass.max86178_settings.is_ch2_enabled[i] = false;
                 }
 
-                // Only index 0 is written, and it holds the inverse of the bit. All other slots
-                // stay false from the loop above.
+                // Every slot is written with the inverse of the bit.
                 for (int i = 0; i < this.uarttransferclass.max86178_settings.active_slot.Length; i++)
                 {
                     if (getchannel2_status == true)
                     {
-                        this.uarttransferclass.max86178_settings.is_ch2_enabled[0] = false;
+                        this.uarttransferclass.max86178_settings.is_ch2_enabled[i] = false;
                     }
                     else
                     {
-                        this.uarttransferclass.max86178_settings.is_ch2_enabled[0] = true;
+                        this.uarttransferclass.max86178_settings.is_ch2_enabled[i] = true;
                     }
 
                 }
@@ -665,14 +652,18 @@ namespace HighlevelMAX86178
                 else
                 {
                     UInt16 gpio_low = (UInt16)GetRegisterValue(Gpio_lowaddress);
-                    // The high GPIO byte is always written as 0x2F. The lead bit is only set,
-                    // never cleared, so a false LeadControl keeps the bit already on the device.
+                    // The high GPIO byte is always written as 0x2F. The lead bit is set or
+                    // cleared to follow LeadControl.
                     UInt16 gpio_high = 0x002F;
 
                     if (LeadControl == true)
                     {
                         Set_bit_status(ref gpio_low, LeadStatus_bitPos);
                     }   
+                    else
+                    {
+                        Clear_bit_status(ref gpio_low, LeadStatus_bitPos);
+                    }
                     SetRegisterValue(Gpio_lowaddress, (UInt16)gpio_low);
                     SetRegisterValue(Gpio_highaddress, (UInt16)gpio_high);
 
