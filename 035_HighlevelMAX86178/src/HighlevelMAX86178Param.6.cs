@@ -199,10 +199,9 @@ namespace HighlevelMAX86178
                             totalSize = totalSize + darkSize[index] + signalSize[index] + litSize[index];
                         }
 
-                        // The second-channel check reads SELECTEDSLOT rather than the slot being
-                        // counted. When it is on, every counted slot adds its dark + signal + lit
-                        // sizes a second time.
-                        if (lst_highlevelParams[SELECTEDSLOT].CHANNEL2CONTROL_X)
+                        // The second-channel check reads the slot being counted. When it is on,
+                        // that slot adds its dark + signal + lit sizes a second time.
+                        if (lst_highlevelParams[index].CHANNEL2CONTROL_X)
                             totalSize = totalSize + darkSize[index] + signalSize[index] + litSize[index];
                     }
                 }
@@ -308,8 +307,8 @@ namespace HighlevelMAX86178
                         {
                             return;
                         }
-                        // A failed LoadDevCfg still falls through to the label update, the cache
-                        // clears and the "Loaded Successfully" message.
+                        // A failed LoadDevCfg restores the cursor and returns before the label
+                        // update, the cache clears and the "Loaded Successfully" message.
                         if (m_cfgsupport.LoadDevCfg(fileName))
                         {
                             m2m2_class.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.ADPD;
@@ -320,6 +319,11 @@ namespace HighlevelMAX86178
                             SampleRatePrevious = 0;
                             UpdateDeviceRegisters();
                             isSampleFreqUpdated = true;
+                        }
+                        else
+                        {
+                            System.Windows.Forms.Cursor.Current = Cursors.Default;
+                            return;
                         }
                         LBL_LOADEDDCFG = uarttransferclass.cfg_file;
                         System.Windows.Forms.Cursor.Current = Cursors.Default;
@@ -460,7 +464,11 @@ namespace HighlevelMAX86178
             saveFileDialog1.InitialDirectory = System.AppContext.BaseDirectory + "cfg";
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                m_cfgsupport.SaveDevCfg(m_rc, saveFileDialog1.FileName);
+                if (!m_cfgsupport.SaveDevCfg(m_rc, saveFileDialog1.FileName))
+                {
+                    DisplayMessage("Unable to Save Device Configuration File", null, 3);
+                    return;
+                }
 
                 string msg = "DCFG Saved Successfully";
                 DisplayMessage(msg, null, 3);
