@@ -32,21 +32,6 @@ namespace HighlevelMAX86178
         /// </summary>
         public void ApplyButtonClicked(object obj)
         {
-            // If any stream is playing, no register or sample-rate change is sent at all. Pending
-            // control and bitmap edits, plus the high-level subset of the grid, are dropped, and
-            // only the remaining grid entries are kept.
-            if (m_driverclass.is_adpd_playclicked || m_driverclass.is_ppg_playclicked || m_driverclass.is_ecg_playclicked || m_driverclass.is_ppg_ecg_playclicked || m_driverclass.is_adxl_playclicked || m_driverclass.is_spo2_playclicked)
-            {
-                var meg = "Stop playback to change any Highlevel configuration or associated register changes. " +
-                "Other register changes are applied successfully.";
-                AlertDialog.MessageBoxShow(meg, "Stop playback", AlertBoxForm.Buttons.OK, AlertBoxForm.Icons.Warning);
-                // The lists are cleared after the dialog closes, so the user sees the message
-                // before any pending edits are lost.
-                regControlList.Clear();
-                bitMapControlList.Clear();
-                ClearHighlevelRegChanges();
-            }
-            else
             {
                 // This maps the ODR selection to a sample rate: index 0 is 25, 1 is 50 and 2 is
                 // 100. Any other index keeps the previous rate, and that old rate is still sent
