@@ -1133,6 +1133,7 @@ namespace Analog.Views
                         }
                         catch (Exception ex)
                         {
+                            loadName = false;
                             Console.WriteLine("exception = " + ex);
                         }
                     }
@@ -1210,6 +1211,7 @@ namespace Analog.Views
             }
             catch (Exception ex)
             {
+                loadName = false;
                 Console.WriteLine("exception = " + ex);
             }
         }
@@ -1746,6 +1748,7 @@ namespace Analog.Views
                         }
                         catch (Exception ex)
                         {
+                            loadName = false;
                             Console.WriteLine("exception = " + ex);
                         }
                     }
