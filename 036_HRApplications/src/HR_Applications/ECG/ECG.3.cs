@@ -333,6 +333,8 @@ namespace HR_Applications.ECG
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                OnClickStop();
+                return false;
             }
             return true;
         }

@@ -611,6 +611,8 @@ namespace HR_Applications.PPG
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                OnClickStop();
+                return false;
             }
 
             return true;

@@ -560,6 +560,8 @@ namespace HR_Applications.PPG_ECG
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                OnClickStop();
+                return false;
             }
             return true;
         }
