@@ -322,10 +322,17 @@ namespace HR_Applications.PPG
                 uarttransferclass.Reg_ADPD = true;
                 generateM2M2Commands.ApplicationType = APPLICATION_TYPE.SENSORADPD_APPLICATION;
 
-                // This always goes through highlevelwindow, even for 400x or 410x chips, where
-                // VerifyChildObject fills only highlevelwindow_CL.
-                highlevelwindow.Reset_ODRMeasurement();
-                highlevelwindow.Reset();
+                // 400x and 410x chips go through highlevelwindow_CL, the only window that
+                // VerifyChildObject fills for them.
+                if (driverclass.chipid == uarttransferclass.CHIP400x || driverclass.chipid == uarttransferclass.CHIP410x || driverclass.chipid == uarttransferclass.CHIP410x_0xc1)
+                {
+                    highlevelwindow_CL.Reset_ODRMeasurement();
+                }
+                else
+                {
+                    highlevelwindow.Reset_ODRMeasurement();
+                    highlevelwindow.Reset();
+                }
                 uarttransferclass.SlotA_SD_Mean_Updated = false;
                 uarttransferclass.SlotB_SD_Mean_Updated = false;
 
