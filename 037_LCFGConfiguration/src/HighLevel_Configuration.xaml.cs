@@ -202,6 +202,11 @@ namespace LCFGConfiguration
                 // Captured before the gates, so RowEditEnding sees the typed text even when this
                 // edit is rejected. RowEditEnding repeats the same gates to compensate.
                 registerValueEdited = t.Text;
+                if (e.EditAction == DataGridEditAction.Cancel)
+                {
+                    registerValueEdited = regValue;
+                    return;
+                }
                 if (driverclass.is_eda_playclicked || driverclass.is_bcm_playclicked)
                 {
                     t.Text = regValue;
