@@ -49,7 +49,7 @@ namespace LogHandlerMultimode
                         {
                             // k is the raw distance from the previous number, e.g. 100 to 103
                             // gives k = 3 and adds 2 lost packets.
-                            int k = curr_seq_no - prevAdpdclseq;
+                            int k = (curr_seq_no - prevAdpdclseq + adpdclOverflow) & 0xFFFF;
                             noOfAdpdclloss = noOfAdpdclloss + (k - 1);
                             Console.WriteLine(("ADPDCL data missed at " + curr_seq_no));
                         }
@@ -76,7 +76,7 @@ namespace LogHandlerMultimode
                         // value and counts no loss.
                         if (curr_seq_no != (prevSyncppgseq + 1 - syncppgOverflow))
                         {
-                            int k = curr_seq_no - prevSyncppgseq;
+                            int k = (curr_seq_no - prevSyncppgseq + syncppgOverflow) & 0xFFFF;
                             noOfSyncppgloss = noOfSyncppgloss + (k - 1);
                             Console.WriteLine(("syncppg data missed at " + curr_seq_no));
                         }
@@ -102,7 +102,7 @@ namespace LogHandlerMultimode
                         // value and counts no loss.
                         if (curr_seq_no != (prevPpgseq + 1 - ppgOverflow))
                         {
-                            int k = curr_seq_no - prevPpgseq;
+                            int k = (curr_seq_no - prevPpgseq + ppgOverflow) & 0xFFFF;
                             noOfPpgloss = noOfPpgloss + (k - 1);
                             Console.WriteLine(("ppg data missed at " + curr_seq_no));
                         }
