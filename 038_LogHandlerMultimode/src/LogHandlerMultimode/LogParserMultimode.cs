@@ -131,6 +131,7 @@ namespace LogHandlerMultimode
             // parse, or results from one file would carry into the next.
             InitTicks();
             ParseSensorStreamClass.Init_MathOper_List();
+            rawpacketQueue = new ConcurrentQueue<M2M2Packet>();
             if (!File.Exists(infilename))
             {
                 return -1;
@@ -155,7 +156,7 @@ namespace LogHandlerMultimode
 
                 // The input stream is disposed through the BinaryReader that wraps it in the using
                 // block.
-                Stream st = File.Open(infilename, FileMode.Open);
+                Stream st = File.Open(infilename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 using (var br = new BinaryReader(st))
                 {
                     BinaryReader reader = br;
@@ -719,15 +720,15 @@ namespace LogHandlerMultimode
                     {
                         operator_stack.Add(parts[i]);
                     }
-                    else if (precedence[parts[i]] >= precedence[operator_stack[operator_stack.Count - 1]])
+                    else if ((precedence[parts[i]] > precedence[operator_stack[operator_stack.Count - 1]]) || (parts[i] == "^" && operator_stack[operator_stack.Count - 1] == "^"))
                     {
                         operator_stack.Add(parts[i]);
                     }
                     else
                     {
-                        // Only strictly higher operators are reduced here. For example, "2 * 3 +
-                        // 1" reduces 2*3 to 6 before + is pushed.
-                        while ((operator_stack.Count != 0) && (precedence[operator_stack[operator_stack.Count - 1]] > precedence[parts[i]]))
+                        // Higher or equal operators are reduced here, up to an open parenthesis. For
+                        // example, "2 * 3 + 1" reduces 2*3 to 6 before + is pushed.
+                        while ((operator_stack.Count != 0) && (operator_stack[operator_stack.Count - 1] != "(") && (precedence[operator_stack[operator_stack.Count - 1]] >= precedence[parts[i]]))
                         {
                             double operand2 = Convert.ToDouble(value_stack[value_stack.Count - 1]);
                             value_stack.RemoveAt(value_stack.Count - 1);
