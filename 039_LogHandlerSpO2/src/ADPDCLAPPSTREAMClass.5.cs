@@ -164,6 +164,8 @@ namespace LogHandlerSpO2
                         }
                     }
                     Common_Packetstructer.TickCalculation(intTS, ts_diff_adpd_slotF);
+                    adpdSlotF_PrevTS = intTS;
+                    adpdF_PrevPacket = intPacketNumF;
 
                     // In impulse mode every row in the packet gets the same epoch delta.
                     var deltatimestamp = ParseM2M2headerClass.GetEpochDeltaTime(intTS);

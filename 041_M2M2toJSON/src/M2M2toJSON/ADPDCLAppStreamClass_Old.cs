@@ -142,10 +142,9 @@ namespace M2M2toJSON
 
                         }
                     }
-                    // In impulse mode adpdSlotF_PrevTS and adpdF_PrevPacket are never updated. The
-                    // gap and loss check above therefore only compares against values left by a
-                    // normal-mode packet.
                     Common_Packetstructer.TickCalculation(ADPDCL_timestamp, ts_diff_adpd_slotF);
+                    adpdSlotF_PrevTS = ADPDCL_timestamp;
+                    adpdF_PrevPacket = ADPDCL_seq;
                     Double? EpochDeltaTime = ParseM2M2headerClass.GetEpochDeltaTime(ADPDCL_timestamp);
 
                     String sSampleL = "";
