@@ -112,6 +112,8 @@ namespace LogHandlerSpO2
                     }
                     Common_Packetstructer.TickCalculation(Ts, ts_diff_adpd_slotC);
                     double? EpochDeltaTime = ParseM2M2headerClass.GetEpochDeltaTime(Ts);
+                    adpdSlotC_PrevTS = Ts;
+                    adpdC_PrevPacket = packet_num_tmp;
                     string formatString = "";
                     int offset_val = 2;
                     int impulse_v = 0;
