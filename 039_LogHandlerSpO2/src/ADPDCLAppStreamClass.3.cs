@@ -151,6 +151,8 @@ namespace LogHandlerSpO2
                         }
                         ADPDCL4_Info.FileCsvWrite.Write(dataToBeWritten + Environment.NewLine);
                     }
+                    adpdSlotD_PrevTS = adpdcl_ts;
+                    adpdD_PrevPacket = adpdcl_packet_no;
                 }
                 else {
                     // In normal mode there is one CSV row per entry from index 2 onward. Index i-2
@@ -159,7 +161,7 @@ namespace LogHandlerSpO2
                     {
                         if (PMSystemClass.QoffsetStatus == 1)
                         {
-                            if (adpdcl_decode.ADPDCLAppStream.Qoffset != null)
+                            if (adpdcl_decode.ADPDCLAppStream.Qoffset != null && adpdcl_decode.ADPDCLAppStream.Qoffset.Count != 0)
                             {
                                 Qoffset qoffestinfo = adpdcl_decode.ADPDCLAppStream.Qoffset.ElementAt(i - 2);
                                 qoffsetD = qoffestinfo.QoffsetD;

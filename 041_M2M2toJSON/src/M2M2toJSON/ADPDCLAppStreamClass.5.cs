@@ -144,6 +144,8 @@ namespace M2M2toJSON
                     }
 
                     Common_Packetstructer.TickCalculation(ADPDCL4_TimeStamp, ts_diff_adpd_slotD);
+                    adpdSlotD_PrevTS = ADPDCL4_TimeStamp;
+                    adpdD_PrevPacket = ADPDCL4_PacketSeqID;
                     tempEpochDelta = ParseM2M2headerClass.GetEpochDeltaTime(ADPDCL4_TimeStamp);
                     string tempstring = "";
                     // tempCol is not reset between rows, so each row continues where the previous
