@@ -166,6 +166,8 @@ namespace LogHandlerSpO2
                         ADPDCL5_Info.FileCsvWrite.Write(tmpStr + Environment.NewLine);
                         n++;
                     }
+                    adpdSlotE_PrevTS = ts;
+                    adpdE_PrevPacket = packet_num;
                 }
                 else
                 {
