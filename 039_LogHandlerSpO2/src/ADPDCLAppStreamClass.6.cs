@@ -170,6 +170,8 @@ namespace LogHandlerSpO2
                         ADPDCL7_Info.FileCsvWrite.Write(SubLine + Environment.NewLine);
                     }
 
+                    adpdSlotG_PrevTS = current_TS;
+                    adpdG_PrevPacket = current_pk;
                 }
                 else
                 {
@@ -178,9 +180,8 @@ namespace LogHandlerSpO2
                     // lists is shorter than the samples.
                     for (int i = 2; i < document.ADPDCLAppStream.ADPDCL.Count; i++)
                     {
-                        // Only a null check guards this list, so an empty Qoffset list with
-                        // samples present throws here.
-                        if (PMSystemClass.QoffsetStatus == 1 && document.ADPDCLAppStream.Qoffset != null)
+                        // An empty Qoffset list is skipped, and the values read earlier are kept.
+                        if (PMSystemClass.QoffsetStatus == 1 && document.ADPDCLAppStream.Qoffset != null && document.ADPDCLAppStream.Qoffset.Count > 0)
                         {
                             Qoffset QoffsetData = document.ADPDCLAppStream.Qoffset.ElementAt(i - 2);
                             QoffsetD = QoffsetData.QoffsetD;
