@@ -128,6 +128,8 @@ namespace LogHandlerSpO2
                         }
                     }
                     Common_Packetstructer.TickCalculation(H_TS, ts_diff_adpd_slotH);
+                    adpdSlotH_PrevTS = H_TS;
+                    adpdH_PrevPacket = SeqCount;
                     HLV = ParseM2M2headerClass.GetEpochDeltaTime(H_TS);
                     String formatArg = "";
 
@@ -158,14 +160,11 @@ namespace LogHandlerSpO2
                         ADPDCL8_Info.FileCsvWrite.Write(formatArg + Environment.NewLine);
                         sample_count++;
                     }
-                    // Impulse packets return before the previous timestamp and sequence are
-                    // stored, so loss for later impulse packets is always measured against the
-                    // last non-impulse packet.
                     return;
                 }
                 for (int i = 2; i < ADPDCLAppStreamData.ADPDCLAppStream.ADPDCL.Count; i++)
                 {
-                    if ((PMSystemClass.QoffsetStatus == 1) && ADPDCLAppStreamData.ADPDCLAppStream.Qoffset != null)
+                    if ((PMSystemClass.QoffsetStatus == 1) && (ADPDCLAppStreamData.ADPDCLAppStream.Qoffset != null && ADPDCLAppStreamData.ADPDCLAppStream.Qoffset.Count != 0))
                     {
                         // Qoffset, UnitData and FilteredData entries are aligned with samples
                         // shifted by two, so sample i uses entry i - 2; each list must hold at
