@@ -168,6 +168,9 @@ namespace LogHandlerSpO2
                         ADPDCL9_Info.FileCsvWrite.Write(Single_Line + Environment.NewLine);
                     }
 
+                    adpdSlotI_PrevTS = adpdValueSloti;
+                    adpdI_PrevPacket = packet_num;
+
                 }
                 else
                 {
