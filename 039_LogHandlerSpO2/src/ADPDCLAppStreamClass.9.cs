@@ -154,6 +154,8 @@ namespace LogHandlerSpO2
                         ADPDCL10_Info.FileCsvWrite.Write(data + Environment.NewLine);
 
                     }
+                    adpdSlotJ_PrevTS = timestamp;
+                    this.adpdJ_PrevPacket = ADPD_Packet;
                 }
                 else
                 {
