@@ -183,6 +183,8 @@ namespace LogHandlerSpO2
 
                         ADPDCL2_Info.FileCsvWrite.Write(line + Environment.NewLine);
                     }
+                    adpdSlotB_PrevTS = timestamp2;
+                    adpdB_PrevPacket = sequence2;
                 }
                 else
                 {
