@@ -164,9 +164,10 @@ namespace LogHandlerSpO2
                         }
                         ADPDCL1_Info.FileCsvWrite.Write(inputString + Environment.NewLine);
                     }
-                    // The impulse path never updates adpdSlotA_PrevTS or adpdA_PrevPacket. Because
-                    // of that, its gap check only compares against values left by non-impulse
-                    // packets.
+                    // The impulse path stores this packet's timestamp and sequence number, so the
+                    // next packet's gap check compares against this one.
+                    adpdSlotA_PrevTS = ts;
+                    adpdA_PrevPacket = sq_no;
                     return;
                 }
                 // Each element from index 2 onward becomes one CSV row. The Qoffset, UnitData and
@@ -176,7 +177,7 @@ namespace LogHandlerSpO2
                 {
                     currentPacket = Info.ADPDCLAppStream.ADPDCL.ElementAt(i);
 
-                    if (PMSystemClass.QoffsetStatus == 1 && Info.ADPDCLAppStream.Qoffset != null)
+                    if (PMSystemClass.QoffsetStatus == 1 && Info.ADPDCLAppStream.Qoffset != null && Info.ADPDCLAppStream.Qoffset.Count != 0)
                     {
                         Qoffset qoffset = Info.ADPDCLAppStream.Qoffset.ElementAt(i - 2);
                         ADPDCL1_Qoffset_D = qoffset.QoffsetD;
