@@ -100,7 +100,7 @@ namespace LogHandlerSpO2
         /// Method to parse the FilterProperty json line by line and populate the FilterPropertyList
         /// </summary>
         /// <param name="JsonLine">Each Json line</param>
-        /// <returns>true, when populated successfully
+        /// <returns>true, when populated successfully or the line is skipped
         /// false, when exception occured while populating the FilterPropertyList</returns>
         private bool Populate_filterPropertyList(string JsonLine)
         {
@@ -110,10 +110,10 @@ namespace LogHandlerSpO2
             {
 
                 //Filter out whether current Json line contains the required key word to fill the class
-                //Else return false
+                //Else skip the line
                 if (!JsonLine.Contains("FilterProperty"))
                 {
-                    return false;
+                    return true;
                 }
 
 

@@ -108,7 +108,7 @@ namespace PPGMAX86178.Filter
 
         /// <summary>
         /// Only lines containing the text "FilterProperty" are deserialized. Any other line,
-        /// including a blank one, returns false and ends parsing.
+        /// including a blank one, is skipped.
         /// </summary>
         private bool Populate_filterPropertyList(string JsonLine)
         {
@@ -117,7 +117,7 @@ namespace PPGMAX86178.Filter
                 // check if the FilterProperty Json string exists
                 if (!JsonLine.Contains("FilterProperty"))
                 {
-                    return false;
+                    return true;
                 }
 
                 if (JsonLine != "")

@@ -45,8 +45,8 @@ namespace Analog.Views
                 }
                 using (StreamReader sr = new StreamReader(file_Name))
                 {
-                    // Parsing stops at the first line without "FilterProperty", so blank lines and
-                    // later entries are dropped. Entries read before that line stay in the list.
+                    // Lines without "FilterProperty" are skipped. Parsing stops at the first line
+                    // that fails; entries read before that line stay in the list.
                     while ((ReadLine = sr.ReadLine()) != null)
                     {
                         bool result = Populate_filterPropertyList(ReadLine);
@@ -71,10 +71,10 @@ namespace Analog.Views
             try
             {
 
-                // This test already rejects empty strings, so the empty check below always passes.
+                // This test already skips empty strings, so the empty check below always passes.
                 if (!JsonLine.Contains("FilterProperty"))
                 {
-                    return false;
+                    return true;
                 }
                 if (JsonLine != "")
                 {

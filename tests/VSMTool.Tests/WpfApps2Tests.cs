@@ -79,7 +79,7 @@ namespace VSMTool.Tests
         }
 
         [Fact]
-        public void FilterListIsReadLineByLineUntilALineThatIsNoFilter()
+        public void FilterListIsReadLineByLine_ALineThatIsNoFilterIsSkipped()
         {
             // The class reads AppContext.BaseDirectory + @"etc\FilterConfig\FilterProperty.json" (MONO_IOMAP maps the
             // backslashes). The program's base directory ends in a separator; the xunit runner's test domain's does not.
@@ -96,7 +96,7 @@ namespace VSMTool.Tests
                 var filters = FilterPropertyClass.Instance;
                 filters.InitFilterProperty();
                 filters.InitFilterProperty(); // a second load replaces the list
-                Assert.Equal(new[] { "LPF_5Hz", "BPF_1_8Hz" }, filters.FilterPropertyList.Select(f => f.FilterProperty.FilterName));
+                Assert.Equal(new[] { "LPF_5Hz", "BPF_1_8Hz", "Unread" }, filters.FilterPropertyList.Select(f => f.FilterProperty.FilterName));
                 var bpf = filters.FilterPropertyList[1].FilterProperty;
                 Assert.Equal("BPF", bpf.PassType);
                 Assert.Equal("8", bpf.HighFrequency_3db);

@@ -45,7 +45,7 @@ namespace VSMTool.Tests
                 var vm = MathOperationViewModel.Instance;
                 vm.skipResetMathOperationParams = false;
                 vm.ResetMathOperation();
-                Assert.Equal(new[] { "None", "LPF_5Hz", "BPF_1_8Hz" }, vm.lst_filterOptions);
+                Assert.Equal(new[] { "None", "LPF_5Hz", "BPF_1_8Hz", "Unread" }, vm.lst_filterOptions);
                 ExpressionClass expr = Assert.Single(vm.Lst_Expr);
                 Assert.Equal("1;;No source;;1;0;8;+", expr.ExpressionFormulationString);
 

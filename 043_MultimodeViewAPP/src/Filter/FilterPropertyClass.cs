@@ -44,8 +44,8 @@ namespace MultimodeView_APP.Filter
         }
       
         /// <summary>
-        /// Expects one JSON object per line. Parsing stops at the first line without
-        /// "FilterProperty", and any entries read before it are kept.
+        /// Expects one JSON object per line. Lines without "FilterProperty" are skipped; parsing
+        /// stops at the first line that fails, and any entries read before it are kept.
         /// </summary>
         private bool Parse_FilterProperty(string file_Name)
         {
@@ -82,11 +82,10 @@ namespace MultimodeView_APP.Filter
         {
             try
             {
-                // The substring test comes first, so blank lines and bracket-only lines also end
-                // parsing.
+                // Blank lines and other lines without a filter record are skipped.
                 if (!JsonLine.Contains("FilterProperty"))
                 {
-                    return false;
+                    return true;
                 }
                 else
                 {

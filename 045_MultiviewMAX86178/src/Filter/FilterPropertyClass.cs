@@ -72,8 +72,7 @@ namespace MultiviewMAX86178.Filter
                     // line fail and parsing stops.
                     while ((line = reader.ReadLine()) != null)
                     {
-                        // The first line that fails stops reading, so a blank line or a trailing
-                        // newline line ends parsing, but earlier entries are kept.
+                        // The first line that fails stops reading, but earlier entries are kept.
                         if (!Populate_filterPropertyList(line))
                         {
                             Console.WriteLine("Invalid file or end of file reached");
@@ -98,11 +97,10 @@ namespace MultiviewMAX86178.Filter
         {
             try
             {
-                // Lines without the FilterProperty key are rejected before deserialization; an
-                // empty line is caught by this check too, so the empty check below is never
-                // reached with an empty line.
+                // Lines without the FilterProperty key, an empty line too, are skipped before
+                // deserialization, so the empty check below is never reached with an empty line.
                 if (!JsonLine.Contains("FilterProperty"))
-                    return false;
+                    return true;
 
                 if (JsonLine != "")
                 {

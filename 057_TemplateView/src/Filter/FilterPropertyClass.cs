@@ -67,8 +67,8 @@ namespace TemplateView.Filter
                     while ((line = file.ReadLine()) != null)
                     {
                         flag_return = Populate_filterPropertyList(line);
-                        // A line without "FilterProperty" stops parsing and returns false, so
-                        // entries read before it stay in the list.
+                        // A line that fails stops parsing and returns false, so entries read
+                        // before it stay in the list.
                         if (!flag_return)
                         {
                             Console.WriteLine("Invalid file or end of file reached");
@@ -91,10 +91,10 @@ namespace TemplateView.Filter
         {
             try
             {
-                // Empty lines fail this check, so a blank line also stops parsing.
+                // Empty lines and other lines without a filter record are skipped.
                 if (!JsonLine.Contains("FilterProperty"))
                 {
-                    return false;
+                    return true;
                 }
                 if (JsonLine != "")
                 {
