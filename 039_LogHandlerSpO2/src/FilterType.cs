@@ -6,14 +6,14 @@ using System.IO;
 namespace LogHandlerSpO2
 {
     /// <summary>
-    /// The moving-average filters are held in static fields, so every instance shares the same
-    /// filter state and the static channels 1-3 and Final keep state for the whole process.
+    /// The channel 0 moving-average filter is held per instance, while the static channels 1-3
+    /// and Final keep state for the whole process.
     /// </summary>
     public class MovingAverage : IFilter
     {
 
-        private static IList<double> coefficients0;
-        private static MathNet.Filtering.FIR.OnlineFirFilter MAfilter0;
+        private IList<double> coefficients0;
+        private MathNet.Filtering.FIR.OnlineFirFilter MAfilter0;
         private static IList<double> coefficients1;
         private static MathNet.Filtering.FIR.OnlineFirFilter MAfilter1;
         private static IList<double> coefficients2;
@@ -290,14 +290,15 @@ namespace LogHandlerSpO2
     }
 
     /// <summary>
-    /// Each delay line is a static FIFO that holds tapCount samples. The output is the sample from
+    /// Each delay line is a FIFO that holds tapCount samples; channel 0 is held per instance. The output is the sample from
     /// tapCount calls earlier, or 0 until the queue fills.
     /// </summary>
     public class Delay:IFilter
     {
-        private static double tapCount0;
+        private double tapCount0;
         public static ConcurrentQueue<double> src0;
-        private static double data0;
+        private ConcurrentQueue<double> queue0;
+        private double data0;
 
         private static double tapCount1;
         public static ConcurrentQueue<double> src1;
@@ -322,7 +323,8 @@ namespace LogHandlerSpO2
         {
             // A fresh queue resets the delay, so the first tapCount outputs after this call are
             // zero.
-            src0 = new ConcurrentQueue<double>();
+            queue0 = new ConcurrentQueue<double>();
+            src0 = queue0;
 
             tapCount0 = tapCount;
         }
@@ -365,15 +367,15 @@ namespace LogHandlerSpO2
             data0 = 0.0;
             // This check uses equality, so the queue holds exactly tapCount values once it is
             // full. With tapCount 3, inputs a, b, c, d give 0, 0, 0, a.
-            if (src0.Count == tapCount0)
+            if (queue0.Count == tapCount0)
             {
-                src0.TryDequeue(out data0);
+                queue0.TryDequeue(out data0);
             }
 
             // The enqueue happens after the dequeue, so the current sample is never returned on
             // the same call. A tapCount of 0 or less never matches the count, so the output stays
             // 0 and the queue keeps growing.
-            src0.Enqueue(data);
+            queue0.Enqueue(data);
 
    
             return data0;
