@@ -38,9 +38,9 @@ namespace LogHandlerSpO2
 
 
         /// <summary>
-        /// Writes the first block of the version file and is the only parser that always assigns a
-        /// new writer, so the PM record should arrive before the others. Parsers that run later
-        /// append to whatever writer this call leaves in VersionInfo.
+        /// Writes the first block of the version file and opens the writer if none exists, so the
+        /// PM record should arrive before the others. Parsers that run later append to whatever
+        /// writer this call leaves in VersionInfo.
         /// </summary>
         public void Parse_PMFirmwareVersion(string jsonline, string output_csv_path)
         {
@@ -59,10 +59,12 @@ namespace LogHandlerSpO2
                     string minor = string.Format("{0}", VersionRespData.PMFirmwareVersion.Minor);
                     string patch = string.Format("{0}", VersionRespData.PMFirmwareVersion.Patch);
 
-                // The writer is assigned here without checking for an existing one, unlike the
-                // null checks in the other parsers. A second PM record therefore replaces the
-                // writer held in VersionInfo.
-                VersionInfo.FileCsvWrite = GetFileStreamObject(output_csv_path, "FirmwareVersion");
+                // Like the other parsers, the writer is opened only when none exists yet, so a
+                // second PM record, or one after another parser opened the file, appends to it.
+                if (VersionInfo.FileCsvWrite == null)
+                {
+                    VersionInfo.FileCsvWrite = GetFileStreamObject(output_csv_path, "FirmwareVersion");
+                }
 
                 // If Buildversion is absent it stays null, and string formatting writes it as an
                 // empty value. The result is a line reading "buildversion," with nothing after the

@@ -341,5 +341,59 @@ namespace VSMTool.Tests
             Assert.Equal(0, ConvertToJson(pcLog, out string outputfile));
             Assert.Equal(2, JsonRecords(outputfile + ".json").Count(r => r["ADPDAppStream"] != null));
         }
+
+        [Fact]
+        public void LogStillOpenForWriting_IsConverted()
+        {
+            string log = StandardLog("open.m2m2");
+            using (new FileStream(log, FileMode.Open, FileAccess.Write, FileShare.Read))
+            {
+                Assert.Equal(0, ConvertToJson(log, out string outputfile));
+                Assert.Equal(3, JsonRecords(outputfile + ".json").Count(r => r["ADXLAppStream"] != null));
+            }
+        }
+
+        [Fact]
+        public void SyncPpgPacketOfTheLongerLength_KeepsItsSamples()
+        {
+            // Sync PPG (0xC405): PPG and ADXL ticks, 3 + 3 tick deltas, 4 PPG samples, 4 x, y, z;
+            // 7 bytes more make the 79-byte packet length the parser accepts.
+            var p = new List<byte> { 0, 0 };
+            Le(p, 1, 2);
+            Le(p, T0, 4);
+            Le(p, T0, 4);
+            for (int s = 0; s < 6; s++) Le(p, 320, 2);
+            for (int s = 0; s < 4; s++) Le(p, 1000 + s, 4);
+            for (int s = 0; s < 12; s++) Le(p, s, 2);
+            p.AddRange(new byte[7]);
+            string log = WriteLog("sync.m2m2", PmDateTime(Start), Packet(0xC405, 0xC700, p.ToArray()), Adxl(1, T0, 320, Xyz(0)));
+
+            Assert.Equal(0, ConvertToJson(log, out string outputfile));
+            var records = JsonRecords(outputfile + ".json");
+            Assert.Equal(new[] { 1000, 1001, 1002, 1003 }, records.Single(r => r["SyncPPGAppStream"] != null)["SyncPPGAppStream"]["SyncPPG"].Skip(1).Select(x => (int)x["slotB"]));
+            Assert.Single(records, r => r["ADXLAppStream"] != null);
+        }
+
+        /// <summary>PM firmware version (0xC500, 0x43): major, minor, patch, a 10-byte name, a 40-byte build string.</summary>
+        static byte[] PmVersion(int major, int minor, int patch)
+        {
+            var p = new List<byte> { 0x43, 0 };
+            Le(p, major, 2);
+            Le(p, minor, 2);
+            Le(p, patch, 2);
+            p.AddRange(System.Text.Encoding.ASCII.GetBytes("-HC".PadRight(50, '\0')));
+            return Packet(0xC500, 0xC501, p.ToArray());
+        }
+
+        [Fact]
+        public void SecondPmVersionRecord_KeepsTheFirstInTheVersionCsv()
+        {
+            string log = WriteLog("ver.m2m2", PmDateTime(Start), PmVersion(3, 5, 2), Adxl(1, T0, 320, Xyz(0)), PmVersion(3, 6, 0), Adxl(2, T0 + 5 * 320, 320, Xyz(1)));
+
+            Assert.Equal(0, ConvertToJson(log, out string outputfile));
+            Assert.True(ConvertToCsv(outputfile + ".json"));
+            string[] lines = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(outputfile), "CSV", "ver_FirmwareVersion.csv"));
+            Assert.Equal(new[] { "minor,5", "minor,6" }, lines.Where(l => l.StartsWith("minor,")));
+        }
     }
 }
