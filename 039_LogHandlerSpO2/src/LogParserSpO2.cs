@@ -33,8 +33,8 @@ namespace LogHandlerSpO2
 
 
         /// <summary>
-        /// Static, so the one pending packet is shared by every instance. The end-of-file flush
-        /// leaves it empty for the next run.
+        /// Static, so the one pending packet is shared by every instance. It is emptied at the
+        /// start of each run.
         /// </summary>
         private static ConcurrentQueue<M2M2Packet> rawpacketQueue = new ConcurrentQueue<M2M2Packet>();
 
@@ -152,6 +152,8 @@ namespace LogHandlerSpO2
             // State is static and outlives a run, so it is reset before each file. Tick and loss
             // values from the previous file would otherwise carry over.
             InitTicks();
+            M2M2Packet leftoverPacket;
+            while (rawpacketQueue.TryDequeue(out leftoverPacket)) { }
             // Must run before any packets are decoded, since decoding fills the per-slot math
             // lists.
             ParseSensorStreamClass.Init_MathOper_List(); //Initialize the Math operation list in all the slot
@@ -168,7 +170,7 @@ namespace LogHandlerSpO2
 
             try
             {
-                using (BinaryReader reader = new BinaryReader(File.Open(infilename, FileMode.Open)))
+                using (BinaryReader reader = new BinaryReader(File.Open(infilename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     BinaryReader packetReader = reader;
                     using (fileJSON = File.CreateText(FilenameJSON))
@@ -1701,7 +1703,7 @@ namespace LogHandlerSpO2
         /// </summary>
         private bool Write_ParsedPacket(ref StreamWriter fileJSON, DisassemblePacket dp, int cnt)
         {
-            bool ret = false;
+            bool ret = true;
             // With a different count nothing is dequeued and the result is true, so the read loop
             // keeps going.
             if (rawpacketQueue.Count == cnt)

@@ -1546,7 +1546,7 @@ namespace LogHandlerMultimode
 
         private bool Write_ParsedPacket(ref StreamWriter fileJSON, DisassemblePacket dp, int cnt)
         {
-            bool ret = false;
+            bool ret = true;
 
             // The queue acts as a one-packet delay: each packet is enqueued after its header is
             // read, and the oldest is only converted once cnt packets are queued. With cnt = 2,

@@ -72,7 +72,7 @@ namespace M2M2toJSON
 
             try
             {
-                using (BinaryReader reader = new BinaryReader(File.Open(infilename, FileMode.Open)))
+                using (BinaryReader reader = new BinaryReader(File.Open(infilename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     BinaryReader packetReader = reader;
                     using (fileJSON = File.CreateText(FilenameJSON))
