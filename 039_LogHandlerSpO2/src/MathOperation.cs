@@ -255,15 +255,15 @@ namespace LogHandlerSpO2
 			{
 				if (tokens[i] == "+" || tokens[i] == "-" || tokens[i] == "*" || tokens[i] == "/" || tokens[i] == "^")
 				{
-					// An operator of equal or higher precedence than the top of the stack is
-					// pushed. Only a strictly higher one on the stack is reduced before pushing.
+					// An operator of higher precedence than the top of the stack is pushed. An
+					// equal or higher one on the stack is reduced before pushing.
 					if (operator_Stack.Count == 0)
 						operator_Stack.Add(tokens[i]);
-					else if (operator_Precedence[tokens[i]] >= operator_Precedence[operator_Stack[operator_Stack.Count - 1]])
+					else if (operator_Precedence[tokens[i]] > operator_Precedence[operator_Stack[operator_Stack.Count - 1]])
 						operator_Stack.Add(tokens[i]);
 					else
 					{
-						while (operator_Stack.Count != 0 && operator_Precedence[operator_Stack[operator_Stack.Count - 1]] > operator_Precedence[tokens[i]])
+						while (operator_Stack.Count != 0 && operator_Precedence[operator_Stack[operator_Stack.Count - 1]] >= operator_Precedence[tokens[i]])
 						{
 							// The top operand is the right-hand one. That is why subtraction,
 							// division and power below use oper2 as the left side.
@@ -985,6 +985,7 @@ namespace LogHandlerSpO2
                 higher_CutOffFre_lst.Add(0);
             }
 
+            tapCount.Clear();
             for (int index =0 ; index < math_list[math_count].no_of_rows ; index++)
             {
                 IFilter temp = null;
@@ -993,9 +994,7 @@ namespace LogHandlerSpO2
 
                 math_list[math_count].iFilter_lst[index] = temp;
                 math_list[math_count].filter_passtype_lst[index] = GetFilterType(math_list[math_count].mathFilter[index]);
-                // tapCount is cleared on every row, so only the last row's tap count and the final
-                // tap count take part in the maximum.
-                tapCount.Clear();
+                // Every row's tap count and the final tap count take part in the maximum.
                 tapCount.Add((uint)math_list[math_count].filterTapCount_lst[index]);
             }
 
@@ -1013,7 +1012,7 @@ namespace LogHandlerSpO2
             CreateFilter_Final(math_list[math_count].mathFilter_final, (int)math_list[math_count].filterTapCount_final, ref filterInst);
             math_list[math_count].iFilter_final = filterInst;
             math_list[math_count].filter_passtype_final = GetFilterType(math_list[math_count].mathFilter_final);
-            // tapCount still holds the last row's value here, so the maximum is taken over that
+            // tapCount holds every row's value here, so the maximum is taken over those
             // and the final tap count.
             tapCount.Add((uint)math_list[math_count].filterTapCount_final);
 

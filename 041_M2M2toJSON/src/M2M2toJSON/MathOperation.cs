@@ -1051,6 +1051,7 @@ namespace M2M2toJSON
                 lower_CutOffFreq_lst.Add(0);
                 higher_CutOffFre_lst.Add(0);
             }
+            tapCount.Clear();
             for (int i = 0; i < math_list[math_count].no_of_rows; i++)
             {
                 IFilter iFilter_holder = null;
@@ -1063,10 +1064,8 @@ namespace M2M2toJSON
                 math_list[math_count].filter_passtype_lst[i] = GetFilterType(math_list[math_count].mathFilter[i]);
                 
 
-                // The list is cleared on every row, so only the last row's tap count is still in
-                // it when the final tap count is added. The maximum below therefore covers just
-                // those two values.
-                tapCount.Clear();
+                // Every row's tap count stays in the list, and the final tap count is added
+                // below, so the maximum covers them all.
                 tapCount.Add((uint)math_list[math_count].filterTapCount_lst[i]);
             }
             // Also configures the shared static output filter from the header's final filter,
@@ -1083,7 +1082,7 @@ namespace M2M2toJSON
             math_list[math_count].filter_passtype_final = GetFilterType(math_list[math_count].mathFilter_final);
             tapCount.Add((uint)math_list[math_count].filterTapCount_final);
             
-            // Example: a last-row tap count of 4 and a final tap count of 8 give filterTapECG 8.
+            // Example: row tap counts of 16 and 4 and a final tap count of 8 give filterTapECG 16.
             ParseM2M2headerClass.filterTapECG = tapCount.Max();
         }
 
