@@ -140,9 +140,9 @@ namespace LogHandlerSpO2
                         MathResult.FileCsvWrite.WriteLine(Common_Packetstructer.formatArg_1, ParseM2M2headerClass.OprEqn, Math_Stream.MathOperation[0].Result);
                     }
 
-                    // This branch can run on the same call as the block above, so one JSON line
-                    // may produce two rows when both channel lists hold data.
-                    if ((ParseSensorStreamClass.adpdlist_CH1_P1.Count != 0) || (ParseSensorStreamClass.adpdlist_CH1_P2.Count != 0))
+                    // This branch runs only when the block above did not, so one JSON line
+                    // produces at most one row.
+                    else if ((ParseSensorStreamClass.adpdlist_CH1_P1.Count != 0) || (ParseSensorStreamClass.adpdlist_CH1_P2.Count != 0))
                     {
                         // If the block above already opened the file, the flag is false and this
                         // header, including the Opr_Calib column, is never written.

@@ -133,9 +133,9 @@ namespace M2M2toJSON
                         // Each row repeats the operation equation next to the first result only.
                         MathResult.FileCsvWrite.WriteLine(Common_Packetstructer.formatArg_1, ParseM2M2headerClass.OprEqn, mathobj.MathOperation[0].Result);
                     }
-                    // This branch can also run after the D_CH1 branch on the same line, writing a
-                    // second row for the same input.
-                    if (ParseSensorStreamClass.adpdlist_CH1_P1.Count != 0 || ParseSensorStreamClass.adpdlist_CH1_P2.Count != 0)
+                    // This branch runs only when the D_CH1 branch did not, so one line gives at
+                    // most one row.
+                    else if (ParseSensorStreamClass.adpdlist_CH1_P1.Count != 0 || ParseSensorStreamClass.adpdlist_CH1_P2.Count != 0)
                     {
                         if (isMathOperationinitial == true)
                         {
