@@ -2233,27 +2233,27 @@ namespace LogHandlerSpO2
             // quick fix for mathelement adding
             mathtapCount0 = MathOperation.math_list[MathOperation.math_count].filterTapCount_lst[0];
             mathtapCount1 = MathOperation.math_list[MathOperation.math_count].filterTapCount_lst[1];
-            mathtapCount2 = MathOperation.math_list[MathOperation.math_count].filterTapCount_lst[2];
-            mathtapCount3 = MathOperation.math_list[MathOperation.math_count].filterTapCount_lst[3];
+            mathtapCount2 = MathOperation.math_list[MathOperation.math_count].filterTapCount_lst.Count > 2 ? MathOperation.math_list[MathOperation.math_count].filterTapCount_lst[2] : 1;
+            mathtapCount3 = MathOperation.math_list[MathOperation.math_count].filterTapCount_lst.Count > 3 ? MathOperation.math_list[MathOperation.math_count].filterTapCount_lst[3] : 1;
             mathtapCount4 = MathOperation.math_list[MathOperation.math_count].filterTapCount_final;
             mathConstant0 = MathOperation.math_list[MathOperation.math_count].constantInput_lst[0];
             mathConstant1 = MathOperation.math_list[MathOperation.math_count].constantInput_lst[1];
-            mathConstant2 = MathOperation.math_list[MathOperation.math_count].constantInput_lst[2];
-            mathConstant3 = MathOperation.math_list[MathOperation.math_count].constantInput_lst[3];
+            mathConstant2 = MathOperation.math_list[MathOperation.math_count].constantInput_lst.Count > 2 ? MathOperation.math_list[MathOperation.math_count].constantInput_lst[2] : 1;
+            mathConstant3 = MathOperation.math_list[MathOperation.math_count].constantInput_lst.Count > 3 ? MathOperation.math_list[MathOperation.math_count].constantInput_lst[3] : 1;
 
             mathFilter0 = MathOperation.math_list[MathOperation.math_count].mathFilter[0];
             mathFilter1 = MathOperation.math_list[MathOperation.math_count].mathFilter[1];
-            mathFilter2 = MathOperation.math_list[MathOperation.math_count].mathFilter[2];
-            mathFilter3 = MathOperation.math_list[MathOperation.math_count].mathFilter[3];
+            mathFilter2 = MathOperation.math_list[MathOperation.math_count].mathFilter.Count > 2 ? MathOperation.math_list[MathOperation.math_count].mathFilter[2] : "";
+            mathFilter3 = MathOperation.math_list[MathOperation.math_count].mathFilter.Count > 3 ? MathOperation.math_list[MathOperation.math_count].mathFilter[3] : "";
             mathFilter4 = MathOperation.math_list[MathOperation.math_count].mathFilter_final;
 
             mathOperation0 = MathOperation.math_list[MathOperation.math_count].arithmeticOpr_lst[0];
             mathOperation1 = MathOperation.math_list[MathOperation.math_count].arithmeticOpr_lst[1];
-            mathOperation2 = MathOperation.math_list[MathOperation.math_count].arithmeticOpr_lst[2];
+            mathOperation2 = MathOperation.math_list[MathOperation.math_count].arithmeticOpr_lst.Count > 2 ? MathOperation.math_list[MathOperation.math_count].arithmeticOpr_lst[2] : "";
             mathSource0 = MathOperation.math_list[MathOperation.math_count].sourceSelected_lst[0];
             mathSource1 = MathOperation.math_list[MathOperation.math_count].sourceSelected_lst[1];
-            mathSource2 = MathOperation.math_list[MathOperation.math_count].sourceSelected_lst[2];
-            mathSource3 = MathOperation.math_list[MathOperation.math_count].sourceSelected_lst[3];
+            mathSource2 = MathOperation.math_list[MathOperation.math_count].sourceSelected_lst.Count > 2 ? MathOperation.math_list[MathOperation.math_count].sourceSelected_lst[2] : "";
+            mathSource3 = MathOperation.math_list[MathOperation.math_count].sourceSelected_lst.Count > 3 ? MathOperation.math_list[MathOperation.math_count].sourceSelected_lst[3] : "";
 
             if (reg_type == (byte)M2MMAILADDR.SET)
             {

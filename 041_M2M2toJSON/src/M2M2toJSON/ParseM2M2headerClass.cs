@@ -1834,30 +1834,29 @@ namespace M2M2toJSON
             /* Create Filter Instance ********************************/
             MathOperation.CreateAllFilterTypeInstance_Multislot();
 
-            // Copies the first four rows into the fixed-row fields. Fewer than four rows (or three
-            // operators) throws ArgumentOutOfRangeException here, and nothing in this method
-            // catches it.
+            // Copies the first four rows into the fixed-row fields. A row (or operator) that the
+            // expression lacks gives the field's initial value (1 or an empty string).
             mathtapCount0 = MathOperation.math_list[MathOperation.math_count].filterTapCount_lst[0];
             mathtapCount1 = MathOperation.math_list[MathOperation.math_count].filterTapCount_lst[1];
-            mathtapCount2 = MathOperation.math_list[MathOperation.math_count].filterTapCount_lst[2];
-            mathtapCount3 = MathOperation.math_list[MathOperation.math_count].filterTapCount_lst[3];
+            mathtapCount2 = MathOperation.math_list[MathOperation.math_count].filterTapCount_lst.Count > 2 ? MathOperation.math_list[MathOperation.math_count].filterTapCount_lst[2] : 1;
+            mathtapCount3 = MathOperation.math_list[MathOperation.math_count].filterTapCount_lst.Count > 3 ? MathOperation.math_list[MathOperation.math_count].filterTapCount_lst[3] : 1;
             mathtapCount4 = MathOperation.math_list[MathOperation.math_count].filterTapCount_final;
             mathConstant0 = MathOperation.math_list[MathOperation.math_count].constantInput_lst[0];
             mathConstant1 = MathOperation.math_list[MathOperation.math_count].constantInput_lst[1];
-            mathConstant2 = MathOperation.math_list[MathOperation.math_count].constantInput_lst[2];
-            mathConstant3 = MathOperation.math_list[MathOperation.math_count].constantInput_lst[3];
+            mathConstant2 = MathOperation.math_list[MathOperation.math_count].constantInput_lst.Count > 2 ? MathOperation.math_list[MathOperation.math_count].constantInput_lst[2] : 1;
+            mathConstant3 = MathOperation.math_list[MathOperation.math_count].constantInput_lst.Count > 3 ? MathOperation.math_list[MathOperation.math_count].constantInput_lst[3] : 1;
             mathFilter0 = MathOperation.math_list[MathOperation.math_count].mathFilter[0];
             mathFilter1 = MathOperation.math_list[MathOperation.math_count].mathFilter[1];
-            mathFilter2 = MathOperation.math_list[MathOperation.math_count].mathFilter[2];
-            mathFilter3 = MathOperation.math_list[MathOperation.math_count].mathFilter[3];
+            mathFilter2 = MathOperation.math_list[MathOperation.math_count].mathFilter.Count > 2 ? MathOperation.math_list[MathOperation.math_count].mathFilter[2] : "";
+            mathFilter3 = MathOperation.math_list[MathOperation.math_count].mathFilter.Count > 3 ? MathOperation.math_list[MathOperation.math_count].mathFilter[3] : "";
             mathFilter4 = MathOperation.math_list[MathOperation.math_count].mathFilter_final;
             mathOperation0 = MathOperation.math_list[MathOperation.math_count].arithmeticOpr_lst[0];
             mathOperation1 = MathOperation.math_list[MathOperation.math_count].arithmeticOpr_lst[1];
-            mathOperation2 = MathOperation.math_list[MathOperation.math_count].arithmeticOpr_lst[2];
+            mathOperation2 = MathOperation.math_list[MathOperation.math_count].arithmeticOpr_lst.Count > 2 ? MathOperation.math_list[MathOperation.math_count].arithmeticOpr_lst[2] : "";
             mathSource0 = MathOperation.math_list[MathOperation.math_count].sourceSelected_lst[0];
             mathSource1 = MathOperation.math_list[MathOperation.math_count].sourceSelected_lst[1];
-            mathSource2 = MathOperation.math_list[MathOperation.math_count].sourceSelected_lst[2];
-            mathSource3 = MathOperation.math_list[MathOperation.math_count].sourceSelected_lst[3];
+            mathSource2 = MathOperation.math_list[MathOperation.math_count].sourceSelected_lst.Count > 2 ? MathOperation.math_list[MathOperation.math_count].sourceSelected_lst[2] : "";
+            mathSource3 = MathOperation.math_list[MathOperation.math_count].sourceSelected_lst.Count > 3 ? MathOperation.math_list[MathOperation.math_count].sourceSelected_lst[3] : "";
 
             if (mode == HEADER_MODE)
             {
