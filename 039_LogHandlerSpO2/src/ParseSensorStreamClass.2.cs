@@ -1104,7 +1104,7 @@ namespace LogHandlerSpO2
                 // returned for this packet.
                 try
                 {
-                    if (ParseM2M2headerClass.is_QoffsetEnabled && ParseM2M2headerClass.is_UnitConversionEnabled)
+                    if (ParseM2M2headerClass.is_QoffsetEnabled && ParseM2M2headerClass.is_UnitConversionEnabled && (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_A, ParseM2M2headerClass.logCtrPtrStatus) || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_B, ParseM2M2headerClass.logCtrPtrStatus) || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_A, ParseM2M2headerClass.logCtrPtrStatus) || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_B, ParseM2M2headerClass.logCtrPtrStatus)))
                     {
                         // Here && binds tighter than ||. The CTR_A bit alone is enough, but the
                         // CTR_B bit also needs one of the PTR bits before both CTR and PTR arrays
@@ -1294,7 +1294,7 @@ namespace LogHandlerSpO2
                         }
 
                     }
-                    else if (ParseM2M2headerClass.is_UnitConversionEnabled)     // --UnitConversion--//
+                    else if (ParseM2M2headerClass.is_UnitConversionEnabled && (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_A, ParseM2M2headerClass.logCtrPtrStatus) || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_B, ParseM2M2headerClass.logCtrPtrStatus) || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_A, ParseM2M2headerClass.logCtrPtrStatus) || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_B, ParseM2M2headerClass.logCtrPtrStatus)))     // --UnitConversion--//
                     {
                         if (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_A, ParseM2M2headerClass.logCtrPtrStatus) || (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_B, ParseM2M2headerClass.logCtrPtrStatus) && (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_A, ParseM2M2headerClass.logCtrPtrStatus) || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_B, ParseM2M2headerClass.logCtrPtrStatus))))
                         {
@@ -1452,7 +1452,7 @@ namespace LogHandlerSpO2
             }
             else if (is2Ch == true)
             {
-                if (ParseM2M2headerClass.is_QoffsetEnabled && ParseM2M2headerClass.is_UnitConversionEnabled)
+                if (ParseM2M2headerClass.is_QoffsetEnabled && ParseM2M2headerClass.is_UnitConversionEnabled && (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_A, ParseM2M2headerClass.logCtrPtrStatus) || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_B, ParseM2M2headerClass.logCtrPtrStatus) || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_A, ParseM2M2headerClass.logCtrPtrStatus) || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_B, ParseM2M2headerClass.logCtrPtrStatus)))
                 {
                     // The 4CH layout checks CTR first and PTR second. When both are set, both
                     // arrays are written. The first-sample CTR and PTR values come from the Tmp
@@ -1645,7 +1645,7 @@ namespace LogHandlerSpO2
                     }
 
                 }
-                else if (ParseM2M2headerClass.is_UnitConversionEnabled)
+                else if (ParseM2M2headerClass.is_UnitConversionEnabled && (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_A, ParseM2M2headerClass.logCtrPtrStatus) || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_B, ParseM2M2headerClass.logCtrPtrStatus) || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_A, ParseM2M2headerClass.logCtrPtrStatus) || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_B, ParseM2M2headerClass.logCtrPtrStatus)))
                 {
                     // Conversion without the Q offset, so no qoffset array is written. CTR and PTR
                     // are each written only when their status bit is set.

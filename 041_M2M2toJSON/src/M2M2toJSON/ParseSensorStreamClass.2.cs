@@ -1191,9 +1191,9 @@ namespace M2M2toJSON
                     // packet's slot. Both sections are written when any CTR bit and any PTR bit
                     // are set, although the conversion above took at most one of the two paths. A
                     // section whose path did not run holds 0 for the first sample and has no
-                    // further entries. If no CTR or PTR bit is set, no branch below matches,
-                    // record stays null and the method returns null.
-                    if (ParseM2M2headerClass.is_QoffsetEnabled == true && ParseM2M2headerClass.is_UnitConversionEnabled == true)
+                    // further entries. If no CTR or PTR bit is set, the packet takes the branch
+                    // for the options without unit conversion.
+                    if (ParseM2M2headerClass.is_QoffsetEnabled == true && ParseM2M2headerClass.is_UnitConversionEnabled == true && (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true))
                     {
                         if ((CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true) &&
                             (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true))
@@ -1460,10 +1460,10 @@ namespace M2M2toJSON
                             );
                         }
                     }
-                    else if (ParseM2M2headerClass.is_UnitConversionEnabled == true)
+                    else if (ParseM2M2headerClass.is_UnitConversionEnabled == true && (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true))
                     {
                         // Unit conversion without Q offset uses the same CTR and PTR bit tests for
-                        // either slot. If no bit is set, record stays null.
+                        // either slot.
                         if ((CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true) &&
                             (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true))
                         {
@@ -1695,7 +1695,7 @@ namespace M2M2toJSON
             {
                 // The four-channel layouts follow the same option tree as the one-channel ones,
                 // with four channel fields per entry in place of the single sum.
-                if (ParseM2M2headerClass.is_QoffsetEnabled == true && ParseM2M2headerClass.is_UnitConversionEnabled == true)
+                if (ParseM2M2headerClass.is_QoffsetEnabled == true && ParseM2M2headerClass.is_UnitConversionEnabled == true && (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true))
                 {
                     if ((CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true) &&
                         (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true))
@@ -2240,10 +2240,9 @@ namespace M2M2toJSON
                                 );
                     }
                 }
-                else if (ParseM2M2headerClass.is_UnitConversionEnabled == true)
+                else if (ParseM2M2headerClass.is_UnitConversionEnabled == true && (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true))
                 {
-                    // Unit conversion without Q offset for four channels. If no CTR or PTR bit is
-                    // set for either slot, record stays null.
+                    // Unit conversion without Q offset for four channels.
                     if ((CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_CTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true) &&
                         (CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_A, ParseM2M2headerClass.logCtrPtrStatus) == true || CalculateCTR.CheckUnitConversion(CalculateCTR.CTR_PTR_LOG.STATUS_POS_PTR_B, ParseM2M2headerClass.logCtrPtrStatus) == true))
                     {
