@@ -291,7 +291,7 @@ namespace LogHandlerSpO2
                 {
                     Console.WriteLine("Ex: " + Ex);
                 }
-
+                break;
             }
 
             for (int j = 0; j < NUM_PPG_SAMPLES; j++)

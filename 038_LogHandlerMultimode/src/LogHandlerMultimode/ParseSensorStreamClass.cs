@@ -1334,8 +1334,8 @@ namespace LogHandlerMultimode
             /* Assuming that only one freq paket of ADPD/ADXL will be received */
             List<SyncADPDADXLPair> syncadpdadxl_pair_list = new List<SyncADPDADXLPair>();
 
-            // The loop uses fixed offsets and ends with i at 64. A payload of 64 bytes or fewer is
-            // parsed once, and each pass overwrites the same arrays.
+            // The loop uses fixed offsets and ends with i at 64, so it runs once and ends with a
+            // break; bytes past offset 64 are not read.
             while (i < packet.Payload.Length)
             {
                 currTimestampAdpd = Utils.Assemble_unsignedint(packet.Payload[i++], packet.Payload[i++], packet.Payload[i++], packet.Payload[i++]);
@@ -1484,6 +1484,7 @@ namespace LogHandlerMultimode
                 {
                     Console.WriteLine("Ex: " + e);
                 }
+                break;
             }
 
             int Avalue = 0;

@@ -46,9 +46,8 @@ namespace M2M2toJSON
             double? deltaTSinEpoch = 0;
             #endregion
 
-            // The loop always runs at most once in practice: payloadindex is reset to fixed
-            // offsets (12, 18, 24) inside the body and ends past the Z samples, so a payload of
-            // the expected size exits after one pass.
+            // The loop runs once: payloadindex is reset to fixed offsets (12, 18, 24) inside the
+            // body, so the body ends with a break; bytes past the Z samples are not read.
             while (payloadindex < packet.Payload.Length)
             {
                 #region "PPG"
@@ -290,6 +289,7 @@ namespace M2M2toJSON
                 #endregion
 
                 #endregion AXL Raw data/ jitter
+                break;
             }
 
             #region "Serializing SyncADPDADXLPair DS & write to JSON"
