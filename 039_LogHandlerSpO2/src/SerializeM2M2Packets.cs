@@ -155,8 +155,15 @@ namespace LogHandlerSpO2
             int datetime_check = ParseM2M2headerClass.DateTime_TS(tz_sec, year, month, day, hour, minute, second);
             int milliseconds = 0;
             // The DateTime constructor throws ArgumentOutOfRangeException for out-of-range fields,
-            // such as month 0. That happens before the validity check below.
-            ParseM2M2headerClass.datetime = new DateTime(year, month, day, hour, minute, second, milliseconds);
+            // such as month 0. Such a packet returns null.
+            try
+            {
+                ParseM2M2headerClass.datetime = new DateTime(year, month, day, hour, minute, second, milliseconds);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                return property;
+            }
             // The DateTime has Kind Unspecified, so ToUniversalTime treats it as machine-local
             // time, not as the device's tz_sec.
             ParseM2M2headerClass.epochdatetime = ParseM2M2headerClass.datetime.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;

@@ -188,8 +188,15 @@ namespace M2M2toJSON
             var msg = ParseM2M2headerClass.DateTime_TS(tz, year, month, day, hour, min, sec);
             int ms = 000;
             // new DateTime throws ArgumentOutOfRangeException for impossible fields such as month
-            // 0 or day 32, before msg is checked.
-            ParseM2M2headerClass.datetime = new DateTime(year, month, day, hour, min, sec, ms);
+            // 0 or day 32; such a packet returns null.
+            try
+            {
+                ParseM2M2headerClass.datetime = new DateTime(year, month, day, hour, min, sec, ms);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                return measdatetime;
+            }
             // The DateTime kind is Unspecified, so ToUniversalTime treats it as machine-local
             // time, not as the device's tz.
             ParseM2M2headerClass.epochdatetime = ParseM2M2headerClass.datetime.ToUniversalTime().Subtract(new DateTime(1970, 1, 1)).TotalMilliseconds;
