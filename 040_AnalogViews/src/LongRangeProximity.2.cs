@@ -232,7 +232,7 @@ namespace Analog.Views
             {
                 // Empty text or a lone minus sign is caught here, because Int32.Parse would throw
                 // on either. Any other text that is not an integer throws below and ends up in the
-                // catch block with the connection message.
+                // FormatException catch block, which stops the start.
                 if (tbProxiTH1Off.Text == "" || tbProxiTH2Off.Text == "" || tbProxiTH1On.Text == "" || tbProxiTH2On.Text == "" ||
                     tbProxiTH1Off.Text == "-" || tbProxiTH2Off.Text == "-" || tbProxiTH1On.Text == "-" || tbProxiTH2On.Text == "-")
                 {
@@ -330,6 +330,11 @@ namespace Analog.Views
                 mrpITRollingBufferSize = RollingBufferSize;
                 mrpDIDTRollingBufferSize = RollingBufferSize;
                 PowerCalculationThreadStart();
+            }
+            catch (FormatException)
+            {
+                MetroMessageBox.Show(this, "Please Enter the Valid Values in ON/OFF");
+                return false;
             }
             catch
             {
