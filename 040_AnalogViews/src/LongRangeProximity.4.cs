@@ -653,7 +653,7 @@ namespace Analog.Views
             {
                 // Enter commits a value only when both On2 and Off2 can be parsed. Otherwise On2
                 // is restored from the last committed value.
-                if ((this.tbProxiTH2Off.Text == "") || (this.tbProxiTH2On.Text == "") || (this.tbProxiTH2Off.Text == "-") || (this.tbProxiTH2On.Text == "-"))
+                if ((this.tbProxiTH2Off.Text == "") || (this.tbProxiTH2On.Text == "") || (this.tbProxiTH2Off.Text == "-") || (this.tbProxiTH2On.Text == "-") || !IsParsableNumber(this.tbProxiTH2Off.Text) || !IsParsableNumber(this.tbProxiTH2On.Text))
                 {
                     MetroMessageBox.Show(this, "Enter a valid On2/Off2 value");
                     this.tbProxiTH2On.Text = mrpProxThresOn2.ToString();
@@ -720,7 +720,7 @@ namespace Analog.Views
             }
             else if (e.KeyChar == '\r')
             {
-                if ((this.tbProxiTH2Off.Text == "") || (this.tbProxiTH2On.Text == "") || (this.tbProxiTH2Off.Text == "-") || (this.tbProxiTH2On.Text == "-"))
+                if ((this.tbProxiTH2Off.Text == "") || (this.tbProxiTH2On.Text == "") || (this.tbProxiTH2Off.Text == "-") || (this.tbProxiTH2On.Text == "-") || !IsParsableNumber(this.tbProxiTH2Off.Text) || !IsParsableNumber(this.tbProxiTH2On.Text))
                 {
                     MetroMessageBox.Show(this, "Enter a valid On2/Off2 value");
                     this.tbProxiTH2Off.Text = mrpProxThresOff2.ToString();
@@ -749,6 +749,12 @@ namespace Analog.Views
             }
 
 
+        }
+
+        private static bool IsParsableNumber(string text)
+        {
+            Double parsed;
+            return Double.TryParse(text, out parsed);
         }
 
         /// <summary>
@@ -785,7 +791,7 @@ namespace Analog.Views
             }
             else if (e.KeyChar == '\r')
             {
-                if ((this.tbProxiTH1Off.Text == "") || (this.tbProxiTH1On.Text == "") || (this.tbProxiTH1Off.Text == "-") || (this.tbProxiTH1On.Text == "-"))
+                if ((this.tbProxiTH1Off.Text == "") || (this.tbProxiTH1On.Text == "") || (this.tbProxiTH1Off.Text == "-") || (this.tbProxiTH1On.Text == "-") || !IsParsableNumber(this.tbProxiTH1Off.Text) || !IsParsableNumber(this.tbProxiTH1On.Text))
                 {
                     MetroMessageBox.Show(this, "Enter a valid On1/Off1 value");
                     this.tbProxiTH1On.Text = mrpProxThresOn1.ToString();

@@ -65,9 +65,9 @@ namespace Analog.Views
             //Validation to check entered value is between On and Off?
             else if (e.KeyChar == (char)13)
             {
-                // A lone "-" cannot be parsed as a number, so it is treated like an empty box. The
+                // A lone "-" or any other text that is no number is treated like an empty box. The
                 // box falls back to the last committed Off1.
-                if ( tbProxiTH1Off.Text == "" || tbProxiTH1On.Text == "" || tbProxiTH1Off.Text == "-" || tbProxiTH1On.Text == "-")
+                if ( tbProxiTH1Off.Text == "" || tbProxiTH1On.Text == "" || tbProxiTH1Off.Text == "-" || tbProxiTH1On.Text == "-" || !IsParsableNumber(tbProxiTH1Off.Text) || !IsParsableNumber(tbProxiTH1On.Text))
                 {
                     MetroMessageBox.Show(this, "Enter a valid On1/Off1 value");
                     tbProxiTH1Off.Text = mrpProxThresOff1.ToString();
