@@ -171,6 +171,10 @@ namespace M2M2toJSON
 
                         ADPDCL11_Info.FileCsvWrite.Write(outputLine + Environment.NewLine);
                     }
+
+                    // These values let the next record measure its timestamp and sequence gap.
+                    adpdSlotK_PrevTS = ADPD_TimeStamp;
+                    adpdK_PrevPacket = adpdSequenceNo;
                 }
                 else
                 {
