@@ -165,6 +165,8 @@ namespace M2M2toJSON
                         ADPDCL1_Info.FileCsvWrite.Write(ADPD_text + Environment.NewLine);
                         j++;
                     }
+                    adpdSlotA_PrevTS = adpdAts;
+                    adpdA_PrevPacket = adpd_A_Packetnum;
                 }
                 else
                 {
