@@ -112,9 +112,8 @@ namespace M2M2toJSON
                     // 13 gives a diff of 3, so 2 packets are counted as lost.
                     if (adpdSlotB_PrevTS != 0)
                     {
-                        // The impulse path reads adpdSlotB_PrevTS but never updates it or
-                        // adpdB_PrevPacket. These values stay whatever the channel 1 path last
-                        // stored.
+                        // The impulse path shares adpdSlotB_PrevTS and adpdB_PrevPacket with
+                        // the channel 1 path.
                         ts_diff_adpd_slotB = timestamp - adpdSlotB_PrevTS;
                         adpdPacketDiff = seqNo - adpdB_PrevPacket;
                         if (adpdPacketDiff > 1)
@@ -122,6 +121,8 @@ namespace M2M2toJSON
                             adpdSlotB_Packetlost += adpdPacketDiff - 1;
                         }
                     }
+                    adpdSlotB_PrevTS = timestamp;
+                    adpdB_PrevPacket = seqNo;
                     Common_Packetstructer.TickCalculation(timestamp, ts_diff_adpd_slotB);
                     epochDeltaTime = ParseM2M2headerClass.GetEpochDeltaTime(timestamp);
                     string text = "";
@@ -153,9 +154,9 @@ namespace M2M2toJSON
                 for (int j = 2; j < rootObject_ADPDInfo.ADPDCLAppStream.ADPDCL.Count; j++)
                 {
                     // Offsets, unit data and filtered data are indexed in parallel with the
-                    // samples (j - 2). Any of these lists shorter than the sample list makes
-                    // ElementAt throw.
-                    if (PMSystemClass.QoffsetStatus == 1 && rootObject_ADPDInfo.ADPDCLAppStream.Qoffset != null)
+                    // samples (j - 2). An empty offset or filtered list is skipped; otherwise any
+                    // of these lists shorter than the sample list makes ElementAt throw.
+                    if (PMSystemClass.QoffsetStatus == 1 && rootObject_ADPDInfo.ADPDCLAppStream.Qoffset != null && rootObject_ADPDInfo.ADPDCLAppStream.Qoffset.Count != 0)
                     {
                         Qoffset qoffset2 = rootObject_ADPDInfo.ADPDCLAppStream.Qoffset.ElementAt(j - 2);
                         qoffsetD = qoffset2.QoffsetD;

@@ -168,10 +168,9 @@ namespace M2M2toJSON
                     }
 
                     
-                        // In impulse mode the previous timestamp and sequence number are never
-                        // stored, so this branch keeps the previous values and its delta and loss
-                        // count are measured from the last normal-mode packet.
                         Common_Packetstructer.TickCalculation(timeStamp, ts_diff_adpd_slotI);
+                        adpdSlotI_PrevTS = timeStamp;
+                        adpdI_PrevPacket = seq_no;
 
                         double? epochTime = ParseM2M2headerClass.GetEpochDeltaTime(timeStamp);
 
@@ -217,7 +216,7 @@ namespace M2M2toJSON
                     {
                         if (PMSystemClass.QoffsetStatus == 1)
                         {
-                            if (print_list.SPO2AppStream.Qoffset != null)
+                            if (print_list.SPO2AppStream.Qoffset != null && print_list.SPO2AppStream.Qoffset.Count != 0)
                             {
                                 // Offset, unit and filtered lists are indexed as i - 2, so they
                                 // must be at least as long as the sample list, or ElementAt
@@ -330,7 +329,7 @@ namespace M2M2toJSON
                 {
                     if (PMSystemClass.QoffsetStatus == 1)
                     {
-                        if (print_list.SPO2AppStream.Qoffset != null)
+                        if (print_list.SPO2AppStream.Qoffset != null && print_list.SPO2AppStream.Qoffset.Count != 0)
                         {
                             Qoffset constantData = print_list.SPO2AppStream.Qoffset.ElementAt(i - 2);
                             qoffsetD = constantData.QoffsetD;

@@ -139,9 +139,9 @@ namespace M2M2toJSON
                             adpdSlotJ_Packetlost += adpdPacketDiff - 1;
                         }
                     }
-                    // Impulse mode never stores adpdSlotJ_PrevTS or adpdJ_PrevPacket, so the check
-                    // above only sees values set by the normal path.
                     Common_Packetstructer.TickCalculation(ts, ts_diff_adpd_slotJ);
+                    adpdSlotJ_PrevTS = ts;
+                    adpdJ_PrevPacket = seqno;
                     adpddataFirst_ts_J = ParseM2M2headerClass.GetEpochDeltaTime(ts);
 
                     String strline_Written = "";
@@ -178,7 +178,7 @@ namespace M2M2toJSON
                     {
                         if (PMSystemClass.QoffsetStatus == 1)
                         {
-                            if (rootObject.SPO2AppStream.Qoffset != null)
+                            if (rootObject.SPO2AppStream.Qoffset != null && rootObject.SPO2AppStream.Qoffset.Count != 0)
                             {
                                 objqoffset = rootObject.SPO2AppStream.Qoffset.ElementAt<Qoffset>(j - 2);
                                 qoffset_D = objqoffset.QoffsetD;
@@ -278,7 +278,7 @@ namespace M2M2toJSON
                 {
                     if (PMSystemClass.QoffsetStatus == 1)
                     {
-                        if (rootObject.SPO2AppStream.Qoffset != null)
+                        if (rootObject.SPO2AppStream.Qoffset != null && rootObject.SPO2AppStream.Qoffset.Count != 0)
                         {
                             objqoffset = rootObject.SPO2AppStream.Qoffset.ElementAt<Qoffset>(j - 2);
                             qoffset_D = objqoffset.QoffsetD;

@@ -147,9 +147,7 @@ namespace M2M2toJSON
                 if (adpdInfo.impulseMode == 1)
                 {
                     // A previous timestamp of zero means no earlier packet for this channel, so
-                    // neither a gap nor a loss is counted. Only the non-impulse loop updates the
-                    // previous timestamp and seqno, so in impulse mode this check never passes
-                    // unless the other mode has already set them.
+                    // neither a gap nor a loss is counted.
                     if (adpdSlotK_PrevTS != 0)
 
                     {
@@ -165,6 +163,8 @@ namespace M2M2toJSON
                     }
 
                     Common_Packetstructer.TickCalculation(adpdTS, ts_diff_adpd_slotK);
+                    adpdSlotK_PrevTS = adpdTS;
+                    adpdK_PrevPacket = adpdPacket;
 
                     double? epoch_delta_time = ParseM2M2headerClass.GetEpochDeltaTime(adpdTS);
                     string impules_data = "";
@@ -205,7 +205,7 @@ namespace M2M2toJSON
                     {
                         if (PMSystemClass.QoffsetStatus == 1)
                         {
-                            if (data.SPO2AppStream.Qoffset != null)
+                            if (data.SPO2AppStream.Qoffset != null && data.SPO2AppStream.Qoffset.Count != 0)
                             {
                                 // Offsets, unit data and filtered data are matched to samples by i
                                 // - 2. Each list must hold at least as many entries as there are
@@ -330,7 +330,7 @@ namespace M2M2toJSON
                     if (PMSystemClass.QoffsetStatus == 1)
                     {
 
-                        if (data.SPO2AppStream.Qoffset != null)
+                        if (data.SPO2AppStream.Qoffset != null && data.SPO2AppStream.Qoffset.Count != 0)
                         {
                             Qoffset qoffdata = data.SPO2AppStream.Qoffset.ElementAt(i - 2);
                             QoffsetD = qoffdata.QoffsetD;

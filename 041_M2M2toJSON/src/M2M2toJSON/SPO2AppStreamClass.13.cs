@@ -146,10 +146,9 @@ namespace M2M2toJSON
                             adpdSlotL_Packetlost += adpdPacketDiff - 1;
                         }
                     }
-                    // In impulse mode the previous timestamp and sequence number are never updated
-                    // here, so the delta and loss are measured against whatever the non-impulse
-                    // path last stored.
                     Common_Packetstructer.TickCalculation(adpd144_Timestamp, ts_diff_adpd_slotL);
+                    adpdSlotL_PrevTS = adpd144_Timestamp;
+                    adpdL_PrevPacket = adpd144_seqno;
 
                     /* Get epoch time */
                     vAdpdamdata_D = ParseM2M2headerClass.GetEpochDeltaTime(adpd144_Timestamp);
@@ -186,7 +185,7 @@ namespace M2M2toJSON
                     {
                         if (PMSystemClass.QoffsetStatus == 1)
                         {
-                            if (obj.SPO2AppStream.Qoffset != null)
+                            if (obj.SPO2AppStream.Qoffset != null && obj.SPO2AppStream.Qoffset.Count != 0)
                             {
                                 Qoffset var_obj_Qoffset = obj.SPO2AppStream.Qoffset.ElementAt(i - 2);
                                 vQoffsetD = var_obj_Qoffset.QoffsetD;
@@ -271,7 +270,7 @@ vQoffsetD, vQoffsetS, vQoffsetL, vAdpdrawdata_D, vAdpdrawdata_S, vAdpdrawdata_L,
                 {
                     if (PMSystemClass.QoffsetStatus == 1)
                     {
-                        if (obj.SPO2AppStream.Qoffset != null)
+                        if (obj.SPO2AppStream.Qoffset != null && obj.SPO2AppStream.Qoffset.Count != 0)
                         {
                             Qoffset var_obj_Qoffset = obj.SPO2AppStream.Qoffset.ElementAt(i - 2);
                             vQoffsetD = var_obj_Qoffset.QoffsetD;

@@ -139,9 +139,6 @@ namespace M2M2toJSON
                  */
                 if ((int?)impulseMode == (int)AdpdData.eADPD_ImpulseMode.ADPD_IMPULSE_ENABLED)
                 {
-                    // In impulse mode adpdSlotA_PrevTS and adpdA_PrevPacket are never updated, so
-                    // the gap and loss counts here depend only on values left by non-impulse
-                    // packets.
                     if (adpdSlotA_PrevTS != 0)
                     {
                         ts_diff_adpd_slotA = (curTS - adpdSlotA_PrevTS);
@@ -156,6 +153,8 @@ namespace M2M2toJSON
                     // TickCalculation receives the gap from the stored state even on the first
                     // packet, when that gap is still whatever value the field last held.
                     TickCalculation(curTS, ts_diff_adpd_slotA);
+                    adpdSlotA_PrevTS = curTS;
+                    adpdA_PrevPacket = Packet_no;
                     double? epochTime = ParseM2M2headerClass.GetEpochDeltaTime(curTS);
                     string data_line = "";
                     /* One single packet has impulse samples ImpulseSize*/
@@ -196,7 +195,7 @@ namespace M2M2toJSON
                         ADPD_instance = ADPDAppStreamInfoInstance.SPO2AppStream.ADPDCL.ElementAt(k);
                         if (PMSystemClass.QoffsetStatus == (int)LogSystemFileHandler.eQoffset.Qoffset_Available)
                         {
-                            if (ADPDAppStreamInfoInstance.SPO2AppStream.Qoffset != null)
+                            if (ADPDAppStreamInfoInstance.SPO2AppStream.Qoffset != null && ADPDAppStreamInfoInstance.SPO2AppStream.Qoffset.Count != 0)
                             {
                                 // Qoffset, UnitData and FilteredData are read at k - 2, so each
                                 // must hold one entry per sample, in the same order as ADPDCL from
@@ -284,7 +283,7 @@ namespace M2M2toJSON
                     {
                         if (PMSystemClass.QoffsetStatus == (int)LogSystemFileHandler.eQoffset.Qoffset_Available)
                         {
-                            if (ADPDAppStreamInfoInstance.SPO2AppStream.Qoffset != null)
+                            if (ADPDAppStreamInfoInstance.SPO2AppStream.Qoffset != null && ADPDAppStreamInfoInstance.SPO2AppStream.Qoffset.Count != 0)
                             {
                                 Qoffset QoffsetInstance = ADPDAppStreamInfoInstance.SPO2AppStream.Qoffset.ElementAt(k - 2);
                                 QoffsetD = QoffsetInstance.QoffsetD;

@@ -173,6 +173,8 @@ namespace M2M2toJSON
                     }
 
                     Common_Packetstructer.TickCalculation(epoch_time, ts_diff_adpd_slotB);
+                    adpdSlotB_PrevTS = epoch_time;
+                    adpdB_PrevPacket = seqnum;
 
                     double? epoch_delta = ParseM2M2headerClass.GetEpochDeltaTime(epoch_time);
 
@@ -222,10 +224,10 @@ namespace M2M2toJSON
                         // check status and export qoffset
                         if (PMSystemClass.QoffsetStatus == (int)PMSystemClass.CheckStatus.CHECKED)
                         {
-                            if (RootObject.SPO2AppStream.Qoffset != null)
+                            if (RootObject.SPO2AppStream.Qoffset != null && RootObject.SPO2AppStream.Qoffset.Count != 0)
                             {
-                                // This only checks for null, not for count. An empty or short
-                                // offset list throws here when the status is CHECKED.
+                                // An empty offset list is skipped; a short one throws here when the status
+                                // is CHECKED.
                                 var objQoffset = RootObject.SPO2AppStream.Qoffset.ElementAt(adpdDCLsample - 2);
                                 qoffsetData_DA_1 = objQoffset.QoffsetD;
                                 qoffsetData_SA_1 = objQoffset.QoffsetS;
@@ -346,7 +348,7 @@ namespace M2M2toJSON
 
                     if (PMSystemClass.QoffsetStatus == (int)PMSystemClass.CheckStatus.CHECKED)
                     {
-                        if (RootObject.SPO2AppStream.Qoffset != null)
+                        if (RootObject.SPO2AppStream.Qoffset != null && RootObject.SPO2AppStream.Qoffset.Count != 0)
                         {
                             // As with channel 1, the offset, unit and filter lists are indexed by
                             // sample position minus 2 and must be long enough.

@@ -136,6 +136,8 @@ namespace M2M2toJSON
                         // Tick calculation runs before the epoch delta is taken from the same
                         // sample timestamp.
                         Common_Packetstructer.TickCalculation(ADPDCLsampleTS, ts_diff_adpd_slotC);
+                        adpdSlotC_PrevTS = ADPDCLsampleTS;
+                        adpdC_PrevPacket = ADPDCLcurrPacket;
                         double? EpochDeltaTime = ParseM2M2headerClass.GetEpochDeltaTime(ADPDCLsampleTS);
                         string write_string="";
                         int j = 2, i1=0;
@@ -174,7 +176,7 @@ namespace M2M2toJSON
                         {
                             if (PMSystemClass.QoffsetStatus == 1)
                             {
-                                if (SPO2AppStream.SPO2AppStream.Qoffset != null)
+                                if (SPO2AppStream.SPO2AppStream.Qoffset != null && SPO2AppStream.SPO2AppStream.Qoffset.Count != 0)
                                 {
                                     // Qoffset is indexed in step with the samples, so it needs at
                                     // least Count - 2 entries. A shorter non-empty list throws
@@ -273,7 +275,7 @@ namespace M2M2toJSON
                 {
                     if (PMSystemClass.QoffsetStatus == 1)
                     {
-                        if (SPO2AppStream.SPO2AppStream.Qoffset != null)
+                        if (SPO2AppStream.SPO2AppStream.Qoffset != null && SPO2AppStream.SPO2AppStream.Qoffset.Count != 0)
                         {
                             var data = SPO2AppStream.SPO2AppStream.Qoffset.ElementAt(i - 2);
                             Qoffset_D = data.QoffsetD;

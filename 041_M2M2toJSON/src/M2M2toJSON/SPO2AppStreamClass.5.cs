@@ -152,6 +152,8 @@ namespace M2M2toJSON
                     // Called on every sample with the same packet timestamp and current diff, so
                     // it sees repeated calls for one packet.
                     Common_Packetstructer.TickCalculation(new double?(timestampCurrentPacket), ts_diff_adpd_slotD);
+                    adpdSlotD_PrevTS = new double?(timestampCurrentPacket);
+                    adpdD_PrevPacket = packetNo;
 
                     // All rows of one packet share the packet's single timestamp, so every row
                     // written for it gets the same delta.
@@ -197,7 +199,7 @@ namespace M2M2toJSON
                     {
                         if (PMSystemClass.QoffsetStatus == 1)
                         {
-                            if (rootObject_ADPD.SPO2AppStream.Qoffset != null)
+                            if (rootObject_ADPD.SPO2AppStream.Qoffset != null && rootObject_ADPD.SPO2AppStream.Qoffset.Count != 0)
                             {
                                 // Offsets, unit data and filtered data are assumed to hold one
                                 // entry per sample in the same order. A shorter list makes
@@ -292,7 +294,7 @@ namespace M2M2toJSON
                 {
                     if (PMSystemClass.QoffsetStatus == 1)
                     {
-                        if (rootObject_ADPD.SPO2AppStream.Qoffset != null)
+                        if (rootObject_ADPD.SPO2AppStream.Qoffset != null && rootObject_ADPD.SPO2AppStream.Qoffset.Count != 0)
                         {
                             Qoffset qoffsetdata = rootObject_ADPD.SPO2AppStream.Qoffset.ElementAt(i - 2);
                             QoffsetD = qoffsetdata.QoffsetD;

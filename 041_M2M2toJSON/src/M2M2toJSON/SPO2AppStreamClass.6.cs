@@ -170,6 +170,8 @@ namespace M2M2toJSON
                     }
 
                     Common_Packetstructer.TickCalculation(converted_temp_msec, ts_diff_adpd_slotE);
+                    adpdSlotE_PrevTS = converted_temp_msec;
+                    adpdE_PrevPacket = temp_adpdc_seqno;
 
                     double? epoch_delta = ParseM2M2headerClass.GetEpochDeltaTime(converted_temp_msec);
 
@@ -210,7 +212,7 @@ namespace M2M2toJSON
                         // Special case : we follow the same entries of adpd4103
                         if (PMSystemClass.QoffsetStatus == 1)
                         {
-                            if (currObj.SPO2AppStream.Qoffset != null)
+                            if (currObj.SPO2AppStream.Qoffset != null && currObj.SPO2AppStream.Qoffset.Count != 0)
                             {
                                 Qoffset appstr_Qoffset = currObj.SPO2AppStream.Qoffset.ElementAt(i - 2);
 
@@ -323,7 +325,7 @@ namespace M2M2toJSON
                     // Special case : we follow the same entries of adpd4103
                     if (PMSystemClass.QoffsetStatus == 1)
                     {
-                        if (currObj.SPO2AppStream.Qoffset != null)
+                        if (currObj.SPO2AppStream.Qoffset != null && currObj.SPO2AppStream.Qoffset.Count != 0)
                         {
                             Qoffset appstr_Qoffset = currObj.SPO2AppStream.Qoffset.ElementAt(i - 2);
 

@@ -159,6 +159,8 @@ namespace M2M2toJSON
                         }
                     }
                     Common_Packetstructer.TickCalculation(slotfadpdTS_old, ts_diff_adpd_slotF);
+                    adpdSlotF_PrevTS = slotfadpdTS_old;
+                    adpdF_PrevPacket = slotfpacketnum2;
 
                     var epochDeltaTime_S = ParseM2M2headerClass.GetEpochDeltaTime(slotfadpdTS_old);
                     var adpdstartRange1 = 0;
@@ -199,9 +201,8 @@ namespace M2M2toJSON
                         //Write Qoffset data
                         if (PMSystemClass.QoffsetStatus == 1)
                         {
-                            // Unlike the seeding step, this path does not check Count, so an empty
-                            // Qoffset list throws here.
-                            if (STData.SPO2AppStream.Qoffset != null)
+                            // An empty Qoffset list is skipped here, as in the seeding step.
+                            if (STData.SPO2AppStream.Qoffset != null && STData.SPO2AppStream.Qoffset.Count != 0)
                             {
                                 var adpdQoffsetData = STData.SPO2AppStream.Qoffset.ElementAt(adpdGSRCount2 - 2);
                                 adpdQoffsetD = adpdQoffsetData.QoffsetD;
@@ -289,7 +290,7 @@ namespace M2M2toJSON
                     //Write Qoffset data
                     if (PMSystemClass.QoffsetStatus == 1)
                     {
-                        if (STData.SPO2AppStream.Qoffset != null)
+                        if (STData.SPO2AppStream.Qoffset != null && STData.SPO2AppStream.Qoffset.Count != 0)
                         {
                             var adpdQoffsetData = STData.SPO2AppStream.Qoffset.ElementAt(slotfpacketnum3a - 2);
                             adpdQoffsetD = adpdQoffsetData.QoffsetD;

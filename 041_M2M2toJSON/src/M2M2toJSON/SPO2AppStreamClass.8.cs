@@ -154,6 +154,8 @@ namespace M2M2toJSON
                         }
                     }
                     Common_Packetstructer.TickCalculation(ADPD_0_ts, ts_diff_adpd_slotG);
+                    adpdSlotG_PrevTS = ADPD_0_ts;
+                    adpdG_PrevPacket = ADPD_0_seq_no;
                     var EpochTime = ParseM2M2headerClass.GetEpochDeltaTime(ADPD_0_ts);
 
                     string F_data_line = "";
@@ -200,9 +202,9 @@ namespace M2M2toJSON
                     {
                         if (PMSystemClass.QoffsetStatus == CommonSettingStatus.OPTION)
                         {
-                            if (M2M2JsonAppstream.SPO2AppStream.Qoffset != null)
+                            if (M2M2JsonAppstream.SPO2AppStream.Qoffset != null && M2M2JsonAppstream.SPO2AppStream.Qoffset.Count != 0)
                             {
-                                // There is no Count check here. A Qoffset list shorter than the
+                                // An empty Qoffset list is skipped. A non-empty list shorter than the
                                 // samples throws ArgumentOutOfRangeException.
                                 Qoffset Qoffset_data = M2M2JsonAppstream.SPO2AppStream.Qoffset.ElementAt(count - 2);
                                 Qoffset_0D = Qoffset_data.QoffsetD;
@@ -296,7 +298,7 @@ namespace M2M2toJSON
                 {
                     if (PMSystemClass.QoffsetStatus == CommonSettingStatus.OPTION)
                     {
-                        if (M2M2JsonAppstream.SPO2AppStream.Qoffset != null)
+                        if (M2M2JsonAppstream.SPO2AppStream.Qoffset != null && M2M2JsonAppstream.SPO2AppStream.Qoffset.Count != 0)
                         {
                             Qoffset Qoffset_data = M2M2JsonAppstream.SPO2AppStream.Qoffset.ElementAt(count - 2);
                             Qoffset_0D = Qoffset_data.QoffsetD;

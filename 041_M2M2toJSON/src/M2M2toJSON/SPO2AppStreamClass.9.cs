@@ -131,6 +131,8 @@ namespace M2M2toJSON
                                         }
 
                                         Common_Packetstructer.TickCalculation(ts_H, ts_diff_adpd_slotH);
+                                        adpdSlotH_PrevTS = ts_H;
+                                        adpdH_PrevPacket = seqno_H;
                                         double? Epoch_Delta_TS_H = ParseM2M2headerClass.GetEpochDeltaTime(ts_H);
                                         string outline = "";
                                         // j runs across the whole ADPDCL list and is not reset for
@@ -166,9 +168,8 @@ namespace M2M2toJSON
                                         {
                                                 if (PMSystemClass.QoffsetStatus == 1)
                                                 {
-                                                        // Only null is checked here, not Count, so an empty
-                                                        // Qoffset list throws for the first sample.
-                                                        if (inputdata.SPO2AppStream.Qoffset != null)
+                                                        // An empty Qoffset list is skipped.
+                                                        if (inputdata.SPO2AppStream.Qoffset != null && inputdata.SPO2AppStream.Qoffset.Count != 0)
                                                         {
                                                                 Qoffset QQoffsetdata = inputdata.SPO2AppStream.Qoffset.ElementAt(i - 2);
                                                                 QoffsetD = QQoffsetdata.QoffsetD; QoffsetS = QQoffsetdata.QoffsetS; QoffsetL = QQoffsetdata.QoffsetL;
@@ -255,7 +256,7 @@ namespace M2M2toJSON
                                 {
                                         if (PMSystemClass.QoffsetStatus == 1)
                                         {
-                                                if (inputdata.SPO2AppStream.Qoffset != null)
+                                                if (inputdata.SPO2AppStream.Qoffset != null && inputdata.SPO2AppStream.Qoffset.Count != 0)
                                                 {
                                                         Qoffset QQoffsetdata = inputdata.SPO2AppStream.Qoffset.ElementAt(i - 2);
                                                         QoffsetD = QQoffsetdata.QoffsetD; QoffsetS = QQoffsetdata.QoffsetS; QoffsetL = QQoffsetdata.QoffsetL;
