@@ -198,6 +198,9 @@ namespace M2M2toJSON
 
                         ADPDCL3_Info.FileCsvWrite.Write(line1 + Environment.NewLine);
                     }
+
+                    adpdSlotC_PrevTS = cur_ts_1T;
+                    adpdC_PrevPacket = cur_adpdPacketNoC;
                 }
                 else
                 {
