@@ -135,9 +135,9 @@ namespace M2M2toJSON
                         }
                     }
 
-                    // In impulse mode the previous timestamp and seqno are never updated here, so
-                    // the gap check above stays inactive or compares against an older packet.
                     Common_Packetstructer.TickCalculation(current_adpdSlotE_PrevTS, ts_diff_adpd_slotE);
+                    adpdSlotE_PrevTS = current_adpdSlotE_PrevTS;
+                    adpdE_PrevPacket = current_adpdE_PrevPacket;
 
                     EpochDeltaTime = ParseM2M2headerClass.GetEpochDeltaTime(current_adpdSlotE_PrevTS);
 
@@ -177,10 +177,10 @@ namespace M2M2toJSON
                     {
                         if (PMSystemClass.QoffsetStatus == 1)
                         {
-                            if (dynJson.ADPDCLAppStream.Qoffset != null)
+                            if (dynJson.ADPDCLAppStream.Qoffset != null && dynJson.ADPDCLAppStream.Qoffset.Count != 0)
                             {
-                                // Unlike the earlier read, there is no Count check here; an offset
-                                // list shorter than the sample list throws.
+                                // An empty offset list is skipped here; a non-empty offset list
+                                // shorter than the sample list throws.
                                 Qoffset qoffset_value = dynJson.ADPDCLAppStream.Qoffset.ElementAt((i - 2));//Channel 1
                                 QoffsetD = qoffset_value.QoffsetD;
                                 QoffsetS = qoffset_value.QoffsetS;
