@@ -134,6 +134,9 @@ namespace M2M2toJSON
                         }
                     }
 
+                    adpdSlotG_PrevTS = slot1_ts;
+                    adpdG_PrevPacket = slot1_seq;
+
                     //For Check slot ts difference send condition
                     Common_Packetstructer.TickCalculation(slot1_ts, ts_diff_adpd_slotG);
                     epoch_timestamp = ParseM2M2headerClass.GetEpochDeltaTime(slot1_ts);
