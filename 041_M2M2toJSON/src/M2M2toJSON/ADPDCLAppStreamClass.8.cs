@@ -111,6 +111,8 @@ namespace M2M2toJSON
                     Common_Packetstructer.TickCalculation(TS, ts_diff_adpd_slotI);
 
                     double? epochtime = ParseM2M2headerClass.GetEpochDeltaTime(TS);
+                    adpdSlotI_PrevTS = TS;
+                    adpdI_PrevPacket = Seqno;
 
                     string csv_row_data = "";
                     int j = 2;
