@@ -127,8 +127,8 @@ namespace M2M2toJSON
                     if (adpdArray.impulseMode == 1)
                     {
                         // A previous timestamp of 0 marks the first packet, so no difference or
-                        // loss is computed for it. Note that the impulse branch never updates
-                        // adpdSlotJ_PrevTS or adpdJ_PrevPacket.
+                        // loss is computed for it. The impulse branch updates adpdSlotJ_PrevTS
+                        // and adpdJ_PrevPacket after writing its rows.
                         if (adpdSlotJ_PrevTS != 0)
                         {
                             ts_diff_adpd_slotJ = slotJ_LastTS - adpdSlotJ_PrevTS;
@@ -175,6 +175,9 @@ namespace M2M2toJSON
                             ADPDCL10_Info.FileCsvWrite.Write(lineToWrite + Environment.NewLine);
 
                         }
+
+                        adpdSlotJ_PrevTS = slotJ_LastTS;
+                        adpdJ_PrevPacket = seq_num_cur_j;
                     }
                     else
                     {
