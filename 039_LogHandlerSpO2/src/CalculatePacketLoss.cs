@@ -61,6 +61,7 @@ namespace LogHandlerSpO2
                             // If the wrap is followed by a gap, the previous number is already 0
                             // here. For example, previous 65535 then current 3 adds 2, not 3.
                             int diff = curr_seq_no - CalculatePacketLoss.prevAdxlseq;
+                            if (diff < -32768) diff += 65536;
                             CalculatePacketLoss.noOfAdxlloss = CalculatePacketLoss.noOfAdxlloss + (diff - 1);
                             Console.WriteLine("ADXL data missed at " + curr_seq_no.ToString());
                         }
@@ -92,6 +93,7 @@ namespace LogHandlerSpO2
                         if (curr_seq_no != (CalculatePacketLoss.prevAdpdclseq + 1 - adpdclOverflow))
                         {
                             int diff = curr_seq_no - CalculatePacketLoss.prevAdpdclseq;
+                            if (diff < -32768) diff += 65536;
                             CalculatePacketLoss.noOfAdpdclloss = CalculatePacketLoss.noOfAdpdclloss + (diff - 1);
                         }
                     }
@@ -118,6 +120,7 @@ namespace LogHandlerSpO2
                         if (curr_seq_no != (CalculatePacketLoss.prevEcgseq + 1 - ecgOverflow))
                         {
                             int diff = curr_seq_no - CalculatePacketLoss.prevEcgseq;
+                            if (diff < -32768) diff += 65536;
                             CalculatePacketLoss.noOfEcgloss = CalculatePacketLoss.noOfEcgloss + (diff - 1);
                             Console.WriteLine("ECG data missed at " + curr_seq_no.ToString());
                         }
@@ -143,6 +146,7 @@ namespace LogHandlerSpO2
                         if (curr_seq_no != (CalculatePacketLoss.prevEdaseq + 1 - edaOverflow))
                         {
                             int diff = curr_seq_no - CalculatePacketLoss.prevEdaseq;
+                            if (diff < -32768) diff += 65536;
                             CalculatePacketLoss.noOfEdaloss = CalculatePacketLoss.noOfEdaloss + (diff - 1);
                             Console.WriteLine("eda data missed at " + curr_seq_no.ToString());
                         }
@@ -168,6 +172,7 @@ namespace LogHandlerSpO2
                         if (curr_seq_no != (CalculatePacketLoss.prevPpgseq + 1 - ppgOverflow))
                         {
                             int diff = curr_seq_no - CalculatePacketLoss.prevPpgseq;
+                            if (diff < -32768) diff += 65536;
                             CalculatePacketLoss.noOfPpgloss = CalculatePacketLoss.noOfPpgloss + (diff - 1);
                             Console.WriteLine("ppg data missed at " + curr_seq_no.ToString());
                         }
@@ -193,6 +198,7 @@ namespace LogHandlerSpO2
                         if (curr_seq_no != (CalculatePacketLoss.prevTempseq + 1 - tempOverflow))
                         {
                             int diff = curr_seq_no - CalculatePacketLoss.prevTempseq;
+                            if (diff < -32768) diff += 65536;
                             CalculatePacketLoss.noOfTemploss = CalculatePacketLoss.noOfTemploss + (diff - 1);
                             Console.WriteLine("temp data missed at " + curr_seq_no.ToString());
                         }
@@ -218,6 +224,7 @@ namespace LogHandlerSpO2
                         if (curr_seq_no != (CalculatePacketLoss.prevPedoseq + 1 - pedoOverflow))
                         {
                             int diff = curr_seq_no - CalculatePacketLoss.prevPedoseq;
+                            if (diff < -32768) diff += 65536;
                             CalculatePacketLoss.noOfPedoloss = CalculatePacketLoss.noOfPedoloss + (diff - 1);
                             Console.WriteLine("pedo data missed at " + curr_seq_no.ToString());
                         }
@@ -243,6 +250,7 @@ namespace LogHandlerSpO2
                         if (curr_seq_no != (CalculatePacketLoss.prevAgcseq + 1 - agcOverflow))
                         {
                             int diff = curr_seq_no - CalculatePacketLoss.prevAgcseq;
+                            if (diff < -32768) diff += 65536;
                             CalculatePacketLoss.noOfAgcloss = CalculatePacketLoss.noOfAgcloss + (diff - 1);
                             Console.WriteLine("agc data missed at " + curr_seq_no.ToString());
                         }
@@ -268,6 +276,7 @@ namespace LogHandlerSpO2
                         if (curr_seq_no != (CalculatePacketLoss.prevStaticAgcseq + 1 - staticAgcOverflow))
                         {
                             int diff = curr_seq_no - CalculatePacketLoss.prevStaticAgcseq;
+                            if (diff < -32768) diff += 65536;
                             CalculatePacketLoss.noOfStaticAgcloss = CalculatePacketLoss.noOfStaticAgcloss + (diff - 1);
                             Console.WriteLine("agc data missed at " + curr_seq_no.ToString());
                         }

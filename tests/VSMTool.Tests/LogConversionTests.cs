@@ -14,6 +14,18 @@ namespace VSMTool.Tests
     /// </summary>
     public class LogConversionTests : IDisposable
     {
+        [Fact]
+        public void SequenceWrap_LostPacketAtTheWrapCountsAsOneLossInTheJsonAndTheCsv()
+        {
+            // ADXL 65533, 65534, then 0: packet 65535 is lost across the 16-bit wrap.
+            string log = WriteLog("wrap.m2m2", PmDateTime(Start), Adxl(65533, T0, 320, Xyz(0)), Adxl(65534, T0 + 5 * 320, 320, Xyz(1)), Adxl(0, T0 + 15 * 320, 320, Xyz(2)));
+
+            Assert.Equal(0, ConvertToJson(log, out string outputfile));
+            Assert.Equal("1", (string)JsonRecords(outputfile + ".json").Last()["PacketLoss_Status"]["No. of ADXL PacketLoss"]);
+            Assert.True(ConvertToCsv(outputfile + ".json"));
+            Assert.Contains("ADXL packet loss,1", File.ReadAllLines(Path.Combine(Path.GetDirectoryName(outputfile), "CSV", "wrap_Summary.csv")));
+        }
+
         readonly string dir = Path.Combine(Path.GetTempPath(), "logconv_" + Guid.NewGuid().ToString("N"));
         static readonly DateTime Start = new DateTime(2024, 3, 5, 10, 20, 30);
         /// <summary>The board counts 32 ticks per ms from midnight; T0 is the log start, plus 100 ms.</summary>

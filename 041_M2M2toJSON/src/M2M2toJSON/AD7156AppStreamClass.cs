@@ -52,6 +52,7 @@ namespace M2M2toJSON
                 {
                     tsDiffAD7156 = root.AD7156Stream.Ts - ad7156PrevTS;
                     ad7156PacketDiff = seqNo - ad7156PrevPacket;
+                    if (ad7156PacketDiff < -32768) ad7156PacketDiff += 65536;
                     // A difference of 1 is the normal next packet; for example, 5 after 2 adds 2
                     // lost packets. Repeated or decreasing numbers add nothing.
                     if (ad7156PacketDiff > 1)

@@ -410,6 +410,7 @@ namespace M2M2toJSON
                         // Later samples in the same packet give 0. A difference of 0 or less, as
                         // when Seqno wraps or repeats, adds nothing.
                         adpdPacketDiff = ADPDAPacket - adpdAPrevPacket;
+                        if (adpdPacketDiff < -32768) adpdPacketDiff += 65536;
                         if (adpdPacketDiff > 1)
                         {
                             adpdSlotAPacketlost = adpdSlotAPacketlost + (adpdPacketDiff - 1);
@@ -674,6 +675,7 @@ namespace M2M2toJSON
                         // first sample of a new packet can add lost packets. For example, 20 after
                         // 18 adds 1.
                         adpdPacketDiff = ADPDAPacket - adpdAPrevPacket;
+                        if (adpdPacketDiff < -32768) adpdPacketDiff += 65536;
 
                         if (adpdPacketDiff > 1)
                         {
@@ -933,6 +935,7 @@ namespace M2M2toJSON
                         // example, 5 after 2 adds 2 lost packets to slot B. Repeated or smaller
                         // numbers add nothing.
                         adpdPacketDiff = ADPDBPacket - adpdBPrevPacket;
+                        if (adpdPacketDiff < -32768) adpdPacketDiff += 65536;
 
                         if (adpdPacketDiff > 1)
                         {
@@ -1185,6 +1188,7 @@ namespace M2M2toJSON
                         // Shares adpdPacketDiff with the other writers. Only the first sample of a
                         // new packet can add to the slot B count.
                         adpdPacketDiff = ADPDBPacket - adpdBPrevPacket;
+                        if (adpdPacketDiff < -32768) adpdPacketDiff += 65536;
 
                         if (adpdPacketDiff > 1)
                         {

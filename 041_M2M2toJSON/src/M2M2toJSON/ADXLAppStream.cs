@@ -84,6 +84,7 @@ namespace M2M2toJSON
                         // nonzero only on the first sample of a new packet; a jump from 7 to 10
                         // adds 2 lost packets.
                         adxlPacketDiff = packet_sequenceno - adxlPrevPacket;
+                        if (adxlPacketDiff < -32768) adxlPacketDiff += 65536;
                         if (adxlPacketDiff > 1)
                         {
                            

@@ -70,6 +70,7 @@ namespace M2M2toJSON
                         // difference is 0 after the first record. Example: previous 10 and current
                         // 13 add 2 lost packets.
                         biaAlgoPacketDiff = SeqNo - biaAlgoPrevPacket;
+                        if (biaAlgoPacketDiff < -32768) biaAlgoPacketDiff += 65536;
                         if (biaAlgoPacketDiff > 1)
                         {
                             biaAlgoPacketLost = biaAlgoPacketLost + (biaAlgoPacketDiff - 1);

@@ -110,6 +110,7 @@ namespace M2M2toJSON
                             // 65535 then 2 adds 1. A repeat or a backward jump adds zero or a
                             // negative count.
                             int value = curr_seq_no - prevAdpdseqA;
+                            if (value < -32768) value += 65536;
                             noOfAdpdlossA += value - 1;
                         }
                     }
@@ -138,6 +139,7 @@ namespace M2M2toJSON
                         else
                         {
                             int value = curr_seq_no - prevAdxlseq;
+                            if (value < -32768) value += 65536;
                             noOfAdxlloss += value - 1;
                             Console.WriteLine("ADXL data missed at " + curr_seq_no);
                         }
@@ -165,6 +167,7 @@ namespace M2M2toJSON
                         else
                         {
                             int value = curr_seq_no - prevAdpdclseq;
+                            if (value < -32768) value += 65536;
                             noOfAdpdclloss += value - 1;
                             Console.WriteLine("ADPDCL data missed at " + curr_seq_no);
                         }
@@ -193,6 +196,7 @@ namespace M2M2toJSON
                         else
                         {
                             int value = curr_seq_no - prevEcgseq;
+                            if (value < -32768) value += 65536;
                             noOfEcgloss += value - 1;
                             Console.WriteLine("ECG data missed at " + curr_seq_no);
                         }
@@ -221,6 +225,7 @@ namespace M2M2toJSON
                         else
                         {
                             int value = curr_seq_no - prevEdaseq;
+                            if (value < -32768) value += 65536;
                             noOfEdaloss += value - 1;
                             Console.WriteLine("eda data missed at " + curr_seq_no);
                         }
@@ -248,6 +253,7 @@ namespace M2M2toJSON
                         else
                         {
                             int value = curr_seq_no - prevSyncppgseq;
+                            if (value < -32768) value += 65536;
                             noOfSyncppgloss += value - 1;
                             Console.WriteLine("syncppg data missed at " + curr_seq_no);
                         }
@@ -275,6 +281,7 @@ namespace M2M2toJSON
                         else
                         {
                             int value = curr_seq_no - prevPpgseq;
+                            if (value < -32768) value += 65536;
                             noOfPpgloss += value - 1;
                             Console.WriteLine("ppg data missed at " + curr_seq_no);
                         }
@@ -302,6 +309,7 @@ namespace M2M2toJSON
                         else
                         {
                             int value = curr_seq_no - prevTempseq;
+                            if (value < -32768) value += 65536;
                             noOfTemploss += value - 1;
                             Console.WriteLine("temp data missed at " + curr_seq_no);
                         }
@@ -329,6 +337,7 @@ namespace M2M2toJSON
                         else
                         {
                             int value = curr_seq_no - prevPedoseq;
+                            if (value < -32768) value += 65536;
                             noOfPedoloss += value - 1;
                             Console.WriteLine("pedo data missed at " + curr_seq_no);
                         }
@@ -356,6 +365,7 @@ namespace M2M2toJSON
                         else
                         {
                             int value = curr_seq_no - prevAgcseq;
+                            if (value < -32768) value += 65536;
                             noOfAgcloss += value - 1;
                             Console.WriteLine("agc data missed at " + curr_seq_no);
                         }
@@ -383,6 +393,7 @@ namespace M2M2toJSON
                         else
                         {
                             int value = curr_seq_no - prevStaticAgcseq;
+                            if (value < -32768) value += 65536;
                             noOfStaticAgcloss += value - 1;
                             // This stream prints the same text as the AGC stream, so console
                             // output alone cannot tell the two apart.

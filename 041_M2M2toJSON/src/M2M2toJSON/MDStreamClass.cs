@@ -62,6 +62,7 @@ namespace M2M2toJSON
                 var currentSeq_no = Convert.ToInt32(firstDebugStream.seqno);
 
                 MDPacketDiff = currentSeq_no - MDPrevPacket;
+                if (MDPacketDiff < -32768) MDPacketDiff += 65536;
 
                 // A previous value of zero means no packet has been seen yet, so the first packet
                 // never counts as a loss.

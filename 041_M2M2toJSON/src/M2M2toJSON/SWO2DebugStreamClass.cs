@@ -138,6 +138,7 @@ namespace M2M2toJSON
                 var currentSeq_no = Convert.ToInt32(dubugInfo.Seqno);
 
                 swo2PacketDiff = currentSeq_no - swo2PrevPacket;
+                if (swo2PacketDiff < -32768) swo2PacketDiff += 65536;
 
                 if (swo2PrevPacket != 0)
                 {

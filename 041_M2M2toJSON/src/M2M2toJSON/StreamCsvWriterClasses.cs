@@ -38,8 +38,10 @@ namespace M2M2toJSON
                 int? seqno = rows.Select(r => Value(r, "seqno")).Concat(new[] { Value(stream, "seqno") }).FirstOrDefault(v => v != null);
                 if (seqno != null)
                 {
-                    if (prevSeqno >= 0 && seqno - prevSeqno > 1)
-                        PacketLost += (int)seqno - prevSeqno - 1;
+                    int gap = (int)seqno - prevSeqno;
+                    if (gap < -32768) gap += 65536;
+                    if (prevSeqno >= 0 && gap > 1)
+                        PacketLost += gap - 1;
                     prevSeqno = (int)seqno;
                 }
                 // A sample that holds nothing but the sequence number carries no row.

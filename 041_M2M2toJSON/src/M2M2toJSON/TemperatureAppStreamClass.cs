@@ -190,6 +190,7 @@ namespace M2M2toJSON
                     // A difference of 1 means no loss; 0 or a negative value (repeat or wrap) adds
                     // nothing. For example, seq 7 after seq 4 adds 2 lost packets.
                     tempPacketDiff = current_packet - tempPrevPacket;
+                    if (tempPacketDiff < -32768) tempPacketDiff += 65536;
                     if (tempPacketDiff > 1)
                     {
                         tempPacketLost = tempPacketLost + (tempPacketDiff - 1);
@@ -290,6 +291,7 @@ namespace M2M2toJSON
                 {
                     tsDiffTemp_C = TemperatureStream_variable.TemperatureStream.Ts - tempPrevTS_C;
                     tempPacketDiff = current_packet - tempPrevPacket_C;
+                    if (tempPacketDiff < -32768) tempPacketDiff += 65536;
                     if (tempPacketDiff > 1)
                     {
                         tempPacketLost_C = tempPacketLost_C + (tempPacketDiff - 1);
@@ -344,6 +346,7 @@ namespace M2M2toJSON
                 {
                     tsDiffTemp_J = TemperatureStream_variable.TemperatureStream.Ts - tempPrevTS_J;
                     tempPacketDiff = current_packet - tempPrevPacket_J;
+                    if (tempPacketDiff < -32768) tempPacketDiff += 65536;
                     if (tempPacketDiff > 1)
                     {
                         tempPacketLost_J = tempPacketLost_J + (tempPacketDiff - 1);
@@ -398,6 +401,7 @@ namespace M2M2toJSON
                 {
                     tsDiffTemp_K = TemperatureStream_variable.TemperatureStream.Ts - tempPrevTS_K;
                     tempPacketDiff = current_packet - tempPrevPacket_K;
+                    if (tempPacketDiff < -32768) tempPacketDiff += 65536;
                     if (tempPacketDiff > 1)
                     {
                         tempPacketLost_K = tempPacketLost_K + (tempPacketDiff - 1);
@@ -452,6 +456,7 @@ namespace M2M2toJSON
                 {
                     tsDiffTemp_L = TemperatureStream_variable.TemperatureStream.Ts - tempPrevTS_L;
                     tempPacketDiff = current_packet - tempPrevPacket_L;
+                    if (tempPacketDiff < -32768) tempPacketDiff += 65536;
                     if (tempPacketDiff > 1)
                     {
                         tempPacketLost_L = tempPacketLost_L + (tempPacketDiff - 1);
