@@ -1047,6 +1047,7 @@ namespace M2M2toJSON
                         if (d.ECGStream.QoffsetData != null)
                         {
                             var qoffset = d.ECGStream.QoffsetData.ElementAt(i - 2);
+                            QOffset = qoffset.Qoffset;
                         }
                     }
 
@@ -1275,6 +1276,7 @@ namespace M2M2toJSON
                         if (d.ECGStream.QoffsetData != null)
                         {
                             var qoffset = d.ECGStream.QoffsetData.ElementAt(i - 2);
+                            QOffset = qoffset.Qoffset;
                         }
                     }
 
@@ -1501,6 +1503,7 @@ namespace M2M2toJSON
                         if (d.ECGStream.QoffsetData != null)
                         {
                             var qoffset = d.ECGStream.QoffsetData.ElementAt(i - 2);
+                            QOffset = qoffset.Qoffset;
                         }
                     }
 
@@ -1723,6 +1726,7 @@ namespace M2M2toJSON
                         if (d.ECGStream.QoffsetData != null)
                         {
                             var qoffset = d.ECGStream.QoffsetData.ElementAt(i - 2);
+                            QOffset = qoffset.Qoffset;
                         }
                     }
 
@@ -1944,6 +1948,7 @@ namespace M2M2toJSON
                         if (d.ECGStream.QoffsetData != null)
                         {
                             var qoffset = d.ECGStream.QoffsetData.ElementAt(i - 2);
+                            QOffset = qoffset.Qoffset;
                         }
                     }
 
@@ -2166,6 +2171,7 @@ namespace M2M2toJSON
                         if (d.ECGStream.QoffsetData != null)
                         {
                             var qoffset = d.ECGStream.QoffsetData.ElementAt(i - 2);
+                            QOffset = qoffset.Qoffset;
                         }
                     }
 
@@ -2388,6 +2394,7 @@ namespace M2M2toJSON
                         if (d.ECGStream.QoffsetData != null)
                         {
                             var qoffset = d.ECGStream.QoffsetData.ElementAt(i - 2);
+                            QOffset = qoffset.Qoffset;
                         }
                     }
 
@@ -2598,6 +2605,7 @@ namespace M2M2toJSON
                         if (d.ECGStream.QoffsetData != null)
                         {
                             var qoffset = d.ECGStream.QoffsetData.ElementAt(i - 2);
+                            QOffset = qoffset.Qoffset;
                         }
                     }
 
@@ -2814,6 +2822,7 @@ namespace M2M2toJSON
                         if (d.ECGStream.QoffsetData != null)
                         {
                             var qoffset = d.ECGStream.QoffsetData.ElementAt(i - 2);
+                            QOffset = qoffset.Qoffset;
                         }
                     }
 
@@ -3035,6 +3044,7 @@ namespace M2M2toJSON
                         if (d.ECGStream.QoffsetData != null)
                         {
                             var qoffset = d.ECGStream.QoffsetData.ElementAt(i - 2);
+                            QOffset = qoffset.Qoffset;
                         }
                     }
 
@@ -3254,6 +3264,7 @@ namespace M2M2toJSON
                         if (d.ECGStream.QoffsetData != null)
                         {
                             var qoffset = d.ECGStream.QoffsetData.ElementAt(i - 2);
+                            QOffset = qoffset.Qoffset;
                         }
                     }
 
