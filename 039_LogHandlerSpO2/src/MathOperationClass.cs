@@ -85,15 +85,15 @@ namespace LogHandlerSpO2
 
                     var Math_Stream = JsonConvert.DeserializeObject<RootObject_MathStream>(jsonline);
 
-                    // Assumes the JSON holds at least as many operations as math_list; fewer
-                    // throws, and the row is left partly written before the catch.
+                    // A JSON holding fewer operations than math_list leaves empty cells for the
+                    // missing ones.
                     int no_of_col_to_print = MathOperation.math_list.Count;
                     int math_stream_size = Math_Stream.MathOperation.Count;
                     // The data row is written even when no slot had channel data, so rows can
                     // appear in a file that was never opened; the exception is then caught below.
                     for (int j = 0; j < no_of_col_to_print; j++)
                     {
-                        if (Math_Stream.MathOperation[j].Operation != "-") //Normalization
+                        if (j < math_stream_size && Math_Stream.MathOperation[j].Operation != "-") //Normalization
                         {
                             MathResult.FileCsvWrite.Write(Common_Packetstructer.formatArg_0, Math_Stream.MathOperation[j].Result);
                         }

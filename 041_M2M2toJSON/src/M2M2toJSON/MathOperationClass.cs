@@ -80,12 +80,12 @@ namespace M2M2toJSON
                     int MathOperationCountLength = MathOperationObj.MathOperation.Count;
 
                     // Iterates the configured count, so an incoming list shorter than math_list
-                    // throws and the whole row is abandoned by the catch.
+                    // leaves empty cells for the missing operations.
                     for (int i = 0; i < MathvbuleLength; i++)
                     {
                         // Operation "-" leaves an empty cell, so the columns stay aligned with the
                         // header.
-                        if (MathOperationObj.MathOperation[i].Operation != "-")
+                        if (i < MathOperationCountLength && MathOperationObj.MathOperation[i].Operation != "-")
                         {
                             MathResult.FileCsvWrite.Write(Common_Packetstructer.formatArg_0, MathOperationObj.MathOperation[i].Result);
                         }
