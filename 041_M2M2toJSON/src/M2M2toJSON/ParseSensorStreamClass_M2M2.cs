@@ -38,7 +38,7 @@ namespace M2M2toJSON
             double hpfValue = 0;
             double? epochtime_ms = 0;
             double ecg_Filter = 0;
-            int signalDataSigned = 0, litDataSigned = 0;
+            int signalDataSigned = 0, litDataSigned = 0, darkDataSigned = 0;
             int DarkOffset = 0, signalOffset = 0, litOffset = 0;
             double maxSignalQoffset = 0;
             int i;
@@ -149,9 +149,9 @@ namespace M2M2toJSON
                         if (!ParseM2M2headerClass.isBiQuadInitialized)
                         {
                             biquadfilter.CreateFilterLog();
-                            // Eleven slots are prepared for each of the CH1/CH2 and normal/SPO2
+                            // Twelve slots are prepared for each of the CH1/CH2 and normal/SPO2
                             // chains. Each slot uses its own rate from SlotFreq[idx].
-                            for (int idx = 0; idx < 11; idx++)
+                            for (int idx = 0; idx < 12; idx++)
                             {
                                 //CH1 HPF
                                 biquadfilter.raldaren_biquad_filter_reset(ref biquadfilter.raldaren_biquad_filter_state_ptr_arr_hpf_ch1_log[idx], 2);
@@ -417,6 +417,7 @@ namespace M2M2toJSON
                                 // The raw values are saved here and restored after the unit and
                                 // filter steps. This ensures the output list and the next
                                 // iteration see raw counts rather than offset or converted ones.
+                                darkDataSigned = dark_Data;
                                 signalDataSigned = signal_Data;
                                 litDataSigned = lit_Data;
                                 if (ParseM2M2headerClass.unitTypeECG != 0)
@@ -701,6 +702,7 @@ namespace M2M2toJSON
                             {
                                 if (ParseM2M2headerClass.ECGLogged == 0)
                                 {
+                                    darkDataSigned = dark_Data;
                                     signalDataSigned = signal_Data;
                                     litDataSigned = lit_Data;
                                     if (ParseM2M2headerClass.unitTypeECG != 0)
@@ -1095,6 +1097,7 @@ namespace M2M2toJSON
                     {
                         if (ParseM2M2headerClass.ECGLogged == 0)
                         {
+                            dark_Data = darkDataSigned;
                             signal_Data = signalDataSigned;
                             lit_Data = litDataSigned;
                         }
