@@ -321,10 +321,9 @@ vQoffsetD, vQoffsetS, vQoffsetL, vAdpdrawdata_D, vAdpdrawdata_S, vAdpdrawdata_L,
               datapacket.adpddata_D, datapacket.adpddata_S, datapacket.adpddata_L,
               vQoffsetD, vQoffsetS, vQoffsetL, vAdpdrawdata_D, vAdpdrawdata_S, vAdpdrawdata_L,
               vAdpdamdata_S, vAdpddata_D, vAdpddata_S, vAdpddata_L);
-                    // This stores the sample record's own timestamp, unlike channel 1, which
-                    // stores the packet timestamp from index 1. The next delta is therefore
-                    // measured from that record's value.
-                    adpdSlotL_PrevTS_Ch2 = datapacket.timestamp;
+                    // This stores the packet timestamp from index 1, as channel 1 does. The next
+                    // delta is therefore measured from this packet.
+                    adpdSlotL_PrevTS_Ch2 = adpd144_Timestamp;
                     adpdL_PrevPacket_Ch2 = adpd144_seqno;
                 }
             }
