@@ -314,7 +314,7 @@ namespace M2M2toJSON
 
                     if (adpdSlotC_PrevTS_Ch2 != 0)
                     {
-                        ts_diff_adpd_slotA_Ch2 = ADPDCLsampleTS_Ch2 - adpdSlotC_PrevTS_Ch2;
+                        ts_diff_adpd_slotC_Ch2 = ADPDCLsampleTS_Ch2 - adpdSlotC_PrevTS_Ch2;
                         adpdPacketDiff = ADPDCLcurrPacket_Ch2 - adpdC_PrevPacket_Ch2;
                         // A jump of n in the channel 2 sequence number adds n - 1 to the channel 2
                         // loss count.
