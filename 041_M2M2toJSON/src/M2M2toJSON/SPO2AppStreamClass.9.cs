@@ -222,7 +222,7 @@ namespace M2M2toJSON
 
                                                 Channel1Writer(ADPDCL8_Info, Epoch_Delta_TS_H, ADPDCLdata.adpddata_D, ADPDCLdata.adpddata_S, ADPDCLdata.adpddata_L, QoffsetD, QoffsetS, QoffsetL, UnitD, UnitS, UnitL, OffsetD, FilterD, FilterS, FilterL);
                                                 // The previous timestamp and packet number are
-                                                // updated only in the non-impulse branch.
+                                                // updated in both the impulse and non-impulse branches.
                                                 adpdSlotH_PrevTS = ts_H;
                                                 adpdH_PrevPacket = seqno_H;
                                         }
