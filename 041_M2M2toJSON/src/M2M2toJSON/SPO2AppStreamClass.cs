@@ -112,22 +112,50 @@ namespace M2M2toJSON
 				{
 					if(PMSystemClass.MathOpStatus==1)
 					{
-						ADPDCL_Info.FileCsvWrite.WriteLine (Common_Packetstructer.formatArg_5, "Epoch Delta TS","D1", "S1","QOffsetD1","QOffsetS1", ParseM2M2headerClass.OprEqn);
+						if(CommonLogSystem.ECGFilterType==0)
+						{
+							ADPDCL_Info.FileCsvWrite.WriteLine (Common_Packetstructer.formatArg_5, "Epoch Delta TS","D1", "S1","QOffsetD1","QOffsetS1", ParseM2M2headerClass.OprEqn);
+						}
+						else
+						{
+							ADPDCL_Info.FileCsvWrite.WriteLine (Common_Packetstructer.formatArg_7, "Epoch Delta TS","D1", "S1","QOffsetD1","QOffsetS1", "Filtered D1","Filtered S1", ParseM2M2headerClass.OprEqn);
+						}
 					}
 					else
 					{
-						ADPDCL_Info.FileCsvWrite.WriteLine (Common_Packetstructer.formatArg_4, "Epoch Delta TS","D1", "S1","QOffsetD1","QOffsetS1");
+						if(CommonLogSystem.ECGFilterType==0)
+						{
+							ADPDCL_Info.FileCsvWrite.WriteLine (Common_Packetstructer.formatArg_4, "Epoch Delta TS","D1", "S1","QOffsetD1","QOffsetS1");
+						}
+						else
+						{
+							ADPDCL_Info.FileCsvWrite.WriteLine (Common_Packetstructer.formatArg_6, "Epoch Delta TS","D1", "S1","QOffsetD1","QOffsetS1", "Filtered D1","Filtered S1");
+						}
 					}
 				}
 				else
 				{
 					if(PMSystemClass.MathOpStatus==1)
 					{
-						ADPDCL_Info.FileCsvWrite.WriteLine (Common_Packetstructer.formatArg_7, "Epoch Delta TS","D1", "S1","QOffsetD1","QOffsetS1","uV_D1", "uV_S1",ParseM2M2headerClass.OprEqn);
+						if(CommonLogSystem.ECGFilterType==0)
+						{
+							ADPDCL_Info.FileCsvWrite.WriteLine (Common_Packetstructer.formatArg_7, "Epoch Delta TS","D1", "S1","QOffsetD1","QOffsetS1","uV_D1", "uV_S1",ParseM2M2headerClass.OprEqn);
+						}
+						else
+						{
+							ADPDCL_Info.FileCsvWrite.WriteLine (Common_Packetstructer.formatArg_9, "Epoch Delta TS","D1", "S1","QOffsetD1","QOffsetS1","uV_D1", "uV_S1", "Filtered D1","Filtered S1",ParseM2M2headerClass.OprEqn);
+						}
 					}
 					else
 					{
-						ADPDCL_Info.FileCsvWrite.WriteLine (Common_Packetstructer.formatArg_6, "Epoch Delta TS","D1", "S1","QOffsetD1","QOffsetS1","uV_D1", "uV_S1");
+						if(CommonLogSystem.ECGFilterType==0)
+						{
+							ADPDCL_Info.FileCsvWrite.WriteLine (Common_Packetstructer.formatArg_6, "Epoch Delta TS","D1", "S1","QOffsetD1","QOffsetS1","uV_D1", "uV_S1");
+						}
+						else
+						{
+							ADPDCL_Info.FileCsvWrite.WriteLine (Common_Packetstructer.formatArg_8, "Epoch Delta TS","D1", "S1","QOffsetD1","QOffsetS1","uV_D1","uV_S1", "Filtered D1","Filtered S1");
+						}
 					}
 				}
 			}
