@@ -177,8 +177,7 @@ namespace M2M2toJSON
                     }
                     // Runs only when the read loop finishes; after an exception the summary is not
                     // written and open stream writers stay open.
-                    close_filestream();
-                    result = true;
+                    result = close_filestream();
                 }
             }
             catch (Exception e)
@@ -195,7 +194,7 @@ namespace M2M2toJSON
         /// Writes the summary, then closes every writer that a parser opened; a null writer means
         /// that stream never appeared in the log, so its summary line and close are skipped.
         /// </summary>
-        public void close_filestream()
+        public bool close_filestream()
         {
             try
             {
@@ -294,10 +293,12 @@ namespace M2M2toJSON
                     // Closed last so every packet-loss line above reaches the summary file first.
                     Summary_Info.FileCsvWrite.Close();
                 }
+                return true;
             }
             catch (Exception ex)
             {
                 Console.WriteLine("**** Exception occurred in close_filestream ****" + ex.Message);
+                return false;
             }
         }
         #endregion
