@@ -189,9 +189,10 @@ namespace MultimodeView_APP.Model
             get { return _ppg_HR; }
             set
             {
-                // No notification is raised here, so a display bound to PPG_HR will not pick up
+                // A notification is raised here, so a display bound to PPG_HR picks up
                 // new values.
                 _ppg_HR = value;
+                OnPropertyChanged("PPG_HR");
             }
         }
 
