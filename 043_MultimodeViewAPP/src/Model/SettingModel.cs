@@ -604,26 +604,26 @@ namespace MultimodeView_APP.Model
                         foreach (PSMInfo _psmInfo in datahandler_Instance.lst_PSMInfo)
                         {
                             int agc_state = 0;
-                            // At most one Set_AGC is sent per call. The loop breaks at the first
-                            // PSM, in list order, whose name matches a modified flag.
+                            // One Set_AGC is sent per modified flag, to the first PSM in list
+                            // order whose name matches it; that flag is then cleared.
                             if (_psmInfo.PSM_Name.Contains("PPG") && isPPG_AGCSettingModified)
                             {
                                 agc_state = (AGC_STATE_PPG) ? 1 : 0;
                                 Set_AGC(_psmInfo.PSMID, agc_state);
-                                break;
+                                isPPG_AGCSettingModified = false;
                             }
                             else if (_psmInfo.PSM_Name.Contains("SPO2") && isSpo2_AGCSettingModified)
                             {
                                 agc_state = (AGC_STATE_SPO2) ? 1 : 0;
                                 Set_AGC(_psmInfo.PSMID, agc_state);
-                                break;
+                                isSpo2_AGCSettingModified = false;
                             }
                             //ECG-1184
                             else if (_psmInfo.PSM_Name.Contains("ECG") && isECG_AGCSettingModified)
                             {
                                 agc_state = (AGC_STATE_ECG) ? 1 : 0;
                                 Set_AGC(_psmInfo.PSMID, agc_state);
-                                break;
+                                isECG_AGCSettingModified = false;
                             }
                         }
                         isSettingModified = true;
