@@ -15,8 +15,8 @@ namespace MultimodeView_APP.Settings
         public ChannelSelection()
         {
             this.InitializeComponent();
-            // Runs in the constructor before any binding has set LED1Name, so the button usually
-            // starts with null content until clicked.
+            // Runs in the constructor before any binding has set LED1Name; the LED1Name change
+            // callback fills in the content once the binding supplies it.
             BtnLEDSelection.Content = LED1Name;
         }
 
@@ -42,6 +42,8 @@ namespace MultimodeView_APP.Settings
 
         public void OnLED1Name_TextChanged(DependencyPropertyChangedEventArgs e)
         {
+            if (BtnLEDSelection.Content == null || Equals(BtnLEDSelection.Content, e.OldValue))
+                BtnLEDSelection.Content = e.NewValue;
         }
 
 
