@@ -50,7 +50,8 @@ namespace MultimodeView_APP.Settings
         }
         private void GridTitleBar_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            DragMove();
+            if (e.ChangedButton == MouseButton.Left)
+                DragMove();
         }
 
         private void Btn_Close_Click(object sender, RoutedEventArgs e)

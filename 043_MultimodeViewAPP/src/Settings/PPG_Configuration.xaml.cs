@@ -63,7 +63,8 @@ namespace MultimodeView_APP.Settings
         {
             // The window has no system chrome, so dragging the custom title bar is the only way to
             // move it.
-            DragMove();
+            if (e.ChangedButton == MouseButton.Left)
+                DragMove();
         }
 
         private void ToggleButton_Unchecked(object sender, RoutedEventArgs e)

@@ -29,7 +29,8 @@ namespace MultimodeView_APP.Settings
         /// </summary>
         private void GridTitleBar_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.DragMove();
+            if (e.ChangedButton == MouseButton.Left)
+                this.DragMove();
         }
 
         private void Btn_Close_Click(object sender, RoutedEventArgs e)
