@@ -57,7 +57,8 @@ namespace MultimodeView_APP.Settings
         {
             // With WindowStyle None there is no system title bar, so the header grid provides
             // dragging.
-            this.DragMove();
+            if (e.ChangedButton == MouseButton.Left)
+                this.DragMove();
         }
 
         private void Btn_Close_Click(object sender, RoutedEventArgs e)
