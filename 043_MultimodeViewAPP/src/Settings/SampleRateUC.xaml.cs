@@ -350,7 +350,10 @@ namespace MultimodeView_APP.Settings
                     num_PSMSample.Increment =  psmIncrement;
                 }
 
-                SampleRate = System.Convert.ToDouble(e.NewValue);
+                if (e.NewValue != null)
+                {
+                    SampleRate = System.Convert.ToDouble(e.NewValue);
+                }
             }
             catch (Exception exp)
             {
