@@ -35,6 +35,11 @@ namespace AD7156.Logging
                     SendFSSubcribe();
                     sensorStart();
                     Start_Logging();
+                    if (!uarttransferclass.is_GetLogOpen && !uarttransferclass.is_LogfileOpen)
+                    {
+                        sensorStop();
+                        SendFSUnSubcribe();
+                    }
                 }
                 else
                 {

@@ -102,8 +102,19 @@ namespace MultiviewApp.Logging
                     }
 
                     // Start_Logging runs last, so the file is opened only after the sensors and
-                    // subscriptions are in place. It may still refuse to start on low battery.
+                    // subscriptions are in place. It may still refuse to start on low battery, in
+                    // which case the sync timer, sensors and subscriptions started above are undone.
                     Start_Logging();
+                    if (!uarttransferclass.is_GetLogOpen && !uarttransferclass.is_LogfileOpen)
+                    {
+                        if (MultiViewModel.is_sync_timer_on && MultiViewModel.is_sync_timer_start_stop)
+                        {
+                            MultiViewModel.is_sync_timer_start_stop = false;
+                            m_setting.SyncTimer_StartStop(false);
+                        }
+                        Sensor_Stop();
+                        Send_FS_UnSubcribe();
+                    }
                 }
                 else /* To Off the NandFlash Logging  */
                 {

@@ -34,6 +34,11 @@ namespace ADPD.Logging
                     SendFSSubcribe();
                     sensorStart();
                     Start_Logging();
+                    if (!uarttransferclass.is_GetLogOpen && !uarttransferclass.is_LogfileOpen)
+                    {
+                        sensorStop();
+                        SendFSUnSubcribe();
+                    }
                 }
                 else
                 {
