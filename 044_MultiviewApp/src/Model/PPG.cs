@@ -34,7 +34,11 @@ namespace MultiviewApp.Model
         public string PPG_HR
         {
             get { return _ppg_HR; }
-            set { _ppg_HR = value; }
+            set
+            {
+                _ppg_HR = value;
+                OnPropertyChanged("PPG_HR");
+            }
         }
 
         public Thickness HR_Margin

@@ -48,7 +48,11 @@ namespace PPGMAX86178.Model
         public string PPG_HR
         {
             get { return _ppg_HR; }
-            set { _ppg_HR = value; }
+            set
+            {
+                _ppg_HR = value;
+                OnPropertyChanged("PPG_HR");
+            }
         }
         private System.Windows.Thickness _hrMargin;
 

@@ -21,10 +21,6 @@ namespace PPG.Model
         public double x_counter = 0.0;
 
         private string _ppg_HR = "";
-        /// <summary>
-        /// The setter raises no PropertyChanged, so a bound view does not refresh when only this
-        /// value changes.
-        /// </summary>
         public string PPG_HR
         {
             get
@@ -34,6 +30,7 @@ namespace PPG.Model
             set
             {
                 _ppg_HR = value;
+                OnPropertyChanged("PPG_HR");
             }
         }
 
