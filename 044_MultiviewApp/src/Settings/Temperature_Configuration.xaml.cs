@@ -293,6 +293,7 @@ namespace MultiviewApp.Settings
             catch(Exception ex)
             {
                 Console.WriteLine("**** Exception occurred in ExecuteLoadConfig ****" + ex.Message);
+                return false;
             }
             return true;
         }
