@@ -101,10 +101,10 @@ namespace MultiviewApp.Settings
             Regex regex = new Regex("[^0-9.-]+$"); //regex that matches disallowed text
             try
             {
-                // Once the text already holds a dot followed by two digits, the character-class
-                // check below is skipped. Only the selection and range branches still apply.
+                // Once the text already holds a dot followed by two digits, allowed characters
+                // skip the check below; disallowed characters are still rejected by it.
                 Match match = Regex.Match(newText, @"\.\d\d");
-                if (!match.Success)
+                if (!match.Success || regex.IsMatch(e.Text))
                 {
                     if (regex.IsMatch(e.Text))
                     {
@@ -145,6 +145,10 @@ namespace MultiviewApp.Settings
                     {
                         e.Handled = true;
                     }
+                }
+                else if ((e.Text == ".") && newText.Contains("."))
+                {
+                    e.Handled = true;
                 }
             }
             catch (Exception ex)
