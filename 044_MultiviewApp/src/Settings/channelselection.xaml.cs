@@ -10,7 +10,7 @@ namespace MultiviewApp.Settings
     {
         /// <summary>
         /// Both names are dependency properties so they can be bound from XAML. Their change
-        /// callbacks forward to instance hooks that currently do nothing.
+        /// callbacks forward to instance hooks.
         /// </summary>
         public static readonly DependencyProperty LED1NameProperty = DependencyProperty.Register("LED1Name", typeof(string), typeof(ChannelSelection), new PropertyMetadata(OnLED1Name_TextChanged));
         public static readonly DependencyProperty LED2NameProperty = DependencyProperty.Register("LED2Name", typeof(string), typeof(ChannelSelection), new PropertyMetadata(OnLED2Name_TextChanged));    
@@ -46,6 +46,10 @@ namespace MultiviewApp.Settings
         }
         public void OnLED1Name_TextChanged(DependencyPropertyChangedEventArgs e)
         {
+            if (Equals(BtnLEDSelection.Content, e.OldValue))
+            {
+                BtnLEDSelection.Content = e.NewValue;
+            }
         }
 
         public string LED2Name
