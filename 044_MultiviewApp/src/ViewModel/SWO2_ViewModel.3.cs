@@ -824,6 +824,7 @@ namespace MultiviewApp.ViewModel
                     }
 
                 }
+                DataRate = (int)max_value;
             }
             catch (Exception ex)
             {
