@@ -22,13 +22,13 @@ namespace MultimodeView_APP.Filter
             dataSample = 0;
             if (src != null)
             {
-                if(src.Count == tapCount)
+                src.Enqueue(Sample);
+                if(src.Count > tapCount)
                 {
                     // The output is reset to 0 each call, so it is non-zero only after the queue
                     // is full.
                     src.TryDequeue(out dataSample);
                 }
-                src.Enqueue(Sample);
             }
             return dataSample;
         }           

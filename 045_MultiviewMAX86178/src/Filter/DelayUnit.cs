@@ -54,13 +54,13 @@ namespace MultiviewMAX86178.Filter
             {
 
                 // The queue holds at most tapCount items. With TapCount 3, input 1,2,3,4 gives
-                // 0,0,0,1. With TapCount 0 the count never equals the cap after the first enqueue,
-                // so the queue grows and the output stays 0.
-                if (src.Count == tapCount)
+                // 0,0,0,1. With TapCount 0 each sample is dequeued straight away, so the output
+                // equals the input.
+                src.Enqueue(Sample);
+                if (src.Count > tapCount)
                 {
                     src.TryDequeue(out dataSample);
                 }
-                src.Enqueue(Sample);
 
 
             }
