@@ -302,7 +302,7 @@ namespace MultiviewMAX86178.Logging
                             m2m2_class.RALDAREN_MAIL_ADDR_SENSOR_ADPDCL_STREAM = 49686;
                             continue;
                         }
-                        else if (fsitem == "SENSORADXL367_APPLICATION")
+                        else if (fsitem == "SENSOR_ADXL367_APPLICATION")
                         {
                             m2m2_class.ApplicationType = APPLICATION_TYPE.SENSOR_ADXL367_APPLICATION;
 
@@ -419,7 +419,7 @@ namespace MultiviewMAX86178.Logging
                             m2m2_class.RALDAREN_MAIL_ADDR_SENSORHUB_MAX86178_STREAM1 = 51242;
                             continue;
                         }
-                        else if (fsitem == "SENSORADXL367_APPLICATION")
+                        else if (fsitem == "SENSOR_ADXL367_APPLICATION")
                         {
                             m2m2_class.ApplicationType = APPLICATION_TYPE.SENSOR_ADXL367_APPLICATION;
                         }
