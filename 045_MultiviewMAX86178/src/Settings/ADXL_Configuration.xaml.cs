@@ -15,6 +15,7 @@ namespace MultiviewMAX86178.Settings
         public event EventHandler getECG_AGCStatus_event, getInputMuxConfig_event, getMuxSelection_event, getLed12Config_event,
             getLed34Config_event, getTiaCh1GainConfig_event, getTiaCh2GainConfig_event, getCh2Enabled_event;
         SettingModel m_setting = SettingModel.Instance;
+        private bool m_applied;
         public ADXL_Configuration()
         {
             InitializeComponent();
@@ -29,13 +30,14 @@ namespace MultiviewMAX86178.Settings
         /// </summary>
         public event EventHandler OnApplyClicked;
         /// <summary>
-        /// Close raises Closing, and ADXLConfigWindow_Closing then fires OnCancelClicked too.
-        /// Subscribers see Apply followed by Cancel.
+        /// Close raises Closing; ADXLConfigWindow_Closing skips OnCancelClicked after Apply.
+        /// Subscribers see Apply only.
         /// </summary>
         private void Btn_Apply_Click(object sender, RoutedEventArgs e)
         {
             // fire event
             OnApplyClicked?.Invoke(this, e);
+            m_applied = true;
             this.Close();
         }
 
@@ -152,7 +154,8 @@ namespace MultiviewMAX86178.Settings
         /// </summary>
         private void ADXLConfigWindow_Closing(object sender, CancelEventArgs e)
         {
-            OnCancelClicked?.Invoke(this, e);
+            if (!m_applied)
+                OnCancelClicked?.Invoke(this, e);
         }
     }
 }

@@ -26,14 +26,16 @@ namespace MultiviewMAX86178.Settings
             m_setting.CloseConfig = new Action(CloseConfig);
         }
         SettingModel m_setting = SettingModel.Instance;
+        private bool m_applied;
         public event EventHandler OnApplyClicked;
         /// <summary>
-        /// Close() raises Closing, whose handler invokes OnCancelClicked, so subscribers see
-        /// OnApplyClicked followed by OnCancelClicked.
+        /// Close() raises Closing, whose handler skips OnCancelClicked after Apply, so subscribers
+        /// see OnApplyClicked only.
         /// </summary>
         private void Btn_Apply_Click(object sender, RoutedEventArgs e)
         {
             OnApplyClicked?.Invoke(this, e);
+            m_applied = true;
             this.Close();
         }
         public event EventHandler OnCancelClicked;
@@ -137,11 +139,12 @@ namespace MultiviewMAX86178.Settings
         }
 
         /// <summary>
-        /// Every close path, including Apply, reaches this handler and invokes OnCancelClicked.
+        /// Every close path reaches this handler; all but Apply invoke OnCancelClicked.
         /// </summary>
         private void ADXLConfigWindow_Closing(object sender, CancelEventArgs e)
         {
-            OnCancelClicked?.Invoke(this, e);
+            if (!m_applied)
+                OnCancelClicked?.Invoke(this, e);
         }
 
 
