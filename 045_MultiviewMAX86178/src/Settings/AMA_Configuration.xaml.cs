@@ -162,8 +162,8 @@ namespace MultiviewMAX86178.Settings
             Regex regex = new Regex("[^0-9.-]+$");
             try
             {
-                // Once the box already holds two digits after a '.', this character check is
-                // skipped and only the checks below apply.
+                // Once the box already holds two digits after a '.', a keystroke after the '.' or
+                // a non-numeric one is rejected unless the checks below allow it to replace a selection.
                 if (!System.Text.RegularExpressions.Regex.IsMatch(text, "\\.\\d\\d"))
                 {
 
@@ -171,6 +171,10 @@ namespace MultiviewMAX86178.Settings
                         e.Handled = true;
                     else
                         e.Handled = false;
+                }
+                else
+                {
+                    e.Handled = regex.IsMatch(e.Text) || txtbox.CaretIndex > text.IndexOf('.');
                 }
                 // Zaznaczona wartoœæ do zast¹pienia
                 if (txtbox.SelectionLength > 0 && !regex.IsMatch(e.Text)) // wpisany tekst jest ¿¹danymi znakami
