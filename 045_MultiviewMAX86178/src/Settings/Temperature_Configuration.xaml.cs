@@ -245,7 +245,7 @@ namespace MultiviewMAX86178.Settings
                             }
                             ss = ss.Trim();
                             // Only the first two tokens are used and any extra tokens are ignored.
-                            String[] values = ss.Split(' ');
+                            String[] values = ss.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                             if (values.Count() >= 2)
                             {
 
@@ -296,6 +296,7 @@ namespace MultiviewMAX86178.Settings
             catch (Exception ex)
             {
                 Console.WriteLine("**** Exception occurred in ExecuteLoadConfig ****" + ex.Message);
+                return false;
             }
             return true;
         }
