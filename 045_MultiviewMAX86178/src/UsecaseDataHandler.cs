@@ -655,10 +655,16 @@ namespace MultiviewMAX86178
                     if (!adxl_Queue.IsEmpty)
                     {
                         adxl_data = null;
-                        if ((adxl_Queue.TryDequeue(out adxl_data)) && lst_active_app.Contains(str_ADXL))
+                        bool adxl_dequeued = adxl_Queue.TryDequeue(out adxl_data);
+                        if (adxl_dequeued && lst_active_app.Contains(str_ADXL))
                         {
                             var viewInst = MultiView.dict_Views[GetAppNameEnum(str_ADXL)];
                             viewInst.UpdateGraphView(adxl_data, AppName.ADXL367);
+                        }
+                        if (adxl_dequeued && lst_active_app.Contains(str_AMA))
+                        {
+                            var amaViewInst = MultiView.dict_Views[GetAppNameEnum(str_AMA)];
+                            amaViewInst.UpdateGraphView(adxl_data, AppName.ADXL367);
                         }
                     }
 
@@ -675,8 +681,8 @@ namespace MultiviewMAX86178
         }
 
         /// <summary>
-        /// Also dequeues adxl_Queue. If DataPlotterTaskADXL runs at the same time, the two loops
-        /// split the motion samples between them.
+        /// Also dequeues adxl_Queue, unless DataPlotterTaskADXL runs at the same time, in which
+        /// case that loop passes the motion samples to this view as well.
         /// </summary>
         public void DataPlotterTaskAMA()
         {
@@ -686,7 +692,7 @@ namespace MultiviewMAX86178
 
                 while (GetAppState() != AppState.Closed)
                 {
-                    if (!adxl_Queue.IsEmpty)
+                    if (!adxl_Queue.IsEmpty && !MultiView.activeAppList.Contains(AppName.ADXL367))
                     {
                         adxl_data = null;
                         if ((adxl_Queue.TryDequeue(out adxl_data)) && lst_active_app.Contains(str_AMA))
