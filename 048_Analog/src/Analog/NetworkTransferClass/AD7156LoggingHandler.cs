@@ -64,8 +64,8 @@ namespace Analog.NetworkTransferClass
                 if (!uarttransferclass.is_save_rawdata)
                 {
                     Ad7156LogCheck();
-                    // Ad7156LogCheck already sets this flag, but it returns early when it throws.
-                    // Setting it here too keeps the flag true even if the folder setup failed.
+                    // Ad7156LogCheck already sets this flag and rethrows when it fails.
+                    // Setting it here too is reached only when the folder setup succeeded.
                     uarttransferclass.is_save_rawdata = true;
                 }
                 else
@@ -147,6 +147,7 @@ namespace Analog.NetworkTransferClass
             catch (Exception ex)
             {
                 Console.WriteLine("Exception in AdpdLogCheck : " + ex.Message);
+                throw;
             }
         }
 
@@ -198,8 +199,17 @@ namespace Analog.NetworkTransferClass
             try
             {
                 List<object> list = new List<object>();
-                list.Add(true);
-                // Waits half a second before telling listeners that the CSV output is ready.
+                bool converted = false;
+                try
+                {
+                    converted = d.EndInvoke(R);
+                }
+                catch (Exception convEx)
+                {
+                    Console.WriteLine("Exception in CSV conversion : " + convEx.Message);
+                }
+                list.Add(converted);
+                // Waits half a second before telling listeners the outcome of the CSV output.
                 Thread.Sleep(500);
                 OnLogCompletionRespAD7156_Received?.Invoke
                     (list);
