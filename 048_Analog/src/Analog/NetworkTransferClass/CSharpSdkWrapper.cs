@@ -1867,7 +1867,7 @@ namespace Analog.NetworkTransferClass
         {
             Callback -= Tx_callback_handler;
             sysAlertCallback -= sysAlert_cb_handler;
-            mInstance = null;
+            // mInstance stays set because native code may still call Tx_cb after this point.
             Callback = null;
         }
         #endregion
@@ -2532,12 +2532,12 @@ namespace Analog.NetworkTransferClass
         public void write_registers(Sensors sensor, int[] address, int[] value)
         {
             Registers reg = new Registers();
-            reg.address = new int[address.Length];
+            reg.address = new int[230];
             for (int i = 0; i < address.Length; i++)
             {
                 reg.address[i] = address[i];
             }
-            reg.Value = new int[value.Length];
+            reg.Value = new int[230];
             for (int i = 0; i < value.Length; i++)
             {
                 reg.Value[i] = value[i];
