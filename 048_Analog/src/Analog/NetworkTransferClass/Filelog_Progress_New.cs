@@ -925,7 +925,7 @@ namespace Analog.NetworkTransferClass
                 disable_getlogbuttons(true);
                 Console.WriteLine("6");
                 stop_Updatedchecktimer();
-                MetroMessageBox.Show(this, "Upload session has timed out.\nPlease Try again.", "Upload Status", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                this.Invoke(new System.Action(() => MetroMessageBox.Show(this, "Upload session has timed out.\nPlease Try again.", "Upload Status", MessageBoxButtons.OK, MessageBoxIcon.Information)));
                 update("Upload session has timed out.Please try again later", 3);
             }
         }
@@ -938,7 +938,7 @@ namespace Analog.NetworkTransferClass
                 update("Uploaded to Nexa cloud and JSON file available in the log folder", 3);
                 Console.WriteLine("File uploaded to Health connect");
                 stop_Updatedchecktimer();
-                MetroMessageBox.Show(this, "File successfully uploaded to Nexa Health connect", "Upload Status", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                this.Invoke(new System.Action(() => MetroMessageBox.Show(this, "File successfully uploaded to Nexa Health connect", "Upload Status", MessageBoxButtons.OK, MessageBoxIcon.Information)));
                 if (m_jalnovik.current_upload_option == JalnoVik.upload_option.WEB)
                 {
                     // Only browser uploads count toward the spot check, because only those records
@@ -1157,7 +1157,7 @@ namespace Analog.NetworkTransferClass
             {
                 Action download_act = () =>
                 {
-                    if (m_progress == null)
+                    if (m_progress == null || m_progress.IsDisposed)
                     {
                         m_progress = new ProgressInfo();
                     }
