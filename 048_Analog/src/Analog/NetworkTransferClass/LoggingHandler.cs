@@ -146,7 +146,7 @@ namespace Analog.NetworkTransferClass
                     String strFsOut = FS_Out_FilePath + ".json";
                     // Returns at once. CSVconversionCompleted runs on a thread-pool thread when
                     // Compute_Json ends.
-                    R = d.BeginInvoke(strFsOut, new AsyncCallback(CSVconversionCompleted), null);
+                    R = d.BeginInvoke(strFsOut, new AsyncCallback(CSVconversionCompleted), d);
                 }
                 // Cleared after all uses of the path fields. A stop that arrives before the next
                 // start still uses the old paths.
@@ -167,8 +167,17 @@ namespace Analog.NetworkTransferClass
             string headerfilenameMathOperation = "MathOperation";
             try
             {
+                bool converted = false;
+                try
+                {
+                    converted = ((LogConversion_Delegate)R.AsyncState).EndInvoke(R);
+                }
+                catch (Exception convEx)
+                {
+                    Console.WriteLine("Exception in CSV conversion : " + convEx.Message);
+                }
                 List<object> list = new List<object>();
-                list.Add(true);
+                list.Add(converted);
                 OnLogCompletionRespADPD1080_Received?.Invoke
                     (list);
 
