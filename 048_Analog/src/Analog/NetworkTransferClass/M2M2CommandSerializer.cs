@@ -785,14 +785,14 @@ namespace Analog.NetworkTransferClass
                         hex.Append($"{b:X}");
                     }
                 }
-                using (MemoryStream stream = new MemoryStream())
+                using (MemoryStream stream = new MemoryStream(bytedata))
                 {
                     using (BinaryReader sr = new BinaryReader(stream))
                     {
-                        this.src = sr.ReadUInt16();
-                        this.dest = sr.ReadUInt16();
-                        this.Pkt_length = sr.ReadUInt16();
-                        this.checksum = sr.ReadUInt16();
+                        this.src = swapshort(sr.ReadUInt16());
+                        this.dest = swapshort(sr.ReadUInt16());
+                        this.Pkt_length = swapshort(sr.ReadUInt16());
+                        this.checksum = swapshort(sr.ReadUInt16());
                         sr.Close();
                     }
                 }
@@ -854,7 +854,7 @@ namespace Analog.NetworkTransferClass
                         hex.Append($"{b:X}");
                     }
                 }
-                using (MemoryStream stream = new MemoryStream())
+                using (MemoryStream stream = new MemoryStream(bytedata))
                 {
                     using (BinaryReader sr = new BinaryReader(stream))
                     {
@@ -904,7 +904,7 @@ namespace Analog.NetworkTransferClass
                         hex.Append($"{b:X}");
                     }
                 }
-                using (MemoryStream stream = new MemoryStream())
+                using (MemoryStream stream = new MemoryStream(bytedata))
                 {
                     using (BinaryReader sr = new BinaryReader(stream))
                     {
@@ -1361,7 +1361,7 @@ namespace Analog.NetworkTransferClass
                 {
                     b1.Write(this.num_ops);
                     {
-                        for (int i = 0; i <= num_ops; i++)
+                        for (int i = 0; i < num_ops; i++)
                             b1.Write(1 + 2);
                     }
                     b1.Close();
@@ -1386,7 +1386,7 @@ namespace Analog.NetworkTransferClass
                 }
 
                 // Deserializes the Status response.
-                using (MemoryStream stream = new MemoryStream())
+                using (MemoryStream stream = new MemoryStream(bytedata))
                 {
                     using (BinaryReader sr = new BinaryReader(stream))
                     {
@@ -1486,7 +1486,7 @@ namespace Analog.NetworkTransferClass
                 {
                     b1.Write(num_ops);
                     {
-                        for (int i = 0; i <= num_ops; i++)
+                        for (int i = 0; i < num_ops; i++)
                             b1.Write(1 + 2);
                     }
                     b1.Close();
@@ -1535,7 +1535,7 @@ namespace Analog.NetworkTransferClass
                 }
 
                 // Deserializes the Status response.
-                using (MemoryStream stream = new MemoryStream())
+                using (MemoryStream stream = new MemoryStream(bytedata))
                 {
                     using (BinaryReader sr = new BinaryReader(stream))
                     {
@@ -1797,7 +1797,7 @@ namespace Analog.NetworkTransferClass
                 {
                     b1.Write(num_ops_eda);
                     {
-                        for (int i = 0; i <= num_ops_eda; i++)
+                        for (int i = 0; i < num_ops_eda; i++)
                         {
                             b1.Write(field_eda[0]); b1.Write(value_eda[0]);
                         }
