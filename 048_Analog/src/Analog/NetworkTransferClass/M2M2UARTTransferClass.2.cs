@@ -220,10 +220,9 @@ namespace Analog.NetworkTransferClass
                 {
                     this.regread_data.Add(kvp.Key, kvp.Value);
                 }
-                // Only multi-packet reads advance the iteration counter. A single-packet read
-                // keeps the counter at 0, so the report below fires only when the packet count is
-                // also 0 (a single packet). A packet count of 1 never fires it.
-                if (dcb_read_iteration_counter > 1)
+                // Every read with a nonzero packet count advances the iteration counter. A packet
+                // count of 0 keeps the counter at 0, so the report below fires on that packet.
+                if (dcb_read_iteration_counter > 0)
                 {
                     dcb_read_iteration++;
                     dcb_read_count--;
