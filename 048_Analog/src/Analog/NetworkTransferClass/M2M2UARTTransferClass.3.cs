@@ -647,9 +647,8 @@ namespace Analog.NetworkTransferClass
                 {
                     foreach (DeviceInfo temp in deviceInfoList.DeviceInfo)
                     {
-                        // Unlike the two lookups below, there is no null check on HardwareID here.
-                        // An entry without one throws, the catch logs it, and the method returns
-                        // null, skipping any later entries.
+                        // As in the two lookups below, an entry with no HardwareID list is skipped.
+                        if (temp.HardwareID != null)
                         foreach (HardwareID temp1 in temp.HardwareID)
                         {
                             // The cast truncates the ID to 16 bits before comparing it with HW_ID.
