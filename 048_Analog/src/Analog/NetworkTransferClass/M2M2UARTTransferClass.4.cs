@@ -162,6 +162,12 @@ namespace Analog.NetworkTransferClass
                                         break;
                                      } 
                                     }
+                                    // A length that never matched leaves the index at the array
+                                    // end, so the header search starts again from position 0.
+                                    if (!is_packetfound)
+                                    {
+                                        i = 0;
+                                    }
                                 }
                                 else
                                 {
@@ -189,9 +195,10 @@ namespace Analog.NetworkTransferClass
                     }
                     catch(Exception e)
                     {
-                        // A failure while rebuilding the frame is only logged. Processing then
-                        // goes on below with whatever buff holds at that point.
+                        // A failure while rebuilding the frame is logged and the frame is
+                        // dropped. The loop then starts on the next frame.
                         Console.WriteLine("Exception in extract header = " + e);
+                        continue;
                     }
 
                     buff_cnt = 0;
