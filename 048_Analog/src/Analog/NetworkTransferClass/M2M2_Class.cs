@@ -155,11 +155,12 @@ namespace Analog.NetworkTransferClass
 
 
         /// <summary>
-        /// Builds a bare file-system request with no payload. It uses the shared length, which
-        /// stays 8 only until another builder changes it.
+        /// Builds a bare file-system request with no payload. It sets the shared length to 10,
+        /// covering the header and command and status.
         /// </summary>
         public byte[] m2m_PM_SYS_FILE_SYS_COMMAND_GET_REQ()
         {
+            length = 10;
 
             byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
             byte[] _cmd_status = m2m2_cmd.get_cmd_status(m2m2_cmd.RALDAREN_MAIL_FILE_SYS_COMMAND_GET_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
@@ -168,11 +169,12 @@ namespace Analog.NetworkTransferClass
             return get_fs;
         }
         /// <summary>
-        /// Same shape as the get request, with only the command byte changed. It also relies on the
-        /// current shared length.
+        /// Same shape as the get request, with only the command byte changed. It also sets the
+        /// shared length to 10.
         /// </summary>
         public byte[] m2m_PM_SYS_FILE_SYS_COMMAND_MOUNT_REQ()
         {
+            length = 10;
 
             byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
             byte[] _cmd_status = m2m2_cmd.get_cmd_status(m2m2_cmd.RALDAREN_MAIL_FILE_SYS_COMMAND_MOUNT_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
@@ -182,10 +184,11 @@ namespace Analog.NetworkTransferClass
         }
 
         /// <summary>
-        /// Format request, built the same way with the shared length and no payload.
+        /// Format request, built the same way with a length of 10 and no payload.
         /// </summary>
         public byte[] m2m_PM_SYS_FILE_SYS_COMMAND_FORMAT_REQ()
         {
+            length = 10;
             byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_FS, length, checksum);
             byte[] _cmd_status = m2m2_cmd.get_cmd_status(m2m2_cmd.RALDAREN_MAIL_FILE_SYS_COMMAND_FORMAT_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             byte[] get_fs = concatbytearray(_header, _cmd_status);
@@ -812,14 +815,15 @@ namespace Analog.NetworkTransferClass
             {
 
 
-                // Length 56 is declared although only the header and command and status are
-                // concatenated. No padding is applied.
+                // Length 56 is declared, and the header and command and status are zero-filled
+                // up to that length.
                 length = 56;
                 checksum = 0;
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM, length, checksum);
                 byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_VERSION_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_FIRMWARE);
                 byte[] pkt = concatbytearray(_header, _cmd_status);
+                pkt = equalizebyte(pkt, length);
 
                 if (pkt != null && pkt.Length > 0)
                 {
@@ -1283,13 +1287,13 @@ namespace Analog.NetworkTransferClass
             }
         }
         /// <summary>
-        /// Query packet sent to the PPG address. It sets no length, so the header carries the last
-        /// shared value.
+        /// Query packet sent to the PPG address with length 10 and no payload.
         /// </summary>
         public byte[] m2m2_PPG_APP_CMD_GET_LAST_STATES_REQ()
         {
             try
             {
+                length = 10;
 
                 byte[] _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, length, checksum);
                 byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_QUERY_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
@@ -1606,8 +1610,8 @@ namespace Analog.NetworkTransferClass
             }
             else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.HRV_APPLICATION)
             {
-                // Only stream start maps the HRV type, so stop, subscribe and unsubscribe leave it
-                // with the zero header.
+                // Only stream start and stop map the HRV type, so subscribe and unsubscribe leave
+                // it with the zero header.
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_HRV_STREAM, length, checksum);
             }
             else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.BCM_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.M2M2_APP_DCFG_SET_BCM_CONFIG)
@@ -1621,7 +1625,7 @@ namespace Analog.NetworkTransferClass
             return _cmd;
         }
         /// <summary>
-        /// Stream stop uses the same layout as start. Its type list has no HRV entry.
+        /// Stream stop uses the same layout as start. Its type list also maps HRV.
         /// </summary>
         public byte[] m2m_APPLICATION_COMMON_CMD_STREAM_STOP_REQ()
         {
@@ -1679,6 +1683,10 @@ namespace Analog.NetworkTransferClass
             else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.BCM_APPLICATION || m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.M2M2_APP_DCFG_SET_BCM_CONFIG)
             {
                 _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_BCM, length, checksum);
+            }
+            else if (m2m2_cmd.ApplicationType == UART_M2M2CommandClass.APPLICATION_TYPE.HRV_APPLICATION)
+            {
+                _header = m2m2_cmd.header(m2m2_cmd.RALDAREN_MAIL_ADDR_APP_WT, m2m2_cmd.RALDAREN_MAIL_ADDR_MED_HRV_STREAM, length, checksum);
             }
 
             byte[] _cmd_status = m2m2_cmd.get_cmd_status((byte)UART_M2M2CommandClass.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_STOP_REQ, m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
