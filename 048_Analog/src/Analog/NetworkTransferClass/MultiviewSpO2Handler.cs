@@ -110,8 +110,9 @@ namespace Analog.NetworkTransferClass
 
 
         /// <summary>
-        /// The retry limits come from RETRY_COUNT and FS_RETRY_COUNT. Both are parsed together, and
-        /// only when RETRY_COUNT is not an empty string. Otherwise the defaults of 2 and 1 apply.
+        /// The retry limits come from RETRY_COUNT and FS_RETRY_COUNT. RETRY_COUNT is parsed only
+        /// when it is present and not empty, and FS_RETRY_COUNT only then and when it is also
+        /// present and not empty. Otherwise the defaults of 2 and 1 apply.
         /// </summary>
         public MultiviewSpO2Handler(M2M2UARTTransferClass _uartTransferClass)
         {
@@ -124,10 +125,11 @@ namespace Analog.NetworkTransferClass
 
             string tempRetry = ConfigurationManager.AppSettings["RETRY_COUNT"];
             string fstempRetry = ConfigurationManager.AppSettings["FS_RETRY_COUNT"];
-            if (tempRetry != string.Empty)
+            if (!string.IsNullOrEmpty(tempRetry))
             {
                 Max_Retry_Limit = Convert.ToInt32(tempRetry);
-                FS_Max_Retry_Limit = Convert.ToInt32(fstempRetry);
+                if (!string.IsNullOrEmpty(fstempRetry))
+                    FS_Max_Retry_Limit = Convert.ToInt32(fstempRetry);
             }
         }
 
