@@ -207,13 +207,13 @@ namespace Analog.NetworkTransferClass
                     {
                         if (f != null)
                         {
-                            // Only the first four keep names are tested, so MathOperation files
-                            // are deleted as well. The match ignores case and looks at the full
+                            // Every keep name is tested. The match ignores case and looks at the full
                             // path, so a name in the folder path can also keep a file.
                             if (!(f.ToUpper().Contains(keepSubFiles[0].ToUpper()) ||
                                     f.ToUpper().Contains(keepSubFiles[1].ToUpper()) ||
                                     f.ToUpper().Contains(keepSubFiles[2].ToUpper()) ||
-                                    f.ToUpper().Contains(keepSubFiles[3].ToUpper())
+                                    f.ToUpper().Contains(keepSubFiles[3].ToUpper()) ||
+                                    f.ToUpper().Contains(keepSubFiles[4].ToUpper())
                                     ))
                             {
                                 File.Delete(f);
