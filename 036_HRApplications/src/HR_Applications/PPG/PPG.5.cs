@@ -353,10 +353,10 @@ namespace HR_Applications.PPG
             }
             else
             {
-                zedGraphADPD.IsOffsetEnabled = false;
+                zedGraphADPD.IsOffsetEnabled = true;
                 if (zedGraphADPD.IsQoffset == false)
-                    zedGraphADPD.IsUnitEnabled = false;
-                zedGraphADPD.IsCapacitanceEnabled = false;
+                    zedGraphADPD.IsUnitEnabled = true;
+                zedGraphADPD.IsCapacitanceEnabled = true;
                 gb_filterSettingPPG.Enabled = true;
             }
         }

@@ -566,7 +566,7 @@ namespace Analog.Views
             {
 
                 // Unit, offset and capacitance options are locked while logging. On stop, Unit is
-                // locked again only when IsQoffset is false.
+                // enabled again only when IsQoffset is false.
                 zedGraphADPD.IsUnitEnabled = false;
                 zedGraphADPD.IsOffsetEnabled = false;
                 zedGraphADPD.IsCapacitanceEnabled = false;
@@ -574,11 +574,11 @@ namespace Analog.Views
             else
             {
 
-                zedGraphADPD.IsOffsetEnabled = false;
+                zedGraphADPD.IsOffsetEnabled = true;
                 if (!zedGraphADPD.IsQoffset)
-                    zedGraphADPD.IsUnitEnabled = false;
+                    zedGraphADPD.IsUnitEnabled = true;
 
-                zedGraphADPD.IsCapacitanceEnabled = false;
+                zedGraphADPD.IsCapacitanceEnabled = true;
             }
         }
 
@@ -630,7 +630,6 @@ namespace Analog.Views
                             if (is_conversion_started)
                             {
                                 toolStripLoggingStatus.Text = "M2M2 TO JSON Conversion Completed.";
-                                is_conversion_started = false;
                             }
                             Cursor.Current = Cursors.Default;
                         }
