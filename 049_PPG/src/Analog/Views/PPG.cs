@@ -406,9 +406,9 @@ namespace Analog.Views
                     //default input rate of sensor board2.
                     cmbHrmInputRate.SelectedIndex = 1;
                 }
-                // Unconditionally resets the selection to index 1, overriding the register-based
-                // choice above.
-                cmbHrmInputRate.SelectedIndex = 1;
+                // Falls back to index 1 only when no selection was made above.
+                if (cmbHrmInputRate.SelectedIndex < 0)
+                    cmbHrmInputRate.SelectedIndex = 1;
                 if(uarttransferclass.is_LogfileOpen && uarttransferclass.fsSubscriberList.Contains("PPG_APPLICATION"))
                     MetroMessageBox.Show(this,"PPG Configuration cannot be changed during logging is in progress.\nPlease uncheck the PPG in logging to change the ppg configuration","Warning",MessageBoxButtons.OK,MessageBoxIcon.Warning);
                 
