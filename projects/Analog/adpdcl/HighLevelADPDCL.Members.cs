@@ -354,12 +354,11 @@ namespace Analog.Views
             return names.ToArray();
         }
 
-        /// <summary>Downloads a configuration file of the cloud to filePath; true when it is there.</summary>
+        /// <summary>Downloads a configuration file of the cloud to filePath; true when the download succeeded.</summary>
         public bool getCloudDcfgFile(string filePath, string fileName)
         {
             AWSCloud.CloudConfigList ADPDList = new AWSCloud.CloudConfigList();
-            ADPDList.getDownloadedCloudConfigFile(filePath, fileName);
-            return File.Exists(filePath);
+            return ADPDList.getDownloadedCloudConfigFile(filePath, fileName);
         }
     }
 }

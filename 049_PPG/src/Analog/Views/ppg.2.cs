@@ -628,7 +628,7 @@ namespace Analog.Views
                 // path, like a local file.
                 string path = AppContext.BaseDirectory + @"cfg\" + @"RemoteConfigs\" + filename;
                 bool cfgStatus = highlevelwindow_CL.getCloudDcfgFile(path, filename);
-                cloudStatus = loadDcfgFile(path);
+                cloudStatus = cfgStatus && loadDcfgFile(path);
             }
             catch (Exception ex)
             {
