@@ -327,12 +327,13 @@ namespace PPGMAX86178
         }
 
         /// <summary>
-        /// Starts a new plotter thread on each call and drops the reference to any previous one.
+        /// Stops any running plotter thread, then starts a new one.
         /// The loop exits on its own only once e_appState leaves Start.
         /// </summary>
         public void OnPSMStartSuccess()
         {
             // Start Plotting task thread
+            Stop_DataPlotterThread();
             dataPlotter_Thread = new Thread(DataPlotterTask);
             dataPlotter_Thread.Start();
         }

@@ -328,12 +328,13 @@ namespace PPG
         private Thread dataPlotter_Thread = null;
 
         /// <summary>
-        /// The plotter thread is created only after the device confirms the start; each call makes
-        /// a new thread and replaces the reference without stopping the old one.
+        /// The plotter thread is created only after the device confirms the start; each call stops
+        /// any running plotter thread before making a new one.
         /// </summary>
         public void OnPSMStartSuccess()
         {
             // To Update the data
+            Stop_DataPlotterThread();
             dataPlotter_Thread = new Thread(DataPlotterTask);
             dataPlotter_Thread.Start();
 
