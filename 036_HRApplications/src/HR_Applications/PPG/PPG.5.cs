@@ -109,8 +109,6 @@ namespace HR_Applications.PPG
                     if (m_rc.Initialize(InitializeRegisters.COOLIDGE4000) == false)
                     {
                         ExceptionPrint.PrintError(this.GetType().Name, MethodBase.GetCurrentMethod().Name, string.Format("Unable to Initialize the Registers Class file, {0}, exiting program.", device_name), true);
-                        // Returns false only when a register map fails to load; other exceptions
-                        // are logged and the method still returns true.
                         return false;
                     }
                 }
@@ -135,6 +133,7 @@ namespace HR_Applications.PPG
             catch(Exception e)
             {
                 Console.WriteLine(e.Message);
+                return false;
             }
             return true;
         }

@@ -335,8 +335,7 @@ namespace Analog.Views
 
         /// <summary>
         /// Loads the register map that matches the detected chip id; any chip id not listed falls
-        /// back to the ADPD map. Returns false only when loading the map fails; an exception is
-        /// logged and still returns true.
+        /// back to the ADPD map. Returns false when loading the map fails or throws.
         /// </summary>
         public bool initXMLRegData()
         {
@@ -378,6 +377,7 @@ namespace Analog.Views
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                return false;
             }
             return true;
         }

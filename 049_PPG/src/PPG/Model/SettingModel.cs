@@ -381,7 +381,7 @@ namespace PPG.Model
                 Console.WriteLine("**** Exception occurred in initXMLRegData ****" + ex.Message);
             }
 
-            return true;
+            return false;
         }
 
 
