@@ -1682,7 +1682,7 @@ namespace Analog.Views
                             }
                             else
                             {
-                                collectRawData = false;
+                                collectRawData = cbSaveRawData_PPG.Checked;
                                 if (cbSaveRawData_ECG.Checked)
                                 {
                                     // Setting Checked to false here runs this handler again, down
@@ -1694,15 +1694,15 @@ namespace Analog.Views
                         else
                         {
                             cbSaveRawData_ECG.Checked = false;
-                            collectRawData = false;
+                            collectRawData = cbSaveRawData_PPG.Checked;
                         }
                     }
                 }
                 else
                 {
-                    // collectRawData is shared with the PPG save box, so clearing either box stops
-                    // writing for both.
-                    collectRawData = false;
+                    // collectRawData is shared with the PPG save box, so it stays raised while
+                    // the PPG box is still checked.
+                    collectRawData = cbSaveRawData_PPG.Checked;
                     SAVE_SAMPLECOUNT_ECG = 0;
                     if (SaveRawDataBuffer_ECG != null)
                     {
@@ -1754,7 +1754,7 @@ namespace Analog.Views
                             }
                             else
                             {
-                                collectRawData = false;
+                                collectRawData = cbSaveRawData_ECG.Checked;
                                 if (cbSaveRawData_PPG.Checked)
                                 {
                                     cbSaveRawData_PPG.Checked = false;
@@ -1764,13 +1764,13 @@ namespace Analog.Views
                         else
                         {
                             cbSaveRawData_PPG.Checked = false;
-                            collectRawData = false;
+                            collectRawData = cbSaveRawData_ECG.Checked;
                         }
                     }
                 }
                 else
                 {
-                    collectRawData = false;
+                    collectRawData = cbSaveRawData_ECG.Checked;
                     SAVE_SAMPLECOUNT = 0;
                     if (SaveRawDataBuffer != null)
                     {
