@@ -40,13 +40,13 @@ namespace PPGMAX86178.Filter
             dataSample = 0;
             if (src != null)
             {
-                // Equality is used rather than greater-or-equal. This holds because the queue
-                // grows by exactly one per call, so its count cannot skip past tapCount.
-                if (src.Count == tapCount)
+                // The sample is queued first, so the queue never holds more than tapCount samples
+                // between calls, and a tap count of zero passes the input straight through.
+                src.Enqueue(Sample);
+                if (src.Count > tapCount)
                 {
                     src.TryDequeue(out dataSample);
                 }
-                src.Enqueue(Sample);
             };
 
             return dataSample;
