@@ -356,7 +356,7 @@ namespace PPGMAX86178.Model
 
                 Console.WriteLine("**** Exception occurred in initXMLRegData ****" + e.Message);
             }
-            return true;
+            return false;
         }
 
         /// <summary>
