@@ -34,7 +34,8 @@ namespace PPGMAX86178.Settings
         /// </summary>
         private void GridTitleBar_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            this.DragMove();
+            if (e.ChangedButton == MouseButton.Left && e.ButtonState == MouseButtonState.Pressed)
+                this.DragMove();
         }
         public event EventHandler OnApplyClicked;
         /// <summary>
