@@ -288,8 +288,8 @@ namespace PPGMAX86178
             ref IFilter activeFilter,ref FILTER_PASSTYPE e_filter_type,
             ref double lower_cutoff,ref double higher_cutoff)
         {
-            // Cutoffs are kept in instance fields, so a filter name without a matching entry, or
-            // with "NA" values, reuses whatever cutoffs the previous call left behind.
+            // Cutoffs are kept in instance fields, so a filter name without a matching entry
+            // reuses whatever cutoffs the previous call left behind.
             SetCutOff_Frequency( FilterName);
 
             lower_cutoff = GetCutOffFrequency(CUTOFF_BOUNDARY.LOWER);
@@ -419,12 +419,13 @@ namespace PPGMAX86178
             {
                 foreach (var Filter_info in filter_property_inst.FilterPropertyList)
                 {
-                    // Both cutoffs must be present: an entry with only one "NA" bound leaves both
-                    // stored cutoffs unchanged.
-                    if ((Filter_info.FilterProperty.FilterName == filter_name) && (Filter_info.FilterProperty.LowFrequency_3db != "NA")
-                        && (Filter_info.FilterProperty.HighFrequency_3db != "NA"))
+                    // A bound marked "NA" is stored as 0; the other bound is still taken from the
+                    // entry.
+                    if (Filter_info.FilterProperty.FilterName == filter_name)
                     {
-                        SetCutOffFrequency(Convert.ToDouble(Filter_info.FilterProperty.LowFrequency_3db), Convert.ToDouble(Filter_info.FilterProperty.HighFrequency_3db));
+                        double low = (Filter_info.FilterProperty.LowFrequency_3db != "NA") ? Convert.ToDouble(Filter_info.FilterProperty.LowFrequency_3db) : 0;
+                        double high = (Filter_info.FilterProperty.HighFrequency_3db != "NA") ? Convert.ToDouble(Filter_info.FilterProperty.HighFrequency_3db) : 0;
+                        SetCutOffFrequency(low, high);
                     }
                 }
             }

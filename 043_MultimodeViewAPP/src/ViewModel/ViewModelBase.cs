@@ -201,8 +201,8 @@ namespace MultimodeView_APP.ViewModel
         /// </summary>
         public void CreateFilter_SingleSource(string FilterName, int tapCount, double Samplerate, ref IFilter activeFilter, ref FILTER_PASSTYPE e_filter_type, ref double lower_cutoff, ref double higher_cutoff)
         {
-            // If the named filter has "NA" cutoffs or is not found, the cutoffs from the previous
-            // call are kept and reused here.
+            // If the named filter is not found, the cutoffs from the previous call are kept and
+            // reused here; an "NA" cutoff reads as 0.
             SetCutOff_Frequency(FilterName);
             lower_cutoff = GetCutOffFrequency(CUTOFF_BOUNDARY.LOWER);
             higher_cutoff = GetCutOffFrequency(CUTOFF_BOUNDARY.HIGHER);
@@ -307,10 +307,8 @@ namespace MultimodeView_APP.ViewModel
                 {
                     if (filtprop.FilterProperty.FilterName == filter_name)
                     {
-                        if (filtprop.FilterProperty.LowFrequency_3db != "NA" && filtprop.FilterProperty.HighFrequency_3db != "NA")
-                        {
-                            SetCutOffFrequency(Convert.ToDouble(filtprop.FilterProperty.LowFrequency_3db), Convert.ToDouble(filtprop.FilterProperty.HighFrequency_3db));
-                        }
+                        SetCutOffFrequency(filtprop.FilterProperty.LowFrequency_3db != "NA" ? Convert.ToDouble(filtprop.FilterProperty.LowFrequency_3db) : 0,
+                            filtprop.FilterProperty.HighFrequency_3db != "NA" ? Convert.ToDouble(filtprop.FilterProperty.HighFrequency_3db) : 0);
                     }
                 }
             }

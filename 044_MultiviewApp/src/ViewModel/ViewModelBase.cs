@@ -364,7 +364,7 @@ namespace MultiviewApp.ViewModel
 
         /// <summary>
         /// The cutoffs are looked up by FilterName and written to the ref arguments before the
-        /// filter is built. If the name is not found, or its cutoffs are "NA", the values from the
+        /// filter is built ("NA" reads as 0). If the name is not found, the values from the
         /// previous call are used again.
         /// </summary>
         public void CreateFilter_SingleSource(string FilterName, int tapCount, double Samplerate, ref IFilter activeFilter, ref FILTER_PASSTYPE e_filter_type, ref double lower_cutoff, ref double higher_cutoff)
@@ -498,10 +498,8 @@ namespace MultiviewApp.ViewModel
                 {
                     if (iteratorData.FilterProperty.FilterName == filter_name)
                     {
-                        if (iteratorData.FilterProperty.LowFrequency_3db != "NA" && iteratorData.FilterProperty.HighFrequency_3db != "NA")
-                        {
-                            SetCutOffFrequency(Convert.ToDouble(iteratorData.FilterProperty.LowFrequency_3db), Convert.ToDouble(iteratorData.FilterProperty.HighFrequency_3db));
-                        }
+                        SetCutOffFrequency(iteratorData.FilterProperty.LowFrequency_3db != "NA" ? Convert.ToDouble(iteratorData.FilterProperty.LowFrequency_3db) : 0,
+                            iteratorData.FilterProperty.HighFrequency_3db != "NA" ? Convert.ToDouble(iteratorData.FilterProperty.HighFrequency_3db) : 0);
 
                     }
                 }

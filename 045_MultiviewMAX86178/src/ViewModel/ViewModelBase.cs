@@ -103,7 +103,7 @@ namespace MultiviewMAX86178.ViewModel
         public static double higher_cutoffADPD;
 
         /// <summary>
-        /// The last cutoffs read by SetCutOff_Frequency; a filter with no match or "NA" cutoffs
+        /// The last cutoffs read by SetCutOff_Frequency ("NA" reads as 0); a filter with no match
         /// reuses whatever an earlier call left here.
         /// </summary>
         private double LowerCutOffFreq = 0;
@@ -484,8 +484,8 @@ namespace MultiviewMAX86178.ViewModel
                 {
                     if (FilterProperty_RootObj.FilterProperty.FilterName == filter_name)
                     {
-                        if (FilterProperty_RootObj.FilterProperty.LowFrequency_3db != "NA" && FilterProperty_RootObj.FilterProperty.HighFrequency_3db != "NA")
-                            SetCutOffFrequency(Convert.ToDouble(FilterProperty_RootObj.FilterProperty.LowFrequency_3db), Convert.ToDouble(FilterProperty_RootObj.FilterProperty.HighFrequency_3db));
+                        SetCutOffFrequency(FilterProperty_RootObj.FilterProperty.LowFrequency_3db != "NA" ? Convert.ToDouble(FilterProperty_RootObj.FilterProperty.LowFrequency_3db) : 0,
+                            FilterProperty_RootObj.FilterProperty.HighFrequency_3db != "NA" ? Convert.ToDouble(FilterProperty_RootObj.FilterProperty.HighFrequency_3db) : 0);
                     }
                 }
             }
