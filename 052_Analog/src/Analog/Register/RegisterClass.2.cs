@@ -169,7 +169,7 @@ namespace Analog.Register
             m_regField.rf_nameField = "IEND";
             m_regField.rf_descriptionField = "Termination current programming bus. The values of the termination current can be programmed to a few fixed values.";
             m_regField.rf_startbitField = 5;
-            m_regField.rf_widthField = 7;
+            m_regField.rf_widthField = 3;
             m_regField.rf_readonlyField = false;
             m_refDef.register_Field.Add(m_regField);
 
