@@ -2133,8 +2133,7 @@ namespace Analog.Register
             m_regField = new register_field();
             m_regField.rf_nameField = "Reserved";
             // In AFE_TRIM_A this reserved field is 4 bits (bits 2 to 5). The matching entry in
-            // AFE_TRIM_B is only 3 bits wide, which leaves bit 5 of that register covered by no
-            // field.
+            // AFE_TRIM_B has the same width.
             m_regField.rf_descriptionField = "Write 0xD";
             m_regField.rf_startbitField = 2;
             m_regField.rf_widthField = 4;
@@ -2199,9 +2198,9 @@ namespace Analog.Register
             m_regField.rf_nameField = "Reserved";
             m_regField.rf_descriptionField = "Write 0xD";
             m_regField.rf_startbitField = 2;
-            // This width of 3 covers bits 2 to 4. The next field starts at bit 6, so bit 5 has no
-            // field in AFE_TRIM_B, and the widths sum to 15, not 16.
-            m_regField.rf_widthField = 3;
+            // This width of 4 covers bits 2 to 5. The next field starts at bit 6, so the widths
+            // in AFE_TRIM_B sum to 16.
+            m_regField.rf_widthField = 4;
             m_regField.rf_readonlyField = false;
             m_refDef.register_Field.Add(m_regField);
             m_regField = new register_field();
