@@ -292,6 +292,7 @@ namespace Telritix.Views
                 }
                 m_rc.DoBindingListRegisterRefresh(row.Index);
             }
+            mnuShowHex.Checked = !mnuShowHex.Checked;
         }
         private void menuRefresh_Click(Object sender, EventArgs e)
         {

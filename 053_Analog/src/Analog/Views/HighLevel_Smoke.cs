@@ -333,6 +333,7 @@ namespace Analog.Views
                 }
                 m_rc.DoBindingListRegisterRefresh(row.Index);
             }
+            mnuShowHex.Checked = !mnuShowHex.Checked;
         }
 
         /// <summary>
