@@ -51,6 +51,12 @@ namespace Analog.Views
         {
             Console.WriteLine("");
         }
+
+        private static bool IsNumber(string text)
+        {
+            double value;
+            return double.TryParse(text, out value);
+        }
         #region  cb_autoscale_CheckedChanged
         // //Description : autoscale feature to show overall chage in bigger picture
         private void cb_autoscale_CheckedChanged(object sender, EventArgs e)
@@ -178,9 +184,9 @@ namespace Analog.Views
             }
             if (e.KeyChar == (char)13)
             {
-                // Enter with an empty or lone "-" in either box restores this box from the last
-                // applied max, so the chart never gets a value that cannot be parsed.
-                if (tb_min.Text == "" || tb_max.Text == "" || tb_min.Text == "-" || tb_max.Text == "-")
+                // Enter with an empty, lone "-" or unparsable value in either box restores this box
+                // from the last applied max, so the chart never gets a value that cannot be parsed.
+                if (tb_min.Text == "" || tb_max.Text == "" || tb_min.Text == "-" || tb_max.Text == "-" || !IsNumber(tb_min.Text) || !IsNumber(tb_max.Text))
                 {
                     MetroMessageBox.Show(this, "Enter a valid Max/Min value");
                     tb_max.Text = PreviousMaxScale.ToString();
@@ -294,9 +300,9 @@ namespace Analog.Views
             if (e.KeyChar == (char)13)
             {
 
-                // Enter with an empty or lone "-" in either box restores this box from the last
-                // applied min.
-                if (tb_min.Text == "" || tb_max.Text == "" || tb_min.Text == "-" || tb_max.Text == "-")
+                // Enter with an empty, lone "-" or unparsable value in either box restores this box
+                // from the last applied min.
+                if (tb_min.Text == "" || tb_max.Text == "" || tb_min.Text == "-" || tb_max.Text == "-" || !IsNumber(tb_min.Text) || !IsNumber(tb_max.Text))
                 {
                     MetroMessageBox.Show(this, "Enter a valid Max/Min value");
                     tb_min.Text = PreviousMinScale.ToString();
@@ -342,7 +348,7 @@ namespace Analog.Views
         /// </summary>
         private void tb_max_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (tb_max.Text == "" || tb_max.Text == "-")
+            if (tb_max.Text == "" || tb_max.Text == "-" || !IsNumber(tb_max.Text))
             {
                 MetroMessageBox.Show(this, "Enter a valid Max value");
                 tb_max.Text = PreviousMaxScale.ToString();
@@ -372,7 +378,7 @@ namespace Analog.Views
         /// </summary>
         private void tb_min_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (tb_min.Text == "" || tb_min.Text == "-")
+            if (tb_min.Text == "" || tb_min.Text == "-" || !IsNumber(tb_min.Text))
             {
                 MetroMessageBox.Show(this, "Enter a valid Min value");
                 tb_min.Text = PreviousMinScale.ToString();
