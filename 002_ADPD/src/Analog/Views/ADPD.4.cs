@@ -470,7 +470,7 @@ namespace Analog.Views
                 if (!m_cfgsupport.IsValidFile(path))
                 {
                     MetroMessageBox.Show(this, "Invalid Configuration File");
-                    status = false;
+                    return status = false;
 
                 }
 
@@ -780,6 +780,15 @@ namespace Analog.Views
                                     dc_X4 = listX2_B.Average();
                                     dc_Y3 = listY1_B.Average();
                                     dc_Y4 = listY2_B.Average();
+
+                                    listX1_A.Add(mdouble_ADPDChData_fw);
+                                    listX2_A.Add(mdouble_ADPDChData1_fw);
+                                    listY1_A.Add(mdouble_ADPDChDataiw_fw);
+                                    listY2_A.Add(mdouble_ADPDChData3_fw);
+                                    listX1_B.Add(mdouble_ADPDChData_dw);
+                                    listX2_B.Add(mdouble_ADPDChData1_dw);
+                                    listY1_B.Add(mdouble_ADPDChDataiw_dw);
+                                    listY2_B.Add(mdouble_ADPDChData3_dw);
 
                                     mdouble_ADPDChData_fw -= dc_X1;
                                     mdouble_ADPDChData1_fw -= dc_X2;

@@ -284,12 +284,13 @@ namespace Analog.Views
                         }
                     }
                 }
-                // A file that fails IsValidFile still goes on to LoadDevCfg, and only the message
-                // is shown.
+                // A file that fails IsValidFile is reported and not loaded.
                 if (!m_cfgsupport.IsValidFile(json_filepath))
                 {
                     MetroMessageBox.Show(this, "Invalid Configuration File");
                     status = false;
+                    Cursor.Current = Cursors.Default;
+                    return status;
                 }
                 //Tools for loading Configurations
                 if (m_cfgsupport.LoadDevCfg(json_filepath))
@@ -569,8 +570,8 @@ namespace Analog.Views
                             return true;
                         }
                         // Once full, each list acts as a sliding window. The oldest sample is
-                        // removed, but the newest is never added again, so after the first average
-                        // the count drops below SAMPLE_AVERAGE and collection resumes.
+                        // removed and the newest is added, so the count stays at
+                        // SAMPLE_AVERAGE.
                         if (listX1_A.Count == SAMPLE_AVERAGE)
                         {
                             avg_chA1 = listX1_A.Average();
@@ -594,6 +595,16 @@ namespace Analog.Views
                             dc_X4 = avg_chB2;
                             dc_Y3 = avg_chB3;
                             dc_Y4 = avg_chB4;
+
+                            listX1_A.Add(chA1);
+                            listX2_A.Add(chA2);
+                            listY1_A.Add(chA3);
+                            listY2_A.Add(chA4);
+
+                            listX1_B.Add(chB1);
+                            listX2_B.Add(chB2);
+                            listY1_B.Add(chB3);
+                            listY2_B.Add(chB4);
 
 
                             chA1 = chA1 - avg_chA1;
