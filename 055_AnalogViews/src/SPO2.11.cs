@@ -554,7 +554,8 @@ namespace Analog.Views
         //Control to set FFT count 
         private void num_FFTSamples_ValueChanged(object sender, EventArgs e)
         {
-            PrevFFTcount = "num_FFTSamples.Value";
+            PrevFFTcount = ((NumericUpDown)sender).Value.ToString();
+            SAMPLECOUNT = (int)((NumericUpDown)sender).Value;
 
             // An odd sample count is raised by one so the count is always even when the
             // half-length buffer is sized. For example, 255 becomes 256 and positiveFreq gets 128
