@@ -486,9 +486,10 @@ namespace Analog.Views
                 IsSampleCountChanging = true;
                 // The NumericUpDown value is truncated to int, so a fractional entry drops its
                 // fraction.
-                int rollingBufferSize = (int)((NumericUpDown)sender).Value;
+                int requestedBufferSize = (int)((NumericUpDown)sender).Value;
                 for (int gCount = 0; gCount < graphcontrol_list.Count; gCount++)
                 {
+                    int rollingBufferSize = requestedBufferSize;
                     // In seconds mode the buffer must hold more than one second of data at the
                     // current data rate; otherwise the chart keeps its previous sample count.
                     if (graphcontrol_list[gCount].graphControlX.IsScaleSeconds)
@@ -499,9 +500,7 @@ namespace Analog.Views
                         {
                             MetroFramework.MetroMessageBox.Show(this, "Sample count should be higher than the ODR for Scaling in Seconds",
                                                     "Invalid Sample Count");
-                            // The fallback only changes the local value. Charts later in the loop
-                            // that are not in seconds mode then use this chart's old buffer size,
-                            // not the value that was entered.
+                            // The fallback only changes this chart's value.
                             rollingBufferSize = graphcontrol_list[gCount].rollingBufferSize_MultiSlot;
                         }
                     }
@@ -802,8 +801,7 @@ namespace Analog.Views
 
         private void StreamRawDataUDP(byte state)
         {
-            // When a marshal is needed, the update is invoked on the UI thread. UDP_UIUpdate is
-            // then also called directly after the branch, so it runs twice.
+            // When a marshal is needed, the update is invoked on the UI thread.
             if (ssTemplateView.InvokeRequired)
             {
                 this.Invoke(m_udp.StreamDelValue, state);
@@ -812,7 +810,6 @@ namespace Analog.Views
             {
                 UDP_UIUpdate(state);
             }
-            UDP_UIUpdate(state);
         }
 
         protected override bool udp_write_update(ref Analog.DriverClasses.DriverClass.CurrentView currentview, int address, int value)

@@ -476,9 +476,10 @@ namespace Analog.Views
                 // code can skip work meanwhile.
                 IsSampleCountChanging = true;
                 // Get the value of the NumericUpDown control.
-                int sampleCount = (int)(sender as NumericUpDown).Value;
+                int requestedSampleCount = (int)(sender as NumericUpDown).Value;
                 for (int index = 0; index < graphcontrol_list.Count; index++)
                 {
+                    int sampleCount = requestedSampleCount;
                     if (graphcontrol_list[index].graphControlX.IsScaleSeconds)
                     {
                         // Seconds scaling needs more samples than the data rate, so a too-small
@@ -837,16 +838,12 @@ namespace Analog.Views
             if (ssTemplateView.InvokeRequired)
             {
                 // Off the UI thread the update is marshalled through the stream delegate.
-                // UDP_UIUpdate is then also called directly below on every path, so on the UI
-                // thread it runs twice.
                 Invoke(m_udp.StreamDelValue, new object[] { state });
             }
             else
             {
                 UDP_UIUpdate(state);
             }
-
-            UDP_UIUpdate(state);
         }
 
         protected override bool udp_write_update(ref DriverClass.CurrentView currentview, int address, int value)

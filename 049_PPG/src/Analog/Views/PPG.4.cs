@@ -65,7 +65,6 @@ namespace Analog.Views
         /// <summary>
         /// This may be called from a non-UI thread. When ssTemplateView needs marshaling, the
         /// update is routed through m_udp.StreamDelValue with the state boxed in an object array.
-        /// The unconditional call after the if/else runs on the calling thread in both cases.
         /// </summary>
         private void StreamRawDataUDP(byte state)
         {
@@ -79,8 +78,6 @@ namespace Analog.Views
 
                 UDP_UIUpdate(state);
             }
-
-            UDP_UIUpdate(state);
         }
 
         #region Get/SetRegisterValues
