@@ -78,9 +78,8 @@ namespace Analog.Views
                     if (plotData.isPlotB_CH1 || plotData.isPlotB_CH2)
                     {
                         strm2_timeStamp = strm1_timeStamp;
+                        strm2_timeStamp = datapacket_CL.CoolidgeTimestamp[uarttransferclass.CoolidgeStream2_SlotNum - 1];
                     }
-
-                    strm2_timeStamp = datapacket_CL.CoolidgeTimestamp[uarttransferclass.CoolidgeStream2_SlotNum - 1];
 
                     // Fourteen tab-separated columns: twelve values in the order stream 1 D1, S1,
                     // L1, D2, S2, L2, then the same six for stream 2, then the two raw timestamps.

@@ -20,6 +20,7 @@ namespace Analog.Views
 
         protected override bool OnClickStart(ref Analog.DriverClasses.DriverClass.CurrentView currentview)
         {
+            bool spo2SettingsPending = false;
             try
             {
                 if (string.Equals(m_CurrentTabName, "Time View"))
@@ -237,7 +238,8 @@ namespace Analog.Views
                 tb_initialSpO2.Text = "98";                
             }         
             // Convert.ToUInt16 throws if the text is not numeric or is outside 0 to 65535. The
-            // catch below then skips every later step, but base.OnClickStart still runs.
+            // catch below then skips every later step and the start is refused.
+            spo2SettingsPending = true;
             initialSpO2 = Convert.ToUInt16(tb_initialSpO2.Text);
             uarttransferclass.WriteRegisters_SpO2(initialSpO2);
 
@@ -280,6 +282,7 @@ namespace Analog.Views
             }           
             double shift = Convert.ToDouble(tb_shift.Text);
             uarttransferclass.Set_CalibrationShift_SpO2(shift);            
+            spo2SettingsPending = false;
 
            // Graph buffers and the averaging state are cleared so that samples from an earlier run
            // do not carry over.
@@ -409,6 +412,11 @@ namespace Analog.Views
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                if (spo2SettingsPending)
+                {
+                    OnClickStop();
+                    return false;
+                }
             }
 
             return base.OnClickStart(ref currentview);
@@ -596,8 +604,8 @@ namespace Analog.Views
                     if (plotData.isPlotB_CH1 || plotData.isPlotB_CH2)
                     {
                         coolidgeTimestamp2 = coolidgeTimestamp1;
+                        coolidgeTimestamp2 = datapacket_CL.CoolidgeTimestamp[uarttransferclass.CoolidgeStream2_SlotNum - 1];
                     }
-                    coolidgeTimestamp2 = datapacket_CL.CoolidgeTimestamp[uarttransferclass.CoolidgeStream2_SlotNum - 1];
 
                     // There are fourteen tab-separated columns: three values for each of four
                     // stream/channel pairs, then two raw timestamps. Channels that are not plotted
