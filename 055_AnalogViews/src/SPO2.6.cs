@@ -316,6 +316,10 @@ namespace Analog.Views
                 {
                     nud_filtertap.Minimum = 5;
                     nud_filtertap.Maximum = 255;
+                    if (nud_filtertap.Value == 8)
+                    {
+                        nud_filtertap_ValueChanged(nud_filtertap, EventArgs.Empty);
+                    }
                     nud_filtertap.Value = 8;
                     lbl_TabCount.Text = "Tap count";
                 }
