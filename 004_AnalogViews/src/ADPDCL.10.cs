@@ -397,7 +397,10 @@ namespace Analog.Views
                         btn_setslotmode.Enabled = false;
                     }
                     else
+                    {
+                        btn_setslotmode.Enabled = true;
                         highlevelwindow.num_sampfrequency.Enabled = true;
+                    }
 
                     if (highlevelwindow.is_operatingmode_change)
                     {

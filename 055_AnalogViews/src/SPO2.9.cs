@@ -326,6 +326,7 @@ namespace Analog.Views
                     }
                     else
                     {
+                        btn_setslotmode.Enabled = true;
                         highlevelwindow.num_sampfrequency.Enabled = true;
                     }
                     if (highlevelwindow.is_operatingmode_change)
