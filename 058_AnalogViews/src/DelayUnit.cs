@@ -24,13 +24,11 @@ namespace Analog.Views
             {
                 // The queue reaches TapCount before the oldest sample is released, so with
                 // TapCount 3 the inputs 5,6,7,8 give 0,0,0,5.
-                if (src.Count == tapCount)
+                src.Enqueue(Sample);
+                if (src.Count > tapCount)
 		        {
-                    // If TapCount is 0, the count never equals it here once a sample is queued, so
-                    // the queue keeps growing and the output stays 0.
                     src.TryDequeue(out dataSample);
                 }
-                src.Enqueue(Sample);
             }
             return dataSample;
         }

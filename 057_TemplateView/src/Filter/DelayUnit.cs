@@ -17,19 +17,19 @@ namespace TemplateView.Filter
         }
 
         /// <summary>
-        /// With TapCount 2, inputs a,b,c,d give 0,0,a,b. TapCount 0 never matches the count after
-        /// the first enqueue, so output stays 0.
+        /// With TapCount 2, inputs a,b,c,d give 0,0,a,b. TapCount 0 or less passes each sample
+        /// straight through.
         /// </summary>
         public double ProcessSample(double Sample)
         {
             dataSample = 0;
             if(src != null)
             {
-                if (src.Count == tapCount)
+                src.Enqueue(Sample);
+                if (src.Count > tapCount)
                 {
                     src.TryDequeue(out dataSample);
                 }
-                src.Enqueue(Sample);
             }
             
             // dataSample is reset each call so nothing from a previous call leaks out when no
