@@ -2,6 +2,7 @@ using Analog.NetworkTransferClass;
 using MVVM_Framework;
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -11,13 +12,14 @@ namespace TemplateView.MathOperation
     /// <summary>
     /// Interaction logic for MathSource.xaml
     /// </summary>
-    public partial class MathSource : UserControl
+    public partial class MathSource : UserControl, INotifyPropertyChanged
     {
         public int Index { get; set; }
         public List<String> Available_slots { get; set; }
         public List<String> Lst_operators { get; set; }
         public List<String> Lst_filters { get; set; }
         private readonly M2M2CommandSerializer m2m2_class = M2M2CommandSerializer.Instance;
+        public event PropertyChangedEventHandler PropertyChanged;
 
         private string _constant_value;
         public string Constant_Value
@@ -353,6 +355,8 @@ namespace TemplateView.MathOperation
             }
             // Assigned after the check, so the reset above is decided against the new list.
             this.Available_slots = newFilters;
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Available_slots)));
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Source_Value)));
         }
     }
 }
