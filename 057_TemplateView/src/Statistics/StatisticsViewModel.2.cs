@@ -374,15 +374,15 @@ namespace TemplateView.Statistics
             if (uarttransferclass.is_Math == true)
             {
                 // The layout is mean, "NNN", standard deviation, signal-to-noise, which is the
-                // same tail pattern as fields 16 to 19 of a slot block. Unlike the slot blocks,
-                // these fields have no tab after the last one.
-                rawData += string.Format("{0,5}\t{1,5}\t{2,5}\t{3,5}", StatisticsValue[row_mean].MathData, "NNN", StatisticsValue[row_sd].MathData, StatisticsValue[row_snr].MathData);
+                // same tail pattern as fields 16 to 19 of a slot block. Like the slot blocks,
+                // these fields end with a tab after the last one.
+                rawData += string.Format("{0,5}\t{1,5}\t{2,5}\t{3,5}\t", StatisticsValue[row_mean].MathData, "NNN", StatisticsValue[row_sd].MathData, StatisticsValue[row_snr].MathData);
             }
             else
             {
                 // When Math is off the width stays 4 fields, so the calibrated block that follows
                 // keeps its position.
-                rawData += string.Format("{0,5}\t{1,5}\t{2,5}\t{3,5}", "NNN", "NNN", "NNN", "NNN");
+                rawData += string.Format("{0,5}\t{1,5}\t{2,5}\t{3,5}\t", "NNN", "NNN", "NNN", "NNN");
             }
             // The check is == true. If is_Math or is_MathCalibrated is nullable, a null value
             // writes placeholders, which is the opposite of how the != false checks above treat
