@@ -216,7 +216,8 @@ namespace TemplateView.Statistics
                             _statisticsValue[row_min].MathData = significant_digits(sc_MathOp.Min_X1);
                             // This cell writes row_offset, which relies on the Multimode layout
                             // built in the constructor.
-                            _statisticsValue[row_offset].MathData = sc_MathOp.Offset.ToString("F1");
+                            if (row_offset < _statisticsValue.Count)
+                                _statisticsValue[row_offset].MathData = sc_MathOp.Offset.ToString("F1");
                         }
 
                         // Reassigning the same collection lets the property setter raise its
@@ -256,7 +257,8 @@ namespace TemplateView.Statistics
                             _statisticsValue[row_snr].MathData = significant_digits(sc_MathOp.SNR_X1);
                             _statisticsValue[row_max].MathData = significant_digits(sc_MathOp.Max_X1);
                             _statisticsValue[row_min].MathData = significant_digits(sc_MathOp.Min_X1);
-                            _statisticsValue[row_offset].MathData = sc_MathOp.Offset.ToString("F1");
+                            if (row_offset < _statisticsValue.Count)
+                                _statisticsValue[row_offset].MathData = sc_MathOp.Offset.ToString("F1");
                         }
 
                         StatisticsValue = _statisticsValue;
@@ -311,7 +313,7 @@ namespace TemplateView.Statistics
                                 (chkSlt.Channel == "CH3") ||
                                 (chkSlt.Channel == "CH4") ||
                                 (chkSlt.Channel == "CH5") ||
-                                (chkSlt.Channel == "CH6") && (col_SlotA_Adpd + chkSlt.id < ((_statisticsValue.Count - 12) * 6 + 1)))
+                                (chkSlt.Channel == "CH6"))
                             {
                                 // The displayed mean adds the slot baseline back onto the average;
                                 // SD, SNR, max and min are shown unchanged.
@@ -328,7 +330,7 @@ namespace TemplateView.Statistics
                                     (chkSlt.Channel == "CH9") ||
                                     (chkSlt.Channel == "CH10") ||
                                     (chkSlt.Channel == "CH11") ||
-                                    (chkSlt.Channel == "CH12") && (col_SlotB_Adpd + chkSlt.id < ((_statisticsValue.Count - 12) * 6 + 1)))
+                                    (chkSlt.Channel == "CH12"))
                             {
                                 avg = (double)sc_B.Avg_X1 + uarttransferclass.sc_B_BaseLine;
                                 _statisticsValue[row_channel].SlotBData_Adpd = chkSlt.Channel;
@@ -346,7 +348,7 @@ namespace TemplateView.Statistics
                                 (chkSlt.Channel == "Fd1") ||
                                 (chkSlt.Channel == "Fd2") ||
                                 (chkSlt.Channel == "Fd3") ||
-                                (chkSlt.Channel == "Fd4") && (col_SlotA_Calib - 5 + chkSlt.id < ((_statisticsValue.Count - 12) * 6 + 1)))
+                                (chkSlt.Channel == "Fd4"))
                             {
                                 avg = (double)sc_C.Avg_X1 + uarttransferclass.sc_C_BaseLine;
                                 _statisticsValue[row_channel].SlotAData_Calib = "Cal_" + chkSlt.Channel;
@@ -398,7 +400,7 @@ namespace TemplateView.Statistics
                                 (chkSlt.Channel == "CH3") ||
                                 (chkSlt.Channel == "CH4") ||
                                 (chkSlt.Channel == "CH5") ||
-                                (chkSlt.Channel == "CH6") && (col_SlotA_Adpd + chkSlt.id < ((_statisticsValue.Count - 8) * 6 + 1)))
+                                (chkSlt.Channel == "CH6"))
                             {
                                 avg = (double)sc_A.Avg_X1 + uarttransferclass.sc_A_BaseLine;
                                 _statisticsValue[row_channel].SlotAData_Adpd = chkSlt.Channel;
@@ -413,7 +415,7 @@ namespace TemplateView.Statistics
                                     (chkSlt.Channel == "CH9") ||
                                     (chkSlt.Channel == "CH10") ||
                                     (chkSlt.Channel == "CH11") ||
-                                    (chkSlt.Channel == "CH12") && (col_SlotB_Adpd + chkSlt.id < ((_statisticsValue.Count - 8) * 6 + 1)))
+                                    (chkSlt.Channel == "CH12"))
                             {
                                 avg = (double)sc_B.Avg_X1 + uarttransferclass.sc_B_BaseLine;
                                 _statisticsValue[row_channel].SlotBData_Adpd = chkSlt.Channel;
@@ -431,7 +433,7 @@ namespace TemplateView.Statistics
                                 (chkSlt.Channel == "Fd1") ||
                                 (chkSlt.Channel == "Fd2") ||
                                 (chkSlt.Channel == "Fd3") ||
-                                (chkSlt.Channel == "Fd4") && (col_SlotA_Calib - 5 + chkSlt.id < ((_statisticsValue.Count - 8) * 6 + 1)))
+                                (chkSlt.Channel == "Fd4"))
                             {
                                 avg = (double)sc_C.Avg_X1 + uarttransferclass.sc_C_BaseLine;
                                 _statisticsValue[row_channel].SlotAData_Calib = "Cal_" + chkSlt.Channel;
