@@ -81,6 +81,7 @@ namespace TemplateView.Statistics
                                             uarttransferclass.SlotA_SD_Mean_Updated = true;
                                         }
                                     }
+                                    if (sc == null) break;
                                     var sc_Average = sc.Avg_X1;
                                     // The SNR values are stored on sc before the table is filled.
                                     // The SNR row below reads them back from sc, so these six
@@ -173,6 +174,7 @@ namespace TemplateView.Statistics
                                             uarttransferclass.SlotB_SD_Mean_Updated = true;
                                         }
                                     }
+                                    if (sc == null) break;
                                     // SNR values are stored on sc first because the SNR row below
                                     // reads them from sc.
                                     sc.SNR_X1 = Calculate_SNR(sc.Avg_X1, sc.SD_X1);
@@ -247,6 +249,7 @@ namespace TemplateView.Statistics
                                             uarttransferclass.SlotC_SD_Mean_Updated = true;
                                         }
                                     }
+                                    if (sc == null) break;
                                     // SNR values must be on sc before the SNR row is filled from
                                     // them.
                                     sc.SNR_X1 = Calculate_SNR(sc.Avg_X1, sc.SD_X1);
@@ -319,6 +322,7 @@ namespace TemplateView.Statistics
                                             uarttransferclass.SlotD_SD_Mean_Updated = true;
                                         }
                                     }
+                                    if (sc == null) break;
                                     // SNR values must be on sc before the SNR row is filled from
                                     // them.
                                     sc.SNR_X1 = Calculate_SNR(sc.Avg_X1, sc.SD_X1);
@@ -389,6 +393,7 @@ namespace TemplateView.Statistics
                                             uarttransferclass.SlotE_SD_Mean_Updated = true;
                                         }
                                     }
+                                    if (sc == null) break;
                                     // SNR values must be on sc before the SNR row is filled from
                                     // them.
                                     sc.SNR_X1 = Calculate_SNR(sc.Avg_X1, sc.SD_X1);
@@ -461,6 +466,7 @@ namespace TemplateView.Statistics
                                             uarttransferclass.SlotF_SD_Mean_Updated = true;
                                         }
                                     }
+                                    if (sc == null) break;
                                     // SNR values must be on sc before the SNR row is filled from
                                     // them.
                                     sc.SNR_X1 = Calculate_SNR(sc.Avg_X1, sc.SD_X1);
@@ -533,6 +539,7 @@ namespace TemplateView.Statistics
                                             uarttransferclass.SlotG_SD_Mean_Updated = true;
                                         }
                                     }
+                                    if (sc == null) break;
                                     // SNR values must be on sc before the SNR row is filled from
                                     // them.
                                     sc.SNR_X1 = Calculate_SNR(sc.Avg_X1, sc.SD_X1);
@@ -605,6 +612,7 @@ namespace TemplateView.Statistics
                                             uarttransferclass.SlotH_SD_Mean_Updated = true;
                                         }
                                     }
+                                    if (sc == null) break;
                                     // SNR values must be on sc before the SNR row is filled from
                                     // them.
                                     sc.SNR_X1 = Calculate_SNR(sc.Avg_X1, sc.SD_X1);
@@ -676,6 +684,7 @@ namespace TemplateView.Statistics
                                             uarttransferclass.SlotI_SD_Mean_Updated = true;
                                         }
                                     }
+                                    if (sc == null) break;
                                     // SNR values must be on sc before the SNR row is filled from
                                     // them.
                                     sc.SNR_X1 = Calculate_SNR(sc.Avg_X1, sc.SD_X1);
@@ -748,6 +757,7 @@ namespace TemplateView.Statistics
                                             uarttransferclass.SlotJ_SD_Mean_Updated = true;
                                         }
                                     }
+                                    if (sc == null) break;
                                     // SNR values must be on sc before the SNR row is filled from
                                     // them.
                                     sc.SNR_X1 = Calculate_SNR(sc.Avg_X1, sc.SD_X1);
@@ -820,6 +830,7 @@ namespace TemplateView.Statistics
                                             uarttransferclass.SlotK_SD_Mean_Updated = true;
                                         }
                                     }
+                                    if (sc == null) break;
                                     // SNR values must be on sc before the SNR row is filled from
                                     // them.
                                     sc.SNR_X1 = Calculate_SNR(sc.Avg_X1, sc.SD_X1);
@@ -892,6 +903,7 @@ namespace TemplateView.Statistics
                                             uarttransferclass.SlotL_SD_Mean_Updated = true;
                                         }
                                     }
+                                    if (sc == null) break;
                                     // SNR values must be on sc before the SNR row is filled from
                                     // them.
                                     sc.SNR_X1 = Calculate_SNR(sc.Avg_X1, sc.SD_X1);
