@@ -140,6 +140,7 @@ namespace TemplateView.Statistics
                                         // The "SMOKE" tag selects the calibrated column set for
                                         // visibility, in place of the raw "ADPD" set.
                                         setSlotVisibility_Adpd(lst_CalibrationSelection_Adpd[i], col_SlotA_Calib, "SMOKE");
+                                        sc = sc_A;
                                         if ((lst_CalibrationSelection_Adpd[i].CH1_IsChecked != false)
                                         || (lst_CalibrationSelection_Adpd[i].CH2_IsChecked != false)
                                         || (lst_CalibrationSelection_Adpd[i].CH3_IsChecked != false)
@@ -196,6 +197,7 @@ namespace TemplateView.Statistics
                                             // SUM16 and SUM32 write the same AVG_SUM field.
                                             // Whatever the SUM32 choice gives, it replaces the
                                             // SUM16 result.
+                                            double rawSum_A = sc_A.AVG_SUM;
                                             if (lst_CalibrationSelection_Adpd[i].SUM16_IsChecked != false)
                                             {
                                                 sc.AVG_SUM = sc_A.AVG_SUM / uarttransferclass.gainCalc_A;
@@ -207,11 +209,11 @@ namespace TemplateView.Statistics
 
                                             if (lst_CalibrationSelection_Adpd[i].SUM32_IsChecked != false)
                                             {
-                                                sc.AVG_SUM = sc_A.AVG_SUM / uarttransferclass.gainCalc_A;
+                                                sc.AVG_SUM = rawSum_A / uarttransferclass.gainCalc_A;
                                             }
                                             else
                                             {
-                                                sc.AVG_SUM = sc_A.AVG_SUM + uarttransferclass.sumAoffset_calibrated;
+                                                sc.AVG_SUM = rawSum_A + uarttransferclass.sumAoffset_calibrated;
                                             }
 
 
@@ -346,6 +348,7 @@ namespace TemplateView.Statistics
                                     if (uarttransferclass.is_efuse_enabled)
                                     {
                                         setSlotVisibility_Adpd(lst_CalibrationSelection_Adpd[i], col_SlotB_Calib, "SMOKE");
+                                        sc = sc_B;
                                         if ((lst_CalibrationSelection_Adpd[i].CH1_IsChecked != false)
                                         || (lst_CalibrationSelection_Adpd[i].CH2_IsChecked != false)
                                         || (lst_CalibrationSelection_Adpd[i].CH3_IsChecked != false)
@@ -391,6 +394,7 @@ namespace TemplateView.Statistics
                                                 sc.Avg_Y2 = sc_B.Avg_Y2 + uarttransferclass.chB4offset_calibrated;
                                             }
 
+                                            double rawSum_B = sc_B.AVG_SUM;
                                             if (lst_CalibrationSelection_Adpd[i].SUM16_IsChecked != false)
                                             {
                                                 sc.AVG_SUM = sc_B.AVG_SUM / uarttransferclass.gainCalc_B;
@@ -402,11 +406,11 @@ namespace TemplateView.Statistics
 
                                             if (lst_CalibrationSelection_Adpd[i].SUM32_IsChecked != false)
                                             {
-                                                sc.AVG_SUM = sc_B.AVG_SUM / uarttransferclass.gainCalc_B;
+                                                sc.AVG_SUM = rawSum_B / uarttransferclass.gainCalc_B;
                                             }
                                             else
                                             {
-                                                sc.AVG_SUM = sc_B.AVG_SUM + uarttransferclass.sumBoffset_calibrated;
+                                                sc.AVG_SUM = rawSum_B + uarttransferclass.sumBoffset_calibrated;
                                             }
 
                                             // Unlike slot A, the calibrated SNR here uses the
