@@ -784,9 +784,8 @@ namespace TemplateView.Statistics
             }
             if (uarttransferclass.is_Math)
             {
-                // The raw column is passed is_Math rather than is_MathRawdata, so it is shown
-                // whenever math is on.
-                setSlotVisibility_Math(uarttransferclass.is_Math, uarttransferclass.is_MathCalibrated, col_Slot_Math);
+                // The raw column follows is_MathRawdata, matching the maximum width computation.
+                setSlotVisibility_Math(uarttransferclass.is_MathRawdata, uarttransferclass.is_MathCalibrated, col_Slot_Math);
             }
         }
 
