@@ -436,7 +436,7 @@ namespace Analog.Views
                                 else if (Int_regvalue > 500)
                                 {
                                     MetroMessageBox.Show(this, "Invalid register value", "Invalid Value", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                    tb_RegValue.Text = "0500";
+                                    tb_RegValue.Text = "01F4";
                                 }
                             }
                             // The value is parsed again because the 0x12 check may have replaced

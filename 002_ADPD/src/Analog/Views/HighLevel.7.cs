@@ -141,13 +141,13 @@ namespace Analog.Views
                                     {
                                         // The text is rewritten here and reparsed below. 0 becomes
                                         // 0x0001, and anything above decimal 500 ("01F5" and up)
-                                        // becomes 0x0500.
+                                        // becomes 0x01F4.
                                         if (registervalue == 0)
                                             tb_RegValue.Text = "0001";
                                         else if (registervalue > 500)
                                         {
                                             MetroMessageBox.Show(this, "Invalid register value", "Invalid Value", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                                            tb_RegValue.Text = "0500";
+                                            tb_RegValue.Text = "01F4";
                                         }
                                     }
                                     registervalue = Convert.ToInt32(tb_RegValue.Text, 16);
