@@ -131,7 +131,7 @@ namespace Analog.Views
             // The control value is divided by 31.25 and truncated toward zero. For example 100
             // gives 3.2, which is stored as 3.
             AFE_FineOffsetA = (decimal)((int)(num_AFEfineOffsetA.Value / (decimal)31.25));
-            AFE_FineOffsetB = (decimal)((int)num_AFEfineOffsetA.Value);
+            AFE_FineOffsetB = (decimal)((int)(num_AFEfineOffsetB.Value / (decimal)31.25));
             Pulse_WidthA = (int)num_pulsewidthA.Value;
             Pulse_WidthB = (int)num_pulsewidthB.Value;
             Pulse_OffsetA = (int)num_pulseOffsetA.Value;

@@ -127,7 +127,7 @@ namespace Analog.Views
             // The fine-offset control value is divided by 31.25 and truncated toward zero. For
             // example, 93.75 is stored as 3, and 100 is also stored as 3.
             AFE_FineOffsetA = (decimal)((int)(num_AFEfineOffsetA.Value / 31.25m));
-            AFE_FineOffsetB = (decimal)((int)num_AFEfineOffsetA.Value);
+            AFE_FineOffsetB = (decimal)((int)(num_AFEfineOffsetB.Value / 31.25m));
             Pulse_WidthA = (int)numpulsewidth_A.Value;
             Pulse_WidthB = (int)num_PulsewidthB.Value;
             Pulse_OffsetA = (int)num_pulseOffsetA.Value;

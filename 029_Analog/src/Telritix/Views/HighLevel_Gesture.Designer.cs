@@ -101,7 +101,7 @@ namespace Telritix.Views
             AFE_OffsetB = (int)(num_AFEoffsetB.Value);
 
             AFE_FineOffsetA = (int)(num_AFEfineOffsetA.Value / 31.25m);
-            AFE_FineOffsetB = (decimal)((int)num_AFEfineOffsetA.Value);
+            AFE_FineOffsetB = (int)(num_AFEfineOffsetB.Value / 31.25m);
 
             Pulse_WidthA = (int)numpulsewidth_A.Value;
             Pulse_WidthB = (int)num_PulsewidthB.Value;

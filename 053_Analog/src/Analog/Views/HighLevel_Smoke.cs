@@ -134,11 +134,9 @@ namespace Analog.Views
             AFE_OffsetA = (int)num_AFEoffsetA.Value;
             AFE_OffsetB = (int)num_AFEoffsetB.Value;
             // The A fine offset is cached in units of 31.25, so a control value of 62.5 is stored
-            // as 2. Slot B's fine offset is cached as the raw A control value, not B's.
+            // as 2, and slot B's likewise from its own control.
             AFE_FineOffsetA = (int)(num_AFEfineOffsetA.Value / 31.25m);
-            // This reads the slot A control, so AFE_FineOffsetB starts equal to slot A's raw fine
-            // offset.
-            AFE_FineOffsetB = (int) num_AFEfineOffsetA.Value;
+            AFE_FineOffsetB = (int)(num_AFEfineOffsetB.Value / 31.25m);
             Pulse_WidthA = (int)numpulsewidth_A.Value;
             Pulse_WidthB = (int)num_PulsewidthB.Value;
             Pulse_OffsetA = (int)num_pulseOffsetA.Value;
