@@ -330,14 +330,16 @@ namespace Analog.Views
                 {
                     Console.WriteLine("Unable to Read EFUSE Registers -> Register 0x67 value is not equal to 0x04. Efuse registers not ready to access.");
                 }
-                // Runs on both branches so the access and efuse control registers return to 0 even
-                // when the fuses were not ready; an exception before this line skips it, leaving
-                // efuse access enabled.
-                Deinit_efuseRead();
             }
             catch (Exception ex)
             {
                 Console.WriteLine("Exception in UpdateEfuseInfoTable API = " + ex);
+            }
+            finally
+            {
+                // Runs on both branches so the access and efuse control registers return to 0 even
+                // when the fuses were not ready or a read throws.
+                Deinit_efuseRead();
             }
         }
 
