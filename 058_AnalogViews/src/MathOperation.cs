@@ -927,6 +927,13 @@ namespace Analog.Views
                             uarttransferclass.filterTypeECG = 4;
                             break;
                         }
+                    case (FILTER_PASSTYPE.BSF):
+                        {
+                            activeFilter = new BandStopFilter();
+                            activeFilter.CreateFilter(tapCount, uarttransferclass.sampling_frequency_rate, LowerCutOffFreq, HigherCutOffFreq);
+                            uarttransferclass.filterTypeECG = 5;
+                            break;
+                        }
                 }
                 uarttransferclass.filterTapECG = tapCount;
 
