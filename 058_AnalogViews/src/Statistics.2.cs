@@ -24,14 +24,14 @@ namespace Analog.Views
             //send the last ch1A status
             switch (uarttransferclass.current_modeA)
             {
-                // An off slot writes 20 placeholders and no cell is read, so flags and grid
+                // An off slot writes 40 placeholders and no cell is read, so flags and grid
                 // contents don't matter here. A mode string that matches no case writes nothing
                 // for this slot, which shifts every later field.
                 case "ADPDDrv_SLOT_OFF":
                     {
-                        // Twenty placeholders in one call, each followed by a tab.
-                        rawData += string.Format("{0,5}\t{1,5}\t{2,5}\t{3,5}\t{4,5}\t{5,5}\t{6,5}\t{7,5}\t{8,5}\t{9,5}\t{10,5}\t{11,5}\t{12,5}\t{13,5}\t{14,5}\t{15,5}\t{16,5}\t{17,5}\t{18,5}\t{19,5}\t",
-                                                 "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN"
+                        // Forty placeholders in one call, each followed by a tab.
+                        rawData += string.Format("{0,5}\t{1,5}\t{2,5}\t{3,5}\t{4,5}\t{5,5}\t{6,5}\t{7,5}\t{8,5}\t{9,5}\t{10,5}\t{11,5}\t{12,5}\t{13,5}\t{14,5}\t{15,5}\t{16,5}\t{17,5}\t{18,5}\t{19,5}\t{20,5}\t{21,5}\t{22,5}\t{23,5}\t{24,5}\t{25,5}\t{26,5}\t{27,5}\t{28,5}\t{29,5}\t{30,5}\t{31,5}\t{32,5}\t{33,5}\t{34,5}\t{35,5}\t{36,5}\t{37,5}\t{38,5}\t{39,5}\t",
+                                                 "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN"
                         );
                         break;
                     }
@@ -216,9 +216,9 @@ namespace Analog.Views
                 // halves of the record have the same shape for the same mode.
                 case "ADPDDrv_SLOT_OFF":
                     {
-                        // 20 placeholders, the same as an off slot A.
-                        rawData += string.Format("{0,5}\t{1,5}\t{2,5}\t{3,5}\t{4,5}\t{5,5}\t{6,5}\t{7,5}\t{8,5}\t{9,5}\t{10,5}\t{11,5}\t{12,5}\t{13,5}\t{14,5}\t{15,5}\t{16,5}\t{17,5}\t{18,5}\t{19,5}\t",
-                                                 "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN"
+                        // 40 placeholders, the same as an off slot A.
+                        rawData += string.Format("{0,5}\t{1,5}\t{2,5}\t{3,5}\t{4,5}\t{5,5}\t{6,5}\t{7,5}\t{8,5}\t{9,5}\t{10,5}\t{11,5}\t{12,5}\t{13,5}\t{14,5}\t{15,5}\t{16,5}\t{17,5}\t{18,5}\t{19,5}\t{20,5}\t{21,5}\t{22,5}\t{23,5}\t{24,5}\t{25,5}\t{26,5}\t{27,5}\t{28,5}\t{29,5}\t{30,5}\t{31,5}\t{32,5}\t{33,5}\t{34,5}\t{35,5}\t{36,5}\t{37,5}\t{38,5}\t{39,5}\t",
+                                                 "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN", "NNN"
                         );
                         break;
                     }
