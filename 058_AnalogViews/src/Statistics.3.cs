@@ -113,8 +113,8 @@ namespace Analog.Views
                         
                         // A slot-A plot set to PLOT_OFF still writes its full group of columns,
                         // each labelled with the off value itself, so the column count does not
-                        // change when a plot is switched off. This branch starts with its own tab
-                        // and an empty field, which the plotted branch below does not.
+                        // change when a plot is switched off. This branch starts with an empty
+                        // field, as the plotted branch below does.
                         if (uarttransferclass.sts_plot_a == "PLOT_OFF")
                         {
 
@@ -122,13 +122,13 @@ namespace Analog.Views
                             {
                                 // This writes 25 fields, counting the leading empty one: 24 for
                                 // the light-channel layout plus the spacer.
-                                rawdata = rawdata + string.Format("\t{0,5}\t{1,5}\t{2,5}\t{3,5}\t{4,5}\t{5,5}\t{6,5}\t{7,5}\t{8,5}\t{9,5}\t{10,5}\t{11,5}\t{12,5}\t{13,5}\t{14,5}\t{15,5}\t{16,5}\t{17,5}\t{18,5}\t{19,5}\t{20,5}\t{21,5}\t{22,5}\t{23,5}\t{24,5}", "", uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a);
+                                rawdata = rawdata + string.Format("{0,5}\t{1,5}\t{2,5}\t{3,5}\t{4,5}\t{5,5}\t{6,5}\t{7,5}\t{8,5}\t{9,5}\t{10,5}\t{11,5}\t{12,5}\t{13,5}\t{14,5}\t{15,5}\t{16,5}\t{17,5}\t{18,5}\t{19,5}\t{20,5}\t{21,5}\t{22,5}\t{23,5}\t{24,5}", "", uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a);
                             }
                             else
                             {
                                 // This writes 17 fields, counting the leading empty one: 16 for
                                 // the channel layout plus the spacer.
-                                rawdata = rawdata + string.Format("\t{0,5}\t{1,5}\t{2,5}\t{3,5}\t{4,5}\t{5,5}\t{6,5}\t{7,5}\t{8,5}\t{9,5}\t{10,5}\t{11,5}\t{12,5}\t{13,5}\t{14,5}\t{15,5}\t{16,5}", "", uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a);
+                                rawdata = rawdata + string.Format("{0,5}\t{1,5}\t{2,5}\t{3,5}\t{4,5}\t{5,5}\t{6,5}\t{7,5}\t{8,5}\t{9,5}\t{10,5}\t{11,5}\t{12,5}\t{13,5}\t{14,5}\t{15,5}\t{16,5}", "", uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a, uarttransferclass.sts_plot_a);
                             }
                           
                         }
