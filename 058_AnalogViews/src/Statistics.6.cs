@@ -99,14 +99,13 @@ namespace Analog.Views
                                             avg = (sc_B.Avg_X1 / uarttransferclass.gainCalc_B)   + uarttransferclass.chB1offset_calibrated;
 
                                         // The SNR is computed from the calibrated mean and the
-                                        // uncalibrated SD_X1, and then divided by the gain again
-                                        // on the next lines. It overwrites the SNR_X1 stored by
+                                        // calibrated SD. It overwrites the SNR_X1 stored by
                                         // the raw branch above when both columns are checked.
-                                        sc_B.SNR_X1 = Caluculate_SNR(avg, sc_B.SD_X1);
+                                        sc_B.SNR_X1 = Caluculate_SNR(avg, sc_B.SD_X1 / uarttransferclass.gainCalc_B);
                                         // SD, max and min are scaled by the same gain as the mean,
                                         // but no offset is added to them.
                                         std_dev = sc_B.SD_X1 / uarttransferclass.gainCalc_B;
-                                        snr = sc_B.SNR_X1 / uarttransferclass.gainCalc_B;
+                                        snr = sc_B.SNR_X1;
                                         max = sc_B.Max_X1 / uarttransferclass.gainCalc_B;
                                         min = sc_B.Min_X1 / uarttransferclass.gainCalc_B;
                                         dgStat.Rows[row_mean].Cells[col_ch1B_calibrated].Value = avg.ToString("F1");
@@ -260,9 +259,9 @@ namespace Analog.Views
                                         else
                                             avg = (sc_B.Avg_X1 / uarttransferclass.gainCalc_B) + uarttransferclass.chB1offset_calibrated ;
 
-                                        sc_B.SNR_X1 = Caluculate_SNR(avg, sc_B.SD_X1);
+                                        sc_B.SNR_X1 = Caluculate_SNR(avg, sc_B.SD_X1 / uarttransferclass.gainCalc_B);
                                         std_dev = sc_B.SD_X1 / uarttransferclass.gainCalc_B;
-                                        snr = sc_B.SNR_X1 / uarttransferclass.gainCalc_B;
+                                        snr = sc_B.SNR_X1;
                                         max = sc_B.Max_X1 / uarttransferclass.gainCalc_B;
                                         min = sc_B.Min_X1 / uarttransferclass.gainCalc_B;
                                         dgStat.Rows[row_mean].Cells[col_ch1B_calibrated].Value = avg.ToString("F1");
@@ -296,9 +295,9 @@ namespace Analog.Views
                                         if (!uarttransferclass.sboolstatsOffset)
                                             avg = (sc_B.Avg_X2 /  uarttransferclass.gainCalc_B) + uarttransferclass.chB2offset_calibrated;
 
-                                        sc_B.SNR_X2 = Caluculate_SNR(avg, sc_B.SD_X2);
+                                        sc_B.SNR_X2 = Caluculate_SNR(avg, sc_B.SD_X2 / uarttransferclass.gainCalc_B);
                                         std_dev = sc_B.SD_X2 / uarttransferclass.gainCalc_B;
-                                        snr = sc_B.SNR_X2 / uarttransferclass.gainCalc_B;
+                                        snr = sc_B.SNR_X2;
                                         max = sc_B.Max_X2 / uarttransferclass.gainCalc_B;
                                         min = sc_B.Min_X2 / uarttransferclass.gainCalc_B;
                                         dgStat.Rows[row_mean].Cells[col_ch2B_calibrated].Value = avg.ToString("F1");
@@ -333,9 +332,9 @@ namespace Analog.Views
                                         if (!uarttransferclass.sboolstatsOffset)
                                             avg = (sc_B.Avg_Y1/uarttransferclass.gainCalc_B) + uarttransferclass.chB3offset_calibrated;
 
-                                        sc_B.SNR_Y1 = Caluculate_SNR(avg, sc_B.SD_Y1);
+                                        sc_B.SNR_Y1 = Caluculate_SNR(avg, sc_B.SD_Y1 / uarttransferclass.gainCalc_B);
                                         std_dev = sc_B.SD_Y1 / uarttransferclass.gainCalc_B;
-                                        snr = sc_B.SNR_Y1 / uarttransferclass.gainCalc_B;
+                                        snr = sc_B.SNR_Y1;
                                         max = sc_B.Max_Y1 / uarttransferclass.gainCalc_B;
                                         min = sc_B.Min_Y1 / uarttransferclass.gainCalc_B;
                                         dgStat.Rows[row_mean].Cells[col_ch3B_calibrated].Value = avg.ToString("F1");
@@ -367,9 +366,9 @@ namespace Analog.Views
                                         if (!uarttransferclass.sboolstatsOffset)
                                             avg = (sc_B.Avg_Y2 / uarttransferclass.gainCalc_B)  + uarttransferclass.chB4offset_calibrated;
 
-                                        sc_B.SNR_Y2 = Caluculate_SNR(avg, sc_B.SD_Y2);
+                                        sc_B.SNR_Y2 = Caluculate_SNR(avg, sc_B.SD_Y2 / uarttransferclass.gainCalc_B);
                                         std_dev = sc_B.SD_Y2 / uarttransferclass.gainCalc_B;
-                                        snr = sc_B.SNR_Y2 / uarttransferclass.gainCalc_B;
+                                        snr = sc_B.SNR_Y2;
                                         max = sc_B.Max_Y2 / uarttransferclass.gainCalc_B;
                                         min = sc_B.Min_Y2 / uarttransferclass.gainCalc_B;
                                         dgStat.Rows[row_mean].Cells[col_ch4B_calibrated].Value = avg.ToString("F1");
@@ -407,9 +406,9 @@ namespace Analog.Views
                                         // The calibrated sum offset is applied unconditionally, as
                                         // with the raw sum.
                                         avg = avg+ uarttransferclass.sumBoffset_calibrated;
-                                        sc_B.SNR_SUM = Caluculate_SNR(avg, sc_B.SD_SUM);
+                                        sc_B.SNR_SUM = Caluculate_SNR(avg, sc_B.SD_SUM / uarttransferclass.gainCalc_B);
                                         std_dev = sc_B.SD_SUM / uarttransferclass.gainCalc_B;
-                                        snr = sc_B.SNR_SUM / uarttransferclass.gainCalc_B;
+                                        snr = sc_B.SNR_SUM;
                                         max = sc_B.MAX_SUM / uarttransferclass.gainCalc_B;
                                         min = sc_B.MIN_SUM / uarttransferclass.gainCalc_B;
                                         dgStat.Rows[row_mean].Cells[col_sumB_calibrated].Value = avg.ToString("F1");
