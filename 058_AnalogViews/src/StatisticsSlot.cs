@@ -90,15 +90,14 @@ namespace Analog.Views
                                         // above. When both the raw and calibrated columns are
                                         // checked, sc_A ends up holding the SNR from the
                                         // calibrated mean, so the raw block has to run first.
-                                        sc_A.SNR_X1 = Caluculate_SNR(avg, sc_A.SD_X1);
+                                        sc_A.SNR_X1 = Caluculate_SNR(avg, sc_A.SD_X1 / uarttransferclass.gainCalc_A);
                                         // SD, max and min are divided by the same gain, but no
                                         // offset is added to them. For example, an SD of 8 with a
                                         // gain of 4 shows 2.00.
                                         std_dev = sc_A.SD_X1 / uarttransferclass.gainCalc_A;
                                         // The calibrated SNR cell is the SNR of the calibrated
-                                        // mean divided by the gain once more. With a calibrated
-                                        // SNR of 20 and a gain of 4, the cell shows 5.00.
-                                        snr = sc_A.SNR_X1 / uarttransferclass.gainCalc_A;
+                                        // mean over the calibrated SD.
+                                        snr = sc_A.SNR_X1;
                                         max = sc_A.Max_X1 / uarttransferclass.gainCalc_A;
                                         min = sc_A.Min_X1 / uarttransferclass.gainCalc_A;
 
@@ -240,9 +239,9 @@ namespace Analog.Views
                                         if (!uarttransferclass.sboolstatsOffset)
                                             avg = avg + uarttransferclass.chA1offset_calibrated;
 
-                                        sc_A.SNR_X1 = Caluculate_SNR(avg, sc_A.SD_X1);
+                                        sc_A.SNR_X1 = Caluculate_SNR(avg, sc_A.SD_X1 / uarttransferclass.gainCalc_A);
                                         std_dev = sc_A.SD_X1 / uarttransferclass.gainCalc_A;
-                                        snr = sc_A.SNR_X1 / uarttransferclass.gainCalc_A;
+                                        snr = sc_A.SNR_X1;
                                         max = sc_A.Max_X1 / uarttransferclass.gainCalc_A;
                                         min = sc_A.Min_X1 / uarttransferclass.gainCalc_A;
 
@@ -273,9 +272,9 @@ namespace Analog.Views
                                         if (!uarttransferclass.sboolstatsOffset)
                                             avg = avg + uarttransferclass.chA2offset_calibrated;
 
-                                        sc_A.SNR_X2 = Caluculate_SNR(avg, sc_A.SD_X2);
+                                        sc_A.SNR_X2 = Caluculate_SNR(avg, sc_A.SD_X2 / uarttransferclass.gainCalc_A);
                                         std_dev = sc_A.SD_X2 / uarttransferclass.gainCalc_A;
-                                        snr = sc_A.SNR_X2 / uarttransferclass.gainCalc_A;
+                                        snr = sc_A.SNR_X2;
                                         max = sc_A.Max_X2 / uarttransferclass.gainCalc_A;
                                         min = sc_A.Min_X2 / uarttransferclass.gainCalc_A;
 
@@ -306,9 +305,9 @@ namespace Analog.Views
                                         if (!uarttransferclass.sboolstatsOffset)
                                             avg = avg + uarttransferclass.chA3offset_calibrated;
 
-                                        sc_A.SNR_Y1 = Caluculate_SNR(avg, sc_A.SD_Y1);
+                                        sc_A.SNR_Y1 = Caluculate_SNR(avg, sc_A.SD_Y1 / uarttransferclass.gainCalc_A);
                                         std_dev = sc_A.SD_Y1 / uarttransferclass.gainCalc_A;
-                                        snr = sc_A.SNR_Y1 / uarttransferclass.gainCalc_A;
+                                        snr = sc_A.SNR_Y1;
                                         max = sc_A.Max_Y1 / uarttransferclass.gainCalc_A;
                                         min = sc_A.Min_Y1 / uarttransferclass.gainCalc_A;
 
@@ -339,9 +338,9 @@ namespace Analog.Views
                                         if (!uarttransferclass.sboolstatsOffset)
                                             avg = avg + uarttransferclass.chA4offset_calibrated;
 
-                                        sc_A.SNR_Y2 = Caluculate_SNR(avg, sc_A.SD_Y2);
+                                        sc_A.SNR_Y2 = Caluculate_SNR(avg, sc_A.SD_Y2 / uarttransferclass.gainCalc_A);
                                         std_dev = sc_A.SD_Y2 / uarttransferclass.gainCalc_A;
-                                        snr = sc_A.SNR_Y2 / uarttransferclass.gainCalc_A;
+                                        snr = sc_A.SNR_Y2;
                                         max = sc_A.Max_Y2 / uarttransferclass.gainCalc_A;
                                         min = sc_A.Min_Y2 / uarttransferclass.gainCalc_A;
 
@@ -382,9 +381,9 @@ namespace Analog.Views
                                         // As with the channels, this replaces the SNR_SUM stored
                                         // by the raw sum block, so the raw block has to come
                                         // first.
-                                        sc_A.SNR_SUM = Caluculate_SNR(avg, sc_A.SD_SUM);
+                                        sc_A.SNR_SUM = Caluculate_SNR(avg, sc_A.SD_SUM / uarttransferclass.gainCalc_A);
                                         std_dev = sc_A.SD_SUM / uarttransferclass.gainCalc_A;
-                                        snr = sc_A.SNR_SUM / uarttransferclass.gainCalc_A;
+                                        snr = sc_A.SNR_SUM;
                                         max = sc_A.MAX_SUM / uarttransferclass.gainCalc_A;
                                         min = sc_A.MIN_SUM / uarttransferclass.gainCalc_A;
 
