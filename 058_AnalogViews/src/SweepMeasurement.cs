@@ -73,7 +73,7 @@ namespace Analog.Views
             // be used.
             if (nud_swp_SReg.Text == "")
             {
-                nud_swp_SReg.Text = nud_swp_SReg.Value.ToString();
+                nud_swp_SReg.Text = ((long)nud_swp_SReg.Value).ToString("X");
             }
         }
 
@@ -82,7 +82,7 @@ namespace Analog.Views
         {
             if (nud_swp_start.Text == "")
             {
-                nud_swp_start.Text = nud_swp_start.Value.ToString();
+                nud_swp_start.Text = ((long)nud_swp_start.Value).ToString("X");
             }
         }
 
@@ -91,7 +91,7 @@ namespace Analog.Views
         {
             if (nud_swp_stop.Text == "")
             {
-                nud_swp_stop.Text = nud_swp_stop.Value.ToString();
+                nud_swp_stop.Text = ((long)nud_swp_stop.Value).ToString("X");
             }
         }
 
@@ -100,7 +100,7 @@ namespace Analog.Views
         {
             if (nud_swp_step.Text == "")
             {
-                nud_swp_step.Text = nud_swp_step.Value.ToString();
+                nud_swp_step.Text = ((long)nud_swp_step.Value).ToString("X");
             }
         }
 
