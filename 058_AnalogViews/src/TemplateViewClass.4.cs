@@ -76,11 +76,15 @@ namespace Analog.Views
                     Console.WriteLine("stop() method == false");
                 }
                 // A non-empty UART response here is treated as the device not answering, and it
-                // replaces the status text set above. This assignment happens directly rather than
-                // through BeginInvoke, so it is not marshalled to the UI thread.
+                // replaces the status text set above. This assignment is posted with BeginInvoke
+                // after the toolbar update, so it runs on the UI thread and applies last.
                 if (uarttransferclass.m_Response != "")
                 {
-                    ssTemplateViewText.Text = uarttransferclass.m_Response;
+                    string response = uarttransferclass.m_Response;
+                    this.BeginInvoke(new System.Action(() =>
+                    {
+                        ssTemplateViewText.Text = response;
+                    }));
                     uarttransferclass.is_not_responding = true;
                 }
             }
@@ -135,7 +139,11 @@ namespace Analog.Views
                 // Start.
                 if (uarttransferclass.m_Response != "")
                 {
-                    ssTemplateViewText.Text = uarttransferclass.m_Response;
+                    string response = uarttransferclass.m_Response;
+                    this.BeginInvoke(new System.Action(() =>
+                    {
+                        ssTemplateViewText.Text = response;
+                    }));
                     uarttransferclass.is_not_responding = true;
                 }
                 m_driver.is_playclicked = true;
