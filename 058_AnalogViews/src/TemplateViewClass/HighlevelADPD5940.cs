@@ -207,11 +207,16 @@ namespace Analog.Views
                                     MethodBase.GetCurrentMethod().Name,
                                     string.Concat("Unable to Load Device Configuration File"),
                                     true);
+                                lbl_cfg.Text = "--";
+                                uarttransferclass.cfg_file = "--";
+                                Cursor.Current = Cursors.Default;
+                                gb_SingleRegControl.Select();
+                                return;
                             }
                             Cursor.Current = Cursors.Default;
                         }
-                        // This and the success message are reached even when the file fails to
-                        // parse, because that branch only prints an error and does not return.
+                        // This and the success message are reached only after the file has been
+                        // parsed and applied.
                         uarttransferclass.Reg_ADPD = true;
                         tb_RegValue.Text = "";
                         m_driverclass.calibrationStatus("Dcfg Loaded Successfully", "", m_driverclass.MESSAGE_PAUSE);
