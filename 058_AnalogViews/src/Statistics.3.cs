@@ -33,6 +33,7 @@ namespace Analog.Views
                 // Details column, is added only when the caller passes an empty string. When
                 // rawdata already holds text, the header is appended without these leading
                 // columns.
+                bool sweepPrefix = rawdata == "" && is_sweep_started && uarttransferclass.current_modeA != "Coolidge" && uarttransferclass.current_modeB != "Coolidge";
                 if (rawdata == "")
                 {
                     if (is_sweep_started)
@@ -238,9 +239,9 @@ namespace Analog.Views
                     rawdata = rawdata + "\t";
 
                     rawdata = rawdata + string.Format("{0,5}\t{1,5}\t{2,5}\t{3,5}\t{4,6}\t", "Math.Opn", "Math.Opn", "Math.Opn", "Math.Opn", "USER");
-                    // No tab is added after NNN when a sweep is running, so the second line has
-                    // one cell fewer than the first line at its start.
-                    rawdata = rawdata + "\r\nNNN\t";
+                    // With the sweep prefix on the name line (Coolidge names start a line of
+                    // their own), a blank cell follows NNN to match its extra leading cell.
+                    rawdata = rawdata + "\r\nNNN\t" + (sweepPrefix ? "\t" : "");
                 }
 
                 // The statistics line repeats the slot-A branch structure but writes only the

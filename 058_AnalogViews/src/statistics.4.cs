@@ -31,6 +31,7 @@ namespace Analog.Views
         {
             try
             {
+                bool sweepPrefix = rawdata == "" && is_sweep_started;
                 // Only a fresh log gets the leading Timestamp column, plus a Sweep Register
                 // Details column while a sweep runs. Text already in rawdata is extended without a
                 // new prefix.
@@ -104,9 +105,9 @@ namespace Analog.Views
                                                     "Math.Opn", "Math.Opn", "Math.Opn", "Math.Opn", "Calib_Math.Opn", "Calib_Math.Opn", "Calib_Math.Opn", "Calib_Math.Opn", "USER");
 
                     // Ends the name row. NNN fills the leading cell of the statistics row so the
-                    // stat labels sit under their names. With the sweep prefix the name row has
-                    // one more leading cell than the statistics row has.
-                    rawdata += "\r\n" + "NNN" + "\t";
+                    // stat labels sit under their names. With the sweep prefix a blank cell
+                    // follows NNN to match the name row's extra leading cell.
+                    rawdata += "\r\n" + "NNN" + "\t" + (sweepPrefix ? "\t" : "");
                 }
                 // This second row must follow exactly the same mode cases and counts as the name
                 // row above, or the labels drift out of line.
