@@ -140,7 +140,7 @@ namespace Analog.ASICBridge.UartBridge
                 return;
             }
 
-            if (args.blemacaddress.Length == 0)
+            if (string.IsNullOrEmpty(args.blemacaddress))
             {
                 Console.WriteLine("Error: no BLE MAC address given.");
                 return;
@@ -195,7 +195,7 @@ namespace Analog.ASICBridge.UartBridge
                 return;
             }
 
-            if (args.blemacaddress.Length == 0)
+            if (string.IsNullOrEmpty(args.blemacaddress))
             {
                 Console.WriteLine("Error: no BLE MAC address given.");
                 return;
