@@ -249,7 +249,7 @@ namespace M2M2toJSON
                             adpdPacketDiff = ADPD_0_seq_no - adpdG_PrevPacket;
                             if (adpdPacketDiff > 1)
                             {
-                                adpdSlotF_Packetlost += (adpdPacketDiff - 1);
+                                adpdSlotG_Packetlost += (adpdPacketDiff - 1);
                             }
                         }
                         // TickCalculation runs once per sample, with the difference from the
