@@ -400,6 +400,8 @@ namespace LogHandlerSpO2
                     // TickCalculation gets the raw device timestamp and the difference to the
                     // previous one, before the timestamp is turned into an epoch delta.
                     Common_Packetstructer.TickCalculation(local_timeStamp_Adpd, ts_diff_adpd_slotA);
+                    adpdSlotA_PrevTS = local_timeStamp_Adpd;
+                    adpdA_PrevPacket = seqNum;
 
                     dEpochDeltaTime = ParseM2M2headerClass.GetEpochDeltaTime((double)local_timeStamp_Adpd);
 
@@ -698,8 +700,6 @@ namespace LogHandlerSpO2
 
                 adpddata = ADPDCLAppStream2.MAX86178AppStream.MAX86178.ElementAt(1);
                 double local_timeStamp_Adpd = Convert.ToDouble(adpddata.timestamp);
-                // In the impulse path the gap is computed against adpdSlotB_PrevTS and
-                // adpdB_PrevPacket, which only the non-impulse branch updates.
                 if (IMP == 1)
                 {
                     if (adpdSlotB_PrevTS != 0)
@@ -712,6 +712,8 @@ namespace LogHandlerSpO2
                         }
                     }
                     Common_Packetstructer.TickCalculation(local_timeStamp_Adpd, ts_diff_adpd_slotB);
+                    adpdSlotB_PrevTS = local_timeStamp_Adpd;
+                    adpdB_PrevPacket = seqNum;
 
                     dEpochDeltaTime = ParseM2M2headerClass.GetEpochDeltaTime((double)local_timeStamp_Adpd);
 
@@ -981,6 +983,8 @@ namespace LogHandlerSpO2
                         }
                     }
                     Common_Packetstructer.TickCalculation(local_timeStamp_Adpd, ts_diff_adpd_slotC);
+                    adpdSlotC_PrevTS = local_timeStamp_Adpd;
+                    adpdC_PrevPacket = seqNum;
                     dEpochDeltaTime = ParseM2M2headerClass.GetEpochDeltaTime((double)local_timeStamp_Adpd);
                     string csvline = "";
                     // Impulse rows take impulseSize consecutive elements each, starting at element
