@@ -79,6 +79,14 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void DelayUnitWithNoTapsPassesTheInputThrough()
+        {
+            var delay = new DelayUnit();
+            delay.CreateFilter(0);
+            Assert.Equal(new[] { 1.0, 2.0, 3.0 }, Run(delay, n => n + 1, 3));
+        }
+
+        [Fact]
         public void FilterListIsReadLineByLine_ALineThatIsNoFilterIsSkipped()
         {
             // The class reads AppContext.BaseDirectory + @"etc\FilterConfig\FilterProperty.json" (MONO_IOMAP maps the
