@@ -170,6 +170,62 @@ namespace VSMTool.Tests
             Assert.Equal("Float LED", SMOKE.OperatingModeName(0, 0, 44645, 0, 7));
         }
 
+        /// <summary>Closes each message box as it shows and keeps its text.</summary>
+        static System.Windows.Forms.Timer BoxCloser(System.Collections.Generic.List<string> boxes)
+        {
+            var closer = new System.Windows.Forms.Timer { Interval = 200 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible && f.Tag == null).ToList())
+                {
+                    box.Tag = boxes.Count;
+                    boxes.Add(box.Text);
+                    box.BeginInvoke((Action)(() => box.DialogResult = DialogResult.OK));
+                }
+            };
+            closer.Start();
+            return closer;
+        }
+
+        // "-." is what the max box takes from the keys '-' and '.': Enter tells the value is not valid and puts the last
+        // applied max back.
+        [Fact]
+        public void EnterWithAMinusAndAPointInTheMaxBoxRestoresTheLastMax()
+        {
+            var boxes = new System.Collections.Generic.List<string>();
+            string restored = null;
+            Exception error = null;
+            ViewUiThread.Run(() =>
+            {
+                System.Windows.Forms.Timer closer = BoxCloser(boxes);
+                try
+                {
+                    Form owner = new Form();
+                    owner.Show();
+                    SMOKE view = SMOKE.Instance;
+                    view.CreateView(owner, RegisterClass.ADPDRegInstance, 0, 0);
+                    Control max = (Control)Field(view, "tb_max");
+                    string lastMax = max.Text;
+                    max.Text = "-.";
+                    typeof(SMOKE).GetMethod("tb_max_KeyPress", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { max, new KeyPressEventArgs((char)13) });
+                    restored = max.Text == lastMax ? "restored" : max.Text;
+                    view.DestroyView();
+                    owner.Close();
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+                finally
+                {
+                    closer.Dispose();
+                }
+            });
+            Assert.Null(error);
+            Assert.Single(boxes);
+            Assert.Equal("restored", restored);
+        }
+
         [Fact]
         public void PlayPlotsTheBoardsAdpdStreamAndStopEndsIt()
         {
