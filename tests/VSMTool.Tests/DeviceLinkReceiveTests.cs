@@ -79,6 +79,20 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void HeaderWithZeroLength_FillsTheBuffer_NoOldFrameIsRoutedAgain_NextFrameRouted()
+        {
+            Feed(VersionReply(5));
+            Assert.Equal(5, NextReply()[10]);
+            // line noise that looks like a header with length 0, then more noise up to the 64 KB frame buffer
+            Feed(VersionReply(6, 0xC500, 0), new byte[65536 - 16], VersionReply(3));
+            byte[] reply = NextReply();
+            Assert.NotNull(reply);
+            Assert.Equal(3, reply[10]);
+            Thread.Sleep(100);
+            Assert.True(uart.adpdInfoQueue.IsEmpty);
+        }
+
+        [Fact]
         public void RequestEncoding_HasNoZeroBeforeTheDelimiter()
         {
             byte[] packet = new byte[300];
