@@ -120,6 +120,36 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void Ad7156App_PcLogStoppedBeforeAnyFrame_NothingToConvert_TheViewIsToldItFailed()
+        {
+            var records = new ConcurrentQueue<StreamData>();
+            using (new WpfAppsTests.ConnectedBoard(175))
+            {
+                var handler = new AD7156DataHandler();
+                handler.CommandRequestParserAPI = o => records.Enqueue((StreamData)o);
+                try
+                {
+                    // Log, then Log again without Play: no frame was written, so no JSON to convert
+                    handler.AD7156RequestParser(new CommandRequest(ViewCommand.GET_LOG, null));
+                    Assert.True(uart.is_save_rawdata);
+                    handler.AD7156RequestParser(new CommandRequest(ViewCommand.GET_LOG, null));
+
+                    StreamData done = null;
+                    for (int i = 0; i < 60 && done == null; i++)
+                    {
+                        done = WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.STREAM_LOGSTATUS);
+                    }
+                    Assert.NotNull(done);
+                    Assert.Equal(new object[] { false }, done.lst_streamValues);
+                }
+                finally
+                {
+                    uart.is_save_rawdata = false;
+                }
+            }
+        }
+
+        [Fact]
         public void PpgView_ItsStartGoesToTheBoardAsTheStreamSidesRawDataStart_IsAnsweredAndStartsTheTransfer()
         {
             var records = new ConcurrentQueue<StreamData>();
