@@ -144,5 +144,26 @@ namespace VSMTool.Tests
                 DriverClass.Instance.m_currentview = view;
             }
         }
+
+        [Fact]
+        public void MultiviewSpO2_DcbReadTheBoardDoesNotAnswer_GivesUpAfterItsRetries()
+        {
+            var handler = new MultiviewSpO2DataHandler();
+            handler.CommandRequestParserAPI = o => received.Enqueue((StreamData)o);
+            try
+            {
+                using (new WpfAppsTests.ConnectedBoard(176))
+                {
+                    // the board stand-in has no DCB: the read is never answered
+                    var read = System.Threading.Tasks.Task.Run(() => handler.MultiviewSpO2RequestParser(new CommandRequest(ViewCommand.dcb_read_command, null)));
+                    Assert.True(read.Wait(20000));
+                    Assert.True(uart.is_not_responding);
+                }
+            }
+            finally
+            {
+                uart.is_not_responding = false;
+            }
+        }
     }
 }
