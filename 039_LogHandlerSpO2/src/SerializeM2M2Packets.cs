@@ -164,9 +164,8 @@ namespace LogHandlerSpO2
             {
                 return property;
             }
-            // The DateTime has Kind Unspecified, so ToUniversalTime treats it as machine-local
-            // time, not as the device's tz_sec.
-            ParseM2M2headerClass.epochdatetime = ParseM2M2headerClass.datetime.ToUniversalTime().Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
+            // The fields are the device's local time; tz_sec is its offset from UTC.
+            ParseM2M2headerClass.epochdatetime = ParseM2M2headerClass.datetime.Subtract(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds - tz_sec * 1000.0;
             if (datetime_check == 0)
             {
 

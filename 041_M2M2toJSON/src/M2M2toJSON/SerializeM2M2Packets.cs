@@ -197,9 +197,8 @@ namespace M2M2toJSON
             {
                 return measdatetime;
             }
-            // The DateTime kind is Unspecified, so ToUniversalTime treats it as machine-local
-            // time, not as the device's tz.
-            ParseM2M2headerClass.epochdatetime = ParseM2M2headerClass.datetime.ToUniversalTime().Subtract(new DateTime(1970, 1, 1)).TotalMilliseconds;
+            // The fields are the device's local time; tz is its offset from UTC in seconds.
+            ParseM2M2headerClass.epochdatetime = ParseM2M2headerClass.datetime.Subtract(new DateTime(1970, 1, 1)).TotalMilliseconds - tz * 1000.0;
 
             // Returns null when DateTime_TS rejects the values, but the static date fields above
             // have already been updated.
