@@ -298,6 +298,22 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void BoardInAnotherTimeZone_EpochDeltaStillCountsFromTheLogStart()
+        {
+            // The board's clock runs an hour behind this machine's zone; its date-time record says so.
+            var p = new List<byte> { 83, 0 };
+            Le(p, Start.Year, 2);
+            p.AddRange(new[] { (byte)Start.Month, (byte)Start.Day, (byte)Start.Hour, (byte)Start.Minute, (byte)Start.Second });
+            Le(p, (long)TimeZoneInfo.Local.GetUtcOffset(Start).TotalSeconds - 3600, 4);
+            string log = WriteLog("tz.m2m2", Packet(0xC500, 0xC501, p.ToArray()), Adxl(1, T0, 320, Xyz(0)));
+
+            Assert.Equal(0, ConvertToJson(log, out string outputfile));
+            Assert.True(ConvertToCsv(outputfile + ".json"));
+            string[] accel = CsvRows(Path.Combine(Path.GetDirectoryName(outputfile), "CSV", "tz_ADXLAppStream.csv"), "Epoch Delta TS,X,Y,Z,Magnitude");
+            Assert.Equal("100,0,-20,1000,1000.199980004", accel[0]);
+        }
+
+        [Fact]
         public void AdpdFourChannelPackets_GiveOneColumnPerChannel()
         {
             var ch = new int[4, 4];
