@@ -490,14 +490,16 @@ namespace Analog.Views
                             SetGraphTitle(GraphType.SlotB_NoOverlap);
                         }
                         // The uV setup check runs after the titles are set. If it fails, the state
-                        // is first cleared, but the next line still turns CTR on, so the CTR flags
-                        // stay set even after the controls were reset to Count.
+                        // is cleared and CTR is not turned on, matching the controls reset to Count.
                         bool ret = initOnUnitSelectEvent();
                         if (!ret)
                         {
                             ChangeUnit_State(cmbOverlapOpr.Text, eGraphType, false, false, false);
                         }
-                        ChangeUnit_State(cmbOverlapOpr.Text, eGraphType, true, false, false);
+                        else
+                        {
+                            ChangeUnit_State(cmbOverlapOpr.Text, eGraphType, true, false, false);
+                        }
                     }
                     else
                     {
