@@ -510,7 +510,10 @@ namespace Analog.Views
                         {
                             ChangeUnit_State(cmbOverlapOpr.Text, eGraphType, false, false,false);
                         }
-                        ChangeUnit_State(cmbOverlapOpr.Text, eGraphType, true, false, false);
+                        else
+                        {
+                            ChangeUnit_State(cmbOverlapOpr.Text, eGraphType, true, false, false);
+                        }
                     }
 
                     else
