@@ -265,6 +265,82 @@ namespace VSMTool.Tests
             }
         }
 
+        [Fact]
+        public void AMotionThresholdThatIsNoNumberRefusesPlay()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            Assert.True(host.IsViewAvailable("SPO2"));
+            SpO2View view = Assert.IsType<SpO2View>(host.GetLoadedView("SPO2"));
+            string log = Path.GetTempFileName();
+            Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 74 " + log + " --adpd-chip-id 0xc0")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            string line = board.StandardOutput.ReadLine();
+            Assert.StartsWith("BOARD READY", line);
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            RegisterClass rc = RegisterClass.ADPDRegInstance;
+            Form owner = new Form();
+            TextBox motion = (TextBox)view.Controls.Find("tb_MotionTH", true).Single();
+            try
+            {
+                Analog.ASICBridge.UartBridge.Connect.connectedComport = line.Substring("BOARD READY ".Length).Trim();
+                uart.UDP_Connect = false;
+                uart.connectshow = false;
+                uart.m_ConnectType = M2M2UARTTransferClass.ConnectionType.COM;
+                var clicker = new System.Windows.Forms.Timer { Interval = 200 };
+                clicker.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.OfType<Analog.ASICBridge.UartBridge.Connect>().FirstOrDefault(f => f.Visible);
+                    if (dialog != null)
+                    {
+                        clicker.Stop();
+                        dialog.AcceptButton.PerformClick();
+                    }
+                };
+                clicker.Start();
+                Assert.True(rc.ConnectBridge("UART Bridge"));
+                clicker.Dispose();
+                uart.EQ_Thread_start();
+                owner.Show();
+                Assert.True(host.OpenView("SPO2", owner, rc, data => { }, 0, 0));
+                Application.DoEvents();
+
+                // A motion threshold written with a thousands separator is no number: Play leaves the view stopped,
+                // its SpO2 settings open for a correction.
+                motion.Text = "100,000";
+                ToolStripItem play = ToolbarButton(view, "toolStripPlay");
+                play.PerformClick();
+                Pump(() => !play.Enabled, 3000);
+                Assert.True(play.Enabled);
+                Assert.True(motion.Parent.Enabled);
+            }
+            finally
+            {
+                motion.Text = "100000";
+                if (HighLevelADPDCL.Instance.Visible)
+                    HighLevelADPDCL.Instance.Hide();
+                ToolbarButton(view, "toolStripStop").PerformClick();
+                view.Close();
+                Application.DoEvents();
+                host.CloseView("SPO2");
+                rc.DisconnectBridge();
+                ViewHostCleanup.Disconnected();
+                uart.is_not_responding = false;
+                uart.is_xmlinitialized = false;
+                DriverClass.Instance.chipid = uart.chipid = 0;
+                owner.Dispose();
+                if (!board.HasExited)
+                {
+                    Process.Start("kill", board.Id.ToString()).WaitForExit();
+                    board.WaitForExit(5000);
+                }
+                Views7Support.KeepViewsToProcessEnd(SpO2View.m_instance);
+                File.Delete(log);
+            }
+        }
+
         /// <summary>A SpO2 stream frame (source 0xC21D + slot) in the slot frame's layout the log converter reads (41's
         /// lenInfo: 44 bytes for 6 samples): widths 0x04 (signal 4 bytes), channel 1, timestamp at 15, count at 19, values from 20.</summary>
         static byte[] SpO2Frame(int slot, uint[] values)
