@@ -110,5 +110,65 @@ namespace VSMTool.Tests
                 view.Close();
             }
         }
+
+        [Fact]
+        public void CalibratedColumnShowsTheSnrOfTheCalibratedMeanAndDeviation()
+        {
+            // Slot A in sum mode, its Ch1 raw and calibrated columns checked, gain 4: the calibrated column
+            // shows the mean and SD divided by the gain, and the SNR of those two, the same as the raw SNR.
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            DriverClass driver = DriverClass.Instance;
+            uart.current_modeA = "ADPDDrv_SUM_16";
+            uart.current_modeB = "ADPDDrv_SLOT_OFF";
+            uart.samplesize_A = 1;
+            uart.is_SlotA_checked = true;
+            uart.is_SlotB_checked = false;
+            uart.is_ch1_Achecked = uart.is_ch1_Achecked_calibrated = true;
+            uart.is_ch2_Achecked = uart.is_ch3_Achecked = uart.is_ch4_Achecked = uart.is_chSum_Achecked = false;
+            uart.is_Math = false;
+            uart.sboolstatsOffset = false;
+            uart.chA1offset = 0;
+            uart.chA1offset_calibrated = 0;
+            uart.gainCalc_A = 4;
+            uart.view_sweep_skip_count = 1;
+            uart.sweep_skip_value = 1;
+            driver.is_adpdclopen = false;
+            driver.is_playclicked = true;
+            driver.is_paused = false;
+            driver.nSampleUpdate = false;
+
+            StatisticsJobsView view = new StatisticsJobsView();
+            view.Show();
+            view.OpenStatistics();
+            Application.DoEvents();
+            Statistics stats = Statistics.Instance;
+            DataGridView grid = (DataGridView)typeof(Statistics).GetField("dgStat", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(stats);
+            try
+            {
+                uart.c_update = true;
+                foreach (double v in new double[] { 2, 4, 4, 4, 5, 5, 7, 9 })
+                    view.Sample(v, 0);
+                driver.nSampleUpdate = true;
+                view.StartStatistics();
+                Stopwatch watch = Stopwatch.StartNew();
+                while (Cell(grid, 2, 2) != "0.50" && watch.ElapsedMilliseconds < 5000)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+                Assert.Equal("0.50", Cell(grid, 2, 2));  // calibrated standard deviation, 2 / 4
+                Assert.Equal("7.96", Cell(grid, 3, 2));  // calibrated SNR, 20 log10(1.25 / 0.5)
+            }
+            finally
+            {
+                view.StopStatistics();
+                uart.c_update = false;
+                uart.is_ch1_Achecked_calibrated = false;
+                uart.gainCalc_A = 1;
+                driver.is_playclicked = false;
+                stats.Close();
+                view.Close();
+            }
+        }
     }
 }
