@@ -130,5 +130,34 @@ namespace VSMTool.Tests
             math.CalculateMathExpression();
             Assert.Equal(2 * 100 + 7 + 1 + 1, math.Calculate_MathOprResult(math.math_expression[0], 0), 9);
         }
+
+        [Fact]
+        public void BandStopFilterChosenForAMultiSlotSourceIsTheOneUsed()
+        {
+            // In the multi-slot view a source's filter box set to the band-stop filter, after the low-pass
+            // one: that source's samples go through a band-stop filter, not the low-pass one left from before.
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            uart.m_AdpdClCurrentTabName = "MultiSlot View";
+            uart.cl_settings.active_slot[0] = uart.cl_settings.active_slot[1] = true;
+            uart.cl_settings.low_power[0] = uart.cl_settings.low_power[1] = false;
+            uint rate = uart.sampling_frequency_rate;
+            uart.sampling_frequency_rate = 500;
+            try
+            {
+                MathOperation math = MathOperation.Instance;
+                math.Source_Multislot.Clear();
+                math.Source_Multislot.AddRange(new[] { "S1_A", "S1_B" });
+                for (int row = 0; row < 4; row++)
+                    math.AddSource_Multislot(math.Cmb_Source[row]);
+                math.Cmb_Source[0].SelectedItem = "S1_A";
+                math.Cmb_Filter[0].SelectedItem = math.Cmb_Filter[0].Items.Cast<string>().First(f => f.StartsWith("LPF"));
+                math.Cmb_Filter[0].SelectedItem = "BSF_45_55Hz";
+                Assert.IsType<BandStopFilter>(math.math_list[math.expression_index].iFilter_lst[0]);
+            }
+            finally
+            {
+                uart.sampling_frequency_rate = rate;
+            }
+        }
     }
 }
