@@ -211,6 +211,38 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void RemoteLoadOfADcfgThatFailsTheValidityCheckIsRefused()
+        {
+            // loadcfg of the remote control with a .dcfg whose header is right but which holds a line that is no
+            // register/value pair: the view tells so, writes nothing to the board and the remote control is told it failed.
+            ADPD adpd = Assert.IsType<ADPD>(ViewsMEFHandler.Instance.GetLoadedView("ADPD Device"));
+            string log = Path.GetTempFileName();
+            string name = "adpd-invalid-" + Guid.NewGuid().ToString("N") + ".dcfg";
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cfg", name);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "#ADPD\n0011 0065\n0012 zz\n");
+            Form owner = new Form();
+            Process board = null;
+            var boxes = new System.Collections.Generic.List<string>();
+            System.Windows.Forms.Timer closer = null;
+            try
+            {
+                OpenOnBoard(log, owner, out board);
+                closer = SmokeViewTests.BoxCloser(boxes);
+                Assert.Equal("loadcfg ERROR failed", Analog.NetworkDataTransfer.UDPTransferClass.Instance.ExecuteCommand("loadcfg " + name));
+                Assert.Single(boxes);
+                Assert.DoesNotContain("WRITE_REG C101[0011]", File.ReadAllText(log));
+            }
+            finally
+            {
+                closer?.Dispose();
+                CloseOnBoard(adpd, board, owner);
+                File.Delete(log);
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void ConfigurationRegisterTabWritesOneRegisterToTheBoard()
         {
             // ADPD Config, Register Config tab: the single-register group lies above the register list (under Mono the

@@ -171,7 +171,7 @@ namespace VSMTool.Tests
         }
 
         /// <summary>Closes each message box as it shows and keeps its text.</summary>
-        static System.Windows.Forms.Timer BoxCloser(System.Collections.Generic.List<string> boxes)
+        internal static System.Windows.Forms.Timer BoxCloser(System.Collections.Generic.List<string> boxes)
         {
             var closer = new System.Windows.Forms.Timer { Interval = 200 };
             closer.Tick += (s, e) =>
