@@ -604,8 +604,9 @@ namespace Analog.Views
                     if (plotData.isPlotB_CH1 || plotData.isPlotB_CH2)
                     {
                         coolidgeTimestamp2 = coolidgeTimestamp1;
-                        coolidgeTimestamp2 = datapacket_CL.CoolidgeTimestamp[uarttransferclass.CoolidgeStream2_SlotNum - 1];
                     }
+                    if (uarttransferclass.CoolidgeStream2_SlotNum > 0)
+                        coolidgeTimestamp2 = datapacket_CL.CoolidgeTimestamp[uarttransferclass.CoolidgeStream2_SlotNum - 1];
 
                     // There are fourteen tab-separated columns: three values for each of four
                     // stream/channel pairs, then two raw timestamps. Channels that are not plotted
