@@ -46,6 +46,31 @@ namespace VSMTool.Tests
             return Enumerable.Range(0, curve.Points.Count).Select(i => curve.Points[i].Y).ToArray();
         }
 
+        /// <summary>Connects to the board stand-in that printed line, as File > Connect does.</summary>
+        static void ConnectToBoard(string line)
+        {
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            RegisterClass rc = RegisterClass.ADPDRegInstance;
+            Analog.ASICBridge.UartBridge.Connect.connectedComport = line.Substring("BOARD READY ".Length).Trim();
+            uart.UDP_Connect = false;
+            uart.connectshow = false;
+            uart.m_ConnectType = M2M2UARTTransferClass.ConnectionType.COM;
+            var clicker = new System.Windows.Forms.Timer { Interval = 200 };
+            clicker.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.OfType<Analog.ASICBridge.UartBridge.Connect>().FirstOrDefault(f => f.Visible);
+                if (dialog != null)
+                {
+                    clicker.Stop();
+                    dialog.AcceptButton.PerformClick();
+                }
+            };
+            clicker.Start();
+            Assert.True(rc.ConnectBridge("UART Bridge"));
+            clicker.Dispose();
+            uart.EQ_Thread_start();
+        }
+
         [Fact]
         public void SpO2ViewPlaysTheBoardsRedAndIRShowsItsSpO2AndLogs()
         {
@@ -69,24 +94,7 @@ namespace VSMTool.Tests
             AD7689 ad7689 = null;
             try
             {
-                Analog.ASICBridge.UartBridge.Connect.connectedComport = line.Substring("BOARD READY ".Length).Trim();
-                uart.UDP_Connect = false;
-                uart.connectshow = false;
-                uart.m_ConnectType = M2M2UARTTransferClass.ConnectionType.COM;
-                var clicker = new System.Windows.Forms.Timer { Interval = 200 };
-                clicker.Tick += (s, e) =>
-                {
-                    Form dialog = Application.OpenForms.OfType<Analog.ASICBridge.UartBridge.Connect>().FirstOrDefault(f => f.Visible);
-                    if (dialog != null)
-                    {
-                        clicker.Stop();
-                        dialog.AcceptButton.PerformClick();
-                    }
-                };
-                clicker.Start();
-                Assert.True(rc.ConnectBridge("UART Bridge"));
-                clicker.Dispose();
-                uart.EQ_Thread_start();
+                ConnectToBoard(line);
                 // A board without a PS firmware logs on the PC (the main window sets this from the PS version).
                 uart.is_no_ps = true;
                 uart.LogDir = logDir;
@@ -285,24 +293,7 @@ namespace VSMTool.Tests
             TextBox motion = (TextBox)view.Controls.Find("tb_MotionTH", true).Single();
             try
             {
-                Analog.ASICBridge.UartBridge.Connect.connectedComport = line.Substring("BOARD READY ".Length).Trim();
-                uart.UDP_Connect = false;
-                uart.connectshow = false;
-                uart.m_ConnectType = M2M2UARTTransferClass.ConnectionType.COM;
-                var clicker = new System.Windows.Forms.Timer { Interval = 200 };
-                clicker.Tick += (s, e) =>
-                {
-                    Form dialog = Application.OpenForms.OfType<Analog.ASICBridge.UartBridge.Connect>().FirstOrDefault(f => f.Visible);
-                    if (dialog != null)
-                    {
-                        clicker.Stop();
-                        dialog.AcceptButton.PerformClick();
-                    }
-                };
-                clicker.Start();
-                Assert.True(rc.ConnectBridge("UART Bridge"));
-                clicker.Dispose();
-                uart.EQ_Thread_start();
+                ConnectToBoard(line);
                 owner.Show();
                 Assert.True(host.OpenView("SPO2", owner, rc, data => { }, 0, 0));
                 Application.DoEvents();
