@@ -8,7 +8,7 @@ using Analog.NetworkTransferClass;
 namespace Analog.ASICBridge.UartBridge
 {
     /// <summary>
-    /// The WPF generation's link to the board over BLE through the ADI BLE dongle (012's BLE device window):
+    /// The WPF generation's link to the board over BLE through the ADI BLE dongle (the BLE device window BLE_Device_win):
     /// a scan lists the devices the dongle finds, a connect opens the link to one of them by its address.
     /// </summary>
     public class ConnectionHandler
