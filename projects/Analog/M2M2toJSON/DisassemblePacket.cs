@@ -7,8 +7,7 @@ namespace M2M2toJSON
     /// <summary>
     /// Shared tick state of the log conversion and the packet dispatch: Convert hands a packet to
     /// the parser of its source address and returns the JSON record, or a "NotParsed" record for a
-    /// source nobody parses. Written after LogHandlerSpO2.DisassemblePacket (part 039), which does
-    /// the same for the SpO2 parser.
+    /// source nobody parses. LogHandlerSpO2.DisassemblePacket does the same for the SpO2 parser.
     /// </summary>
     class DisassemblePacket
     {

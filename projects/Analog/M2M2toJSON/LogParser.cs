@@ -13,8 +13,8 @@ namespace M2M2toJSON
 {
     /// <summary>
     /// Converts a raw .m2m2 log into a .json file with one JSON record per line: the version line,
-    /// then one record per packet in file order, then the packet loss of each stream. Written
-    /// after LogHandlerSpO2.LogParserSpO2 (part 039), which does the same for the SpO2 parser.
+    /// then one record per packet in file order, then the packet loss of each stream.
+    /// LogHandlerSpO2.LogParserSpO2 does the same for the SpO2 parser.
     /// </summary>
     public class LogParser
     {

@@ -63,7 +63,7 @@ namespace M2M2toJSON
     internal static class EcgUnitType
     {
         public const int ADC = 0;
-        // the ECG view's (021) plot units: counts (the ADC value) or uV
+        // the ECG view's (Analog.Views.ECG) plot units: counts (the ADC value) or uV
         public const int UNIT_ECG_COUNT = ADC;
         public const int UNIT_ECG_UV = 1;
     }

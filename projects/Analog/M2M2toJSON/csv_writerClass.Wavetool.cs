@@ -4,7 +4,7 @@ using System.IO;
 namespace M2M2toJSON
 {
     /// <summary>
-    /// What the Wavetool_Software window and its log converter (010) ask of the CSV writer: the shared instance, the
+    /// What the Wavetool_Software window and its log converter (M2M2toJSONForm) ask of the CSV writer: the shared instance, the
     /// converter's running and stop flags, the progress of the file being read, the sensor and view whose log it is,
     /// the separator and the verbose setting.
     /// </summary>
