@@ -5,7 +5,7 @@ namespace FTDI_CBUS_CTRL
 {
     static class Program
     {
-        /// <summary>The CBUS control window as a program of its own (047 has its window and settings but no entry point).</summary>
+        /// <summary>The CBUS control window (Firmware_CBUS) as a program of its own.</summary>
         [STAThread]
         static void Main()
         {
