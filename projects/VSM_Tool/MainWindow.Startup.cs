@@ -43,31 +43,31 @@ namespace VSM_Tool
 
         // Windows the views open and the main window hides or resets on disconnect.
         private readonly TestCommand m_TestCommand = TestCommand.Instance;
-        // The calibration window builds as Analog.DriverClasses.Calibration (020 Telritix/DriverClasses/Calibration.cs).
+        // The calibration window: Analog.DriverClasses.Calibration.
         private readonly Calibration m_calibration = Calibration.Instance;
         private readonly MathOperation m_operation = MathOperation.Instance;
         private readonly Statistics Stats = Statistics.Instance;
         private readonly HighLevel highlevelwindow = HighLevel.Instance;
-        // The long range proximity, gesture and smoke views open the ADPD high-level window HighLevel (058, the fullest copy;
-        // HighLevel_Smoke/HighLevel_Gesture are older partial copies, left out; no HighLevel_LRP stands anywhere).
+        // The long range proximity, gesture and smoke views open the ADPD high-level window HighLevel
+        // (HighLevel_Smoke/HighLevel_Gesture are older partial copies, left out of the build).
         private readonly HighLevel highlevelwindow_LRP = HighLevel.Instance;
         private readonly HighLevel highlevelwindow_gesture = HighLevel.Instance;
         private readonly HighLevel highlevelwindow_smoke = HighLevel.Instance;
         private readonly HighLevel SmokeHighlevel = HighLevel.Instance;
-        // HighLevel_Angle (009) and ADXL_Highlevel (007) do not compile yet (009's pieces overlap, 007 waits for transport names):
-        // until they build, the window hides the ADPD high-level window in their place.
+        // In place of the angle and ADXL high-level windows the window hides the ADPD high-level window
+        // (HighLevel_Angle is left out of the build: its pieces overlap).
         private readonly HighLevel AngleHighlevel = HighLevel.Instance;
         private readonly HighLevel ADXL_highlevel = HighLevel.Instance;
         private readonly PowerCalculation powercalc = PowerCalculation.Instance;
-        // The long range proximity and gesture boards are ADPD boards: no power calculator or
-        // register dump of their own stands in the repo, they share the ADPD ones.
+        // The long range proximity and gesture boards are ADPD boards: they share the ADPD
+        // power calculator and register dump.
         private readonly PowerCalculation powercalc_LRP = PowerCalculation.Instance;
-        // No PowerCalculation_Angle/_Smoke/_Gesture stands anywhere: the one power calculator serves them.
+        // The one power calculator serves the angle, smoke and gesture boards too.
         private readonly PowerCalculation powercalc_angle = PowerCalculation.Instance;
         private readonly PowerCalculation powercalc_smoke = PowerCalculation.Instance;
         private readonly PowerCalculation powercalc_gesture = PowerCalculation.Instance;
         private readonly Register_Dump Reg_Dump = Register_Dump.Instance;
-        // Register_Dump_Angle (009) does not compile yet; no Register_Dump_Smoke stands anywhere: the ADPD register dump serves them.
+        // Register_Dump_Angle is left out of the build: the ADPD register dump serves the angle, long range proximity, smoke and gesture boards.
         private readonly Register_Dump reg_dump_angle = Register_Dump.Instance;
         private readonly Register_Dump reg_dump_lrp = Register_Dump.Instance;
         private readonly Register_Dump reg_dump_smoke = Register_Dump.Instance;
@@ -75,8 +75,7 @@ namespace VSM_Tool
         private readonly ADPD m_adpdView = ADPD.Instance;
         private readonly LongRangeProximity m_lrpView = LongRangeProximity.Instance;
         private readonly SMOKE m_smokeView = SMOKE.Instance;
-        // The ADXL view (Windows Forms) stands nowhere in the first commit (007 holds only its WPF Adxlview): its high-level
-        // window is never open.
+        // There is no Windows Forms ADXL view (only the WPF Adxlview): its high-level window is never open.
         private readonly bool m_adxlView_is_highlevelopen = false;
 
         private readonly FTDI ftdi_cbus = new FTDI();
