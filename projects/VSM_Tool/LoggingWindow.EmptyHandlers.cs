@@ -16,7 +16,7 @@ namespace VSM_Tool
 {
     public partial class LoggingWindow : MetroForm
     {
-        // Left out: LoggingWindow.7.cs and LoggingWindow.8.cs hold these members (built there).
+        // Left out: LoggingWindow.SaveConfig.cs and LoggingWindow.HrvBcmOptions.cs hold these members (built there).
 #if FS_SUB_WINDOW_COPY
         #region M2M2 COMMAND log File creation
         public void open_M2M2_Configfile(string save_m2m2cmd_path)
@@ -656,7 +656,7 @@ namespace VSM_Tool
         {
         }
 
-        // Left out: LoggingWindow.8.cs holds Dispose (built there).
+        // Left out: LoggingWindow.HrvBcmOptions.cs holds Dispose (built there).
 #if FS_SUB_WINDOW_COPY
         protected override void Dispose(bool disposing)
         {

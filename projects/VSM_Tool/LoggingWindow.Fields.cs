@@ -4,7 +4,7 @@ namespace VSM_Tool
 {
     public partial class LoggingWindow : MetroForm
     {
-        /// <summary>The name of the configuration file last loaded by the load buttons (FS_Sub_Window.3.cs; nobody declared it).</summary>
+        /// <summary>The name of the configuration file last loaded by the load buttons.</summary>
         string variable;
     }
 }

@@ -816,7 +816,7 @@ namespace VSM_Tool
                 MetroMessageBox.Show(this as IWin32Window, "To Load the DCFG, PPG should be in STOP condition", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
-// Left out: LoggingWindow.7.cs holds these members (built there).
+// Left out: LoggingWindow.SaveConfig.cs holds these members (built there).
 #if FS_SUB_WINDOW_COPY
 
         private void btn_default_adxl_Click(object sender, EventArgs e)

@@ -12,7 +12,7 @@ namespace VSM_Tool
 {
     public partial class LoggingWindow : MetroFramework.Forms.MetroForm
     {
-         // Left out: LoggingWindow.5.cs and LoggingWindow.6.cs hold these members (built there).
+         // Left out: LoggingWindow.ConfigApply.cs and LoggingWindow.Subscriptions.cs hold these members (built there).
 #if FS_SUB_WINDOW_COPY
          /// <summary>
          /// Sends settings for each checked sensor whose view is closed and flags it for logging.
