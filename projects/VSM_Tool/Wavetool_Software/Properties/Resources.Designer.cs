@@ -1,5 +1,5 @@
 namespace Wavetool_Software.Properties {
-    // Rebuilt: the images the Wavetool_Software window reads (blank placeholders in Resources.resx).
+    // The images the Wavetool_Software window reads (blank placeholders in Resources.resx).
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
