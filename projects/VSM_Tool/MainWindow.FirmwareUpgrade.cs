@@ -567,7 +567,7 @@ namespace VSM_Tool
                 m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.BIO_APP;
                 toolStripStatusLabel1.Text = "Initializing...";
                 uarttransferclass.connectdialog();
-                m_rc.ConnectBridge(str);
+                m_rc.ConnectBridge(bridgeName);
                 connect.port_reconnect();
                 uarttransferclass.EQ_Thread_start();
                 // This gives the EQ thread a short time to start before the date and time are
@@ -623,7 +623,7 @@ namespace VSM_Tool
                 m2m2_cmd.ApplicationType = UART_M2M2CommandClass.APPLICATION_TYPE.BIO_APP;
                 toolStripStatusLabel1.Text = "Initializing...";
                 uarttransferclass.connectdialog();
-                m_rc.ConnectBridge(str);
+                m_rc.ConnectBridge(bridgeName);
                 connect.port_reconnect();
                 uarttransferclass.EQ_Thread_start();
                 UART_IsAlive_ThreadStart();

@@ -107,7 +107,7 @@ namespace VSM_Tool
         private long FS_FREE_MEMORY = 0;
 
         // The bridge the Connect item connects through; UART Bridge is the one the tool ships.
-        private string str = "UART Bridge";
+        private string bridgeName = "UART Bridge";
         public string m_connectedBridgeName;
         private string m_currentView = "";
         private string strResetTime = "";
@@ -159,14 +159,14 @@ namespace VSM_Tool
             statusStrip1.Refresh();
             // Connect always asks for the port: reconnect() set connectshow for its own reconnection.
             uarttransferclass.connectshow = false;
-            if (!m_rc.ConnectBridge(str))
+            if (!m_rc.ConnectBridge(bridgeName))
             {
                 toolStripStatusLabel1.Text = "Not Connected";
                 Cursor.Current = Cursors.Default;
                 return;
             }
-            m_connectedBridgeName = str;
-            lbl_Bridge.Text = str;
+            m_connectedBridgeName = bridgeName;
+            lbl_Bridge.Text = bridgeName;
             lbl_Comport.Text = Connect.Connected_comport;
             connectToolStripMenuItem.Enabled = false;
             disconnectToolStripMenuItem.Enabled = true;
