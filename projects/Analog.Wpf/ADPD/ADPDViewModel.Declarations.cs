@@ -23,10 +23,10 @@ using TemplateView.Statistics;
 namespace ADPD
 {
     /// <summary>
-    /// The declarations part of the ADPD view model (missing in the first commit; written from its uses in ADPDViewModel*.cs,
-    /// ADPD_View.xaml.cs and ADPDGraphHandler): the instances it joins, the bound properties over the fields of ADPDViewModel.cs,
-    /// the chart series the graph handler binds by name (ChartValues_CH1_A ... ChartValues_EFUSE_SUM32_B, AxisMin_0/1, AxisMax_0/1),
-    /// the statistics queues, and the join of the view-side DataHandler to 019's ADPDDataHandler (InitADPDViewModel).
+    /// The declarations part of the ADPD view model: the instances it joins, the bound properties over the fields of
+    /// ADPDViewModel.cs, the chart series the graph handler binds by name (ChartValues_CH1_A ... ChartValues_EFUSE_SUM32_B,
+    /// AxisMin_0/1, AxisMax_0/1), the statistics queues, and the join of the view-side DataHandler to
+    /// DataHandler.ADPD.ADPDDataHandler (InitADPDViewModel).
     /// </summary>
     public partial class ADPDViewModel : BaseViewModel
     {
@@ -172,7 +172,7 @@ namespace ADPD
         }
 
         /// <summary>
-        /// Joins the view-side DataHandler to the stream side (019's ADPDDataHandler): the view's commands go to it, its samples to the
+        /// Joins the view-side DataHandler to the stream side (DataHandler.ADPD.ADPDDataHandler): the view's commands go to it, its samples to the
         /// plotter queue (plotted by UpdateGraphView), its start answer starts the plotter and switches the buttons (OnPlayRespReceived),
         /// its stop answer OnStopRespReceived. Builds the slot selection rows and the series lists.
         /// </summary>

@@ -10,7 +10,7 @@ using MVVM_Framework;
 namespace HighLevelADPD
 {
     /// <summary>
-    /// The view model of the ADPD high-level window (032): one shared instance for the window (Instance) and one per slot tab
+    /// The view model of the ADPD high-level window (HighLevel): one shared instance for the window (Instance) and one per slot tab
     /// (lst_highlevelParams). Register edits of the grid wait in RegisterDataGrid/regNamesList until UpdateDeviceRegisters
     /// writes them to the device; the Apply button is enabled while edits wait ("UpdateADPD108xApplyButton").
     /// </summary>
@@ -133,7 +133,7 @@ namespace HighLevelADPD
             AlertDialog.MessageBoxShow(message, "ADPD High Level Configuration", AlertBoxForm.Buttons.OK, AlertBoxForm.Icons.Info);
         }
 
-        // What 002's WPF ADPD view reads of a slot tab (lst_highlevelParams[0] slot A, [1] slot B): the slot format as the format box
+        // What the WPF ADPD view reads of a slot tab (lst_highlevelParams[0] slot A, [1] slot B): the slot format as the format box
         // shows it ("...: ADPDDrv_4CH_16") and its index, the LED (HighlevelParamModel.LED_Name); of the window: which slots' formats
         // changed since the view took them, and the sample rate it last applied.
         public string SlotItem { get; set; }

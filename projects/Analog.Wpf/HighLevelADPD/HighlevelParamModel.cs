@@ -1,8 +1,8 @@
 namespace HighLevelADPD
 {
     /// <summary>
-    /// The ADPD high-level window's LED and photodiode names (missing; written from 002's view model, which names a slot's LED by
-    /// these numbers in the math plot's titles).
+    /// The ADPD high-level window's LED and photodiode names (the ADPD view model names a slot's LED by these numbers in
+    /// the math plot's titles).
     /// </summary>
     public static class HighlevelParamModel
     {

@@ -6,8 +6,9 @@ using MVVM_Framework;
 namespace HighLevelADPD
 {
     /// <summary>
-    /// The view model of 032's power calculator window: the LED supply voltages, which LEDs take the external current, the
-    /// external current and the boost value; PowerCalc works out the LED currents and the LED power from them.
+    /// The view model of the ADPD high-level window's power calculator (PowerCalculator): the LED supply voltages, which
+    /// LEDs take the external current, the external current and the boost value; PowerCalc works out the LED currents and
+    /// the LED power from them.
     /// </summary>
     public class PowerCalculatorViewModel : BaseViewModel
     {

@@ -1,7 +1,7 @@
 namespace ADPD.Model
 {
     /// <summary>
-    /// One slot's row of the ADPD view's channel selection (was missing; written from 002's view model): the slot's name,
+    /// One slot's row of the ADPD view's channel selection: the slot's name,
     /// its channels' ids (the slot selection grid's check box tags), checked and enabled states. Each state set raises a change notification so bound controls update.
     /// </summary>
     public class SlotSelectionModelADPD : MVVM_Framework.BaseViewModel

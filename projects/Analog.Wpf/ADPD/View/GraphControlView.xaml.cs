@@ -5,7 +5,7 @@ using ADPD.Util;
 namespace ADPD.View
 {
     /// <summary>
-    /// One graph of the ADPD view (missing in the first commit; written from ADPDGraphHandler): the chart goes into
+    /// One graph of the ADPD view, as ADPDGraphHandler makes it: the chart goes into
     /// adpd_graphContainer; the header shows the slot name, the sample rate and the measured ODR. The math operation's
     /// graph (new GraphControlView(true)) has no sample rate or ODR of its own: it shows only its title.
     /// </summary>

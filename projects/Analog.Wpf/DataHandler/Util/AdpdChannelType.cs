@@ -1,7 +1,7 @@
 namespace DataHandler.Util
 {
     /// <summary>
-    /// The ADPD view's channels (was missing; written from 002's view model and graph handler). The graph handler builds the
+    /// The ADPD view's channels. The graph handler (ADPDGraphHandler) builds the
     /// series names from these names (ChartValues_CH1_A), so each channel has one name.
     /// </summary>
     public enum ADPD_CHANNEL_TYPE
