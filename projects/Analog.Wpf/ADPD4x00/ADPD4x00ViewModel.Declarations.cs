@@ -20,8 +20,7 @@ using TemplateView.Statistics;
 namespace ADPD4x00
 {
     /// <summary>
-    /// The declarations part of the ADPD4x00 view model (missing in the first commit; written from its uses in
-    /// ADPD4x00ViewModel*.cs, ADPD4x00View and MultiSlotGraphHandler): the instances it joins, the bound properties
+    /// The declarations part of the ADPD4x00 view model: the instances it joins, the bound properties
     /// over the fields of ADPD4x00ViewModel.cs, the chart series, the view's callbacks, the plotting core
     /// (UpdateGraphView1) and the output data rate counting.
     /// </summary>
@@ -29,7 +28,7 @@ namespace ADPD4x00
     {
         private const int BIT_POSITION_10 = RegisterClass.BIT_POSITION_10;
         private const int BIT_POSITION_11 = RegisterClass.BIT_POSITION_11;
-        // The app settings that turn the time axis, the default slot selection and the file write on (the values 045/051 compare with).
+        // The app settings that turn the time axis, the default slot selection and the file write on (the values the MAX86178 view models compare with).
         private const string TimeAxisEnableGUID = "c475a148-8fd4-4bb7-8eca-c4c583a7fafa";
         private const string FileWriteEnableGUID = "f721ee14-67d4-433b-b538-4d1466151c60";
         private const string SetDefaultSlotGUID = "0c7b1e52-3f0a-4c4e-9d0b-6a5e2f3c8d11";

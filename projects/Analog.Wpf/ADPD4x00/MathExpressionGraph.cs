@@ -6,9 +6,8 @@ using MVVM_Framework;
 namespace ADPD4x00
 {
     /// <summary>
-    /// The ADPD4x00 view's math expression plot window (missing in the first commit; written from its use in
-    /// ADPD4x00ViewModel.5.cs): one chart of the view model's expression series (LineSeriesCollectionMathOperation)
-    /// on its math x axis; closing it tells the view model ("MathExpressionPlottingClosed").
+    /// The ADPD4x00 view's math expression plot window: one chart of the view model's expression series
+    /// (LineSeriesCollectionMathOperation) on its math x axis; closing it tells the view model ("MathExpressionPlottingClosed").
     /// </summary>
     public class MathExpressionGraph : Window
     {

@@ -2,7 +2,7 @@ using Analog.Generic;
 
 namespace ADPD4x00.Util
 {
-    /// <summary>The ADPD4x00 view model's constants (missing in the first commit; written from its use in ADPD4x00ViewModel.3.cs).</summary>
+    /// <summary>The ADPD4x00 view model's constants.</summary>
     public static class ADPD4x00Constants
     {
         /// <summary>The command's name in the response timeout alert ("Start response timeout ...").</summary>

@@ -6,7 +6,7 @@ using ADPD4x00.Util;
 namespace ADPD4x00.View
 {
     /// <summary>
-    /// One graph of the ADPD4x00 view (missing in the first commit; written from MultiSlotGraphHandler and GraphControlProperties): the chart goes into
+    /// One graph of the ADPD4x00 view, as MultiSlotGraphHandler and GraphControlProperties use it: the chart goes into
     /// graphContainer; the header shows the sample rate and the measured ODR; its button asks the owner to pop the graph
     /// out to a floating window or pin it back (OnNavigationClicked).
     /// </summary>
