@@ -5,7 +5,7 @@ namespace ChipViewApp
         private static ChipDesignView m_instance;
 
         /// <summary>
-        /// The chip view window the ADPD high-level window (031 HighlevelParam) keeps; created on first use.
+        /// The chip view window the ADPD high-level window (Highlevel.HighlevelParam) keeps; created on first use.
         /// </summary>
         public static ChipDesignView Instance
         {

@@ -27,8 +27,8 @@ namespace Highlevel
     }
 
     /// <summary>
-    /// The declarations part of the ADPD4x00 high-level view model (missing in the first commit): the shared
-    /// instance, the per-slot list, the bound properties over the fields of HighlevelParam.3.cs, the commands'
+    /// The declarations part of the ADPD4x00 high-level view model: the shared instance, the per-slot list, the
+    /// bound properties over the fields of HighlevelParam.Properties.cs, the commands'
     /// fields and the callbacks the window and the views set.
     /// </summary>
     public partial class HighlevelParam : BaseViewModel, INotifyPropertyChanged

@@ -12,11 +12,11 @@ using static HighlevelMAX86178.HighlevelMAX86178Param;
 namespace Highlevel
 {
     /// <summary>
-    /// The members of the ADPD4x00 high-level view model its other parts call and no file held (missing in the
-    /// first commit): the handlers the constructor subscribes to the window's commands (an edit of a slot control
-    /// marks that control of the selected slot in Slot_selection, which UpdateDeviceChanges writes on Apply), the
-    /// controls' readback from the registers, the slot output format, the snack bar, the register dump and the
-    /// configuration load/save/reset. The MAX86178 window (035) holds the same members for its own class.
+    /// The members of the ADPD4x00 high-level view model its other parts call: the handlers the constructor subscribes
+    /// to the window's commands (an edit of a slot control marks that control of the selected slot in Slot_selection,
+    /// which UpdateDeviceChanges writes on Apply), the controls' readback from the registers, the slot output format,
+    /// the snack bar, the register dump and the configuration load/save/reset. The MAX86178 high-level view model
+    /// (HighlevelMAX86178Param) holds the same members for its own class.
     /// </summary>
     public partial class HighlevelParam
     {
@@ -302,7 +302,7 @@ namespace Highlevel
             CloseChipView();
         }
 
-        /// <summary>The chip view (014) shows no register values of its own, so after a register set change it is only brought up to date by being shown again.</summary>
+        /// <summary>The chip view (ChipViewApp.ChipDesignView) shows no register values of its own, so after a register set change it is only brought up to date by being shown again.</summary>
         private void Update_ChipDesignView_ControlValues()
         {
             if (chipView_inst.IsVisible)
