@@ -12,7 +12,7 @@ using MVVM_Framework;
 namespace AD7156
 {
     /// <summary>
-    /// The view model of the AD7156 view (missing in the first commit; written from the view and its data handlers):
+    /// The view model of the AD7156 view:
     /// it joins the view's data handler (AD7156ViewDataHandler) to the stream side (DataHandler.AD7156.AD7156DataHandler).
     /// Play starts the stream; its START response starts the plotter; each AD7156 sample the plotter hands on is shown
     /// as OUT1/OUT2 and the two channels' 16-bit codes (ADC1/ADC2, decimal or hex), with the measured rate.

@@ -11,7 +11,7 @@ using MVVM_Framework;
 namespace ADXL
 {
     /// <summary>
-    /// The view model of the ADXL application view (007 ADXLView): it joins the view's data handler (ADXL.DataHandler)
+    /// The view model of the ADXL application view (ADXLView): it joins the view's data handler (ADXL.DataHandler)
     /// to the stream side (DataHandler.ADXL.ADXLDataHandler) and exposes the last sample the plotter hands on.
     /// START goes to the stream side; its response starts the plotter; each ADXL stream frame is queued for it.
     /// </summary>

@@ -9,7 +9,7 @@ using MVVM_Framework;
 namespace HighLevelADXL
 {
     /// <summary>
-    /// The view model of the ADXL configuration window (033 AdxlHighLevelConfiguration): the ODR the window selects,
+    /// The view model of the ADXL configuration window (AdxlHighLevelConfiguration): the ODR the window selects,
     /// written into FILTER_CTL bits 0..2 with the transport's ADXL sample rate kept to it (as the Windows Forms
     /// ADXL_Highlevel does), the pending-change flags the window sets, the Apply button's state and colour, and the
     /// callbacks through which it updates the window.

@@ -9,7 +9,7 @@ using MVVM_Framework;
 namespace LCFGConfiguration
 {
     /// <summary>
-    /// The view model of the LCFG configuration window (037): the register edits the window hands on
+    /// The view model of the LCFG configuration window (HighLevelConfiguration): the register edits the window hands on
     /// ("OnEdaRegisterValueUpdated") wait here until they are written to the active application's register set
     /// (UpdateDeviceRegisters); the Apply button is enabled while edits wait. Also the fields of the register and
     /// SpO2 coefficient tabs, and the window's messages.

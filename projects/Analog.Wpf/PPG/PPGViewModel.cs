@@ -10,10 +10,10 @@ using PPG.Model;
 namespace PPG
 {
     /// <summary>
-    /// The view model of the WPF PPG view (049 PPGView; missing in the first commit, written from the view and the data
-    /// handlers): it joins the view's data handler (PPG.DataHandler) to the stream side (019's PPGDataHandler). Play starts
-    /// the PPG stream; its start answer starts the plotter; each PPG sample is queued for the plotter, which hands it on as
-    /// LastSample; each algorithm record's heart rate goes to the view (the settings' Update_PPG_HR) and HeartRate.
+    /// The view model of the WPF PPG view (PPGView): it joins the view's data handler (PPG.DataHandler) to the stream side
+    /// (DataHandler.PPG.PPGDataHandler). Play starts the PPG stream; its start answer starts the plotter; each PPG sample
+    /// is queued for the plotter, which hands it on as LastSample; each algorithm record's heart rate goes to the view
+    /// (the settings' Update_PPG_HR) and HeartRate.
     /// </summary>
     public class PPGViewModel : BaseViewModel
     {

@@ -1,8 +1,8 @@
 namespace Mainwindow.Utils
 {
     /// <summary>
-    /// A serial port device as the firmware update lists them (missing in the first commit; written from FlashProgramming's
-    /// GetPortDevices and its caller): the device's instance ID, its Plug and Play ID and its description.
+    /// A serial port device as the firmware update lists them (FlashProgramming's GetPortDevices): the device's
+    /// instance ID, its Plug and Play ID and its description.
     /// </summary>
     public class USBDeviceInfo
     {
