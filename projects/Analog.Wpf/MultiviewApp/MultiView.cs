@@ -5,7 +5,8 @@ namespace MultiviewApp
 {
     /// <summary>
     /// The multiview application's active apps, each with the ADPD slots it uses (none for an app of its own stream):
-    /// the settings windows and view models fill it, the data parser (019 MultiView) starts and stops the apps by it.
+    /// the settings windows and view models fill it, the data parser (DataHandler.MultiView.MultiviewDataParser) starts
+    /// and stops the apps by it.
     /// </summary>
     public static class MultiView
     {

@@ -3,8 +3,7 @@ using MVVM_Framework;
 namespace MultiviewApp
 {
     /// <summary>
-    /// The multiview main view model, as far as the Gen2 main window uses it (the rest of the multiview app, 044,
-    /// is not in the build yet).
+    /// The multiview main view model, as far as the Gen2 main window uses it.
     /// </summary>
     public partial class MultiViewModel : BaseViewModel
     {

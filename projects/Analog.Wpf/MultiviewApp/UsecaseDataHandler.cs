@@ -4,9 +4,9 @@ using System.Collections.Generic;
 namespace MultiviewApp
 {
     /// <summary>
-    /// The multiview application's data handler, as far as its callers use it (no 044 file holds it; 045's twin is
+    /// The multiview application's data handler, as far as its callers use it (the MAX86178 multiview's is
     /// MultiviewMAX86178.UsecaseDataHandler): the general settings keep the instance they are given, the SwO2 view model
-    /// empties its slot and ADXL record queues. Nothing in the build fills the queues yet (the filling handler is not written).
+    /// empties its slot and ADXL record queues. Nothing fills the queues.
     /// </summary>
     public class UsecaseDataHandler
     {

@@ -1,6 +1,6 @@
 namespace MultiviewApp.Util
 {
-    // 044's enums its view models use and no 044 file holds, written from those callers.
+    // The enums the multiview view models use.
 
     /// <summary>The graphs' x axis (the settings' XAxisSelection): samples or seconds.</summary>
     public enum X_AXIS_STATUS

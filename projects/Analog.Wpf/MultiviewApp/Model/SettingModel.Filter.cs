@@ -7,7 +7,7 @@ namespace MultiviewApp.Model
 {
     /// <summary>
     /// The part of the multiview settings the Gen2 UDP controller uses: the shared instance and the filter list
-    /// (the rest of this class: Model/SettingModel.cs and projects/Analog.Wpf/wpf44).
+    /// (the rest of this class: Model/SettingModel*.cs).
     /// </summary>
     public partial class SettingModel
     {

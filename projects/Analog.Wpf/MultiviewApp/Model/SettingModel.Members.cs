@@ -7,8 +7,8 @@ using MultiviewApp.Settings;
 namespace MultiviewApp.Model
 {
     /// <summary>
-    /// The members of the multiview settings model its callers use and no 044 file holds (Model/SettingModel.cs has the
-    /// EDA RTIA and sync-timer part only), written from those callers: the settings windows, the SwO2 model, SettingModel.cs.
+    /// The members of the multiview settings model the settings windows, the SwO2 model and SettingModel.cs use
+    /// (SettingModel.cs holds the EDA RTIA and sync-timer part).
     /// </summary>
     public partial class SettingModel
     {
@@ -27,7 +27,7 @@ namespace MultiviewApp.Model
 
         /// <summary>
         /// Shows the transport's temperature settings in the temperature window just opened: the view that opens the window
-        /// puts its refresh here (no 044 file opens it; until one does, there is nothing to refresh).
+        /// puts its refresh here (none opens it; until one does, there is nothing to refresh).
         /// </summary>
         public Action Update_Temp_Config = () => { };
 
@@ -37,7 +37,7 @@ namespace MultiviewApp.Model
         /// <summary>Enables the general settings' recalibration button for the view's state (the general settings put their updater here).</summary>
         public Action<bool> UpdateRecalibrationEnabled;
 
-        /// <summary>Starts the recalibration the SpO2 and general settings ask for: the view model that runs it puts it here (none in the build yet).</summary>
+        /// <summary>Starts the recalibration the SpO2 and general settings ask for: the view model that runs it puts it here (none does).</summary>
         public Action OnRecalibration = () => { };
 
         /// <summary>The multiview view's state (playing, recalibrating, ...), which the settings windows look at.</summary>
@@ -93,7 +93,7 @@ namespace MultiviewApp.Model
         int active_min_scale, active_max_scale, active_lp_rtia;
 
         /// <summary>
-        /// The RTIA recalibration window open now, and the RTIA calibration window its messages go to (no 044 file opens one).
+        /// The RTIA recalibration window open now, and the RTIA calibration window its messages go to (none opens one).
         /// Kept outside this class's fields: Mono has no WPF, and a WPF-typed field would stop the whole class loading there.
         /// </summary>
         RTIA_ReCalibration eda_rtiarecalib { get { return RtiaWindows.recalib; } set { RtiaWindows.recalib = value; } }

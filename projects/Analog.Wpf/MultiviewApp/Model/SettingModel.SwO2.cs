@@ -5,13 +5,13 @@ using MultiviewApp.Util;
 namespace MultiviewApp.Model
 {
     /// <summary>
-    /// The members of the multiview settings model the view models (044 ViewModel/**) use and no 044 file holds, written
-    /// from those callers: the apps' sample rate choices and the chosen ones, the SwO2 graph and algorithm settings, the
-    /// SwO2 view model's handlers the settings call, the SwO2 LCFG writes.
+    /// The members of the multiview settings model the view models (MultiviewApp.ViewModel) use: the apps' sample rate
+    /// choices and the chosen ones, the SwO2 graph and algorithm settings, the SwO2 view model's handlers the settings
+    /// call, the SwO2 LCFG writes.
     /// </summary>
     public partial class SettingModel
     {
-        /// <summary>The sample rate choices (Hz): ADPD as 031's high level twin, ADXL and ECG as the tool's logging window offers them.</summary>
+        /// <summary>The sample rate choices (Hz): ADPD as the ADPD4x00 high-level view model's, ADXL and ECG as the tool's logging window offers them.</summary>
         public double[] adpdSamplerate = { 50, 100, 200, 250, 300, 400, 500, 1000 };
         public double[] adxlSampleRate = { 12.5, 25, 50, 100, 200, 400 };
         public double[] ecgSampleRate = { 50, 100, 150, 200, 250, 300, 350, 400, 450, 500 };
@@ -57,11 +57,11 @@ namespace MultiviewApp.Model
 
         /// <summary>
         /// Shows the board's MD, SwO2 and RR settings in their settings windows when the SwO2 view opens: the window that
-        /// shows them puts its reader here (no 044 file has one; until one does, there is nothing to show).
+        /// shows them puts its reader here (none does; until one does, there is nothing to show).
         /// </summary>
         public Action GetMDConfig = () => { }, GetSwO2Config = () => { }, GetRRConfig = () => { };
 
-        /// <summary>The SwO2 application's LCFG fields (as the SwO2 log parser, 039, names them).</summary>
+        /// <summary>The SwO2 application's LCFG fields (as the SwO2 log parser, LogHandlerSpO2's SWO2_LCFG, names them).</summary>
         const byte SWO2_LCFG_CONFIDENCE_THRESHOLD = 18, SWO2_LCFG_CHANNEL_SELECTION_FLAG = 19;
 
         /// <summary>Writes the confidence threshold (in percent) to the SwO2 application.</summary>

@@ -9,10 +9,10 @@ using MultiviewApp.Util;
 namespace MultiviewApp.Model
 {
     /// <summary>
-    /// The members of the multiview settings model the SwO2 and SpO2 (MultiLED) views use and no 044 file holds, written
-    /// from those views and their twins in 043's settings model (MultimodeView_APP.Model.SettingModel): the selected
-    /// slot's LED/TIA/mux values read from the ADPD register set, apply/cancel of the edited settings, the snackbar,
-    /// the high-level configuration windows (opened as 003's and 007's data handlers open them), the views' hooks.
+    /// The members of the multiview settings model the SwO2 and SpO2 (MultiLED) views use, as their counterparts in the
+    /// multimode settings model (MultimodeView_APP.Model.SettingModel): the selected slot's LED/TIA/mux values read from
+    /// the ADPD register set, apply/cancel of the edited settings, the snackbar, the high-level configuration windows
+    /// (opened as the ADPD4x00 and ADXL views' data handlers open them), the views' hooks.
     /// </summary>
     public partial class SettingModel
     {
@@ -206,7 +206,7 @@ namespace MultiviewApp.Model
         /// <summary>The SwO2 line's colour.</summary>
         public Brush SwO2_Line_Brush { get { return ViewHooks.swo2Brush; } set { ViewHooks.swo2Brush = value; } }
 
-        /// <summary>Opens the ADPD4x00 register configuration (031's window), its registers read from the board first.</summary>
+        /// <summary>Opens the ADPD4x00 register configuration (Highlevel.MainWindow), its registers read from the board first.</summary>
         public void OpenConfig()
         {
             ViewHooks.adpdConfig = Highlevel.MainWindow.Instance;
@@ -215,7 +215,7 @@ namespace MultiviewApp.Model
             ViewHooks.adpdConfig.Activate();
         }
 
-        /// <summary>Opens the ADXL register configuration (033's window), its registers read from the board first.</summary>
+        /// <summary>Opens the ADXL register configuration (AdxlHighLevelConfiguration), its registers read from the board first.</summary>
         public void OpenAdxlConfig()
         {
             ViewHooks.adxlConfig = HighLevelAdxl.AdxlHighLevelConfiguration.Instance;
@@ -257,7 +257,7 @@ namespace MultiviewApp
 {
     public partial class MultiViewModel
     {
-        /// <summary>How many graphs a view shows at once, the rest scrolled to (003's view count starts at 3 too).</summary>
+        /// <summary>How many graphs a view shows at once, the rest scrolled to (the ADPD4x00 view's count starts at 3 too).</summary>
         public static int ViewCount = 3;
     }
 }

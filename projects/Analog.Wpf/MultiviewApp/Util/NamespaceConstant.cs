@@ -1,6 +1,6 @@
 namespace MultiviewApp.Util
 {
-    // 044's enums its files use and no 044 file holds; values as the multiview MAX86178 twin (045 Util/NamespaceConstant.cs) has them.
+    // The enums the multiview app's files use; values as the MAX86178 multiview's (MultiviewMAX86178.Util) have them.
 
     /// <summary>EDA shown as admittance or impedance.</summary>
     public enum EDA_TYPE

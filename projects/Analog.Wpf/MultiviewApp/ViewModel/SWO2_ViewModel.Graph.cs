@@ -11,10 +11,10 @@ using FILTER_PASSTYPE = MultimodeView_APP.ViewModel.FILTER_PASSTYPE;
 namespace MultiviewApp.ViewModel
 {
     /// <summary>
-    /// The SwO2 view model's part no 044 file holds, written from its callers (the other SWO2_ViewModel files): the slot
-    /// and channel controls, the status and layout properties, the slot of an index, the settings' handlers of the SwO2
-    /// graph (rolling buffer, x axis, y axis, recalibration), the slots a board configuration selects, and the graph
-    /// update (the slot records, ADXL, SwO2, MD and RR records of the multiview data handler turned into chart points).
+    /// The part of the SwO2 view model the other SWO2_ViewModel files call: the slot and channel controls, the status
+    /// and layout properties, the slot of an index, the settings' handlers of the SwO2 graph (rolling buffer, x axis,
+    /// y axis, recalibration), the slots a board configuration selects, and the graph update (the slot records, ADXL,
+    /// SwO2, MD and RR records of the multiview data handler turned into chart points).
     /// </summary>
     public partial class SWO2_ViewModel
     {
@@ -104,7 +104,7 @@ namespace MultiviewApp.ViewModel
             m_SWO2.Y_Axis_MaxValue_SWO2 = m_setting.Y_Axis_MaxValue_SWO2;
         }
 
-        /// <summary>A new SpO2 sample rate: kept for the seconds axis; in seconds the window is resized and the slot graphs emptied (as the ADXL twin).</summary>
+        /// <summary>A new SpO2 sample rate: kept for the seconds axis; in seconds the window is resized and the slot graphs emptied (as its ADXL counterpart).</summary>
         void UpdateRollingBufferSize(double sampleRate)
         {
             if (sampleRate > THRESHOLD_VALUE_ZERO)
@@ -133,7 +133,7 @@ namespace MultiviewApp.ViewModel
             }
         }
 
-        /// <summary>The SpO2 x axis in samples or seconds: its spacing, label and window together (as the ADXL twin).</summary>
+        /// <summary>The SpO2 x axis in samples or seconds: its spacing, label and window together (as its ADXL counterpart).</summary>
         void UpdateXAxis(int status)
         {
             if (status == (int)X_AXIS_STATUS.SAMPLES)
