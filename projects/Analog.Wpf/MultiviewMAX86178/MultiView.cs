@@ -4,9 +4,9 @@ using Analog.Generic;
 namespace MultiviewMAX86178
 {
     /// <summary>
-    /// 045's main window (missing in the first commit, XAML and code): what the rest of 045 reads of it, the active applications
-    /// with the streams each runs; the MAX86178 configuration window sets its slot's stream, the data handler starts and stops the
-    /// applications by it (as 044's twin list).
+    /// The MAX86178 multiview application's main window, as far as the rest of the application reads it: the active
+    /// applications with the streams each runs; the MAX86178 configuration window sets its slot's stream, the data handler
+    /// starts and stops the applications by it (as MultiviewApp.MultiView's list).
     /// </summary>
     public partial class MultiView
     {

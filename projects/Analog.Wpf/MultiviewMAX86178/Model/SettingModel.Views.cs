@@ -8,10 +8,10 @@ using Analog.NetworkTransferClass;
 namespace MultiviewMAX86178.Model
 {
     /// <summary>
-    /// The members of 045's settings model the ADXL and EDA views use, written as their twins in 044's model
-    /// (projects/Analog.Wpf/wpf44c): the views' hooks, the active settings window, apply/cancel of the ADXL
-    /// sample rate, the snackbar, the ADXL register window (033's, opened as 007 opens it), the EDA register (037's) and
-    /// impedance windows, the pedometer flag.
+    /// The members of the MAX86178 multiview settings model the ADXL and EDA views use, as their counterparts in the
+    /// multiview app's model (MultiviewApp.Model.SettingModel): the views' hooks, the active settings window, apply/cancel
+    /// of the ADXL sample rate, the snackbar, the ADXL register window (AdxlHighLevelConfiguration, opened as the ADXL
+    /// view opens it), the EDA register (LCFGConfiguration.HighLevelConfiguration) and impedance windows, the pedometer flag.
     /// </summary>
     public partial class SettingModel : INotifyPropertyChanged
     {
@@ -91,7 +91,7 @@ namespace MultiviewMAX86178.Model
 
         HighLevelAdxl.AdxlHighLevelConfiguration adxlConfig;
 
-        /// <summary>Opens the ADXL register configuration (033's window), its registers read from the board first.</summary>
+        /// <summary>Opens the ADXL register configuration (AdxlHighLevelConfiguration), its registers read from the board first.</summary>
         public void OpenAdxlConfig()
         {
             adxlConfig = HighLevelAdxl.AdxlHighLevelConfiguration.Instance;
@@ -119,7 +119,7 @@ namespace MultiviewMAX86178.Model
         LCFGConfiguration.HighLevelConfiguration edaConfig;
 
         /// <summary>
-        /// Opens the EDA/BCM register configuration (037's LCFG window, as 045's use-case handler opens it) on the
+        /// Opens the EDA/BCM register configuration (the LCFG window, as the use-case handler UsecaseDataHandler opens it) on the
         /// register set of the application named (EDA and BCM share the window, told apart by the name).
         /// </summary>
         public void OpenEdaConfig(AppName app)
@@ -137,7 +137,7 @@ namespace MultiviewMAX86178.Model
             new Settings.EDA_BaseLineImpedance().ShowDialog();
         }
 
-        /// <summary>Whether the pedometer is logged with the ADXL streams (045's log manager reads the transport's flag).</summary>
+        /// <summary>Whether the pedometer is logged with the ADXL streams (the multiview log manager reads the transport's flag).</summary>
         public void UpdatePedometerCheckedValue(bool isChecked)
         {
             M2M2UARTTransferClass.Instance.isPedoChecked = isChecked;

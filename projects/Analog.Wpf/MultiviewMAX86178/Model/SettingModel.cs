@@ -5,10 +5,10 @@ using MultiviewMAX86178.Util;
 namespace MultiviewMAX86178.Model
 {
     /// <summary>
-    /// 045's shared settings model (missing in the first commit; written from its callers, the settings windows and the
-    /// BIOZ model): the one hub the windows and the application's view models meet at. A window registers how it is
-    /// closed (CloseConfig); the view model that owns a configuration registers how a window is filled when it opens
-    /// (Update_Temp_Config, Update_AMA_Config, Get_ECG_Config_State) and how the DCB status is asked (GetDCBStatus).
+    /// The MAX86178 multiview application's shared settings model: the one hub the windows and the application's view
+    /// models meet at. A window registers how it is closed (CloseConfig); the view model that owns a configuration
+    /// registers how a window is filled when it opens (Update_Temp_Config, Update_AMA_Config, Get_ECG_Config_State) and
+    /// how the DCB status is asked (GetDCBStatus).
     /// </summary>
     public partial class SettingModel
     {
@@ -37,7 +37,7 @@ namespace MultiviewMAX86178.Model
         /// <summary>The state of the application the windows configure.</summary>
         public AppState e_viewState = AppState.NONE;
 
-        /// <summary>The sample rate choices (Hz): ADPD as 031's high level twin, ADXL as the tool's logging window offers them (as 044's twin model).</summary>
+        /// <summary>The sample rate choices (Hz): ADPD as the ADPD4x00 high-level view model's, ADXL as the tool's logging window offers them (as the multiview app's settings model).</summary>
         public double[] adpdSamplerate = { 50, 100, 200, 250, 300, 400, 500, 1000 };
         public double[] adxlSampleRate = { 12.5, 25, 50, 100, 200, 400 };
 
