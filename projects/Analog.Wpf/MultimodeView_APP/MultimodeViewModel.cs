@@ -11,8 +11,8 @@ using MultimodeView_APP.ViewModel;
 namespace MultimodeView_APP
 {
     /// <summary>
-    /// The multimode application (missing; written from its callers: the Gen2 UDP command wrapper starts, stops, logs and
-    /// streams over UDP through it; SettingModel takes its data handlers). 019's MultimodeDataHandler talks to the board, 043's
+    /// The multimode application: the Gen2 UDP command wrapper starts, stops, logs and streams over UDP through it;
+    /// SettingModel takes its data handlers. DataHandler.Multimode.MultimodeDataHandler talks to the board, this application's
     /// DataHandler hands each PSM's slot and algorithm records to that PSM's view model (made by ViewModelFactory, its view by
     /// ViewFactory, once the PSM is seen).
     /// </summary>

@@ -9,8 +9,8 @@ using global::DataHandler.Util;
 namespace MultimodeView_APP
 {
     /// <summary>
-    /// The multimode application's side of 019's MultimodeDataHandler (missing; written from its callers: SettingModel reads
-    /// lst_PSMInfo and lst_active_PSM_ID, the view model starts, stops and logs through it). Its StreamDataParser takes what
+    /// The multimode application's side of DataHandler.Multimode.MultimodeDataHandler: SettingModel reads lst_PSMInfo and
+    /// lst_active_PSM_ID, the view model starts, stops and logs through it. Its StreamDataParser takes what
     /// the handler sends: the board's PSM list, the start/stop replies, the slot records (each active PSM gets the records of
     /// its own slots that hold a sample) and the PPG algorithm records.
     /// </summary>

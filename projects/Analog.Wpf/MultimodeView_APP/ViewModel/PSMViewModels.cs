@@ -19,7 +19,7 @@ namespace MultimodeView_APP
 namespace MultimodeView_APP.ViewModel
 {
     /// <summary>
-    /// What the PPG, ECG and SpO2 view models (missing; written from ViewModelFactory, ViewModelBase and the views) share:
+    /// What the PPG, ECG and SpO2 view models (made by ViewModelFactory) share:
     /// each slot record of the PSM goes through the slot's filter (the PSM's filter setting) into the points of its plot,
     /// x the record's time in seconds (time axis on) or its sample count, trimmed to the rolling buffer.
     /// </summary>
