@@ -7,11 +7,11 @@ using Analog.NetworkTransferClass;
 namespace DataHandler.AD7156
 {
     /// <summary>
-    /// The AD7156 application's data handler (missing in the first commit; written from its callers: 001's
-    /// AD7156ViewDataHandler and view model, the DCB window's DcbManager). START starts and subscribes the AD7156
-    /// stream and answers [result, PSM_REQUEST.START]; its transfer loop hands each sample of the transport's AD7156
-    /// queue to the view; STOP stops the stream; GET_LOG toggles the PC log, whose conversion result goes to the view; the
-    /// DCB requests go to the board as the AD7156 application's.
+    /// The AD7156 application's data handler, for the AD7156 view's AD7156ViewDataHandler and view model and the DCB
+    /// window's DcbManager. START starts and subscribes the AD7156 stream and answers [result, PSM_REQUEST.START]; its
+    /// transfer loop hands each sample of the transport's AD7156 queue to the view; STOP stops the stream; GET_LOG
+    /// toggles the PC log, whose conversion result goes to the view; the DCB requests go to the board as the AD7156
+    /// application's.
     /// </summary>
     public class AD7156DataHandler
     {

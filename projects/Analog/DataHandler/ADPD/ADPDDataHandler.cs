@@ -10,11 +10,11 @@ using DataHandler.Util;
 namespace DataHandler.ADPD
 {
     /// <summary>
-    /// The ADPD application's data handler (missing in the first commit; written from its caller, 002's view-side
-    /// DataHandler, which hands it the view's commands as CommandRequest). ADPD_START starts the ADPD sensor and
-    /// subscribes its stream, answers through CommandResponse_CallBack and runs the transfer loop: each sample the
-    /// driver takes off the transport's slot A/B queues (per the slot modes: four channels, or the 16/32-bit sum) goes
-    /// to ADPDData_CallBack as one ADPDStreamData. ADPD_STOP unsubscribes and stops; LOGFILE toggles the ADPD log.
+    /// The ADPD application's data handler: the ADPD view's DataHandler hands it the view's commands as CommandRequest.
+    /// ADPD_START starts the ADPD sensor and subscribes its stream, answers through CommandResponse_CallBack and runs
+    /// the transfer loop: each sample the driver takes off the transport's slot A/B queues (per the slot modes: four
+    /// channels, or the 16/32-bit sum) goes to ADPDData_CallBack as one ADPDStreamData. ADPD_STOP unsubscribes and
+    /// stops; LOGFILE toggles the ADPD log.
     /// </summary>
     public class ADPDDataHandler
     {

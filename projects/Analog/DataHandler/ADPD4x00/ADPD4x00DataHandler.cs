@@ -11,14 +11,14 @@ using DataHandler.Util;
 namespace DataHandler.ADPD4x00
 {
     /// <summary>
-    /// The ADPD4x00 application's data handler (missing in the first commit; written from its callers: 003's
-    /// DataHandler and ADPD4x00ViewModel). The view's commands come in as CommandRequest (ADPD4x00RequestParser);
-    /// START reads the slot layout (GET_SLOT, GET_SLOT_POWER), starts the ADPD4x00 application and subscribes the
-    /// active slots' streams, and answers [result, PSM_REQUEST.START] as a PSM_STREAM; while it runs, the transfer
-    /// loop takes each active slot's samples off the transport's slot queues (dark, signal, lit of channel 1 and,
-    /// with channel 2, of channel 2, each put together from its size in bytes by the driver) and hands them to the
-    /// view as one WHRM_STREAM of ADPD4x00DataModel records (Slot_UID 0xB000 + slot, as the view's GetSlot reads
-    /// it). STOP unsubscribes and stops, answers [result, PSM_REQUEST.STOP] and empties the slot queues.
+    /// The ADPD4x00 application's data handler, for the ADPD4x00 view's DataHandler and ADPD4x00ViewModel. The view's
+    /// commands come in as CommandRequest (ADPD4x00RequestParser); START reads the slot layout (GET_SLOT,
+    /// GET_SLOT_POWER), starts the ADPD4x00 application and subscribes the active slots' streams, and answers [result,
+    /// PSM_REQUEST.START] as a PSM_STREAM; while it runs, the transfer loop takes each active slot's samples off the
+    /// transport's slot queues (dark, signal, lit of channel 1 and, with channel 2, of channel 2, each put together
+    /// from its size in bytes by the driver) and hands them to the view as one WHRM_STREAM of ADPD4x00DataModel records
+    /// (Slot_UID 0xB000 + slot, as the view's GetSlot reads it). STOP unsubscribes and stops, answers [result,
+    /// PSM_REQUEST.STOP] and empties the slot queues.
     /// </summary>
     public class ADPD4x00DataHandler
     {

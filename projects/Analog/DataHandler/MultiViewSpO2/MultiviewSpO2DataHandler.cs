@@ -9,10 +9,9 @@ using Analog.NetworkTransferClass;
 namespace DataHandler.MultiViewSpO2
 {
     /// <summary>
-    /// The multiview MAX86178 application's data handler (045's view models create it; missing in the first commit,
-    /// written from its callers over 019's MultiviewSpO2DataParser): the view's requests go to the parser, and while
-    /// the applications play, the parser's slot records and the queued streams go to the view through
-    /// CommandRequestParserAPI, one StreamData per record.
+    /// The multiview MAX86178 application's data handler (its view models create it), over MultiviewSpO2DataParser: the
+    /// view's requests go to the parser, and while the applications play, the parser's slot records and the queued
+    /// streams go to the view through CommandRequestParserAPI, one StreamData per record.
     /// </summary>
     public class MultiviewSpO2DataHandler
     {
@@ -224,7 +223,7 @@ namespace DataHandler.MultiViewSpO2
         }
     }
 
-    /// <summary>The state 045's UsecaseDataHandler sets on the handler before each request.</summary>
+    /// <summary>The state the MAX86178 multiview's UsecaseDataHandler sets on the handler before each request.</summary>
     public enum OPERATION_STATE
     {
         ON_GOING

@@ -106,7 +106,7 @@ namespace DataHandler.PPG
                         this.IsTransferDataTaskAlive = false;
                     }
                 }
-                // CMD_LOG: the WPF PPG view's Log button (049's DataHandler.OnClickLog), the same toggle
+                // CMD_LOG: the WPF PPG view's Log button (PPG.DataHandler.OnClickLog), the same toggle
                 else if (request_cmd == Analog.Generic.ViewCommand.LOGGING_STOP || request_cmd == Analog.Generic.ViewCommand.CMD_LOG)
                 {
                     dataparser_Inst.OnLogPPG();

@@ -1,8 +1,9 @@
 namespace DataHandler.Util
 {
     /// <summary>
-    /// The channels of an ADPD4x00 slot that 003's graphs and view model pick: the D/S/L streams of channel 1 and 2 (their
-    /// names are also the chart names), the signal/dark/lit values and the data/signal/LED values of each channel.
+    /// The channels of an ADPD4x00 slot that the ADPD4x00 view's graphs and view model pick: the D/S/L streams of
+    /// channel 1 and 2 (their names are also the chart names), the signal/dark/lit values and the data/signal/LED
+    /// values of each channel.
     /// </summary>
     public enum SLOT_CHANNEL_TYPE
     {
