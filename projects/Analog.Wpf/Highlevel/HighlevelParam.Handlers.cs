@@ -81,7 +81,7 @@ namespace Highlevel
                     {
                         if (prev_channel2_status[i] != slot.CHANNEL2CONTROL_X)
                         {
-                            DisplayMessage("Channel change is not supported during Playback", null, 5);
+                            DisplayMessage("Channel change is not supported during Playback", null, (int)SnackBarMessageNumber.SNACK_BAR_MSG_5);
                             slot.CHANNEL2CONTROL_X = prev_channel2_status[i];
                         }
                     }
@@ -326,7 +326,7 @@ namespace Highlevel
             }
             catch (Exception e)
             {
-                DisplayMessage("Invalid register address, Please enter valid value", null, 5);
+                DisplayMessage("Invalid register address, Please enter valid value", null, (int)SnackBarMessageNumber.SNACK_BAR_MSG_5);
                 Console.WriteLine(e.Message);
             }
         }
@@ -340,7 +340,7 @@ namespace Highlevel
                 int value = Convert.ToInt32((REGISTERVALUE ?? "").Replace("0x", ""), 16);
                 if (value >= MAX_VAL)
                 {
-                    DisplayMessage("Invalid register value, Please enter valid value", null, 5);
+                    DisplayMessage("Invalid register value, Please enter valid value", null, (int)SnackBarMessageNumber.SNACK_BAR_MSG_5);
                     return;
                 }
                 m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
@@ -352,7 +352,7 @@ namespace Highlevel
             }
             catch (Exception e)
             {
-                DisplayMessage("Invalid register address or value, Please enter valid value", null, 5);
+                DisplayMessage("Invalid register address or value, Please enter valid value", null, (int)SnackBarMessageNumber.SNACK_BAR_MSG_5);
                 Console.WriteLine(e.Message);
             }
         }
@@ -425,7 +425,7 @@ namespace Highlevel
             if (!m_cfgsupport.IsValidFile(path))
             {
                 if (showMessage)
-                    DisplayMessage("Invalid Configuration File", null, 5);
+                    DisplayMessage("Invalid Configuration File", null, (int)SnackBarMessageNumber.SNACK_BAR_MSG_5);
                 return;
             }
             if (m_cfgsupport.LoadDevCfg(path))
@@ -446,7 +446,7 @@ namespace Highlevel
             else
             {
                 if (showMessage)
-                    DisplayMessage("Unable to Load Device Configuration File", null, 5);
+                    DisplayMessage("Unable to Load Device Configuration File", null, (int)SnackBarMessageNumber.SNACK_BAR_MSG_5);
             }
         }
 
@@ -477,7 +477,7 @@ namespace Highlevel
             {
                 m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                 if (!m_cfgsupport.SaveDevCfg(m_rc, saveFileDialog1.FileName))
-                    DisplayMessage("Unable to save the Device Configuration File", null, 5);
+                    DisplayMessage("Unable to save the Device Configuration File", null, (int)SnackBarMessageNumber.SNACK_BAR_MSG_5);
             }
         }
 
