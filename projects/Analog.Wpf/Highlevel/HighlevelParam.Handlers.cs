@@ -12,11 +12,11 @@ using static HighlevelMAX86178.HighlevelMAX86178Param;
 namespace Highlevel
 {
     /// <summary>
-    /// The members of the ADPD4x00 high-level view model its other parts call and no file held (missing in the
-    /// first commit): the handlers the constructor subscribes to the window's commands (an edit of a slot control
-    /// marks that control of the selected slot in Slot_selection, which UpdateDeviceChanges writes on Apply), the
-    /// controls' readback from the registers, the slot output format, the snack bar, the register dump and the
-    /// configuration load/save/reset. The MAX86178 window (035) holds the same members for its own class.
+    /// The members of the ADPD4x00 high-level view model its other parts call: the handlers the constructor subscribes
+    /// to the window's commands (an edit of a slot control marks that control of the selected slot in Slot_selection,
+    /// which UpdateDeviceChanges writes on Apply), the controls' readback from the registers, the slot output format,
+    /// the snack bar, the register dump and the configuration load/save/reset. The MAX86178 high-level view model
+    /// (HighlevelMAX86178Param) holds the same members for its own class.
     /// </summary>
     public partial class HighlevelParam
     {
@@ -81,7 +81,7 @@ namespace Highlevel
                     {
                         if (prev_channel2_status[i] != slot.CHANNEL2CONTROL_X)
                         {
-                            DisplayMessage("Channel change is not supported during Playback", null, 5);
+                            DisplayMessage("Channel change is not supported during Playback", null, (int)SnackBarMessageNumber.SNACK_BAR_MSG_5);
                             slot.CHANNEL2CONTROL_X = prev_channel2_status[i];
                         }
                     }
@@ -302,7 +302,7 @@ namespace Highlevel
             CloseChipView();
         }
 
-        /// <summary>The chip view (014) shows no register values of its own, so after a register set change it is only brought up to date by being shown again.</summary>
+        /// <summary>The chip view (ChipViewApp.ChipDesignView) shows no register values of its own, so after a register set change it is only brought up to date by being shown again.</summary>
         private void Update_ChipDesignView_ControlValues()
         {
             if (chipView_inst.IsVisible)
@@ -326,7 +326,7 @@ namespace Highlevel
             }
             catch (Exception e)
             {
-                DisplayMessage("Invalid register address, Please enter valid value", null, 5);
+                DisplayMessage("Invalid register address, Please enter valid value", null, (int)SnackBarMessageNumber.SNACK_BAR_MSG_5);
                 Console.WriteLine(e.Message);
             }
         }
@@ -340,7 +340,7 @@ namespace Highlevel
                 int value = Convert.ToInt32((REGISTERVALUE ?? "").Replace("0x", ""), 16);
                 if (value >= MAX_VAL)
                 {
-                    DisplayMessage("Invalid register value, Please enter valid value", null, 5);
+                    DisplayMessage("Invalid register value, Please enter valid value", null, (int)SnackBarMessageNumber.SNACK_BAR_MSG_5);
                     return;
                 }
                 m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
@@ -352,7 +352,7 @@ namespace Highlevel
             }
             catch (Exception e)
             {
-                DisplayMessage("Invalid register address or value, Please enter valid value", null, 5);
+                DisplayMessage("Invalid register address or value, Please enter valid value", null, (int)SnackBarMessageNumber.SNACK_BAR_MSG_5);
                 Console.WriteLine(e.Message);
             }
         }
@@ -425,7 +425,7 @@ namespace Highlevel
             if (!m_cfgsupport.IsValidFile(path))
             {
                 if (showMessage)
-                    DisplayMessage("Invalid Configuration File", null, 5);
+                    DisplayMessage("Invalid Configuration File", null, (int)SnackBarMessageNumber.SNACK_BAR_MSG_5);
                 return;
             }
             if (m_cfgsupport.LoadDevCfg(path))
@@ -446,7 +446,7 @@ namespace Highlevel
             else
             {
                 if (showMessage)
-                    DisplayMessage("Unable to Load Device Configuration File", null, 5);
+                    DisplayMessage("Unable to Load Device Configuration File", null, (int)SnackBarMessageNumber.SNACK_BAR_MSG_5);
             }
         }
 
@@ -477,7 +477,7 @@ namespace Highlevel
             {
                 m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPDCL_APPLICATION;
                 if (!m_cfgsupport.SaveDevCfg(m_rc, saveFileDialog1.FileName))
-                    DisplayMessage("Unable to save the Device Configuration File", null, 5);
+                    DisplayMessage("Unable to save the Device Configuration File", null, (int)SnackBarMessageNumber.SNACK_BAR_MSG_5);
             }
         }
 
