@@ -8,8 +8,8 @@ using ZedGraph;
 namespace Analog.Views
 {
     /// <summary>
-    /// What the AD7689 view (022: ECG, EDA and temperature of the AD7689 board) calls and no 022
-    /// file held: its shared form, the graph update of its data handler and its log button.
+    /// The AD7689 view (ECG, EDA and temperature of the AD7689 board): its shared form, the graph update
+    /// of its data handler and its log button.
     /// </summary>
     public partial class AD7689
     {

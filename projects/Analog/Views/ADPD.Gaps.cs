@@ -5,8 +5,8 @@ using ZedGraph;
 namespace Analog.Views
 {
     /// <summary>
-    /// What the ADPD view's files call and no file holds: the slot-mode button and combo handlers its
-    /// designer wires, the plotting of one sample of the eight channels, the null-offset state of
+    /// The slot-mode button and combo handlers the ADPD view's designer wires, the plotting of one
+    /// sample of the eight channels, the null-offset state of
     /// its DC control and the math window it hides on close.
     /// </summary>
     public partial class ADPD
@@ -33,12 +33,12 @@ namespace Analog.Views
             uarttransferclass.samplesize_B = ValuesPerSample(modeB);
             m2m2_class.ApplicationType = Analog.NetworkTransferClass.M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
             uarttransferclass.SetSelected_SlotMode(modeA, modeB);
-            // The statistics show the slots now on (as the view's open and its older copy do).
+            // The statistics show the slots now on (as the view's open and Telritix.Views.ADPD do).
             Stats.SetStat_Mode();
             if (m_driverclass.is_statsopen)
                 Stats.UI_Update();
             RefreshList();
-            // Overlap and Operation need both slots on; the choice is free while not playing (as the view's older copy's apply).
+            // Overlap and Operation need both slots on; the choice is free while not playing (as Telritix.Views.ADPD's apply).
             bool bothOn = modeA != "ADPDDrv_SLOT_OFF" && modeB != "ADPDDrv_SLOT_OFF";
             if (!bothOn && cmbOverlapOpr.SelectedIndex > 0)
             {
@@ -53,7 +53,7 @@ namespace Analog.Views
         /// <summary>
         /// Lists the channels of the modes just applied as the math window's sources (slot A's, led by
         /// "No source", then slot B's) and sets the window's defaults: "No source" in each row, "+" between
-        /// the rows, 0 in the last two rows' constants (as the view's older copy does).
+        /// the rows, 0 in the last two rows' constants (as Telritix.Views.ADPD does).
         /// </summary>
         public void RefreshList()
         {

@@ -4,7 +4,7 @@ namespace Analog.Views
     {
         /// <summary>
         /// The view's controls in plain layout: the graph tabs (time, frequency, multi-slot) and, on the right,
-        /// the plot, filter, FFT, scale, ODR and slot settings; the handlers of the 004 files joined to them.
+        /// the plot, filter, FFT, scale, ODR and slot settings; the handlers of the view joined to them.
         /// </summary>
         private void InitializeComponent()
         {

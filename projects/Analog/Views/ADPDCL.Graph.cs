@@ -5,7 +5,7 @@ using ZedGraph;
 namespace Analog.Views
 {
     /// <summary>
-    /// The ADPDCL view's state no 004 file declares (the slot pattern the view base reads, the sample
+    /// The ADPDCL view's state (the slot pattern the view base reads, the sample
     /// counter of the time graph) and its two graph updates: the processed sample of the two plotted
     /// slots onto the time-view curves, and every slot's channel values onto the multi-slot curves and
     /// through the math window's expressions onto the math graph.

@@ -9,7 +9,7 @@ using ZedGraph;
 namespace Analog.Views
 {
     /// <summary>
-    /// The state of the BCM view that its files use and no file declared: the last impedance
+    /// The state of the BCM view that its files use: the last impedance
     /// measurement, the sweep, the timers, the graph panes and the logging state.
     /// </summary>
     public partial class BCM

@@ -10,7 +10,7 @@ using ZedGraph;
 namespace Analog.Views
 {
     /// <summary>
-    /// The handlers the BCM designer wires up and the methods the BCM files call that no file held:
+    /// The handlers the BCM designer wires up and the methods the BCM files call:
     /// the excitation frequency, the units of the display, the user profile inputs and the graph update.
     /// </summary>
     public partial class BCM
@@ -274,7 +274,7 @@ namespace Analog.Views
             if (e.KeyCode == Keys.Enter && tb_freq.Focused)
                 btn_apply_Click(sender, e);
         }
-            /// <summary>The resources and settings of the BCM windows (the Properties of their own project once).</summary>
+            /// <summary>The resources and settings of the BCM windows.</summary>
         public static class Properties
         {
             /// <summary>The images of the BCM windows: blank placeholders.</summary>

@@ -6,7 +6,7 @@ namespace Analog.Views
 {
     /// <summary>
     /// The ECG view's reading of the slot it plots out of a data packet, which its DataHandler
-    /// calls and no 021 file held; as the HR Apps ECG panel (036) reads it.
+    /// calls; as the HR Apps ECG panel reads it.
     /// </summary>
     public partial class ECG
     {
@@ -70,7 +70,7 @@ namespace Analog.Views
 
         /// <summary>
         /// Loads the uV parameters of the ADPD4000 slots (SLOT_A..L) that the view's uV conversion reads by slot
-        /// name, as the HR Apps ECG panel (036) loads them; the view base's one is the ADPD108x window's. Only the
+        /// name, as the HR Apps ECG panel loads them; the view base's one is the ADPD108x window's. Only the
         /// last slot's result counts.
         /// </summary>
         private new bool UpdateUVParameter()

@@ -12,8 +12,8 @@ using ZedGraph;
 namespace Analog.Views
 {
     /// <summary>
-    /// What the ECG view lacks to be opened and played by the view host: CreateView, its start and
-    /// stop, the heart rate of the QRS detector and the graph update its data handler calls.
+    /// The ECG view as the view host opens and plays it: CreateView, its start and stop, the heart
+    /// rate of the QRS detector and the graph update its data handler calls.
     /// </summary>
     public partial class ECG
     {

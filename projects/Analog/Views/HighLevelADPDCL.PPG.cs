@@ -1,7 +1,7 @@
 namespace Analog.Views
 {
     /// <summary>
-    /// What the PPG view (049) asks of the ADPD4000 (ADPDCL) high-level window besides what the ADPDCL views do: the
+    /// What the PPG view asks of the ADPD4000 (ADPDCL) high-level window besides what the ADPDCL views do: the
     /// time one sample lasts at the window's data rate, and the HR stage of the PPG algorithm it shows.
     /// </summary>
     public partial class HighLevelADPDCL

@@ -7,7 +7,7 @@ using Analog.Register;
 namespace Analog.Views
 {
     /// <summary>
-    /// What the SpO2 view (055) calls on the ADPD4x00 high-level window beyond the ADPDCL view: the periodic DCFG
+    /// What the SpO2 view calls on the ADPD4x00 high-level window beyond the ADPDCL view: the periodic DCFG
     /// save with its LED currents read again first.
     /// </summary>
     public partial class HighLevelADPDCL

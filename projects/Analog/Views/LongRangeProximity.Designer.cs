@@ -1,5 +1,5 @@
-// The designer code of the long-range proximity view: the first commit holds its control fields and handlers but no
-// LongRangeProximity.Designer.cs; this creates the controls it declares, lays them out and wires each handler to its control.
+// The designer code of the long-range proximity view: creates the controls its other pieces declare, lays them out and
+// wires each handler to its control.
 namespace Analog.Views
 {
     public partial class LongRangeProximity

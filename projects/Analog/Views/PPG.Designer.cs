@@ -1,6 +1,6 @@
-// The designer code of the PPG view: the first commit holds its control fields and handlers but no PPG.Designer.cs;
-// this creates the controls it declares, lays them out (the PPG tab: PPG and HR graphs, the curve boxes, the HR input
-// rate; the HRV tab: its PPG and HR graphs, the Poincaré plot, the RR histogram and the HRV state) and wires the handlers.
+// The designer code of the PPG view: creates the controls its other pieces declare, lays them out (the PPG tab: PPG
+// and HR graphs, the curve boxes, the HR input rate; the HRV tab: its PPG and HR graphs, the Poincaré plot, the RR
+// histogram and the HRV state) and wires the handlers.
 namespace Analog.Views
 {
     public partial class PPG

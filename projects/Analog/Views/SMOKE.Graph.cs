@@ -6,7 +6,7 @@ using ZedGraph;
 namespace Analog.Views
 {
     /// <summary>
-    /// The smoke view's graphs, which none of its pieces sets up or fills: the time curves of the four channels
+    /// The smoke view's graphs: the time curves of the four channels
     /// and their sum for slot A (zedGraph_ADPD) and slot B (zedGraph_double_slot), fed sample by sample from
     /// DataHandler through UpdateGraphViewADPD, and the spectra of the FFT tab, taken every SAMPLECOUNT samples
     /// by the fftA_/fftB_ routines; the slot mode and operating mode read back from the device.

@@ -10,7 +10,7 @@ using Analog.NetworkTransferClass;
 namespace Analog.Views
 {
     /// <summary>
-    /// The handlers the smoke view's designer (SMOKE.3.cs) wires and its pieces call, which none of them holds:
+    /// The handlers the smoke view's designer (SMOKE.Designer.cs) wires and its other pieces call:
     /// the slot mode selection, the slot enables, the logging box, the high-level window button, the cut-off
     /// inputs and the closing of the form.
     /// </summary>

@@ -6,8 +6,8 @@ using Analog.Register;
 namespace Analog.Views
 {
     /// <summary>
-    /// The smoke view as the view host drives it (the IViewsInterface members its pieces name but none holds):
-    /// created by CreateView, focused and destroyed by the host.
+    /// The smoke view as the view host drives it (its IViewsInterface members): created by CreateView, focused
+    /// and destroyed by the host.
     /// </summary>
     public partial class SMOKE
     {

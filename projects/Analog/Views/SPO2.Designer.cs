@@ -6,7 +6,7 @@ namespace Analog.Views
         /// The view's controls in plain layout: the graph tabs (time, multi-slot) with the SpO2 result above them and
         /// the RoR graph below, and on the right the SpO2 settings (initial SpO2, window size, motion threshold, PD and
         /// channel, calibration slope and shift), the filter, plot, slot, ODR and capacitance settings; the handlers of
-        /// the 055 files joined to them.
+        /// the view joined to them.
         /// </summary>
         private void InitializeComponent()
         {

@@ -5,7 +5,7 @@ using ZedGraph;
 namespace Analog.Views
 {
     /// <summary>
-    /// The SpO2 view's state no 055 file declares (the slot pattern the view base reads, the sample counters it
+    /// The SpO2 view's state (the slot pattern the view base reads, the sample counters it
     /// resets on stop, the line widths of its thickness menu) and its two graph updates: the two plotted slots
     /// onto the time-view curves, and every slot's channel values (with the SpO2 signal onto the filtered signal
     /// curves) onto the multi-slot curves and through the math window's expressions onto the math graph, the

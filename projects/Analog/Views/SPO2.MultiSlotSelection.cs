@@ -14,7 +14,6 @@ using System.Linq;
 using bitmapeditor;
 
 
-// (the alias DriverCommands named a DataControl class no file holds; nothing here uses it)
 using System.Drawing.Text;
 
 namespace Analog.Views

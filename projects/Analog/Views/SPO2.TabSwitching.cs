@@ -13,7 +13,6 @@ using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ZedGraph;
-// (the aliases LowLevelCall and MidLevelCall named transport classes no file holds; nothing here uses them)
 
 #endregion NameSpaces
 

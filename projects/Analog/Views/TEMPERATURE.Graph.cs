@@ -4,7 +4,7 @@ using ZedGraph;
 namespace Analog.Views
 {
     /// <summary>
-    /// The graph update the temperature view's DataHandler calls and no file held: the body (first
+    /// The graph update the temperature view's DataHandler calls: the body (first
     /// channel) and PCB (second channel) temperature of each sample (NTC ADC counts as the board sends
     /// them, turned into Celsius as the log converter does), against the sample
     /// number (or seconds, one sample per second), on the curves of the checked series.

@@ -5,7 +5,7 @@ using ZedGraph;
 namespace Analog.Views
 {
     /// <summary>
-    /// The state of the view base that its files use and no file declared: the graph panes and
+    /// The state of the view base that its files use: the graph panes and
     /// curves, the worker thread, the windows it opens and the per-channel Q-offset values.
     /// </summary>
     public partial class TemplateViewClass

@@ -6,8 +6,8 @@ namespace Analog.Views
     public partial class TemplateViewClass
     {
         /// <summary>
-        /// The resources and settings of the view base (the Properties of its own project once): toolbar
-        /// images are blank placeholders; the settings are the ones the configuration window keeps.
+        /// The resources and settings of the view base: toolbar images are blank placeholders; the
+        /// settings are the ones the configuration window keeps.
         /// </summary>
         public static class Properties
         {
