@@ -1,10 +1,10 @@
-// Stands in for the ECG view's own project resources (ECG.Properties.Resources, not in the first commit).
+// Stands in for the ECG view's own project resources (ECG.Properties.Resources).
 using System.Drawing;
 
 namespace ECG.Properties
 {
     /// <summary>
-    /// The images the ECG view (021) reads: the lead-on/off electrode pictures and the waiting
+    /// The images the ECG view reads: the lead-on/off electrode pictures and the waiting
     /// animation of the heart rate, as blank placeholders.
     /// </summary>
     internal static class Resources

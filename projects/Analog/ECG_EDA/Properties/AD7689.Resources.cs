@@ -3,7 +3,7 @@ using System.Drawing;
 namespace ECG_EDA.Properties
 {
     /// <summary>
-    /// The resources of the AD7689 (ECG/EDA) view's own project once: the electrode info images, blank placeholders.
+    /// The resources of the AD7689 (ECG/EDA) view's own project: the electrode info images, blank placeholders.
     /// </summary>
     internal static class Resources
     {

@@ -1,4 +1,4 @@
-// Stand-in for the gesture view's missing Properties/Resources (the arrow and gesture images it reads): blank placeholders.
+// Stand-in for the gesture view's Properties/Resources (the arrow and gesture images it reads): blank placeholders.
 using System.Drawing;
 
 namespace GESTURE.Properties

@@ -1,4 +1,4 @@
-// Stands in for the missing Resources.resx of the gesture control: each image it names is a blank placeholder.
+// Stands in for the Resources.resx of the gesture control: each image it names is a blank placeholder.
 using System.Drawing;
 
 namespace GestureLSCF.Properties

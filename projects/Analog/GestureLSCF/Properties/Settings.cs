@@ -1,4 +1,4 @@
-// Stands in for the missing Settings.settings of the gesture control: the thresholds it saves, with its designer values as defaults.
+// Stands in for the Settings.settings of the gesture control: the thresholds it saves, with its designer values as defaults.
 using System.Configuration;
 
 namespace GestureLSCF.Properties

@@ -1,4 +1,4 @@
-// Stands in for the HR Apps panels' own project resources (HR_Applications.Properties.Resources, not in the first commit).
+// Stands in for the HR Apps panels' own project resources (HR_Applications.Properties.Resources).
 using System.Drawing;
 
 namespace HR_Applications.Properties

@@ -1,4 +1,4 @@
-// Stand-in for the PPG view's missing Properties/Resources (the heart images of its HRV tab): blank placeholders.
+// Stand-in for the PPG view's Properties/Resources (the heart images of its HRV tab): blank placeholders.
 using System.Drawing;
 
 namespace PPG.Properties

@@ -1,4 +1,4 @@
-// Stand-in for the PPG-ECG view's missing Properties/Resources (the electrode images it reads): blank placeholders.
+// Stand-in for the PPG-ECG view's Properties/Resources (the electrode images it reads): blank placeholders.
 using System.Drawing;
 
 namespace PPG_ECG.Properties

@@ -1,4 +1,4 @@
-// Stand-in for the SpO2 view's missing Properties/Resources (the motion indicator images it reads): blank placeholders.
+// Stand-in for the SpO2 view's Properties/Resources (the motion indicator images it reads): blank placeholders.
 using System.Drawing;
 
 namespace SPO2.Properties
