@@ -5,8 +5,8 @@ using Analog.DriverClasses;
 using Analog.NetworkTransferClass;
 using Analog.Views;
 
-// The members of HR_Applications.HRApplicationsInterface that the PPG, ECG and PPG-ECG panels of the HR Apps view
-// lack; written after the same members of the stand-alone views (021 ECG, 049 PPG) and of the PPG panel.
+// The members of HR_Applications.HRApplicationsInterface of the PPG, ECG and PPG-ECG panels of the HR Apps view, as the
+// stand-alone ECG and PPG views (Analog.Views) and the PPG panel have them.
 namespace HR_Applications.ECG
 {
     public partial class ECG

@@ -7,7 +7,7 @@ using ZedGraph;
 namespace HR_Applications.ECG
 {
     /// <summary>
-    /// What the HR Apps view's ECG panel uses and no file held: the ECG application's LCFG fields it writes (as the
+    /// What the HR Apps view's ECG panel uses: the ECG application's LCFG fields it writes (as the
     /// logging window writes them: 0x0 the sample rate, 0x1 the ADC, 0x2 the ECG mode, 0x5 the electrode type), its
     /// unit and filter names, its plot update, lead status, graph title and the handlers its designer code joins.
     /// </summary>

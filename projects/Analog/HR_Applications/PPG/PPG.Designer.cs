@@ -1,7 +1,6 @@
-// The designer code of the HR Apps view's PPG panel: the first commit holds its control fields and handlers but no
-// designer file; this creates the controls it declares, lays them out (the PPG tab: PPG and HR graphs, the curve boxes,
-// the HR input rate, the PPG filter; the HRV tab: its PPG and HR graphs, the Poincaré plot, the RR histogram and the
-// HRV state) and wires the handlers it holds.
+// The designer code of the HR Apps view's PPG panel: creates the controls its other pieces declare, lays them out (the
+// PPG tab: PPG and HR graphs, the curve boxes, the HR input rate, the PPG filter; the HRV tab: its PPG and HR graphs,
+// the Poincaré plot, the RR histogram and the HRV state) and wires the handlers it holds.
 namespace HR_Applications.PPG
 {
     public partial class PPG

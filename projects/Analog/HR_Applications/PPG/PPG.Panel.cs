@@ -6,7 +6,7 @@ using ZedGraph;
 namespace HR_Applications.PPG
 {
     /// <summary>
-    /// What the HR Apps view's PPG panel uses and no file held: the chips and boards its LCFG choice tells apart,
+    /// What the HR Apps view's PPG panel uses: the chips and boards its LCFG choice tells apart,
     /// its plot update and the boxes of its RR histogram.
     /// </summary>
     public partial class PPG

@@ -1,7 +1,6 @@
-// The designer code of the HR Apps view's PPG-ECG panel: the first commit holds its handlers and the code that sets its
-// controls but neither the designer file nor the fields of its controls; this declares and creates the controls the code
-// names, lays them out plainly (the PPG, ECG, motion, temperature and heart-rate graphs on the left; the heart rates, the
-// slot, ECG type, rate, ADC, electrode and filter settings on the right) and joins the handlers the panel holds.
+// The designer code of the HR Apps view's PPG-ECG panel: declares and creates the controls its code names, lays them
+// out plainly (the PPG, ECG, motion, temperature and heart-rate graphs on the left; the heart rates, the slot, ECG type,
+// rate, ADC, electrode and filter settings on the right) and joins the handlers the panel holds.
 namespace HR_Applications.PPG_ECG
 {
     public partial class PPG_ECG

@@ -9,7 +9,7 @@ using ZedGraph;
 namespace HR_Applications.PPG_ECG
 {
     /// <summary>
-    /// What the HR Apps view's PPG-ECG panel uses and no file held: its graph panes, curves and plot counters, the
+    /// What the HR Apps view's PPG-ECG panel uses: its graph panes, curves and plot counters, the
     /// ECG application's LCFG fields (as the logging window writes them: 0x0 rate, 0x1 ADC, 0x2 ECG type, 0x5
     /// electrode), the clock calibrations, its plot updates, graph title, unit and Q-offset handling.
     /// </summary>
