@@ -1,7 +1,7 @@
 namespace BiQuadFilter
 {
     /// <summary>
-    /// The filter kinds the SpO2 view (055) resets its biquad states with: the value is the reset mode of
+    /// The filter kinds the SpO2 view resets its biquad states with: the value is the reset mode of
     /// raldaren_biquad_filter_reset, as the ADPDCL view resets the same states (high pass second order,
     /// low pass first order).
     /// </summary>

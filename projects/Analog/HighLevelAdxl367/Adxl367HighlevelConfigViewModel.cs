@@ -8,7 +8,7 @@ using Analog.Register;
 namespace HighLevelAdxl367
 {
     /// <summary>
-    /// The view model of the ADXL367 configuration window (034): the ODR the window selects, written into
+    /// The view model of the ADXL367 configuration window: the ODR the window selects, written into
     /// FILTER_CTL bits 0..2 with the transport's ADXL sample rate kept to it, the pending-change flags the
     /// window sets and clears, and the callbacks through which it updates the window.
     /// </summary>

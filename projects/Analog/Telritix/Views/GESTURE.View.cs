@@ -4,7 +4,7 @@ namespace Telritix.Views
 {
     public partial class GESTURE
     {
-        /// <summary>Brings the view forward (IViewsInterface.FocusView, which the view's file does not hold).</summary>
+        /// <summary>Brings the view forward (IViewsInterface.FocusView).</summary>
         public void FocusView()
         {
             if (WindowState == FormWindowState.Minimized)
