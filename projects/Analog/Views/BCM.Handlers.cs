@@ -30,7 +30,7 @@ namespace Analog.Views
             {
                 if (Line_Module == null || Line_Phase == null)
                     return;
-                double x = zedGraph_Module.IsScaleSeconds ? plotIndex / (double)Math.Max(1, SAMP_FREQUENCY) : plotIndex;
+                double x = zedGraph_Module.IsScaleSeconds ? plotIndex / Math.Max(1, SAMP_FREQUENCY) : plotIndex;
                 plotIndex++;
                 ((IPointListEdit)Line_Module.Points).Add(x, module);
                 ((IPointListEdit)Line_Phase.Points).Add(x, phase);
