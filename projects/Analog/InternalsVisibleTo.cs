@@ -1,3 +1,2 @@
-// The WPF windows built in Analog.Wpf use classes their parts declared internal (005 CloudConfiguration uses the cloud's ADPD_ServiceManager);
-// in the first commit they were in one assembly with them.
+// The WPF windows built in Analog.Wpf use classes declared internal here (CloudConfiguration uses the cloud's ADPD_ServiceManager).
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Analog.Wpf")]

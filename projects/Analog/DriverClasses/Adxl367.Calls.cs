@@ -3,10 +3,10 @@ using Analog.NetworkTransferClass;
 
 namespace Analog.NetworkTransferClass
 {
-    /// <summary>The transport members the ADXL367 application's data handler (019) calls.</summary>
+    /// <summary>The transport members the ADXL367 application's data handler calls.</summary>
     public partial class M2M2UARTTransferClass
     {
-        /// <summary>The ADXL367 log handler (048's ADXL367LoggingHandler), created with the other log handlers.</summary>
+        /// <summary>The ADXL367 log handler (ADXL367LoggingHandler), created with the other log handlers.</summary>
         public ADXL367LoggingHandler adxl367Logging_Inst;
     }
 

@@ -2,7 +2,7 @@ using Analog.Generic;
 
 namespace Analog.DriverClasses
 {
-    /// <summary>The driver calls the WPF applications' data handlers (019) make in a form of their own.</summary>
+    /// <summary>The driver calls the WPF applications' data handlers make in a form of their own.</summary>
     public partial class DriverClass
     {
         /// <summary>

@@ -227,7 +227,7 @@ namespace Analog.DriverClasses
             TEMPERATURE,
             SPO2,
             NONE,
-            // Views the callers compare with and no code opens yet.
+            // Views the callers compare with and no code opens.
             Calibrated,
             View_BioZMathCalibrated,
             CurrentView_FACTORY_TRIM,
@@ -235,9 +235,9 @@ namespace Analog.DriverClasses
             ADPDCLView,
             HR_VIEW,
             VIEW_ADXL367,
-            // the multimode, multiview and multiview-SpO2 data handlers of 019
+            // the multimode, multiview and multiview-SpO2 data handlers
             Multimode, MULTIVIEW, MultiviewSpO2,
-            // the WPF ADPD4x00 view (003): the ADPDCL view's chip and slot streams
+            // the WPF ADPD4x00 view: the ADPDCL view's chip and slot streams
             ADPD4x00 = ADPDCLView,
             // the SpO2 view's names: itself, and the ADPD4x00 optical view (the ADPDCL view) it opens and stops as
             EnumSpO2 = SPO2, ADPD400x_OpticalViewer = ADPDCLView, ADPD_CL_VIEW = ADPDCLView

@@ -1,7 +1,7 @@
 namespace Analog.Generic
 {
     /// <summary>
-    /// The channel keys of the multiview SwO2 view model's slot tables (044): a slot's channel 1, channel 2, or both. The
+    /// The channel keys of the multiview SwO2 view model's slot tables: a slot's channel 1, channel 2, or both. The
     /// tables are filled under CH1Type/CH2Type/EnableSlotsType and read back under CHANNEL_1/CHANNEL_2/BOTH_CHANNELS and
     /// SAMPLE1_OUTPUT (the BLE enabled slots); the slot controls are set with CHANNEL_n and told apart as CHANNELn_OUTPUT.
     /// </summary>

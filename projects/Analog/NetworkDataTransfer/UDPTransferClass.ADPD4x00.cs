@@ -2,7 +2,7 @@ namespace Analog.NetworkDataTransfer
 {
     public partial class UDPTransferClass
     {
-        /// <summary>The ADPD views' (002, 003) datagram count, set back to 0 when a view turns UDP on (the datagram layout carries none).</summary>
+        /// <summary>The ADPD and ADPD4x00 views' datagram count, set back to 0 when a view turns UDP on (the datagram layout carries none).</summary>
         public int UDPSequenceNumberADPD;
     }
 }

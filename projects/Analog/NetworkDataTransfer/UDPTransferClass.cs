@@ -23,13 +23,13 @@ namespace Analog.NetworkDataTransfer
             JSON,
             // the PPG view's name of the regular (raw values) format
             UDP_DF_RAW = REGULAR,
-            // the ADPD4x00 view's (003) name of the raw values format
+            // the ADPD4x00 view's name of the raw values format
             Bytes = REGULAR,
-            // the HR Apps view's (036) samples as doubles
+            // the HR Apps view's samples as doubles
             FORMAT_DOUBLE = JSON + 1,
-            // the multiview SwO2 view's (044) name of the doubles format
+            // the multiview SwO2 view's name of the doubles format
             FLOAT = FORMAT_DOUBLE,
-            // the multiview MAX86178 temperature view model's (045) readings
+            // the multiview MAX86178 temperature view model's readings
             INT32
         }
 
@@ -39,14 +39,14 @@ namespace Analog.NetworkDataTransfer
             VIEW_HEADER,
             M2M2,
             ADPD_CL,
-            // the HR Apps view's (036) PPG panel and its PPG-ECG panel's ECG heart rate
+            // the HR Apps view's PPG panel and its PPG-ECG panel's ECG heart rate
             HR_APP_PPG,
             GREENECGHR,
-            // the multiview SwO2 view's (044) slot data
+            // the multiview SwO2 view's slot data
             MULTIVIEW,
-            // the multiview MAX86178 temperature view model's (045) readings
+            // the multiview MAX86178 temperature view model's readings
             TEMP,
-            // the ADPD4x00 view's (003) name of the ADPD CL header
+            // the ADPD4x00 view's name of the ADPD CL header
             ADPD4000 = ADPD_CL
         }
 

@@ -51,7 +51,7 @@ namespace Analog.NetworkTransferClass
 {
     public partial class M2M2UARTTransferClass
     {
-        /// <summary>Board logging appends to the open log file (FS_Start_Append) instead of starting a new one (the flash-log managers of 001, 002, 044 read it).</summary>
+        /// <summary>Board logging appends to the open log file (FS_Start_Append) instead of starting a new one (the flash-log managers of the AD7156, ADPD and multiview applications read it).</summary>
         public bool fs_file_append_enabled_state;
     }
 }

@@ -19,9 +19,9 @@ namespace Analog
                NONE,
                // the ECG and EDA front ends the logging window selects
                AD8232_ECG, ECG, EDA, RALDAREN_ECG,
-               // the AD7689 view's (022) stream choices: ECG alone, ECG with EDA
+               // the AD7689 view's stream choices: ECG alone, ECG with EDA
                ECG_ONLY, ECG_EDA,
-               // the HR Apps view's (036) ECG front-end modes: the AD8233 (advanced), normal and high frequency
+               // the HR Apps view's ECG front-end modes: the AD8233 (advanced), normal and high frequency
                ECG_AD8233, NORMAL_FREQUENCY, HIGH_FREQUENCY
             }
 
@@ -36,7 +36,7 @@ namespace Analog
               NONE,
               EDA50hz = FIFTY_HZ, EDA_FILTER_50 = FIFTY_HZ, EDA_FILTER_50hz = FIFTY_HZ,
               EDA60hz = SIXTY_HZ, EDA_FILTER_60 = SIXTY_HZ, EDA_FILTER_60hz = SIXTY_HZ,
-              // the AD7689 view's (022) names
+              // the AD7689 view's names
               FREQ_50HZ = FIFTY_HZ, FREQ_60HZ = SIXTY_HZ
             }
 

@@ -6,9 +6,9 @@ using M2M2toJSON.Cloud;
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// The step after a board log is down (missing in the first commit; written from what the window and the
-    /// cloud code read of it: Getlog_Cloud's "already downloaded" branch, CheckUploadedStatus, and JalnoVik,
-    /// which takes the upload as "&lt;log name&gt;-&lt;SHA-256 of the JSON&gt;.json.gz").
+    /// The step after a board log is down, as the window and the cloud code read it: Getlog_Cloud's
+    /// "already downloaded" branch, CheckUploadedStatus, and JalnoVik,
+    /// which takes the upload as "&lt;log name&gt;-&lt;SHA-256 of the JSON&gt;.json.gz".
     /// </summary>
     public partial class Filelog_Progress_new
     {

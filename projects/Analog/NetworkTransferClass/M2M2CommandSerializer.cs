@@ -14,9 +14,9 @@ namespace Analog.NetworkTransferClass
         /// depends on members not being reordered.
         /// </summary>
         public enum APPLICATION_TYPE { PPG_APPLICATION, SENSORADPD_APPLICATION, SENSORADPDCL_APPLICATION, SENSORADXL_APPLICATION, SENSOREDA_APPLICATION, SYNC_DATA_ADXL_APPLICATION, PM_APPLICATION, PS_APPLICATION, SENSORECG_APPLICATION, FILESYSTEM_APPLICATION, SENSORSMOKE_APPLICATION, PPG_ECG_APPLICATION, ECG_EDA_APPLICATION, AD7689_APPLICATION, AD5940_APPLICATION, LONG_RANGE_PROXIMITY, AGC_APPLICATION, STATIC_AGC_APPLICATION, ADP_APPLICATION, TEMPERATURE_APPLICATION, PEDO_APPLICATION, HRV_APPLICATION, BCM_APPLICATION, BCM_ALGO_APPLICATION, SENSORSPO2_APPLICATION, SENSORSWO2_APPLICATION, MULTIVIEW_APPLICATION, LOWTOUCH_APPLICATION, SQI_APPLICATION, MD_APPLICATION, RR_APPLICATION, USER0_CONFIG_APPLICATION, AD7156_APPLICATION, GEN_BLOCK_APPLICATION, ADP5360_APPLICATION, NONE, STANDALONE, Coolidge, GESTURE, HRM_APPLICATION, MAX30208_TEMPERATURE_APPLICATION, MAX86178_APPLICATION, SENSORADXL367_APPLICATION, SENSORBIOZ_APPLICATION, SENSOR_AMA_APPLICATION, SH_DEBUG_REG_APPLICATION, SH_ECG_APPLICATION, SH_PR_APPLICATION, SH_REG_APPLICATION, SH_RR_APPLICATION, SPO2_APPLICATION,
-            // the ECG view's (021): its ECG play/stop pass and the system application of its register reads
+            // the ECG view's: its ECG play/stop pass and the system application of its register reads
             ECG, APP_ID_SYSTEM_APP,
-            // the AD7689 view's (022) board-logging subscriptions of its ADPD streams
+            // the AD7689 view's board-logging subscriptions of its ADPD streams
             ADPD_185_APP, ADPD_107_APP, ADPD_2x7_APP,
             // the application names the VSM_Tool main window sets (the watch firmware's applications)
             BIO_APP, BOOTLOADER_APP, HRS_APP, AD5940_WEARABLE_APP, DATA_LOGGER_APPLICATION,
@@ -37,32 +37,32 @@ namespace Analog.NetworkTransferClass
             ADPD, ADPDCL_VSM, ADPD_DETECTOR, APP_HRM, M2M2_APP_MODE_ADPD_DCL,
             // the WPF ADPD applications' names (the math-operation and statistics windows ask for them)
             ADPD1080,
-            // the SpO2 view's (055) names of the application it sets on opening and loading registers, and for calibration
+            // the SpO2 view's names of the application it sets on opening and loading registers, and for calibration
             APP_MSBAND2, CALIBRATION_APP,
-            // the multimode (ADPD4x00 PSM: its ADPD4x00 is the 003 name below), multiview and multiview-SpO2 data handlers of 019
+            // the multimode (ADPD4x00 PSM: its ADPD4x00 is the ADPD4x00 view's name below), multiview and multiview-SpO2 data handlers
             COOLIDGE_RAW_MULTIVIEW, APP_COOL_MULTIVIEW, ADPD_BIOZ_APP_SELECT,
-            // the multiview settings (044) before their EDA RTIA auto-scale write
+            // the multiview settings before their EDA RTIA auto-scale write
             DEFAULT_APP,
             // the PPG-ECG view's names: the PPG application's configuration (LCFG), and the recording it plays (the PPG
             // and ECG applications together: the transport's SendCommand starts and subscribes both)
             PPG_CFG_APPLICATION = PPG_APPLICATION, RECORD_APPLICATION = PPG_ECG_APPLICATION,
-            // the PPG view's (049) names: the application it plays and configures (the PPG application: its algorithm,
+            // the PPG view's names: the application it plays and configures (the PPG application: its algorithm,
             // feature and VSM settings, its LCFG and mode), the ADPD sensor its high-level windows and DCFG address
             APPLICATION_NONE = PPG_APPLICATION, APPLICATION_TYPE_IS_ALGO = PPG_APPLICATION, APPLICATION_TYPE_IS_FEATURE = PPG_APPLICATION,
             APPLICATION_TYPE_IS_VSM = PPG_APPLICATION, LCFG_PURPOSE = PPG_APPLICATION, M2M2_APP_MODE = PPG_APPLICATION,
             M2M2_APP_STOP = PPG_APPLICATION, M2M2_APP_DISABLE = PPG_APPLICATION, TINY_SENSOR_APP = SENSORADPD_APPLICATION,
             TINY_SENSOR_APP_ADPD = SENSORADPD_APPLICATION, REFDES = SENSORADPD_APPLICATION, DCFG_PURPOSE = SENSORADPD_APPLICATION,
-            // the ADPD4x00 view's (003) names: its application (the ADPD4x00 and its slot streams, as the ADPDCL view's), the USER0
+            // the ADPD4x00 view's names: its application (the ADPD4x00 and its slot streams, as the ADPDCL view's), the USER0
             // DCB it erases
             ADPD4x00 = APP_HRM, ADPD4X00_RALDAREN = APP_HRM, SIMULATION_3SLOTA = APP_HRM,
             Algo_Generic = USER0_CONFIG_APPLICATION,
-            // the SpO2 view's (055) names: the SpO2 application it configures and logs, the ADPD4000 acquisition it streams
+            // the SpO2 view's names: the SpO2 application it configures and logs, the ADPD4000 acquisition it streams
             // (what the ADPDCL view plays as APP_HRM), its stop naming no application (as the ADPDCL view's)
             APP_SPO2 = SENSORSPO2_APPLICATION, SPO2 = SENSORSPO2_APPLICATION, SPO2_APP = SENSORSPO2_APPLICATION,
             APP_ACQUISITION = APP_HRM, ECG_ADPD_SD_APP = NONE,
             // the ADPDCL view's name of its application as its log sets it before the start (what its Play sets)
             USB_APPLICATION = APP_HRM,
-            // the AD7156 view's (001) flash-log names: the system application, its own application
+            // the AD7156 view's flash-log names: the system application, its own application
             APP_OSAL = APP_ID_SYSTEM_APP, APP_AD7156 = AD7156_APPLICATION };
         /// <summary>
         /// Values are sent as a single byte in the ADPD load-config payload, so any new member must
@@ -80,7 +80,7 @@ namespace Analog.NetworkTransferClass
             M2M2_SENSOR_ADPD_DEVICE_188F = 0x09,
             M2M2_SENSOR_ADPD_DEVICE_ECG_PPG_188 = 0x0A,
             M2M2_SENSOR_ADPD_DEVICE_ECG_188 = 0x0B,
-            // the HR Apps view's (036) ADPD4x00 family (DeviceID.ADPD4000, 40) and no device
+            // the HR Apps view's ADPD4x00 family (DeviceID.ADPD4000, 40) and no device
             ADPD400x = 0x28, Dev0 = 0x00,
             M2M2_SENSOR_ADPD4000_DEVICE = 0x28,
             M2M2_SENSOR_ADPD4100_DEVICE = 0x29,
@@ -88,7 +88,7 @@ namespace Analog.NetworkTransferClass
             DCB0_ADPD4000_DEVICE = M2M2_SENSOR_ADPD4000_DEVICE,
             DCB0_ADPD4100_DEVICE = M2M2_SENSOR_ADPD4100_DEVICE,
             // The names the VSM_Tool main window gives these ids (the older firmware's names); the ADPD1080 is an ADPD108
-            // family part and the ADPD4100/4101 boards send the ADPD4100 id (no other value for them stands in the repo).
+            // family part and the ADPD4100/4101 boards send the ADPD4100 id.
             M2M2_SENSOR_ADPD_DEVICE_ID_ADPD107 = M2M2_SENSOR_ADPD_DEVICE_107,
             M2M2_SENSOR_ADPD_DEVICE_ID_ADPD185 = M2M2_SENSOR_ADPD_DEVICE_185,
             M2M2_SENSOR_ADPD_DEVICE_ID_ADPD105 = M2M2_SENSOR_ADPD_DEVICE_105,
@@ -108,7 +108,7 @@ namespace Analog.NetworkTransferClass
             M2M2_SENSOR_ADPD_DEVICE_ID_2 = M2M2_SENSOR_ADPD_DEVICE_107, M2M2_SENSOR_ADPD_DEVICE_ID_3 = M2M2_SENSOR_ADPD_DEVICE_185,
             M2M2_SENSOR_ADPD_DEVICE_ID_4_2 = M2M2_SENSOR_ADPD4000_DEVICE, ADPD4000 = M2M2_SENSOR_ADPD4000_DEVICE,
             ADPD4000_0xa0 = M2M2_SENSOR_ADPD4000_DEVICE, ADPD107 = M2M2_SENSOR_ADPD_DEVICE_107,
-            // the ADPD4x00 view's (003) name of the ADPD4000 id
+            // the ADPD4x00 view's name of the ADPD4000 id
             M2M2_SENSOR_ADPD_DEV_A = M2M2_SENSOR_ADPD4000_DEVICE
         };
         public enum SPO2_ACTION_TYPE { INITIAL_SPO2, WINDOW_SIZE, MOTION_THRESHOLD, PD_SELECT, NONE };

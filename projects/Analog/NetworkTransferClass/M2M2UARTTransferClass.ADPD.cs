@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// What the WPF ADPD view (002) keeps on the transport (missing; written from its uses): the null offset's sum samples of
-    /// slots A and B (the channels' lists are in viewbase/058link), the math operation's copies of all of them, and the
+    /// What the WPF ADPD view keeps on the transport: the null offset's sum samples of
+    /// slots A and B (the channels' lists are in M2M2UARTTransferClass.ViewState.cs), the math operation's copies of all of them, and the
     /// view's subscriber count per ADPD slot.
     /// </summary>
     public partial class M2M2UARTTransferClass

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// What the ADPD4x00 view model (003) asks of the transport: the slots whose streams it selected
+    /// What the ADPD4x00 view model asks of the transport: the slots whose streams it selected
     /// (dict_MS_activeSlots, SLOT_A = 1 ... SLOT_L = 12), their subscription, the channel number of a two-channel
     /// slot, the ADPD4x00 sensor start, the watch's clock calibration.
     /// </summary>

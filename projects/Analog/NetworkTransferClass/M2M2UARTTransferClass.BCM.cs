@@ -3,8 +3,8 @@ using Analog.Generic;
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// The BCM stream parser of the BCM view: Data_splitter handed the 0xC407 frames only to the SDK
-    /// (multi-view), so nothing filled the queue DriverClass reads for the view.
+    /// The BCM stream parser of the BCM view: it fills the queue DriverClass reads for the view with the 0xC407
+    /// frames, which Data_splitter also hands to the SDK (multi-view).
     /// </summary>
     public partial class M2M2UARTTransferClass
     {

@@ -48,7 +48,7 @@ namespace Analog.NetworkTransferClass
             LVM2_0,
             ADPD107,
             COOLIDGE,
-            // the boards the SpO2 view (055) hides its calibration selection on
+            // the boards the SpO2 view hides its calibration selection on
             VSM_SIFTNEURON, VSM_EXODISK,
             // the ADXL board the ADXL high-level window names
             IMU,
@@ -57,9 +57,9 @@ namespace Analog.NetworkTransferClass
             CHIPBIO_DCB,
             // the VSM 1.4 board the PPG view hides its calibration buttons on
             VSM_TYPE_VSM14,
-            // the board kinds the AD7689 view (022) tells apart (VSM_OPTICAL: the OPTICAL board, VSM_ECG: the HC board)
+            // the board kinds the AD7689 view tells apart (VSM_OPTICAL: the OPTICAL board, VSM_ECG: the HC board)
             VSM_VAREC = VSM_TYPE_VSM14 + 2, VSM_3_LEAD, VSM_HIBERNATE, VSM_OPTICAL = OPTICAL, VSM_ECG = HC,
-            // the board kinds, links and firmware generations the HR Apps view (036) tells apart
+            // the board kinds, links and firmware generations the HR Apps view tells apart
             VSM_ST = VSM_HIBERNATE + 1, ECG_H10, ECG_30005, USB_E4_STREAMING, USB_STANDARD, VSM2, NEW, OLD, V1, V3,
             VSM_GEN3, VSM_GEN4, EVALUATION_MODE, PRODUCTION_MODE, EVAL_SMOKE, VSM_ADPD, VSM_ADPD_CL, VSM_TYPE_4000_SENSOR_BOARD1,
             VSM_TYPE_4010_SENSOR_BOARD1, VSM_TYPE_4010_SENSOR_BOARD3, VSM_TYPE_SpO2, VSM_TYPE_ECG, VSM_TYPE_PPG, VSM_4000, VSM_17,
@@ -68,13 +68,13 @@ namespace Analog.NetworkTransferClass
             // read pattern, ADPDCL data rate), the ECG panel's chest device whose ECG is read through the slots (ECG_CHEST)
             // and its data path's UART_COOLIDGE_SSAGE3
             V2 = COOLIDGE, ECG_CHEST = COOLIDGE, UART_COOLIDGE_SSAGE3 = COOLIDGE,
-            // the ADPD4x00 (Coolidge) board as the ADPD4x00 high-level window (031) names it
+            // the ADPD4x00 (Coolidge) board as the ADPD4x00 high-level window names it
             ADPD = COOLIDGE, VSMTYPE_ADPD = COOLIDGE, VSM_TYPE_ADPD4XXX = COOLIDGE,
-            // the ADPD4x00 view (003): the Coolidge board on USB, and the watch/USB boards it tells apart (values of their own)
+            // the ADPD4x00 view: the Coolidge board on USB, and the watch/USB boards it tells apart (values of their own)
             USB_COOLIDGE = COOLIDGE, VSM_L12 = DC_HR_TYPE + 1, VSM_USB, VSM_DV_V2,
-            // the WPF ADPD view (002): a board it gives its own register view size (a value of its own, past the highest)
+            // the WPF ADPD view: a board it gives its own register view size (a value of its own, past the highest)
             VSMPACE,
-            // the MAX86178 high-level window (035): the Coolidge board (V2, where 031 names ADPD), the encrypted, M2M2 and NAND flash boards
+            // the MAX86178 high-level window: the Coolidge board (V2, where the ADPD4x00 high-level window names ADPD), the encrypted, M2M2 and NAND flash boards
             VSM_COOLIDGE_V2 = COOLIDGE, VSM_ENC = VSMPACE + 1, VSM_M2M2, NAND_FLASH
         }
 
@@ -84,7 +84,7 @@ namespace Analog.NetworkTransferClass
             ECG,
             HR,
             NONE,
-            // the HR Apps view's PPG and ECG panel (036)
+            // the HR Apps view's PPG and ECG panel
             PPG_ECG
         }
 
@@ -110,7 +110,7 @@ namespace Analog.NetworkTransferClass
             SLOTG = SLOT_G, SLOTH = SLOT_H, SLOTI = SLOT_I, SLOTJ = SLOT_J, SLOTK = SLOT_K, SLOTL = SLOT_L,
             // the names the ADPDCL view uses
             COOLIDGE_SLOT_1 = SLOT_A, COOLIDGE_SLOT_A = SLOT_A, COOLIDGE_Slot_A_Num = SLOT_A, COOLIDGE_SLOTB = SLOT_B,
-            // no slot chosen (the HR Apps view's ECG panel, 036)
+            // no slot chosen (the HR Apps view's ECG panel)
             SLOT_INVALID = 0
         };
 
@@ -158,12 +158,12 @@ namespace Analog.NetworkTransferClass
             // the PPG view's names
             COMMAND_START_STREAMING = M2M2APP_COMM_START_STREAMING_CMD,
             COMMAND_STOP_STREAMING = M2M2APP_COMM_STOP_STREAMING_CMD,
-            // the ADPD4x00 high-level window's (031) names: stop and start (again) the playing application's stream
+            // the ADPD4x00 high-level window's names: stop and start (again) the playing application's stream
             UART_STOP_PERIODIC = M2M2APP_COMM_STOP_STREAMING_CMD, UART_START_STREAMING = M2M2APP_COMM_START_STREAMING_CMD,
             ENABLE_SAMPLE = M2M2APP_COMM_START_STREAMING_CMD,
-            // the HR Apps view's (036) commands the old streaming API has no request for
+            // the HR Apps view's commands the old streaming API has no request for
             DOWNLOAD_STREAM_DISABLE = GO + 1, DOWNLOAD_STREAM_ENABLE, Set_Operation_Mode, Start_device,
-            // the MAX86178 high-level window's (035) names: start (where 031 names ENABLE_SAMPLE), pause and start the playing application's stream
+            // the MAX86178 high-level window's names: start (where the ADPD4x00 high-level window names ENABLE_SAMPLE), pause and start the playing application's stream
             START = M2M2APP_COMM_START_STREAMING_CMD, M2M2_APP_COMMON_CMD_STREAM_START_REQ = M2M2APP_COMM_START_STREAMING_CMD,
             M2M2_APP_COMMON_CMD_STREAM_PAUSE_REQ = M2M2APP_COMM_PAUSE_STREAMING_CMD
         };
@@ -246,7 +246,7 @@ namespace Analog.NetworkTransferClass
         {
             SUBSCRIBE,
             UNSUBSCRIBE,
-            // the ADPD4x00 view's (003) subscription of its selected slot streams
+            // the ADPD4x00 view's subscription of its selected slot streams
             SUBSCRIBE_ADPD_SLOTS = SUBSCRIBE, UNSUBSCRIBE_ADPD_SLOTS = UNSUBSCRIBE
         }
 

@@ -1,7 +1,7 @@
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// What the Gen2 program (WavetoolSoftware_Gen2 UDP controller, 056 support e-mail) uses of the transport.
+    /// What the Gen2 program (WavetoolSoftware_Gen2 UDP controller, support e-mail) uses of the transport.
     /// </summary>
     public partial class M2M2UARTTransferClass
     {
@@ -21,7 +21,7 @@ namespace Analog.NetworkTransferClass
         /// <summary>
         /// The connected board's firmware version as the main window shows it (major.minor.patch and the version
         /// string), read from the board when asked; empty while no board is connected or it does not answer.
-        /// Read by the Gen2 support e-mail (056 MailTemplate).
+        /// Read by the Gen2 support e-mail (MailTemplate).
         /// </summary>
         public string FWVersion
         {

@@ -1,7 +1,7 @@
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// The state of the HR Apps view (036) that it keeps on the transport: which of its applications the main
+    /// The state of the HR Apps view that it keeps on the transport: which of its applications the main
     /// window asked for, and the PPG, ECG and temperature streams its check boxes choose.
     /// </summary>
     public partial class M2M2UARTTransferClass

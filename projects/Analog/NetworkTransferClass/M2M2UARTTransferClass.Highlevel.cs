@@ -1,7 +1,7 @@
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// What the ADPD4x00 high-level window (031) asks of the transport: whether a sensor's DCB is on the device
+    /// What the ADPD4x00 high-level window asks of the transport: whether a sensor's DCB is on the device
     /// (dcb_status_info), the slots' power as a bit map, the slot layout read again, a slot's power set, and the
     /// multi-view state it checks (the chosen use case, the ADPD4x00 NAND flash logging).
     /// </summary>
@@ -29,7 +29,7 @@ namespace Analog.NetworkTransferClass
             get { return dcb_status_info.is_DCB_Present_TEMP; }
         }
 
-        /// <summary>No DCB block of the device holds a temperature correction (dcb_status_info names none): never set yet.</summary>
+        /// <summary>No DCB block of the device holds a temperature correction (dcb_status_info names none): never set.</summary>
         public bool isDCBPresentTEMP_CORRECTION;
 
         /// <summary>The multi-view use case chosen (its tag, e.g. "Usecase 5"), and whether the ADPD4x00 logs to NAND flash.</summary>

@@ -23,8 +23,8 @@ namespace Analog.NetworkTransferClass
         /// <summary>Converter of the logs to JSON (and from there to CSV).</summary>
         public M2M2toJSON.LogParser jsonLog = new M2M2toJSON.LogParser();
         /// <summary>
-        /// Converter of the SpO2 / multi-view logs: the log converter of 041 (LogHandlerSpO2's own
-        /// parser is not in the build yet).
+        /// Converter of the SpO2 / multi-view logs: the M2M2toJSON log converter (LogHandlerSpO2's own
+        /// parser is left out of the build).
         /// </summary>
         public M2M2toJSON.LogParser jsonLogSpO2 = new M2M2toJSON.LogParser();
         /// <summary>Password of protected logs; empty for plain ones.</summary>

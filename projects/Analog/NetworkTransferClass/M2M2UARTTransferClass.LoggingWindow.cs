@@ -5,13 +5,13 @@ using System.Linq;
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// The requests the logging window sends that the transport had no method for: the LCFG fields
+    /// The requests the logging window sends: the LCFG fields
     /// of the PPG/ECG/EDA applications, the EDA filter and dynamic scaling, the PPG and ADXL default
     /// configurations, the low-touch activation and the configuration log on the watch's file system.
     /// </summary>
     public partial class M2M2UARTTransferClass
     {
-        /// <summary>No file names the EDA filter's LCFG field: the filter code goes to EDA LCFG field 0.</summary>
+        /// <summary>The EDA LCFG field the filter code goes to.</summary>
         const byte EDA_FILTER_LCFG_FIELD = 0x00;
 
         /// <summary>

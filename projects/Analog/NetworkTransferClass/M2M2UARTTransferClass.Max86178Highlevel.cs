@@ -1,7 +1,7 @@
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// What the MAX86178 high-level window (035) asks of the transport that no file held: the MAX86178 sampling
+    /// What the MAX86178 high-level window asks of the transport: the MAX86178 sampling
     /// frequency it sets, the slot state it leaves for the ADPD4x00 path (channels, output format, ADPDCL rate),
     /// the multi-view play state and use-case tag it checks, the MAX86178 slots' channel 1 streams.
     /// </summary>

@@ -5,7 +5,7 @@ namespace Analog.NetworkTransferClass
     /// <summary>
     /// The optical and motion samples of the PPG views: while the PPG application runs (is_ppg_started), the ADPD
     /// (0xC201) and ADXL (0xC202) stream frames also fill the PPG queues DriverClass reads for the PPG and PPG-ECG
-    /// views (nothing filled them).
+    /// views.
     /// </summary>
     public partial class M2M2UARTTransferClass
     {

@@ -5,7 +5,7 @@ using System.Linq;
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// What the PPG debug window (036, with the PPG view) asks of the transport and no file held: the PPG application's
+    /// What the PPG debug window (with the PPG view) asks of the transport: the PPG application's
     /// debug queries (CTR value, signal metrics, state info), sent to the PPG application (0xC300) and answered into
     /// adpdInfoQueue.
     /// </summary>

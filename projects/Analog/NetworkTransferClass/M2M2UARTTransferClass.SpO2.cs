@@ -5,7 +5,7 @@ using System.IO;
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// What the SpO2 view (055) asks of the transport and no file holds: the per-channel sample lists of its
+    /// What the SpO2 view asks of the transport: the per-channel sample lists of its
     /// averaging, the SpO2 application's settings (0xC308: initial SpO2, window size, PD select, motion threshold,
     /// calibration slope and shift; the receiver already hands their replies back) and the DCFG folder.
     /// </summary>

@@ -1,6 +1,6 @@
 namespace Analog.NetworkTransferClass
 {
-    /// <summary>The transfer's state the WPF statistics window (057) and the ADPD views share.</summary>
+    /// <summary>The transfer's state the WPF statistics window and the ADPD views share.</summary>
     public partial class M2M2UARTTransferClass
     {
         /// <summary>Set when the statistics grid took a new set of values, cleared when they are shown.</summary>

@@ -5,7 +5,7 @@ using System.IO;
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// The requests the views send that the transport had no method for: the BCM sweep and DFT
+    /// The requests the views send: the BCM sweep and DFT
     /// settings, an application's LCFG field, the 32-bit AD5940 registers and its configuration, and
     /// the settings lines the views add to an open raw-data log.
     /// </summary>

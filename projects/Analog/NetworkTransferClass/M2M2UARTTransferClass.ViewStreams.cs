@@ -4,8 +4,8 @@ using System.Collections.Concurrent;
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// The stream parsers of the temperature, ECG and PPG views: Data_splitter handed these frames
-    /// only to the SDK (multi-view), so nothing filled the queues DriverClass reads for the views.
+    /// The stream parsers of the temperature, ECG and PPG views: they fill the queues DriverClass reads for the
+    /// views with the frames Data_splitter also hands to the SDK (multi-view).
     /// </summary>
     public partial class M2M2UARTTransferClass
     {

@@ -27,6 +27,6 @@ namespace Analog.NetworkTransferClass
         public enum DataPackets { None, ADPD107DataPacket, ClockCalibration, DEFAULT_PACKET }
         public DataPackets m_currentDataPacket = DataPackets.None;
 
-        // Mode_calibration (the float-mode configuration request): views9b/M2M2UARTTransferClass.ModeCalibration.cs.
+        // Mode_calibration (the float-mode configuration request): M2M2UARTTransferClass.ModeCalibration.cs.
     }
 }

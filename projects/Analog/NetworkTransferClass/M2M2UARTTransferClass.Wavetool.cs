@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// The transport state and calls the Wavetool_Software main window (010) uses: which of its windows are open, the
+    /// The transport state and calls the Wavetool_Software main window uses: which of its windows are open, the
     /// replay and turn-off flags, the applications to subscribe again after a cable reconnect, the BLE wait times, and
     /// the PM's DUT power and system reset, the sensor's communication interface and the multi-register write.
     /// </summary>

@@ -3,7 +3,7 @@ using Analog.Generic;
 
 namespace Analog.NetworkTransferClass
 {
-    /// <summary>The transfer calls the WPF applications' data parsers (019) make.</summary>
+    /// <summary>The transfer calls the WPF applications' data parsers make.</summary>
     public partial class M2M2UARTTransferClass
     {
         /// <summary>Empties the stream queues the data parsers read, so no stale sample reaches the next session.</summary>

@@ -1,9 +1,9 @@
 namespace Analog.NetworkTransferClass
 {
-    /// <summary>The transport members the MAX86178 application's data handler (019) calls.</summary>
+    /// <summary>The transport members the MAX86178 application's data handler calls.</summary>
     public partial class M2M2UARTTransferClass
     {
-        /// <summary>The MAX86178 log handler (048's MAX86178LoggingHandler), created with the other log handlers.</summary>
+        /// <summary>The MAX86178 log handler (MAX86178LoggingHandler), created with the other log handlers.</summary>
         public MAX86178LoggingHandler max86178Logging_Inst;
 
         /// <summary>The MAX86178 slots as the handler reads them: active slots and the last sample of each channel.</summary>

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Analog.Generic;
 
-// the multiview parser (019 MultiView) is internal; its data path is tested
+// the multiview parser (MultiView) is internal; its data path is tested
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("VSMTool.Tests")]
 
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// The requests of the ADPD4x00 multiview application (044) that its data parser (019 MultiView) asks of the
+    /// The requests of the ADPD4x00 multiview application that its data parser (MultiView) asks of the
     /// transport's multiview handler: the apps it starts by their ADPD slots, the PPG, MD and SwO2 LCFG fields,
     /// the temperature LCFG registers, the AGC (the multimode PSM request).
     /// </summary>
@@ -176,7 +176,7 @@ namespace Analog.NetworkTransferClass
 
 namespace Analog.NetworkTransferClass
 {
-    /// <summary>The EDA RTIA and sync-timer requests of the multiview settings (044's SettingModel).</summary>
+    /// <summary>The EDA RTIA and sync-timer requests of the multiview settings (SettingModel).</summary>
     public partial class MultiviewSpO2Handler
     {
         /// <summary>An EDA RTIA request (recalibration, table delete) with its payload.</summary>
@@ -216,7 +216,7 @@ namespace Analog.NetworkTransferClass
 
 namespace Analog.NetworkTransferClass
 {
-    /// <summary>What the multiview settings windows (044) keep on the transport.</summary>
+    /// <summary>What the multiview settings windows keep on the transport.</summary>
     public partial class M2M2UARTTransferClass
     {
         /// <summary>The temperature application's settings: per slot (C, D, J, K, L) the thermistor's impedance table the temperature window loads.</summary>

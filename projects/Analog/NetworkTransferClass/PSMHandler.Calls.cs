@@ -136,7 +136,7 @@ namespace Analog.NetworkTransferClass
         public System.Collections.Concurrent.ConcurrentQueue<SH_BIOZStreamData> SH_BIOZ_DataQueue = new System.Collections.Concurrent.ConcurrentQueue<SH_BIOZStreamData>();
         /// <summary>Set when a multimode request got no reply; the multimode handler clears it when it starts.</summary>
         public bool is_multimode_not_responding;
-        // Channel2_ID (the channel number of a slot's second channel): projects/Analog/wpf03.
+        // Channel2_ID (the channel number of a slot's second channel): M2M2UARTTransferClass.ADPD4x00.cs.
 
         public partial class CoolidgeSettings
         {

@@ -5,7 +5,7 @@ using MetroFramework.Forms;
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// The log window's busy box (missing in the first commit, written from Filelog_Progress_new): a message
+    /// The log window's busy box (shown by Filelog_Progress_new): a message
     /// (lbl_progressinfo) and an image (pb_loading), shown modal while the cloud search or the upload runs; the
     /// window that shows it hides or disposes it when the work ends.
     /// </summary>

@@ -103,7 +103,7 @@ namespace Analog.NetworkTransferClass
         SH_ADXL367_DEVICE,
         SH_SENSORHUB_DEVICE,
         MAX86178_ECG_DEVICE,
-        // the MAX86178 high-level window's (035) name
+        // the MAX86178 high-level window's name
         SH_DEVICE_MAX86178 = SH_MAX86178_DEVICE,
     };
 

@@ -9,7 +9,7 @@ using MetroFramework.Forms;
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// The upload's metadata dialog (missing in the first commit, written from Filelog_Progress_new.UploadLogFile):
+    /// The upload's metadata dialog (shown by Filelog_Progress_new.UploadLogFile):
     /// the participant, age, weight, height and gender that go with the log to the cloud (JalnoVik.upload's
     /// UploadMetadata, with the board's MAC as its device ID). Upload keeps them in m_cloudmetadata; Cancel (or
     /// closing the box) sets is_uploadcancelled.

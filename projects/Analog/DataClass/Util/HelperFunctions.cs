@@ -2,7 +2,7 @@ using System.Collections.Concurrent;
 
 namespace DataClass.Util
 {
-    /// <summary>The queue helper the WPF applications' view-side data handlers call (008, 001, 002, 003, 007).</summary>
+    /// <summary>The queue helper the WPF applications' view-side data handlers call (ADXL367, AD7156, ADPD, ADPD4x00, ADXL).</summary>
     public static partial class HelperFunctions
     {
         /// <summary>Takes every value out of the queue, so no stale sample is plotted after a start or stop.</summary>

@@ -3,9 +3,9 @@ using System.Configuration;
 namespace NetworkTransferClass.Properties
 {
     /// <summary>
-    /// The log window's cloud settings (Properties.Cloud, missing in the first commit; the names and uses are
-    /// Filelog_Progress_new's): the last log downloaded from the board and not yet confirmed uploaded, and the
-    /// counters of the browser-upload spot check and of the integrity mismatches. Kept per user.
+    /// The log window's cloud settings (Properties.Cloud, used by Filelog_Progress_new): the last log downloaded
+    /// from the board and not yet confirmed uploaded, and the counters of the browser-upload spot check and
+    /// of the integrity mismatches. Kept per user.
     /// </summary>
     internal sealed class Cloud : ApplicationSettingsBase
     {
