@@ -54,24 +54,24 @@ namespace Analog.NetworkTransferClass
                 case M2M2CommandSerializer.APPLICATION_TYPE.BCM_APPLICATION:
                     return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_BCM, M2M2CommandSerializer.RALDAREN_MAIL_BCM_APP_CMD_READ_LCFG_REQ, field, ref value, "LCFG READ");
                 case M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION:
-                    return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, (byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_READ_LCFG_REQ, field, ref value, "LCFG READ");
+                    return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_READ_LCFG_REQ, field, ref value, "LCFG READ");
                 case M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION:
                     return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, M2M2CommandSerializer.RALDAREN_MAIL_EDA_IMPEDANCE_CMD_READ_LCFG_REQ, field, ref value, "LCFG READ");
                 default:
-                    return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, (byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_READ_LCFG_REQ, field, ref value, "LCFG READ");
+                    return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_READ_LCFG_REQ, field, ref value, "LCFG READ");
             }
         }
 
         /// <summary>Writes an LCFG field of the ECG application (e.g. 0x2 the ECG/EDA type, 0x5 the electrode type).</summary>
         public bool ECG_WriteRegiser(byte field, uint value)
         {
-            return WriteLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, (byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_WRITE_LCFG_REQ, field, value, "ECG LCFG WRITE");
+            return WriteLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_WRITE_LCFG_REQ, field, value, "ECG LCFG WRITE");
         }
 
         /// <summary>Reads an LCFG field of the ECG application (0x0 the sample rate, 0x2 the lead type, 0x5 the electrode type).</summary>
         public bool ECG_ReadRegister(byte field, ref uint value)
         {
-            return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, (byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_READ_LCFG_REQ, field, ref value, "ECG LCFG READ");
+            return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_READ_LCFG_REQ, field, ref value, "ECG LCFG READ");
         }
 
         /// <summary>Writes the EDA filter code (0: 50 Hz, 1: 60 Hz).</summary>

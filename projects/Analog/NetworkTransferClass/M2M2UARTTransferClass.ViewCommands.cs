@@ -59,7 +59,7 @@ namespace Analog.NetworkTransferClass
                     break;
                 case M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION:
                     destination = m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG;
-                    command = (byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_WRITE_LCFG_REQ;
+                    command = M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_WRITE_LCFG_REQ;
                     break;
                 case M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION:
                     destination = m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA;
@@ -67,7 +67,7 @@ namespace Analog.NetworkTransferClass
                     break;
                 default:
                     destination = m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG;
-                    command = (byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_WRITE_LCFG_REQ;
+                    command = M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_WRITE_LCFG_REQ;
                     break;
             }
             List<byte> payload = new List<byte> { 1, field };

@@ -98,7 +98,7 @@ namespace Analog.NetworkTransferClass
         /// <summary>Writes one LCFG field of the PPG application.</summary>
         public bool Write_LCFG_PPG(byte address, uint value)
         {
-            return uartTransferClass.MultiviewLcfgWrite(uartTransferClass.m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, (byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_WRITE_LCFG_REQ,
+            return uartTransferClass.MultiviewLcfgWrite(uartTransferClass.m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_WRITE_LCFG_REQ,
                 new List<byte[]> { new[] { address } }, new List<byte[]> { BitConverter.GetBytes(value) }, "PPG LCFG WRITE");
         }
 
@@ -106,7 +106,7 @@ namespace Analog.NetworkTransferClass
         public uint Read_LCFG_PPG(byte address, uint value)
         {
             uint read = 0;
-            if (uartTransferClass.MultiviewLcfgRead(uartTransferClass.m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, (byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_READ_LCFG_REQ, address, ref read))
+            if (uartTransferClass.MultiviewLcfgRead(uartTransferClass.m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_READ_LCFG_REQ, address, ref read))
             {
                 OnPPG_LCFGReadResp_Received?.Invoke(new List<object> { address, read });
             }
