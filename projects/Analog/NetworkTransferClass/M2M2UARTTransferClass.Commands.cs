@@ -311,11 +311,11 @@ namespace Analog.NetworkTransferClass
             Drain(psInfoDataQueue);
             byte[] data = m2m2_inst.m2m_PM_SYS_COMMON_CMD_GETSYSTEMINFO_REQ();
             ushort pm = m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM;
-            if (!SendAndWait(data, "GET SYSTEM INFO", () => HasReply(psInfoDataQueue, pm, 0x4B)))
+            if (!SendAndWait(data, "GET SYSTEM INFO", () => HasReply(psInfoDataQueue, pm, RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_SYS_INFO_RESP)))
             {
                 return false;
             }
-            byte[] reply = TakeReply(psInfoDataQueue, pm, 0x4B);
+            byte[] reply = TakeReply(psInfoDataQueue, pm, RALDAREN_MAIL_APPLICATION_COMMON_CMD_GET_SYS_INFO_RESP);
             if (reply == null || reply.Length < 31)
             {
                 return false;
@@ -544,11 +544,11 @@ namespace Analog.NetworkTransferClass
             }
             Drain(eepromDataQueue);
             ushort pm = m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM;
-            if (!SendAndWait(m2m2_inst.m2m2_PM_SYS_COMMAND_EEPROM_READ_REQ(readlength), "EEPROM READ", () => HasReply(eepromDataQueue, pm, 0x6B)))
+            if (!SendAndWait(m2m2_inst.m2m2_PM_SYS_COMMAND_EEPROM_READ_REQ(readlength), "EEPROM READ", () => HasReply(eepromDataQueue, pm, EEPROM_READ_RESP)))
             {
                 return false;
             }
-            byte[] reply = TakeReply(eepromDataQueue, pm, 0x6B);
+            byte[] reply = TakeReply(eepromDataQueue, pm, EEPROM_READ_RESP);
             if (reply == null || reply.Length < 11)
             {
                 return false;

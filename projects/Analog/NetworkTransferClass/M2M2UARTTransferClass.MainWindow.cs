@@ -175,11 +175,11 @@ namespace Analog.NetworkTransferClass
             if (is_not_responding)
                 return false;
             ushort pm = m2m2_cmd.RALDAREN_MAIL_ADDR_SYS_PM;
-            if (!SendAndWait(m2m2_inst.m2m_PM_SYS_COMMAND_GET_MCU_TYPE_REQ(), "GET MCU TYPE", () => HasReply(adpdInfoQueue, pm, 0x59)))
+            if (!SendAndWait(m2m2_inst.m2m_PM_SYS_COMMAND_GET_MCU_TYPE_REQ(), "GET MCU TYPE", () => HasReply(adpdInfoQueue, pm, GET_MCU_VERSION_RESP)))
                 return false;
             // The type (byte 10) is kept in MCU_Type, which the boost settings read; the reply stays queued.
             foreach (byte[] packet in adpdInfoQueue)
-                if (IsReply(packet, pm, 0x59))
+                if (IsReply(packet, pm, GET_MCU_VERSION_RESP))
                     MCU_Type = packet[10];
             return true;
         }

@@ -49,9 +49,9 @@ namespace Analog.NetworkTransferClass
             request.Add(m2m2_cmd.RALDAREN_MAIL_SENSOR_COMMAND_GET_COMMUNICATION_REQ);
             request.Add(m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             request.Add(0);
-            if (!SendAndWait(request.ToArray(), "GET COMMUNICATION TYPE", () => HasReply(adpdInfoQueue, adpd, 0x6A)))
+            if (!SendAndWait(request.ToArray(), "GET COMMUNICATION TYPE", () => HasReply(adpdInfoQueue, adpd, SENSOR_GET_COMMUNICATION_TYPE_RESP)))
                 return -1;
-            byte[] reply = TakeReply(adpdInfoQueue, adpd, 0x6A);
+            byte[] reply = TakeReply(adpdInfoQueue, adpd, SENSOR_GET_COMMUNICATION_TYPE_RESP);
             return (reply != null && reply.Length > 10) ? reply[10] : -1;
         }
 
