@@ -107,8 +107,7 @@ namespace Analog.Generic
                 }
                 lbl_status.Text = m_status;
             }
-            int value = (int)(Math.Min(Math.Max(CompletionFraction, 0.0), 1.0) * 100);
-            pb_progress.Value = value;
+            pb_progress.Value = (int)(Math.Min(Math.Max(CompletionFraction, 0.0), 1.0) * 100);
         }
     }
 }

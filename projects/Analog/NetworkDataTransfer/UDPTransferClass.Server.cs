@@ -104,8 +104,7 @@ namespace Analog.NetworkDataTransfer
                     // Closed by Shutdown.
                     return;
                 }
-                string response = ExecuteCommand(Encoding.ASCII.GetString(datagram));
-                SendResponse(response);
+                SendResponse(ExecuteCommand(Encoding.ASCII.GetString(datagram)));
             }
         }
 

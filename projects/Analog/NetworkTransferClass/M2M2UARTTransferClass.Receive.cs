@@ -87,8 +87,7 @@ namespace Analog.NetworkTransferClass
         {
             try
             {
-                string path = save_data_path;
-                File.AppendAllText(path, DateTime.Now.ToString("HH:mm:ss.fff") + " " + direction + name + " " + BitConverter.ToString(packet) + Environment.NewLine);
+                File.AppendAllText(save_data_path, DateTime.Now.ToString("HH:mm:ss.fff") + " " + direction + name + " " + BitConverter.ToString(packet) + Environment.NewLine);
             }
             catch (Exception e)
             {

@@ -90,8 +90,7 @@ namespace Analog.NetworkTransferClass
             {
                 return;
             }
-            var queues = CoolidgeQueues();
-            var queue = queues[(slot - 1) * 2 + (s.channel_num == 2 ? 1 : 0)];
+            var queue = CoolidgeQueues()[(slot - 1) * 2 + (s.channel_num == 2 ? 1 : 0)];
             for (int i = 0; i < s.adpd_s_length && i < s.adpddata_s.Length; i++)
             {
                 queue?.Enqueue(new DataPacketClass.CoolidgeData { DATA = s.adpddata_s[i], adpd_data = s.adpddata_s[i], Timestamp = s.timestamp });
