@@ -62,7 +62,7 @@ namespace Analog.NetworkTransferClass
     /// sensor, subscribe and unsubscribe name its stream in the payload, little-endian, as serialize_Other_COMMON_APPLICATION_TASK writes it.</summary>
     public partial class GenerateM2M2Commands
     {
-        static readonly byte[] AD7156Stream = BitConverter.GetBytes((ushort)0xC815);
+        static readonly byte[] AD7156Stream = BitConverter.GetBytes(M2M2UARTTransferClass.RALDAREN_MAIL_ADDR_MED_AD7156_STREAM);
 
         public byte[] m2m_AD7156_START_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_AD7156, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_START_REQ, argument); }
         public byte[] m2m_AD7156_STOP_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_AD7156, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_STOP_REQ, argument); }

@@ -147,7 +147,7 @@ namespace Analog.NetworkTransferClass
                     adpdclSubscribed.Clear();
                     for (int i = 0; i < 12; i++)
                         if (cl_settings.active_slot[i] && !cl_settings.low_power[i])
-                            adpdclSubscribed.Add((ushort)(0xC211 + i));
+                            adpdclSubscribed.Add((ushort)(RALDAREN_MAIL_ADDR_SENSOR_ADPDCL_STREAM1 + i));
                     if (!SendAndWait(ViewRequest(adpdcl, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_START_REQ, new byte[0]), "ADPDCL Sensor START"))
                         return false;
                     return ADPDCLSubscribe(M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SUBSCRIBE_REQ);
