@@ -1,7 +1,7 @@
 namespace Analog.Generic
 {
     /// <summary>
-    /// The commands a view or its model hands to the data layer; each part names the ones it sends.
+    /// The commands a view or its model hands to the data layer, under the names each of them uses.
     /// </summary>
     public enum ViewCommand
     {
