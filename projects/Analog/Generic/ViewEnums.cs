@@ -1,7 +1,7 @@
 namespace Analog.Generic
 {
     /// <summary>
-    /// The commands a view or its model hands to the data layer; each part names the ones it sends.
+    /// The commands a view or its model hands to the data layer, under the names each of them uses.
     /// </summary>
     public enum ViewCommand
     {
@@ -33,7 +33,7 @@ namespace Analog.Generic
         HOST_DEBUG_OUT, PSM_INFO, PSM_Decimation_INFO, PSM_CLOCK_CALIB_INFO, PSM_AGC_INFO,
         PSM_LOG_COMPLETION_INFO, PSM_CMD_RESPONSE_INFO, PSM_SystemFreq_INFO, STREAM_ADXL, STREAM_LOGSTATUS,
         STREAM_COMMAND_RESPONSE, WHRM_STREAM, PSM_STREAM, DCB_STATUS, LOGGING_RESPONSE, STREAM_AD7156,
-        // the multiview MAX86178 handler's streams (045)
+        // the multiview MAX86178 handler's streams
         AMA_STREAM, SH_ECG_STREAM, SH_BIOZ_STREAM, SPO2_DEBUG_STREAM, TEMP_STREAM, PEDOMETER_STREAM, SQI_STREAM, EDA_STREAM,
         MD_STREAM, SWO2_STREAM, RR_STREAM
     }

@@ -5,13 +5,13 @@ using System.Linq;
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// The requests the logging window sends that the transport had no method for: the LCFG fields
+    /// The requests the logging window sends: the LCFG fields
     /// of the PPG/ECG/EDA applications, the EDA filter and dynamic scaling, the PPG and ADXL default
     /// configurations, the low-touch activation and the configuration log on the watch's file system.
     /// </summary>
     public partial class M2M2UARTTransferClass
     {
-        /// <summary>No file names the EDA filter's LCFG field: the filter code goes to EDA LCFG field 0.</summary>
+        /// <summary>The EDA LCFG field the filter code goes to.</summary>
         const byte EDA_FILTER_LCFG_FIELD = 0x00;
 
         /// <summary>
@@ -54,24 +54,24 @@ namespace Analog.NetworkTransferClass
                 case M2M2CommandSerializer.APPLICATION_TYPE.BCM_APPLICATION:
                     return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_BCM, M2M2CommandSerializer.RALDAREN_MAIL_BCM_APP_CMD_READ_LCFG_REQ, field, ref value, "LCFG READ");
                 case M2M2CommandSerializer.APPLICATION_TYPE.SENSORECG_APPLICATION:
-                    return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, (byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_READ_LCFG_REQ, field, ref value, "LCFG READ");
+                    return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_READ_LCFG_REQ, field, ref value, "LCFG READ");
                 case M2M2CommandSerializer.APPLICATION_TYPE.SENSOREDA_APPLICATION:
                     return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, M2M2CommandSerializer.RALDAREN_MAIL_EDA_IMPEDANCE_CMD_READ_LCFG_REQ, field, ref value, "LCFG READ");
                 default:
-                    return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, (byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_READ_LCFG_REQ, field, ref value, "LCFG READ");
+                    return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_PPG_CMD_READ_LCFG_REQ, field, ref value, "LCFG READ");
             }
         }
 
         /// <summary>Writes an LCFG field of the ECG application (e.g. 0x2 the ECG/EDA type, 0x5 the electrode type).</summary>
         public bool ECG_WriteRegiser(byte field, uint value)
         {
-            return WriteLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, (byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_WRITE_LCFG_REQ, field, value, "ECG LCFG WRITE");
+            return WriteLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_WRITE_LCFG_REQ, field, value, "ECG LCFG WRITE");
         }
 
         /// <summary>Reads an LCFG field of the ECG application (0x0 the sample rate, 0x2 the lead type, 0x5 the electrode type).</summary>
         public bool ECG_ReadRegister(byte field, ref uint value)
         {
-            return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, (byte)M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_READ_LCFG_REQ, field, ref value, "ECG LCFG READ");
+            return ReadLcfgField(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_SENSOR_ECG_CMD_READ_LCFG_REQ, field, ref value, "ECG LCFG READ");
         }
 
         /// <summary>Writes the EDA filter code (0: 50 Hz, 1: 60 Hz).</summary>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Analog.NetworkTransferClass
 {
     /// <summary>
-    /// The transport state and calls the Wavetool_Software main window (010) uses: which of its windows are open, the
+    /// The transport state and calls the Wavetool_Software main window uses: which of its windows are open, the
     /// replay and turn-off flags, the applications to subscribe again after a cable reconnect, the BLE wait times, and
     /// the PM's DUT power and system reset, the sensor's communication interface and the multi-register write.
     /// </summary>
@@ -49,9 +49,9 @@ namespace Analog.NetworkTransferClass
             request.Add(m2m2_cmd.RALDAREN_MAIL_SENSOR_COMMAND_GET_COMMUNICATION_REQ);
             request.Add(m2m2_cmd.RALDAREN_MAIL_APPLICATION_COMMON_STATUS_OK);
             request.Add(0);
-            if (!SendAndWait(request.ToArray(), "GET COMMUNICATION TYPE", () => HasReply(adpdInfoQueue, adpd, 0x6A)))
+            if (!SendAndWait(request.ToArray(), "GET COMMUNICATION TYPE", () => HasReply(adpdInfoQueue, adpd, SENSOR_GET_COMMUNICATION_TYPE_RESP)))
                 return -1;
-            byte[] reply = TakeReply(adpdInfoQueue, adpd, 0x6A);
+            byte[] reply = TakeReply(adpdInfoQueue, adpd, SENSOR_GET_COMMUNICATION_TYPE_RESP);
             return (reply != null && reply.Length > 10) ? reply[10] : -1;
         }
 

@@ -51,7 +51,7 @@ namespace Analog.NetworkTransferClass
 {
     public partial class M2M2UARTTransferClass
     {
-        /// <summary>Board logging appends to the open log file (FS_Start_Append) instead of starting a new one (the flash-log managers of 001, 002, 044 read it).</summary>
+        /// <summary>Board logging appends to the open log file (FS_Start_Append) instead of starting a new one (the flash-log managers of the AD7156, ADPD and multiview applications read it).</summary>
         public bool fs_file_append_enabled_state;
     }
 }
@@ -62,7 +62,7 @@ namespace Analog.NetworkTransferClass
     /// sensor, subscribe and unsubscribe name its stream in the payload, little-endian, as serialize_Other_COMMON_APPLICATION_TASK writes it.</summary>
     public partial class GenerateM2M2Commands
     {
-        static readonly byte[] AD7156Stream = BitConverter.GetBytes((ushort)0xC815);
+        static readonly byte[] AD7156Stream = BitConverter.GetBytes(M2M2UARTTransferClass.RALDAREN_MAIL_ADDR_MED_AD7156_STREAM);
 
         public byte[] m2m_AD7156_START_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_AD7156, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_START_REQ, argument); }
         public byte[] m2m_AD7156_STOP_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_SENSOR_AD7156, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_STOP_REQ, argument); }
