@@ -12,7 +12,7 @@ using ZedGraph;
 
 namespace VSMTool.Tests
 {
-    // Analog.Wpf's namespace ADPD (002's WPF view) would hide the Windows Forms view's class of that name.
+    // Analog.Wpf's namespace ADPD (the WPF ADPD view) would hide the Windows Forms view's class of that name.
     using ADPD = Analog.Views.ADPD;
 
     /// <summary>The ADPDCL (ADPD4x00) view as the main window finds, opens and plays it against the board stand-in.</summary>

@@ -15,7 +15,7 @@ using ZedGraph;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The BCM view (011) as the main window opens it through the view host, played against the board
+    /// The BCM view as the main window opens it through the view host, played against the board
     /// stand-in: the BCM application's start and stream, the impedance plotted and what the view computes
     /// from the user profile.
     /// </summary>

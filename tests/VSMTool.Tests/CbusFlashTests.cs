@@ -11,7 +11,7 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// 047's CBUS window (FTDI_CBUS_CTRL.Firmware_CBUS), Flash: it opens the FTDI stand-in's adapter, sets CBUS0 to
+    /// The CBUS window (FTDI_CBUS_CTRL.Firmware_CBUS), Flash: it opens the FTDI stand-in's adapter, sets CBUS0 to
     /// I/O mode and drives it, starts cmd.exe (the stand-in in the program folder, the test's current directory) and
     /// types "ccsfp -a -p PORT -b 115200 WatchV2-PS.hex" into it, then WatchV2-PM.hex; the hex files are read from
     /// the current directory and written over the ADuCM302x downloader of the board stand-in.

@@ -76,7 +76,7 @@ namespace VSMTool.Tests
     }
 
     /// <summary>
-    /// The ECG view of 021 (the AD8233 ECG on an ADPD4000 slot) as the main window opens it through the view
+    /// The ECG view (the AD8233 ECG on an ADPD4000 slot) as the main window opens it through the view
     /// host, fed slot data packets as the driver hands them over, its heart rate from the QRS detector plug-in.
     /// </summary>
     [Collection("DeviceLink")]

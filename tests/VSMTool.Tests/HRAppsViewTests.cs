@@ -16,7 +16,7 @@ using ZedGraph;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The HR Apps view (036) as the main window opens it through the view host, its PPG panel playing the board's
+    /// The HR Apps view as the main window opens it through the view host, its PPG panel playing the board's
     /// PPG application: the heart rate of the board's PPG stream is shown.
     /// </summary>
     [Collection("DeviceLink")]

@@ -8,7 +8,7 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// Log conversion (part 041): a raw .m2m2 log to JSON (M2M2toJSON.LogParser) and the JSON to
+    /// Log conversion: a raw .m2m2 log to JSON (M2M2toJSON.LogParser) and the JSON to
     /// CSV files (M2M2toJSON.csv_writerClass), called as the Log Converter form and the end of PC
     /// logging call them.
     /// </summary>

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace VSMTool.Tests
 {
-    // Analog.Wpf's namespace ADPD (002's WPF view) would hide the Windows Forms view's class of that name.
+    // Analog.Wpf's namespace ADPD (the WPF ADPD view) would hide the Windows Forms view's class of that name.
     using ADPD = Analog.Views.ADPD;
 
     /// <summary>

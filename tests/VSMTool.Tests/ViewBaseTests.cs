@@ -14,7 +14,7 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The view base (058_AnalogViews): the stream filters the math operation and the views run on
+    /// The view base of Analog.Views: the stream filters the math operation and the views run on
     /// the samples, created and fed as the views do (CreateFilter once, then ProcessSample per sample).
     /// </summary>
     public class ViewBaseTests

@@ -35,7 +35,7 @@ namespace VSMTool.Tests
     }
 
     /// <summary>
-    /// The views of this task as the main window opens them through the view host, fed the stream
+    /// The temperature view as the main window opens it through the view host, fed the stream
     /// frames the board sends through the transport's receive path and the DriverClass queue reads.
     /// </summary>
     [Collection("DeviceLink")]

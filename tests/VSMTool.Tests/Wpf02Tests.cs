@@ -12,7 +12,7 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The ADPD application's data path (019's ADPDDataHandler, which 002's WPF view-side DataHandler drives): the view's
+    /// The ADPD application's data path (ADPDDataHandler, which the WPF ADPD view's DataHandler drives): the view's
     /// ADPD_START/ADPD_STOP in, the answers and the slot samples out.
     /// </summary>
     [Collection("DeviceLink")]

@@ -8,7 +8,7 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The ADPD4x00 view model's (003) slot streams: the slots it selects (dict_MS_activeSlots) are subscribed on the transport
+    /// The ADPD4x00 view model's slot streams: the slots it selects (dict_MS_activeSlots) are subscribed on the transport
     /// (SubscribeCooligeSlots, as InitADPD4x00ViewModel does) once the ADPD4x00 sensor runs (SensorStart_ADPDCL), their frames fill
     /// the slot queues its data handler reads, and the unsubscription ends them. The view model itself holds WPF types (brushes,
     /// LiveCharts series, a dispatcher timer) and Mono has no PresentationCore: it is not created here.

@@ -13,7 +13,7 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The ADPD4x00 application's data path (019's ADPD4x00DataHandler, which 003's view and view model drive): the view's
+    /// The ADPD4x00 application's data path (ADPD4x00DataHandler, which the ADPD4x00 view and view model drive): the view's
     /// START/STOP in, the PSM answers and the slot records out through CommandRequestParserAPI.
     /// </summary>
     [Collection("DeviceLink")]

@@ -12,7 +12,7 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The multiview application's data path (019's MultiviewDataParser, 044's): the start of the apps by their ADPD
+    /// The multiview application's data path (MultiviewDataParser): the start of the apps by their ADPD
     /// slots on the transport's multiview handler, the slot streams it subscribes, and the optical packet (as the
     /// driver fills it: six values a slot, -1 where none was read) turned into one record per active slot.
     /// </summary>

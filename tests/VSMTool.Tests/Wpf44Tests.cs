@@ -12,7 +12,7 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The multimode application's data path (019's MultimodeDataHandler, which 043's view model drives): the PSM
+    /// The multimode application's data path (MultimodeDataHandler, which the MultimodeView_APP view model drives): the PSM
     /// start/stop requests to the board and the slot samples the transport queued, packed per slot, out through
     /// CommandRequestParserAPI.
     /// </summary>

@@ -6,7 +6,7 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The multiview settings behind 044's SwO2 and SpO2 (MultiLED) settings popups (the views are WPF): the selected
+    /// The multiview settings behind the MultiviewApp's SwO2 and SpO2 (MultiLED) settings popups (the views are WPF): the selected
     /// slot's LED and TIA values read from the ADPD register set, and Apply/Cancel of the edited settings.
     /// </summary>
     public class Wpf44ViewsTests

@@ -13,7 +13,7 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The multiview MAX86178 application's data path (045's view models drive 019's MultiviewSpO2DataHandler):
+    /// The multiview MAX86178 application's data path (the MultiviewMAX86178 view models drive MultiviewSpO2DataHandler):
     /// its start/stop requests to the board, and what the transport queued from the board's frames, out through
     /// CommandRequestParserAPI.
     /// </summary>

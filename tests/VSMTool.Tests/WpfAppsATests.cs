@@ -11,8 +11,8 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The WPF applications' plain pieces: 057's math operation (the expression the ADPD views evaluate, built
-    /// from the messages of the math-operation window's source rows) and 012's BLE connection handler.
+    /// The WPF applications' plain pieces: TemplateView's math operation (the expression the ADPD views evaluate, built
+    /// from the messages of the math-operation window's source rows) and the bridge's BLE connection handler (ConnectionHandler).
     /// </summary>
     public class WpfAppsATests
     {

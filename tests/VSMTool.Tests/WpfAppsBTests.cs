@@ -12,8 +12,8 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The data paths of the WPF applications of parts 001, 008, 034, 037, 043-045, 049, 051 that run without a window:
-    /// the 019 data handlers as the applications' view-side data handlers drive them, and the view models with no WPF type.
+    /// The data paths of the WPF applications that run without a window: the data handlers as the applications'
+    /// view-side data handlers drive them, and the view models with no WPF type.
     /// </summary>
     [Collection("DeviceLink")]
     public class WpfAppsBTests

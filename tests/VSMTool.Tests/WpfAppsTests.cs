@@ -17,7 +17,7 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The WPF applications' data paths (019 data handlers) as their views drive them: a view command in,
+    /// The WPF applications' data paths (their data handlers) as their views drive them: a view command in,
     /// the command response and the stream records out through CommandRequestParserAPI.
     /// </summary>
     [Collection("DeviceLink")]

@@ -12,8 +12,8 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The data paths of the WPF applications of 001 (AD7156), 008 (ADXL367 view side), 051 (MAX86178 PPG view side) and
-    /// 049 (the WPF PPG view) that run without a window: the stream side as the view's data handlers drive it.
+    /// The data paths of the WPF applications AD7156, ADXL367 (view side), MAX86178 PPG (view side) and PPG (the WPF
+    /// PPG view) that run without a window: the stream side as the view's data handlers drive it.
     /// </summary>
     [Collection("DeviceLink")]
     public class WpfSmallTests
@@ -159,7 +159,7 @@ namespace VSMTool.Tests
                 handler.CommandRequestParserAPI = o => records.Enqueue((StreamData)o);
                 try
                 {
-                    // what 049's view-side DataHandler sends on Play (OnClickStart)
+                    // what the WPF PPG view's DataHandler sends on Play (OnClickStart)
                     handler.PPGRequestParser(new CommandRequest(ViewCommand.RAW_DATA_START, null));
                     Assert.Equal(new object[] { true, PSM_REQUEST.START_RESP_MULTIMODE },
                         WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.COMMAND_RESPONSE).lst_streamValues);
@@ -183,7 +183,7 @@ namespace VSMTool.Tests
                 handler.CommandRequestParserAPI = o => records.Enqueue((StreamData)o);
                 try
                 {
-                    // what 049's view-side DataHandler sends on Log (OnClickLog)
+                    // what the WPF PPG view's DataHandler sends on Log (OnClickLog)
                     handler.PPGRequestParser(new CommandRequest(ViewCommand.CMD_LOG, null));
                     Assert.True(uart.is_save_rawdata);
                     Assert.True(Directory.Exists(Path.GetDirectoryName(uart.save_rawdata_path.Replace('\\', '/'))));
