@@ -252,7 +252,7 @@ namespace VSMTool.Tests
                     Process.Start("kill", board.Id.ToString()).WaitForExit();
                     board.WaitForExit(5000);
                 }
-                Views7Support.KeepViewsToProcessEnd(ADPDCL.Instance, ADPD.Instance);
+                ViewFinalizers.KeepViewsToProcessEnd(ADPDCL.Instance, ADPD.Instance);
                 File.Delete(log);
             }
         }

@@ -130,7 +130,7 @@ namespace VSMTool.Tests
                     board.WaitForExit(5000);
                 }
                 File.Delete(log);
-                Views7Support.KeepViewsToProcessEnd();
+                ViewFinalizers.KeepViewsToProcessEnd();
             }
         }
     }

@@ -349,7 +349,7 @@ namespace VSMTool.Tests
                     board.WaitForExit(5000);
                 }
                 File.Delete(log);
-                Views7Support.KeepViewsToProcessEnd(Analog.Views.ECG.Instance);
+                ViewFinalizers.KeepViewsToProcessEnd(Analog.Views.ECG.Instance);
             }
         }
 
@@ -601,7 +601,7 @@ namespace VSMTool.Tests
                     board.WaitForExit(5000);
                 }
                 File.Delete(log);
-                Views7Support.KeepViewsToProcessEnd(view);
+                ViewFinalizers.KeepViewsToProcessEnd(view);
             }
         }
 

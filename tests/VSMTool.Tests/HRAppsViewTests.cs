@@ -102,7 +102,7 @@ namespace VSMTool.Tests
                 board.WaitForExit(5000);
             }
             File.Delete(log);
-            Views7Support.KeepViewsToProcessEnd(Analog.Views.PPG.Instance, Analog.Views.ECG.Instance, Analog.Views.PPG_ECG.Instance,
+            ViewFinalizers.KeepViewsToProcessEnd(Analog.Views.PPG.Instance, Analog.Views.ECG.Instance, Analog.Views.PPG_ECG.Instance,
                 global::HR_Applications.PPG.PPG.Instance, global::HR_Applications.ECG.ECG.Instance, global::HR_Applications.PPG_ECG.PPG_ECG.Instance);
         }
 

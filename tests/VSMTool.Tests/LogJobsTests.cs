@@ -132,7 +132,7 @@ namespace VSMTool.Tests
                     Process.Start("kill", board.Id.ToString()).WaitForExit();
                     board.WaitForExit(5000);
                 }
-                Views7Support.KeepViewsToProcessEnd(ADPD.Instance);
+                ViewFinalizers.KeepViewsToProcessEnd(ADPD.Instance);
                 try { Directory.Delete(dir, true); } catch (IOException) { }
             }
         }

@@ -32,7 +32,7 @@ namespace VSMTool.Tests
             Assert.NotNull(form.Controls.Find("zedGraphMRP_XY", true).FirstOrDefault());
             Assert.NotNull(form.Controls.Find("radioButton2", true).FirstOrDefault());
 
-            Views7Support.KeepViewsToProcessEnd(LongRangeProximity.Instance);
+            ViewFinalizers.KeepViewsToProcessEnd(LongRangeProximity.Instance);
         }
 
         [Fact]
@@ -138,7 +138,7 @@ namespace VSMTool.Tests
                     Process.Start("kill", board.Id.ToString()).WaitForExit();
                     board.WaitForExit(5000);
                 }
-                Views7Support.KeepViewsToProcessEnd(LongRangeProximity.Instance);
+                ViewFinalizers.KeepViewsToProcessEnd(LongRangeProximity.Instance);
                 File.Delete(log);
             }
         }

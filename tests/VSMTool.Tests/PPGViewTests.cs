@@ -149,7 +149,7 @@ namespace VSMTool.Tests
                 uart.is_not_responding = false;
                 owner.Dispose();
                 StopBoard(board);
-                Views7Support.KeepViewsToProcessEnd(Analog.Views.PPG_ECG.Instance);
+                ViewFinalizers.KeepViewsToProcessEnd(Analog.Views.PPG_ECG.Instance);
                 File.Delete(log);
             }
         }
@@ -234,7 +234,7 @@ namespace VSMTool.Tests
                 uart.is_not_responding = false;
                 owner.Dispose();
                 StopBoard(board);
-                Views7Support.KeepViewsToProcessEnd(Analog.Views.PPG.Instance);
+                ViewFinalizers.KeepViewsToProcessEnd(Analog.Views.PPG.Instance);
                 File.Delete(log);
             }
         }

@@ -266,7 +266,7 @@ namespace VSMTool.Tests
                     Process.Start("kill", board.Id.ToString()).WaitForExit();
                     board.WaitForExit(5000);
                 }
-                Views7Support.KeepViewsToProcessEnd(SpO2View.m_instance, ad7689);
+                ViewFinalizers.KeepViewsToProcessEnd(SpO2View.m_instance, ad7689);
                 File.Delete(log);
                 if (Directory.Exists(logDir))
                     Directory.Delete(logDir, true);
@@ -327,7 +327,7 @@ namespace VSMTool.Tests
                     Process.Start("kill", board.Id.ToString()).WaitForExit();
                     board.WaitForExit(5000);
                 }
-                Views7Support.KeepViewsToProcessEnd(SpO2View.m_instance);
+                ViewFinalizers.KeepViewsToProcessEnd(SpO2View.m_instance);
                 File.Delete(log);
             }
         }

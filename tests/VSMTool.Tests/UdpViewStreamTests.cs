@@ -141,7 +141,7 @@ namespace VSMTool.Tests
                     Process.Start("kill", board.Id.ToString()).WaitForExit();
                     board.WaitForExit(5000);
                 }
-                Views7Support.KeepViewsToProcessEnd(ADPD.Instance);
+                ViewFinalizers.KeepViewsToProcessEnd(ADPD.Instance);
                 File.Delete(log);
             }
         }

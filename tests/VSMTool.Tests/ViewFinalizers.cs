@@ -4,7 +4,7 @@ using Analog.Views;
 
 namespace VSMTool.Tests
 {
-    static class Views7Support
+    static class ViewFinalizers
     {
         /// <summary>
         /// The views live for the whole process; their finalizers (and the view host's) stop them on
