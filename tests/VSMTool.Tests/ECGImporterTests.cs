@@ -9,7 +9,7 @@ namespace VSMTool.Tests
     /// The ECG views' heart rate: the QRS detector the ECG importer loads from the program folder, as the views
     /// load it (DoImport, then the last plug-in found), configured and fed as their data handlers feed it.
     /// </summary>
-    public class Views8HeartRateTests
+    public class ECGImporterTests
     {
         /// <summary>A synthetic ECG in ADC counts: an R wave every rrSamples on a baseline with slow wander.</summary>
         internal static uint EcgSample(int n, int rrSamples, int fs)

@@ -39,7 +39,7 @@ namespace VSMTool.Tests
     /// frames the board sends through the transport's receive path and the DriverClass queue reads.
     /// </summary>
     [Collection("DeviceLink")]
-    public class Views8ViewTests
+    public class TemperatureViewTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
 
@@ -82,7 +82,7 @@ namespace VSMTool.Tests
                 {
                     foreach (double[] t in new[] { new[] { 33.0, 25.0 }, new[] { 34.0, 26.0 }, new[] { 35.0, 27.0 } })
                     {
-                        byte[] frame = Views8StreamTests.TemperatureFrame(t[0], t[1]);
+                        byte[] frame = ReceivedStreamFrameTests.TemperatureFrame(t[0], t[1]);
                         uart.Feed_SerialData(frame, frame.Length);
                     }
                     for (int i = 0; i < 80 && uart.TEMP_DataQueue_1.Count < 6; i++)

@@ -11,11 +11,11 @@ namespace VSMTool.Tests
     /// (Data_splitter) as the board sends them: the queues the DriverClass reads for the views.
     /// </summary>
     [Collection("DeviceLink")]
-    public class Views8StreamTests
+    public class ReceivedStreamFrameTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
 
-        public Views8StreamTests()
+        public ReceivedStreamFrameTests()
         {
             uart.EQ_Thread_start();
         }
