@@ -31,7 +31,7 @@ namespace VSMTool.Tests
             var apps = new Dictionary<AppName, SlotType[]> { { AppName.ADPD, new[] { SlotType.SLOT_B } }, { AppName.ADXL, null } };
             try
             {
-                using (new WpfAppsTests.ConnectedBoard(154))
+                using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(154))
                 {
                     var parser = new MultiviewDataParser();
                     Assert.True(parser.OnStartMultimode(apps));
@@ -121,7 +121,7 @@ namespace VSMTool.Tests
             var app = uart.m2m2_cmd.ApplicationType;
             try
             {
-                using (new WpfAppsTests.ConnectedBoard(155))
+                using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(155))
                 {
                     setting.EDA_MinScale = 1;
                     setting.EDA_MaxScale = 5;

@@ -17,7 +17,7 @@ namespace VSMTool.Tests
     /// CommandRequestParserAPI.
     /// </summary>
     [Collection("DeviceLink")]
-    public class Wpf44Tests
+    public class MultimodeDataPathTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
         readonly ConcurrentQueue<StreamData> received = new ConcurrentQueue<StreamData>();
@@ -60,7 +60,7 @@ namespace VSMTool.Tests
             });
             try
             {
-                using (new WpfAppsTests.ConnectedBoard(150))
+                using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(150))
                 {
                     var handler = new MultimodeDataHandler();
                     handler.CommandRequestParserAPI = o => received.Enqueue((StreamData)o);
@@ -107,7 +107,7 @@ namespace VSMTool.Tests
             });
             try
             {
-                using (new WpfAppsTests.ConnectedBoard(151))
+                using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(151))
                 {
                     var handler = new MultimodeDataHandler();
                     handler.CommandRequestParserAPI = o => received.Enqueue((StreamData)o);

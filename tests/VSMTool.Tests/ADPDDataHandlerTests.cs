@@ -16,7 +16,7 @@ namespace VSMTool.Tests
     /// ADPD_START/ADPD_STOP in, the answers and the slot samples out.
     /// </summary>
     [Collection("DeviceLink")]
-    public class Wpf02Tests
+    public class ADPDDataHandlerTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
 
@@ -25,7 +25,7 @@ namespace VSMTool.Tests
         {
             var samples = new ConcurrentQueue<ADPDStreamData>();
             var answers = new ConcurrentQueue<Tuple<bool, ViewCommand>>();
-            using (new WpfAppsTests.ConnectedBoard(152))
+            using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(152))
             {
                 Assert.True(uart.SetSelected_SlotMode("ADPDDrv_SUM_32", "ADPDDrv_SLOT_OFF"));
                 var handler = new ADPDDataHandler();

@@ -16,7 +16,7 @@ namespace VSMTool.Tests
     /// PPG view) that run without a window: the stream side as the view's data handlers drive it.
     /// </summary>
     [Collection("DeviceLink")]
-    public class WpfSmallTests
+    public class AD7156AndPPGDataHandlerTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
 
@@ -24,7 +24,7 @@ namespace VSMTool.Tests
         public void Ad7156App_StartIsAnswered_TheBoardsSamplesReachTheViewInOrder_StopIsAnsweredAndEndsTheTransfer()
         {
             var records = new ConcurrentQueue<StreamData>();
-            using (new WpfAppsTests.ConnectedBoard(171))
+            using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(171))
             {
                 var handler = new AD7156DataHandler();
                 handler.CommandRequestParserAPI = o => records.Enqueue((StreamData)o);
@@ -32,7 +32,7 @@ namespace VSMTool.Tests
                 {
                     handler.AD7156RequestParser(new CommandRequest(ViewCommand.START, null));
                     Assert.Equal(new object[] { true, PSM_REQUEST.START },
-                        WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.STREAM_COMMAND_RESPONSE).lst_streamValues);
+                        ADXL367AndMAX86178DataHandlerTests.Wait(records, s => s.StreamType == StreamType.STREAM_COMMAND_RESPONSE).lst_streamValues);
                     Assert.True(uart.isAD7156_playing_state);
 
                     // the board's AD7156 frames (50 Hz), decoded by the SDK's AD7156 callback into the transport's AD7156 queue
@@ -50,7 +50,7 @@ namespace VSMTool.Tests
 
                     handler.AD7156RequestParser(new CommandRequest(ViewCommand.STOP, null));
                     Assert.Equal(new object[] { true, PSM_REQUEST.STOP },
-                        WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.STREAM_COMMAND_RESPONSE && PSM_REQUEST.STOP.Equals(s.lst_streamValues[1])).lst_streamValues);
+                        ADXL367AndMAX86178DataHandlerTests.Wait(records, s => s.StreamType == StreamType.STREAM_COMMAND_RESPONSE && PSM_REQUEST.STOP.Equals(s.lst_streamValues[1])).lst_streamValues);
                     Assert.False(handler.IsTransferDataTaskAlive);
                     Assert.False(uart.isAD7156_playing_state);
                 }
@@ -71,7 +71,7 @@ namespace VSMTool.Tests
             {
                 handler.AD7156RequestParser(new CommandRequest(ViewCommand.START, null));
                 Assert.Equal(new object[] { false, PSM_REQUEST.START },
-                    WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.STREAM_COMMAND_RESPONSE).lst_streamValues);
+                    ADXL367AndMAX86178DataHandlerTests.Wait(records, s => s.StreamType == StreamType.STREAM_COMMAND_RESPONSE).lst_streamValues);
                 Assert.False(handler.IsTransferDataTaskAlive);
                 Assert.False(uart.isAD7156_playing_state);
             }
@@ -85,14 +85,14 @@ namespace VSMTool.Tests
         public void Ad7156App_PcLogWhilePlaying_TheBoardsFramesAreLoggedAndConverted_TheViewIsTold()
         {
             var records = new ConcurrentQueue<StreamData>();
-            using (new WpfAppsTests.ConnectedBoard(173))
+            using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(173))
             {
                 var handler = new AD7156DataHandler();
                 handler.CommandRequestParserAPI = o => records.Enqueue((StreamData)o);
                 try
                 {
                     handler.AD7156RequestParser(new CommandRequest(ViewCommand.START, null));
-                    Assert.True((bool)WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.STREAM_COMMAND_RESPONSE).lst_streamValues[0]);
+                    Assert.True((bool)ADXL367AndMAX86178DataHandlerTests.Wait(records, s => s.StreamType == StreamType.STREAM_COMMAND_RESPONSE).lst_streamValues[0]);
                     handler.AD7156RequestParser(new CommandRequest(ViewCommand.GET_LOG, null));
                     string raw = uart.save_rawdata_path.Replace('\\', '/');
                     Thread.Sleep(1000);
@@ -101,7 +101,7 @@ namespace VSMTool.Tests
                     StreamData done = null;
                     for (int i = 0; i < 60 && done == null; i++)
                     {
-                        done = WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.STREAM_LOGSTATUS);
+                        done = ADXL367AndMAX86178DataHandlerTests.Wait(records, s => s.StreamType == StreamType.STREAM_LOGSTATUS);
                     }
                     Assert.Equal(new object[] { true }, done.lst_streamValues);
                     // the JSON the log converts to: one AD7156Stream record per frame, with the board's capacitance codes
@@ -123,7 +123,7 @@ namespace VSMTool.Tests
         public void Ad7156App_PcLogStoppedBeforeAnyFrame_NothingToConvert_TheViewIsToldItFailed()
         {
             var records = new ConcurrentQueue<StreamData>();
-            using (new WpfAppsTests.ConnectedBoard(175))
+            using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(175))
             {
                 var handler = new AD7156DataHandler();
                 handler.CommandRequestParserAPI = o => records.Enqueue((StreamData)o);
@@ -137,7 +137,7 @@ namespace VSMTool.Tests
                     StreamData done = null;
                     for (int i = 0; i < 60 && done == null; i++)
                     {
-                        done = WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.STREAM_LOGSTATUS);
+                        done = ADXL367AndMAX86178DataHandlerTests.Wait(records, s => s.StreamType == StreamType.STREAM_LOGSTATUS);
                     }
                     Assert.NotNull(done);
                     Assert.Equal(new object[] { false }, done.lst_streamValues);
@@ -153,7 +153,7 @@ namespace VSMTool.Tests
         public void PpgView_ItsStartGoesToTheBoardAsTheStreamSidesRawDataStart_IsAnsweredAndStartsTheTransfer()
         {
             var records = new ConcurrentQueue<StreamData>();
-            using (new WpfAppsTests.ConnectedBoard(172))
+            using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(172))
             {
                 var handler = new PPGDataHandler();
                 handler.CommandRequestParserAPI = o => records.Enqueue((StreamData)o);
@@ -162,7 +162,7 @@ namespace VSMTool.Tests
                     // what the WPF PPG view's DataHandler sends on Play (OnClickStart)
                     handler.PPGRequestParser(new CommandRequest(ViewCommand.RAW_DATA_START, null));
                     Assert.Equal(new object[] { true, PSM_REQUEST.START_RESP_MULTIMODE },
-                        WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.COMMAND_RESPONSE).lst_streamValues);
+                        ADXL367AndMAX86178DataHandlerTests.Wait(records, s => s.StreamType == StreamType.COMMAND_RESPONSE).lst_streamValues);
                     Assert.True(handler.IsTransferDataTaskAlive);
                 }
                 finally
@@ -177,7 +177,7 @@ namespace VSMTool.Tests
         public void PpgView_ItsLogTogglesThePcLog_TheSecondClickStopsAndConvertsIt()
         {
             var records = new ConcurrentQueue<StreamData>();
-            using (new WpfAppsTests.ConnectedBoard(174))
+            using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(174))
             {
                 var handler = new PPGDataHandler();
                 handler.CommandRequestParserAPI = o => records.Enqueue((StreamData)o);
@@ -192,7 +192,7 @@ namespace VSMTool.Tests
                     StreamData done = null;
                     for (int i = 0; i < 30 && done == null; i++)
                     {
-                        done = WpfAppsBTests.Wait(records, s => s.StreamType == StreamType.PPG_Log_ConversionCompleted);
+                        done = ADXL367AndMAX86178DataHandlerTests.Wait(records, s => s.StreamType == StreamType.PPG_Log_ConversionCompleted);
                     }
                     Assert.NotNull(done);
                 }

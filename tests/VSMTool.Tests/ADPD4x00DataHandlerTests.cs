@@ -17,7 +17,7 @@ namespace VSMTool.Tests
     /// START/STOP in, the PSM answers and the slot records out through CommandRequestParserAPI.
     /// </summary>
     [Collection("DeviceLink")]
-    public class Wpf31Tests
+    public class ADPD4x00DataHandlerTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
         readonly ConcurrentQueue<StreamData> received = new ConcurrentQueue<StreamData>();
@@ -44,7 +44,7 @@ namespace VSMTool.Tests
         [Fact]
         public void Adpd4x00App_BoardSlotStreamsReachTheViewAsSlotRecords_StopAnswersAndEndsThem()
         {
-            using (new WpfAppsTests.ConnectedBoard(148))
+            using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(148))
             {
                 var handler = new ADPD4x00DataHandler();
                 handler.CommandRequestParserAPI = o => received.Enqueue((StreamData)o);

@@ -14,7 +14,7 @@ namespace VSMTool.Tests
     /// LiveCharts series, a dispatcher timer) and Mono has no PresentationCore: it is not created here.
     /// </summary>
     [Collection("DeviceLink")]
-    public class Wpf03Tests
+    public class ADPD4x00SlotStreamTests
     {
         [Fact]
         public void Adpd4x00View_SelectedSlotStreamsFillOnlyTheirQueues_UnsubscribeEndsThem()
@@ -24,7 +24,7 @@ namespace VSMTool.Tests
             var saved = new Dictionary<M2M2UARTTransferClass.COOLIDGE_SLOT, int>(slots);
             try
             {
-                using (new WpfAppsTests.ConnectedBoard(149))
+                using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(149))
                 {
                     Empty(uart);
                     foreach (var slot in saved.Keys)

@@ -16,7 +16,7 @@ namespace VSMTool.Tests
     /// view-side data handlers drive them, and the view models with no WPF type.
     /// </summary>
     [Collection("DeviceLink")]
-    public class WpfAppsBTests
+    public class ADXL367AndMAX86178DataHandlerTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
 
@@ -136,7 +136,7 @@ namespace VSMTool.Tests
         {
             var vm = HighLevelAdxl367.Adxl367HighlevelConfigViewModel.Instance;
             RegisterClass rc = RegisterClass.ADXL367RegInstance;
-            using (new WpfAppsTests.ConnectedBoard(163))
+            using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(163))
             {
                 // as the window does: parameters, then the register load when it is shown
                 Assert.True(rc.Initialize(InitializeRegisters.ADXL));

@@ -18,7 +18,7 @@ namespace VSMTool.Tests
     /// CommandRequestParserAPI.
     /// </summary>
     [Collection("DeviceLink")]
-    public class Wpf45Tests
+    public class MultiviewSpO2DataPathTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
         readonly ConcurrentQueue<StreamData> received = new ConcurrentQueue<StreamData>();
@@ -152,7 +152,7 @@ namespace VSMTool.Tests
             handler.CommandRequestParserAPI = o => received.Enqueue((StreamData)o);
             try
             {
-                using (new WpfAppsTests.ConnectedBoard(176))
+                using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(176))
                 {
                     // the board stand-in has no DCB: the read is never answered
                     var read = System.Threading.Tasks.Task.Run(() => handler.MultiviewSpO2RequestParser(new CommandRequest(ViewCommand.dcb_read_command, null)));

@@ -21,7 +21,7 @@ namespace VSMTool.Tests
     /// the command response and the stream records out through CommandRequestParserAPI.
     /// </summary>
     [Collection("DeviceLink")]
-    public class WpfAppsTests
+    public class ADXLAndPPGDataHandlerTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
         readonly ConcurrentQueue<StreamData> received = new ConcurrentQueue<StreamData>();
