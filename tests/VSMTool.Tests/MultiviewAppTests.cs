@@ -17,7 +17,7 @@ namespace VSMTool.Tests
     /// driver fills it: six values a slot, -1 where none was read) turned into one record per active slot.
     /// </summary>
     [Collection("DeviceLink")]
-    public class Wpf44MultiviewTests
+    public class MultiviewAppTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
 

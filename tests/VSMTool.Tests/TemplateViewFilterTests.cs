@@ -10,7 +10,7 @@ namespace VSMTool.Tests
     /// 057 TemplateView's filters (the views' filter chain: CreateFilter, then ProcessSample per sample)
     /// and the filter list parsed from etc/FilterConfig/FilterProperty.json.
     /// </summary>
-    public class WpfApps2Tests
+    public class TemplateViewFilterTests
     {
         static double[] Run(IFilter filter, Func<int, double> signal, int count)
         {

@@ -14,7 +14,7 @@ namespace VSMTool.Tests
     /// The WPF applications' plain pieces: TemplateView's math operation (the expression the ADPD views evaluate, built
     /// from the messages of the math-operation window's source rows) and the bridge's BLE connection handler (ConnectionHandler).
     /// </summary>
-    public class WpfAppsATests
+    public class MathOperationAndBLETests
     {
         /// <summary>Runs the body with etc/FilterConfig/FilterProperty.json of the program folder taken from data/wpfapps2.</summary>
         static void WithFilterFile(Action body)

@@ -9,7 +9,7 @@ namespace VSMTool.Tests
     /// The multiview settings behind the MultiviewApp's SwO2 and SpO2 (MultiLED) settings popups (the views are WPF): the selected
     /// slot's LED and TIA values read from the ADPD register set, and Apply/Cancel of the edited settings.
     /// </summary>
-    public class Wpf44ViewsTests
+    public class MultiviewSettingsTests
     {
         [Fact]
         public void SlotSelection_ReadsThatSlotsLedAndTiaRegisters()
