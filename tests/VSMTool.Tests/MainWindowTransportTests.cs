@@ -9,7 +9,7 @@ using Xunit;
 
 namespace VSMTool.Tests
 {
-    public class ProgramStart2Tests
+    public class MainWindowTransportTests
     {
         static readonly string RepoRoot = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ".."));
 
