@@ -16,7 +16,7 @@ namespace VSMTool.Tests
     /// </summary>
     public class MathOperationAndBLETests
     {
-        /// <summary>Runs the body with etc/FilterConfig/FilterProperty.json of the program folder taken from data/wpfapps2.</summary>
+        /// <summary>Runs the body with etc/FilterConfig/FilterProperty.json of the program folder taken from data/FilterConfig.</summary>
         static void WithFilterFile(Action body)
         {
             if (!AppContext.BaseDirectory.EndsWith("/"))
@@ -26,7 +26,7 @@ namespace VSMTool.Tests
             bool existed = File.Exists(file);
             string saved = existed ? File.ReadAllText(file) : null;
             Directory.CreateDirectory(dir);
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "data", "wpfapps2", "FilterProperty.json"), file, true);
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "data", "FilterConfig", "FilterProperty.json"), file, true);
             try
             {
                 body();

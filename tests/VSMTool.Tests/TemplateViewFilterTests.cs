@@ -98,7 +98,7 @@ namespace VSMTool.Tests
             bool existed = File.Exists(file);
             string saved = existed ? File.ReadAllText(file) : null;
             Directory.CreateDirectory(dir);
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "data", "wpfapps2", "FilterProperty.json"), file, true);
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "data", "FilterConfig", "FilterProperty.json"), file, true);
             try
             {
                 var filters = FilterPropertyClass.Instance;
