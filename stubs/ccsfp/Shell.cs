@@ -7,9 +7,10 @@ using System.Text;
 namespace CcsfpStandIn
 {
     /// <summary>
-    /// The shell 047's window starts with redirected input and output: each line read is shown after a prompt and
-    /// run. "ccsfp ..." programs a hex file (Ccsfp), "cd" changes the current directory, "exit [code]" ends the
-    /// shell (so does the end of the input); any other command is not recognized, as a shell says on its error output.
+    /// The shell the CBUS control window (FTDI_CBUS_CTRL.Firmware_CBUS) starts with redirected input and output:
+    /// each line read is shown after a prompt and run. "ccsfp ..." programs a hex file (Ccsfp), "cd" changes the
+    /// current directory, "exit [code]" ends the shell (so does the end of the input); any other command is not
+    /// recognized, as a shell says on its error output.
     /// </summary>
     static class Shell
     {

@@ -33,10 +33,10 @@ APP_STREAM = {ADPD: 0xC201, ADXL: 0xC202, PPG: 0xC400, ECG: 0xC401, EDA: 0xC402,
               0xC305: 0xC405, 0xC307: 0xC407, ADPD4000: 0xC216, AD7156: 0xC815}
 
 # stream -> (samples per second, samples per frame); the frame sizes match the lengths the log parser knows
-# (041 M2M2Packet lenInfo: 0xC201 57, 0xC202 55, 0xC400 46, 0xC401 61, 0xC406 20)
+# (M2M2toJSON's M2M2Packet lenInfo: 0xC201 57, 0xC202 55, 0xC400 46, 0xC401 61, 0xC406 20)
 # (0xC402 61: the EDA stream's 6 samples)
 STREAM_RATE = {0xC201: (50, 7), 0xC202: (50, 5), 0xC400: (1, 1), 0xC401: (250, 11), 0xC402: (30, 6), 0xC406: (1, 1)}
-# the AD7156 capacitance stream: 50 Hz, one sample a frame (20 bytes, as 041's lenInfo)
+# the AD7156 capacitance stream: 50 Hz, one sample a frame (20 bytes, as M2M2toJSON's lenInfo)
 STREAM_RATE[0xC815] = (50, 1)
 # ADPD4000 slot streams 0xC211 (slot A) .. 0xC21C (slot L), fed by the ADPD4000 application: 44-byte frames
 SLOT_STREAMS = range(0xC211, 0xC21D)
@@ -61,14 +61,14 @@ STREAM_RATE[SPO2_DEBUG] = (1, 1)
 BCM, BCM_STREAM = 0xC307, 0xC407
 STREAM_RATE[BCM_STREAM] = (20, 4)
 # the PM's battery stream: while subscribed (no start), once a second the GET_BAT_INFO record as command 0x28
-# (RALDAREN_MAIL_APPLICATION_COMMON_CMD_BATINFO_RESP), 20 bytes (041's lenInfo), no sequence number
+# (RALDAREN_MAIL_APPLICATION_COMMON_CMD_BATINFO_RESP), 20 bytes (M2M2toJSON's lenInfo), no sequence number
 BATT_STREAM, BATINFO_RESP = 0xC691, 0x28
 STREAM_RATE[BATT_STREAM] = (1, 1)
 
 # ADPD slot mode (SET_SLOT) -> raw data type byte of the slot A stream frame (slot B adds 8)
 SLOT_TO_TYPE = {0x01: 0x00, 0x04: 0x01, 0x11: 0x02, 0x14: 0x03}
 # raw data type (low 2 bits) -> samples per 0xC201 frame: 4 channels of 16 bit 4 (55 bytes) and of 32 bit 2 (51 bytes),
-# the lengths 041's lenInfo takes for them (first sample, then dts(2) + sample each); the sums 7 (SUM 32 bit: 57 bytes)
+# the lengths M2M2toJSON's lenInfo takes for them (first sample, then dts(2) + sample each); the sums 7 (SUM 32 bit: 57 bytes)
 ADPD_FRAME_SAMPLES = {0x00: 4, 0x01: 2, 0x02: 7, 0x03: 7}
 
 
@@ -778,7 +778,7 @@ class Bootloader:
 
 
 def crc16(data):
-    # the FS chunk CRC the download checks (048 FS_StreamValidationClass): from 0xFFFF, reflected polynomial
+    # the FS chunk CRC the download checks (FS_StreamValidationClass): from 0xFFFF, reflected polynomial
     # 0x8408, over the frame with the byte pairs of its 8-byte header swapped
     d = bytearray(data)
     for i in range(0, 8, 2):

@@ -1,4 +1,4 @@
-/* Stand-in for gen4_sdk.dll (048 CSharpSdkWrapper): the file-system calls of Get Log File (fsapp_ls, fsapp_get) and of the logging window (fsapp_status, fsapp_find_config_file) over the link initializesdk hands it, resetTimeout, and the AD7156 and battery stream callbacks. */
+/* Stand-in for gen4_sdk.dll (CSharpSdkWrapper): the file-system calls of Get Log File (fsapp_ls, fsapp_get) and of the logging window (fsapp_status, fsapp_find_config_file) over the link initializesdk hands it, resetTimeout, and the AD7156 and battery stream callbacks. */
 #include <pthread.h>
 #include <stdint.h>
 #include <string.h>
