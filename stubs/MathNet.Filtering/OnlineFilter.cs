@@ -88,8 +88,7 @@ namespace MathNet.Filtering
 
         public static double[] BandStop(double sampleRate, double cutoffLow, double cutoffHigh, int halfOrder)
         {
-            var pass = BandPass(sampleRate, cutoffLow, cutoffHigh, halfOrder);
-            var c = pass.Select(x => -x).ToArray();
+            var c = BandPass(sampleRate, cutoffLow, cutoffHigh, halfOrder).Select(x => -x).ToArray();
             c[halfOrder] += 1;
             return c;
         }
