@@ -640,7 +640,7 @@ class Board:
                 k = k0 + i
                 index = k - self.bcm_sweep if self.bcm_sweep is not None and k - self.bcm_sweep < 100 else 0xFF
                 z = self.bcm_impedance(index, k / rate)
-                body += struct.pack("<Iiii", ts + i * dt, int(round(z.real * 1024)), int(round(z.imag * 1024)), index)
+                body += struct.pack("<Iiii", ts + i * dt, round(z.real * 1024), round(z.imag * 1024), index)
             return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + body)
         return frame(stream, TOOL, STREAM_DATA, STATUS_OK, head + struct.pack("<I", ts))
 
@@ -665,7 +665,7 @@ class Board:
         r = self.spo2_ratio()
         if r is None:
             return []
-        spo2 = int(round(min(100.0, max(0.0, 110.0 - 25.0 * r))))
+        spo2 = round(min(100.0, max(0.0, 110.0 - 25.0 * r)))
         hr = 72
         return [max(1, (ts >> 5) & 0xFFFF), 1, hr, spo2, int(r * 1000), self.spo2.get("window", 10),
                 self.spo2.get("pd", 0), 0, 0, 0, 0, 0, 0, 0, int(60000 / hr)]
@@ -797,7 +797,7 @@ def celsius_to_adc(c):
     vt = math.exp(4025.0 * (1.0 / t - 1.0 / 298.16))
     ratio = vt * 470000.0 / 390000.0
     part = 2.5 * ratio / (1.0 + ratio)
-    return int(round(part / 2.5 * 65535.0))
+    return round(part / 2.5 * 65535.0)
 
 
 def alive(pid):
