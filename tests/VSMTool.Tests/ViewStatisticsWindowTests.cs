@@ -12,7 +12,7 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>A view derived from the view base that hands its two slots' samples to the base's statistics.</summary>
-    class StatisticsJobsView : TemplateViewClass
+    class TwoSlotStatisticsView : TemplateViewClass
     {
         public void Sample(double slotA, double slotB)
         {
@@ -37,7 +37,7 @@ namespace VSMTool.Tests
 
     /// <summary>The statistics window of the view base as a view opens it, on the samples the view hands it.</summary>
     [Collection("DeviceLink")]
-    public class ViewBaseJobsTests
+    public class ViewStatisticsWindowTests
     {
         static string Cell(DataGridView grid, int row, int column)
         {
@@ -67,7 +67,7 @@ namespace VSMTool.Tests
             driver.is_paused = false;
             driver.nSampleUpdate = false;
 
-            StatisticsJobsView view = new StatisticsJobsView();
+            TwoSlotStatisticsView view = new TwoSlotStatisticsView();
             view.Show();
             view.OpenStatistics();
             Application.DoEvents();
@@ -137,7 +137,7 @@ namespace VSMTool.Tests
             driver.is_paused = false;
             driver.nSampleUpdate = false;
 
-            StatisticsJobsView view = new StatisticsJobsView();
+            TwoSlotStatisticsView view = new TwoSlotStatisticsView();
             view.Show();
             view.OpenStatistics();
             Application.DoEvents();

@@ -47,7 +47,7 @@ namespace VSMTool.Tests
 
     /// <summary>The statistics and math windows of the view base on the samples a view hands them.</summary>
     [Collection("DeviceLink")]
-    public class ViewBaseJobTests
+    public class StatisticsAndMathWindowTests
     {
         [Fact]
         public void StatisticsOfAKnownSeries()

@@ -18,7 +18,7 @@ namespace VSMTool.Tests
     /// (stubs/device/start-board.sh) through the UART bridge, as the main window connects it.
     /// </summary>
     [Collection("DeviceLink")]
-    public class ViewBaseDeviceTests
+    public class DcfgRegisterTests
     {
         static readonly string RepoRoot = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ".."));
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
@@ -92,7 +92,7 @@ namespace VSMTool.Tests
         [Fact]
         public void DcfgFileIsWrittenToTheRegistersAndSavedBack()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "viewbase_dcfg_" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "dcfg_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string input = Path.Combine(dir, "in.dcfg");
             string saved = Path.Combine(dir, "saved.dcfg");

@@ -17,7 +17,7 @@ namespace VSMTool.Tests
     /// The view base of Analog.Views: the stream filters the math operation and the views run on
     /// the samples, created and fed as the views do (CreateFilter once, then ProcessSample per sample).
     /// </summary>
-    public class ViewBaseTests
+    public class ViewStreamFilterTests
     {
         private const double SampleRate = 100;
 
