@@ -20,7 +20,7 @@ namespace VSMTool.Tests
     /// converts it to JSON and CSV (No_ps_stoplogging's steps).
     /// </summary>
     [Collection("DeviceLink")]
-    public class LogJobsTests
+    public class PcLoggingTests
     {
         static readonly string RepoRoot = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ".."));
 
@@ -44,7 +44,7 @@ namespace VSMTool.Tests
         {
             ViewsMEFHandler host = ViewsMEFHandler.Instance;
             ADPD adpd = Assert.IsType<ADPD>(host.GetLoadedView("ADPD Device"));
-            string dir = Path.Combine(Path.GetTempPath(), "logjobs_" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "pclog_" + Guid.NewGuid().ToString("N"));
             string LogDir = Path.Combine(dir, "log", "12140608.m2m2");
             Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 73 /dev/null")
             {
