@@ -7,7 +7,7 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// 057 TemplateView's filters (the views' filter chain: CreateFilter, then ProcessSample per sample)
+    /// TemplateView's filters (the views' filter chain: CreateFilter, then ProcessSample per sample)
     /// and the filter list parsed from etc/FilterConfig/FilterProperty.json.
     /// </summary>
     public class TemplateViewFilterTests
