@@ -13,7 +13,7 @@ using ZedGraph;
 
 namespace VSMTool.Tests
 {
-    // Analog.Wpf's namespace ADPD (002's WPF view) would hide the Windows Forms view's class of that name.
+    // Analog.Wpf's namespace ADPD (the WPF ADPD view) would hide the Windows Forms view's class of that name.
     using ADPD = Analog.Views.ADPD;
 
     /// <summary>The ADPD view as the main window finds, opens and plays it against the board stand-in.</summary>
@@ -95,7 +95,7 @@ namespace VSMTool.Tests
                 Process.Start("kill", board.Id.ToString()).WaitForExit();
                 board.WaitForExit(5000);
             }
-            Views7Support.KeepViewsToProcessEnd(ADPD.Instance);
+            ViewFinalizers.KeepViewsToProcessEnd(ADPD.Instance);
         }
 
         [Fact]

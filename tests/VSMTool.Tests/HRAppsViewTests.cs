@@ -16,7 +16,7 @@ using ZedGraph;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The HR Apps view (036) as the main window opens it through the view host, its PPG panel playing the board's
+    /// The HR Apps view as the main window opens it through the view host, its PPG panel playing the board's
     /// PPG application: the heart rate of the board's PPG stream is shown.
     /// </summary>
     [Collection("DeviceLink")]
@@ -102,7 +102,7 @@ namespace VSMTool.Tests
                 board.WaitForExit(5000);
             }
             File.Delete(log);
-            Views7Support.KeepViewsToProcessEnd(Analog.Views.PPG.Instance, Analog.Views.ECG.Instance, Analog.Views.PPG_ECG.Instance,
+            ViewFinalizers.KeepViewsToProcessEnd(Analog.Views.PPG.Instance, Analog.Views.ECG.Instance, Analog.Views.PPG_ECG.Instance,
                 global::HR_Applications.PPG.PPG.Instance, global::HR_Applications.ECG.ECG.Instance, global::HR_Applications.PPG_ECG.PPG_ECG.Instance);
         }
 

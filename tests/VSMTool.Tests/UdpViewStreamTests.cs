@@ -15,7 +15,7 @@ using Xunit;
 
 namespace VSMTool.Tests
 {
-    // Analog.Wpf's namespace ADPD (002's WPF view) would hide the Windows Forms view's class of that name.
+    // Analog.Wpf's namespace ADPD (the WPF ADPD view) would hide the Windows Forms view's class of that name.
     using ADPD = Analog.Views.ADPD;
 
     /// <summary>
@@ -141,7 +141,7 @@ namespace VSMTool.Tests
                     Process.Start("kill", board.Id.ToString()).WaitForExit();
                     board.WaitForExit(5000);
                 }
-                Views7Support.KeepViewsToProcessEnd(ADPD.Instance);
+                ViewFinalizers.KeepViewsToProcessEnd(ADPD.Instance);
                 File.Delete(log);
             }
         }

@@ -12,12 +12,12 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The multimode application's data path (019's MultimodeDataHandler, which 043's view model drives): the PSM
+    /// The multimode application's data path (MultimodeDataHandler, which the MultimodeView_APP view model drives): the PSM
     /// start/stop requests to the board and the slot samples the transport queued, packed per slot, out through
     /// CommandRequestParserAPI.
     /// </summary>
     [Collection("DeviceLink")]
-    public class Wpf44Tests
+    public class MultimodeDataPathTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
         readonly ConcurrentQueue<StreamData> received = new ConcurrentQueue<StreamData>();
@@ -60,7 +60,7 @@ namespace VSMTool.Tests
             });
             try
             {
-                using (new WpfAppsTests.ConnectedBoard(150))
+                using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(150))
                 {
                     var handler = new MultimodeDataHandler();
                     handler.CommandRequestParserAPI = o => received.Enqueue((StreamData)o);
@@ -107,7 +107,7 @@ namespace VSMTool.Tests
             });
             try
             {
-                using (new WpfAppsTests.ConnectedBoard(151))
+                using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(151))
                 {
                     var handler = new MultimodeDataHandler();
                     handler.CommandRequestParserAPI = o => received.Enqueue((StreamData)o);

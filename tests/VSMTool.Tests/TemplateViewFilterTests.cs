@@ -7,10 +7,10 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// 057 TemplateView's filters (the views' filter chain: CreateFilter, then ProcessSample per sample)
+    /// TemplateView's filters (the views' filter chain: CreateFilter, then ProcessSample per sample)
     /// and the filter list parsed from etc/FilterConfig/FilterProperty.json.
     /// </summary>
-    public class WpfApps2Tests
+    public class TemplateViewFilterTests
     {
         static double[] Run(IFilter filter, Func<int, double> signal, int count)
         {
@@ -98,7 +98,7 @@ namespace VSMTool.Tests
             bool existed = File.Exists(file);
             string saved = existed ? File.ReadAllText(file) : null;
             Directory.CreateDirectory(dir);
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "data", "wpfapps2", "FilterProperty.json"), file, true);
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "data", "FilterConfig", "FilterProperty.json"), file, true);
             try
             {
                 var filters = FilterPropertyClass.Instance;

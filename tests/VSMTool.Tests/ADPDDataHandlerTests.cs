@@ -12,11 +12,11 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The ADPD application's data path (019's ADPDDataHandler, which 002's WPF view-side DataHandler drives): the view's
+    /// The ADPD application's data path (ADPDDataHandler, which the WPF ADPD view's DataHandler drives): the view's
     /// ADPD_START/ADPD_STOP in, the answers and the slot samples out.
     /// </summary>
     [Collection("DeviceLink")]
-    public class Wpf02Tests
+    public class ADPDDataHandlerTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
 
@@ -25,7 +25,7 @@ namespace VSMTool.Tests
         {
             var samples = new ConcurrentQueue<ADPDStreamData>();
             var answers = new ConcurrentQueue<Tuple<bool, ViewCommand>>();
-            using (new WpfAppsTests.ConnectedBoard(152))
+            using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(152))
             {
                 Assert.True(uart.SetSelected_SlotMode("ADPDDrv_SUM_32", "ADPDDrv_SLOT_OFF"));
                 var handler = new ADPDDataHandler();

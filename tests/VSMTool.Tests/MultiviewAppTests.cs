@@ -12,12 +12,12 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The multiview application's data path (019's MultiviewDataParser, 044's): the start of the apps by their ADPD
+    /// The multiview application's data path (MultiviewDataParser): the start of the apps by their ADPD
     /// slots on the transport's multiview handler, the slot streams it subscribes, and the optical packet (as the
     /// driver fills it: six values a slot, -1 where none was read) turned into one record per active slot.
     /// </summary>
     [Collection("DeviceLink")]
-    public class Wpf44MultiviewTests
+    public class MultiviewAppTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
 
@@ -31,7 +31,7 @@ namespace VSMTool.Tests
             var apps = new Dictionary<AppName, SlotType[]> { { AppName.ADPD, new[] { SlotType.SLOT_B } }, { AppName.ADXL, null } };
             try
             {
-                using (new WpfAppsTests.ConnectedBoard(154))
+                using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(154))
                 {
                     var parser = new MultiviewDataParser();
                     Assert.True(parser.OnStartMultimode(apps));
@@ -121,7 +121,7 @@ namespace VSMTool.Tests
             var app = uart.m2m2_cmd.ApplicationType;
             try
             {
-                using (new WpfAppsTests.ConnectedBoard(155))
+                using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(155))
                 {
                     setting.EDA_MinScale = 1;
                     setting.EDA_MaxScale = 5;

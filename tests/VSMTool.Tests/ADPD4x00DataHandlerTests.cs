@@ -13,11 +13,11 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The ADPD4x00 application's data path (019's ADPD4x00DataHandler, which 003's view and view model drive): the view's
+    /// The ADPD4x00 application's data path (ADPD4x00DataHandler, which the ADPD4x00 view and view model drive): the view's
     /// START/STOP in, the PSM answers and the slot records out through CommandRequestParserAPI.
     /// </summary>
     [Collection("DeviceLink")]
-    public class Wpf31Tests
+    public class ADPD4x00DataHandlerTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
         readonly ConcurrentQueue<StreamData> received = new ConcurrentQueue<StreamData>();
@@ -44,7 +44,7 @@ namespace VSMTool.Tests
         [Fact]
         public void Adpd4x00App_BoardSlotStreamsReachTheViewAsSlotRecords_StopAnswersAndEndsThem()
         {
-            using (new WpfAppsTests.ConnectedBoard(148))
+            using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(148))
             {
                 var handler = new ADPD4x00DataHandler();
                 handler.CommandRequestParserAPI = o => received.Enqueue((StreamData)o);

@@ -8,13 +8,13 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The ADPD4x00 view model's (003) slot streams: the slots it selects (dict_MS_activeSlots) are subscribed on the transport
+    /// The ADPD4x00 view model's slot streams: the slots it selects (dict_MS_activeSlots) are subscribed on the transport
     /// (SubscribeCooligeSlots, as InitADPD4x00ViewModel does) once the ADPD4x00 sensor runs (SensorStart_ADPDCL), their frames fill
     /// the slot queues its data handler reads, and the unsubscription ends them. The view model itself holds WPF types (brushes,
     /// LiveCharts series, a dispatcher timer) and Mono has no PresentationCore: it is not created here.
     /// </summary>
     [Collection("DeviceLink")]
-    public class Wpf03Tests
+    public class ADPD4x00SlotStreamTests
     {
         [Fact]
         public void Adpd4x00View_SelectedSlotStreamsFillOnlyTheirQueues_UnsubscribeEndsThem()
@@ -24,7 +24,7 @@ namespace VSMTool.Tests
             var saved = new Dictionary<M2M2UARTTransferClass.COOLIDGE_SLOT, int>(slots);
             try
             {
-                using (new WpfAppsTests.ConnectedBoard(149))
+                using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(149))
                 {
                     Empty(uart);
                     foreach (var slot in saved.Keys)

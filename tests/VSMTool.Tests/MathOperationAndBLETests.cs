@@ -11,12 +11,12 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The WPF applications' plain pieces: 057's math operation (the expression the ADPD views evaluate, built
-    /// from the messages of the math-operation window's source rows) and 012's BLE connection handler.
+    /// The WPF applications' plain pieces: TemplateView's math operation (the expression the ADPD views evaluate, built
+    /// from the messages of the math-operation window's source rows) and the bridge's BLE connection handler (ConnectionHandler).
     /// </summary>
-    public class WpfAppsATests
+    public class MathOperationAndBLETests
     {
-        /// <summary>Runs the body with etc/FilterConfig/FilterProperty.json of the program folder taken from data/wpfapps2.</summary>
+        /// <summary>Runs the body with etc/FilterConfig/FilterProperty.json of the program folder taken from data/FilterConfig.</summary>
         static void WithFilterFile(Action body)
         {
             if (!AppContext.BaseDirectory.EndsWith("/"))
@@ -26,7 +26,7 @@ namespace VSMTool.Tests
             bool existed = File.Exists(file);
             string saved = existed ? File.ReadAllText(file) : null;
             Directory.CreateDirectory(dir);
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "data", "wpfapps2", "FilterProperty.json"), file, true);
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "data", "FilterConfig", "FilterProperty.json"), file, true);
             try
             {
                 body();

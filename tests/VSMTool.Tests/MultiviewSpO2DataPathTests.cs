@@ -13,12 +13,12 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The multiview MAX86178 application's data path (045's view models drive 019's MultiviewSpO2DataHandler):
+    /// The multiview MAX86178 application's data path (the MultiviewMAX86178 view models drive MultiviewSpO2DataHandler):
     /// its start/stop requests to the board, and what the transport queued from the board's frames, out through
     /// CommandRequestParserAPI.
     /// </summary>
     [Collection("DeviceLink")]
-    public class Wpf45Tests
+    public class MultiviewSpO2DataPathTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
         readonly ConcurrentQueue<StreamData> received = new ConcurrentQueue<StreamData>();
@@ -152,7 +152,7 @@ namespace VSMTool.Tests
             handler.CommandRequestParserAPI = o => received.Enqueue((StreamData)o);
             try
             {
-                using (new WpfAppsTests.ConnectedBoard(176))
+                using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(176))
                 {
                     // the board stand-in has no DCB: the read is never answered
                     var read = System.Threading.Tasks.Task.Run(() => handler.MultiviewSpO2RequestParser(new CommandRequest(ViewCommand.dcb_read_command, null)));

@@ -17,11 +17,11 @@ using Xunit;
 namespace VSMTool.Tests
 {
     /// <summary>
-    /// The WPF applications' data paths (019 data handlers) as their views drive them: a view command in,
+    /// The WPF applications' data paths (their data handlers) as their views drive them: a view command in,
     /// the command response and the stream records out through CommandRequestParserAPI.
     /// </summary>
     [Collection("DeviceLink")]
-    public class WpfAppsTests
+    public class ADXLAndPPGDataHandlerTests
     {
         readonly M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
         readonly ConcurrentQueue<StreamData> received = new ConcurrentQueue<StreamData>();
