@@ -142,9 +142,10 @@ namespace VSMTool.Tests
             uart.cl_settings.low_power[0] = uart.cl_settings.low_power[1] = false;
             uint rate = uart.sampling_frequency_rate;
             uart.sampling_frequency_rate = 500;
+            MathOperation math = MathOperation.Instance;
+            int filter = math.Cmb_Filter[0].SelectedIndex;
             try
             {
-                MathOperation math = MathOperation.Instance;
                 math.Source_Multislot.Clear();
                 math.Source_Multislot.AddRange(new[] { "S1_A", "S1_B" });
                 for (int row = 0; row < 4; row++)
@@ -156,6 +157,7 @@ namespace VSMTool.Tests
             }
             finally
             {
+                math.Cmb_Filter[0].SelectedIndex = filter;
                 uart.sampling_frequency_rate = rate;
             }
         }
