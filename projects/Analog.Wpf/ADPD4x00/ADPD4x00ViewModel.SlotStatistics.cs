@@ -45,10 +45,10 @@ namespace ADPD4x00
             }
             else
             {
-                // Only D1, S1, D2 and S2 are checked for data before all six queues are read. If
-                // any of the four is empty, the method stops early and no later slot or the math
-                // channel is updated in this call.
-                if ((cqA_D1.IsEmpty == false) && (cqA_S1.IsEmpty == false) && (cqA_D2.IsEmpty == false) && (cqA_S2.IsEmpty == false))
+                // All six queues are checked for data before they are read. If any of them is
+                // empty, the method stops early and no later slot or the math channel is updated
+                // in this call.
+                if ((cqA_D1.IsEmpty == false) && (cqA_S1.IsEmpty == false) && (cqA_D2.IsEmpty == false) && (cqA_S2.IsEmpty == false) && (cqA_L1.IsEmpty == false) && (cqA_L2.IsEmpty == false))
                 {
                     sc_1 = CalculateStatistics(sc_1, cqA_D1, cqA_S1, cqA_D2, cqA_S2, cqA_L1, cqA_L2);
                     // The ref output and the field sc_1 now hold the same object, so later updates
@@ -70,7 +70,7 @@ namespace ADPD4x00
             }
             else
             {
-                if ((cqB_D1.IsEmpty == false) && (cqB_S1.IsEmpty == false) && (cqB_D2.IsEmpty == false) && (cqB_S2.IsEmpty == false))
+                if ((cqB_D1.IsEmpty == false) && (cqB_S1.IsEmpty == false) && (cqB_D2.IsEmpty == false) && (cqB_S2.IsEmpty == false) && (cqB_L1.IsEmpty == false) && (cqB_L2.IsEmpty == false))
                 {
                     sc_2 = CalculateStatistics(sc_2, cqB_D1, cqB_S1, cqB_D2, cqB_S2, cqB_L1, cqB_L2);
                     sc_B = sc_2;
@@ -88,7 +88,7 @@ namespace ADPD4x00
             }
             else
             {
-                if ((cqC_D1.IsEmpty == false) && (cqC_S1.IsEmpty == false) && (cqC_D2.IsEmpty == false) && (cqC_S2.IsEmpty == false))
+                if ((cqC_D1.IsEmpty == false) && (cqC_S1.IsEmpty == false) && (cqC_D2.IsEmpty == false) && (cqC_S2.IsEmpty == false) && (cqC_L1.IsEmpty == false) && (cqC_L2.IsEmpty == false))
                 {
                     sc_3 = CalculateStatistics(sc_3, cqC_D1, cqC_S1, cqC_D2, cqC_S2, cqC_L1, cqC_L2);
                     sc_C = sc_3;
@@ -106,7 +106,7 @@ namespace ADPD4x00
             }
             else
             {
-                if ((cqD_D1.IsEmpty == false) && (cqD_S1.IsEmpty == false) && (cqD_D2.IsEmpty == false) && (cqD_S2.IsEmpty == false))
+                if ((cqD_D1.IsEmpty == false) && (cqD_S1.IsEmpty == false) && (cqD_D2.IsEmpty == false) && (cqD_S2.IsEmpty == false) && (cqD_L1.IsEmpty == false) && (cqD_L2.IsEmpty == false))
                 {
                     sc_4 = CalculateStatistics(sc_4, cqD_D1, cqD_S1, cqD_D2, cqD_S2, cqD_L1, cqD_L2);
                     sc_D = sc_4;
@@ -124,7 +124,7 @@ namespace ADPD4x00
             }
             else
             {
-                if ((cqE_D1.IsEmpty == false) && (cqE_S1.IsEmpty == false) && (cqE_D2.IsEmpty == false) && (cqE_S2.IsEmpty == false))
+                if ((cqE_D1.IsEmpty == false) && (cqE_S1.IsEmpty == false) && (cqE_D2.IsEmpty == false) && (cqE_S2.IsEmpty == false) && (cqE_L1.IsEmpty == false) && (cqE_L2.IsEmpty == false))
                 {
                     sc_5 = CalculateStatistics(sc_5, cqE_D1, cqE_S1, cqE_D2, cqE_S2, cqE_L1, cqE_L2);
                     sc_E = sc_5;
@@ -142,7 +142,7 @@ namespace ADPD4x00
             }
             else
             {
-                if ((cqF_D1.IsEmpty == false) && (cqF_S1.IsEmpty == false) && (cqF_D2.IsEmpty == false) && (cqF_S2.IsEmpty == false))
+                if ((cqF_D1.IsEmpty == false) && (cqF_S1.IsEmpty == false) && (cqF_D2.IsEmpty == false) && (cqF_S2.IsEmpty == false) && (cqF_L1.IsEmpty == false) && (cqF_L2.IsEmpty == false))
                 {
                     sc_6 = CalculateStatistics(sc_6, cqF_D1, cqF_S1, cqF_D2, cqF_S2, cqF_L1, cqF_L2);
                     sc_F = sc_6;
@@ -160,7 +160,7 @@ namespace ADPD4x00
             }
             else
             {
-                if ((cqG_D1.IsEmpty == false) && (cqG_S1.IsEmpty == false) && (cqG_D2.IsEmpty == false) && (cqG_S2.IsEmpty == false))
+                if ((cqG_D1.IsEmpty == false) && (cqG_S1.IsEmpty == false) && (cqG_D2.IsEmpty == false) && (cqG_S2.IsEmpty == false) && (cqG_L1.IsEmpty == false) && (cqG_L2.IsEmpty == false))
                 {
                     sc_7 = CalculateStatistics(sc_7, cqG_D1, cqG_S1, cqG_D2, cqG_S2, cqG_L1, cqG_L2);
                     sc_G = sc_7;
@@ -178,7 +178,7 @@ namespace ADPD4x00
             }
             else
             {
-                if ((cqH_D1.IsEmpty == false) && (cqH_S1.IsEmpty == false) && (cqH_D2.IsEmpty == false) && (cqH_S2.IsEmpty == false))
+                if ((cqH_D1.IsEmpty == false) && (cqH_S1.IsEmpty == false) && (cqH_D2.IsEmpty == false) && (cqH_S2.IsEmpty == false) && (cqH_L1.IsEmpty == false) && (cqH_L2.IsEmpty == false))
                 {
                     sc_8 = CalculateStatistics(sc_8, cqH_D1, cqH_S1, cqH_D2, cqH_S2, cqH_L1, cqH_L2);
                     sc_H = sc_8;
@@ -196,7 +196,7 @@ namespace ADPD4x00
             }
             else
             {
-                if ((cqI_D1.IsEmpty == false) && (cqI_S1.IsEmpty == false) && (cqI_D2.IsEmpty == false) && (cqI_S2.IsEmpty == false))
+                if ((cqI_D1.IsEmpty == false) && (cqI_S1.IsEmpty == false) && (cqI_D2.IsEmpty == false) && (cqI_S2.IsEmpty == false) && (cqI_L1.IsEmpty == false) && (cqI_L2.IsEmpty == false))
                 {
                     sc_9 = CalculateStatistics(sc_9, cqI_D1, cqI_S1, cqI_D2, cqI_S2, cqI_L1, cqI_L2);
                     sc_I = sc_9;
@@ -214,7 +214,7 @@ namespace ADPD4x00
             }
             else
             {
-                if ((cqJ_D1.IsEmpty == false) && (cqJ_S1.IsEmpty == false) && (cqJ_D2.IsEmpty == false) && (cqJ_S2.IsEmpty == false))
+                if ((cqJ_D1.IsEmpty == false) && (cqJ_S1.IsEmpty == false) && (cqJ_D2.IsEmpty == false) && (cqJ_S2.IsEmpty == false) && (cqJ_L1.IsEmpty == false) && (cqJ_L2.IsEmpty == false))
                 {
                     sc_10 = CalculateStatistics(sc_10, cqJ_D1, cqJ_S1, cqJ_D2, cqJ_S2, cqJ_L1, cqJ_L2);
                     sc_J = sc_10;
@@ -235,7 +235,7 @@ namespace ADPD4x00
             }
             else
             {
-                if ((cqK_D1.IsEmpty == false) && (cqK_S1.IsEmpty == false) && (cqK_D2.IsEmpty == false) && (cqK_S2.IsEmpty == false))
+                if ((cqK_D1.IsEmpty == false) && (cqK_S1.IsEmpty == false) && (cqK_D2.IsEmpty == false) && (cqK_S2.IsEmpty == false) && (cqK_L1.IsEmpty == false) && (cqK_L2.IsEmpty == false))
                 {
                     sc_11 = CalculateStatistics(sc_11, cqK_D1, cqK_S1, cqK_D2, cqK_S2, cqK_L1, cqK_L2);
                     sc_K = sc_11;
@@ -253,7 +253,7 @@ namespace ADPD4x00
             }
             else
             {
-                if ((cqL_D1.IsEmpty == false) && (cqL_S1.IsEmpty == false) && (cqL_D2.IsEmpty == false) && (cqL_S2.IsEmpty == false))
+                if ((cqL_D1.IsEmpty == false) && (cqL_S1.IsEmpty == false) && (cqL_D2.IsEmpty == false) && (cqL_S2.IsEmpty == false) && (cqL_L1.IsEmpty == false) && (cqL_L2.IsEmpty == false))
                 {
                     sc_12 = CalculateStatistics(sc_12, cqL_D1, cqL_S1, cqL_D2, cqL_S2, cqL_L1, cqL_L2);
                     sc_L = sc_12;
@@ -302,8 +302,8 @@ namespace ADPD4x00
         /// <summary>
         /// Computes mean, max, min and population standard deviation for each of the six queues of
         /// one slot and writes them into sc_X, which is returned. Every queue must be non-empty:
-        /// Average, Max and Min throw InvalidOperationException on an empty sequence, and the
-        /// caller only checks D1, S1, D2 and S2, so an empty L1 or L2 queue throws here.
+        /// Average, Max and Min throw InvalidOperationException on an empty sequence, so the
+        /// caller checks all six queues first.
         /// </summary>
         private StatsClass CalculateStatistics(StatsClass sc_X, ConcurrentQueue<double> cqD1, ConcurrentQueue<double> cqS1, ConcurrentQueue<double> cqD2, ConcurrentQueue<double> cqS2, ConcurrentQueue<double> cqL1, ConcurrentQueue<double> cqL2)
         {
