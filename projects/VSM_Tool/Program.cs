@@ -65,10 +65,15 @@ namespace VSM_Tool
             t_splash.Priority = ThreadPriority.Normal;
             t_splash.SetApartmentState(ApartmentState.STA);
             t_splash.Start();
-            // The mutex is held for the whole run and disposed in the outer finally.
+            // The mutex is held for the whole run, and released and disposed in the outer finally.
             Mutex _mutex = new Mutex(true, _mutexID, out createdNew);
             try
             {
+                // Another instance holds the mutex: this one ends without a window.
+                if (!createdNew)
+                {
+                    return;
+                }
                 try
                 {
                     ExceptionPrint.Initialize();
@@ -124,7 +129,11 @@ namespace VSM_Tool
             finally
             {
                 if (_mutex != null)
+                {
+                    if (createdNew)
+                        _mutex.ReleaseMutex();
                     _mutex.Dispose();
+                }
             }
         }
 
