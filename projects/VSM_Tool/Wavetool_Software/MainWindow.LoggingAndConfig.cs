@@ -183,8 +183,9 @@ namespace Wavetool_Software
                     return;
                 }
 
-                // Dev_ID has to be set before Load_configuration. Clock calibration and slot setup
-                // run only after the load succeeds.
+                // ApplicationType and Dev_ID are both set before Load_configuration uses them.
+                // Clock calibration and slot setup run only after the load succeeds.
+                m2m2CommandSerializer.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 m2m2CommandSerializer.Dev_ID = M2M2CommandSerializer.M2M2_SENSOR_ADPD_DEVICE_ID_ENUM_t.M2M2_SENSOR_ADPD_DEVICE_185;
                 sub = m2m2UartTransferClass.Load_configuration();
                 if (!sub)
