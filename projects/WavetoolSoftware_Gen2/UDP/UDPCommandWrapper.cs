@@ -819,6 +819,7 @@ namespace WavetoolSoftware_Gen2.UDP
                 }
                 else
                 {
+                    currentUsecase = index;
                     Console.WriteLine($"UDP:Selected usecase: {currUsecase} index: {index}");
                 }
                 
