@@ -59,11 +59,14 @@ namespace Analog.ASICBridge.UartBridge
 
 
             //Get scan timeout in milliseconds.
+            timeoutms = args.scantimeoutms;
             string scanTimeoutMs = ConfigurationManager.AppSettings["BLE_SCAN_TIMEOUT"];
-            // The configured timeout always replaces args.scantimeoutms, so the ranged argument is
-            // never used. Convert.ToInt16 returns 0 when the setting is missing and throws on
-            // values above 32767 or on non-numeric text.
-            timeoutms = Convert.ToInt16(scanTimeoutMs);
+            // Like the device name, a configured timeout replaces args.scantimeoutms when the
+            // setting is present. Convert.ToInt32 throws on non-numeric text.
+            if (!string.IsNullOrEmpty(scanTimeoutMs))
+            {
+                timeoutms = Convert.ToInt32(scanTimeoutMs);
+            }
 
             Console.WriteLine("Starting BLE scan for devices with name {0} for {1} ms", devicename, timeoutms);
 
@@ -115,8 +118,8 @@ namespace Analog.ASICBridge.UartBridge
         public class ScanArgs
         {
             /// <summary>
-            /// Range and default apply only to the parsed argument; Scan reads its timeout from
-            /// configuration instead.
+            /// Range and default apply only to the parsed argument; a BLE_SCAN_TIMEOUT setting
+            /// replaces it in Scan.
             /// </summary>
             [ArgRange(500, 10000), ArgDefaultValue(_timeOut)]
             [ArgDescription("Scan timeout in milliseconds.")]
