@@ -289,7 +289,8 @@ namespace TemplateView.Statistics
 
         /// <summary>
         /// ADPD counterpart. Channels CH1–CH6 go to the slot A column, CH7–CH12 to slot B, and
-        /// calibration entries go to the calibration columns with a "Cal_" prefix. Every selected
+        /// calibration entries go to the calibration columns with a "Cal_" prefix, the first entry
+        /// of the calibration list to slot A's and the second to slot B's. Every selected
         /// entry in a group receives the same sc_* values, so the cell shows the last matching
         /// entry's name.
         /// </summary>
@@ -344,11 +345,12 @@ namespace TemplateView.Statistics
 
                         foreach (var chkSlt in lst_CalibrationSelection_Adpd)
                         {
-                            if ((chkSlt.Channel == "Fs") ||
+                            if ((lst_CalibrationSelection_Adpd.IndexOf(chkSlt) == slotA) &&
+                                ((chkSlt.Channel == "Fs") ||
                                 (chkSlt.Channel == "Fd1") ||
                                 (chkSlt.Channel == "Fd2") ||
                                 (chkSlt.Channel == "Fd3") ||
-                                (chkSlt.Channel == "Fd4"))
+                                (chkSlt.Channel == "Fd4")))
                             {
                                 avg = (double)sc_C.Avg_X1 + uarttransferclass.sc_C_BaseLine;
                                 _statisticsValue[row_channel].SlotAData_Calib = "Cal_" + chkSlt.Channel;
@@ -358,11 +360,12 @@ namespace TemplateView.Statistics
                                 _statisticsValue[row_max].SlotAData_Calib = significant_digits(sc_C.Max_X1);
                                 _statisticsValue[row_min].SlotAData_Calib = significant_digits(sc_C.Min_X1);
                             }
-                            else if ((chkSlt.Channel == "Fs") ||
+                            else if ((lst_CalibrationSelection_Adpd.IndexOf(chkSlt) == slotB) &&
+                                    ((chkSlt.Channel == "Fs") ||
                                     (chkSlt.Channel == "Fd1") ||
                                     (chkSlt.Channel == "Fd2") ||
                                     (chkSlt.Channel == "Fd3") ||
-                                    (chkSlt.Channel == "Fd4") && (col_SlotB_Calib - 5 + chkSlt.id < ((_statisticsValue.Count - 12) * 6 + 1)))
+                                    (chkSlt.Channel == "Fd4")))
                             {
                                 avg = (double)sc_D.Avg_X1 + uarttransferclass.sc_D_BaseLine;
                                 _statisticsValue[row_channel].SlotBData_Calib = "Cal_" + chkSlt.Channel;
@@ -429,11 +432,12 @@ namespace TemplateView.Statistics
 
                         foreach (var chkSlt in lst_CalibrationSelection_Adpd)
                         {
-                            if ((chkSlt.Channel == "Fs") ||
+                            if ((lst_CalibrationSelection_Adpd.IndexOf(chkSlt) == slotA) &&
+                                ((chkSlt.Channel == "Fs") ||
                                 (chkSlt.Channel == "Fd1") ||
                                 (chkSlt.Channel == "Fd2") ||
                                 (chkSlt.Channel == "Fd3") ||
-                                (chkSlt.Channel == "Fd4"))
+                                (chkSlt.Channel == "Fd4")))
                             {
                                 avg = (double)sc_C.Avg_X1 + uarttransferclass.sc_C_BaseLine;
                                 _statisticsValue[row_channel].SlotAData_Calib = "Cal_" + chkSlt.Channel;
@@ -443,11 +447,12 @@ namespace TemplateView.Statistics
                                 _statisticsValue[row_max].SlotAData_Calib = significant_digits(sc_C.Max_X1);
                                 _statisticsValue[row_min].SlotAData_Calib = significant_digits(sc_C.Min_X1);
                             }
-                            else if ((chkSlt.Channel == "Fs") ||
+                            else if ((lst_CalibrationSelection_Adpd.IndexOf(chkSlt) == slotB) &&
+                                    ((chkSlt.Channel == "Fs") ||
                                     (chkSlt.Channel == "Fd1") ||
                                     (chkSlt.Channel == "Fd2") ||
                                     (chkSlt.Channel == "Fd3") ||
-                                    (chkSlt.Channel == "Fd4") && (col_SlotB_Calib - 5 + chkSlt.id < ((_statisticsValue.Count - 8) * 6 + 1)))
+                                    (chkSlt.Channel == "Fd4")))
                             {
                                 avg = (double)sc_D.Avg_X1 + uarttransferclass.sc_D_BaseLine;
                                 _statisticsValue[row_channel].SlotBData_Calib = "Cal_" + chkSlt.Channel;
