@@ -332,6 +332,59 @@ namespace VSMTool.Tests
             }
         }
 
+        [Fact]
+        public void ModeCalibrationWithTheLedIntensityBoxTickedRunsTheFloatCalibration()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            SpO2View view = Assert.IsType<SpO2View>(host.GetLoadedView("SPO2"));
+            string log = Path.GetTempFileName();
+            Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 74 " + log + " --adpd-chip-id 0xc0")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            string line = board.StandardOutput.ReadLine();
+            Assert.StartsWith("BOARD READY", line);
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            RegisterClass rc = RegisterClass.ADPDRegInstance;
+            Form owner = new Form();
+            CheckBox ledIntensity = (CheckBox)Calibration.Instance.Controls.Find("cb_LEDIntensityOptimize", true).Single();
+            try
+            {
+                ConnectToBoard(line);
+                owner.Show();
+                Assert.True(host.OpenView("SPO2", owner, rc, data => { }, 0, 0));
+                Application.DoEvents();
+
+                // The calibration window's LED intensity box ticked, then Mode Cal: the ADPD works out its float mode.
+                ledIntensity.Checked = true;
+                ToolbarButton(view, "toolStripModeCal").PerformClick();
+                Assert.Contains(File.ReadAllLines(log), l => l.Contains("RX src=C703 dest=C101 len=10 cmd=4D status=00"));
+            }
+            finally
+            {
+                ledIntensity.Checked = false;
+                if (HighLevelADPDCL.Instance.Visible)
+                    HighLevelADPDCL.Instance.Hide();
+                view.Close();
+                Application.DoEvents();
+                host.CloseView("SPO2");
+                rc.DisconnectBridge();
+                ViewHostCleanup.Disconnected();
+                uart.is_not_responding = false;
+                uart.is_xmlinitialized = false;
+                DriverClass.Instance.chipid = uart.chipid = 0;
+                owner.Dispose();
+                if (!board.HasExited)
+                {
+                    Process.Start("kill", board.Id.ToString()).WaitForExit();
+                    board.WaitForExit(5000);
+                }
+                ViewFinalizers.KeepViewsToProcessEnd(SpO2View.m_instance);
+                File.Delete(log);
+            }
+        }
+
         /// <summary>A SpO2 stream frame (source 0xC21D + slot) in the slot frame's layout the log converter reads (41's
         /// lenInfo: 44 bytes for 6 samples): widths 0x04 (signal 4 bytes), channel 1, timestamp at 15, count at 19, values from 20.</summary>
         static byte[] SpO2Frame(int slot, uint[] values)

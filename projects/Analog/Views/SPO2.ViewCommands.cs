@@ -293,9 +293,8 @@ namespace Analog.Views
 
         #region Calibration Click
         /// <summary>
-        /// The application type is set to CALIBRATION_APP first. Because of that, the ADPD_APP
-        /// branches below, and the set_slot call at the end, do not run for this value unless the
-        /// setter changes it.
+        /// The application type is set to CALIBRATION_APP first; the offset and float calibrations
+        /// below, and the set_slot call at the end, run for that type.
         /// </summary>
         protected override bool OnClickCalibration(ref DriverClass.CurrentView currentview)
         {
@@ -331,7 +330,7 @@ namespace Analog.Views
                 m_driverclass.clock_status(slotstatus);
             }
 
-            if (m2m2_class.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.ADPD_APP)
+            if (m2m2_class.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.CALIBRATION_APP)
             {
                 if (m_driverclass.is_ZerooffsetSlotAchecked == true)
                 {
@@ -429,7 +428,7 @@ namespace Analog.Views
 
             if ((m_driverclass.is_32kclockchecked == true) || (m_driverclass.is_32Mclockchecked == true))
             {
-                if (m2m2_class.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.ADPD_APP)
+                if (m2m2_class.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.CALIBRATION_APP)
                     uarttransferclass.set_slot();
             }
             return true;
