@@ -321,9 +321,9 @@ namespace HR_Applications.PPG_ECG
                                         {
                                             dataECG = MathOperation.activeFilterInst.ProcessSample(dataECG);
                                         }
-                                        if (dataECG1 != -1)
+                                        if (dataECG1 != -1 && activeFilterInstECG1 != null)
                                         {
-                                            dataECG1 = MathOperation.activeFilterInst.ProcessSample(dataECG1);
+                                            dataECG1 = activeFilterInstECG1.ProcessSample(dataECG1);
                                         }
                                     }
                                 }
@@ -616,6 +616,7 @@ namespace HR_Applications.PPG_ECG
                 // DataHandler checks the pass type before it uses activeFilterInst.
                 TemplateViewClass.eFilter_PassType = mathOperationInst.GetFilterType(cmb_Filter.Text);                
                 mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref MathOperation.activeFilterInst, MathOperation.MathSourceType.Source_LiveStreaming);
+                mathOperationInst.OnFilterTypeChanged_SingleSource(cmb_Filter.Text, nud_filtertap, ref activeFilterInstECG1, MathOperation.MathSourceType.Source_LiveStreaming);
                 icount = 0;
             }
             catch (Exception ex)

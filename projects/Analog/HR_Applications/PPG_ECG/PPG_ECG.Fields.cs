@@ -63,6 +63,11 @@ namespace HR_Applications.PPG_ECG
 
         private readonly ConfigSettingManager m_configmanager = ConfigSettingManager.Instance;
         MathOperation mathOperationInst = MathOperation.Instance;
+        /// <summary>
+        /// The filter of the second ECG trace (the PPG and SpO2 path's ECG_DATA), built beside
+        /// MathOperation.activeFilterInst so that each trace keeps its own filter history.
+        /// </summary>
+        IFilter activeFilterInstECG1;
 
         private readonly DevCfgClass m_cfgsupport = DevCfgClass.Instance;
         public bool is_convertECG = true;
