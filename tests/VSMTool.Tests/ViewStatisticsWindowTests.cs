@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Analog.DriverClasses;
+using Analog.Generic;
 using Analog.NetworkTransferClass;
 using Analog.Views;
 using Xunit;
@@ -105,6 +106,52 @@ namespace VSMTool.Tests
             {
                 view.StopStatistics();
                 uart.c_update = false;
+                driver.is_playclicked = false;
+                stats.Close();
+                view.Close();
+            }
+        }
+
+        [Fact]
+        public void SlotBInFourChannelModeFillsItsColumnsWhileSlotAIsCoolidge()
+        {
+            // Slot A left in the ADPD4x00 (Coolidge) mode, slot B in four-channel mode with its Ch1 checked: slot B's
+            // statistics go to slot B's Ch1 column, by slot B's own mode.
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            DriverClass driver = DriverClass.Instance;
+            uart.current_modeA = "Coolidge";
+            uart.current_modeB = "ADPDDrv_4CH_16";
+            uart.samplesize_A = uart.samplesize_B = 4;
+            uart.is_SlotA_checked = uart.is_SlotB_checked = true;
+            uart.is_ch1_Achecked = uart.is_ch2_Achecked = uart.is_ch3_Achecked = uart.is_ch4_Achecked = uart.is_L1_Achecked = uart.is_L2_Achecked = false;
+            uart.is_ch1_Bchecked = true;
+            uart.is_ch2_Bchecked = uart.is_ch3_Bchecked = uart.is_ch4_Bchecked = uart.is_L1_Bchecked = uart.is_L2_Bchecked = false;
+            uart.is_ch1_Bchecked_calibrated = false;
+            uart.is_Math = uart.is_MathCalibrated = false;
+            uart.sboolstatsOffset = false;
+            uart.chB1offset = 0;
+            driver.is_adpdclopen = false;
+            driver.is_playclicked = true;
+            driver.is_paused = false;
+
+            TwoSlotStatisticsView view = new TwoSlotStatisticsView();
+            view.Show();
+            view.OpenStatistics();
+            Application.DoEvents();
+            Statistics stats = Statistics.Instance;
+            DataGridView grid = (DataGridView)typeof(Statistics).GetField("dgStat", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(stats);
+            try
+            {
+                uart.c_update = true;
+                stats.SetStatData(new StatsClass(), new StatsClass { Avg_X1 = 295, SD_X1 = 2, Min_X1 = 291, Max_X1 = 298 }, new StatsClass(), new StatsClass());
+                Assert.Equal("295.0", Cell(grid, 1, 11));   // slot B Ch1: mean
+                Assert.Equal("2.00", Cell(grid, 2, 11));    // standard deviation
+                Assert.NotEqual("295.0", Cell(grid, 1, 7));
+            }
+            finally
+            {
+                uart.c_update = false;
+                uart.current_modeA = uart.current_modeB = "";
                 driver.is_playclicked = false;
                 stats.Close();
                 view.Close();

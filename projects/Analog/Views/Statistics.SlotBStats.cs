@@ -129,11 +129,11 @@ namespace Analog.Views
                                     uarttransferclass.SlotB_SD_Mean_Updated = true;
                                 }
 
-                                // This branch tests the Slot A mode string with an exact,
+                                // This branch tests the Slot B mode string with an exact,
                                 // case-sensitive comparison and writes to fixed grid columns 7 to
                                 // 12 instead of the named column indexes. It shows raw values
                                 // only; no calibrated cells are filled here.
-                                if (uarttransferclass.current_modeA == "Coolidge")
+                                if (uarttransferclass.current_modeB == "Coolidge")
                                 {
                                     if (uarttransferclass.is_ch1_Bchecked)
                                     {
