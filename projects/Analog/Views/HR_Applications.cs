@@ -350,6 +350,7 @@ namespace Analog.Views
                 status = hr_application_inst.OnClickStart(ref currentview);
                 if (status)
                 {
+                    isPlayStarted = true;
                     OnClickStartUIHandler();
                 }
                 Cursor.Current = System.Windows.Forms.Cursors.Default;
@@ -369,6 +370,7 @@ namespace Analog.Views
                 status = hr_application_inst.OnClickStop();
                 if (status)
                 {
+                    isPlayStarted = false;
                     // Restores the application type that matches the selected view, so later
                     // commands go to the right subsystem. Any other text leaves the type
                     // unchanged.
