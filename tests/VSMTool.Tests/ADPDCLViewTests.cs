@@ -256,5 +256,33 @@ namespace VSMTool.Tests
                 File.Delete(log);
             }
         }
+
+        [Fact]
+        public void QOffsetBlock_SlotWithChannel1OffAndChannel2On_LogsTheChannel2Averages()
+        {
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            var lists = uart.listX_slot;
+            var writer = uart.rawdataFileWriter;
+            bool enabled = uart.isQOffsetEnabled;
+            try
+            {
+                // six lists a slot (D1, S1, L1, D2, S2, L2); slot A collected channel 2 only
+                uart.listX_slot = Enumerable.Range(0, 72).Select(i => new System.Collections.Generic.List<double>()).ToList();
+                uart.listX_slot[3].AddRange(new double[] { 10, 20 });
+                uart.listX_slot[4].Add(30);
+                uart.listX_slot[5].Add(40);
+                uart.rawdataFileWriter = new BinaryWriter(new MemoryStream());
+                uart.isQOffsetEnabled = true;
+                uart.QOffset_SettingsADPDCL();
+                Assert.Equal(new double[] { 0, 0, 0, 15, 30, 40 },
+                    Enumerable.Range(0, 6).Select(k => BitConverter.ToDouble(uart.m2m2Block_QOffset, 9 + 8 * k)));
+            }
+            finally
+            {
+                uart.listX_slot = lists;
+                uart.rawdataFileWriter = writer;
+                uart.isQOffsetEnabled = enabled;
+            }
+        }
     }
 }

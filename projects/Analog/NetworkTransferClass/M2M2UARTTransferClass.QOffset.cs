@@ -159,15 +159,15 @@ namespace Analog.NetworkTransferClass
                     #region QOffset_SlocA_X
                     // GetCoolidgeSampleIndex gives the position of the slot's first list in
                     // listX_slot. The six reads below step forward from there through the
-                    // post-increment of slotIndex.
+                    // post-increment of slotIndex, past an empty list too.
                     slotIndex = GetCoolidgeSampleIndex(COOLIDGE_SLOT.SLOT_A);
                     //;Q Offset
-                    if (listX_slot[slotIndex].Count != 0) SloctA_X1_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctA_X2_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctA_X3_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctA_X4_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctA_X5_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctA_X6_data = listX_slot[slotIndex++].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctA_X1_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctA_X2_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctA_X3_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctA_X4_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctA_X5_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctA_X6_data = listX_slot[slotIndex - 1].Average();
                     #endregion
 
                     #region QOffset_SlocB_X
@@ -176,122 +176,122 @@ namespace Analog.NetworkTransferClass
                     // only by GetCoolidgeSampleIndex.
                     slotIndex = GetCoolidgeSampleIndex(COOLIDGE_SLOT.SLOT_B);
                     //;Q Offset
-                    if (listX_slot[slotIndex].Count != 0) SloctB_X1_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctB_X2_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctB_X3_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctB_X4_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctB_X5_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctB_X6_data = listX_slot[slotIndex++].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctB_X1_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctB_X2_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctB_X3_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctB_X4_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctB_X5_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctB_X6_data = listX_slot[slotIndex - 1].Average();
                     #endregion
 
                     #region QOffset_SlocC_X
                     slotIndex = GetCoolidgeSampleIndex(COOLIDGE_SLOT.SLOT_C);
                     //;Q Offset
-                    if (listX_slot[slotIndex].Count != 0) SloctC_X1_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctC_X2_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctC_X3_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctC_X4_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctC_X5_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctC_X6_data = listX_slot[slotIndex++].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctC_X1_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctC_X2_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctC_X3_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctC_X4_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctC_X5_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctC_X6_data = listX_slot[slotIndex - 1].Average();
                     #endregion
 
                     #region QOffset_SlocD_X
                     slotIndex = GetCoolidgeSampleIndex(COOLIDGE_SLOT.SLOT_D);
                     //;Q Offset
-                    if (listX_slot[slotIndex].Count != 0) SloctD_X1_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctD_X2_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctD_X3_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctD_X4_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctD_X5_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctD_X6_data = listX_slot[slotIndex++].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctD_X1_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctD_X2_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctD_X3_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctD_X4_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctD_X5_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctD_X6_data = listX_slot[slotIndex - 1].Average();
                     #endregion
 
                     #region QOffset_SlocE_X
                     slotIndex = GetCoolidgeSampleIndex(COOLIDGE_SLOT.SLOT_E);
                     //;Q Offset
-                    if (listX_slot[slotIndex].Count != 0) SloctE_X1_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctE_X2_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctE_X3_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctE_X4_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctE_X5_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctE_X6_data = listX_slot[slotIndex++].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctE_X1_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctE_X2_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctE_X3_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctE_X4_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctE_X5_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctE_X6_data = listX_slot[slotIndex - 1].Average();
                     #endregion
 
                     #region QOffset_SlocF_X
                     slotIndex = GetCoolidgeSampleIndex(COOLIDGE_SLOT.SLOT_F);
                     //;Q Offset
-                    if (listX_slot[slotIndex].Count != 0) SloctF_X1_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctF_X2_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctF_X3_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctF_X4_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctF_X5_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctF_X6_data = listX_slot[slotIndex++].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctF_X1_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctF_X2_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctF_X3_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctF_X4_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctF_X5_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctF_X6_data = listX_slot[slotIndex - 1].Average();
                     #endregion
 
                     #region QOffset_SlocG_X
                     slotIndex = GetCoolidgeSampleIndex(COOLIDGE_SLOT.SLOT_G);
                     //;Q Offset
-                    if (listX_slot[slotIndex].Count != 0) SloctG_X1_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctG_X2_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctG_X3_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctG_X4_data = listX_slot[slotIndex++].Average(); 
-                    if (listX_slot[slotIndex].Count != 0) SloctG_X5_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctG_X6_data = listX_slot[slotIndex++].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctG_X1_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctG_X2_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctG_X3_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctG_X4_data = listX_slot[slotIndex - 1].Average(); 
+                    if (listX_slot[slotIndex++].Count != 0) SloctG_X5_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctG_X6_data = listX_slot[slotIndex - 1].Average();
                     #endregion
 
                     #region QOffset_SlocH_X
                     slotIndex = GetCoolidgeSampleIndex(COOLIDGE_SLOT.SLOT_H);
                     //;Q Offset
-                    if (listX_slot[slotIndex].Count != 0) SloctH_X1_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctH_X2_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctH_X3_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctH_X4_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctH_X5_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctH_X6_data = listX_slot[slotIndex++].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctH_X1_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctH_X2_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctH_X3_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctH_X4_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctH_X5_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctH_X6_data = listX_slot[slotIndex - 1].Average();
                     #endregion
 
                     #region QOffset_SlocI_X
                     slotIndex = GetCoolidgeSampleIndex(COOLIDGE_SLOT.SLOT_I);
                     //;Q Offset
-                    if (listX_slot[slotIndex].Count != 0) SloctI_X1_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctI_X2_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctI_X3_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctI_X4_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctI_X5_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctI_X6_data = listX_slot[slotIndex++].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctI_X1_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctI_X2_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctI_X3_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctI_X4_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctI_X5_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctI_X6_data = listX_slot[slotIndex - 1].Average();
                     #endregion
 
                     #region QOffset_SlocJ_X
                     slotIndex = GetCoolidgeSampleIndex(COOLIDGE_SLOT.SLOT_J);
                     //;Q Offset
-                    if (listX_slot[slotIndex].Count != 0) SloctJ_X1_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctJ_X2_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctJ_X3_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctJ_X4_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctJ_X5_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctJ_X6_data = listX_slot[slotIndex++].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctJ_X1_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctJ_X2_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctJ_X3_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctJ_X4_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctJ_X5_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctJ_X6_data = listX_slot[slotIndex - 1].Average();
                     #endregion
 
                     #region QOffset_SlocK_X
                     slotIndex = GetCoolidgeSampleIndex(COOLIDGE_SLOT.SLOT_K);
                     //;Q Offset
-                    if (listX_slot[slotIndex].Count != 0) SloctK_X1_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctK_X2_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctK_X3_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctK_X4_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctK_X5_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctK_X6_data = listX_slot[slotIndex++].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctK_X1_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctK_X2_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctK_X3_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctK_X4_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctK_X5_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctK_X6_data = listX_slot[slotIndex - 1].Average();
                     #endregion
 
                     #region QOffset_SlocL_X
                     slotIndex = GetCoolidgeSampleIndex(COOLIDGE_SLOT.SLOT_L);
                     //;Q Offset
-                    if (listX_slot[slotIndex].Count != 0) SloctL_X1_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctL_X2_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctL_X3_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctL_X4_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctL_X5_data = listX_slot[slotIndex++].Average();
-                    if (listX_slot[slotIndex].Count != 0) SloctL_X6_data = listX_slot[slotIndex++].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctL_X1_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctL_X2_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctL_X3_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctL_X4_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctL_X5_data = listX_slot[slotIndex - 1].Average();
+                    if (listX_slot[slotIndex++].Count != 0) SloctL_X6_data = listX_slot[slotIndex - 1].Average();
                     #endregion
 
                     // All 72 averages are converted before any copy begins. The byte length of
