@@ -132,6 +132,29 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void Max86178App_OnlySlotBHasASample_ReachesTheViewAsSlotB()
+        {
+            var records = new ConcurrentQueue<StreamData>();
+            var handler = new MAX86178DataHandler();
+            handler.CommandRequestParserAPI = o => records.Enqueue((StreamData)o);
+            handler.IsTransferDataTaskAlive = true;
+            var loop = System.Threading.Tasks.Task.Run(() => handler.TransferSlotData());
+            try
+            {
+                // red channel 1 is slot B's first sample; slot A's channel 2 has none
+                uart.MAX86178_Slot_Red_Ch1.Enqueue(new DataPacketClass.CoolidgeData { DATA = 2000, Timestamp = 20 });
+                var slots = Wait(records, s => s.StreamType == StreamType.MAX86178_PPG_STREAM).lst_streamValues.Cast<MAX86178DataModel>().ToArray();
+                Assert.Equal(new[] { "45056 0 False", "45057 2000 True", "45058 0 False" },
+                    slots.Select(m => m.Slot_UID + " " + m.CH1_data.Signal + " " + m.isDataAvailable));
+            }
+            finally
+            {
+                handler.IsTransferDataTaskAlive = false;
+                loop.Wait(2000);
+            }
+        }
+
+        [Fact]
         public void Adxl367ConfigWindow_OdrChosenThenApplied_IsWrittenToTheBoardsFilterControl()
         {
             var vm = HighLevelAdxl367.Adxl367HighlevelConfigViewModel.Instance;

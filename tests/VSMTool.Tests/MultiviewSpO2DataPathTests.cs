@@ -123,6 +123,29 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void MultiviewSpO2_OnlySlotBHasASample_ReachesTheViewAsSlotB()
+        {
+            var handler = new MultiviewSpO2DataHandler();
+            handler.CommandRequestParserAPI = o => received.Enqueue((StreamData)o);
+            handler.IsTransferDataTaskAlive = true;
+            var loop = System.Threading.Tasks.Task.Run(() => handler.TransferSlotData());
+            try
+            {
+                // red channel 1 is slot B's first sample; slot A's channel 2 has none
+                uart.MAX86178_Slot_Red_Ch1.Enqueue(new DataPacketClass.CoolidgeData { DATA = 2000, Timestamp = 20 });
+                var slots = Next(s => s.StreamType == StreamType.MAX86178_PPG_STREAM)?.lst_streamValues.Cast<MAX86178DataModel>().ToArray();
+                Assert.NotNull(slots);
+                Assert.Equal(new[] { "45056 0 False", "45057 2000 True", "45058 0 False" },
+                    slots.Select(m => m.Slot_UID + " " + m.CH1_data.Signal + " " + m.isDataAvailable));
+            }
+            finally
+            {
+                handler.IsTransferDataTaskAlive = false;
+                loop.Wait(2000);
+            }
+        }
+
+        [Fact]
         public void MultiviewSpO2_StartTheBoardDoesNotTake_TheViewIsToldItFailedAndNoTransferRuns()
         {
             var app = uart.m2m2_cmd.ApplicationType;

@@ -702,11 +702,12 @@ namespace DataHandler.MAX86178
                 result_value.Slot_UID = Slot_UID;
 
                 // The low nibble gives the slot offset 0 to 2. It is used directly as the index
-                // into the presence flags and the channel arrays.
+                // into the channel arrays; the presence flags hold two samples a slot, so the
+                // slot's flags start at twice it.
                 psm_number = (Slot_UID & 0x000F);
 
                 GetIndex(ref index_data_start, ref index_channel_start, Analog.Views.SLOT_CHANNEL_TYPE.S1);
-                if (Multi_plotData[psm_number + index_data_start])
+                if (Multi_plotData[2 * psm_number + index_data_start])
                 {
                     isDataAvailableInChannel = true;
                     result_value.CH1_data.Signal = CL_data_CH1[psm_number + index_channel_start];
@@ -764,9 +765,9 @@ namespace DataHandler.MAX86178
 
                 GetIndex(ref index_data_start, ref index_channel_start, Analog.Views.SLOT_CHANNEL_TYPE.S2);
                 // For channel 2 the presence flag is offset by 1, while its value comes from the
-                // same slot index in data_CH2. For slot B (offset 1) this reads flag 2, which is
-                // the channel-1 sample position of slot B.
-                if (Multi_plotData[psm_number + index_data_start])
+                // same slot index in data_CH2. For slot B (offset 1) this reads flag 3, the
+                // channel-2 sample position of slot B.
+                if (Multi_plotData[2 * psm_number + index_data_start])
                 {
                     result_value.CH2_data.Signal = CL_data_CH2[psm_number + index_channel_start];
                 }

@@ -234,8 +234,8 @@ namespace DataHandler.MultiViewSpO2
                
                     // Presence flags are sized to the incoming packet. A sample counts as present
                     // when it is zero or above, and negative values mark it absent. GetSlotData
-                    // reads flags up to index 3 (slot index 2 plus channel offset 1), so a shorter
-                    // packet throws there and GetSlotData returns null for that slot.
+                    // reads flags up to index 5 (slot C's channel 2), so a shorter packet throws
+                    // there and GetSlotData returns null for that slot.
                     Multi_plotData = new bool[datapacket_CL.MAX86178_DATA.Length];
                     for (int i = 0; i < datapacket_CL.MAX86178_DATA.Length; i++)
                     {
@@ -316,8 +316,8 @@ namespace DataHandler.MultiViewSpO2
 
         /// <summary>
         /// Builds one record from the shared buffers. The slot index is the low four bits of the
-        /// UID: 0xB000 gives 0, 0xB001 gives 1, 0xB002 gives 2. Presence flags use slot index plus
-        /// channel offset. For 0xB001, CH1 checks flag 1 and CH2 checks flag 2, while both channel
+        /// UID: 0xB000 gives 0, 0xB001 gives 1, 0xB002 gives 2. Presence flags follow the packet,
+        /// two a slot: for 0xB001, CH1 checks flag 2 and CH2 checks flag 3, while both channel
         /// values come from buffer index 1. Returns null on any exception.
         /// </summary>
         private MAX86178DataModel GetSlotData(double[] CL_data_CH1,
@@ -341,9 +341,10 @@ namespace DataHandler.MultiViewSpO2
                 #region "CH1"
 
                 // GetIndex sets channel_index to 0 for both S1 and S2, so the buffer index is
-                // always the slot index. Only the presence-flag offset differs, 0 or 1.
+                // always the slot index. The presence flags hold two samples a slot, so the slot's
+                // flags start at twice its index; the channel offset is 0 or 1.
                 GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.S1);
-                if (Multi_plotData[slotindex + data_index])
+                if (Multi_plotData[2 * slotindex + data_index])
                 {
                     isSomeSamples = true;
 
@@ -398,7 +399,7 @@ namespace DataHandler.MultiViewSpO2
                 // says.
                 slotdataModel.isCh2Enabled = true;
                 GetIndex(ref data_index, ref channel_index, Analog.Views.SLOT_CHANNEL_TYPE.S2);
-                if (Multi_plotData[slotindex + data_index])
+                if (Multi_plotData[2 * slotindex + data_index])
                 {
                     slotdataModel.CH2_data.Signal = CL_data_CH2[slotindex + channel_index];
                 }
