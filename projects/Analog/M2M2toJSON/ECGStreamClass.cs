@@ -210,7 +210,7 @@ namespace M2M2toJSON
 
         /// <summary>
         /// Header text shared across all slots; the dispatcher sets Packet_name and Slot for every
-        /// line before calling Parse_ADPDCLAppStream.
+        /// line before calling a slot's handler.
         /// </summary>
         string filterName = "";
         string unitName = "";
@@ -218,9 +218,10 @@ namespace M2M2toJSON
         string Slot = "";
         /// <summary>
         /// Picks the file name prefix and the slot label from Source, where "1" to "12" map to
-        /// slots A to L, then hands the same JSON line to Parse_ADPDCLAppStream, which parses it
-        /// again itself. Packet_name and Slot are used only at the moment the output file is first
-        /// opened.
+        /// slots A to L. Sources "2" to "12" go to their slot's own handler, Parse_ADPDCLAppStream2
+        /// to 12, with that slot's file, label and loss count; any other line goes to
+        /// Parse_ADPDCLAppStream, which keeps slot A's. Each handler parses the line again itself.
+        /// Packet_name and Slot are read only by Parse_ADPDCLAppStream, when it first opens its file.
         /// </summary>
         public void Parse_ECGADPDCLAppStream(string jsonline, string output_csv_path)
         {
@@ -239,47 +240,58 @@ namespace M2M2toJSON
                 case "2":
                     Packet_name = Packet_nameB;
                     Slot = "SLOT B";
-                    break;
+                    Parse_ADPDCLAppStream2(jsonline, output_csv_path);
+                    return;
                 case "3":
                     Packet_name = Packet_nameC;
                     Slot = "SLOT C";
-                    break;
+                    Parse_ADPDCLAppStream3(jsonline, output_csv_path);
+                    return;
                 case "4":
                     Packet_name = Packet_nameD;
                     Slot = "SLOT D";
-                    break;
+                    Parse_ADPDCLAppStream4(jsonline, output_csv_path);
+                    return;
                 case "5":
                     Packet_name = Packet_nameE;
                     Slot = "SLOT E";
-                    break;
+                    Parse_ADPDCLAppStream5(jsonline, output_csv_path);
+                    return;
                 case "6":
                     Packet_name = Packet_nameF;
                     Slot = "SLOT F";
-                    break;
+                    Parse_ADPDCLAppStream6(jsonline, output_csv_path);
+                    return;
                 case "7":
                     Packet_name = Packet_nameG;
                     Slot = "SLOT G";
-                    break;
+                    Parse_ADPDCLAppStream7(jsonline, output_csv_path);
+                    return;
                 case "8":
                     Packet_name = Packet_nameH;
                     Slot = "SLOT H";
-                    break;
+                    Parse_ADPDCLAppStream8(jsonline, output_csv_path);
+                    return;
                 case "9":
                     Packet_name = Packet_nameI;
                     Slot = "SLOT I";
-                    break;
+                    Parse_ADPDCLAppStream9(jsonline, output_csv_path);
+                    return;
                 case "10":
                     Packet_name = Packet_nameJ;
                     Slot = "SLOT J";
-                    break;
+                    Parse_ADPDCLAppStream10(jsonline, output_csv_path);
+                    return;
                 case "11":
                     Packet_name = Packet_nameK;
                     Slot = "SLOT K";
-                    break;
+                    Parse_ADPDCLAppStream11(jsonline, output_csv_path);
+                    return;
                 case "12":
                     Packet_name = Packet_nameL;
                     Slot = "SLOT L";
-                    break;
+                    Parse_ADPDCLAppStream12(jsonline, output_csv_path);
+                    return;
 
             }
 
