@@ -479,26 +479,26 @@ namespace LogHandlerSpO2
             totaldistance = (uint)(totaldistance / 10);
             while (i < packet.Payload.Length)
             {
-                // Samples after the first track rollover against the Hrm counters, not the AMA
-                // ones, so they share that base with any other stream using it.
+                // Samples after the first track rollover against the same AMA counters as the
+                // header sample.
                 currPsticks += (uint)Utils.Assemble_int(packet.Payload[i++], packet.Payload[i++]);
                 if (ParseM2M2headerClass.appType == ParseM2M2headerClass.PERSEUS)
                 {
-                    if (currPsticks < DisassemblePacket.previouspsticksHrm)
+                    if (currPsticks < DisassemblePacket.previouspsticksAMA)
                     {
-                        DisassemblePacket.GPMDateTimeTicksHrm += 0xA4CB8000; //fixed value
+                        DisassemblePacket.GPMDateTimeTicksAMA += 0xA4CB8000; //fixed value
                     }
                 }
                 else
                 {
-                    previouspsticks = currPsticks > DisassemblePacket.previouspsticksHrm ? currPsticks - DisassemblePacket.previouspsticksHrm : DisassemblePacket.previouspsticksHrm - currPsticks; //Handling rollover for BMI
-                    if (currPsticks < DisassemblePacket.previouspsticksHrm && previouspsticks > 0x40000000 / 16)
+                    previouspsticks = currPsticks > DisassemblePacket.previouspsticksAMA ? currPsticks - DisassemblePacket.previouspsticksAMA : DisassemblePacket.previouspsticksAMA - currPsticks; //Handling rollover for BMI
+                    if (currPsticks < DisassemblePacket.previouspsticksAMA && previouspsticks > 0x40000000 / 16)
                     {
-                        DisassemblePacket.GPMDateTimeTicksHrm += 0x100000000; //fixed value
+                        DisassemblePacket.GPMDateTimeTicksAMA += 0x100000000; //fixed value
                     }
                 }
-                double ts = (DisassemblePacket.GPMDateTimeTicksHrm + currPsticks) / DisassemblePacket.FreqFactor;// pstick of secs	
-                DisassemblePacket.previouspsticksHrm = currPsticks;
+                double ts = (DisassemblePacket.GPMDateTimeTicksAMA + currPsticks) / DisassemblePacket.FreqFactor;// pstick of secs	
+                DisassemblePacket.previouspsticksAMA = currPsticks;
 
                 byte s1 = (byte)Utils.Assemble_int(packet.Payload[i++]);
                 uint s2 = Utils.Assemble_unsignedint(packet.Payload[i++], packet.Payload[i++], packet.Payload[i++], packet.Payload[i++]);
