@@ -197,7 +197,7 @@ namespace LogHandlerSpO2
                 currPsticks += (uint)Utils.Assemble_int((int)packet.Payload[i++], (int)packet.Payload[i++]);
                 if (currPsticks < DisassemblePacket.previouspsticksAD7156)
                 {
-                    DisassemblePacket.GPMDateTimeTicksAD7156 += DisassemblePacket.previouspsticksAD7156;
+                    DisassemblePacket.GPMDateTimeTicksAD7156 += 4294967296.0;
                 }
                
                 previousTimestamp = DisassemblePacket.GPMDateTimeTicksAD7156 + currPsticks;
