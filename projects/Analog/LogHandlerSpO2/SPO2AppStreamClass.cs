@@ -352,7 +352,7 @@ namespace LogHandlerSpO2
                     ADPDCL1_Info.FileCsvWrite.WriteLine(Common_Packetstructer.formatArg_1, "", "STREAM 1");
                     ADPDCL1_Info.FileCsvWrite.WriteLine(Common_Packetstructer.formatArg_1, "", "Ch1");
 
-                    if (PMSystemClass.QoffsetStatus == 1)
+                    if (PMSystemClass.QoffsetStatus == 1 && IMP != 1)
                     {
                         Channel1WriterHeaderQoffset(ADPDCL1_Info);
                     }
