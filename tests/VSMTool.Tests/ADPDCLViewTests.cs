@@ -37,6 +37,36 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void SampleSizesOfTheDriverCountAllTwelveSlots()
+        {
+            // All twelve slots on, each every sample, one channel of a 4-byte signal: 48 bytes a sample, 96 in two.
+            Analog.DriverClasses.DriverClass driver = Analog.DriverClasses.DriverClass.Instance;
+            M2M2UARTTransferClass.CoolidgeSettings settings = M2M2UARTTransferClass.Instance.cl_settings;
+            int[][] sizes = { settings.dark_size, settings.signal_size, settings.lit_size };
+            int[][] saved = sizes.Select(a => (int[])a.Clone()).ToArray();
+            var slots = new Analog.DriverClasses.DriverClass.adpd400xDrv_slot_t();
+            try
+            {
+                for (int i = 0; i < 12; i++)
+                {
+                    slots.decimation[i] = 1;
+                    slots.channelNum[i] = 1;
+                    settings.dark_size[i] = 0;
+                    settings.signal_size[i] = 4;
+                    settings.lit_size[i] = 0;
+                }
+                Assert.Equal(48u, driver.get_max_sample_size(1, ref slots, 12));
+                uint seq = 1;
+                Assert.Equal(96u, driver.get_samples_size(2, ref slots, ref seq, 1, 12));
+            }
+            finally
+            {
+                for (int k = 0; k < sizes.Length; k++)
+                    Array.Copy(saved[k], sizes[k], 12);
+            }
+        }
+
+        [Fact]
         public void ADPDCLViewOpensWithTheBoardSlotsAndPlays()
         {
             ViewsMEFHandler host = ViewsMEFHandler.Instance;

@@ -1898,8 +1898,8 @@ namespace Analog.DriverClasses
                 return false;
         }
         /// <summary>
-        /// Sums bytes due at one sequence number. The loop runs to high_slot_num inclusive, so
-        /// high_slot_num 12 would index past the 12-entry arrays.
+        /// Sums bytes due at one sequence number over the first high_slot_num slots (12: all of
+        /// them).
         /// </summary>
         public uint get_max_sample_size(uint seq_no, ref adpd400xDrv_slot_t slot, uint high_slot_num)
         {
@@ -1907,7 +1907,7 @@ namespace Analog.DriverClasses
             int i;
             if ((slot.decimation == null) || (seq_no == 0) || (high_slot_num > MAX_SLOT))
                 return 0;
-            for (i = 0; i <= high_slot_num; i++)
+            for (i = 0; i < high_slot_num; i++)
             {
                 if (slot.decimation[i] != 0)
                 {
@@ -1949,7 +1949,7 @@ namespace Analog.DriverClasses
                 n_sample_size = 0;
                 do
                 {
-                    for (j = 0; j <= high_slot_num; j++)
+                    for (j = 0; j < high_slot_num; j++)
                     {
                         if (slot.decimation[j] != 0)
                         {
