@@ -217,6 +217,36 @@ namespace VSMTool.Tests
                 ToolbarButton(view, "toolStripStop").PerformClick();
                 filter.SelectedItem = "NONE";
 
+                // Save Raw Data with plot A off and slot A on plot B: after the registers, the chosen file gets a row
+                // of each sample (twelve values, two raw times, two times).
+                string rawFile = Path.Combine(Path.GetTempPath(), "adpdclraw_" + Guid.NewGuid().ToString("N") + ".txt");
+                var saver = new System.Windows.Forms.Timer { Interval = 200 };
+                saver.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
+                    if (dialog != null)
+                    {
+                        saver.Stop();
+                        dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.Text.EndsWith(".txt")).Text = rawFile;
+                        dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    }
+                };
+                saver.Start();
+                ComboBox slotB = (ComboBox)view.Controls.Find("cmb_getSlot_B", true).Single();
+                slotA.SelectedItem = "PLOT_OFF";
+                slotB.SelectedItem = "SLOT_A";
+                CheckBox saveRaw = (CheckBox)view.Controls.Find("cb_SaveRawData", true).Single();
+                saveRaw.Checked = true;
+                saver.Dispose();
+                ToolbarButton(view, "toolStripPlay").PerformClick();
+                Pump(() => false, 3000);
+                ToolbarButton(view, "toolStripStop").PerformClick();
+                saveRaw.Checked = false;
+                Assert.True(File.ReadAllLines(rawFile).Count(l => l.Split('\t').Length == 16) > 10, File.ReadAllText(rawFile));
+                File.Delete(rawFile);
+                slotB.SelectedItem = "PLOT_OFF";
+                slotA.SelectedItem = "SLOT_A";
+
                 // Played on the MultiSlot tab (slot A's S1 by default), its graph's curves get the slot's samples.
                 TabControl tabs = (TabControl)view.Controls.Find("tabXYIGraphControl", true).Single();
                 tabs.SelectedTab = (TabPage)view.Controls.Find("tab_multislot", true).Single();

@@ -69,10 +69,11 @@ namespace Analog.Views
                         strm2_L2 = datapacket.strm2_L2;
                     }
 
-                    // The slot number is 1-based, hence the -1. A slot number of 0 gives index -1,
-                    // which throws; the outer catch then logs it and no line is written for this
-                    // packet.
-                    var strm1_timeStamp = datapacket_CL.CoolidgeTimestamp[uarttransferclass.CoolidgeStream1_SlotNum - 1];
+                    // The slot number is 1-based, hence the -1. Slot number 0 (plot off) reads no
+                    // timestamp.
+                    var strm1_timeStamp = 0.0;
+                    if (uarttransferclass.CoolidgeStream1_SlotNum != 0)
+                        strm1_timeStamp = datapacket_CL.CoolidgeTimestamp[uarttransferclass.CoolidgeStream1_SlotNum - 1];
                     var strm2_timeStamp = 0.0;
 
                     if (plotData.isPlotB_CH1 || plotData.isPlotB_CH2)

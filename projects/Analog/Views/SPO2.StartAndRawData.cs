@@ -597,9 +597,10 @@ namespace Analog.Views
                         lit2_ch2 = datapacket.strm2_L2;
                     }
 
-                    // Slot numbers are 1-based, and slot 0 means none. With slot 0 the index
-                    // becomes -1, which throws, and the catch drops the line.
-                    double coolidgeTimestamp1 = datapacket_CL.CoolidgeTimestamp[uarttransferclass.CoolidgeStream1_SlotNum - 1];
+                    // Slot numbers are 1-based, and slot 0 means none: it reads no timestamp.
+                    double coolidgeTimestamp1 = 0;
+                    if (uarttransferclass.CoolidgeStream1_SlotNum > 0)
+                        coolidgeTimestamp1 = datapacket_CL.CoolidgeTimestamp[uarttransferclass.CoolidgeStream1_SlotNum - 1];
                     double coolidgeTimestamp2 = 0;
                     if (plotData.isPlotB_CH1 || plotData.isPlotB_CH2)
                     {
