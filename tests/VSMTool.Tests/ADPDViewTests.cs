@@ -166,6 +166,38 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void SlotModeSyncWhoseRegisterReadFailsKeepsTheSlotModes()
+        {
+            // The slot modes applied (slot A sum, 32 bit; slot B off), then the board stops answering: the sync from
+            // the slot-mode register (0x11) reads nothing and leaves the modes as they are, turning no slot off.
+            ADPD adpd = Assert.IsType<ADPD>(ViewsMEFHandler.Instance.GetLoadedView("ADPD Device"));
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            string log = Path.GetTempFileName();
+            Form owner = new Form();
+            Process board = null;
+            try
+            {
+                OpenOnBoard(log, owner, out board);
+                ComboBox modeA = (ComboBox)adpd.Controls.Find("cmb_SlotModeA", true).Single();
+                modeA.SelectedItem = "ADPDDrv_SUM_32";
+                ((ComboBox)adpd.Controls.Find("cmb_SlotModeB", true).Single()).SelectedItem = "ADPDDrv_SLOT_OFF";
+                ((Button)adpd.Controls.Find("btn_setslotmode", true).Single()).PerformClick();
+                Process.Start("kill", board.Id.ToString()).WaitForExit();
+                board.WaitForExit(5000);
+
+                adpd.slotmode_change();
+                Assert.Equal("ADPDDrv_SUM_32", modeA.SelectedItem);
+                Assert.Equal("ADPDDrv_SUM_32", uart.current_modeA);
+                Assert.Equal(1, uart.samplesize_A);
+            }
+            finally
+            {
+                CloseOnBoard(adpd, board, owner);
+                File.Delete(log);
+            }
+        }
+
+        [Fact]
         public void PlayWithANonNumericCutOffIsRefused()
         {
             // A cut-off box holding text that is no number: Play tells so and the view stays stopped.

@@ -41,9 +41,10 @@ namespace Analog.Views
             bool status = uarttransferclass.ReadRegister(adr, 2, out val);
             // Two bytes, low byte first. For example, val = {0x34, 0x12} gives 0x1234.
             value = (val[0]) | (val[1] << 8);
-            // Only the value from bits 0 to 11 selects a case. A value with no case leaves both
-            // combo boxes unchanged, and the set-slot-mode click still runs with them.
-            read_value = m_bvc.getBitValues(value, 0, 11);
+            // Only the value from bits 0 to 11 selects a case. A value with no case, or a failed
+            // read (-1), leaves both combo boxes unchanged, and the set-slot-mode click still runs
+            // with them.
+            read_value = status ? m_bvc.getBitValues(value, 0, 11) : -1;
             switch (read_value)
             {
                 case 17:

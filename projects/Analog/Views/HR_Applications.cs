@@ -2786,7 +2786,7 @@ namespace Analog.Views
                 GenerateM2M2Commands.ApplicationType = M2M2CommandSerializer.APPLICATION_TYPE.SENSORADPD_APPLICATION;
                 status = uarttransferclass.ReadRegister(regaddress1, 2, out reg_value);
                 ADPD_val = ((int)reg_value[0] | ((int)reg_value[1] << 8));
-                slot_1 = m_bvc.getBitValues(ADPD_val, 0, 11);
+                slot_1 = status ? m_bvc.getBitValues(ADPD_val, 0, 11) : -1;
                 switch (slot_1)
                 {
                     case 17:

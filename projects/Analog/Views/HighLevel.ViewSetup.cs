@@ -352,7 +352,7 @@ namespace Analog.Views
                 value = (d[0] | (d[1] << 8));
                 // The case values go up to 0x1B9, which uses bits 0 through 8, so the extracted
                 // field must be at least that wide.
-                mode = m_bvc.getBitValues(value, 0, 8);
+                mode = sta ? m_bvc.getBitValues(value, 0, 8) : -1;
                 // Each two-slot code is the bitwise OR of the slot A code and the slot B code. For
                 // example 0x131 = 0x11 | 0x120, which gives A index 0 and B index 0. Index 4 is
                 // used whenever a slot's code is absent, and 0x0 sets both to 4. A value with no

@@ -846,7 +846,7 @@ namespace Analog.Views
                 reg_value = read_reg[0] | read_reg[1] << 8;
                 // m_bvc.getBitValues takes the field from bit 0 with length 11, as its arguments
                 // state.
-                slotmode = m_bvc.getBitValues(reg_value, 0, 11);
+                slotmode = result ? m_bvc.getBitValues(reg_value, 0, 11) : -1;
                 switch (slotmode)
                 {
                     case 0x11:

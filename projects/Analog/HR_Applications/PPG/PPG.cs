@@ -736,7 +736,7 @@ namespace HR_Applications.PPG
                 regRead = RegRead[0] | (RegRead[1] << 8);
                 // Only bits 0 to 11 of the combined value pick the slot layout; the switch below
                 // matches every known A/B combination as one value.
-                bitvalueA = m_bvc.getBitValues(regRead, 0, 11);
+                bitvalueA = readregisterstatus ? m_bvc.getBitValues(regRead, 0, 11) : -1;
 
                 // A value matching no case leaves both slot selections untouched, so the combo
                 // boxes keep whatever they showed before.
