@@ -444,8 +444,7 @@ namespace Analog.Register
                     // to match the keys ReadMultiReg returned for the addresses built in
                     // UpdateRegisterView.
                     if (cmdAddress.Length == 4)
-                        mask = ((cmdAddress[3] & 0xFF) | ((cmdAddress[2] << 8) & 0xFF00) | (cmdAddress[1] & 0xFF0000) |
-                            ((cmdAddress[0] << 8) & 0xFF00));
+                        mask = ((cmdAddress[3] & 0xFF) | ((cmdAddress[2] << 8) & 0xFF00));
                     else if (cmdAddress.Length > 1)
                         mask = ((cmdAddress[1] & 0xFF) | ((cmdAddress[0] << 8) & 0xFF00));
                     else
