@@ -182,6 +182,11 @@ namespace VSMTool.Tests
                 modeA.SelectedItem = "ADPDDrv_SUM_32";
                 ((ComboBox)adpd.Controls.Find("cmb_SlotModeB", true).Single()).SelectedItem = "ADPDDrv_SLOT_OFF";
                 ((Button)adpd.Controls.Find("btn_setslotmode", true).Single()).PerformClick();
+                // The configuration window's slot boxes, synced from the register (0x0009: the same modes).
+                HighLevel config = HighLevel.Instance;
+                RegisterClass.ADPDRegInstance.I2CRawSetRegisterValue((byte)0x11, (ushort)0x0009);
+                config.slotmode_change();
+                Assert.Equal(3, config.cmb_slotAselect.SelectedIndex);
                 Process.Start("kill", board.Id.ToString()).WaitForExit();
                 board.WaitForExit(5000);
 
@@ -189,6 +194,8 @@ namespace VSMTool.Tests
                 Assert.Equal("ADPDDrv_SUM_32", modeA.SelectedItem);
                 Assert.Equal("ADPDDrv_SUM_32", uart.current_modeA);
                 Assert.Equal(1, uart.samplesize_A);
+                config.slotmode_change();
+                Assert.Equal(3, config.cmb_slotAselect.SelectedIndex);
             }
             finally
             {

@@ -191,6 +191,19 @@ namespace VSMTool.Tests
                 Click(view, "toolStripStop");
                 Pump(() => boardLog().Contains("C300 stopped"), 5000);
                 Assert.Contains("stream C400 subscribers 0", boardLog());
+
+                // The slot-mode syncs of the view and of its PPG panel set the configuration window's slot boxes from
+                // register 0x11 (0x0009: slot A sum 32 bit, slot B off); once the board stops answering, a sync that
+                // reads nothing leaves them.
+                rc.I2CRawSetRegisterValue((byte)0x11, (ushort)0x0009);
+                ((Analog.Views.HR_Applications)view).slotmode_change();
+                Assert.Equal(3, HighLevel.Instance.cmb_slotAselect.SelectedIndex);
+                Process.Start("kill", board.Id.ToString()).WaitForExit();
+                board.WaitForExit(5000);
+                ((Analog.Views.HR_Applications)view).slotmode_change();
+                Assert.Equal(3, HighLevel.Instance.cmb_slotAselect.SelectedIndex);
+                panel.slotmode_change();
+                Assert.Equal(3, HighLevel.Instance.cmb_slotAselect.SelectedIndex);
             }
             finally
             {

@@ -222,6 +222,15 @@ namespace VSMTool.Tests
                 ToolbarButton(view, "toolStripStop").PerformClick();
                 Pump(() => File.ReadAllText(log).Contains("stream C400 subscribers 0"), 5000);
                 Assert.Contains("stream C400 subscribers 0", File.ReadAllText(log));
+
+                // The slot-mode sync sets the configuration window's slot boxes from register 0x11 (0x0009: slot A
+                // sum 32 bit, slot B off); once the board stops answering, a sync that reads nothing leaves them.
+                rc.I2CRawSetRegisterValue((byte)0x11, (ushort)0x0009);
+                view.slotmode_change();
+                Assert.Equal(3, HighLevel.Instance.cmb_slotAselect.SelectedIndex);
+                StopBoard(board);
+                view.slotmode_change();
+                Assert.Equal(3, HighLevel.Instance.cmb_slotAselect.SelectedIndex);
             }
             finally
             {
