@@ -37,6 +37,36 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void SampleSizesOfTheDriverCountAllTwelveSlots()
+        {
+            // All twelve slots on, each every sample, one channel of a 4-byte signal: 48 bytes a sample, 96 in two.
+            Analog.DriverClasses.DriverClass driver = Analog.DriverClasses.DriverClass.Instance;
+            M2M2UARTTransferClass.CoolidgeSettings settings = M2M2UARTTransferClass.Instance.cl_settings;
+            int[][] sizes = { settings.dark_size, settings.signal_size, settings.lit_size };
+            int[][] saved = sizes.Select(a => (int[])a.Clone()).ToArray();
+            var slots = new Analog.DriverClasses.DriverClass.adpd400xDrv_slot_t();
+            try
+            {
+                for (int i = 0; i < 12; i++)
+                {
+                    slots.decimation[i] = 1;
+                    slots.channelNum[i] = 1;
+                    settings.dark_size[i] = 0;
+                    settings.signal_size[i] = 4;
+                    settings.lit_size[i] = 0;
+                }
+                Assert.Equal(48u, driver.get_max_sample_size(1, ref slots, 12));
+                uint seq = 1;
+                Assert.Equal(96u, driver.get_samples_size(2, ref slots, ref seq, 1, 12));
+            }
+            finally
+            {
+                for (int k = 0; k < sizes.Length; k++)
+                    Array.Copy(saved[k], sizes[k], 12);
+            }
+        }
+
+        [Fact]
         public void ADPDCLViewOpensWithTheBoardSlotsAndPlays()
         {
             ViewsMEFHandler host = ViewsMEFHandler.Instance;
@@ -186,6 +216,36 @@ namespace VSMTool.Tests
                 Assert.True(ys.All(y => y > -1200 && y < 1200) && ys.Max() - ys.Min() > 300, string.Join(",", ys));
                 ToolbarButton(view, "toolStripStop").PerformClick();
                 filter.SelectedItem = "NONE";
+
+                // Save Raw Data with plot A off and slot A on plot B: after the registers, the chosen file gets a row
+                // of each sample (twelve values, two raw times, two times).
+                string rawFile = Path.Combine(Path.GetTempPath(), "adpdclraw_" + Guid.NewGuid().ToString("N") + ".txt");
+                var saver = new System.Windows.Forms.Timer { Interval = 200 };
+                saver.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
+                    if (dialog != null)
+                    {
+                        saver.Stop();
+                        dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.Text.EndsWith(".txt")).Text = rawFile;
+                        dialog.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                    }
+                };
+                saver.Start();
+                ComboBox slotB = (ComboBox)view.Controls.Find("cmb_getSlot_B", true).Single();
+                slotA.SelectedItem = "PLOT_OFF";
+                slotB.SelectedItem = "SLOT_A";
+                CheckBox saveRaw = (CheckBox)view.Controls.Find("cb_SaveRawData", true).Single();
+                saveRaw.Checked = true;
+                saver.Dispose();
+                ToolbarButton(view, "toolStripPlay").PerformClick();
+                Pump(() => false, 3000);
+                ToolbarButton(view, "toolStripStop").PerformClick();
+                saveRaw.Checked = false;
+                Assert.True(File.ReadAllLines(rawFile).Count(l => l.Split('\t').Length == 16) > 10, File.ReadAllText(rawFile));
+                File.Delete(rawFile);
+                slotB.SelectedItem = "PLOT_OFF";
+                slotA.SelectedItem = "SLOT_A";
 
                 // Played on the MultiSlot tab (slot A's S1 by default), its graph's curves get the slot's samples.
                 TabControl tabs = (TabControl)view.Controls.Find("tabXYIGraphControl", true).Single();
