@@ -36,6 +36,30 @@ namespace VSMTool.Tests
             return view.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == name);
         }
 
+        static void ConnectToBoard(string line)
+        {
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            RegisterClass rc = RegisterClass.ADPDRegInstance;
+            Analog.ASICBridge.UartBridge.Connect.connectedComport = line.Substring("BOARD READY ".Length).Trim();
+            uart.UDP_Connect = false;
+            uart.connectshow = false;
+            uart.m_ConnectType = M2M2UARTTransferClass.ConnectionType.COM;
+            var clicker = new System.Windows.Forms.Timer { Interval = 200 };
+            clicker.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.OfType<Analog.ASICBridge.UartBridge.Connect>().FirstOrDefault(f => f.Visible);
+                if (dialog != null)
+                {
+                    clicker.Stop();
+                    dialog.AcceptButton.PerformClick();
+                }
+            };
+            clicker.Start();
+            Assert.True(rc.ConnectBridge("UART Bridge"));
+            clicker.Dispose();
+            uart.EQ_Thread_start();
+        }
+
         [Fact]
         public void ADPDCLViewOpensWithTheBoardSlotsAndPlays()
         {
@@ -242,6 +266,63 @@ namespace VSMTool.Tests
                 ViewHostCleanup.Disconnected();
                 uart.is_not_responding = false;
                 // The next view reads the register map and chip of its own board again.
+                uart.is_xmlinitialized = false;
+                Analog.DriverClasses.DriverClass.Instance.chipid = uart.chipid = 0;
+                for (int i = 0; i < constants.Length; i++)
+                    MathOperation.Instance.Num_Constant[i].Value = constants[i];
+                owner.Dispose();
+                if (!board.HasExited)
+                {
+                    Process.Start("kill", board.Id.ToString()).WaitForExit();
+                    board.WaitForExit(5000);
+                }
+                ViewFinalizers.KeepViewsToProcessEnd(ADPDCL.Instance, ADPD.Instance);
+                File.Delete(log);
+            }
+        }
+
+        [Fact]
+        public void ModeCalibrationWithTheLedIntensityBoxTickedRunsTheFloatCalibration()
+        {
+            ViewsMEFHandler host = ViewsMEFHandler.Instance;
+            ADPDCL view = Assert.IsType<ADPDCL>(host.GetLoadedView("ADPDCL Device"));
+            string log = Path.GetTempFileName();
+            Process board = Process.Start(new ProcessStartInfo("bash", Path.Combine(RepoRoot, "stubs/device/start-board.sh") + " 72 " + log + " --adpd-chip-id 0xc0")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            string line = board.StandardOutput.ReadLine();
+            Assert.StartsWith("BOARD READY", line);
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            RegisterClass rc = RegisterClass.ADPDRegInstance;
+            Form owner = new Form();
+            // The view resets the shared math window's constants; they are put back afterwards.
+            decimal[] constants = MathOperation.Instance.Num_Constant.Select(n => n.Value).ToArray();
+            CheckBox ledIntensity = (CheckBox)Analog.DriverClasses.Calibration.Instance.Controls.Find("cb_LEDIntensityOptimize", true).Single();
+            try
+            {
+                ConnectToBoard(line);
+                owner.Show();
+                Assert.True(host.OpenView("ADPDCL Device", owner, rc, data => { }, 0, 0));
+                Application.DoEvents();
+
+                // The calibration window's LED intensity box ticked, then Mode Cal: the ADPD works out its float mode.
+                ledIntensity.Checked = true;
+                ToolbarButton(view, "toolStripModeCal").PerformClick();
+                Assert.Contains(File.ReadAllLines(log), l => l.Contains("RX src=C703 dest=C101 len=10 cmd=4D status=00"));
+            }
+            finally
+            {
+                ledIntensity.Checked = false;
+                if (HighLevelADPDCL.Instance.Visible)
+                    HighLevelADPDCL.Instance.Hide();
+                view.Close();
+                Application.DoEvents();
+                host.CloseView("ADPDCL Device");
+                rc.DisconnectBridge();
+                ViewHostCleanup.Disconnected();
+                uart.is_not_responding = false;
                 uart.is_xmlinitialized = false;
                 Analog.DriverClasses.DriverClass.Instance.chipid = uart.chipid = 0;
                 for (int i = 0; i < constants.Length; i++)

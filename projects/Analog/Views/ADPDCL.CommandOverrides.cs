@@ -210,8 +210,8 @@ namespace Analog.Views
 
         /// <summary>
         /// Runs the clock and offset calibrations that are checked. ApplicationType is set to NONE
-        /// first and nothing in this method sets it again. So the ADPD-only steps below run only if
-        /// one of the calls before them sets it to ADPD.
+        /// first; the offset and float calibrations below, and the set_slot call at the end, run
+        /// for that type.
         /// </summary>
         protected override bool OnClickCalibration(ref DriverClass.CurrentView currentview)
         {
@@ -232,7 +232,7 @@ namespace Analog.Views
                 if (m_driverclass.is_32Mclockchecked == true && m_driverclass.is_1Mclockchecked == true) { clock_source = 6; }
                 m_driverclass.clock_status(clock_source);
             }
-            if (m2m2_class.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.ADPD)
+            if (m2m2_class.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.NONE)
             {
                 if (m_driverclass.is_ZerooffsetSlotAchecked == true) { m_driverclass.clockoffsetA_status(); }
                 if (m_driverclass.is_ZerooffsetSlotBchecked == true) { m_driverclass.clockoffsetB_status(); }
@@ -308,11 +308,11 @@ namespace Analog.Views
             }
             m_driverclass.update_status();
             m_driverclass.calclock_status = "";
-            // For the 32k or 32M clock the slot is set again afterwards, but only if
-            // ApplicationType is ADPD at this point.
+            // For the 32k or 32M clock the slot is set again afterwards; ApplicationType is
+            // still the NONE set above at this point.
             if(m_driverclass.is_32kclockchecked || m_driverclass.is_32Mclockchecked)
             {
-                if (m2m2_class.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.ADPD) uarttransferclass.set_slot();
+                if (m2m2_class.ApplicationType == M2M2CommandSerializer.APPLICATION_TYPE.NONE) uarttransferclass.set_slot();
             }
             return true;
         }
