@@ -36,30 +36,6 @@ namespace VSMTool.Tests
             return view.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == name);
         }
 
-        static void ConnectToBoard(string line)
-        {
-            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
-            RegisterClass rc = RegisterClass.ADPDRegInstance;
-            Analog.ASICBridge.UartBridge.Connect.connectedComport = line.Substring("BOARD READY ".Length).Trim();
-            uart.UDP_Connect = false;
-            uart.connectshow = false;
-            uart.m_ConnectType = M2M2UARTTransferClass.ConnectionType.COM;
-            var clicker = new System.Windows.Forms.Timer { Interval = 200 };
-            clicker.Tick += (s, e) =>
-            {
-                Form dialog = Application.OpenForms.OfType<Analog.ASICBridge.UartBridge.Connect>().FirstOrDefault(f => f.Visible);
-                if (dialog != null)
-                {
-                    clicker.Stop();
-                    dialog.AcceptButton.PerformClick();
-                }
-            };
-            clicker.Start();
-            Assert.True(rc.ConnectBridge("UART Bridge"));
-            clicker.Dispose();
-            uart.EQ_Thread_start();
-        }
-
         [Fact]
         public void SampleSizesOfTheDriverCountAllTwelveSlots()
         {
@@ -362,7 +338,7 @@ namespace VSMTool.Tests
             CheckBox ledIntensity = (CheckBox)Analog.DriverClasses.Calibration.Instance.Controls.Find("cb_LEDIntensityOptimize", true).Single();
             try
             {
-                ConnectToBoard(line);
+                SpO2ViewTests.ConnectToBoard(line);
                 owner.Show();
                 Assert.True(host.OpenView("ADPDCL Device", owner, rc, data => { }, 0, 0));
                 Application.DoEvents();

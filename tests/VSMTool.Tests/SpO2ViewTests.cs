@@ -47,7 +47,7 @@ namespace VSMTool.Tests
         }
 
         /// <summary>Connects to the board stand-in that printed line, as File > Connect does.</summary>
-        static void ConnectToBoard(string line)
+        internal static void ConnectToBoard(string line)
         {
             M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
             RegisterClass rc = RegisterClass.ADPDRegInstance;
