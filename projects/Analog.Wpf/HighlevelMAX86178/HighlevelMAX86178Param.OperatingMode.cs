@@ -36,9 +36,8 @@ namespace HighlevelMAX86178
 				char slotName = 'A';
 
 
-				// Slot A's decimation is read up front because op_Mode_disp for slot 1 runs before
-				// the loop reads that slot's own DECIMATE register. From slot 2 on, the value
-				// passed in is the one read for the previous slot.
+				// Slot A's decimation is read before the loop as a starting value; op_Mode_disp
+				// is given each slot's own decimation, read at that call.
 				decimate = m_rc.m_regBindingList.GetValueInt32("DECIMATE_A");
 				decimate = m_bvc.getBitValues(decimate, 4, 10);
 				TS_Freq = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQ);
@@ -88,7 +87,7 @@ namespace HighlevelMAX86178
 					// The label update runs first for each slot. In IMPULSE mode it may reset
 					// DECIMATIONFACTOR_X, which Decimation_update then sets again from the
 					// register.
-					op_Mode_disp(i, str, decimate);
+					op_Mode_disp(i, str, m_bvc.getBitValues(m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotName), 4, 10));
 					// Each register is read only if it appears in regControlList or
 					// bitMapControlList, so registers the chip doesn't expose are skipped instead
 					// of being looked up.
@@ -286,7 +285,7 @@ namespace HighlevelMAX86178
 				for (i = 1; i <= 12; i++)
 				{
 					str = Slot_Opmode_determination(slotName);
-					op_Mode_disp(i, str, decimate);
+					op_Mode_disp(i, str, m_bvc.getBitValues(m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotName), 4, 10));
 					decimate = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotName);
 					decimate = m_bvc.getBitValues(decimate, 4, 10);
 					Decimation_update(i, decimate + 1);
