@@ -320,9 +320,8 @@ namespace HighlevelMAX86178
 					ambient_current1 = m_bvc.getBitValues(tia_gain, 0, 2);
 					ch1_Intensity = m_bvc.getBitValues(tia_gain, 3, 5);
 
-					// Unlike set_OpmodeCoolidge, this call passes the 0-based index to
-					// tiaGainUpdate.
-					tiaGainUpdate(i - 1, ambient_current1, ch1_Intensity);
+					// This call passes i, as set_OpmodeCoolidge does.
+					tiaGainUpdate(i, ambient_current1, ch1_Intensity);
 					Pulse_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_PULSE_X + slotName);
 					Pulse_Hoffset = m_bvc.getBitValues(Pulse_width, 8, 15);
 					Pulse_Loffset = m_bvc.getBitValues(Pulse_width, 0, 7);
