@@ -739,8 +739,8 @@ namespace TemplateView.Statistics
         #endregion  SET SLOT VISIBILITY
 
         /// <summary>
-        /// Also copies the sample-window value into the transfer class on the UI thread. A null
-        /// Value would throw there.
+        /// Also copies the sample-window value into the transfer class on the UI thread; an empty
+        /// box keeps the previous value.
         /// </summary>
         public void setBtnUpdateEnable(bool enable)
         {
@@ -748,7 +748,7 @@ namespace TemplateView.Statistics
   
             tb_SampleWindow.Dispatcher.Invoke(() =>
             {
-                uarttransferclass.sampleWindow = tb_SampleWindow.Value.Value;
+                uarttransferclass.sampleWindow = tb_SampleWindow.Value ?? uarttransferclass.sampleWindow;
             });
         }
 
@@ -782,7 +782,7 @@ namespace TemplateView.Statistics
 
         /// <summary>
         /// Keeps the transfer class's sample window in sync as the operator edits it. An empty box
-        /// (null Value) throws, and the exception is only logged.
+        /// (null Value) keeps the previous value.
         /// </summary>
         private void tb_SampleWindow_ValueChanged(object sender, RoutedPropertyChangedEventArgs<Object> e)
         {
@@ -791,7 +791,7 @@ namespace TemplateView.Statistics
             {
                 tb_SampleWindow.Dispatcher.Invoke(() =>
                 {
-                    uarttransferclass.sampleWindow = tb_SampleWindow.Value.Value;
+                    uarttransferclass.sampleWindow = tb_SampleWindow.Value ?? uarttransferclass.sampleWindow;
                 });
             }
             catch(Exception ex)
