@@ -26,6 +26,15 @@ namespace MVVM_Framework
             }
         }
 
+        public static void Unsubscribe(string token, Action<object> callback)
+        {
+            lock (sync)
+            {
+                if (subscribers.TryGetValue(token, out List<Action<object>> callbacks))
+                    callbacks.Remove(callback);
+            }
+        }
+
         public static void Notify(string token, object args)
         {
             Action<object>[] callbacks;

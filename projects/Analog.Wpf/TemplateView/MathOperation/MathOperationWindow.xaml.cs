@@ -52,6 +52,8 @@ namespace TemplateView.MathOperation
         /// </summary>
         public void populateSources(object expressionString, int sourceCt, object selected_sources)
         {
+            foreach (MathSource row in SourcesContainer.Children)
+                Mediator.Unsubscribe("SlotsChanged", row.changeSlotOptions);
             SourcesContainer.Children.Clear();
 
             char[] splitterLine = { ';' };

@@ -282,8 +282,7 @@ namespace TemplateView.MathOperation
 
             this.DataContext = this;
 
-            // Each row subscribes, so every row, including rows removed from the container, reacts
-            // to "SlotsChanged".
+            // Each row subscribes to "SlotsChanged"; the window unsubscribes the rows it removes.
             Mediator.Subscribe("SlotsChanged", changeSlotOptions);
         }
 
