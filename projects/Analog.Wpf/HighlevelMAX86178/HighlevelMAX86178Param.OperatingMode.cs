@@ -251,7 +251,7 @@ namespace HighlevelMAX86178
 
 				TS_Freq = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQ);
 				TS_Freqh = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQH);
-
+				TSFREQ = ((TS_Freqh << 16) | (TS_Freq & 0xFFFF));
 
 				LFOS = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_SYS_CTL);
 				LFOSR_BIT = m_bvc.getBitValues(LFOS, 2, 2);
@@ -266,9 +266,8 @@ namespace HighlevelMAX86178
 
 				try
 				{
-					// This block uses the TSFREQ and LOWFREQ_OSC values already stored. The
-					// TS_FREQ and TS_FREQH values read above are not combined here, and the
-					// oscillator choice here goes to lfOsc.
+					// This block uses the TSFREQ combined above and the LOWFREQ_OSC value already
+					// stored; the oscillator choice here goes to lfOsc.
 					if (TSFREQ <= 0)
 					{
 						SAMPLING_FREQ = 1;
