@@ -36,9 +36,8 @@ namespace HighlevelMAX86178
 				char slotName = 'A';
 
 
-				// Slot A's decimation is read up front because op_Mode_disp for slot 1 runs before
-				// the loop reads that slot's own DECIMATE register. From slot 2 on, the value
-				// passed in is the one read for the previous slot.
+				// Slot A's decimation is read before the loop as a starting value; op_Mode_disp
+				// is given each slot's own decimation, read at that call.
 				decimate = m_rc.m_regBindingList.GetValueInt32("DECIMATE_A");
 				decimate = m_bvc.getBitValues(decimate, 4, 10);
 				TS_Freq = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQ);
@@ -88,7 +87,7 @@ namespace HighlevelMAX86178
 					// The label update runs first for each slot. In IMPULSE mode it may reset
 					// DECIMATIONFACTOR_X, which Decimation_update then sets again from the
 					// register.
-					op_Mode_disp(i, str, decimate);
+					op_Mode_disp(i, str, m_bvc.getBitValues(m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotName), 4, 10));
 					// Each register is read only if it appears in regControlList or
 					// bitMapControlList, so registers the chip doesn't expose are skipped instead
 					// of being looked up.
@@ -252,7 +251,7 @@ namespace HighlevelMAX86178
 
 				TS_Freq = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQ);
 				TS_Freqh = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_TS_FREQH);
-
+				TSFREQ = ((TS_Freqh << 16) | (TS_Freq & 0xFFFF));
 
 				LFOS = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_SYS_CTL);
 				LFOSR_BIT = m_bvc.getBitValues(LFOS, 2, 2);
@@ -267,9 +266,8 @@ namespace HighlevelMAX86178
 
 				try
 				{
-					// This block uses the TSFREQ and LOWFREQ_OSC values already stored. The
-					// TS_FREQ and TS_FREQH values read above are not combined here, and the
-					// oscillator choice here goes to lfOsc.
+					// This block uses the TSFREQ combined above and the LOWFREQ_OSC value already
+					// stored; the oscillator choice here goes to lfOsc.
 					if (TSFREQ <= 0)
 					{
 						SAMPLING_FREQ = 1;
@@ -286,7 +284,7 @@ namespace HighlevelMAX86178
 				for (i = 1; i <= 12; i++)
 				{
 					str = Slot_Opmode_determination(slotName);
-					op_Mode_disp(i, str, decimate);
+					op_Mode_disp(i, str, m_bvc.getBitValues(m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotName), 4, 10));
 					decimate = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_DECIMATE_X + slotName);
 					decimate = m_bvc.getBitValues(decimate, 4, 10);
 					Decimation_update(i, decimate + 1);
@@ -321,9 +319,8 @@ namespace HighlevelMAX86178
 					ambient_current1 = m_bvc.getBitValues(tia_gain, 0, 2);
 					ch1_Intensity = m_bvc.getBitValues(tia_gain, 3, 5);
 
-					// Unlike set_OpmodeCoolidge, this call passes the 0-based index to
-					// tiaGainUpdate.
-					tiaGainUpdate(i - 1, ambient_current1, ch1_Intensity);
+					// This call passes i, as set_OpmodeCoolidge does.
+					tiaGainUpdate(i, ambient_current1, ch1_Intensity);
 					Pulse_width = m_rc.m_regBindingList.GetValueInt32(ADPDCL_REG_LED_PULSE_X + slotName);
 					Pulse_Hoffset = m_bvc.getBitValues(Pulse_width, 8, 15);
 					Pulse_Loffset = m_bvc.getBitValues(Pulse_width, 0, 7);
