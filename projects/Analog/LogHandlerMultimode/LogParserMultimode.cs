@@ -1363,6 +1363,7 @@ namespace LogHandlerMultimode
                 DisassemblePacket.previouspsticksTemp = 0;
                 DisassemblePacket.previouspsticksPed = 0;
                 DisassemblePacket.previouspsticksBat = 0;
+                Array.Clear(DisassemblePacket.previouspsticksMultimode, 0, DisassemblePacket.previouspsticksMultimode.Length);
 
                 DisassemblePacket.GPMDateTimeTicksRef = 0;
                 DisassemblePacket.GPMDateTimeTicks = 0;
