@@ -423,5 +423,37 @@ namespace VSMTool.Tests
             string[] lines = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(outputfile), "CSV", "ver_FirmwareVersion.csv"));
             Assert.Equal(new[] { "minor,5", "minor,6" }, lines.Where(l => l.StartsWith("minor,")));
         }
+
+        /// <summary>Multimode slot stream (0xC211 on): 12 signal samples of 16 bit after the ticks.</summary>
+        static byte[] MultimodeSlot(int src, int seq, uint ticks)
+        {
+            var p = new List<byte> { 0, 0 };
+            Le(p, seq, 2);
+            p.AddRange(new byte[] { 0x02, 0x00, 1 });
+            Le(p, ticks, 4);
+            p.Add(12);
+            for (int s = 0; s < 12; s++) Le(p, s, 2);
+            return Packet(src, 0xC700, p.ToArray());
+        }
+
+        [Fact]
+        public void MultimodeSlots_TickCounterRestart_MovesTheBaseOnceForAllSlots()
+        {
+            // A board whose clock was never set logs 2000-01-01 00:00, tz 0; the multimode times are its ticks from then.
+            var unset = new List<byte> { 83, 0 };
+            Le(unset, 2000, 2);
+            unset.AddRange(new byte[] { 1, 1, 0, 0, 0, 0, 0, 0, 0 });
+            byte[] date = Packet(0xC500, 0xC501, unset.ToArray());
+            string log = WriteLog("mm1.m2m2", date, MultimodeSlot(0xC211, 1, 4000), MultimodeSlot(0xC212, 1, 4010), MultimodeSlot(0xC211, 2, 100), MultimodeSlot(0xC212, 2, 110));
+            Assert.Equal(new double[] { 4000, 4010, 4100, 4110 }, MultimodeTimestamps(log));
+            // the next log counts from its own ticks, not from the last log's
+            Assert.Equal(new double[] { 50, 60 }, MultimodeTimestamps(WriteLog("mm2.m2m2", date, MultimodeSlot(0xC211, 1, 50), MultimodeSlot(0xC212, 1, 60))));
+        }
+
+        static double[] MultimodeTimestamps(string log)
+        {
+            Assert.Equal(0, new LogHandlerMultimode.LogParserMultimode().ParseM2M2LogFile("<PASSWORD>", log, log, "1.5.0", ""));
+            return JsonRecords(log + ".json").Where(r => r["ADPDCLAppStream"] != null).Select(r => (double)r["ADPDCLAppStream"]["MULTIMODE"][1]["Timestamp"]).ToArray();
+        }
     }
 }

@@ -467,11 +467,13 @@ namespace LogHandlerMultimode
                 // A tick count lower than the previous one is taken as a counter restart. The
                 // previous count is added to the running base, so absolute ticks keep rising. For
                 // example, previous 4000 and current 100 move the base up by 4000, and the
-                // absolute value becomes base + 100. The previous value is stored per source, so
-                // each slot wraps on its own.
+                // absolute value becomes base + 100. The previous value is stored per source, but
+                // the counter and the base are shared: the first slot to see the restart clears
+                // every slot's previous value, so the base moves once for all of them.
                 if (prevTimestampAdpdcl < DisassemblePacket.previouspsticksMultimode[source])
                 {
                     DisassemblePacket.GPMDateTimeTicksAdpdcl += DisassemblePacket.previouspsticksMultimode[source];
+                    Array.Clear(DisassemblePacket.previouspsticksMultimode, 0, DisassemblePacket.previouspsticksMultimode.Length);
                 }
                 // Absolute ticks are divided by FreqFactor to give the timestamp used in the JSON
                 // and for the epoch filter.
