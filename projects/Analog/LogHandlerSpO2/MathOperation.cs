@@ -939,8 +939,6 @@ namespace LogHandlerSpO2
             SetCutOff_Frequency(ParseM2M2headerClass.mathFilter4, MathSourceType.SOURCE_OUTPUT);
 
 
-            // Moving-average and delay filters take their length from filterTapECG as it stands at
-            // this point, which is before the assignment at the end of this method.
             CreateFilter(ParseM2M2headerClass.mathFilter0, (int)ParseM2M2headerClass.mathtapCount0, ref activeFilter0 ,MathSourceType.SOURCE0);
             CreateFilter(ParseM2M2headerClass.mathFilter1, (int)ParseM2M2headerClass.mathtapCount1, ref activeFilter1, MathSourceType.SOURCE1);
             CreateFilter(ParseM2M2headerClass.mathFilter2, (int)ParseM2M2headerClass.mathtapCount2, ref activeFilter2 , MathSourceType.SOURCE2);
@@ -1078,8 +1076,7 @@ namespace LogHandlerSpO2
         #endregion
         /// <summary>
         /// Builds a filter of the named type into activeFilter. For NONE or an unknown name,
-        /// activeFilter is left as it was. Band-pass and low-pass use tapCount, while moving
-        /// average and delay ignore it and use filterTapECG.
+        /// activeFilter is left as it was. Every type takes its length from tapCount.
         /// </summary>
         public static void CreateFilter(string FilterName, int tapCount, ref IFilter activeFilter , MathSourceType sourceType)
         {
@@ -1092,13 +1089,13 @@ namespace LogHandlerSpO2
                     case FILTER_PASSTYPE.MOVING_AVG:
                         {
                             activeFilter = new MovingAverage();
-                            activeFilter.CreateFilter((int)ParseM2M2headerClass.filterTapECG , ParseM2M2headerClass.SampleFreq, LowerCutOffFrequency , HigherCutOffFrequency);
+                            activeFilter.CreateFilter(tapCount, ParseM2M2headerClass.SampleFreq, LowerCutOffFrequency , HigherCutOffFrequency);
                         }
                         break;
                     case FILTER_PASSTYPE.DELAY:
                         {
                             activeFilter = new Delay();
-                            activeFilter.CreateFilter((int)ParseM2M2headerClass.filterTapECG, ParseM2M2headerClass.SampleFreq, LowerCutOffFrequency , HigherCutOffFrequency);
+                            activeFilter.CreateFilter(tapCount, ParseM2M2headerClass.SampleFreq, LowerCutOffFrequency , HigherCutOffFrequency);
                         }
                         break;
                     case FILTER_PASSTYPE.BPF:
