@@ -1206,7 +1206,7 @@ namespace LogHandlerSpO2
         }
         /// <summary>
         /// The plain channel-1 header has two columns, which matches the two values Channel1Writer
-        /// writes.
+        /// writes with Q offset off.
         /// </summary>
         public void Channel1WriterHeader(Common_Packetstructer.PacketInformation ADPDCL_Info)
         {
@@ -1218,18 +1218,57 @@ namespace LogHandlerSpO2
         }
 
         /// <summary>
-        /// Only Timestamp and Signal (SH_Data) reach the file, in formatArg_1 with two fields. The
-        /// column count must stay in step with Channel1WriterHeader.
+        /// With Q offset on, the row carries the columns Channel1WriterHeaderQoffset lists, with the
+        /// same three flags. Otherwise only Timestamp and Signal (SH_Data) reach the file, in
+        /// formatArg_1 with two fields, in step with Channel1WriterHeader.
         /// </summary>
         public void Channel1Writer(Common_Packetstructer.PacketInformation ADPDCL_Info, double? Timestamp, int? Dark, int? Signal, int? Lit, double? QoffsetD, double? QoffsetS, double? QoffsetL,double? UnitDataD,double? UnitDataS,double? UnitDataL,double? MathOp,double? FilteredD, double? FilteredS, double? FilteredL)
         {
-           
+            if (PMSystemClass.QoffsetStatus == 1)
+            {
+                if (PMSystemClass.LitStatus == 1)
+                {
+                    if (CommonLogSystem.ECGUnitType == 0)
+                    {
+                        if (PMSystemClass.MathOpStatus == 1)
+                            ADPDCL_Info.FileCsvWrite.WriteLine(Common_Packetstructer.formatArg_7, Timestamp, Dark, Signal, Lit, QoffsetD, QoffsetS, QoffsetL, MathOp);
+                        else
+                            ADPDCL_Info.FileCsvWrite.WriteLine(Common_Packetstructer.formatArg_6, Timestamp, Dark, Signal, Lit, QoffsetD, QoffsetS, QoffsetL);
+                    }
+                    else
+                    {
+                        if (PMSystemClass.MathOpStatus == 1)
+                            ADPDCL_Info.FileCsvWrite.WriteLine(Common_Packetstructer.formatArg_10, Timestamp, Dark, Signal, Lit, QoffsetD, QoffsetS, QoffsetL, UnitDataD, UnitDataS, UnitDataL, MathOp);
+                        else
+                            ADPDCL_Info.FileCsvWrite.WriteLine(Common_Packetstructer.formatArg_9, Timestamp, Dark, Signal, Lit, QoffsetD, QoffsetS, QoffsetL, UnitDataD, UnitDataS, UnitDataL);
+                    }
+                }
+                else
+                {
+                    if (CommonLogSystem.ECGUnitType == 0)
+                    {
+                        if (PMSystemClass.MathOpStatus == 1)
+                            ADPDCL_Info.FileCsvWrite.WriteLine(Common_Packetstructer.formatArg_5, Timestamp, Dark, Signal, QoffsetD, QoffsetS, MathOp);
+                        else
+                            ADPDCL_Info.FileCsvWrite.WriteLine(Common_Packetstructer.formatArg_4, Timestamp, Dark, Signal, QoffsetD, QoffsetS);
+                    }
+                    else
+                    {
+                        if (PMSystemClass.MathOpStatus == 1)
+                            ADPDCL_Info.FileCsvWrite.WriteLine(Common_Packetstructer.formatArg_7, Timestamp, Dark, Signal, QoffsetD, QoffsetS, UnitDataD, UnitDataS, MathOp);
+                        else
+                            ADPDCL_Info.FileCsvWrite.WriteLine(Common_Packetstructer.formatArg_6, Timestamp, Dark, Signal, QoffsetD, QoffsetS, UnitDataD, UnitDataS);
+                    }
+                }
+                return;
+            }
             ADPDCL_Info.FileCsvWrite.WriteLine(Common_Packetstructer.formatArg_1, Timestamp, Signal);
 
         }
 
         /// <summary>
-        /// This writes the same two columns as Channel1Writer, matching the SH_DATA2 header.
+        /// This writes the two columns Channel1Writer writes with Q offset off, matching the SH_DATA2
+        /// header.
         /// </summary>
         public void Channel2Writer(Common_Packetstructer.PacketInformation ADPDCL_Info, double? Timestamp, int? Dark, int? Signal, int? Lit, double? QoffsetD, double? QoffsetS, double? QoffsetL, double? UnitDataD, double? UnitDataS, double? UnitDataL, double? MathOp, double? FilteredD, double? FilteredS, double? FilteredL)
         {
