@@ -141,6 +141,16 @@ namespace VSMTool.Tests
                 Assert.True(ys.All(y => y > 0));
                 Assert.True(ys.Distinct().Count() > 1);
 
+                // DC Control: once its average is filled, the samples go on being plotted, less that average.
+                CheckBox dc = (CheckBox)adpd.Controls.Find("cb_DC_Control", true).Single();
+                dc.Checked = true;
+                Func<PointPair> last = () => pane.CurveList[0].Points[pane.CurveList[0].Points.Count - 1];
+                double from = last().X;
+                Pump(() => last().X > from + 50, 8000);
+                dc.Checked = false;
+                Assert.True(last().X > from + 50);
+                Assert.True(Math.Abs(last().Y) < ys.Min());
+
                 // Stop: the stream is unsubscribed and the sensor stopped.
                 ToolbarButton(adpd, "toolStripStop").PerformClick();
                 Pump(() => File.ReadAllText(log).Contains("C101 stopped"), 5000);

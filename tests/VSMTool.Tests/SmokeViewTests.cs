@@ -91,7 +91,7 @@ namespace VSMTool.Tests
             string name = null;
             bool created = false, shown = false;
             double[] plottedA = null, plottedSumB = null;
-            double peakX = 0;
+            double peakX = 0, dcPlotted = -1;
             string peakLabel = null;
             Exception error = null;
             ViewUiThread.Run(() =>
@@ -128,6 +128,12 @@ namespace VSMTool.Tests
                     peakX = peak.X;
                     GraphPane fftPane = (GraphPane)Field(view, "FFT_Pane_A");
                     peakLabel = fftPane.GraphObjList.OfType<TextObj>().Select(t => t.Text).FirstOrDefault();
+                    // DC Control: ten samples fill its average, the eleventh is plotted less it.
+                    ((CheckBox)Field(view, "cb_DC_Control")).Checked = true;
+                    for (int i = 0; i < 11; i++)
+                        handler.Invoke(view, new object[] { new DataPacketClass { ADPD_DATA_A = new double[] { 1000, 200, 300, 400 }, ADPD_DATA_B = new double[] { 1, 2, 3, 4 } } });
+                    ((CheckBox)Field(view, "cb_DC_Control")).Checked = false;
+                    dcPlotted = ch2A[ch2A.Count - 1].Y;
                     view.DestroyView();
                     owner.Close();
                 }
@@ -144,6 +150,7 @@ namespace VSMTool.Tests
             Assert.All(plottedSumB, v => Assert.Equal(10.0, v));
             Assert.Equal(6.25, peakX, 6);
             Assert.Equal("6.25 Hz", peakLabel);
+            Assert.Equal(0.0, dcPlotted);
         }
 
         // Slot mode register 0x11: slot A's code in bits 0..4, slot B's in bits 5..8, in the order of the slot combo boxes.
