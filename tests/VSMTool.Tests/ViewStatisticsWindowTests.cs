@@ -159,6 +159,63 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void StatsOffsetOffLeavesTheOffsetsOutOfTheSumsAsOutOfTheChannels()
+        {
+            // Both slots in four-channel mode, Ch1 and the sums (raw and calibrated, gain 4) checked, offsets set and the
+            // stats offset on (sboolstatsOffset): every mean is shown without its offset.
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            DriverClass driver = DriverClass.Instance;
+            uart.current_modeA = uart.current_modeB = "ADPDDrv_4CH_16";
+            uart.samplesize_A = uart.samplesize_B = 4;
+            uart.is_SlotA_checked = uart.is_SlotB_checked = true;
+            uart.is_ch1_Achecked = uart.is_chSum_Achecked = uart.is_chSum_Achecked_calibrated = true;
+            uart.is_ch1_Bchecked = uart.is_chSum_Bchecked = uart.is_chSum_Bchecked_calibrated = true;
+            uart.is_ch2_Achecked = uart.is_ch3_Achecked = uart.is_ch4_Achecked = uart.is_ch1_Achecked_calibrated = false;
+            uart.is_ch2_Bchecked = uart.is_ch3_Bchecked = uart.is_ch4_Bchecked = uart.is_ch1_Bchecked_calibrated = false;
+            uart.is_Math = uart.is_MathCalibrated = false;
+            uart.sboolstatsOffset = true;
+            uart.gainCalc_A = uart.gainCalc_B = 4;
+            driver.is_adpdclopen = false;
+            driver.is_playclicked = true;
+            driver.is_paused = false;
+
+            TwoSlotStatisticsView view = new TwoSlotStatisticsView();
+            view.Show();
+            view.OpenStatistics();
+            Application.DoEvents();
+            Statistics stats = Statistics.Instance;
+            DataGridView grid = (DataGridView)typeof(Statistics).GetField("dgStat", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(stats);
+            try
+            {
+                // The offsets as entered in the window's offset row (opening it clears them).
+                uart.chA1offset = uart.chB1offset = 20;
+                uart.sumAoffset = uart.sumBoffset = 40;
+                uart.sumAoffset_calibrated = uart.sumBoffset_calibrated = 10;
+                uart.c_update = true;
+                stats.SetStatData(new StatsClass { Avg_X1 = 1000, AVG_SUM = 4000, SD_SUM = 8 }, new StatsClass { Avg_X1 = 1000, AVG_SUM = 4000, SD_SUM = 8 }, new StatsClass(), new StatsClass());
+                Assert.Equal("1000.0", Cell(grid, 1, 1));   // slot A Ch1
+                Assert.Equal("4000.0", Cell(grid, 1, 9));   // slot A sum
+                Assert.Equal("1000.0", Cell(grid, 1, 10));  // slot A calibrated sum, 4000 / 4
+                Assert.Equal("1000.0", Cell(grid, 1, 11));  // slot B Ch1
+                Assert.Equal("4000.0", Cell(grid, 1, 19));  // slot B sum
+                Assert.Equal("1000.0", Cell(grid, 1, 20));  // slot B calibrated sum
+            }
+            finally
+            {
+                uart.c_update = false;
+                uart.sboolstatsOffset = false;
+                uart.chA1offset = uart.chB1offset = uart.sumAoffset = uart.sumBoffset = 0;
+                uart.sumAoffset_calibrated = uart.sumBoffset_calibrated = 0;
+                uart.gainCalc_A = uart.gainCalc_B = 1;
+                uart.is_chSum_Achecked_calibrated = uart.is_chSum_Bchecked_calibrated = false;
+                uart.current_modeA = uart.current_modeB = "";
+                driver.is_playclicked = false;
+                stats.Close();
+                view.Close();
+            }
+        }
+
+        [Fact]
         public void CalibratedColumnShowsTheSnrOfTheCalibratedMeanAndDeviation()
         {
             // Slot A in sum mode, its Ch1 raw and calibrated columns checked, gain 4: the calibrated column

@@ -380,10 +380,10 @@ namespace Analog.Views
 
                                     if (uarttransferclass.is_chSum_Bchecked)
                                     {
-                                        // The sum offset is always added here, regardless of
-                                        // sboolstatsOffset. For example, AVG_SUM = 4000 and
-                                        // sumBoffset = -10 show 3990.0.
-                                        double sum_avg_unCal = sc_B.AVG_SUM + uarttransferclass.sumBoffset;
+                                        // As with the single channels, the sum offset is added
+                                        // only when sboolstatsOffset is false. For example,
+                                        // AVG_SUM = 4000 and sumBoffset = -10 show 3990.0.
+                                        double sum_avg_unCal = uarttransferclass.sboolstatsOffset ? sc_B.AVG_SUM : sc_B.AVG_SUM + uarttransferclass.sumBoffset;
                                         // The sum SNR is stored back into sc_B.SNR_SUM. The
                                         // calibrated block below overwrites it when that column is
                                         // also checked.
@@ -403,9 +403,10 @@ namespace Analog.Views
                                         // AVG_SUM = 4000, gain 4 and sumBoffset_calibrated = 1
                                         // give 1001.0.
                                         avg = sc_B.AVG_SUM / uarttransferclass.gainCalc_B;
-                                        // The calibrated sum offset is applied unconditionally, as
-                                        // with the raw sum.
-                                        avg = avg+ uarttransferclass.sumBoffset_calibrated;
+                                        // The calibrated sum offset is applied when
+                                        // sboolstatsOffset is false, as with the raw sum.
+                                        if (!uarttransferclass.sboolstatsOffset)
+                                            avg = avg+ uarttransferclass.sumBoffset_calibrated;
                                         sc_B.SNR_SUM = Caluculate_SNR(avg, sc_B.SD_SUM / uarttransferclass.gainCalc_B);
                                         std_dev = sc_B.SD_SUM / uarttransferclass.gainCalc_B;
                                         snr = sc_B.SNR_SUM;

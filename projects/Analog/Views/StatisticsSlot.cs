@@ -353,12 +353,12 @@ namespace Analog.Views
 
                                     // sa is worked out outside the checks, so the calibrated sum
                                     // can use it even when the raw sum column is not checked.
-                                    double sa = sc_A.AVG_SUM + uarttransferclass.sumAoffset;
+                                    double sa = uarttransferclass.sboolstatsOffset ? sc_A.AVG_SUM : sc_A.AVG_SUM + uarttransferclass.sumAoffset;
                                     if (uarttransferclass.is_chSum_Achecked)
                                     {
-                                        // The raw sum always adds sumAoffset. It does not look at
-                                        // sboolstatsOffset, unlike the single channels.
-                                        double sa1 = sc_A.AVG_SUM + uarttransferclass.sumAoffset;
+                                        // As with the single channels, sumAoffset is added only
+                                        // when sboolstatsOffset is false.
+                                        double sa1 = sa;
                                         sc_A.SNR_SUM = Caluculate_SNR(sa1, sc_A.SD_SUM);
                                         dgStat.Rows[row_mean].Cells[col_sumA].Value = sa.ToString("F1");
                                         dgStat.Rows[row_sd].Cells[col_sumA].Value = sc_A.SD_SUM.ToString("F2");
@@ -368,9 +368,10 @@ namespace Analog.Views
                                     }
                                     if (uarttransferclass.is_chSum_Achecked_calibrated)
                                     {
-                                        // sa already contains the raw sumAoffset before it is
-                                        // divided by the gain. The calibrated sum offset is added
-                                        // on top when sboolstatsOffset is false. For example, with
+                                        // sa already contains the raw sumAoffset (when
+                                        // sboolstatsOffset is false) before it is divided by the
+                                        // gain. The calibrated sum offset is added on top when
+                                        // sboolstatsOffset is false. For example, with
                                         // a sum of 4000, a raw offset of 40, a gain of 4 and a
                                         // calibrated offset of 10, this gives (4000 + 40) / 4 + 10
                                         // = 1020.0.
