@@ -60,6 +60,10 @@ namespace VSM_Tool
             // The synchronization context's marshalling control is made here, on the UI thread: Mono makes it once, on the
             // first thread that creates a control, and one made on the splash thread would take the posts of every later await.
             WindowsFormsSynchronizationContext.AutoInstall = true;
+            // Windows 7 and XP take GDI text rendering; it is set before the splash thread creates the first window,
+            // after which the call throws.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version < new Version(6, 2))
+                Application.SetCompatibleTextRenderingDefault(false);
             t_splash = new Thread((ThreadStart)SplashScreenClass.ShowForm);
             t_splash.IsBackground = true;
             t_splash.Priority = ThreadPriority.Normal;
@@ -101,9 +105,8 @@ namespace VSM_Tool
                     }
                     else
                     {
-                        // DPI awareness is set only on this branch, before any window is created.
+                        // DPI awareness is set only on this branch (the splash window may already stand).
                         SetProcessDPIAware();
-                        Application.SetCompatibleTextRenderingDefault(false);
                         Console.WriteLine("Windows 7 or XP Detected");
                         main_window = new MainWindow_AllOS();
                     }
