@@ -418,9 +418,9 @@ namespace Analog.Views
             RATE_FFT = System.Convert.ToInt32(strRATE_FFT);
 
             strSampleAverage = System.Configuration.ConfigurationManager.AppSettings["SAMPLE_AVERAGE"];
-            // A missing SAMPLE_AVERAGE keeps the field default of 10: with 0, automatic DC removal
-            // would average an empty list for every packet.
-            if (strSampleAverage != null) SAMPLE_AVERAGE = System.Convert.ToInt32(strSampleAverage);
+            // A missing SAMPLE_AVERAGE replaces the field default of 10 with 0, since the
+            // conversion result is stored unconditionally.
+            SAMPLE_AVERAGE = System.Convert.ToInt32(strSampleAverage);
 
             // TIMEGRAPH_COUNT is kept only as the raw string here; it is not converted, so a
             // missing key leaves it null.

@@ -416,8 +416,7 @@ namespace Analog.Views
             strRATE_FFT = ConfigurationManager.AppSettings["RATE_FFT"];
             RATE_FFT = Convert.ToInt32(strRATE_FFT);
             strSampleAverage = ConfigurationManager.AppSettings["SAMPLE_AVERAGE"];
-            // A missing key keeps the default of 10, which automatic DC removal averages over.
-            if (strSampleAverage != null) SAMPLE_AVERAGE = Convert.ToInt32(strSampleAverage);
+            SAMPLE_AVERAGE = Convert.ToInt32(strSampleAverage);
             // Only the raw string is kept here. Unlike the other keys it is not converted, so a
             // malformed value causes no error at this point.
             strTIMEGRAPH_COUNT = ConfigurationManager.AppSettings["TIMEGRAPH_COUNT"];
