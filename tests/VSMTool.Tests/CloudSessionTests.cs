@@ -61,7 +61,6 @@ namespace VSMTool.Tests
         public bool CheckIntegrity(string fileName, string sha, string s3Key)
         {
             JalnoVik jalnovik = JalnoVik.Instance;
-            jalnovik.is_integrity_matched = false;
             jalnovik.Download(fileName, sha, s3Key);
             return jalnovik.is_integrity_matched;
         }
@@ -126,6 +125,11 @@ namespace VSMTool.Tests
                 Assert.Equal("VSM", result[3]);
                 Assert.EndsWith("/Participant-P7/" + Path.GetFileName(log), result[4]);
                 Assert.True(cloud.Runner.CheckIntegrity(Path.GetFileName(log), sha, result[4]));  // downloaded again, same SHA-256
+
+                string corrupt = Path.Combine(dir, "NAND" + Guid.NewGuid().ToString("N").Substring(0, 6) + "-" + sha + ".json.gz");
+                File.WriteAllText(corrupt, "not gzip data");
+                string corruptKey = cloud.Runner.UploadLog(dir, corrupt).Split(' ')[4];
+                Assert.False(cloud.Runner.CheckIntegrity(Path.GetFileName(corrupt), sha, corruptKey));  // cannot be decompressed
             }
             finally
             {

@@ -459,6 +459,7 @@ namespace M2M2toJSON.Cloud
 
             lock (_cloudlock)
             {
+                is_integrity_matched = false;
                 // Uses the same key encoding as upload_metadata, so both reach the same
                 // files/{key} resource.
                 string url_encodeds3object = s3Objectkey.Replace(@"\", @"\\");
@@ -502,8 +503,8 @@ namespace M2M2toJSON.Cloud
 
                     bool is_decompressed = Decompress(fileToDecompress_integrity, directory_path);
 
-                    // If decompression fails, is_integrity_matched keeps its previous value and
-                    // the temp files are left in place.
+                    // If decompression fails, is_integrity_matched stays false and the temp
+                    // files are left in place.
                     if (is_decompressed)
                     {
                         lp = new LogParser();
