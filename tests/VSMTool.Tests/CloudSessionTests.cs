@@ -130,6 +130,9 @@ namespace VSMTool.Tests
                 File.WriteAllText(corrupt, "not gzip data");
                 string corruptKey = cloud.Runner.UploadLog(dir, corrupt).Split(' ')[4];
                 Assert.False(cloud.Runner.CheckIntegrity(Path.GetFileName(corrupt), sha, corruptKey));  // cannot be decompressed
+
+                string gone = Path.Combine(dir, "NAND" + Guid.NewGuid().ToString("N").Substring(0, 6) + "-" + sha + ".json.gz");
+                Assert.StartsWith("False False none", cloud.Runner.UploadLog(dir, gone));  // the log cannot be opened
             }
             finally
             {

@@ -651,6 +651,7 @@ namespace M2M2toJSON.Cloud
                 catch(Exception ex)
                 {
                     Console.WriteLine("Exception in UploadFile = "+ex);
+                    is_currentfile_uploaded = false;
                 }
                 
             }
