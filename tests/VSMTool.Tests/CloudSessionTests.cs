@@ -100,10 +100,13 @@ namespace VSMTool.Tests
         }
 
         [Fact]
-        public void CloudOptionsLogin_OnlyANonProdRole_IsRefusedForTheProductionEnvironment()
+        public void CloudOptionsLogin_OnlyNonProdRoles_AreRefusedForTheProductionEnvironment()
         {
             Assert.False(cloud.Runner.SignIn("nonprod.only@example.com", "Sensor-Pass-2", out string status));
             Assert.Equal("Login failed. Production Environment not available for your cloud credentials.", status);
+
+            Assert.False(cloud.Runner.SignIn("nonprod.team@example.com", "Sensor-Pass-3", out string several));
+            Assert.Equal("Login failed. Production Environment not available for your cloud credentials.", several);
         }
 
         [Fact]

@@ -115,11 +115,10 @@ namespace auth
                 {
                     envString = "PROD";
                 }
-                // A lone role must match the environment. With several roles none need match; then
-                // selection stays 0 and the first role is used.
-                if (roles.Count == 1)
+                // At least one role must match the environment.
+                if (roles.Count != 0)
                 {
-                    if (roles.ElementAt(0).site.ToUpper() != envString)
+                    if (!roles.Any(r => r.site.ToUpper() == envString))
                     {
                         String message = "";
                         // Any other setting leaves the message prefix empty.
