@@ -414,6 +414,26 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void MathHeader_MovingAverageSource_IsBuiltWithTheLargestTapCount()
+        {
+            // Math header (0xD700, header mode 112, 112 bytes): rate, 5 tap counts, 4 constants, 5 filter
+            // indexes (5 = Moving_Average), 3 operators, 4 sources and 2 plots of 9 bytes.
+            var p = new List<byte> { 112 };
+            Le(p, 50, 2);
+            p.AddRange(new byte[] { 2, 4, 0, 0, 0 });
+            foreach (double c in new[] { 1.0, 0, 0, 0 }) p.AddRange(BitConverter.GetBytes(c));
+            p.AddRange(new byte[] { 5, 0, 0, 0, 0 });
+            p.AddRange(System.Text.Encoding.ASCII.GetBytes("+++"));
+            foreach (string name in new[] { "S1_A", "No source", "No source", "No source", "S1_A", "S1_A" })
+                p.AddRange(System.Text.Encoding.ASCII.GetBytes(name.PadRight(9, '\0')));
+            p.AddRange(new byte[112 - p.Count]);
+            string log = WriteLog("math.m2m2", PmDateTime(Start), Packet(0xD700, 0xD800, p.ToArray()), Adxl(1, T0, 320, Xyz(0)));
+
+            Assert.Equal(0, ConvertToJson(log, out _));
+            Assert.Equal(0.25, M2M2toJSON.MathOperation.activeFilter0.ProcessSample(1));  // the common length: 4 taps of 1/4
+        }
+
+        [Fact]
         public void SecondPmVersionRecord_KeepsTheFirstInTheVersionCsv()
         {
             string log = WriteLog("ver.m2m2", PmDateTime(Start), PmVersion(3, 5, 2), Adxl(1, T0, 320, Xyz(0)), PmVersion(3, 6, 0), Adxl(2, T0 + 5 * 320, 320, Xyz(1)));

@@ -997,8 +997,7 @@ namespace M2M2toJSON
         /// <summary>
         /// Single-slot setup. The cut-offs must be stored before CreateFilter runs, because
         /// CreateFilter reads them through GetCutOffFrequency. MOVING_AVG and DELAY take their
-        /// length from filterTapECG as it stands at call time, and this method only updates that
-        /// value at its end.
+        /// length from filterTapECG, so it is set from the tap counts before the filters are built.
         /// </summary>
         public static void CreateAllFilterTypeInstance()
         {
@@ -1007,6 +1006,16 @@ namespace M2M2toJSON
             SetCutOff_Frequency(ParseM2M2headerClass.mathFilter2, MathSourceType.SOURCE2);
             SetCutOff_Frequency(ParseM2M2headerClass.mathFilter3, MathSourceType.SOURCE3);
             SetCutOff_Frequency(ParseM2M2headerClass.mathFilter4, MathSourceType.SOURCE_OUTPUT);
+
+            tapCount.Clear();
+            tapCount.Add((uint)ParseM2M2headerClass.mathtapCount0);
+            tapCount.Add((uint)ParseM2M2headerClass.mathtapCount1);
+            tapCount.Add((uint)ParseM2M2headerClass.mathtapCount2);
+            tapCount.Add((uint)ParseM2M2headerClass.mathtapCount3);
+            tapCount.Add((uint)ParseM2M2headerClass.mathtapCount4);
+
+            // Used as the common filter length. For example, tap counts 4, 8, 0, 16 and 2 give 16.
+            ParseM2M2headerClass.filterTapECG = tapCount.Max();
 
             CreateFilter(ParseM2M2headerClass.mathFilter0, (int)ParseM2M2headerClass.mathtapCount0, ref activeFilter0, MathSourceType.SOURCE0);
             CreateFilter(ParseM2M2headerClass.mathFilter1, (int)ParseM2M2headerClass.mathtapCount1, ref activeFilter1, MathSourceType.SOURCE1);
@@ -1019,16 +1028,6 @@ namespace M2M2toJSON
             eFilter_PassType_2 = GetFilterType(ParseM2M2headerClass.mathFilter2);
             eFilter_PassType_3 = GetFilterType(ParseM2M2headerClass.mathFilter3);
             eFilter_PassType = GetFilterType(ParseM2M2headerClass.mathFilter4);
-
-            tapCount.Clear();
-            tapCount.Add((uint)ParseM2M2headerClass.mathtapCount0);
-            tapCount.Add((uint)ParseM2M2headerClass.mathtapCount1);
-            tapCount.Add((uint)ParseM2M2headerClass.mathtapCount2);
-            tapCount.Add((uint)ParseM2M2headerClass.mathtapCount3);
-            tapCount.Add((uint)ParseM2M2headerClass.mathtapCount4);
-
-            // Used as the common filter length. For example, tap counts 4, 8, 0, 16 and 2 give 16.
-            ParseM2M2headerClass.filterTapECG = tapCount.Max();
         }
 
         /// <summary>
