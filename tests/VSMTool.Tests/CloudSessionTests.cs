@@ -61,7 +61,6 @@ namespace VSMTool.Tests
         public bool CheckIntegrity(string fileName, string sha, string s3Key)
         {
             JalnoVik jalnovik = JalnoVik.Instance;
-            jalnovik.is_integrity_matched = false;
             jalnovik.Download(fileName, sha, s3Key);
             return jalnovik.is_integrity_matched;
         }
@@ -101,10 +100,13 @@ namespace VSMTool.Tests
         }
 
         [Fact]
-        public void CloudOptionsLogin_OnlyANonProdRole_IsRefusedForTheProductionEnvironment()
+        public void CloudOptionsLogin_OnlyNonProdRoles_AreRefusedForTheProductionEnvironment()
         {
             Assert.False(cloud.Runner.SignIn("nonprod.only@example.com", "Sensor-Pass-2", out string status));
             Assert.Equal("Login failed. Production Environment not available for your cloud credentials.", status);
+
+            Assert.False(cloud.Runner.SignIn("nonprod.team@example.com", "Sensor-Pass-3", out string several));
+            Assert.Equal("Login failed. Production Environment not available for your cloud credentials.", several);
         }
 
         [Fact]
@@ -126,6 +128,14 @@ namespace VSMTool.Tests
                 Assert.Equal("VSM", result[3]);
                 Assert.EndsWith("/Participant-P7/" + Path.GetFileName(log), result[4]);
                 Assert.True(cloud.Runner.CheckIntegrity(Path.GetFileName(log), sha, result[4]));  // downloaded again, same SHA-256
+
+                string corrupt = Path.Combine(dir, "NAND" + Guid.NewGuid().ToString("N").Substring(0, 6) + "-" + sha + ".json.gz");
+                File.WriteAllText(corrupt, "not gzip data");
+                string corruptKey = cloud.Runner.UploadLog(dir, corrupt).Split(' ')[4];
+                Assert.False(cloud.Runner.CheckIntegrity(Path.GetFileName(corrupt), sha, corruptKey));  // cannot be decompressed
+
+                string gone = Path.Combine(dir, "NAND" + Guid.NewGuid().ToString("N").Substring(0, 6) + "-" + sha + ".json.gz");
+                Assert.StartsWith("False False none", cloud.Runner.UploadLog(dir, gone));  // the log cannot be opened
             }
             finally
             {
