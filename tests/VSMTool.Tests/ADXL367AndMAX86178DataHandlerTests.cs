@@ -155,6 +155,34 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void Max86178App_AgcWithOnlyTheFirstAndLastSlotActive_SendsTheTwoSlotsAndTheirCount()
+        {
+            string log = System.IO.Path.GetTempFileName();
+            var vsm = uart.e_vsmtype;
+            bool[] active = uart.max86178_settings.active_slot;
+            try
+            {
+                using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(164, log))
+                {
+                    uart.e_vsmtype = M2M2UARTTransferClass.VSM_TYPE.MAX86178_356;
+                    uart.max86178_settings.active_slot = new bool[12];
+                    uart.max86178_settings.active_slot[5] = uart.max86178_settings.active_slot[8] = true;
+                    GenerateM2M2Commands.Instance.AGC_StatusByte = 1;
+                    new MAX86178DataHandler().MAX86178RequestParser(new CommandRequest((ViewCommand)MULTIVIEW_CONTROL_COMMAND.MULTIVIEW_CMD_SENSOR_VSM, null));
+                    // the count (2), then status and slot number of slots 1 and 4
+                    Assert.Contains("dest=C110 len=15 cmd=76 status=00 payload=0201010104", System.IO.File.ReadAllText(log));
+                }
+            }
+            finally
+            {
+                uart.e_vsmtype = vsm;
+                uart.max86178_settings.active_slot = active;
+                GenerateM2M2Commands.Instance.AGC_StatusByte = 0;
+                System.IO.File.Delete(log);
+            }
+        }
+
+        [Fact]
         public void Adxl367ConfigWindow_OdrChosenThenApplied_IsWrittenToTheBoardsFilterControl()
         {
             var vm = HighLevelAdxl367.Adxl367HighlevelConfigViewModel.Instance;

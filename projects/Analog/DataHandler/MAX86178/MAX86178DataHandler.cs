@@ -562,37 +562,37 @@ namespace DataHandler.MAX86178
             try
             {
                 byte[] reg_data = new byte[9];
-                int arrSize = 9;
-                // Each later active slot overwrites the size and count. So, for example, if only
-                // slots 5 and 8 are active, the size is 9 and byte 0 is 4, while bytes 3 to 6 stay
-                // zero.
+                int arrSize = 1;
+                // Each active slot adds its two bytes after those of the active slots before it and
+                // counts itself in byte 0. So, for example, if only slots 5 and 8 are active, the
+                // size is 5 and the bytes are {2, status, 1, status, 4}.
                 if (uarttransferclass.max86178_settings.active_slot[5])
                 {
-                    arrSize = 3;
-                    reg_data[0] = 0x01;
-                    reg_data[1] = generateM2M2CommandInst.AGC_StatusByte;
-                    reg_data[2] = 0x01;
+                    arrSize += 2;
+                    reg_data[0]++;
+                    reg_data[arrSize - 2] = generateM2M2CommandInst.AGC_StatusByte;
+                    reg_data[arrSize - 1] = 0x01;
                 }
                 if(uarttransferclass.max86178_settings.active_slot[6])
                 {
-                    arrSize = 5;
-                    reg_data[0] = 0x02;
-                    reg_data[3] = generateM2M2CommandInst.AGC_StatusByte;
-                    reg_data[4] = 0x02;
+                    arrSize += 2;
+                    reg_data[0]++;
+                    reg_data[arrSize - 2] = generateM2M2CommandInst.AGC_StatusByte;
+                    reg_data[arrSize - 1] = 0x02;
                 }
                 if (uarttransferclass.max86178_settings.active_slot[7])
                 {
-                    arrSize = 7;
-                    reg_data[0] = 0x03;
-                    reg_data[5] = generateM2M2CommandInst.AGC_StatusByte;
-                    reg_data[6] = 0x03;
+                    arrSize += 2;
+                    reg_data[0]++;
+                    reg_data[arrSize - 2] = generateM2M2CommandInst.AGC_StatusByte;
+                    reg_data[arrSize - 1] = 0x03;
                 }
                 if (uarttransferclass.max86178_settings.active_slot[8])
                 {
-                    arrSize = 9;
-                    reg_data[0] = 0x04;
-                    reg_data[7] = generateM2M2CommandInst.AGC_StatusByte;
-                    reg_data[8] = 0x04;
+                    arrSize += 2;
+                    reg_data[0]++;
+                    reg_data[arrSize - 2] = generateM2M2CommandInst.AGC_StatusByte;
+                    reg_data[arrSize - 1] = 0x04;
                 }
                 // Copies only the first arrSize bytes. For a single active slot 5 this gives {1,
                 // status, 1}.
