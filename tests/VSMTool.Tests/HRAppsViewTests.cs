@@ -225,6 +225,7 @@ namespace VSMTool.Tests
             Process board = ConnectBoard(37, "--adpd-chip-id 0xc0 --ecg-slot A", log);
             M2M2UARTTransferClass.VSM_TYPE boardKind = uart.e_vsmtype;
             uart.e_vsmtype = M2M2UARTTransferClass.VSM_TYPE.COOLIDGE;
+            string savedLogDir = uart.LogDir, logDir = Path.Combine(Path.GetTempPath(), "hr-logs-" + Guid.NewGuid().ToString("N"));
             Form owner = new Form();
             Func<string> boardLog = () => File.ReadAllText(log);
             try
@@ -268,6 +269,19 @@ namespace VSMTool.Tests
                 ys = Enumerable.Range(ecg.Count - 40, 40).Select(i => ecg[i].Y).ToArray();
                 Assert.True(ys.All(y => y > 28000 && y < 45000), string.Join(",", ys));
 
+                // Log on and off while playing (a PC log): the CSV conversion's end is shown on the view's thread.
+                ToolStripItem status = view.Controls.OfType<StatusStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "toolStripLoggingStatus");
+                var textThreads = new System.Collections.Concurrent.ConcurrentBag<int>();
+                status.TextChanged += (s, e) => textThreads.Add(Thread.CurrentThread.ManagedThreadId);
+                uart.LogDir = logDir;
+                Click(view, "toolStripLog");
+                ToolStripItem logButton = view.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "toolStripLog");
+                Pump(() => logButton.Enabled, 8000);
+                Click(view, "toolStripLog");
+                Pump(() => status.Text == "JSON TO CSV Conversion Completed.", 15000);
+                Assert.Equal("JSON TO CSV Conversion Completed.", status.Text);
+                Assert.All(textThreads, id => Assert.Equal(Thread.CurrentThread.ManagedThreadId, id));
+
                 Click(view, "toolStripStop");
                 Pump(() => boardLog().Contains("C110 stopped"), 5000);
                 Assert.Contains("stream C211 subscribers 0", boardLog());
@@ -275,7 +289,10 @@ namespace VSMTool.Tests
             finally
             {
                 uart.e_vsmtype = boardKind;
+                uart.LogDir = savedLogDir;
                 Disconnect(board, log, owner);
+                if (Directory.Exists(logDir))
+                    Directory.Delete(logDir, true);
             }
         }
 

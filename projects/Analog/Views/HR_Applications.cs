@@ -2174,6 +2174,11 @@ namespace Analog.Views
             m_views = ViewsMEFHandler.Instance;
             try
             {
+                if (this.InvokeRequired)
+                {
+                    this.BeginInvoke(new AsyncCallback(CSVconversionCompleted), R);
+                    return;
+                }
                 if (uarttransferclass.adxl_logStatus == "ECG logging in progress")
                 {
                     if (m_driverclass.is_adxlopen)
