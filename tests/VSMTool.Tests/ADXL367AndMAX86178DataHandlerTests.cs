@@ -204,6 +204,7 @@ namespace VSMTool.Tests
                 Assert.False(vm.IsHighLevelChanged);
                 Assert.Equal(100, uart.SAMP_FREQUENCY_ADXL);
                 Assert.Equal(3, rc.I2CGetRegisterValue("FILTER_CTL", true) & 0x07);
+                Assert.True(new ADXL367DataParser().DoClockCalibration_ADXL(6));
             }
         }
     }

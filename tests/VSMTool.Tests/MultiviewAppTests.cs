@@ -34,6 +34,7 @@ namespace VSMTool.Tests
                 using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(154))
                 {
                     var parser = new MultiviewDataParser();
+                    Assert.True(parser.DoClockCalibration_Multimode(6));
                     Assert.True(parser.OnStartMultimode(apps));
                     for (int i = 0; i < 80 && uart.ADPDCL_Slot_B_Ch1.Count < 40; i++)
                         Thread.Sleep(25);

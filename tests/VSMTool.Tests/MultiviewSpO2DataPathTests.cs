@@ -169,6 +169,27 @@ namespace VSMTool.Tests
         }
 
         [Fact]
+        public void MultiviewSpO2_ClockCalibrationTheBoardAnswers_IsReportedDone()
+        {
+            var app = uart.m2m2_cmd.ApplicationType;
+            var view = DriverClass.Instance.m_currentview;
+            string log = System.IO.Path.GetTempFileName();
+            try
+            {
+                using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(177, log))
+                {
+                    Assert.True(new MultiviewSpO2DataParser().DoClockCalibration_Multimode(6));
+                }
+            }
+            finally
+            {
+                uart.m2m2_cmd.ApplicationType = app;
+                DriverClass.Instance.m_currentview = view;
+                System.IO.File.Delete(log);
+            }
+        }
+
+        [Fact]
         public void MultiviewSpO2_DcbReadTheBoardDoesNotAnswer_GivesUpAfterItsRetries()
         {
             var handler = new MultiviewSpO2DataHandler();

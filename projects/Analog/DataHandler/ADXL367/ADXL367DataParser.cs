@@ -98,14 +98,15 @@ namespace DataHandler.ADXL367
         }
 
         /// <summary>
-        /// Failure is only printed. The method always returns false, so its result says nothing
-        /// about the calibration.
+        /// Returns what the calibration call reports; a failure is also printed.
         /// </summary>
         public bool DoClockCalibration_ADXL(ushort clk_input)
         {
+            bool status = false;
             try
             {
-                if (!uarttransferclass.multiviewHandler_Inst.Do_Clock_Calibration(clk_input))
+                status = uarttransferclass.multiviewHandler_Inst.Do_Clock_Calibration(clk_input);
+                if (!status)
                 {
                     Console.WriteLine("DoClockCalibration_Multimode API Result Failed");
                 }
@@ -114,7 +115,7 @@ namespace DataHandler.ADXL367
             {
                 Console.WriteLine("Exception in DoClockCalibration API = " + ex);
             }
-            return false;          
+            return status;          
 
         }
 

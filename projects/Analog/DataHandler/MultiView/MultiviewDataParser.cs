@@ -134,14 +134,16 @@ namespace DataHandler.MultiView
         }
 
         /// <summary>
-        /// This and the other command wrappers that end in "return false" only log the handler's
-        /// result. Callers get false whether or not the command succeeded.
+        /// Returns the handler's result. The other command wrappers that end in "return false" only
+        /// log it: callers get false whether or not the command succeeded.
         /// </summary>
         public bool DoClockCalibration_Multimode(UInt16 clk_input)
         {
+            bool returnResult = false;
             try
             {
-                if(!uarttransferclass.multiviewHandler_Inst.Do_Clock_Calibration(clk_input))
+                returnResult = uarttransferclass.multiviewHandler_Inst.Do_Clock_Calibration(clk_input);
+                if(!returnResult)
                 {
                     Console.WriteLine("DoClockCalibration_Multimode API Result Failed");
                 }
@@ -150,7 +152,7 @@ namespace DataHandler.MultiView
             {
                 Console.WriteLine("Exception in DoClockCalibration API = " + e); ;
             }
-            return false;
+            return returnResult;
         }
 
         public bool Get_DCB_Status()

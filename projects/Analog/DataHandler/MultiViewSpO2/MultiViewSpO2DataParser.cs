@@ -102,15 +102,16 @@ namespace DataHandler.MultiViewSpO2
         }
 
         /// <summary>
-        /// The result is only written to the console. This method always returns false, whatever
-        /// the calibration call reports.
+        /// Returns what the calibration call reports; a failure is also written to the console.
         /// </summary>
         public bool DoClockCalibration_Multimode(ushort clk_input)
         {
+            bool apiResult = false;
             try
             {
                 {
-                    if (uarttransferclass.multiviewHandler_Inst.Do_Clock_Calibration(clk_input) == false)
+                    apiResult = uarttransferclass.multiviewHandler_Inst.Do_Clock_Calibration(clk_input);
+                    if (apiResult == false)
                         Console.WriteLine("DoClockCalibration_Multimode API Result Failed");
                 }
             }
@@ -118,7 +119,7 @@ namespace DataHandler.MultiViewSpO2
             {
                 Console.WriteLine("Exception in DoClockCalibration API = " + ex);
             }
-            return false;
+            return apiResult;
         }
 
 

@@ -558,13 +558,15 @@ namespace DataHandler.Multimode
         /// <returns></returns>
         public Boolean DoClockCalibration_Multimode(ushort clk_input)
         {
+            Boolean isCalibrated = false;
             try
             {
-                // The command result is only logged. This method returns false in every case.
-                if (false == uarttransferclass.psmHandler_Inst.Do_Clock_Calibration(clk_input)) { Console.WriteLine("DoClockCalibration_Multimode API Result Failed"); }
+                // The command result is logged when it failed, and returned.
+                isCalibrated = uarttransferclass.psmHandler_Inst.Do_Clock_Calibration(clk_input);
+                if (false == isCalibrated) { Console.WriteLine("DoClockCalibration_Multimode API Result Failed"); }
             }
             catch (Exception ex) { Console.WriteLine("Exception in DoClockCalibration API = " + ex); }
-            return false;
+            return isCalibrated;
         }
 
         /// <summary>
