@@ -169,7 +169,7 @@ namespace VSMTool.Tests
         }
 
         [Fact]
-        public void MultiviewSpO2_ClockCalibrationTheBoardAnswers_IsReportedDone()
+        public void MultiviewSpO2_ClockCalibrationAndDefaultDcfgTheBoardAnswers_AreReportedDone()
         {
             var app = uart.m2m2_cmd.ApplicationType;
             var view = DriverClass.Instance.m_currentview;
@@ -179,6 +179,8 @@ namespace VSMTool.Tests
                 using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(177, log))
                 {
                     Assert.True(new MultiviewSpO2DataParser().DoClockCalibration_Multimode(6));
+                    Assert.True(uart.multiviewHandler_Inst.SetDefaultDCFG());
+                    Assert.Contains("dest=C111 len=10 cmd=32", System.IO.File.ReadAllText(log));
                 }
             }
             finally

@@ -971,6 +971,8 @@ namespace Analog.NetworkTransferClass
             {
                 case MULTIVIEW_REQUEST.DPD_CLOCK_CAL_REQ:
                     return generateM2M2CommandInst.m2m2_CLOCK_CAL_REQ_WATCH;
+                case MULTIVIEW_REQUEST.DEFAULT_DCFG_CMD_REQ:
+                    return psmid => generateM2M2CommandInst.m2m2_PSM_REQ(M2M2CommandSerializer.PSM_SET_REVERT_DEFAULT_DCFG_CMD, null);
                 case MULTIVIEW_REQUEST.ADPD_STREAM_SUBSCRIBE_REQ:
                     return generateM2M2CommandInst.m2m_ADPD_STREAM_SUBSCRIBE_REQ_WATCH;
                 case MULTIVIEW_REQUEST.ADPD_STREAM_UNSUBSCRIBE_REQ:
