@@ -45,6 +45,15 @@ namespace VSMTool.Tests
             return Convert.ToString(grid.Rows[row].Cells[column].Value);
         }
 
+        // The view shown and its statistics window opened, as the view's Statistics button does.
+        static Statistics OpenStatistics(TwoSlotStatisticsView view)
+        {
+            view.Show();
+            view.OpenStatistics();
+            Application.DoEvents();
+            return Statistics.Instance;
+        }
+
         [Fact]
         public void StatisticsWindowShowsTheSlotStatisticsAndFitsItsColumns()
         {
@@ -69,10 +78,7 @@ namespace VSMTool.Tests
             driver.nSampleUpdate = false;
 
             TwoSlotStatisticsView view = new TwoSlotStatisticsView();
-            view.Show();
-            view.OpenStatistics();
-            Application.DoEvents();
-            Statistics stats = Statistics.Instance;
+            Statistics stats = OpenStatistics(view);
             DataGridView grid = (DataGridView)typeof(Statistics).GetField("dgStat", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(stats);
             try
             {
@@ -135,10 +141,7 @@ namespace VSMTool.Tests
             driver.is_paused = false;
 
             TwoSlotStatisticsView view = new TwoSlotStatisticsView();
-            view.Show();
-            view.OpenStatistics();
-            Application.DoEvents();
-            Statistics stats = Statistics.Instance;
+            Statistics stats = OpenStatistics(view);
             DataGridView grid = (DataGridView)typeof(Statistics).GetField("dgStat", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(stats);
             try
             {
@@ -180,10 +183,7 @@ namespace VSMTool.Tests
             driver.is_paused = false;
 
             TwoSlotStatisticsView view = new TwoSlotStatisticsView();
-            view.Show();
-            view.OpenStatistics();
-            Application.DoEvents();
-            Statistics stats = Statistics.Instance;
+            Statistics stats = OpenStatistics(view);
             DataGridView grid = (DataGridView)typeof(Statistics).GetField("dgStat", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(stats);
             try
             {
@@ -242,10 +242,7 @@ namespace VSMTool.Tests
             driver.nSampleUpdate = false;
 
             TwoSlotStatisticsView view = new TwoSlotStatisticsView();
-            view.Show();
-            view.OpenStatistics();
-            Application.DoEvents();
-            Statistics stats = Statistics.Instance;
+            Statistics stats = OpenStatistics(view);
             DataGridView grid = (DataGridView)typeof(Statistics).GetField("dgStat", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(stats);
             try
             {
