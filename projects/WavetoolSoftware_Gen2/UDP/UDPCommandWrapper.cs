@@ -1626,9 +1626,10 @@ namespace WavetoolSoftware_Gen2.UDP
                         case (int)APPLICATIONS.HIGHLEVEL:
                             UDPController.ADPDConfig adpd = UDPController.ADPDHighlevel;
                             UDPController.SlotConfig slot = adpd.A;
-                            // SampleRate is converted without a null check, so an absent value
-                            // becomes 0 under Convert.ToInt32 rules.
-                            highlevelParams.SAMPLING_FREQ = Convert.ToInt32(adpd.SampleRate);
+                            if (adpd.SampleRate != null)
+                            {
+                                highlevelParams.SAMPLING_FREQ = Convert.ToInt32(adpd.SampleRate);
+                            }
                             for (int i = 0; i < 12; i++)
                             {
                                 switch (i)
