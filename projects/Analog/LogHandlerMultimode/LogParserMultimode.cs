@@ -1047,9 +1047,9 @@ namespace LogHandlerMultimode
         }
         /// <summary>
         /// Each sample is evaluated twice: once from the raw ADPD values and once from the
-        /// gain-divided values. The second pass runs the same stateful source filters and the same
-        /// result filter again, so each filter sees two samples per index. Only one of the two
-        /// lines is written, chosen by is_EfuseEnabled.
+        /// gain-divided values. The second pass runs its own source and result filters, so each
+        /// filter sees one sample per index. Only one of the two lines is written, chosen by
+        /// is_EfuseEnabled.
         /// </summary>
         public static void CalculateMathOperationADPD(StreamWriter fileJSON)
         {
@@ -1058,8 +1058,14 @@ namespace LogHandlerMultimode
             double OprVal_calib = 0.0;
             double GainCorrected = 0.0;
             int count = 0;
+            IFilter calibFilter0 = null, calibFilter1 = null, calibFilter2 = null, calibFilter3 = null, calibFilterInst = null;
             if (ParseM2M2headerClass.MathLogged == 1)
             {
+                MathOperation.CreateFilter(ParseM2M2headerClass.mathFilter0, (int)ParseM2M2headerClass.mathtapCount0, ref calibFilter0, MathOperation.MathSourceType.SOURCE0);
+                MathOperation.CreateFilter(ParseM2M2headerClass.mathFilter1, (int)ParseM2M2headerClass.mathtapCount1, ref calibFilter1, MathOperation.MathSourceType.SOURCE1);
+                MathOperation.CreateFilter(ParseM2M2headerClass.mathFilter2, (int)ParseM2M2headerClass.mathtapCount2, ref calibFilter2, MathOperation.MathSourceType.SOURCE2);
+                MathOperation.CreateFilter(ParseM2M2headerClass.mathFilter3, (int)ParseM2M2headerClass.mathtapCount3, ref calibFilter3, MathOperation.MathSourceType.SOURCE3);
+                MathOperation.CreateFilter(ParseM2M2headerClass.mathFilter4, (int)ParseM2M2headerClass.mathtapCount4, ref calibFilterInst, MathOperation.MathSourceType.SOURCE_OUTPUT);
                 // The sample count comes from slot A channel 1, or from slot B when slot A is
                 // empty. Other lists are indexed with the same i, so they must be at least that
                 // long.
@@ -1249,30 +1255,30 @@ namespace LogHandlerMultimode
 
                     if (MathOperation.eFilter_PassType_0 != MathOperation.FILTER_PASSTYPE.NONE)
                     {
-                        if (MathOperation.activeFilter0 != null)
+                        if (calibFilter0 != null)
                         {
-                            MathOperation.source0 = MathOperation.activeFilter0.ProcessSample(MathOperation.source0);
+                            MathOperation.source0 = calibFilter0.ProcessSample(MathOperation.source0);
                         }
                     }//source 0 implemented    
                     if (MathOperation.eFilter_PassType_1 != MathOperation.FILTER_PASSTYPE.NONE)
                     {
-                        if (MathOperation.activeFilter1 != null)
+                        if (calibFilter1 != null)
                         {
-                            MathOperation.source1 = MathOperation.activeFilter1.ProcessSample(MathOperation.source1);
+                            MathOperation.source1 = calibFilter1.ProcessSample(MathOperation.source1);
                         }
                     }//source 1 implemented             
                     if (MathOperation.eFilter_PassType_2 != MathOperation.FILTER_PASSTYPE.NONE)
                     {
-                        if (MathOperation.activeFilter2 != null)
+                        if (calibFilter2 != null)
                         {
-                            MathOperation.source2 = MathOperation.activeFilter2.ProcessSample(MathOperation.source2);
+                            MathOperation.source2 = calibFilter2.ProcessSample(MathOperation.source2);
                         }
                     }//source 2 implemented
                     if (MathOperation.eFilter_PassType_3 != MathOperation.FILTER_PASSTYPE.NONE)
                     {
-                        if (MathOperation.activeFilter3 != null)
+                        if (calibFilter3 != null)
                         {
-                            MathOperation.source3 = MathOperation.activeFilter3.ProcessSample(MathOperation.source3);
+                            MathOperation.source3 = calibFilter3.ProcessSample(MathOperation.source3);
                         }
                     }//source 3 implemented
                      //perform math operation here...
@@ -1282,9 +1288,9 @@ namespace LogHandlerMultimode
                         OprVal = 0;
                     if (MathOperation.eFilter_PassType != MathOperation.FILTER_PASSTYPE.NONE)
                     {
-                        if (MathOperation.activeFilterInst != null)
+                        if (calibFilterInst != null)
                         {
-                            OprVal = MathOperation.activeFilterInst.ProcessSample(OprVal);
+                            OprVal = calibFilterInst.ProcessSample(OprVal);
                         }
                     }
                     OprVal = Math.Round(OprVal, 6);

@@ -1006,9 +1006,15 @@ namespace LogHandlerSpO2
             double OprValRaw = 0;
             double OprValCal = 0;
             int length = 0;
+            IFilter calibFilter0 = null, calibFilter1 = null, calibFilter2 = null, calibFilter3 = null, calibFilterInst = null;
 
             if (ParseM2M2headerClass.MathLogged == 1) // Enable the math operation
             {
+                CreateFilter(ParseM2M2headerClass.mathFilter0, (int)ParseM2M2headerClass.mathtapCount0, ref calibFilter0, MathSourceType.SOURCE0);
+                CreateFilter(ParseM2M2headerClass.mathFilter1, (int)ParseM2M2headerClass.mathtapCount1, ref calibFilter1, MathSourceType.SOURCE1);
+                CreateFilter(ParseM2M2headerClass.mathFilter2, (int)ParseM2M2headerClass.mathtapCount2, ref calibFilter2, MathSourceType.SOURCE2);
+                CreateFilter(ParseM2M2headerClass.mathFilter3, (int)ParseM2M2headerClass.mathtapCount3, ref calibFilter3, MathSourceType.SOURCE3);
+                CreateFilter(ParseM2M2headerClass.mathFilter4, (int)ParseM2M2headerClass.mathtapCount4, ref calibFilterInst, MathSourceType.SOURCE_OUTPUT);
 
                 if (ParseSensorStreamClass.adpdlist_CH1_P1.Count != 0)
                 {
@@ -1137,9 +1143,8 @@ namespace LogHandlerSpO2
                     // source selection
                     //******************
                     source0 = getSourceSample(ParseM2M2headerClass.mathSource0, ADPDData);
-                    // The same source and destination filter instances are used for the raw pass
-                    // here and for the calibrated pass below. Each filter therefore receives two
-                    // samples per time step.
+                    // The calibrated pass below runs its own source and destination filter
+                    // instances, so each filter receives one sample per time step.
                     source1 = getSourceSample(ParseM2M2headerClass.mathSource1, ADPDData);
                     source2 = getSourceSample(ParseM2M2headerClass.mathSource2, ADPDData);
                     source3 = getSourceSample(ParseM2M2headerClass.mathSource3, ADPDData);
@@ -1234,24 +1239,24 @@ namespace LogHandlerSpO2
 
                     //If filter is applicable for source parameters.
 
-                    if (eFilter_PassType_0 != FILTER_PASSTYPE.NONE && (activeFilter0 != null))
+                    if (eFilter_PassType_0 != FILTER_PASSTYPE.NONE && (calibFilter0 != null))
                     {
-                        source0 = activeFilter0.ProcessSample(source0);
+                        source0 = calibFilter0.ProcessSample(source0);
                     }
 
-                    if (eFilter_PassType_1 != FILTER_PASSTYPE.NONE && (activeFilter1 != null))
+                    if (eFilter_PassType_1 != FILTER_PASSTYPE.NONE && (calibFilter1 != null))
                     {
-                        source1 = activeFilter1.ProcessSample(source1);
+                        source1 = calibFilter1.ProcessSample(source1);
                     }
 
-                    if (eFilter_PassType_2 != FILTER_PASSTYPE.NONE && (activeFilter2 != null))
+                    if (eFilter_PassType_2 != FILTER_PASSTYPE.NONE && (calibFilter2 != null))
                     {
-                        source2 = activeFilter2.ProcessSample(source2);
+                        source2 = calibFilter2.ProcessSample(source2);
                     }
 
-                    if (eFilter_PassType_3 != FILTER_PASSTYPE.NONE && (activeFilter3 != null))
+                    if (eFilter_PassType_3 != FILTER_PASSTYPE.NONE && (calibFilter3 != null))
                     {
-                        source3 = activeFilter3.ProcessSample(source3);
+                        source3 = calibFilter3.ProcessSample(source3);
                     }
 
                     //If filter is applicable for destination parameters.
@@ -1265,9 +1270,9 @@ namespace LogHandlerSpO2
                         OprVal = 0;
                     }
 
-                    if (eFilter_PassType != FILTER_PASSTYPE.NONE && (activeFilterInst != null))
+                    if (eFilter_PassType != FILTER_PASSTYPE.NONE && (calibFilterInst != null))
                     {
-                        OprVal = activeFilterInst.ProcessSample(OprVal);
+                        OprVal = calibFilterInst.ProcessSample(OprVal);
                     }
 
                     OprVal = Math.Round(OprVal, 6);
