@@ -218,7 +218,7 @@ namespace TemplateView.Statistics
 
 
 
-                                            sc.SNR_X1 = Calculate_SNR(NonOffsetValue_A, sc.SD_X1);
+                                            sc.SNR_X1 = Calculate_SNR(sc.Avg_X1, sc.SD_X1);
                                             sc.SNR_X2 = Calculate_SNR(sc.Avg_X2, sc.SD_X2);
                                             sc.SNR_Y1 = Calculate_SNR(sc.Avg_Y1, sc.SD_Y1);
                                             sc.SNR_Y2 = Calculate_SNR(sc.Avg_Y2, sc.SD_Y2);
@@ -413,7 +413,7 @@ namespace TemplateView.Statistics
                                                 sc.AVG_SUM = rawSum_B + uarttransferclass.sumBoffset_calibrated;
                                             }
 
-                                            // Unlike slot A, the calibrated SNR here uses the
+                                            // As in slot A, the calibrated SNR here uses the
                                             // calibrated averages, including for CH1.
                                             sc.SNR_X1 = Calculate_SNR(sc.Avg_X1, sc.SD_X1);
                                             sc.SNR_X2 = Calculate_SNR(sc.Avg_X2, sc.SD_X2);
