@@ -45,6 +45,8 @@ namespace VSMTool.Tests
             int[][] sizes = { settings.dark_size, settings.signal_size, settings.lit_size };
             int[][] saved = sizes.Select(a => (int[])a.Clone()).ToArray();
             var slots = new Analog.DriverClasses.DriverClass.adpd400xDrv_slot_t();
+            M2M2UARTTransferClass uart = M2M2UARTTransferClass.Instance;
+            uint active = uart.activeSlots;
             try
             {
                 for (int i = 0; i < 12; i++)
@@ -58,9 +60,20 @@ namespace VSMTool.Tests
                 Assert.Equal(48u, driver.get_max_sample_size(1, ref slots, 12));
                 uint seq = 1;
                 Assert.Equal(96u, driver.get_samples_size(2, ref slots, ref seq, 1, 12));
+
+                // No slot active (activeSlots 0, as UpdatePatternProperties counts it): the reader's pattern
+                // searches find no slot due and end instead of spinning on.
+                uart.activeSlots = 0;
+                var search = System.Threading.Tasks.Task.Run(() =>
+                    driver.get_current_datapattern(ref driver.seqNo, ref driver.slot, uart.nLcmValue, uart.activeSlots, ref driver.p_adpd_cl_datapattern) ||
+                    driver.get_current_datapatternSPO2(ref driver.seqNoSPO2, ref driver.slotSPO2, uart.nLcmValue, uart.activeSlots, ref driver.p_adpd_cl_datapatternSPO2) ||
+                    driver.get_samples_size(1, ref slots, ref seq, 1, 0) != 0);
+                Assert.True(search.Wait(5000));
+                Assert.False(search.Result);
             }
             finally
             {
+                uart.activeSlots = active;
                 for (int k = 0; k < sizes.Length; k++)
                     Array.Copy(saved[k], sizes[k], 12);
             }

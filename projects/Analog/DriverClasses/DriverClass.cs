@@ -1760,7 +1760,7 @@ namespace Analog.DriverClasses
             uint lcm_value, uint highest_slot_num, ref fifo_data_pattern p_adpd_cl_datapattern)
         {
             uint total_sample_size = 0;
-            uint slotSampleSum = 0, i;
+            uint slotSampleSum = 0, i, steps = 0;
             for (int j = 0; j < SLOT_NUM; j++)
             {
                 p_adpd_cl_datapattern.slot_info[j] = 0;
@@ -1817,7 +1817,7 @@ namespace Analog.DriverClasses
                 {
                     curSeqNo = 1;
                 }
-            } while (total_sample_size == 0 && i <= 12);
+            } while (total_sample_size == 0 && ++steps <= lcm_value);
 
             // seq_no is returned already advanced, pointing at the step after the one just
             // described.
@@ -1837,7 +1837,7 @@ namespace Analog.DriverClasses
             uint lcm_value, uint highest_slot_num, ref fifo_data_pattern p_adpd_cl_datapatternSPO2)
         {
             uint total_sample_size = 0;
-            uint slotSampleSum = 0, i;
+            uint slotSampleSum = 0, i, steps = 0;
             for (int j = 0; j < SLOT_NUM; j++)
             {
                 p_adpd_cl_datapatternSPO2.slot_info[j] = 0;
@@ -1888,7 +1888,7 @@ namespace Analog.DriverClasses
                 {
                     curSeqNo = 1;
                 }
-            } while (total_sample_size == 0 && i <= 12);
+            } while (total_sample_size == 0 && ++steps <= lcm_value);
 
             seq_no = curSeqNo;
 
@@ -1936,7 +1936,7 @@ namespace Analog.DriverClasses
         {
             uint total_sample_size = 0;
             uint curSeqNo;
-            uint i, j;
+            uint i, j, steps;
             uint n_sample_size = 0;
             if ((seq_no == 0) || (slot.decimation == null) ||
                 (lcm_value == 0) ||
@@ -1947,6 +1947,7 @@ namespace Analog.DriverClasses
             for (i = 0; i < no_of_samples; i++)
             {
                 n_sample_size = 0;
+                steps = 0;
                 do
                 {
                     for (j = 0; j < high_slot_num; j++)
@@ -1980,7 +1981,7 @@ namespace Analog.DriverClasses
                     {
                         curSeqNo = 1;
                     }
-                } while ((n_sample_size == 0) && (j <= 12));
+                } while ((n_sample_size == 0) && (++steps <= lcm_value));
             }
             seq_no = curSeqNo;
             return total_sample_size;
