@@ -369,10 +369,10 @@ namespace Analog.Register
                         (string) GetRegisterField(typeof(register_definition), listField, "r_addressField");
                     byte[] cmdAddress = StringToByteArray(str);
 
-                    // The read always asks the bridge for 2 bytes, whatever the register width. A
-                    // missing bridge or a failed read returns 0 and leaves the display lists
-                    // unchanged.
-                    byte[] regVal = m_bridgesMEF?.I2CReadReg(0, cmdAddress, 2);
+                    // The read asks the bridge for 4 bytes for a 32-bit register and 2 bytes
+                    // otherwise. A missing bridge or a failed read returns 0 and leaves the
+                    // display lists unchanged.
+                    byte[] regVal = m_bridgesMEF?.I2CReadReg(0, cmdAddress, RegisterWidth == 32 ? 4 : 2);
                     if (regVal == null)
                     {
                         Console.WriteLine(@"------------unable to Read Register-------------");
