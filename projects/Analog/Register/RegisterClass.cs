@@ -1024,6 +1024,11 @@ namespace Analog.Register
                             {
                                 val = (ushort) ((ushort) (cmdAddress[0] << 8) + cmdAddress[1]);
                             }
+                            else if (cmdAddress.Length == 4)
+                            {
+                                val = (ushort) ((ushort) (cmdAddress[0] << 24) + (cmdAddress[1] << 16) +
+                                                (cmdAddress[2] << 8) + cmdAddress[3]);
+                            }
                             regAddressList.Add(val);
                         }
 
