@@ -943,6 +943,7 @@ namespace VSM_Tool
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                throw;
             }
 
         }

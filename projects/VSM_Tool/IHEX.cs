@@ -66,8 +66,8 @@ namespace VSM_Tool
                     // Strips the start code. Every colon is removed, not just the leading one.
                     data_line = data_line.Replace(":", "");
 
-                    // A checksum mismatch or malformed hex throws here, and the catch below ends
-                    // the whole read. Regions stored before the bad line are kept.
+                    // A checksum mismatch or malformed hex throws here, and the catch below passes
+                    // it on to the caller, so no partial image is flashed.
                     parse_data parse_out = parse_line(data_line);
                     if (parse_out.type == 0)
                     {
@@ -126,6 +126,7 @@ namespace VSM_Tool
             catch (Exception exstr)
             {
                 System.Diagnostics.Debug.WriteLine("exception in read data = " + exstr);
+                throw;
             }
         }
 

@@ -173,11 +173,11 @@ namespace VSMTool.Tests
         }
 
         /// <summary>
-        /// A record whose checksum does not match ends the reading: the records before it are flashed,
-        /// nothing after it (IHEX.Read_hex).
+        /// A record whose checksum does not match fails the update (IHEX.Read_hex passes the error on): no part
+        /// of the image is written after the erase, the motherboard is not flashed and no success is reported.
         /// </summary>
         [Fact]
-        public void CorruptHex_FlashesOnlyTheRecordsBeforeTheBadChecksum()
+        public void CorruptHex_FailsTheUpdateAndFlashesNoPartOfTheImage()
         {
             byte[] ps = Bytes(64, 5);
             WriteHex("ADuCM302x-FlashProgrammer.hex", 0, Bytes(16, 1));
@@ -192,8 +192,10 @@ namespace VSMTool.Tests
 
             RunUpgrade();
 
-            AssertFlashed(ps.Take(32).ToArray(), Path.Combine(dir, "img-PS.bin"));
-            Assert.Equal(248, File.ReadAllBytes(Path.Combine(dir, "img-PS.bin")).Length);
+            Assert.True(FlashProgrammer.is_bootmode_notset);
+            Assert.DoesNotContain("Firmware Upgraded Successfully", boxes);
+            Assert.Empty(File.ReadAllBytes(Path.Combine(dir, "img-PS.bin")));
+            Assert.False(File.Exists(Path.Combine(dir, "img-PM.bin")));
         }
 
         /// <summary>
