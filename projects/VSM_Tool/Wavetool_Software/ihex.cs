@@ -127,6 +127,7 @@ namespace Wavetool_Software
             catch (Exception ex1)
             {
                 Debug.WriteLine("exception in read data = " + ex1);
+                throw;
             }
 
         }
