@@ -259,8 +259,8 @@ namespace Analog.Views
         }
 
         /// <summary>
-        /// Returns false only when the revision check or register initialisation fails. An
-        /// exception is written to the console and the method still returns true.
+        /// Returns false when the revision check or register initialisation fails or throws (the
+        /// exception is written to the console).
         /// </summary>
         private bool initXMLRegData()
         {
@@ -290,6 +290,7 @@ namespace Analog.Views
             catch (Exception error)
             {
                 Console.WriteLine(error.Message);
+                return false;
             }
 
             return true;

@@ -437,8 +437,7 @@ namespace Analog.Views
 
         /// <summary>
         /// The revision to check is set before checkASICRevision is called, and any result other
-        /// than SUCCESS stops register loading. An exception is only logged and the method still
-        /// returns true.
+        /// than SUCCESS stops register loading. An exception is logged and returns false.
         /// </summary>
         protected bool initXMLRegData()
         {
@@ -463,6 +462,7 @@ namespace Analog.Views
             catch (Exception err)
             {
                 Console.WriteLine("**** Exception occurred in initXMLRegData ****" + err.Message);
+                return false;
             }
             return true;
         }
