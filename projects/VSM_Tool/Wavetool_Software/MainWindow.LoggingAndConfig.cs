@@ -1017,7 +1017,7 @@ namespace Wavetool_Software
 
                     if (FlashProgrammer.is_CommandExecutionFailed)
                     {
-                        MetroMessageBox.Show(this, "Unable to perform firmware upgrade", "Firmware Upgrade Failed", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        this.Invoke(new System.Action(() => MetroMessageBox.Show(this, "Unable to perform firmware upgrade", "Firmware Upgrade Failed", MessageBoxButtons.OK, MessageBoxIcon.Stop)));
                         break;
                     }
                 }

@@ -32,7 +32,7 @@ namespace Wavetool_Software
                     }
                     if (FlashProgrammer.is_CommandExecutionFailed)
                     {
-                        MetroMessageBox.Show(this, "Unable to perform firmware upgrade", "Firmware Upgrade Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        this.Invoke(new Action(() => MetroMessageBox.Show(this, "Unable to perform firmware upgrade", "Firmware Upgrade Failed", MessageBoxButtons.OK, MessageBoxIcon.Error)));
                         break;
                     }
                 }
