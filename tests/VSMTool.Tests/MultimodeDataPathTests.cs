@@ -63,6 +63,7 @@ namespace VSMTool.Tests
                 using (new ADXLAndPPGDataHandlerTests.ConnectedBoard(150))
                 {
                     Assert.True(new MultimodeDataParser().DoClockCalibration_Multimode(6));
+                    Assert.True(new MultimodeDataParser().Set_Default_DCFG());
                     var handler = new MultimodeDataHandler();
                     handler.CommandRequestParserAPI = o => received.Enqueue((StreamData)o);
                     handler.MultimodeRequestParser(new CommandRequest(ViewCommand.Start_psm_streaming, new List<int> { 1 }));

@@ -35,6 +35,7 @@ namespace VSMTool.Tests
                 {
                     var parser = new MultiviewDataParser();
                     Assert.True(parser.DoClockCalibration_Multimode(6));
+                    Assert.True(parser.Set_Default_DCFG());
                     Assert.True(parser.OnStartMultimode(apps));
                     for (int i = 0; i < 80 && uart.ADPDCL_Slot_B_Ch1.Count < 40; i++)
                         Thread.Sleep(25);

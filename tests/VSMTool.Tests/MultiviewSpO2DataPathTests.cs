@@ -181,6 +181,7 @@ namespace VSMTool.Tests
                     Assert.True(new MultiviewSpO2DataParser().DoClockCalibration_Multimode(6));
                     Assert.True(uart.multiviewHandler_Inst.SetDefaultDCFG());
                     Assert.Contains("dest=C111 len=10 cmd=32", System.IO.File.ReadAllText(log));
+                    Assert.True(new MultiviewSpO2DataParser().Set_Default_DCFG());
                 }
             }
             finally

@@ -424,9 +424,11 @@ namespace DataHandler.MultiView
 
         public bool Set_Default_DCFG()
         {
+            bool returnResult = false;
             try
             {
-                if (!uarttransferclass.multiviewHandler_Inst.SetDefaultDCFG())
+                returnResult = uarttransferclass.multiviewHandler_Inst.SetDefaultDCFG();
+                if (!returnResult)
                 {
                     Console.WriteLine("Set_Default_DCFG API Result Failed");
                 }
@@ -435,7 +437,7 @@ namespace DataHandler.MultiView
             {
                 Console.WriteLine("Exception in Set_Default_DCFG API = " + e);
             }
-            return false;
+            return returnResult;
         }
 
         /// <summary>

@@ -201,13 +201,15 @@ namespace DataHandler.MultiViewSpO2
         }
 
         /// <summary>
-        /// Always returns false. Failure is only logged.
+        /// Returns what the default configuration call reports; a failure is also logged.
         /// </summary>
         public bool Set_Default_DCFG()
         {
+            bool apiResult = false;
             try
             {
-                if (uarttransferclass.multiviewHandler_Inst.SetDefaultDCFG() == false)
+                apiResult = uarttransferclass.multiviewHandler_Inst.SetDefaultDCFG();
+                if (apiResult == false)
                     Console.WriteLine("Set_Default_DCFG API Result Failed");
             }
 
@@ -215,7 +217,7 @@ namespace DataHandler.MultiViewSpO2
             {
                 Console.WriteLine("Exception in Set_Default_DCFG API = " + ex);
             }
-            return false;
+            return apiResult;
         }
 
         /// <summary>

@@ -640,12 +640,14 @@ namespace DataHandler.Multimode
         /// <returns></returns>
         public Boolean Set_Default_DCFG()
         {
+            Boolean isSet = false;
             try
             {
-                if (false == uarttransferclass.psmHandler_Inst.SetDefaultDCFG()) { Console.WriteLine("Set_Default_DCFG API Result Failed"); }
+                isSet = uarttransferclass.psmHandler_Inst.SetDefaultDCFG();
+                if (false == isSet) { Console.WriteLine("Set_Default_DCFG API Result Failed"); }
             }
             catch (Exception ex) { Console.WriteLine("Exception in Set_Default_DCFG API = " + ex); }
-            return false;
+            return isSet;
         }
 
         /// <summary>
