@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Linq;
 using System.Threading;
 using Analog.NetworkTransferClass;
 using Xunit;
@@ -107,6 +108,21 @@ namespace VSMTool.Tests
             Assert.Equal(16, uart.PPG_HRQueue.Count);
             Assert.Equal(72.5 * 16, uart.PPG_HRQueue.ToArray()[2]);
             Assert.Equal(new double[] { 828, 1 }, uart.HRV_Queue_1.ToArray());
+        }
+
+        [Fact]
+        public void SlotFrameOfAPsmSlotSource_QueuesItsSamplesOnce()
+        {
+            uart.CreateAdpdClDataQueue();
+            uart.psmHandler_Inst.lst_AllSlotUID.Add(0xC211);
+            M2M2UARTTransferClass.no_of_subscribes = 1;
+            // signal size 1, lit 0, channel 1, timestamp 0, two samples
+            byte[] frame = StreamFrame(0xC211, 1, new byte[] { 1, 0, 1, 0, 0, 0, 0, 2, 7, 9 });
+            uart.Feed_SerialData(frame, frame.Length);
+            WaitFor(() => uart.ADPDCL_Slot_A_Ch1.Count >= 4);
+            M2M2UARTTransferClass.no_of_subscribes = 0;
+            uart.psmHandler_Inst.lst_AllSlotUID.Remove(0xC211);
+            Assert.Equal(new double[] { 7, 9 }, uart.ADPDCL_Slot_A_Ch1.Select(d => d.adpd_data).ToArray());
         }
     }
 }

@@ -272,9 +272,8 @@ namespace Analog.NetworkTransferClass
                                         Start_byte_ts = 13;
 
                                         // Slot sources known to the PSM handler, or any source
-                                        // when ADPD switch-to mode is active, are dispatched here
-                                        // first, except on PERSEUS. Such a frame can reach the
-                                        // SDK, the raw file and UDP a second time through the
+                                        // when ADPD switch-to mode is active, are dispatched here,
+                                        // except on PERSEUS. Such a frame does not go through the
                                         // switch below.
                                         if ((true == psmHandler_Inst.lst_AllSlotUID.Contains(SourceType) || 
                                             GenerateM2M2Commands.SWITCH_TO_TYPE.ADPD == this.generateM2M2CommandInst.eSwithToType)
@@ -296,9 +295,9 @@ namespace Analog.NetworkTransferClass
                                             }
                                         }
 
-                                        // The per-source switch picks which raw-file flag, which
-                                        // parser and which UDP route apply to each stream.
-                                        switch (SourceType)
+                                        // For the other frames the per-source switch picks which
+                                        // raw-file flag, which parser and which UDP route apply.
+                                        else switch (SourceType)
                                         {
                                             case 0xC211:
                                             case 0xC212:
