@@ -169,7 +169,7 @@ namespace VSMTool.Tests
         }
 
         [Fact]
-        public void MultiviewSpO2_ClockCalibrationAndDefaultDcfgTheBoardAnswers_AreReportedDone()
+        public void MultiviewSpO2_ClockCalibrationDefaultDcfgAndEdaLcfgWriteTheBoardAnswers_AreReportedDone()
         {
             var app = uart.m2m2_cmd.ApplicationType;
             var view = DriverClass.Instance.m_currentview;
@@ -182,6 +182,8 @@ namespace VSMTool.Tests
                     Assert.True(uart.multiviewHandler_Inst.SetDefaultDCFG());
                     Assert.Contains("dest=C111 len=10 cmd=32", System.IO.File.ReadAllText(log));
                     Assert.True(new MultiviewSpO2DataParser().Set_Default_DCFG());
+                    Assert.True(uart.multiviewHandler_Inst.EDA_WriteRegiser(0x02, 0x1234));
+                    Assert.Contains("LCFG C302[02] = 00001234", System.IO.File.ReadAllText(log));
                 }
             }
             finally

@@ -170,6 +170,7 @@ namespace Analog.NetworkTransferClass
         public byte[] m2m2_PPG_APP_CMD_MULTI_WRITE_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_PPG, M2M2CommandSerializer.RALDAREN_MAIL_PPG_APP_CMD_WRITE_LCFG_REQ, argument); }
         public byte[] m2m2_TEMPERATURE_READ_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_TEMP, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_READ_LCFG_REQ, argument); }
         public byte[] m2m2_TEMPERATURE_WRITE_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_TEMP, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_WRITE_LCFG_REQ, argument); }
+        public byte[] m2m2_EDA_WRITE_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_WRITE_LCFG_REQ, argument); }
         public byte[] m2m2_SET_EDA_DCB_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_EDA, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SET_LCFG_REQ, argument); }
         public byte[] m2m2_SET_ECG_DCB_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_ECG, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SET_LCFG_REQ, argument); }
         public byte[] m2m2_SET_BCM_DCB_LCFG_REQ(object argument) { return Build(m2m2_cmd.RALDAREN_MAIL_ADDR_MED_BCM, M2M2CommandSerializer.RALDAREN_MAIL_APPLICATION_COMMON_CMD_STREAM_SET_LCFG_REQ, argument); }

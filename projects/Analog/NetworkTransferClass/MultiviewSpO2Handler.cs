@@ -1001,6 +1001,8 @@ namespace Analog.NetworkTransferClass
                     return generateM2M2CommandInst.m2m2_TEMPERATURE_WRITE_LCFG_REQ;
                 case MULTIVIEW_REQUEST.TEMPERATURE_LCFG_READ_REQ:
                     return generateM2M2CommandInst.m2m2_TEMPERATURE_READ_LCFG_REQ;
+                case MULTIVIEW_REQUEST.EDA_LCFG_WRITE_REQ:
+                    return generateM2M2CommandInst.m2m2_EDA_WRITE_LCFG_REQ;
                 case MULTIVIEW_REQUEST.DCB_STATUS_REQ:
                     return generateM2M2CommandInst.m2m2_PM_SYS_COMMAND_DCB_STATUS_REQ;
                 case MULTIVIEW_REQUEST.PPG_READ_LCFG_REQ:
