@@ -92,5 +92,21 @@ namespace VSMTool.Tests
                 }
             }
         }
+
+        [Fact]
+        public void EdaLcfgRead_CountsTheOneFieldItAsksFor()
+        {
+            byte command = uart.m2m2_cmd.m_command;
+            uart.m2m2_cmd.m_command = M2M2CommandSerializer.RALDAREN_MAIL_EDA_APP_CMD_READ_LCFG_REQ;
+            try
+            {
+                // count 1, then field 0x03 with its 32-bit value 0
+                Assert.Equal(new byte[] { 1, 3, 0, 0, 0, 0 }, uart.m2m2_cmd.Serialize_PS_SENSOR_EDA());
+            }
+            finally
+            {
+                uart.m2m2_cmd.m_command = command;
+            }
+        }
     }
 }

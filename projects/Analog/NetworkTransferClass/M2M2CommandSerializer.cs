@@ -419,8 +419,8 @@ namespace Analog.NetworkTransferClass
         /// </summary>
         public const int EDA_APP_MAX_LCFG_OPS = 100;
 
-        public static byte[] field_eda;
-        public static int[] value_eda;
+        public static byte[] field_eda = new byte[EDA_APP_MAX_LCFG_OPS];
+        public static int[] value_eda = new int[EDA_APP_MAX_LCFG_OPS];
         private byte num_ops_eda;
 
         public const byte RALDAREN_MAIL_PED_APP_CMD_GET_ALGO_VENDOR_VERSION_REQ = (byte)0x5B;
@@ -1777,9 +1777,10 @@ namespace Analog.NetworkTransferClass
             {
                 if (m_command == RALDAREN_MAIL_EDA_APP_CMD_READ_LCFG_REQ)
                 {
-                    b1.Write(num_ops_eda);
+                    // The count byte counts the ops written below, one more than num_ops_eda.
+                    b1.Write((byte)(num_ops_eda + 1));
                     // The LCFG read always asks for field 0x03 with a zero value, overwriting slot
-                    // 0 of the shared static arrays. Both arrays must already be allocated.
+                    // 0 of the shared static arrays.
                     field_eda[0] = 0x03;
                     value_eda[0] = 0;
                     {
